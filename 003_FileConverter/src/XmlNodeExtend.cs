@@ -1,0 +1,294 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Xml;
+using System.IO;
+
+namespace FileConverter
+{
+    /// <summary>
+    /// Wraps an XmlElement and builds child wrappers lazily on the first GetChildren call; the
+    /// child list is then cached and edited in memory only.
+    /// </summary>
+    public class XmlNodeExtend
+    {
+        public XmlElement Element
+        {
+            set { m_element = value; }
+            get { return m_element; }
+        }
+        public string Name;
+        public string Text;
+        public XmlNodeExtend Parent = null;
+        public Dictionary<string, string> Attributes = new Dictionary<string, string>();
+
+        private List<XmlNodeExtend> m_children = new List<XmlNodeExtend>();
+
+        private XmlElement m_element = null;
+        private bool m_bInit = false;
+
+        public XmlNodeExtend GetParent()
+        {
+            return Parent;
+        }
+        
+        /// <summary>
+        /// 获取节点的属性
+        /// </summary>
+        /// <param name="name"></param>
+        /// <returns></returns>
+        public string GetAttribute(string name)
+        {
+            if (Attributes != null && Attributes.ContainsKey(name))
+            {
+                return Attributes[name];
+            }
+
+            return string.Empty;
+        }
+
+        /// <summary>
+        /// 设置节点的属性
+        /// </summary>
+        /// <param name="name"></param>
+        /// <param name="value"></param>
+        public void SetAttribute(string name, string value)
+        {
+            if (Attributes == null)
+            {
+                Attributes = new Dictionary<string, string>();
+            }
+
+            if (Attributes.ContainsKey(name))
+            {
+                Attributes[name] = value;
+            }
+            else
+            {
+                Attributes.Add(name, value);
+            }
+        }
+
+        /// <summary>
+        /// 获取子节点列表
+        /// </summary>
+        /// <returns></returns>
+        public List<XmlNodeExtend> GetChildren()
+        {
+            // Built once; later changes to the underlying XmlElement are not picked up. With no
+            // element the list stays whatever AddChild put there.
+            if (!m_bInit && null != m_element)
+            {
+                foreach (XmlNode cnode in m_element.ChildNodes)
+                {
+                    XmlElement ce = cnode as XmlElement;
+                    // Text, comment and other non-element nodes are not listed as children.
+                    if (ce == null)
+                    {
+                        continue;
+                    }
+
+                    XmlNodeExtend cnodeE = new XmlNodeExtend();
+                    cnodeE.Element = ce;
+                    cnodeE.Parent = this;
+                    cnodeE.Text = GetInnerText(ce);
+                    cnodeE.Name = ce.Name;
+
+                    cnodeE.Attributes = new Dictionary<string, string>();
+                    foreach (XmlAttribute cattr in ce.Attributes)
+                    {
+                        // Add throws on a duplicate key; the XML parser already rejects repeated
+                        // attribute names.
+                        cnodeE.Attributes.Add(cattr.Name, cattr.Value);
+                    }
+
+                    m_children.Add(cnodeE);
+                }
+
+                m_bInit = true;
+            }
+
+            return m_children;
+        }
+
+        /// <summary>
+        /// 根据名称获取子节点集合
+        /// </summary>
+        /// <param name="name"></param>
+        /// <returns></returns>
+        public List<XmlNodeExtend> GetChildrenByName(string name)
+        {
+            if (!m_bInit)
+                GetChildren();
+
+            List<XmlNodeExtend> tmp = new List<XmlNodeExtend>();
+
+            if (m_children.Count > 0)
+            {
+                if (null == name)
+                {
+                    // A null name returns the live cached list itself, not a copy.
+                    return m_children;
+                }
+
+                for (int i = 0; i < m_children.Count; i++)
+                {
+                    if (m_children[i].Name.Equals(name))
+                        tmp.Add(m_children[i]);
+                }
+            }
+
+            return tmp;
+        }
+
+        /// <summary>
+        /// 根据名称筛选出第一个子节点
+        /// </summary>
+        /// <param name="name"></param>
+        /// <returns></returns>
+        public XmlNodeExtend GetFirstChildByName(string name)
+        {
+            if (!m_bInit)
+                GetChildren();
+
+            if (m_children.Count > 0)
+            {
+                for (int i = 0; i < m_children.Count; i++)
+                {
+                    if (m_children[i].Name.Equals(name))
+                        return m_children[i];
+                }
+            }
+
+            return null;
+        }
+
+        /// <summary>
+        /// 增加子节点
+        /// </summary>
+        /// <param name="node"></param>
+        /// <returns></returns>
+        public bool AddChild(XmlNodeExtend node)
+        {
+            if (!m_children.Contains(node))
+            {
+                m_children.Add(node);
+                return true;
+            }
+
+            return false;
+        }
+
+        /// <summary>
+        /// 插入子节点
+        /// </summary>
+        /// <param name="node"></param>
+        /// <param name="index"></param>
+        /// <returns></returns>
+        public bool InsertChild(XmlNodeExtend node, int index)
+        {
+            // Negative indexes pass this check, and Insert then throws.
+            if (index > m_children.Count)
+                return false;
+            else if (index == m_children.Count)
+                m_children.Add(node);
+            else
+                m_children.Insert(index, node);
+
+            return true;
+        }
+
+        /// <summary>
+        /// 删除子节点
+        /// </summary>
+        /// <param name="node"></param>
+        /// <returns></returns>
+        public bool DeleteChild(XmlNodeExtend node)
+        {
+            if (!m_children.Contains(node))
+                return false;
+
+            return m_children.Remove(node);
+        }
+
+        /// <summary>
+        /// 删除子节点
+        /// </summary>
+        /// <param name="index"></param>
+        /// <returns></returns>
+        public bool DeleteChild(int index)
+        {
+            // A negative index passes this check, and RemoveAt then throws.
+            if (index >= m_children.Count)
+                return false;
+
+            m_children.RemoveAt(index);
+
+            return true;
+        }
+
+        private string GetInnerText(XmlElement e)
+        {
+            string text = null;
+
+            // Text is kept only when the element has exactly one child and that child is not an
+            // element; mixed or empty content gives null.
+            if (e.ChildNodes != null && e.ChildNodes.Count == 1)
+            {
+                XmlElement ele = e.ChildNodes[0] as XmlElement;
+                if (ele == null)
+                {
+                    text = e.ChildNodes[0].InnerText;
+                }
+            }
+
+            return text;
+        }
+
+        /// <summary>
+        /// Writes this node and its subtree depth-first: name, text, attribute count, key/value
+        /// pairs, child count, then each child. Null strings are written as "", so a reader cannot
+        /// tell null from empty.
+        /// </summary>
+        public void LoadChildrenNode(BinaryWriter binaryWriter)
+        {
+            string strName = Name != null ? Name : "";
+            string strText = Text != null ? Text : "";
+            binaryWriter.Write(strName);   //Name节点的名称
+            binaryWriter.Write(strText);   //Name节点中的内容
+
+
+            // Counts are written as 4-byte ints, and strings are length-prefixed by BinaryWriter.
+            int attributesCount = Attributes != null ? Attributes.Count : 0;
+            binaryWriter.Write(attributesCount);
+
+            if (attributesCount > 0)
+            {
+                foreach (var item in Attributes)
+                {
+                    string strKey = item.Key != null ? item.Key : "";
+                    string strValue = item.Value != null ? item.Value : "";
+
+                    binaryWriter.Write(strKey);
+                    binaryWriter.Write(strValue);
+                }
+            }
+
+            // Calling this fills the child cache as a side effect.
+            List<XmlNodeExtend> nodeList = GetChildren();
+            if (nodeList == null)
+            {
+                binaryWriter.Write(0);
+            }
+            else
+            {
+                binaryWriter.Write(nodeList.Count);   //子节点数量
+                foreach (XmlNodeExtend node in nodeList)
+                {
+                    node.LoadChildrenNode(binaryWriter);
+                }
+            }
+
+        }
+    }
+}

@@ -1,0 +1,313 @@
+using System;
+using System.Collections.Generic;
+using ICSharpCode.SharpZipLib.Zip;
+using System.IO;
+using FileConverter;
+
+namespace FileConverter
+{
+    public static class ZipUtil
+    {
+        /// <summary>
+        /// 压缩文件与文件夹方法
+        /// </summary>
+        /// <param name="filePaths">要压缩的文件和文件夹，可以是相对路径，也可以是绝对路径，要能被当前程序访问到</param>
+        /// <param name="compressFileName">压缩后的zip存档名称，可以是相对路径，也可以是绝对路径，要能被当前程序访问到</param>
+        /// <param name="blockSize">读取文件时的缓冲区大小，常用值2048</param>
+        /// <param name="password">压缩密码，为空表示不设密码</param>
+        /// <returns></returns>
+        public static bool Compresss(IList<string> filePaths, string compressFileName, int blockSize, string password)
+        {
+            // Null or empty input writes nothing and creates no archive.
+            if (filePaths == null || filePaths.Count == 0)
+            {
+                return false;
+            }
+            ZipOutputStream zipoutputstream = null;
+            //如果磁盘上已有该存档，就采用不用临时文件的方式把文件写入存档
+            if (System.IO.File.Exists(compressFileName))
+            {
+                // Once one file fails, the && short-circuits and the remaining files are skipped,
+                // not written.
+                bool isSuccess = true;
+                foreach (string filePath in filePaths)
+                {
+                    string fileName = Path.GetFileName(filePath);
+                    // Each file becomes its own update of the existing archive, stored under its
+                    // bare file name, so names that collide across folders replace each other.
+                    isSuccess = isSuccess && WriteMemoryStream(compressFileName, fileName, new MemoryStream(System.IO.File.ReadAllBytes(filePath)), password);
+                }
+                return isSuccess;
+            }
+            else 
+            {
+                // A new archive is streamed directly; File.Create truncates any file that appears
+                // at this path between the existence check and here.
+                zipoutputstream = new ZipOutputStream(File.Create(compressFileName));
+                int CompressionLevel = 6;
+                // Zero means the default 2048-byte buffer; a negative size makes the byte array
+                // allocation throw.
+                if (blockSize == 0) blockSize = 2048;
+                zipoutputstream.SetLevel(CompressionLevel);
+
+                //压缩文件
+                foreach (string filePath in filePaths)
+                {
+                    FileStream FileStream = File.OpenRead(filePath);
+                    // Entries keep only the file name, so directories in the input paths are
+                    // flattened.
+                    ZipEntry zipentry = new ZipEntry(Path.GetFileName(filePath));
+                    zipentry.DateTime = DateTime.Now;
+                    // Declaring the size before PutNextEntry lets the entry header carry it.
+                    zipentry.Size = FileStream.Length;
+                    zipoutputstream.PutNextEntry(zipentry);
+                    zipoutputstream.SetLevel(CompressionLevel);
+                    // The password is set per entry; a null or empty value leaves that entry
+                    // unencrypted.
+                    zipoutputstream.Password = password;
+                    byte[] buffer = new byte[blockSize];
+                    int size = FileStream.Read(buffer, 0, buffer.Length);
+
+                    zipoutputstream.Write(buffer, 0, size);
+                    try
+                    {
+                        // Loops until the bytes written reach the file length, so a file that
+                        // shrinks while being read makes Read return 0 and this never ends.
+                        while (size < FileStream.Length)
+                        {
+                            int sizeRead = FileStream.Read(buffer, 0, buffer.Length);
+                            zipoutputstream.Write(buffer, 0, sizeRead);
+                            size += sizeRead;
+                        }
+                    }
+                    catch (Exception ex)
+                    {
+                        FileStream.Close();
+                        zipoutputstream.Close();
+                        throw ex;
+                    }
+                    FileStream.Close();
+                }
+
+                // Finish writes the central directory; without it the archive cannot be opened.
+                zipoutputstream.Finish();
+                zipoutputstream.Close();
+                return true;
+            }
+        }
+
+        /// <summary>
+        /// 解压压缩文件
+        /// </summary>
+        /// <param name="dirPath">解压路径</param>
+        /// <param name="compressFileName">被解压的文件(包含.zip后缀名)</param>
+        /// <param name="blockSize">缓存区的大小</param>
+        /// <param name="password">解压密码，为空表示无密码</param>
+        /// <returns></returns>
+        public static IList<string> UnCompress(string dirPath, string compressFileName, int blockSize, string password)
+        {
+            // Returns the full paths of the extracted files, in archive order.
+            IList<string> uncompressfilelist = new List<string>();
+            ZipInputStream s = new ZipInputStream(File.OpenRead(compressFileName));
+            s.Password = password;
+
+            try
+            {
+                ZipEntry theEntry;
+                while ((theEntry = s.GetNextEntry()) != null)
+                {
+                    // Folder parts of entry names are dropped, so everything lands directly in
+                    // dirPath and same-named entries overwrite each other.
+                    string fileName = Path.GetFileName(theEntry.Name);
+                    // Directory entries have an empty file name and are skipped.
+                    if (fileName != String.Empty)
+                    {
+                        fileName = dirPath + "\\" + fileName;
+                        // Clears read-only and similar attributes so that File.Create can
+                        // overwrite the file.
+                        if (File.Exists(fileName))
+                        {
+                            //设置文件为正常，为可读可写
+                            File.SetAttributes(fileName, FileAttributes.Normal);
+                        }
+
+                        FileStream unCompressFileStream = File.Create(fileName);
+
+                        // blockSize must be positive; a zero-length buffer makes Read return 0 and
+                        // every file is extracted empty.
+                        byte[] data = new byte[blockSize];
+
+                        while (true)
+                        {
+                            int size = s.Read(data, 0, data.Length);
+                            if (size > 0)
+                            {
+                                unCompressFileStream.Write(data, 0, size);
+                            }
+                            else
+                            {
+                                break;
+                            }
+                        }
+                        unCompressFileStream.Close();
+                        // Gives the extracted file the timestamp stored in the archive, not the
+                        // extraction time.
+                        File.SetLastWriteTime(fileName, theEntry.DateTime);
+                        uncompressfilelist.Add(fileName);
+                    }
+                }
+            }
+            catch (Exception ex)
+            {
+                s.Close();
+                throw ex;
+            }
+            s.Close();
+            return uncompressfilelist;
+        }
+
+        /// <summary>
+        /// 读取压缩文件列表
+        /// </summary>
+        /// <param name="compressFileName"></param>
+        /// <param name="password"></param>
+        /// <returns></returns>
+        public static IList<string> ReadFileList(string compressFileName, string password)
+        {
+            // Lists bare file names only; directory entries are left out and duplicates stay.
+            IList<string> filelist = new List<string>();
+            ZipInputStream s = new ZipInputStream(File.OpenRead(compressFileName));
+            s.Password = password;
+
+            try
+            {
+                ZipEntry theEntry;
+                while ((theEntry = s.GetNextEntry()) != null)
+                {
+                    string fileName = Path.GetFileName(theEntry.Name);
+                    if (fileName != String.Empty)
+                    {
+                        filelist.Add(fileName);
+                    }
+                }
+            }
+            catch (Exception ex)
+            {
+                s.Close();
+                throw ex;
+            }
+            s.Close();
+            return filelist;
+        }
+        /// <summary>
+        /// 读取压缩包中的文件到内存文件
+        /// </summary>
+        /// <param name="compressFileName"></param>
+        /// <param name="sourceFileName"></param>
+        /// <param name="password"></param>
+        /// <returns></returns>
+        public static MemoryStream ReadMemoryStream(string compressFileName, string sourceFileName, string password)
+        {
+            // Stays null when no entry matches, so callers must check for null.
+            MemoryStream memStream = null;
+
+            ZipInputStream s = new ZipInputStream(File.OpenRead(compressFileName));
+            s.Password = password;
+
+            try
+            {
+                ZipEntry theEntry;
+
+                while ((theEntry = s.GetNextEntry()) != null)
+                {
+                    string fileName = Path.GetFileName(theEntry.Name);
+                    // Matches only the last path part with a case-sensitive compare, and the first
+                    // match wins.
+                    if (fileName.Equals(sourceFileName))
+                    {
+                        // The size comes from the entry header; a size of -1 (unknown) or over
+                        // int.MaxValue breaks these casts.
+                        memStream = new MemoryStream((int)theEntry.Size);
+
+                        byte[] data = new byte[(int)theEntry.Size];
+
+                        // A single Read may return fewer bytes than the entry holds, so the stream
+                        // can come back short.
+                        int size = s.Read(data, 0, (int)theEntry.Size);
+                        memStream.Write(data, 0, size);
+                        memStream.Flush();
+                        // Rewound so readers start at the first byte.
+                        memStream.Position = 0;
+
+                        break;
+                    }
+                }
+            }
+            catch (Exception ex)
+            {
+                s.Close();
+                throw ex;
+            }
+
+            s.Close();
+            return memStream;
+        }
+
+        /// <summary>
+        /// 将内存文件写入到压缩包中
+        /// </summary>
+        /// <param name="compressFileName"></param>
+        /// <param name="sourceFileName"></param>
+        /// <param name="fileContent"></param>
+        /// <param name="password"></param>
+        /// <returns></returns>
+        public static bool WriteMemoryStream(string compressFileName, string sourceFileName, MemoryStream fileContent, string password)
+        {
+            FileStream fileStream = null;
+            ZipFile zipFile = null;
+
+            try
+            {
+                if (!File.Exists(compressFileName))
+                {
+                    // A missing archive is created empty; FileShare.ReadWrite lets other handles
+                    // keep the file open meanwhile.
+                    fileStream = File.Open(compressFileName, FileMode.Create, FileAccess.ReadWrite, FileShare.ReadWrite);
+                    zipFile = ZipFile.Create(fileStream);
+                }
+                else
+                {
+                    fileStream = File.Open(compressFileName, FileMode.Open, FileAccess.ReadWrite, FileShare.ReadWrite);
+                    zipFile = new ZipFile(fileStream);
+                }
+
+                StreamStaticDataSource staticDataSource = new StreamStaticDataSource(fileContent);
+
+                zipFile.BeginUpdate(); //开始向压缩包添加文件
+                // An entry with the same name is replaced. The stream must stay open and readable
+                // until CommitUpdate reads it in the finally block.
+                zipFile.Add(staticDataSource, sourceFileName);  //采用StreamStaticDataSource直接写入内存的方式
+            }
+            finally
+            {
+                if (zipFile != null)
+                {
+                    // Commit happens in finally, so a partly prepared update is still written if
+                    // Add throws.
+                    if (zipFile.IsUpdating)
+                        zipFile.CommitUpdate(); //关闭
+                    zipFile.Close();
+                }
+
+                if (fileStream != null)
+                    fileStream.Close();
+            }
+
+            // Returns true whenever no exception escapes; failures surface only as exceptions.
+            return true;
+        }
+
+
+
+    }
+}

@@ -1,0 +1,34 @@
+using System.Collections.Generic;
+using Model.ProjectModel;
+using Base.BaseData;
+using Base.BaseData.DefineEnum;
+using UI.Project.CommonForm;
+
+namespace Model.ProjectReportModel.ImpProjectReport
+{
+    /// <summary> 
+    /// “技经报表打印-主要安装机械汇总表”
+    /// </summary>
+    class ImpInstallMachineGatherReportEntity : Model.ProjectReportModel.MainProjectReport.MainMachineGatherEntity
+    {
+        #region 方法
+
+        /// <summary>
+        /// Machinery is read from the overhead-line or cable table for those sub-project types, and
+        /// from the install table for every other type.
+        /// </summary>
+        public override List<LSMEntityLst> GetLsmEntityList(ProjectEntity projectEntity)
+        {
+            switch (projectEntity.BaseInfo.ProjectPropertyInfo.SubProjectType)
+            {
+                case SubProjectType.OverheadLines:
+                    return CommonEditFunction.GetStuffMachine(projectEntity.OverheadLinesQuantityTable, LsmType.Machine);
+                case SubProjectType.Cable:
+                    return CommonEditFunction.GetStuffMachine(projectEntity.CablesQuantityTable, LsmType.Machine);
+                default:
+                    return CommonEditFunction.GetStuffMachine(projectEntity.InstallQuantityTable, LsmType.Machine);
+            }
+        }
+        #endregion
+    }
+}
