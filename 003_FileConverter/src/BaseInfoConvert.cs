@@ -6,6 +6,7 @@ using System.IO;
 using Base.CustomControls;
 using Base.BaseSetting;
 using System.Data;
+using Data.DataAccess;
 
 namespace FileConverter
 {

@@ -4,6 +4,7 @@ using System.Linq;
 using System.Windows.Forms;
 using System.Data;
 using Base.BaseSetting;
+using Data.DataAccess;
 
 namespace FileConverter
 {

@@ -4,6 +4,7 @@ using System.Data;
 using System.Windows.Forms;
 
 using Base.CustomControls;
+using Data.DataAccess;
 
 namespace FileConverter
 {

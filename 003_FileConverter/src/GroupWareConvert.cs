@@ -6,6 +6,7 @@ using Base.CustomControls;
 
 using C1.Win.C1FlexGrid;
 using Base.BaseSetting;
+using Data.DataAccess;
 
 namespace FileConverter
 {

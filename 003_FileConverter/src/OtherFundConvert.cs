@@ -8,6 +8,7 @@ using Base.CustomControls;
 using C1.Win.C1FlexGrid;
 using System.Text.RegularExpressions;
 using Base.BaseSetting;
+using Data.DataAccess;
 
 namespace FileConverter
 {

@@ -2,6 +2,7 @@ using System.IO;
 using FileConverter;
 using System.Windows.Forms;
 using Base.CustomControls;
+using Data.DataAccess;
 
 namespace FileConverter
 {

@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using Base.CustomControls;
+using Data.DataAccess;
 
 namespace FileConverter
 {

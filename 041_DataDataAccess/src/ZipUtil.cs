@@ -2,9 +2,8 @@ using System;
 using System.Collections.Generic;
 using ICSharpCode.SharpZipLib.Zip;
 using System.IO;
-using FileConverter;
 
-namespace FileConverter
+namespace Data.DataAccess
 {
     public static class ZipUtil
     {
@@ -104,7 +103,7 @@ namespace FileConverter
         /// <param name="blockSize">缓存区的大小</param>
         /// <param name="password">解压密码，为空表示无密码</param>
         /// <returns></returns>
-        public static IList<string> UnCompress(string dirPath, string compressFileName, int blockSize, string password)
+        public static IList<string> UnCompress(string dirPath, string compressFileName, int blockSize, string password = "")
         {
             // Returns the full paths of the extracted files, in archive order.
             IList<string> uncompressfilelist = new List<string>();
@@ -172,7 +171,7 @@ namespace FileConverter
         /// <param name="compressFileName"></param>
         /// <param name="password"></param>
         /// <returns></returns>
-        public static IList<string> ReadFileList(string compressFileName, string password)
+        public static IList<string> ReadFileList(string compressFileName, string password = "")
         {
             // Lists bare file names only; directory entries are left out and duplicates stay.
             IList<string> filelist = new List<string>();
@@ -261,7 +260,7 @@ namespace FileConverter
         /// <param name="fileContent"></param>
         /// <param name="password"></param>
         /// <returns></returns>
-        public static bool WriteMemoryStream(string compressFileName, string sourceFileName, MemoryStream fileContent, string password)
+        public static bool WriteMemoryStream(string compressFileName, string sourceFileName, MemoryStream fileContent, string password = "")
         {
             FileStream fileStream = null;
             ZipFile zipFile = null;
@@ -305,6 +304,66 @@ namespace FileConverter
 
             // Returns true whenever no exception escapes; failures surface only as exceptions.
             return true;
+        }
+
+        /// <summary>
+        /// 重建压缩文件: 各文件重新写入新的压缩包, 清除gz结尾的文件及removeFiles中列出的文件
+        /// </summary>
+        /// <param name="compressFileName">压缩文件</param>
+        /// <param name="removeFiles">要清除的文件名(不含路径), 可为null</param>
+        /// <returns>是否成功</returns>
+        public static bool RebuildCompressFile(string compressFileName, List<string> removeFiles = null)
+        {
+            return Rebuild(compressFileName, name => name.EndsWith("gz") || (removeFiles != null && removeFiles.Contains(Path.GetFileName(name))));
+        }
+
+        /// <summary>
+        /// 重建压缩文件, 清除名称以removeFiles中任一项结尾的文件
+        /// </summary>
+        public static bool RebuildCompressFileEX(string compressFileName, List<string> removeFiles)
+        {
+            return Rebuild(compressFileName, name => removeFiles.Exists(f => name.EndsWith(f)));
+        }
+
+        private static bool Rebuild(string compressFileName, Predicate<string> remove)
+        {
+            try
+            {
+                // The entries are read into memory first, so the archive can be rewritten in place.
+                List<ZipEntry> entries = new List<ZipEntry>();
+                List<byte[]> contents = new List<byte[]>();
+                using (ZipFile zipFile = new ZipFile(compressFileName))
+                {
+                    foreach (ZipEntry entry in zipFile)
+                    {
+                        if (!entry.IsFile || remove(entry.Name))
+                            continue;
+                        MemoryStream content = new MemoryStream();
+                        zipFile.GetInputStream(entry).CopyTo(content);
+                        entries.Add(entry);
+                        contents.Add(content.ToArray());
+                    }
+                }
+
+                using (ZipOutputStream zipoutputstream = new ZipOutputStream(File.Create(compressFileName)))
+                {
+                    zipoutputstream.SetLevel(6);
+                    for (int i = 0; i < entries.Count; i++)
+                    {
+                        ZipEntry zipentry = new ZipEntry(entries[i].Name);
+                        zipentry.DateTime = entries[i].DateTime;
+                        zipentry.Size = contents[i].Length;
+                        zipoutputstream.PutNextEntry(zipentry);
+                        zipoutputstream.Write(contents[i], 0, contents[i].Length);
+                    }
+                    zipoutputstream.Finish();
+                }
+                return true;
+            }
+            catch (Exception)
+            {
+                return false;
+            }
         }
 
 

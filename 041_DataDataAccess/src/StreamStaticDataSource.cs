@@ -1,7 +1,7 @@
 using ICSharpCode.SharpZipLib.Zip;
 using System.IO;
 
-namespace FileConverter
+namespace Data.DataAccess
 {
     /// <summary>
     /// Adapts an existing stream to the SharpZipLib source interface; the stream is handed over as

@@ -4,7 +4,7 @@ using System.Linq;
 using System.Xml;
 using System.IO;
 
-namespace FileConverter
+namespace Data.DataAccess
 {
     /// <summary>
     /// Wraps an XmlElement and builds child wrappers lazily on the first GetChildren call; the
@@ -20,7 +20,7 @@ namespace FileConverter
         public string Name;
         public string Text;
         public XmlNodeExtend Parent = null;
-        public Dictionary<string, string> Attributes = new Dictionary<string, string>();
+        public List<KeyValue> Attributes = new List<KeyValue>();
 
         private List<XmlNodeExtend> m_children = new List<XmlNodeExtend>();
 
@@ -39,12 +39,21 @@ namespace FileConverter
         /// <returns></returns>
         public string GetAttribute(string name)
         {
-            if (Attributes != null && Attributes.ContainsKey(name))
+            KeyValue kv = Attributes != null ? Attributes.Find(a => a.key == name) : null;
+            if (kv != null)
             {
-                return Attributes[name];
+                return kv.value;
             }
 
             return string.Empty;
+        }
+
+        /// <summary>
+        /// 节点是否有该属性
+        /// </summary>
+        public bool ContainsKey(string name)
+        {
+            return Attributes != null && Attributes.Exists(a => a.key == name);
         }
 
         /// <summary>
@@ -56,16 +65,17 @@ namespace FileConverter
         {
             if (Attributes == null)
             {
-                Attributes = new Dictionary<string, string>();
+                Attributes = new List<KeyValue>();
             }
 
-            if (Attributes.ContainsKey(name))
+            KeyValue kv = Attributes.Find(a => a.key == name);
+            if (kv != null)
             {
-                Attributes[name] = value;
+                kv.value = value;
             }
             else
             {
-                Attributes.Add(name, value);
+                Attributes.Add(new KeyValue { key = name, value = value });
             }
         }
 
@@ -94,12 +104,10 @@ namespace FileConverter
                     cnodeE.Text = GetInnerText(ce);
                     cnodeE.Name = ce.Name;
 
-                    cnodeE.Attributes = new Dictionary<string, string>();
+                    cnodeE.Attributes = new List<KeyValue>();
                     foreach (XmlAttribute cattr in ce.Attributes)
                     {
-                        // Add throws on a duplicate key; the XML parser already rejects repeated
-                        // attribute names.
-                        cnodeE.Attributes.Add(cattr.Name, cattr.Value);
+                        cnodeE.Attributes.Add(new KeyValue { key = cattr.Name, value = cattr.Value });
                     }
 
                     m_children.Add(cnodeE);
@@ -161,6 +169,14 @@ namespace FileConverter
             }
 
             return null;
+        }
+
+        /// <summary>
+        /// 筛选出第一个属性name的值为value的子节点
+        /// </summary>
+        public XmlNodeExtend GetFirstChildrenByAttribute(string name, string value)
+        {
+            return GetChildren().Find(c => c.GetAttribute(name) == value);
         }
 
         /// <summary>
@@ -227,6 +243,28 @@ namespace FileConverter
             return true;
         }
 
+        /// <summary>
+        /// 清空节点的子树、属性和所引用的XmlElement以释放内存; 节点本身仍留在其父节点中
+        /// </summary>
+        public void ClearNode(XmlNodeExtend node)
+        {
+            node.ClearChildren();
+            if (node.Attributes != null)
+                node.Attributes.Clear();
+            node.Element = null;
+        }
+
+        /// <summary>
+        /// 清空所有子节点以释放内存
+        /// </summary>
+        public void ClearChildren()
+        {
+            foreach (XmlNodeExtend child in m_children)
+                ClearNode(child);
+            m_children.Clear();
+            m_bInit = true;
+        }
+
         private string GetInnerText(XmlElement e)
         {
             string text = null;
@@ -266,8 +304,8 @@ namespace FileConverter
             {
                 foreach (var item in Attributes)
                 {
-                    string strKey = item.Key != null ? item.Key : "";
-                    string strValue = item.Value != null ? item.Value : "";
+                    string strKey = item.key != null ? item.key : "";
+                    string strValue = item.value != null ? item.value : "";
 
                     binaryWriter.Write(strKey);
                     binaryWriter.Write(strValue);
