@@ -298,6 +298,11 @@ namespace grproLib
         /// </summary>
         [DispIdAttribute(4)]
         int IndexByName([In()] [MarshalAsAttribute(UnmanagedType.BStr)] string Name);
+
+        /// <summary>
+        /// 集合中字段的个数
+        /// </summary>
+        int Count { get; }
     }
     
     /// <summary>
