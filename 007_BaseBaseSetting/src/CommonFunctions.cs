@@ -135,11 +135,9 @@ namespace Base.BaseSetting
                         try
                         {
                             string sourFile = file.FullName;
-                            // The target path is the source path with the "\AutoUpdate\UpdateDLL"
-                            // segment removed, e.g. "C:\App\AutoUpdate\UpdateDLL\a.dll" becomes
-                            // "C:\App\a.dll". The match is case-sensitive, so a differently cased
-                            // folder leaves destFile equal to sourFile.
-                            string destFile = sourFile.Replace("\\AutoUpdate\\UpdateDLL", "");
+                            // The target is the same file name in the application folder, e.g.
+                            // "C:\App\AutoUpdate\UpdateDLL\a.dll" becomes "C:\App\a.dll".
+                            string destFile = Path.Combine(SystemPath.ApplicationPath, file.Name);
                             if (File.Exists(destFile))
                             {
                                 // A zero-byte source is treated as a failed download and never
@@ -690,9 +688,9 @@ namespace Base.BaseSetting
             switch (type)
             {
 
-                case DefineEnum.SoftType.systemFee:
+                case DefineEnum.SoftType.PROJECT_EDE:
                     return "配网";
-                case DefineEnum.SoftType.planningFee:
+                case DefineEnum.SoftType.PROJECT_IMPMAIN:
                     return "技改检修";
                 default:
                     return "";
@@ -708,9 +706,9 @@ namespace Base.BaseSetting
         {
             switch (type)
             {
-                case DefineEnum.ProjectType.NEW:
+                case DefineEnum.ProjectType.IMP:
                     return "技改";
-                case DefineEnum.ProjectType.OVERHAUL:
+                case DefineEnum.ProjectType.MAIN:
                     return "检修";
                 default:
                     return "";
@@ -726,9 +724,9 @@ namespace Base.BaseSetting
         {
             switch (type)
             {
-                case DefineEnum.ProjectMode.QUOTA:
+                case DefineEnum.ProjectMode.RATION:
                     return "定额计价";
-                case DefineEnum.ProjectMode.BILL_OF_QUANTITIES:
+                case DefineEnum.ProjectMode.BILL:
                     return "清单计价";
                 default:
                     return "";
@@ -746,17 +744,17 @@ namespace Base.BaseSetting
             switch (type)
             {
 
-                case DefineEnum.SpecialityType.build:
+                case DefineEnum.SpecialityType.BUILD:
                     return "建筑";
-                case DefineEnum.SpecialityType.install:
+                case DefineEnum.SpecialityType.INSTALL:
                     return "安装";
-                case DefineEnum.SpecialityType.decompose:
+                case DefineEnum.SpecialityType.BACKOUT:
                     return "拆除";
-                case DefineEnum.SpecialityType.cable:
+                case DefineEnum.SpecialityType.CABLES:
                     return "电缆";
-                case DefineEnum.SpecialityType.overhead:
+                case DefineEnum.SpecialityType.OVERHEADLINES:
                     return "架空";
-                case DefineEnum.SpecialityType.inspection:
+                case DefineEnum.SpecialityType.MAIN:
                     return "检修";
                 default:
                     return "";
@@ -773,13 +771,13 @@ namespace Base.BaseSetting
             switch (subProjectType)
             {
 
-                case DefineEnum.SubProjectType.substation:
+                case DefineEnum.SubProjectType.SUBSTATION:
                     return "变电";
-                case DefineEnum.SubProjectType.overhead:
+                case DefineEnum.SubProjectType.OVERHEADLINES:
                     return "架空";
-                case DefineEnum.SubProjectType.cable:
+                case DefineEnum.SubProjectType.CABLES:
                     return "电缆";
-                case DefineEnum.SubProjectType.communication:
+                case DefineEnum.SubProjectType.COMMUNICATION:
                     return "通信";
                 default:
                     return "";
@@ -795,17 +793,17 @@ namespace Base.BaseSetting
         {
             switch (type)
             {
-                case DefineEnum.SpecialityType.build:
+                case DefineEnum.SpecialityType.BUILD:
                     return SystemPath.BUILD_FEE_TYPE;
-                case DefineEnum.SpecialityType.install:
+                case DefineEnum.SpecialityType.INSTALL:
                     return SystemPath.INSTALL_FEE_TYPE;
-                case DefineEnum.SpecialityType.decompose:
+                case DefineEnum.SpecialityType.BACKOUT:
                     return SystemPath.BACKOUT_FEE_TYPE;
-                case DefineEnum.SpecialityType.cable:
+                case DefineEnum.SpecialityType.CABLES:
                     return SystemPath.CABLES_FEE_TYPE;
-                case DefineEnum.SpecialityType.overhead:
+                case DefineEnum.SpecialityType.OVERHEADLINES:
                     return SystemPath.OVERHEADLINES_FEE_TYPE;
-                case DefineEnum.SpecialityType.inspection:
+                case DefineEnum.SpecialityType.MAIN:
                     return SystemPath.MAIN_FEE_TYPE;
                 default:
                     return "";
@@ -1129,31 +1127,31 @@ namespace Base.BaseSetting
         {
             switch (softVersion)
             {
-                case DefineEnum.SoftAreaVersion.BasisVersion:
+                case DefineEnum.SoftAreaVersion.STANDARD:
                     return "标准版";
 
-                case DefineEnum.SoftAreaVersion.GuangzhouVersion:
+                case DefineEnum.SoftAreaVersion.GUANG_ZHOU:
                     return "广州版";
 
-                case DefineEnum.SoftAreaVersion.ShenzhenVersion:
+                case DefineEnum.SoftAreaVersion.SHEN_ZHEN:
                     return "深圳版";
 
-                case DefineEnum.SoftAreaVersion.DongguanVersion:
+                case DefineEnum.SoftAreaVersion.DONG_GUAN:
                     return "东莞版";
 
-                case DefineEnum.SoftAreaVersion.YunnanVersion:
+                case DefineEnum.SoftAreaVersion.YUN_NAN:
                     return "云南版";
 
-                case DefineEnum.SoftAreaVersion.GuizhouVersion:
+                case DefineEnum.SoftAreaVersion.GUI_ZHOU:
                     return "贵州版";
 
-                case DefineEnum.SoftAreaVersion.HunanVersion:
+                case DefineEnum.SoftAreaVersion.HU_NAN:
                     return "湖南版";
 
-                case DefineEnum.SoftAreaVersion.GuangxiVersion:
+                case DefineEnum.SoftAreaVersion.GUANG_XI:
                     return "广西版";
 
-                case DefineEnum.SoftAreaVersion.SichuanVersion:
+                case DefineEnum.SoftAreaVersion.SI_CHUAN:
                     return "四川版";
 
                 default: return "";

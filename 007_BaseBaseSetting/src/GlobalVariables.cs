@@ -57,17 +57,17 @@ namespace Base.BaseSetting
         public static decimal TaxRate = 0M;
 
         /// <summary>
-        /// Flat adds nothing. Each other terrain adds its factor, for example Hill adds 0.15. Every
+        /// PLAIN adds nothing. Each other terrain adds its factor, for example HILL adds 0.15. Every
         /// TerrainType used as a key must have an entry here.
         /// </summary>
         public static Dictionary<DefineEnum.TerrainType, decimal> TerrainCoefficient = new Dictionary<DefineEnum.TerrainType, decimal>
         {
-            { DefineEnum.TerrainType.Flat, 0M },
-            { DefineEnum.TerrainType.Hill, 0.15M },
-            { DefineEnum.TerrainType.Mountain, 0.6M },
-            { DefineEnum.TerrainType.Swamp, 0.6M },
-            { DefineEnum.TerrainType.Desert, 0.6M },
-            { DefineEnum.TerrainType.HighMountain, 1.20M }
+            { DefineEnum.TerrainType.PLAIN, 0M },
+            { DefineEnum.TerrainType.HILL, 0.15M },
+            { DefineEnum.TerrainType.HILLYAREA, 0.6M },
+            { DefineEnum.TerrainType.MARSH, 0.6M },
+            { DefineEnum.TerrainType.DESERT, 0.6M },
+            { DefineEnum.TerrainType.MOUNTAIN, 1.20M }
         };
 
         /// <summary>
@@ -124,10 +124,10 @@ namespace Base.BaseSetting
         /// </summary>
         private GlobalVariables()
         {
-            LSMListDictionary.Add(DefineEnum.LsmType.LSMLabour, "人工");
-            LSMListDictionary.Add(DefineEnum.LsmType.LSMFactor, "配合比");
-            LSMListDictionary.Add(DefineEnum.LsmType.LSMMaterial, "材料");
-            LSMListDictionary.Add(DefineEnum.LsmType.LSMMachine, "机械");
+            LSMListDictionary.Add(DefineEnum.LsmType.LABOR, "人工");
+            LSMListDictionary.Add(DefineEnum.LsmType.MIXTURERATIO, "配合比");
+            LSMListDictionary.Add(DefineEnum.LsmType.STURFF, "材料");
+            LSMListDictionary.Add(DefineEnum.LsmType.MACHINE, "机械");
             //运输说明
             this.TransportListDictionary.Add("", "");
             this.TransportListDictionary.Add("混凝土杆", "混凝土杆");
@@ -188,37 +188,37 @@ namespace Base.BaseSetting
             this.MaterialTaxDictionary.Add("不计税", "不计税");
 
             //电网工程专业类型
-            this.ProfessionalDictionary.Add(DefineEnum.ModelProfessionalType.ChuBian, "配电站（开关站）工程");
-            this.ProfessionalDictionary.Add(DefineEnum.ModelProfessionalType.JiaKong, "架空线路工程");
-            this.ProfessionalDictionary.Add(DefineEnum.ModelProfessionalType.DianLan, "电缆线路工程");
-            this.ProfessionalDictionary.Add(DefineEnum.ModelProfessionalType.TongXin, "通信及调度自动化");
-            this.ProfessionalDictionary.Add(DefineEnum.ModelProfessionalType.DanXiang, "工程相关单项工程");
+            this.ProfessionalDictionary.Add(DefineEnum.ModelProfessionalType.SUBSTATION, "配电站（开关站）工程");
+            this.ProfessionalDictionary.Add(DefineEnum.ModelProfessionalType.OVERHEADLINES, "架空线路工程");
+            this.ProfessionalDictionary.Add(DefineEnum.ModelProfessionalType.CABLES, "电缆线路工程");
+            this.ProfessionalDictionary.Add(DefineEnum.ModelProfessionalType.COMMUNICATION, "通信及调度自动化");
+            this.ProfessionalDictionary.Add(DefineEnum.ModelProfessionalType.SINGLEPROJECT, "工程相关单项工程");
 
             //标准设计文件类别
-            this.TypicalProjectTypelDictionary.Add(DefineEnum.ModelProjectType.SystemDiagram, "配电装置系统图(含常规模块、自动化模块)");
-            this.TypicalProjectTypelDictionary.Add(DefineEnum.ModelProjectType.LayoutDiagram, "电气布置平面");
-            this.TypicalProjectTypelDictionary.Add(DefineEnum.ModelProjectType.SingleDiagram, "装置结线图");
-            this.TypicalProjectTypelDictionary.Add(DefineEnum.ModelProjectType.MainDiagram, "系统主接线图");
-            this.TypicalProjectTypelDictionary.Add(DefineEnum.ModelProjectType.PowerBoard, "配电箱系统图");
-            this.TypicalProjectTypelDictionary.Add(DefineEnum.ModelProjectType.CompenBoard, "无功补偿箱系统图 ");
-            this.TypicalProjectTypelDictionary.Add(DefineEnum.ModelProjectType.InstallModel, "安装模块");
-            this.TypicalProjectTypelDictionary.Add(DefineEnum.ModelProjectType.MixedGravity, "混凝土杆部分组装图");
-            this.TypicalProjectTypelDictionary.Add(DefineEnum.ModelProjectType.BoltTower, "螺栓角钢塔部分组装图");
-            this.TypicalProjectTypelDictionary.Add(DefineEnum.ModelProjectType.WeldedTower, "焊接角钢塔部分组装图");
-            this.TypicalProjectTypelDictionary.Add(DefineEnum.ModelProjectType.SteelPipe, "钢管杆部分组装图");
-            this.TypicalProjectTypelDictionary.Add(DefineEnum.ModelProjectType.Commemmorative, "10kV柱上开关及电缆头布置图(不含自动化模块)");
-            this.TypicalProjectTypelDictionary.Add(DefineEnum.ModelProjectType.DirectBuried, "直埋模块(含槽盒)");
-            this.TypicalProjectTypelDictionary.Add(DefineEnum.ModelProjectType.Drainage, "排管模块(不含工井)");
-            this.TypicalProjectTypelDictionary.Add(DefineEnum.ModelProjectType.CubleTrenches, "电缆沟模块(不含工井)");
-            this.TypicalProjectTypelDictionary.Add(DefineEnum.ModelProjectType.CableTrays, "桥架模块");
-            this.TypicalProjectTypelDictionary.Add(DefineEnum.ModelProjectType.SecondRepair, "配电自动化二次");
-            this.TypicalProjectTypelDictionary.Add(DefineEnum.ModelProjectType.PowerFacility, "PT或站用变装置结线图");
-            this.TypicalProjectTypelDictionary.Add(DefineEnum.ModelProjectType.AutoMatic, "柱上自动化开关");
+            this.TypicalProjectTypelDictionary.Add(DefineEnum.ModelProjectType.DISTRIBUTIONSYSTEMPIC, "配电装置系统图(含常规模块、自动化模块)");
+            this.TypicalProjectTypelDictionary.Add(DefineEnum.ModelProjectType.ELECTRICALLAYOUT, "电气布置平面");
+            this.TypicalProjectTypelDictionary.Add(DefineEnum.ModelProjectType.DEVICECONNECTIONPIC, "装置结线图");
+            this.TypicalProjectTypelDictionary.Add(DefineEnum.ModelProjectType.SYSTEMWIRINGPIC, "系统主接线图");
+            this.TypicalProjectTypelDictionary.Add(DefineEnum.ModelProjectType.DISTRIBUTIONBOXSYSTEMPIC, "配电箱系统图");
+            this.TypicalProjectTypelDictionary.Add(DefineEnum.ModelProjectType.NOPOWERBOXSYSTEMDIAGRAM, "无功补偿箱系统图 ");
+            this.TypicalProjectTypelDictionary.Add(DefineEnum.ModelProjectType.INSTALLMODULE, "安装模块");
+            this.TypicalProjectTypelDictionary.Add(DefineEnum.ModelProjectType.CONCRETERODASSEMBLYPIC, "混凝土杆部分组装图");
+            this.TypicalProjectTypelDictionary.Add(DefineEnum.ModelProjectType.BOLTSTEELTOWERASSEMBLYPIC, "螺栓角钢塔部分组装图");
+            this.TypicalProjectTypelDictionary.Add(DefineEnum.ModelProjectType.WELDINGSTEELTOWERASSEMBLYPIC, "焊接角钢塔部分组装图");
+            this.TypicalProjectTypelDictionary.Add(DefineEnum.ModelProjectType.STEELPOLEASSEMBLYPIC, "钢管杆部分组装图");
+            this.TypicalProjectTypelDictionary.Add(DefineEnum.ModelProjectType.TENKVSWITCHCABLEPIC, "10kV柱上开关及电缆头布置图(不含自动化模块)");
+            this.TypicalProjectTypelDictionary.Add(DefineEnum.ModelProjectType.EMBEDDEDMODULE, "直埋模块(含槽盒)");
+            this.TypicalProjectTypelDictionary.Add(DefineEnum.ModelProjectType.EXHAUSTPIPEMODULE, "排管模块(不含工井)");
+            this.TypicalProjectTypelDictionary.Add(DefineEnum.ModelProjectType.CABLECHANNELMODULE, "电缆沟模块(不含工井)");
+            this.TypicalProjectTypelDictionary.Add(DefineEnum.ModelProjectType.BRIDGEMODULEMODULE, "桥架模块");
+            this.TypicalProjectTypelDictionary.Add(DefineEnum.ModelProjectType.DISTRIBUTIONAUTOTWOTIMES, "配电自动化二次");
+            this.TypicalProjectTypelDictionary.Add(DefineEnum.ModelProjectType.PTORSTATIONCONNECTPIC, "PT或站用变装置结线图");
+            this.TypicalProjectTypelDictionary.Add(DefineEnum.ModelProjectType.AUTOSWITCH, "柱上自动化开关");
 
             // "No" maps to an empty string, so a project outside the rural network shows a blank
             // label.
-            this.NetworkAreaDictionary.Add(DefineEnum.NetworkArea.Yes, "农网");
-            this.NetworkAreaDictionary.Add(DefineEnum.NetworkArea.No, "");
+            this.NetworkAreaDictionary.Add(DefineEnum.NetworkArea.VILLAGE, "农网");
+            this.NetworkAreaDictionary.Add(DefineEnum.NetworkArea.OTHER, "");
 
             this.MaterialIndexTypeDictionary.Add("", "");
             this.MaterialIndexTypeDictionary.Add("砼杆", "砼杆");
@@ -397,7 +397,7 @@ namespace Base.BaseSetting
         {
             get
             {
-                Base.BaseData.DefineEnum.SoftAreaVersion result = Base.BaseData.DefineEnum.SoftAreaVersion.SoftAreaDefauit;
+                Base.BaseData.DefineEnum.SoftAreaVersion result = Base.BaseData.DefineEnum.SoftAreaVersion.STANDARD;
                 try
                 {
                     // Caching the raw text keeps the file from being read on every call, because
@@ -414,55 +414,55 @@ namespace Base.BaseSetting
                         {
                             if (text == "GUANGZHOU")
                             {
-                                result = Base.BaseData.DefineEnum.SoftAreaVersion.Guangzhou;
+                                result = Base.BaseData.DefineEnum.SoftAreaVersion.GUANG_ZHOU;
                             }
                             else
                             {
                                 if (text == "GUANGXI")
                                 {
-                                    result = Base.BaseData.DefineEnum.SoftAreaVersion.Guangxi;
+                                    result = Base.BaseData.DefineEnum.SoftAreaVersion.GUANG_XI;
                                     return result;
                                 }
                                 if (text == "YUNNAN")
                                 {
-                                    result = Base.BaseData.DefineEnum.SoftAreaVersion.Yunnan;
+                                    result = Base.BaseData.DefineEnum.SoftAreaVersion.YUN_NAN;
                                     return result;
                                 }
                                 if (text == "GUIZHOU")
                                 {
-                                    result = Base.BaseData.DefineEnum.SoftAreaVersion.Guizhou;
+                                    result = Base.BaseData.DefineEnum.SoftAreaVersion.GUI_ZHOU;
                                     return result;
                                 }
                                 if (text == "SHENZHEN")
                                 {
-                                    result = Base.BaseData.DefineEnum.SoftAreaVersion.Shenzhen;
+                                    result = Base.BaseData.DefineEnum.SoftAreaVersion.SHEN_ZHEN;
                                     return result;
                                 }
                                 if (text == "HUNAN")
                                 {
-                                    result = Base.BaseData.DefineEnum.SoftAreaVersion.Hunan;
+                                    result = Base.BaseData.DefineEnum.SoftAreaVersion.HU_NAN;
                                     return result;
                                 }
                                 if (text == "DONGGUAN")
                                 {
-                                    result = Base.BaseData.DefineEnum.SoftAreaVersion.Dongguan;
+                                    result = Base.BaseData.DefineEnum.SoftAreaVersion.DONG_GUAN;
                                     return result;
                                 }
                                 if (text == "SICHUAN")
                                 {
-                                    result = Base.BaseData.DefineEnum.SoftAreaVersion.Sichuan;
+                                    result = Base.BaseData.DefineEnum.SoftAreaVersion.SI_CHUAN;
                                     return result;
                                 }
                                 if (text == "NEIMENGGU")
                                 {
-                                    result = Base.BaseData.DefineEnum.SoftAreaVersion.Neimenggu;
+                                    result = Base.BaseData.DefineEnum.SoftAreaVersion.NEI_MENG_GU;
                                     return result;
                                 }
                             }
                         }
                         else
                         {
-                            result = Base.BaseData.DefineEnum.SoftAreaVersion.SoftAreaDefauit;
+                            result = Base.BaseData.DefineEnum.SoftAreaVersion.STANDARD;
                         }
                     }
                 }
@@ -483,8 +483,8 @@ namespace Base.BaseSetting
         {
             switch (SoftWareAreaType)
             {
-                case Base.BaseData.DefineEnum.SoftAreaVersion.Yunnan:
-                case Base.BaseData.DefineEnum.SoftAreaVersion.Guizhou:
+                case Base.BaseData.DefineEnum.SoftAreaVersion.YUN_NAN:
+                case Base.BaseData.DefineEnum.SoftAreaVersion.GUI_ZHOU:
                     return true;
                 default:
                     return false;
@@ -502,10 +502,10 @@ namespace Base.BaseSetting
             {
                 switch (SoftWareAreaType)
                 {
-                    case Base.BaseData.DefineEnum.SoftAreaVersion.SoftAreaDefauit:
-                    case Base.BaseData.DefineEnum.SoftAreaVersion.Guangzhou:
-                    case Base.BaseData.DefineEnum.SoftAreaVersion.Shenzhen:
-                    case Base.BaseData.DefineEnum.SoftAreaVersion.Dongguan:
+                    case Base.BaseData.DefineEnum.SoftAreaVersion.STANDARD:
+                    case Base.BaseData.DefineEnum.SoftAreaVersion.GUANG_ZHOU:
+                    case Base.BaseData.DefineEnum.SoftAreaVersion.SHEN_ZHEN:
+                    case Base.BaseData.DefineEnum.SoftAreaVersion.DONG_GUAN:
                         return new string[]
                          {     
                          "11",
@@ -513,9 +513,9 @@ namespace Base.BaseSetting
                          "3.41(城镇)",
                          "3.28(其他)"
                          };
-                    case Base.BaseData.DefineEnum.SoftAreaVersion.Yunnan:
-                    case Base.BaseData.DefineEnum.SoftAreaVersion.Guizhou:
-                    case Base.BaseData.DefineEnum.SoftAreaVersion.Hunan:
+                    case Base.BaseData.DefineEnum.SoftAreaVersion.YUN_NAN:
+                    case Base.BaseData.DefineEnum.SoftAreaVersion.GUI_ZHOU:
+                    case Base.BaseData.DefineEnum.SoftAreaVersion.HU_NAN:
                         return new string[]
                             {
                                 "11",
@@ -523,7 +523,7 @@ namespace Base.BaseSetting
                                 "3.41(城镇)",
                                 "3.28(其他)"
                             };
-                    case Base.BaseData.DefineEnum.SoftAreaVersion.Guangxi:
+                    case Base.BaseData.DefineEnum.SoftAreaVersion.GUANG_XI:
                         return new string[]
                            {
                                "11",
@@ -531,7 +531,7 @@ namespace Base.BaseSetting
                                "3.50(城镇)",
                                "3.37(其他)"
                            };
-                    case Base.BaseData.DefineEnum.SoftAreaVersion.Sichuan:
+                    case Base.BaseData.DefineEnum.SoftAreaVersion.SI_CHUAN:
                         return new string[]
                            {
                                "11",
@@ -560,7 +560,7 @@ namespace Base.BaseSetting
         public static string[] BudgetTypeList {
             get {
                 switch (SoftWareAreaType) {
-                    case DefineEnum.SoftAreaVersion.Shenzhen:
+                    case DefineEnum.SoftAreaVersion.SHEN_ZHEN:
                         return BudgetTypeListB;
                 }
                 return BudgetTypeListA;

@@ -40,5 +40,13 @@ namespace Base.BaseSetting
             // Null is rounded as 0.
             return Math.Round(d.GetValueOrDefault(), scale, MidpointRounding.AwayFromZero);
         }
+
+        /// <summary>
+        /// 判断数值在0到maxValue之间(含两端)
+        /// </summary>
+        public static bool CheckRange(this decimal value, decimal maxValue = 100)
+        {
+            return CommonFunctions.CheckRange(value, maxValue);
+        }
     }
 }

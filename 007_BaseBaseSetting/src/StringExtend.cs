@@ -225,6 +225,37 @@ namespace Base.BaseSetting
         {
             return TextRenderer.MeasureText("高度", font).Height;
         }
+        /// <summary>
+        /// 判断两个路径是否相同
+        /// </summary>
+        public static bool FilePathEquals(this string sourcePath, string destPath)
+        {
+            return CommonFunctions.FilePathEquals(sourcePath, destPath);
+        }
+
+        /// <summary>
+        /// 获取绝对路径
+        /// </summary>
+        public static string FormatPath(this string sourcePath)
+        {
+            return CommonFunctions.FormatPath(sourcePath);
+        }
+
+        /// <summary>
+        /// 检查文件名是否合法
+        /// </summary>
+        public static bool IsLegalFileName(this string fileName)
+        {
+            return CommonFunctions.IsLegalFileName(fileName);
+        }
+
+        /// <summary>
+        /// Base64字符串转为图片
+        /// </summary>
+        public static Image ToImage(this string base64String)
+        {
+            return CommonFunctions.ToImage(base64String);
+        }
     }
 
 }

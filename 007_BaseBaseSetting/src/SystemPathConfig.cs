@@ -6,7 +6,7 @@ using System.Drawing;
 using Data.DataAccess;
 using Base.BaseData;
 using IniClass;
-using Base.BaseData.DefineEnum;
+using static Base.BaseData.DefineEnum;
 using C1.Win.C1Command;
 using System.Runtime.Remoting;
 using System.Linq;
@@ -191,15 +191,15 @@ namespace Base.BaseSetting
                 // Values other than 1 to 3 keep the current view type.
                 if ("1".Equals(inieValue))
                 {
-                    SystemPathConfig.DisplayViewType = DisplayViewType.BILL_RATION;
+                    SystemPathConfig.DisplayViewType = DisplayViewType.DIST_BILL_VIEW;
                 }
                 else if ("2".Equals(inieValue))
                 {
-                    SystemPathConfig.DisplayViewType = DisplayViewType.BILL_RATION_MATERIAL;
+                    SystemPathConfig.DisplayViewType = DisplayViewType.DIST_BILL_TRENDER_VIEW;
                 }
                 else if ("3".Equals(inieValue))
                 {
-                    SystemPathConfig.DisplayViewType = DisplayViewType.BILL_RATION_MATERIAL_ANALYSIS;
+                    SystemPathConfig.DisplayViewType = DisplayViewType.DIST_BILL_ALL_VIEW;
                 }
             }
             if (Inis.IniReadValue("ProjectParameter", "IsDisplayTypicalView") != null)
@@ -281,7 +281,7 @@ namespace Base.BaseSetting
                 string strType = "Distribute";
                 // Every SoftType other than EDE, including IMPMAIN, edits the TechImprovement
                 // branch.
-                if (softType != SoftType.EDE)
+                if (softType != SoftType.PROJECT_EDE)
                 {
                     strType = "TechImprovement";
                 }
@@ -306,10 +306,10 @@ namespace Base.BaseSetting
                         {
                             continue;
                         }
-                        if (softType == SoftType.EDE)
+                        if (softType == SoftType.PROJECT_EDE)
                         {
-                            m_defaultFilePaths[DefaultFilePathEnum.Template_ReCorrect_Screen] = pp;
-                            m_folderPaths[DefaultFilePathEnum.Template_ReCorrect_Screen] = strFolderPath;
+                            m_defaultFilePaths[DefaultFilePathEnum.TEMPLATE_DISTRIBUTE_RATEADJUST] = pp;
+                            m_folderPaths[DefaultFilePathEnum.TEMPLATE_DISTRIBUTE_RATEADJUST] = strFolderPath;
                         }
                         // For non-EDE types only the XML attribute changes. The in-memory path
                         // maps stay as they were until the next LoadXml.
@@ -339,13 +339,13 @@ namespace Base.BaseSetting
                 string strFileName = IniSetup.IniReadValue("CofficentAdjust", "EDE");
                 if (StringExtend.IsNotBlank(strFileName))
                 {
-                    SetNewDiffFile(SoftType.EDE,strFileName);
+                    SetNewDiffFile(SoftType.PROJECT_EDE,strFileName);
                 }
 
                 strFileName = IniSetup.IniReadValue("CofficentAdjust", "IMPMAIN");
                 if (StringExtend.IsNotBlank(strFileName))
                 {
-                    SetNewDiffFile(SoftType.IMPMAIN,strFileName);
+                    SetNewDiffFile(SoftType.PROJECT_IMPMAIN,strFileName);
                 }
                 // The update file is deleted even when SetNewDiffFile found no matching file or
                 // failed to save, so each requested switch is tried only once.
@@ -822,36 +822,36 @@ namespace Base.BaseSetting
                 switch (nodeItem.GetAttribute("Name"))
                 {
                     case "定额库":
-                        m_defaultFilePaths[DefaultFilePathEnum.Ration] = strTemp;
-                        m_folderPaths[DefaultFilePathEnum.Ration] = strFolderPath;
+                        m_defaultFilePaths[DefaultFilePathEnum.RESOURCE_DISTRIBUTE_RATION] = strTemp;
+                        m_folderPaths[DefaultFilePathEnum.RESOURCE_DISTRIBUTE_RATION] = strFolderPath;
                         break;
                     case "标准设计库":
-                        m_defaultFilePaths[DefaultFilePathEnum.Design_Article] = strTemp;
-                        m_folderPaths[DefaultFilePathEnum.Design_Article] = strFolderPath;
+                        m_defaultFilePaths[DefaultFilePathEnum.RESOURCE_DISTRIBUTE_STANDDESIGN] = strTemp;
+                        m_folderPaths[DefaultFilePathEnum.RESOURCE_DISTRIBUTE_STANDDESIGN] = strFolderPath;
                         break;
                     case "组合件库":
-                        m_defaultFilePaths[DefaultFilePathEnum.Combination] = strTemp;
-                        m_folderPaths[DefaultFilePathEnum.Combination] = strFolderPath;
+                        m_defaultFilePaths[DefaultFilePathEnum.RESOURCE_DISTRIBUTE_COMBINATION] = strTemp;
+                        m_folderPaths[DefaultFilePathEnum.RESOURCE_DISTRIBUTE_COMBINATION] = strFolderPath;
                         break;
                     case "设备材料库":
-                        m_defaultFilePaths[DefaultFilePathEnum.Meterial_Equipment] = strTemp;
-                        m_folderPaths[DefaultFilePathEnum.Meterial_Equipment] = strFolderPath;
+                        m_defaultFilePaths[DefaultFilePathEnum.RESOURCE_DISTRIBUTE_MATERIAL] = strTemp;
+                        m_folderPaths[DefaultFilePathEnum.RESOURCE_DISTRIBUTE_MATERIAL] = strFolderPath;
                         break;
                     case "独立费库":
-                        m_defaultFilePaths[DefaultFilePathEnum.Single_Fee] = strTemp;
-                        m_folderPaths[DefaultFilePathEnum.Single_Fee] = strFolderPath;
+                        m_defaultFilePaths[DefaultFilePathEnum.RESOURCE_DISTRIBUTE_SIGLEFEE] = strTemp;
+                        m_folderPaths[DefaultFilePathEnum.RESOURCE_DISTRIBUTE_SIGLEFEE] = strFolderPath;
                         break;
                     case "清单指引库":
-                        m_defaultFilePaths[DefaultFilePathEnum.Bill_Label] = strTemp;
-                        m_folderPaths[DefaultFilePathEnum.Bill_Label] = strFolderPath;
+                        m_defaultFilePaths[DefaultFilePathEnum.RESOURCE_DISTRIBUTE_BILLGUIDE] = strTemp;
+                        m_folderPaths[DefaultFilePathEnum.RESOURCE_DISTRIBUTE_BILLGUIDE] = strFolderPath;
                         break;
                     case "典型造价库[清单版]":
-                        m_defaultFilePaths[DefaultFilePathEnum.Resource_Bill_LibFolder] = strTemp;
-                        m_folderPaths[DefaultFilePathEnum.Resource_Bill_LibFolder] = strFolderPath;
+                        m_defaultFilePaths[DefaultFilePathEnum.RESOURCE_DISTRIBUTE_BILL_TYPICAL] = strTemp;
+                        m_folderPaths[DefaultFilePathEnum.RESOURCE_DISTRIBUTE_BILL_TYPICAL] = strFolderPath;
                         break;
                     case "典型造价库[定额版]":
-                        m_defaultFilePaths[DefaultFilePathEnum.Resource_Ration_LibFolder] = strTemp;
-                        m_folderPaths[DefaultFilePathEnum.Resource_Ration_LibFolder] = strFolderPath;
+                        m_defaultFilePaths[DefaultFilePathEnum.RESOURCE_DISTRIBUTE_RATION_TYPICAL] = strTemp;
+                        m_folderPaths[DefaultFilePathEnum.RESOURCE_DISTRIBUTE_RATION_TYPICAL] = strFolderPath;
                         break;
                 }
             }
@@ -892,16 +892,16 @@ namespace Base.BaseSetting
                 switch (nodeItem.GetAttribute("Name"))
                 {
                     case "定额库":
-                        m_defaultFilePaths[DefaultFilePathEnum.ImpMain_Resource_Ration_LibFolder] = strTemp;
-                        m_folderPaths[DefaultFilePathEnum.ImpMain_Resource_Ration_LibFolder] = strFolderPath;
+                        m_defaultFilePaths[DefaultFilePathEnum.RESOURCE_IMPMAIN_RATION] = strTemp;
+                        m_folderPaths[DefaultFilePathEnum.RESOURCE_IMPMAIN_RATION] = strFolderPath;
                         break;
                     case "设备材料库":
-                        m_defaultFilePaths[DefaultFilePathEnum.ImpMain_Resource_Meterial_Equipment] = strTemp;
-                        m_folderPaths[DefaultFilePathEnum.ImpMain_Resource_Meterial_Equipment] = strFolderPath;
+                        m_defaultFilePaths[DefaultFilePathEnum.RESOURCE_IMPMAIN_MATERIAL] = strTemp;
+                        m_folderPaths[DefaultFilePathEnum.RESOURCE_IMPMAIN_MATERIAL] = strFolderPath;
                         break;
                     case "独立费库":
-                        m_defaultFilePaths[DefaultFilePathEnum.ImpMain_Resource_Single_Fee] = strTemp;
-                        m_folderPaths[DefaultFilePathEnum.ImpMain_Resource_Single_Fee] = strFolderPath;
+                        m_defaultFilePaths[DefaultFilePathEnum.RESOURCE_IMPMAIN_SIGLEFEE] = strTemp;
+                        m_folderPaths[DefaultFilePathEnum.RESOURCE_IMPMAIN_SIGLEFEE] = strFolderPath;
                         break;
                 }
             }
@@ -948,8 +948,8 @@ namespace Base.BaseSetting
                     {
                         //原软件Define文件夹下的
                         case "调整系数模板":
-                            m_defaultFilePaths[DefaultFilePathEnum.Template_ReCorrect_Screen] = strTemp;
-                            m_folderPaths[DefaultFilePathEnum.Template_ReCorrect_Screen] = strFolderPath;
+                            m_defaultFilePaths[DefaultFilePathEnum.TEMPLATE_DISTRIBUTE_RATEADJUST] = strTemp;
+                            m_folderPaths[DefaultFilePathEnum.TEMPLATE_DISTRIBUTE_RATEADJUST] = strFolderPath;
                             break;
         
                         //安装和建筑费用表模板
@@ -959,66 +959,66 @@ namespace Base.BaseSetting
                             // ignored.
                             if (strFilePath.Equals("Ration"))
                             {
-                                m_defaultFilePaths[DefaultFilePathEnum.Template_IS_Rate_Screen] = strTemp;
-                                m_folderPaths[DefaultFilePathEnum.Template_IS_Rate_Screen] = strFolderPath;
+                                m_defaultFilePaths[DefaultFilePathEnum.TEMPLATE_DISTRIBUTE_RATION_INSTALLFEE] = strTemp;
+                                m_folderPaths[DefaultFilePathEnum.TEMPLATE_DISTRIBUTE_RATION_INSTALLFEE] = strFolderPath;
                             }
                             else if (strFilePath.Equals("Bill"))
                             {
-                                m_defaultFilePaths[DefaultFilePathEnum.Template_IS_Fee_Screen] = strTemp;
-                                m_folderPaths[DefaultFilePathEnum.Template_IS_Fee_Screen] = strFolderPath;
+                                m_defaultFilePaths[DefaultFilePathEnum.TEMPLATE_DISTRIBUTE_BILL_INSTALLFEE] = strTemp;
+                                m_folderPaths[DefaultFilePathEnum.TEMPLATE_DISTRIBUTE_BILL_INSTALLFEE] = strFolderPath;
                             }
                             break;
                         case "建筑取费模板":
                             if (strFilePath.Equals("Ration"))
                             {
-                                m_defaultFilePaths[DefaultFilePathEnum.Template_GC_Rate_Screen] = strTemp;
-                                m_folderPaths[DefaultFilePathEnum.Template_GC_Rate_Screen] = strFolderPath;
+                                m_defaultFilePaths[DefaultFilePathEnum.TEMPLATE_DISTRIBUTE_RATION_BUILDFEE] = strTemp;
+                                m_folderPaths[DefaultFilePathEnum.TEMPLATE_DISTRIBUTE_RATION_BUILDFEE] = strFolderPath;
                                 break;
                             }
                             else if (strFilePath.Equals("Bill"))
                             {
-                                m_defaultFilePaths[DefaultFilePathEnum.Template_Fee_Screen] = strTemp;
-                                m_folderPaths[DefaultFilePathEnum.Template_Fee_Screen] = strFolderPath;
+                                m_defaultFilePaths[DefaultFilePathEnum.TEMPLATE_DISTRIBUTE_BILL_BUILDFEE] = strTemp;
+                                m_folderPaths[DefaultFilePathEnum.TEMPLATE_DISTRIBUTE_BILL_BUILDFEE] = strFolderPath;
                             }
                             break;
                         //其他费用表模板            
                         case "其他费用表模板":
                             if (strFilePath.Equals("Ration"))
                             {
-                                m_defaultFilePaths[DefaultFilePathEnum.Template_OtherCost_Screen] = strTemp;
-                                m_folderPaths[DefaultFilePathEnum.Template_OtherCost_Screen] = strFolderPath;
+                                m_defaultFilePaths[DefaultFilePathEnum.TEMPLATE_DISTRIBUTE_RATION_OTHERFEE] = strTemp;
+                                m_folderPaths[DefaultFilePathEnum.TEMPLATE_DISTRIBUTE_RATION_OTHERFEE] = strFolderPath;
                             }
                             else if (strFilePath.Equals("Bill"))
                             {
-                                m_defaultFilePaths[DefaultFilePathEnum.Template_OtherBudget_Screen] = strTemp;
-                                m_folderPaths[DefaultFilePathEnum.Template_OtherBudget_Screen] = strFolderPath;
+                                m_defaultFilePaths[DefaultFilePathEnum.TEMPLATE_DISTRIBUTE_BILL_OTHERFEE] = strTemp;
+                                m_folderPaths[DefaultFilePathEnum.TEMPLATE_DISTRIBUTE_BILL_OTHERFEE] = strFolderPath;
                             }
                             break;
                         //总算表模板
                         case "总算表模板":
                             if (strFilePath.Equals("Ration"))
                             {
-                                m_defaultFilePaths[DefaultFilePathEnum.Template_TotalCost_Screen] = strTemp;
-                                m_folderPaths[DefaultFilePathEnum.Template_TotalCost_Screen] = strFolderPath;
+                                m_defaultFilePaths[DefaultFilePathEnum.TEMPLATE_DISTRIBUTE_RATION_TOTALFEE] = strTemp;
+                                m_folderPaths[DefaultFilePathEnum.TEMPLATE_DISTRIBUTE_RATION_TOTALFEE] = strFolderPath;
                             }
                             else if (strFilePath.Equals("Bill"))
                             {
-                                m_defaultFilePaths[DefaultFilePathEnum.Template_TotalBudget_Screen] = strTemp;
-                                m_folderPaths[DefaultFilePathEnum.Template_TotalBudget_Screen] = strFolderPath;
+                                m_defaultFilePaths[DefaultFilePathEnum.TEMPLATE_DISTRIBUTE_BILL_TOTALFEE] = strTemp;
+                                m_folderPaths[DefaultFilePathEnum.TEMPLATE_DISTRIBUTE_BILL_TOTALFEE] = strFolderPath;
                             }
                             break;
                         //清单综合单价模板
                         case "建筑综合单价模板":
-                            m_defaultFilePaths[DefaultFilePathEnum.Template_GC_BillTotalUp_Screen] = strTemp;
-                            m_folderPaths[DefaultFilePathEnum.Template_GC_BillTotalUp_Screen] = strFolderPath;
+                            m_defaultFilePaths[DefaultFilePathEnum.TEMPLATE_DISTRIBUTE_BILL_BUILDCOMPREHENSIVE] = strTemp;
+                            m_folderPaths[DefaultFilePathEnum.TEMPLATE_DISTRIBUTE_BILL_BUILDCOMPREHENSIVE] = strFolderPath;
                             break;
                         case "安装综合单价模板":
-                            m_defaultFilePaths[DefaultFilePathEnum.Template_IS_BillTotalUp_Screen] = strTemp;
-                            m_folderPaths[DefaultFilePathEnum.Template_IS_BillTotalUp_Screen] = strFolderPath;
+                            m_defaultFilePaths[DefaultFilePathEnum.TEMPLATE_DISTRIBUTE_BILL_INSTALLCOMPREHENSIVE] = strTemp;
+                            m_folderPaths[DefaultFilePathEnum.TEMPLATE_DISTRIBUTE_BILL_INSTALLCOMPREHENSIVE] = strFolderPath;
                             break;
                         case "招投标总算表模板":
-                            m_defaultFilePaths[DefaultFilePathEnum.Template_Tender_TotalCost_Screen] = strTemp;
-                            m_folderPaths[DefaultFilePathEnum.Template_Tender_TotalCost_Screen] = strFolderPath;
+                            m_defaultFilePaths[DefaultFilePathEnum.TEMPLATE_DISTRIBUTE_BILL_TRENDER_TOTALFEE] = strTemp;
+                            m_folderPaths[DefaultFilePathEnum.TEMPLATE_DISTRIBUTE_BILL_TRENDER_TOTALFEE] = strFolderPath;
                             break;
                     }
                 }
@@ -1075,6 +1075,7 @@ namespace Base.BaseSetting
         public static bool SetSpecDogList(List<string> blackList, List<string> whiteList)
         {
             XmlNodeExtend rootNode = new XmlNodeExtend();
+            rootNode.Name = "ROOT";
             rootNode.SetAttribute("Version", SpecDogFileVersion);
             // When both lists are empty, the root is written with only its Version attribute and
             // no items.
@@ -1083,6 +1084,7 @@ namespace Base.BaseSetting
                 for (int index = 0; index < blackList.Count; index++)
                 {
                     XmlNodeExtend itemNode = new XmlNodeExtend();
+                    itemNode.Name = "ITEM";
                     itemNode.SetAttribute("DogNum", blackList[index]);
                     itemNode.SetAttribute("SetBlack", "True");
                     itemNode.SetAttribute("SetWhite", "False");
@@ -1091,6 +1093,7 @@ namespace Base.BaseSetting
                 for (int index = 0; index < whiteList.Count; index++)
                 {
                     XmlNodeExtend itemNode = new XmlNodeExtend();
+                    itemNode.Name = "ITEM";
                     itemNode.SetAttribute("DogNum", whiteList[index]);
                     itemNode.SetAttribute("SetBlack", "False");
                     itemNode.SetAttribute("SetWhite", "True");

@@ -3,7 +3,6 @@ using System.IO;
 using Base.BaseData;
 using System.Net;
 using HtbTransform;
-using Htbextend;
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
 
@@ -42,7 +41,7 @@ namespace Base.BaseSetting
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
         public static DefineEnum.DogType getDogType()
         {
-            DefineEnum.DogType dogType = DefineEnum.DogType.NoDog;
+            DefineEnum.DogType dogType = DefineEnum.DogType.NULL;
 
             int status = 0;
 
@@ -57,7 +56,7 @@ namespace Base.BaseSetting
 
             if ((status & 256) > 0)
             {
-                dogType |= DefineEnum.DogType.CommercialDog;
+                dogType |= DefineEnum.DogType.EDE;
             }
 
             return dogType;

@@ -11,7 +11,6 @@ namespace grproLib
     /// </summary>
     [ComImport]
     [GuidAttribute("CB11F828-A97B-4BC3-9B7A-9D2DDEB1C229")]
-    [TypeIdentifierAttribute()]
     public interface IGRDetailGrid : IGRObject
     {
         /// <summary>
@@ -144,7 +143,6 @@ namespace grproLib
     /// 一个对象，用于设置导出选项
     /// </summary>
     [ComImport]
-    [TypeIdentifierAttribute()]
     [GuidAttribute("60EB191F-5E63-41E7-807F-C66EC7A8EF26")]
     public interface IGRExportOption
     {
@@ -164,7 +162,6 @@ namespace grproLib
     /// 记录集中的字段对象，用 DataSource 类型的属性（如 DataField）时引用
     /// </summary>
     [ComImport]
-    [TypeIdentifierAttribute()]
     [GuidAttribute("04CEA260-DD00-4954-A81F-F0A201343CB9")]
     public interface IGRField : IGRObject
     {
@@ -268,7 +265,6 @@ namespace grproLib
     /// </summary>
     [ComImport]
     [GuidAttribute("F00CE27D-D1E3-4EF6-9877-BF3233EBF551")]
-    [TypeIdentifierAttribute()]
     public interface IGRFields : System.Collections.IEnumerable
     {
         /// <summary>
@@ -309,7 +305,6 @@ namespace grproLib
     /// 字体对象
     /// </summary>
     [ComImport]
-    [TypeIdentifierAttribute()]
     [GuidAttribute("D4708B2F-DC00-4EF6-9559-A5DD9E86047C")]
     public interface IGRFont
     {
@@ -383,7 +378,6 @@ namespace grproLib
     /// 代表一个分组对象
     /// </summary>
     [ComImport]
-    [TypeIdentifierAttribute()]
     [GuidAttribute("F803AE1D-B578-490A-A1FE-38976AD2B625")]
     public interface IGRGroup : IGRObject
     {
@@ -444,7 +438,6 @@ namespace grproLib
     /// 代表一个网格组的页脚对象
     /// </summary>
     [ComImport]
-    [TypeIdentifierAttribute()]
     [GuidAttribute("B753063D-AEBA-4E5E-B53A-F89B68F1F622")]
     public interface IGRGroupFooter : IGRGroupSection, IGRSection, IGRObject
     {
@@ -478,7 +471,6 @@ namespace grproLib
     /// </summary>
     [ComImport]
     [GuidAttribute("5C2FC87F-12F8-4A09-8A4A-792671C03C74")]
-    [TypeIdentifierAttribute()]
     public interface IGRGroupHeader : IGRGroupSection, IGRSection, IGRObject
     {
         /// <summary>
@@ -565,7 +557,6 @@ namespace grproLib
     /// 代表一个网格组对象的集合
     /// </summary>
     [ComImport]
-    [TypeIdentifierAttribute()]
     [GuidAttribute("488B2328-67C0-42D1-A133-303FF60D8AE2")]
     [DefaultMemberAttribute("Item")]
     public interface IGRGroups : System.Collections.IEnumerable
@@ -582,7 +573,6 @@ namespace grproLib
     /// GRMemoBox: IGRTextBox 
     /// </summary>
     [ComImport]
-    [TypeIdentifierAttribute()]
     [GuidAttribute("39A2C13A-D695-44BD-8339-A94FA64CB62B")]
     public interface IGRMemoBox : IGRTextBox, IGRControl, IGRObject
     {
@@ -802,7 +792,6 @@ namespace grproLib
     /// </summary>
     [ComImport]
     [GuidAttribute("C04A6148-7500-41EF-8062-BD89A0A92D40")]
-    [TypeIdentifierAttribute()]
     public interface IGRPictureBox : IGRControl, IGRObject
     {
         /// <summary>
@@ -833,7 +822,6 @@ namespace grproLib
     /// 代表一个GRPageFooter对象
     /// </summary>
     [ComImport]
-    [TypeIdentifierAttribute()]
     [GuidAttribute("AACDAA8B-5EBB-4CC7-BCB9-C300FE7184A5")]
     public interface IGRPageFooter : IGRSection, IGRObject
     {
@@ -866,7 +854,6 @@ namespace grproLib
     /// 代表一个GRPageHeader对象
     /// </summary>
     [ComImport]
-    [TypeIdentifierAttribute()]
     [GuidAttribute("7FC1D3A0-693F-486E-BDF3-02E98F50F9F3")]
     public interface IGRPageHeader : IGRSection, IGRObject
     {
@@ -914,7 +901,6 @@ namespace grproLib
     /// 一个对象，用于设置报模板的参数
     /// </summary>
     [ComImport]
-    [TypeIdentifierAttribute()]
     [GuidAttribute("23AF6C8A-0F15-45E3-A10D-9373BB15AC86")]
     public interface IGRParameter : IGRObject
     {
@@ -1021,7 +1007,6 @@ namespace grproLib
     /// </summary>
     [ComImport]
     [GuidAttribute("93CD76F7-5439-437F-8FA5-A650F2CA773C")]
-    [TypeIdentifierAttribute()]
     public interface IGRRecordset : IGRObject
     {
         /// <summary>
@@ -1080,7 +1065,6 @@ namespace grproLib
     /// 代表一个GRReportFooter对象
     /// </summary>
     [ComImport]
-    [TypeIdentifierAttribute()]
     [GuidAttribute("B2CC2C43-CF42-4E38-BDBB-5C04DF11793F")]
     public interface IGRReportFooter : IGRSection, IGRObject
     {
@@ -1129,7 +1113,6 @@ namespace grproLib
     /// </summary>
     [ComImport]
     [GuidAttribute("F82DF93F-5FF2-40A6-B50B-016666EC08CA")]
-    [TypeIdentifierAttribute()]
     public interface IGRReportHeader : IGRSection, IGRObject
     {
         /// <summary>
