@@ -308,30 +308,30 @@ namespace Model.CommonModel
             DrySandAmount = 0;
             switch (Terrain)
             {
-                case TerrainType.Plain:
+                case TerrainType.PLAIN:
                     CommonAmount = 70;
                     HardAmount = 30;
                     break;
-                case TerrainType.HillLand:
+                case TerrainType.HILL:
                     CommonAmount = 30;
                     HardAmount = 50;
                     LooseAmount = 20;
                     break;
-                case TerrainType.Country:
+                case TerrainType.HILLYAREA:
                     HardAmount = 50;
                     LooseAmount = 30;
                     RockAmount = 20;
                     break;
-                case TerrainType.Marsh:
+                case TerrainType.MARSH:
                     CommonAmount = 70;
                     MudPuddleAmount = 30;
                     break;
-                case TerrainType.Mountain:
+                case TerrainType.MOUNTAIN:
                     HardAmount = 30;
                     LooseAmount = 40;
                     RockAmount = 30;
                     break;
-                case TerrainType.Desert:
+                case TerrainType.DESERT:
                     break;
                 default:
                     break;
@@ -430,22 +430,22 @@ namespace Model.CommonModel
             {
                 switch (type)
                 {
-                    case TerrainType.Plain :
+                    case TerrainType.PLAIN :
                         return PlainRate;
                        
-                    case TerrainType.HillLand :
+                    case TerrainType.HILL :
                         return HillRate ;
                         
-                    case TerrainType.Country :
+                    case TerrainType.HILLYAREA :
                         return CountryRate;
                         
-                    case TerrainType.Mountain :
+                    case TerrainType.MOUNTAIN :
                         return MountainRate;
                         
-                    case TerrainType.Marsh:
+                    case TerrainType.MARSH:
                         return MarshRate ;
                         
-                    case TerrainType.Desert:
+                    case TerrainType.DESERT:
                         return DesertRate ;
                         
                     default:
@@ -460,27 +460,27 @@ namespace Model.CommonModel
             {
                 switch (type)
                 {
-                    case TerrainType.Plain :
+                    case TerrainType.PLAIN :
                         PlainRate = value;
                         break;
                         
-                    case TerrainType.HillLand :
+                    case TerrainType.HILL :
                         HillRate = value;
                         break;
                         
-                    case TerrainType.Country :
+                    case TerrainType.HILLYAREA :
                         CountryRate = value;
                         break;
                         
-                    case TerrainType.Mountain :
+                    case TerrainType.MOUNTAIN :
                         MountainRate = value;
                         break;
                         
-                    case TerrainType.Marsh:
+                    case TerrainType.MARSH:
                         MarshRate = value;
                         break;
                         
-                    case TerrainType.Desert:
+                    case TerrainType.DESERT:
                         DesertRate = value;
                         break;
                         

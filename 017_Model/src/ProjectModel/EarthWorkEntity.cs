@@ -239,7 +239,7 @@ namespace Model.ProjectModel
             // still returns true, so callers cannot detect a failed evaluation.
             double nResult = 0;
             NetCalculator calc = new NetCalculator();
-            if (calc.Calculate(EarthFormula, ref nResult, NetCalculator.KgCalcStyleEnum.concurrent))
+            if (calc.Calculate(EarthFormula, ref nResult, NetCalculator.KgCalcStyleEnum.eFullCalculate))
             {
                 Amount = CommonFunctions.ToDecimal(nResult);
             }

@@ -319,7 +319,7 @@ namespace Model.FeeTableModel
         /// <summary>
         /// 类型
         /// </summary>
-        private DefineEnum.FeeType m_typeId = DefineEnum.FeeType.NoumenonFee;
+        private DefineEnum.FeeType m_typeId = DefineEnum.FeeType.COLLECTFEE;
         public DefineEnum.FeeType TypeID
         {
             get { return m_typeId; }
@@ -344,7 +344,7 @@ namespace Model.FeeTableModel
         public CollectFeeEntity()
         {
             // A new entity starts as not calculated until a calculation run sets Status.
-            this.Status = DefineEnum.CalculationStatusEnum.UnSuccess;
+            this.Status = DefineEnum.CalculationStatusEnum.UNSETTLED;
         }
 
         public CollectFeeEntity this[string code]
