@@ -631,7 +631,7 @@ namespace FileConverter
             XmlNodeExtend projectInfoNode = new XmlNodeExtend();
             projectInfoNode.Name = "PROJECT_FILE";
             // Attributes is created here if missing, before any SetAttribute call uses it.
-            if (null == projectInfoNode.Attributes) projectInfoNode.Attributes = new Dictionary<string, string>();
+            if (null == projectInfoNode.Attributes) projectInfoNode.Attributes = new List<KeyValue>();
             projectInfoNode.SetAttribute("软件类型", "配网");
             // The weave mode is exported as is. Every table choice in this class depends on
             // whether it equals "清单".
@@ -726,7 +726,7 @@ namespace FileConverter
             DataRowCollection ajustRows = ajustTable.Rows;
             XmlNodeExtend topFatherNode = new XmlNodeExtend();
             topFatherNode.Name = "RATE_ADJUST";
-            if (null == topFatherNode.Attributes) topFatherNode.Attributes = new Dictionary<string, string>();
+            if (null == topFatherNode.Attributes) topFatherNode.Attributes = new List<KeyValue>();
             // Region and price-set name are always written as these fixed labels, whatever the
             // project holds.
             topFatherNode.SetAttribute("地区", "广东(一类地区)");

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Text;
 using System.Text.RegularExpressions;
 using System.Data;
-using FileConverter.Querys;
 using Base.CustomControls;
 namespace FileConverter
 {

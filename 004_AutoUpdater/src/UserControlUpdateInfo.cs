@@ -217,8 +217,9 @@ namespace AutoUpdater
             {
                 //从指定文本文档中获取软件版本
                 XmlDocument xd = new XmlDocument();
-                LoadFromUrl(xd, "http://updates.example/autoupdate/update.xml");
-                IniClass.INIClass ini = new INIClass(AutoUpdateGlobalVariables.MainApplicationDirectory + "\\system.ini");
+                IniClass.INIClass ini = new INIClass(AutoUpdateGlobalVariables.IniPath);
+                string urlRoot = ini.IniReadValue(AutoUpdateGlobalVariables.IniGroup, "UrlRoot");
+                LoadFromUrl(xd, urlRoot + ini.IniReadValue(AutoUpdateGlobalVariables.IniGroup, "ConfigFilePath"));
                 String VersionName = "TaxVersion";
                 XmlNode root = xd.SelectSingleNode("UpdateRoot/" + VersionName + "/root");
                 if (null == root) throw new Exception("版本错误");
@@ -228,7 +229,7 @@ namespace AutoUpdater
                 Version = Version.Replace("V", "");
 
                 MianPic.Visible = false;
-                string strFilePath = "http://updates.example/autoupdate/VersionExplain/" + Version;        // 在调试状态下修改为自己存放路径
+                string strFilePath = urlRoot + "VersionExplain/" + Version;
                 try
                 {
                     XmlDocument readNewNote = new XmlDocument();

@@ -56,4 +56,9 @@ namespace Base.BaseSetting
     /// 替换人材机项
     /// </summary>
     public delegate void ReplaceLSMHandle(object lsmData);
+
+    /// <summary>
+    /// 双击添加资源库数据（由处理方读取当前选中项）
+    /// </summary>
+    public delegate void DoubleClickAddResourceData();
 }

@@ -371,5 +371,19 @@ namespace Base.CustomControls
             }
             return null;
         }
+        /// <summary>
+        /// 当前行的数据(按给定类型)
+        /// </summary>
+        public T GetSelectedItem<T>() where T : class
+        {
+            return C1FlexGridHelper.GetSelectedItem<T>(this);
+        }
+        /// <summary>
+        /// 选中各行的数据(按给定类型)
+        /// </summary>
+        public List<T> GetSelectItemList<T>() where T : class
+        {
+            return C1FlexGridHelper.GetSelectItemList<T>(this);
+        }
     }
 }

@@ -339,7 +339,7 @@ namespace Base.CustomControls
         /// </summary>
         /// <param name="IsRefresh">是否重建列</param>
         /// <param name="isShowBaseRoot">是否显示根节点</param>
-        public void Populate(bool IsRefresh, bool isShowBaseRoot = false)
+        public void Populate(bool IsRefresh = false, bool isShowBaseRoot = false)
         {
             // The rows are thrown away and rebuilt, so the focused item is kept by its UserData
             // and looked up again afterwards.
@@ -477,8 +477,7 @@ namespace Base.CustomControls
                     if (row != null)
                     {
                         DeleItemNodes(data, row.Index);
-                        // The remaining rows are rebuilt flat, with IsNode false, so the outline
-                        // is not kept after an in-place delete.
+                        // The remaining rows keep their outline; only their cells are refreshed.
                         this.Update(false);
                     }
                     else
@@ -729,7 +728,7 @@ namespace Base.CustomControls
                 this.Cols[i].AllowMerging = true;
                 this.Cols[i].AllowEditing = ColumnList[i - 1].Editable;
                 this.Cols[i].DataType = ColumnList[i - 1].DataType;
-                if (ColumnList[i - 1].TextAlign != TextAlign.None)
+                if (ColumnList[i - 1].TextAlign != TextAlign.Default)
                 {
                     this.Cols[i].TextAlign = SetTextAlign(ColumnList[i - 1].TextAlign);
                 }
@@ -779,7 +778,7 @@ namespace Base.CustomControls
         {
             switch (textAlign)
             {
-                case TextAlign.None:
+                case TextAlign.Default:
                     return TextAlignEnum.LeftCenter;
                 case TextAlign.Left:
                     return TextAlignEnum.LeftCenter;

@@ -56,7 +56,7 @@ namespace Base.CustomControls
         /// 重构的构造函数
         /// </summary>
         /// <param name="msg"></param>
-        public FormMessageBox(MessageBoxCustom.MsgInfo msg)
+        public FormMessageBox(MessageBoxExtend.MsgInfo msg)
         {
             InitializeComponent();
             this.Text = msg.Caption;

@@ -5,7 +5,7 @@ namespace Base.CustomControls
     /// <summary>
     /// 自定义提示信息
     /// </summary>
-    public class MessageBoxCustom
+    public class MessageBoxExtend
     {
         /// <summary>
         /// 创建提示信息
@@ -18,15 +18,34 @@ namespace Base.CustomControls
         {
             // Returns Yes, No or Cancel. Closing from the title bar also gives Cancel, even when
             // the Cancel button is hidden.
-            FormMessageBox dlg = new FormMessageBox(caption,text,bCancel);
-            return dlg.ShowDialog();
+            // The buttons read 是/否 (the designer's texts are for overwrite prompts).
+            return Show(new MsgInfo { Caption = caption, ContentText = text, bCancel = bCancel, txtOk = "是", txtNo = "否" });
+        }
+        /// <summary>
+        /// 是/否提示
+        /// </summary>
+        public static System.Windows.Forms.DialogResult Show(string text, string caption)
+        {
+            return Show(text, caption, false);
+        }
+        /// <summary>
+        /// 只作告知的提示, 过seconds秒自动关闭
+        /// </summary>
+        public static System.Windows.Forms.DialogResult Show(string text, string caption, int seconds)
+        {
+            FormMessageBox dlg = new FormMessageBox(new MsgInfo { Caption = caption, ContentText = text, bCancel = false, txtNo = "关闭" });
+            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = System.Math.Max(1, seconds) * 1000 };
+            timer.Tick += (sender, e) => { timer.Stop(); dlg.Close(); };
+            dlg.Shown += (sender, e) => timer.Start();
+            try { return dlg.ShowDialog(); }
+            finally { timer.Dispose(); }
         }
         /// <summary>
         /// 是否提示确认
         /// </summary>
         /// <param name="msg"></param>
         /// <returns></returns>
-        public static System.Windows.Forms.DialogResult Show(MessageBoxCustom.MsgInfo msg)
+        public static System.Windows.Forms.DialogResult Show(MessageBoxExtend.MsgInfo msg)
         {
             FormMessageBox dlg = new FormMessageBox(msg);
             return dlg.ShowDialog();
@@ -67,5 +86,12 @@ namespace Base.CustomControls
             /// </summary>
             public int TxtAline = 1;
         }
+    }
+
+    /// <summary>
+    /// MessageBoxExtend的旧名称
+    /// </summary>
+    public class MessageBoxCustom : MessageBoxExtend
+    {
     }
 }

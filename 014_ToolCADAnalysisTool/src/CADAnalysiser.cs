@@ -6,6 +6,7 @@ using Autodesk.AutoCAD.Interop.Common;
 using System.Runtime.InteropServices;
 using System.Text.RegularExpressions;
 using System.Runtime;
+using Microsoft.Win32;
 
 namespace Tool.CADAnalysisTool
 {
@@ -22,7 +23,14 @@ namespace Tool.CADAnalysisTool
         {
             try
             {
-                //查询CAD应用程序是否已经注册CLSID
+                //查询CAD应用程序是否已经注册CLSID（未注册时不创建实例，没有COM的系统上创建会使运行时中止）
+                using (RegistryKey key = Registry.ClassesRoot.OpenSubKey(@"CLSID\{28b7aa99-c0f9-4c47-995e-8a8d729603a1}"))
+                {
+                    if (key == null)
+                    {
+                        return false;
+                    }
+                }
                 Type tAcadApplication = Type.GetTypeFromCLSID(new Guid("{28b7aa99-c0f9-4c47-995e-8a8d729603a1}"));
                 //创建应用程序实例
                 m_acadApp = Activator.CreateInstance(tAcadApplication) as AcadApplication;

@@ -17,7 +17,7 @@ namespace Tool.GraphicsCalculateTool
         /// Folder holding the default and per-shape images. The trailing backslash lets file names
         /// be appended directly.
         /// </summary>
-        string m_imageAddress = SystemPath.ApplicationPath + @"\工具图元\图形算量\";   
+        string m_imageAddress = Path.Combine(SystemPath.ApplicationPath, "工具图元", "图形算量") + Path.DirectorySeparatorChar; // 图片由GDI+按本机路径读取
         public FormGraphicsCalculator()
         {
             InitializeComponent();

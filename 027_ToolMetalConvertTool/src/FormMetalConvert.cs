@@ -17,7 +17,7 @@ namespace Tool.MetalConvertTool
 		#region 列弹框，变量定义
         #region 五金表格插 -- m_metalCatalogTree
         C1FlexGridExtend<MetalCatalogEntity> m_metalCatalogTree;
-        private string m_imageAddress = SystemPath.ApplicationPath + "\\工具图元\\五金工具\\";
+        private string m_imageAddress = Path.Combine(SystemPath.ApplicationPath, "工具图元", "五金工具") + Path.DirectorySeparatorChar; // 图片由GDI+按本机路径读取
         #endregion
 
         #region 参数说明表格 -- m_parameterDiscriptions
@@ -519,7 +519,7 @@ namespace Tool.MetalConvertTool
                     }
                 }
                 double calValue = 0d;
-                if (!calculator.Calculate(currString, ref calValue, NetCalculator.KgCalcStyleEnum.StandardFormat))
+                if (!calculator.Calculate(currString, ref calValue, NetCalculator.KgCalcStyleEnum.eCalculateAnalyse))
                 {
                     PopMessage.PopupMessage("变量设置有误！");
                 }

@@ -265,8 +265,8 @@ namespace Aspose.Cells
         {
             get
             {
-                IRow r = Sheet.GetRow(row) ?? Sheet.CreateRow(row);
-                return new Cell(m_ws, r.GetCell(column) ?? r.CreateCell(column));
+                if (row < 0 || column < 0) throw new ArgumentOutOfRangeException();
+                return new Cell(m_ws, row, column);
             }
         }
         /// <summary>Null for a cell that was never made.</summary>
@@ -304,8 +304,20 @@ namespace Aspose.Cells
     public class Cell
     {
         readonly Worksheet m_ws;
-        readonly ICell m_cell;
-        internal Cell(Worksheet ws, ICell cell) { m_ws = ws; m_cell = cell; }
+        ICell m_made;
+        readonly int m_row, m_col;
+        internal Cell(Worksheet ws, ICell cell) { m_ws = ws; m_made = cell; }
+        internal Cell(Worksheet ws, int row, int col) { m_ws = ws; m_row = row; m_col = col; }
+        // Reading makes no cell, so a read past the file format's limits sees a blank; writing makes it.
+        ICell Found { get { return m_made ?? m_ws.m_sheet.GetRow(m_row)?.GetCell(m_col); } }
+        ICell m_cell
+        {
+            get
+            {
+                if (m_made == null) { IRow r = m_ws.m_sheet.GetRow(m_row) ?? m_ws.m_sheet.CreateRow(m_row); m_made = r.GetCell(m_col) ?? r.CreateCell(m_col); }
+                return m_made;
+            }
+        }
 
         /// <summary>A formula cell counts as the type of its last result.</summary>
         internal static CellType TypeOf(ICell cell) { return cell.CellType == CellType.Formula ? cell.CachedFormulaResultType : cell.CellType; }
@@ -314,11 +326,13 @@ namespace Aspose.Cells
         {
             get
             {
-                switch (TypeOf(m_cell))
+                ICell cell = Found;
+                if (cell == null) return CellValueType.IsNull;
+                switch (TypeOf(cell))
                 {
                     case CellType.String: return CellValueType.IsString;
                     case CellType.Boolean: return CellValueType.IsBool;
-                    case CellType.Numeric: return DateUtil.IsCellDateFormatted(m_cell) ? CellValueType.IsDateTime : CellValueType.IsNumeric;
+                    case CellType.Numeric: return DateUtil.IsCellDateFormatted(cell) ? CellValueType.IsDateTime : CellValueType.IsNumeric;
                     default: return CellValueType.IsNull;
                 }
             }
@@ -331,10 +345,10 @@ namespace Aspose.Cells
             {
                 switch (Type)
                 {
-                    case CellValueType.IsString: return m_cell.StringCellValue;
-                    case CellValueType.IsBool: return m_cell.BooleanCellValue;
-                    case CellValueType.IsNumeric: return m_cell.NumericCellValue;
-                    case CellValueType.IsDateTime: return m_cell.DateCellValue;
+                    case CellValueType.IsString: return Found.StringCellValue;
+                    case CellValueType.IsBool: return Found.BooleanCellValue;
+                    case CellValueType.IsNumeric: return Found.NumericCellValue;
+                    case CellValueType.IsDateTime: return Found.DateCellValue;
                     default: return null;
                 }
             }
