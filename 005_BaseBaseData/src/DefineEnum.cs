@@ -200,7 +200,8 @@ namespace Base.BaseData
             CATALOG,
             MOUDLE,
             SUBMOUDLE,
-            COMNATION
+            COMNATION,
+            TOP_CATALOG //顶层目录
         };
 
         /// <summary>
@@ -574,7 +575,13 @@ namespace Base.BaseData
             /// <summary>
             /// 选择是否弹出典型编辑窗口
             /// </summary>
-            TypicalBlankEdit = 26
+            TypicalBlankEdit = 26,
+
+            // 企业定额工料机结构(材料类型与材料用途)
+            企业定额工料机结构 = 27,
+
+            // 合并材料时材料类型也须相同
+            Lh = 28
         };
 
         /// <summary>

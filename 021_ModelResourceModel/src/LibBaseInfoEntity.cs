@@ -4,7 +4,7 @@ using Base.BaseData;
 using Base.BaseSetting;
 using Data.DataAccess;
 using Model.CommonModel;
-using Base.BaseData.DefineEnum;
+using static Base.BaseData.DefineEnum;
 namespace Model.ResourceModel
 {
     /// <summary>

@@ -1,10 +1,9 @@
 using System;
 using System.Collections.Generic;
-using Base.BaseData.Library;
 using Base.BaseData;
 using Data.DataAccess;
 using Model.CommonModel;
-using Base.BaseData.DefineEnum;
+using static Base.BaseData.DefineEnum;
 using Base.BaseSetting;
 namespace Model.ResourceModel
 {
@@ -164,9 +163,9 @@ namespace Model.ResourceModel
         }
 
         /// <summary>
-        /// There is no setter, so every entity keeps SUBITEM.
+        /// There is no setter, so every entity keeps COLLECTFEE.
         /// </summary>
-        private FeeType m_typeId = FeeType.SUBITEM;
+        private FeeType m_typeId = FeeType.COLLECTFEE;
         public FeeType TypeID
         {
             get { return m_typeId; }
@@ -202,7 +201,7 @@ namespace Model.ResourceModel
         /// </summary>
         public LibCollectFeeEntity()
         {
-            Status = CalculationStatusEnum.NonCalculation;
+            Status = CalculationStatusEnum.UNSETTLED;
         }
         /// <summary>
         /// Returns the first child with a matching Code, or null when none; duplicate codes hide

@@ -5,7 +5,7 @@ using Base.CustomControls;
 using Base;
 using Base.BaseData;
 using Base.BaseSetting;
-using Base.BaseData.DefineEnum;
+using static Base.BaseData.DefineEnum;
 using Data.DataAccess;
 using Model.ProjectModel;
 
@@ -205,7 +205,7 @@ namespace Model.ResourceModel
                 if (m_costType.IsBlank())
                 {
                     // With no parent or no catalog, returns the blank value, which MaterialType
-                    // then reports as Invalid.
+                    // then reports as UNKNOW_TYPE.
                     if (Parent == null || null==((ResMaterialRootEntity)Parent).Catalog)
                         return m_costType;
 
@@ -231,14 +231,14 @@ namespace Model.ResourceModel
                 // "材料" is tested before "设备", so a supply type containing both words counts as
                 // material.
                 if (CostType.Contains("材料"))
-                    return QuantityType.Material;
+                    return QuantityType.MATERIAL;
                 else if (CostType.Contains("设备"))
                 {
-                    return QuantityType.Equipment;
+                    return QuantityType.EQUIPMENT;
                 }
                 else
                 {
-                    return QuantityType.Invalid;
+                    return QuantityType.UNKNOW_TYPE;
                 }
             }
         }
@@ -339,17 +339,17 @@ namespace Model.ResourceModel
             ResRelationQuantityBaseEntity relation = RelationRation;
             if (null != relation && null != relation.Children && relation.Children.Count > 0)
             {
-                if (null != relation.Children.Find(delegate(ResRelationQuantityBaseEntity p) { return p.TypeID == QuantityType.Ration; }))
+                if (null != relation.Children.Find(delegate(ResRelationQuantityBaseEntity p) { return p.TypeID == QuantityType.RATION; }))
                     info += "定、";
-                if (null != relation.Children.Find(delegate(ResRelationQuantityBaseEntity p) { return p.TypeID == QuantityType.SingleFee; }))
+                if (null != relation.Children.Find(delegate(ResRelationQuantityBaseEntity p) { return p.TypeID == QuantityType.SINGLEFEE; }))
                     info += "独、";
-                if (null != relation.Children.Find(delegate(ResRelationQuantityBaseEntity p) { return p.TypeID == QuantityType.Material; }))
+                if (null != relation.Children.Find(delegate(ResRelationQuantityBaseEntity p) { return p.TypeID == QuantityType.MATERIAL; }))
                     info += "材、";
-                if (null != relation.Children.Find(delegate(ResRelationQuantityBaseEntity p) { return p.TypeID == QuantityType.Equipment; }))
+                if (null != relation.Children.Find(delegate(ResRelationQuantityBaseEntity p) { return p.TypeID == QuantityType.EQUIPMENT; }))
                     info += "设、";
-                if (null != relation.Children.Find(delegate(ResRelationQuantityBaseEntity p) { return p.TypeID == QuantityType.MixtureRatio; }))
+                if (null != relation.Children.Find(delegate(ResRelationQuantityBaseEntity p) { return p.TypeID == QuantityType.MIXTURERATIO; }))
                     info += "配、";
-                if (null != relation.Children.Find(delegate(ResRelationQuantityBaseEntity p) { return p.TypeID == QuantityType.Standardesign; }))
+                if (null != relation.Children.Find(delegate(ResRelationQuantityBaseEntity p) { return p.TypeID == QuantityType.COMBINATION; }))
                     info += "组、";
             }
             EarthWorkEntity earthRoot = RelationEarthWorkRoot;

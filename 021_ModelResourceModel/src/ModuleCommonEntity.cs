@@ -1,11 +1,10 @@
 using System;
 using Base.BaseData;
 using Base.BaseSetting;
-using Base.BaseData.DefineEnum;
+using static Base.BaseData.DefineEnum;
 using Model.CommonModel;
 using System.Collections.Generic;
 using Data.DataAccess;
-using Base.BaseData.Library;
 
 namespace Model.ResourceModel
 {
@@ -135,7 +134,7 @@ namespace Model.ResourceModel
 
 
         #region 区分地区（集团利用、浦东、一般地区）
-        private NetworkArea m_area = NetworkArea.GENERAL_AREA;
+        private NetworkArea m_area = NetworkArea.OTHER;
         public NetworkArea Area
         {
             get { return m_area; }
@@ -150,7 +149,7 @@ namespace Model.ResourceModel
         /// <summary>
         /// 模块专业属性
         /// </summary>
-        public ModelProjectType ProjectType = ModelProjectType.CABLE_LINE_PROJECT;
+        public ModelProjectType ProjectType = ModelProjectType.UNKNOW_TYPE;
 
         private ModelProfessionalType professinalType;
         public ModelProfessionalType ProfessinalType

@@ -7,7 +7,7 @@ using Base.BaseData;
 using Base.BaseInterface;
 using Data.DataAccess;
 using Base.BaseSetting;
-using Base.BaseData.DefineEnum;
+using static Base.BaseData.DefineEnum;
 using Base.CustomControls;
 namespace Model.ResourceModel
 {

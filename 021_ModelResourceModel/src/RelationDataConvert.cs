@@ -198,7 +198,7 @@ namespace Model.ResourceModel
                 }
                 // Only entries marked "未计价" become children; all other entries are already
                 // included in the norm's own fees.
-                if (rcj.ComputeType == "未计价" && rcj.LsmType == DefineEnum.LsmType.Mixtureratio)
+                if (rcj.ComputeType == "未计价" && rcj.LsmType == DefineEnum.LsmType.MIXTURERATIO)
                 {
                     ResLSMEntity lsm = ration.Manager.GetLsmEntity(rcj.Code);
                     RelationMixtureRatioMaterial mixture = ChangeMixtureRatio(lsm);
@@ -207,7 +207,7 @@ namespace Model.ResourceModel
                     mixture.Formula = rcj.WasteCount.ToString();
                     newRation.AddChild(mixture);
                 }
-                else if (rcj.ComputeType == "未计价" && rcj.LsmType == DefineEnum.LsmType.Material)
+                else if (rcj.ComputeType == "未计价" && rcj.LsmType == DefineEnum.LsmType.STURFF)
                 {
                     RelationMaterial mixture = ChangeRationMatetial( rcj);
                     newRation.AddChild(mixture);
@@ -300,7 +300,7 @@ namespace Model.ResourceModel
             {
                 // Norm children that are not mixtures are all cast as materials; a child of
                 // another type gives null to ChangeMaterial.
-                if (sub.GetQuantityType() == Base.BaseData.DefineEnum.QuantityType.Mixture)
+                if (sub.GetQuantityType() == Base.BaseData.DefineEnum.QuantityType.MIXTURERATIO)
                 {
                     RelationMixtureRatioMaterial newMixtureMaterial = ChangeMixtureRatio(sub as ResMixtureQuantityEntity);
                     newRation.Children.Add(newMixtureMaterial);

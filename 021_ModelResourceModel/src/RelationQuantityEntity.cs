@@ -22,7 +22,7 @@ namespace Model.ResourceModel
         private List<ResRationLsm> m_rationLsmList = new List<ResRationLsm>();
         public RelationRationEntity()
         {
-            this.TypeID = DefineEnum.QuantityType.RelationRation;
+            this.TypeID = DefineEnum.QuantityType.RATION;
         }
         #region 属性定义
 
@@ -241,7 +241,7 @@ namespace Model.ResourceModel
             NetCalculator nc = new NetCalculator();
             // First pass with FastMap only counts variables in the formula; its value and result
             // are not used. The real value comes from the BraceMap pass after substitution.
-            bool result = nc.Calculate(this.Formula, ref f, NetCalculator.KgCalcStyleEnum.FastMap);
+            bool result = nc.Calculate(this.Formula, ref f, NetCalculator.KgCalcStyleEnum.eAnalyseFormula);
             // A formula with variables needs a parent amount to substitute, so calculation stops
             // here with false when there is no parent.
             if (nc.GetVariableCount() > 0)//含有变量
@@ -257,9 +257,9 @@ namespace Model.ResourceModel
                     CommonFunctions.Val(this.Unit)).ToString());
                 if (fNew.Contains("组件量"))
                 {
-                    // "组件量" only has a meaning under a ModuleInfo parent. Under any other parent
+                    // "组件量" only has a meaning under a COMBINATION (design component) parent. Under any other parent
                     // the method returns false and leaves Amount and prices as they were.
-                    if (this.Parent.TypeID != DefineEnum.QuantityType.ModuleInfo)
+                    if (this.Parent.TypeID != DefineEnum.QuantityType.COMBINATION)
                     {
                         return false;
                     }
@@ -271,7 +271,7 @@ namespace Model.ResourceModel
             {
                 fNew = this.Formula;
             }
-            nc.Calculate(fNew, ref f, NetCalculator.KgCalcStyleEnum.BraceMap);
+            nc.Calculate(fNew, ref f, NetCalculator.KgCalcStyleEnum.eFullCalculate);
             this.Amount = CommonFunctions.ToDecimal(f);
 
             // Base price is rebuilt from the three fees and their modifiers, overwriting the
@@ -313,7 +313,7 @@ namespace Model.ResourceModel
                 }
                 if (item.ComputeType == "未计价")
                 {
-                    if (item.LsmType == DefineEnum.LsmType.MixRateMat)
+                    if (item.LsmType == DefineEnum.LsmType.MIXTURERATIO)
                     {
                         ResLSMEntity lsmEntity = ration.Manager.GetLsmEntity(item.Code);
 
@@ -324,7 +324,7 @@ namespace Model.ResourceModel
                         tarEntity.Expanded = false;
                         this.AddChild(tarEntity);
                     }
-                    else if (item.LsmType == DefineEnum.LsmType.Material)
+                    else if (item.LsmType == DefineEnum.LsmType.STURFF)
                     {
                         RelationMaterial lsmEntity = RelationDataConvert.ChangeRationMatetial(item);
                         this.AddChild(lsmEntity);
@@ -362,7 +362,7 @@ namespace Model.ResourceModel
     {
         public RelationMaterial()
         {
-            this.TypeID = DefineEnum.QuantityType.RelationMaterial;
+            this.TypeID = DefineEnum.QuantityType.MATERIAL;
         }
         #region 属性定义
 
@@ -421,7 +421,7 @@ namespace Model.ResourceModel
             double f = 0;
             string fNew = "";
             NetCalculator nc = new NetCalculator();
-            bool result = nc.Calculate(this.Formula, ref f, NetCalculator.KgCalcStyleEnum.FastMap);
+            bool result = nc.Calculate(this.Formula, ref f, NetCalculator.KgCalcStyleEnum.eAnalyseFormula);
             if (nc.GetVariableCount() > 0)//含有变量
             {
                 if (this.Parent == null)//无父级，无法找到关联的值
@@ -438,7 +438,7 @@ namespace Model.ResourceModel
                 fNew = fNew.Replace("定额量", "(" + this.Parent.Amount.ToString() + ")");
                 if (fNew.Contains("组件量"))
                 {
-                    if (this.Parent.TypeID != DefineEnum.QuantityType.ModuleInfo)
+                    if (this.Parent.TypeID != DefineEnum.QuantityType.COMBINATION)
                     {
                         return false;
                     }
@@ -449,7 +449,7 @@ namespace Model.ResourceModel
             {
                 fNew = this.Formula;
             }
-            nc.Calculate(fNew, ref f, NetCalculator.KgCalcStyleEnum.BraceMap);
+            nc.Calculate(fNew, ref f, NetCalculator.KgCalcStyleEnum.eFullCalculate);
             this.Amount = CommonFunctions.ToDecimal(f);
 
             // Rounds to the configured unit digits rather than the fixed 2 decimals used by the
@@ -553,7 +553,7 @@ namespace Model.ResourceModel
 
         public RelationEquipment()
         {
-            this.TypeID = DefineEnum.QuantityType.RelationEquipment;
+            this.TypeID = DefineEnum.QuantityType.EQUIPMENT;
         }
         #region 属性定义
   
@@ -611,7 +611,7 @@ namespace Model.ResourceModel
             double f = 0;
             string fNew = "";
             NetCalculator nc = new NetCalculator();
-            bool result = nc.Calculate(this.Formula, ref f, NetCalculator.KgCalcStyleEnum.FastMap);
+            bool result = nc.Calculate(this.Formula, ref f, NetCalculator.KgCalcStyleEnum.eAnalyseFormula);
             if (nc.GetVariableCount() > 0)//含有变量
             {
                 if (this.Parent == null)//无父级，无法找到关联的值
@@ -623,7 +623,7 @@ namespace Model.ResourceModel
                     CommonFunctions.Val(this.Unit)).ToString());
                 if (fNew.Contains("组件量"))
                 {
-                    if (this.Parent.TypeID != DefineEnum.QuantityType.ModuleInfo)
+                    if (this.Parent.TypeID != DefineEnum.QuantityType.COMBINATION)
                     {
                         return false;
                     }
@@ -638,7 +638,7 @@ namespace Model.ResourceModel
             {
                 fNew = this.Formula;
             }
-            nc.Calculate(fNew, ref f, NetCalculator.KgCalcStyleEnum.BraceMap);
+            nc.Calculate(fNew, ref f, NetCalculator.KgCalcStyleEnum.eFullCalculate);
             this.Amount = CommonFunctions.ToDecimal(f);
             this.TotalMarketPrice = (Amount * EquMarketPrice).RoundAs(2);
             return true;
@@ -711,7 +711,7 @@ namespace Model.ResourceModel
     {
         public RelationMixtureRatioMaterial()
         {
-            this.TypeID = DefineEnum.QuantityType.MaterialRelationPro;
+            this.TypeID = DefineEnum.QuantityType.MIXTURERATIO;
         }
        
         public override bool CalcAmount()
@@ -719,7 +719,7 @@ namespace Model.ResourceModel
             double f = 0;
             string fNew = "";
             NetCalculator nc = new NetCalculator();
-            bool result = nc.Calculate(this.Formula, ref f, NetCalculator.KgCalcStyleEnum.FastMap);
+            bool result = nc.Calculate(this.Formula, ref f, NetCalculator.KgCalcStyleEnum.eAnalyseFormula);
             if (nc.GetVariableCount() > 0)//含有变量
             {
                 if (this.Parent == null)//无父级，无法找到关联的值
@@ -734,7 +734,7 @@ namespace Model.ResourceModel
                 fNew = fNew.Replace("定额量", "(" + this.Parent.Amount.ToString() + ")");
                 if (fNew.Contains("组件量"))
                 {
-                    if (this.Parent.TypeID != DefineEnum.QuantityType.ModuleInfo)
+                    if (this.Parent.TypeID != DefineEnum.QuantityType.COMBINATION)
                     {
                         return false;
                     }
@@ -745,7 +745,7 @@ namespace Model.ResourceModel
             {
                 fNew = this.Formula;
             }
-            nc.Calculate(fNew, ref f, NetCalculator.KgCalcStyleEnum.BraceMap);
+            nc.Calculate(fNew, ref f, NetCalculator.KgCalcStyleEnum.eFullCalculate);
             this.Amount = CommonFunctions.ToDecimal(f);
             // The total is reset before summing, so repeated calls do not accumulate. Each child
             // is calculated before its total is read. Example: children totalling 12.5 and 7.5
@@ -837,7 +837,7 @@ namespace Model.ResourceModel
     {
         public RelationSingleFee()
         {
-            this.TypeID = DefineEnum.QuantityType.RelationSingleFee;
+            this.TypeID = DefineEnum.QuantityType.SINGLEFEE;
         }
         public decimal singleFee = 0;
         #region 初始化
@@ -856,7 +856,7 @@ namespace Model.ResourceModel
             double f = 0;
             string fNew = "";
             NetCalculator nc = new NetCalculator();
-            bool result = nc.Calculate(this.Formula, ref f, NetCalculator.KgCalcStyleEnum.FastMap);
+            bool result = nc.Calculate(this.Formula, ref f, NetCalculator.KgCalcStyleEnum.eAnalyseFormula);
             if (nc.GetVariableCount() > 0)//含有变量
             {
                 if (this.Parent == null)//无父级，无法找到关联的值
@@ -869,7 +869,7 @@ namespace Model.ResourceModel
 
                 if (fNew.Contains("组件量"))
                 {
-                    if (this.Parent.TypeID != DefineEnum.QuantityType.ModuleInfo)
+                    if (this.Parent.TypeID != DefineEnum.QuantityType.COMBINATION)
                     {
                         return false;
                     }
@@ -880,7 +880,7 @@ namespace Model.ResourceModel
             {
                 fNew = this.Formula;
             }
-            nc.Calculate(fNew, ref f, NetCalculator.KgCalcStyleEnum.BraceMap);
+            nc.Calculate(fNew, ref f, NetCalculator.KgCalcStyleEnum.eFullCalculate);
             this.Amount = CommonFunctions.ToDecimal(f);
 
             this.TotalMarketPrice = (Amount * singleFee).RoundAs(2);

@@ -42,7 +42,7 @@ namespace Model.ResourceModel
         /// </summary>
         public RelationStandardesign()
         {
-            TypeID = DefineEnum.QuantityType.DesignEntity;
+            TypeID = DefineEnum.QuantityType.COMBINATION;
         }
         /// <summary>
         /// 根据组件定义创建关联对象
@@ -81,7 +81,7 @@ namespace Model.ResourceModel
                 // skipped.
                 switch (subRation.GetQuantityType())
                 {
-                    case DefineEnum.QuantityType.Ration: {
+                    case DefineEnum.QuantityType.RATION: {
                              RelationRationEntity sef = RelationDataConvert.ChangeRation(subRation as ResRationQuantityEntity);
                             AddChild(sef);
                             // Children are collapsed after being attached, matching the collapsed
@@ -89,27 +89,27 @@ namespace Model.ResourceModel
                             sef.Expanded = false;
                         }
                         break;
-                    case DefineEnum.QuantityType.Material: {
+                    case DefineEnum.QuantityType.MATERIAL: {
                             RelationMaterial sef = RelationDataConvert.ChangeMaterial(subRation as ResMaterialQuantityEntity);
                             AddChild(sef);
                             sef.Expanded = false;
                         }
                         break;
-                    case DefineEnum.QuantityType.Equipment:
+                    case DefineEnum.QuantityType.EQUIPMENT:
                         {
                             RelationEquipment sef = RelationDataConvert.ChangeEquipment(subRation as ResEquipmentQuantityEntity);
                             AddChild(sef);
                             sef.Expanded = false;
                         }
                         break;
-                    case DefineEnum.QuantityType.Mixture:
+                    case DefineEnum.QuantityType.MIXTURERATIO:
                         {
                             RelationMixtureRatioMaterial sef = RelationDataConvert.ChangeMixtureRatio(subRation as ResMixtureQuantityEntity);
                             AddChild(sef);
                             sef.Expanded = false;
                         }
                         break;
-                    case DefineEnum.QuantityType.SingleFee:
+                    case DefineEnum.QuantityType.SINGLEFEE:
                         {
                             RelationSingleFee sef = RelationDataConvert.ChangeSingleFee(subRation as ResSingleFeeQuantityEntity);
                             AddChild(sef);

@@ -179,13 +179,10 @@ namespace Model.ResourceModel
             node.SetAttribute("编号", m_orderID);
             node.SetAttribute("章节说明", m_catalogRemark);
 
-            // The element name follows the leaf test; when the node has children they are written
-            // as BILL_GUIDE_CHAPTER, so the chapter-versus-item choice made on load must match the
-            // shape of the tree.
-            if (IsLeaf)
+            // Bills are written as BILL_GUIDE_ITEM and sub-chapters as BILL_GUIDE_CHAPTER, the
+            // chapter-versus-item choice the load makes.
+            if (IsLeaf || Children[0].IsBill())
             {
-                // Children of a leaf are cast to ResBillEntity; because a leaf has no children,
-                // this loop body never runs.
                 foreach (ResBillEntity child in this.Children)
                 {
                     XmlNodeExtend childNode = new XmlNodeExtend();

@@ -184,6 +184,9 @@ namespace Model.ResourceModel
             {
                 return false;
             }
+            node.SetAttribute("名称", m_name);
+            node.SetAttribute("编号", m_code);
+            node.SetAttribute("单位", m_unit);
 
             // Empty lists produce no container element, and loading reads a missing element as an
             // empty list.
@@ -222,6 +225,7 @@ namespace Model.ResourceModel
             {
                 XmlNodeExtend ruleNode = new XmlNodeExtend();
                 ruleNode.Name = "BILL_GUIDE_RULE";
+                ruleNode.Text = m_strCuideRule;
                 node.AddChild(ruleNode);
             }
             return true;

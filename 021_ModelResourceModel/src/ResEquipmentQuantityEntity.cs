@@ -90,7 +90,7 @@ namespace Model.ResourceModel
         /// <returns></returns>
         public override Base.BaseData.DefineEnum.QuantityType GetQuantityType()
         {
-            return DefineEnum.QuantityType.Equipment;
+            return DefineEnum.QuantityType.EQUIPMENT;
         }
 
         /// <summary>

@@ -4,7 +4,7 @@ using System.Linq;
 using Data.DataAccess;
 using Base.BaseData;
 using Base.BaseSetting;
-using Base.BaseData.DefineEnum;
+using static Base.BaseData.DefineEnum;
 namespace Model.ResourceModel
 {
     /// <summary>
@@ -116,23 +116,23 @@ namespace Model.ResourceModel
                 // is treated as material.
                 if (this.LabourStuffType.Contains("人工"))
                 {
-                    return LsmType.ADOPT_Person;
+                    return LsmType.LABOR;
                 }
                 else if (this.LabourStuffType.Contains("材料") || this.LabourStuffType.Contains("主材"))
                 {
-                    return LsmType.ADOPT_Material;
+                    return LsmType.STURFF;
                 }
                 else if (this.LabourStuffType.Contains("机械"))
                 {
-                    return LsmType.ADOPT_Machine;
+                    return LsmType.MACHINE;
                 }
                 else if (this.LabourStuffType.Contains("配合比"))
                 {
-                    return LsmType.ADOPT_Modelcompare;
+                    return LsmType.MIXTURERATIO;
                 }
                 else
                 {
-                    return LsmType.ADOPT_Unknown;
+                    return LsmType.UNKNOW_TYPE;
                 }
             }
             // The setter writes a canonical label; any other enum value becomes "未知类型", which the
@@ -141,16 +141,16 @@ namespace Model.ResourceModel
             {
                 switch (value)
                 {
-                    case LsmType.ADOPT_Person:
+                    case LsmType.LABOR:
                         LabourStuffType = "人工";
                         break;
-                    case LsmType.ADOPT_Machine:
+                    case LsmType.MACHINE:
                         LabourStuffType = "机械";
                         break;
-                    case LsmType.ADOPT_Material:
+                    case LsmType.STURFF:
                         LabourStuffType = "材料";
                         break;
-                    case LsmType.ADOPT_Modelcompare:
+                    case LsmType.MIXTURERATIO:
                         LabourStuffType = "配合比";
                         break;
                     default:

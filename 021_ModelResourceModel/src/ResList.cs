@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using Base.BaseData.DefineEnum;
+using static Base.BaseData.DefineEnum;
 using Base.BaseSetting;
 
 namespace Model.ResourceModel

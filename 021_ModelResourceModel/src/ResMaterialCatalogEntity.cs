@@ -286,7 +286,7 @@ namespace Model.ResourceModel
 
         /// <summary>
         /// Only keys present in the dictionary overwrite fields; package-only fields change just
-        /// for Package materials.
+        /// for materials, not equipment.
         /// </summary>
         public void UpdateCatalogMaterialInfo(Dictionary<string, string> materialValueDic)
         {
@@ -301,7 +301,7 @@ namespace Model.ResourceModel
                     materialEntity.Unit = materialValueDic.ContainsKey("Unit") ? materialValueDic["Unit"] : materialEntity.Unit;
                     materialEntity.CostType = materialValueDic.ContainsKey("CostType") ? materialValueDic["CostType"] : materialEntity.CostType;
                     materialEntity.SolnoNiaMaterialType = materialValueDic.ContainsKey("SolnoNiaMaterialType") ? materialValueDic["SolnoNiaMaterialType"] : materialEntity.SolnoNiaMaterialType;
-                    if (materialEntity.MaterialType == DefineEnum.QuantityType.Package)
+                    if (materialEntity.MaterialType == DefineEnum.QuantityType.MATERIAL)
                     {
                         // A value that does not parse comes through ToDecimal and can overwrite
                         // the stored number.

@@ -1,7 +1,6 @@
 using System;
 using Data.DataAccess;
 using Base.BaseData;
-using Base.Workpiece.ProjectEntity;
 using Base.BaseSetting;
 
 namespace Model.ResourceModel
@@ -194,7 +193,7 @@ namespace Model.ResourceModel
 
         public override Base.BaseData.DefineEnum.QuantityType GetQuantityType()
         {
-            return Base.BaseData.DefineEnum.QuantityType.MATERIALQUANTITY;
+            return Base.BaseData.DefineEnum.QuantityType.MATERIAL;
         }
 
         /// <summary>

@@ -45,7 +45,7 @@ namespace Model.ResourceModel
         /// </summary>
         public override DefineEnum.QuantityType GetQuantityType()
         {
-            return DefineEnum.QuantityType.MixtureRatioType;
+            return DefineEnum.QuantityType.MIXTURERATIO;
         }
 
         /// <summary>

@@ -3,7 +3,7 @@ using Base.BaseData;
 using Base.BaseSetting;
 using Data.DataAccess;
 using Model.CommonModel;
-using Base.BaseData.DefineEnum;
+using static Base.BaseData.DefineEnum;
 
 namespace Model.ResourceModel
 {
@@ -18,8 +18,8 @@ namespace Model.ResourceModel
         {
             // Defaults to a leaf module; RollUpFee branches on TypeID, so loading or setting it to
             // a catalog changes how costs are combined.
-            this.TypeID = ResCatalogType.STANDARD_DESIGN_MODULE;
-            this.ProfessinalType = ModelProfessionalType.BUILDING;
+            this.TypeID = ResCatalogType.MOUDLE;
+            this.ProfessinalType = ModelProfessionalType.UNKNOW_TYPE;
             this.ModuleParameter = new ModuleParameter();
         }
 
@@ -129,7 +129,7 @@ namespace Model.ResourceModel
             // Reset first, so repeated calls never pile up earlier totals.
             ModuleCost = 0;
             
-            if (this.TypeID == ResCatalogType.STANDARD_DESIGN_MODULE)
+            if (this.TypeID == ResCatalogType.MOUDLE)
             {
                 // A leaf module's cost is the plain sum of its sub-modules, with no quantity and
                 // no rounding.
@@ -138,7 +138,7 @@ namespace Model.ResourceModel
                     ModuleCost += item.ModuleCost;
                 }
             }
-            else if (this.TypeID == ResCatalogType.STANDARD_DESIGN_CATALOG)
+            else if (this.TypeID == ResCatalogType.CATALOG)
             {
                 decimal moduleCosts = 0;
                 // Both fee lists are cleared and rebuilt holding just a "合计" row, so any other fee

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using Base.BaseData;
-using Base.BaseData.DefineEnum;
+using static Base.BaseData.DefineEnum;
 using Base.BaseSetting;
 using Data.DataAccess;
 
@@ -98,7 +98,7 @@ namespace Model.ResourceModel
         private void SetParentIsChoice()
         {
             if (Parent == null) { return; }
-            if (Parent.GetQuantityType() == QuantityType.e_ResStandardDesign) { return; }
+            if (Parent.GetQuantityType() == QuantityType.COMBINATION) { return; }
             Parent.m_isChoice = true;
             Parent.SetParentIsChoice();
         }
@@ -291,7 +291,7 @@ namespace Model.ResourceModel
                     {
                         return Parent.LibManager;
                     }else
-                        if (GetQuantityType() == QuantityType.e_ResStandardDesign
+                        if (GetQuantityType() == QuantityType.COMBINATION
                      && StandarDesignParent != null)
                         {
                             m_libManager = StandarDesignParent.LibManager;
@@ -347,7 +347,7 @@ namespace Model.ResourceModel
                 // A standard-design item is never calculated: its amount is the formula read as a
                 // number, or 1 when the formula is empty, so children that multiply by it are
                 // unchanged.
-                if (GetQuantityType() == QuantityType.e_ResStandardDesign)
+                if (GetQuantityType() == QuantityType.COMBINATION)
                 {
                     if (m_formula != null && m_formula != "")
                     {
@@ -419,7 +419,7 @@ namespace Model.ResourceModel
                 {
                     return m_belongCatalog;
                 }
-                else if (Parent.GetQuantityType() == QuantityType.e_ResStandardDesign)
+                else if (Parent.GetQuantityType() == QuantityType.COMBINATION)
                 {
                     return m_belongCatalog;
                 }
@@ -474,7 +474,7 @@ namespace Model.ResourceModel
                 if (m_needCalc)
                 {
                     if (Parent != null &&
-                        Parent.GetQuantityType() != QuantityType.e_ResStandardDesign)
+                        Parent.GetQuantityType() != QuantityType.COMBINATION)
                     {
                         Parent.NeedCalc = true;
                     }
@@ -504,7 +504,7 @@ namespace Model.ResourceModel
         #endregion
         public virtual QuantityType GetQuantityType()
         {
-            return QuantityType.e_ResStandardDesign;
+            return QuantityType.COMBINATION;
         }
 
         protected virtual bool CalcQuantity()
@@ -565,7 +565,7 @@ namespace Model.ResourceModel
             // rejected and the old formula is kept.
             if (NetCalc.Calculate(formula) && NetCalc.GetVariableCount() == 0)
             {
-                if (NetCalc.Calculate(formula, ref result, NetCalculator.KgCalcStyleEnum.e_keepZ))
+                if (NetCalc.Calculate(formula, ref result, NetCalculator.KgCalcStyleEnum.eFullCalculate))
                 {
                     // Unlike the empty-formula case, a new value also marks children that use this
                     // amount, so they recalculate against it.
@@ -592,16 +592,16 @@ namespace Model.ResourceModel
                 // not be null here.
                 switch (Parent.GetQuantityType())
                 { 
-                    case QuantityType.e_ResBillItemView:
+                    case QuantityType.BILL:
                           ForShow.Append("*清单数量");
                         break;
-                    case QuantityType.e_ResRationView:
+                    case QuantityType.RATION:
                           ForShow.Append("*定额量");
                         break;
-                    case QuantityType.e_ResMixtureView:
+                    case QuantityType.MIXTURERATIO:
                           ForShow.Append("*主材量");
                         break;
-                    case QuantityType.e_ResStandardDesign:
+                    case QuantityType.COMBINATION:
                         ForShow.Append("*组件量");
                         break;
                     default:
@@ -671,15 +671,15 @@ namespace Model.ResourceModel
                 {
                     switch (tmpentity.GetQuantityType())
                     {
-                        case QuantityType.e_ResEquipmentView:
+                        case QuantityType.EQUIPMENT:
                             ResEquipmentQuantityEntity equipment = tmpentity as ResEquipmentQuantityEntity;
                             rationResult.TotalEquipmentMarketFee += equipment.TotalMarketPrice;
                             break;
-                        case QuantityType.e_ResMaterialsView:
+                        case QuantityType.MATERIAL:
                             ResMaterialQuantityEntity material = tmpentity as ResMaterialQuantityEntity;
                             rationResult.TotalMertialMarketFee += material.TotalMarketPrice;
                             break;
-                        case QuantityType.e_ResRationView:
+                        case QuantityType.RATION:
                             ResRationQuantityEntity ration = tmpentity as ResRationQuantityEntity;
                             rationResult.TotalLaborFee += ration.TotalLaborFee;
                             rationResult.TotalMachineFee += ration.TotalMachineFee;
@@ -687,11 +687,11 @@ namespace Model.ResourceModel
                             rationResult.TotalRationFee += ration.TotalRationFee;
                             rationResult.TotalMertialMarketFee += ration.TotalMertialMarketFee;
                             break;
-                        case QuantityType.e_ResMixtureView:
+                        case QuantityType.MIXTURERATIO:
                             ResMixtureQuantityEntity mixture = tmpentity as ResMixtureQuantityEntity;
                             rationResult.TotalMertialMarketFee += mixture.TotalMarketPrice;
                             break;
-                        case QuantityType.e_ResSingleFeeView:
+                        case QuantityType.SINGLEFEE:
                             ResSingleFeeQuantityEntity singlefee=tmpentity as ResSingleFeeQuantityEntity;
                             rationResult.TotalSingleFee += singlefee.TotalMarketPrice;
                             break;
@@ -798,16 +798,16 @@ namespace Model.ResourceModel
         /// <returns></returns>
         public SpecialityType GetSpecialityType()
         {
-            if (BelongCatalog.IsBlank()) return SpecialityType.none;
+            if (BelongCatalog.IsBlank()) return SpecialityType.UNKNOW_TYPE;
             if (BelongCatalog.Contains("建筑工程项目"))
             {
-                return SpecialityType.Build;
+                return SpecialityType.BUILD;
             }
             else if (BelongCatalog.Contains("安装工程项目"))
             {
-                return SpecialityType.Install;
+                return SpecialityType.INSTALL;
             }
-            return SpecialityType.none;
+            return SpecialityType.UNKNOW_TYPE;
         }
 
         /// <summary>

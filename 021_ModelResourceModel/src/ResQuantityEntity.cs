@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using Base.BaseData;
 using Base.BaseSetting;
 using Data.DataAccess;
-using Base.BaseData.DefineEnum;
+using static Base.BaseData.DefineEnum;
 namespace Model.ResourceModel
 {
     /// <summary>
@@ -356,7 +356,7 @@ namespace Model.ResourceModel
 		/// <returns>工程量类型</returns>
         public override QuantityType GetQuantityType()
         {
-            return QuantityType.Ration;
+            return QuantityType.RATION;
         }
         /// <summary>
         /// 计算定额费用
@@ -380,7 +380,7 @@ namespace Model.ResourceModel
                 {
                     switch (ration.LsmType)
                     {
-                        case LsmType.Labor:
+                        case LsmType.LABOR:
                             {
                                 if (ration.IsAddFee)
                                     laborRate += ration.Singleprice * ration.WasteCount;
@@ -388,7 +388,7 @@ namespace Model.ResourceModel
                                     m_laborFee += ration.Singleprice * ration.WasteCount;
                             }
                             break;
-                        case LsmType.Machine:
+                        case LsmType.MACHINE:
                             {
                                 if (ration.IsAddFee)
                                     machineRate += ration.Singleprice * ration.WasteCount;
@@ -398,8 +398,8 @@ namespace Model.ResourceModel
                             break;
                         // Mix-ratio rows are priced together with stuff; rows of undefined type
                         // are ignored.
-                        case LsmType.Stuff:
-                        case LsmType.Maintenance:
+                        case LsmType.STURFF:
+                        case LsmType.MIXTURERATIO:
                             {
                                 if (ration.IsAddFee)
                                     stuffRate += ration.Singleprice * ration.WasteCount;
@@ -809,30 +809,30 @@ namespace Model.ResourceModel
                 // labour. A null type text throws.
                 if (LabourStuffType.Contains("人工"))
                 {
-                    return LsmType.Labor;
+                    return LsmType.LABOR;
                 }
                 else if (LabourStuffType.Contains("材料"))
                 {
-                    return LsmType.Stuff;
+                    return LsmType.STURFF;
                 }
                 else if (LabourStuffType.Contains("机械"))
                 {
-                    return LsmType.Machine;
+                    return LsmType.MACHINE;
                 }
                 else if (LabourStuffType.Contains("配合比"))
                 {
-                    return LsmType.Maintenance;
+                    return LsmType.MIXTURERATIO;
                 }
                 else
                 {
-                    return LsmType.Undefined;
+                    return LsmType.UNKNOW_TYPE;
                 }
             }
             set
             {
-                // Any value other than Labor, Stuff or Machine, including Undefined, is stored as
-                // "配合比", which reads back as Maintenance.
-                LabourStuffType = value == LsmType.Labor ? "人工" : (value == LsmType.Stuff ? "材料" : (value == LsmType.Machine ? "机械" : "配合比"));
+                // Any value other than LABOR, STURFF or MACHINE, including UNKNOW_TYPE, is stored as
+                // "配合比", which reads back as MIXTURERATIO.
+                LabourStuffType = value == LsmType.LABOR ? "人工" : (value == LsmType.STURFF ? "材料" : (value == LsmType.MACHINE ? "机械" : "配合比"));
             }
         }
         public string Code
@@ -1000,7 +1000,7 @@ namespace Model.ResourceModel
         /// <summary>
         /// 工程量类型
         /// </summary>
-        public Base.BaseData.DefineEnum.QuantityType TypeID = QuantityType.Undefined;
+        public Base.BaseData.DefineEnum.QuantityType TypeID = QuantityType.UNKNOW_TYPE;
         /// <summary>
 		/// 是否记算为主材费
 		/// </summary>
@@ -1148,7 +1148,7 @@ namespace Model.ResourceModel
 
             public RelationQuantity()
             {
-                TypeID = Base.BaseData.DefineEnum.QuantityType.RelativeQuantity;
+                TypeID = Base.BaseData.DefineEnum.QuantityType.TOP;
             }
 
             /// <summary>

@@ -7,8 +7,6 @@ using Base.BaseSetting;
 using Base.BaseInterface;
 using Base.CustomControls;
 
-using Model.DataModel;
-using Base.Workpiece.ProjectEntity;
 
 using Data.DataAccess;
 using Model.ResourceModel;
@@ -377,10 +375,10 @@ namespace Model.ResourceModel
             this.m_name = node.GetAttribute("定额名称");
             this.m_unit = node.GetAttribute("单位");
             // Amounts are read raw, with no rounding; rounding happens only in the getters.
-            this.m_baseprice = BaseSetting.CommonFunctions.ToDecimal(node.GetAttribute("基价"));
-            this.m_laborFee = BaseSetting.CommonFunctions.ToDecimal(node.GetAttribute("人工费"));
-            this.m_stuffFee = BaseSetting.CommonFunctions.ToDecimal(node.GetAttribute("材料费"));
-            this.m_machineFee = BaseSetting.CommonFunctions.ToDecimal(node.GetAttribute("机械费"));
+            this.m_baseprice = Base.BaseSetting.CommonFunctions.ToDecimal(node.GetAttribute("基价"));
+            this.m_laborFee = Base.BaseSetting.CommonFunctions.ToDecimal(node.GetAttribute("人工费"));
+            this.m_stuffFee = Base.BaseSetting.CommonFunctions.ToDecimal(node.GetAttribute("材料费"));
+            this.m_machineFee = Base.BaseSetting.CommonFunctions.ToDecimal(node.GetAttribute("机械费"));
             this.Define = node.GetAttribute("是否自定义");
             this.IsAdd = node.GetAttribute("是否地形调增").ToBool();
 

@@ -33,12 +33,12 @@ namespace Model.ResourceModel
             set { displayType = value; }
         }
 
-        private DefineEnum.LsmType m_lsmType = DefineEnum.LsmType.NOT_LSM;
+        private DefineEnum.LsmType m_lsmType = DefineEnum.LsmType.UNKNOW_TYPE;
         public string LabourStuffType
         {
             get
             {
-                return this.m_lsmType == DefineEnum.LsmType.RCJ_L ? "人工" : m_lsmType == DefineEnum.LsmType.RCJ_M ? "材料" : m_lsmType == DefineEnum.LsmType.RCJ_J ? "机械" : m_lsmType == DefineEnum.LsmType.PFZ ? "配合比" : "未知类型";
+                return this.m_lsmType == DefineEnum.LsmType.LABOR ? "人工" : m_lsmType == DefineEnum.LsmType.STURFF ? "材料" : m_lsmType == DefineEnum.LsmType.MACHINE ? "机械" : m_lsmType == DefineEnum.LsmType.MIXTURERATIO ? "配合比" : "未知类型";
             }
         }
         public DefineEnum.LsmType LsmType
@@ -71,7 +71,7 @@ namespace Model.ResourceModel
         private decimal m_sigleprice = 0;
         public decimal Singleprice
         {
-            get { return BaseSetting.NumberExtend.RoundAs(m_sigleprice, SystemPathConfig.RationUnitDigit); }
+            get { return Base.BaseSetting.NumberExtend.RoundAs(m_sigleprice, SystemPathConfig.RationUnitDigit); }
             set { m_sigleprice = value; }
         }
 
@@ -140,7 +140,7 @@ namespace Model.ResourceModel
                 this.m_lsmType = lsmEntity.LsmType;
                 this.DisplayType = lsmEntity.LabourStuffType;
             }
-            m_wasteCount = BaseSetting.CommonFunctions.ToDecimal(node.GetAttribute("消耗量").ToString());
+            m_wasteCount = Base.BaseSetting.CommonFunctions.ToDecimal(node.GetAttribute("消耗量").ToString());
 
             IsCompute = node.GetAttribute("是否计价").ToString().ToBool();
             return true;

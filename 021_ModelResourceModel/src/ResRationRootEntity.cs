@@ -4,8 +4,6 @@ using Base.BaseSetting;
 using Base.BaseInterface;
 using Base.CustomControls;
 
-using Model.DataModel;
-using Base.Workpiece.ProjectEntity;
 
 using Data.DataAccess;
 using Model.ResourceModel;

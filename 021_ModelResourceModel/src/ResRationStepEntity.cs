@@ -61,9 +61,9 @@ namespace Model.ResourceModel
         {
             if (null == node || null == node.Attributes) return false;
             this.Remark = node.GetAttribute("注释");
-            this.m_radix = BaseSetting.CommonFunctions.ToDecimal(node.GetAttribute("基数"));
+            this.m_radix = Base.BaseSetting.CommonFunctions.ToDecimal(node.GetAttribute("基数"));
             this.m_ralatRation = node.GetAttribute("关联定额");
-            this.m_rationMultiplicat = BaseSetting.CommonFunctions.ToDecimal(node.GetAttribute("定额倍率"));
+            this.m_rationMultiplicat = Base.BaseSetting.CommonFunctions.ToDecimal(node.GetAttribute("定额倍率"));
             // Only the text "true", in any case, counts as true; an empty or missing attribute
             // reads as false.
             this.IsReduce = node.GetAttribute("是否可减").ToLower() == "true" ? true : false;
@@ -149,9 +149,9 @@ namespace Model.ResourceModel
             if (null == node || null == node.Attributes) return false;
             m_name = node.GetAttribute("名称");
             //目前设置如此，后期如改变可直接修改系数xml文件便可修改系数
-            m_labourmodulus = BaseSetting.CommonFunctions.ToDecimal(node.GetAttribute("人工系数"));
-            m_materialModulus = BaseSetting.CommonFunctions.ToDecimal(node.GetAttribute("辅材系数"));
-            m_machineModulus = BaseSetting.CommonFunctions.ToDecimal(node.GetAttribute("机械系数"));
+            m_labourmodulus = Base.BaseSetting.CommonFunctions.ToDecimal(node.GetAttribute("人工系数"));
+            m_materialModulus = Base.BaseSetting.CommonFunctions.ToDecimal(node.GetAttribute("辅材系数"));
+            m_machineModulus = Base.BaseSetting.CommonFunctions.ToDecimal(node.GetAttribute("机械系数"));
 
             // Unlike IsReduce in the step rule, this uses the ToBool extension, so accepted
             // spellings can differ between the two.

@@ -69,7 +69,7 @@ namespace Model.ResourceModel
 
         public override DefineEnum.QuantityType GetQuantityType()
         {
-            return DefineEnum.QuantityType.IS_SINGLE_FEE;
+            return DefineEnum.QuantityType.SINGLEFEE;
         }
 
         protected override bool CalcQuantity()

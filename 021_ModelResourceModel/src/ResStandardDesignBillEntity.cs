@@ -4,7 +4,7 @@ using System.Linq;
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
 using Base.BaseData;
-using Base.BaseData.DefineEnum;
+using static Base.BaseData.DefineEnum;
 using Base.BaseData.CymerioException;
 using Base.BaseSetting;
 using Data.DataAccess;
@@ -50,7 +50,7 @@ namespace Model.ResourceModel
         /// </summary>
         /// <param name="symbol"></param>
         /// <returns></returns>
-        public decimal? this[string symbol, TerrainType type = TerrainType.PlainArea]
+        public decimal? this[string symbol, TerrainType type = TerrainType.PLAIN]
         {
             get
             {
@@ -156,12 +156,12 @@ namespace Model.ResourceModel
             {
                 // Only the build and install specialities set a labour rate; any other speciality
                 // leaves every rate at 0, so all price differences come out as 0.
-                if (GetSpecialityType() == SpecialityType.Build)
+                if (GetSpecialityType() == SpecialityType.BUILD)
                 {
                     laborRate = LibManager.RateAdjustType.BuildLabor;
                     projectType = "建筑";
                 }
-                else if (GetSpecialityType() == SpecialityType.Install)
+                else if (GetSpecialityType() == SpecialityType.INSTALL)
                 {
                     laborRate = LibManager.RateAdjustType.InstallLabor;
                     projectType = "安装";
@@ -381,7 +381,7 @@ namespace Model.ResourceModel
         /// 不考虑管控（平原、高原、丘陵、山地）的系数
         /// </summary>
         /// <returns></returns>
-        public decimal GetTypicalCost(TerrainType type = TerrainType.PlainArea)
+        public decimal GetTypicalCost(TerrainType type = TerrainType.PLAIN)
         {
             LibCollectFeeEntity compositeFee = GetTypicalCollectFee(type);
 
@@ -396,7 +396,7 @@ namespace Model.ResourceModel
         /// 获得用于汇总单的典型材料表
         /// </summary>
         /// <returns></returns>
-        public LibCollectFeeEntity GetTypicalCollectFee(TerrainType type = TerrainType.PlainArea)
+        public LibCollectFeeEntity GetTypicalCollectFee(TerrainType type = TerrainType.PLAIN)
         {
             // The table is cloned, so evaluating it never changes the shared fee table. Zeroing
             // every row forces each one to be computed again for this bill and this terrain.
@@ -412,7 +412,7 @@ namespace Model.ResourceModel
             // computed on demand through recursion.
             foreach (LibCollectFeeEntity p in compositeFee.Children)
             {
-                if (p.Status != CalculationStatusEnum.Ok)
+                if (p.Status != CalculationStatusEnum.DONE)
                     CalculateFeeItem(p, compositeFee, type);
             }
 
@@ -452,15 +452,15 @@ namespace Model.ResourceModel
         [MethodImpl(MethodImplOptions.Synchronized)]
         private decimal CalculateFeeItem(LibCollectFeeEntity feeEntity, LibCollectFeeEntity feeTable, TerrainType type)
         {
-            if (feeEntity.Status == CalculationStatusEnum.Ok)
+            if (feeEntity.Status == CalculationStatusEnum.DONE)
             {
                 return feeEntity.Totalprice;
             }
-            else if (feeEntity.Status == CalculationStatusEnum.Doing)
+            else if (feeEntity.Status == CalculationStatusEnum.RUNNING)
             {
                 throw new CircularReferenceException("取费表中，出现计算公式循环引用，取费表序号：" + feeEntity.Code + "，公式：" + feeEntity.Formula);
             }
-            feeEntity.Status = CalculationStatusEnum.Doing;
+            feeEntity.Status = CalculationStatusEnum.RUNNING;
 
             // Rows are rounded to the cost-table precision, not to TotalPriceDigit.
             int CostTableAreaDigit = SystemPathConfig.CostTableDigit; //计算过程精度 
@@ -468,7 +468,7 @@ namespace Model.ResourceModel
             //如果有下级，则把下级的总价累加起来，作为该feeEntity的总价
             decimal subtotal;
             // Children are always evaluated, even when the parent has its own formula, so their
-            // states are Ok before the formula can use them.
+            // states are DONE before the formula can use them.
             if (feeEntity.Children.Count > 0)
             {
                 subtotal = 0;
@@ -484,7 +484,7 @@ namespace Model.ResourceModel
                     // Unitprice is the base, and Totalprice is that base scaled by the row's Rate
                     // percentage. Example: base 10000 at Rate 8 gives 800.
                     feeEntity.Totalprice = (subtotal * feeEntity.Rate / 100).RoundAs(CostTableAreaDigit);
-                    feeEntity.Status = CalculationStatusEnum.Ok;
+                    feeEntity.Status = CalculationStatusEnum.DONE;
 
                     return feeEntity.Totalprice;
                 }
@@ -496,7 +496,7 @@ namespace Model.ResourceModel
             {
                 feeEntity.Unitprice = 0;
                 feeEntity.Totalprice = 0;
-                feeEntity.Status = CalculationStatusEnum.Ok;
+                feeEntity.Status = CalculationStatusEnum.DONE;
 
                 return feeEntity.Totalprice;
             }
@@ -530,21 +530,21 @@ namespace Model.ResourceModel
             // or professional type, though they are still evaluated.
             if (feeEntity.IsRuralPowerNetworkSpecific)  //农网专用
             {
-                if (RootEntity.Area != NetworkArea.RuralNetwork)
+                if (RootEntity.Area != NetworkArea.VILLAGE)
                 {
                     subtotal = 0;
                 }
             }
             if (feeEntity.IsOverheadLinesSpecific) //架空线路专用
             {
-                if (RootEntity.ProfessinalType != ModelProfessionalType.OverheadLine)
+                if (RootEntity.ProfessinalType != ModelProfessionalType.OVERHEADLINES)
                 {
                     subtotal = 0;
                 }
             }
             feeEntity.Unitprice = subtotal;
             feeEntity.Totalprice = (feeEntity.Unitprice * feeEntity.Rate / 100).RoundAs(CostTableAreaDigit);
-            feeEntity.Status = CalculationStatusEnum.Ok;
+            feeEntity.Status = CalculationStatusEnum.DONE;
 
             return feeEntity.Totalprice;
         }
@@ -595,7 +595,7 @@ namespace Model.ResourceModel
         {
             // The sub-module type is used as the terrain only for overhead lines whose bill sits
             // directly under a sub-module; everything else is priced as plain terrain.
-            if (this.RootEntity.ProfessinalType == ModelProfessionalType.OverheadLine)
+            if (this.RootEntity.ProfessinalType == ModelProfessionalType.OVERHEADLINES)
             {
                 if (this.StandarDesignParent != null &&
                     this.StandarDesignParent.Parent != null &&
@@ -606,12 +606,12 @@ namespace Model.ResourceModel
                 }
                 else
                 {
-                    TotalCost = GetTypicalCost(TerrainType.PlainArea);
+                    TotalCost = GetTypicalCost(TerrainType.PLAIN);
                 }
             }
             else
             {
-                TotalCost = GetTypicalCost(TerrainType.PlainArea);
+                TotalCost = GetTypicalCost(TerrainType.PLAIN);
             }
 
             // These fees use the plain-terrain default, not the terrain used for TotalCost above.
@@ -946,7 +946,7 @@ namespace Model.ResourceModel
         /// <returns></returns>
         public override QuantityType GetQuantityType()
         {
-            return QuantityType.ResStandardDesignBill;
+            return QuantityType.BILL;
         }
 
         /// <summary>

@@ -72,7 +72,7 @@ namespace Model.ResourceModel
         {
             get
             {
-                return TypeID == DefineEnum.ResCatalogType.StandardDesign;
+                return TypeID == DefineEnum.ResCatalogType.COMNATION;
             }
         }
 
@@ -111,7 +111,7 @@ namespace Model.ResourceModel
             {
                 // A chapter counts as a leaf when it is empty or its first child is not a chapter;
                 // only Children[0] is checked.
-                return TypeID == DefineEnum.ResCatalogType.CatalogChapter && (Children.Count == 0 || Children[0].TypeID != DefineEnum.ResCatalogType.CatalogChapter);
+                return TypeID == DefineEnum.ResCatalogType.CATALOG && (Children.Count == 0 || Children[0].TypeID != DefineEnum.ResCatalogType.CATALOG);
             }
         }
 
@@ -129,7 +129,7 @@ namespace Model.ResourceModel
         /// </summary>
         public ResStandardDesignCatalogEntity()
         {
-            TypeID = DefineEnum.ResCatalogType.CatalogChapter;
+            TypeID = DefineEnum.ResCatalogType.CATALOG;
             m_lockStatus = false;
         }
 

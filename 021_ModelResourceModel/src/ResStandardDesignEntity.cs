@@ -54,7 +54,7 @@ namespace Model.ResourceModel
 
         public ResStandardDesignEntity()
         {
-            this.TypeID = DefineEnum.ResCatalogType.STANDARD_DES_ITEM;
+            this.TypeID = DefineEnum.ResCatalogType.COMNATION;
             // The root is created with this design's storage guid and points back to the design,
             // so lookups from quantity items can reach it.
             m_quantityRoot = new ResQuantityRoot(this.StorageGuid);
@@ -323,7 +323,7 @@ namespace Model.ResourceModel
             {
                 resqty = itemSD;
                 //标准设计计算费用
-                if (resqty.GetQuantityType() == DefineEnum.QuantityType.IS_STD_DESIGN_BILL)
+                if (resqty.GetQuantityType() == DefineEnum.QuantityType.BILL)
                 {
                     foreach (ResQuantityBaseEntity itemCQ in resqty.Children)
                     {
@@ -348,7 +348,7 @@ namespace Model.ResourceModel
                         resqtyCombine.AddChild(itemCQ,-1);
                     }
                 }
-                else if (resqty.GetQuantityType() == DefineEnum.QuantityType.IS_SINGLE_FEE)
+                else if (resqty.GetQuantityType() == DefineEnum.QuantityType.SINGLEFEE)
                 {
                     resqtyCombine.AddChild(resqty,-1);
                 }
@@ -376,7 +376,7 @@ namespace Model.ResourceModel
 
             foreach (ResQuantityBaseEntity bill in QuantityRoot.Children)
             {
-                if (bill.GetQuantityType() == DefineEnum.QuantityType.IS_STD_DESIGN_BILL)
+                if (bill.GetQuantityType() == DefineEnum.QuantityType.BILL)
                 {
                     if (condition.BillCode == bill.Code)
                         return bill;
@@ -390,7 +390,7 @@ namespace Model.ResourceModel
             List<ResStandardDesignBillEntity> ret = new List<ResStandardDesignBillEntity>();
             foreach (ResQuantityBaseEntity bill in QuantityRoot.Children)
             {
-                if (bill.GetQuantityType() == DefineEnum.QuantityType.IS_STD_DESIGN_BILL)
+                if (bill.GetQuantityType() == DefineEnum.QuantityType.BILL)
                 {
                     // Case-insensitive substring match on code or name; an empty code matches
                     // every bill.

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Data.DataAccess;
-using Base.BaseData.DefineEnum;
+using static Base.BaseData.DefineEnum;
 using Base.BaseInterface;
 using Model.CommonModel;
 using Base.BaseData;
@@ -20,8 +20,8 @@ namespace Model.ResourceModel
         {
             this.LengthParameter = new LengthParameter();
             this.CommonParameter = new CommonParameter();
-            this.TypeID = ResCatalogType.SubModule;
-            this.ProfessinalType = ModelProfessionalType.Common;
+            this.TypeID = ResCatalogType.SUBMOUDLE;
+            this.ProfessinalType = ModelProfessionalType.UNKNOW_TYPE;
         }
 
         /// <summary>

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Base.BaseData;
-using Base.BaseData.DefineEnum;
+using static Base.BaseData.DefineEnum;
 using System.IO;
 
 namespace Model.ResourceModel
@@ -341,11 +341,11 @@ namespace Model.ResourceModel
                 // opened and then dropped.
                 if (specialType == Base.BaseSetting.SystemPath.INSTALL_FEE_TYPE)
                 {
-                    CollectFeeEntityDic.Add(SpecialityType.安装, collectFee);
+                    CollectFeeEntityDic.Add(SpecialityType.INSTALL, collectFee);
                 }
                 else if (specialType == Base.BaseSetting.SystemPath.BUILD_FEE_TYPE)
                 {
-                    CollectFeeEntityDic.Add(SpecialityType.建筑, collectFee);
+                    CollectFeeEntityDic.Add(SpecialityType.BUILD, collectFee);
                 }
             }
         }
@@ -381,7 +381,7 @@ namespace Model.ResourceModel
             List<ResStandardDesignCatalogEntity> enumList = CatalogRoot.GetEnumerator();
             foreach (ResStandardDesignCatalogEntity item in enumList)
             {
-                if (item.TypeID == ResCatalogType.标准设计)
+                if (item.TypeID == ResCatalogType.COMNATION)
                 {
                     ResStandardDesignEntity standardDesignEntityTemp = item as ResStandardDesignEntity;
                     List<ResStandardDesignBillEntity> ret = standardDesignEntityTemp.SearchBill(billCode);
@@ -419,12 +419,12 @@ namespace Model.ResourceModel
             List<ResStandardDesignCatalogEntity> enumList = CatalogRoot.GetEnumerator();
             foreach (ResStandardDesignCatalogEntity item in enumList)
             {
-                if (item.TypeID == ResCatalogType.标准设计 
-                    || item.TypeID== ResCatalogType.工料机组合)
+                if (item.TypeID == ResCatalogType.COMNATION 
+                    || item.TypeID== ResCatalogType.MOUDLE)
                 {
                     // Designs and combinations sitting directly under a top-level catalog are
                     // skipped in all of these lookups. Only deeper entries can match.
-                    if (item.Parent != null && item.Parent.TypeID == ResCatalogType.顶层目录)
+                    if (item.Parent != null && item.Parent.TypeID == ResCatalogType.TOP_CATALOG)
                     {
                         continue;
                     }
@@ -446,10 +446,10 @@ namespace Model.ResourceModel
             List<ResStandardDesignCatalogEntity> enumList = CatalogRoot.GetEnumerator();
             foreach (ResStandardDesignCatalogEntity item in enumList)
             {
-                if (item.TypeID == ResCatalogType.标准设计
-                    || item.TypeID == ResCatalogType.工料机组合)
+                if (item.TypeID == ResCatalogType.COMNATION
+                    || item.TypeID == ResCatalogType.MOUDLE)
                 {
-                    if (item.Parent != null && item.Parent.TypeID == ResCatalogType.顶层目录)
+                    if (item.Parent != null && item.Parent.TypeID == ResCatalogType.TOP_CATALOG)
                     {
                         continue;
                     }
@@ -481,10 +481,10 @@ namespace Model.ResourceModel
             List<ResStandardDesignCatalogEntity> enumList = CatalogRoot.GetEnumerator();
             foreach (ResStandardDesignCatalogEntity item in enumList)
             {
-                if (item.TypeID == ResCatalogType.标准设计
-                    || item.TypeID == ResCatalogType.工料机组合)
+                if (item.TypeID == ResCatalogType.COMNATION
+                    || item.TypeID == ResCatalogType.MOUDLE)
                 {
-                    if (item.Parent != null && item.Parent.TypeID == ResCatalogType.顶层目录)
+                    if (item.Parent != null && item.Parent.TypeID == ResCatalogType.TOP_CATALOG)
                     {
                         continue;
                     }
@@ -521,7 +521,7 @@ namespace Model.ResourceModel
             List<ResStandardDesignCatalogEntity> enumList = CatalogRoot.GetEnumerator();
             foreach (ResStandardDesignCatalogEntity item in enumList)
             {
-                if (item.TypeID == ResCatalogType.标准设计)
+                if (item.TypeID == ResCatalogType.COMNATION)
                 {
                     ResStandardDesignEntity standardDesignEntityTemp = item as ResStandardDesignEntity;
                     // This is a case-insensitive exact code match, capped at 20 results.
@@ -552,10 +552,10 @@ namespace Model.ResourceModel
                 return item;
 
             // Unlike FindStandardDesignListByCode, this comparison is case-sensitive and returns
-            // only the first match. It relies on every node of type 标准设计 being a
+            // only the first match. It relies on every node of type COMNATION being a
             // ResStandardDesignEntity.
             ResStandardDesignCatalogEntity  value = CatalogRoot.GetEnumerator().Find(
-                p => p.TypeID == ResCatalogType.标准设计 && (p as ResStandardDesignEntity).Code == code);
+                p => p.TypeID == ResCatalogType.COMNATION && (p as ResStandardDesignEntity).Code == code);
             item = value == null ? null : value as ResStandardDesignEntity;
 
             return item;
@@ -572,7 +572,7 @@ namespace Model.ResourceModel
             List<ResStandardDesignCatalogEntity> enumList = CatalogRoot.GetEnumerator();
             foreach (ResStandardDesignCatalogEntity item in enumList)
             {
-                if (item.TypeID == ResCatalogType.标准设计)
+                if (item.TypeID == ResCatalogType.COMNATION)
                 {
                     ResStandardDesignEntity standardDesignEntityTemp = item as ResStandardDesignEntity;
                     if (standardDesignEntityTemp.Code == null || standardDesignEntityTemp.Name == null)
@@ -601,7 +601,7 @@ namespace Model.ResourceModel
             List<ResStandardDesignCatalogEntity> enumList = CatalogRoot.GetEnumerator();
             foreach (ResStandardDesignCatalogEntity item in enumList)
             {
-                if (item.TypeID == ResCatalogType.标准设计)
+                if (item.TypeID == ResCatalogType.COMNATION)
                 {
                     ResStandardDesignEntity standardDesignEntityTemp = item as ResStandardDesignEntity;
                     // A keyType other than 0 or 1 matches nothing. Code and raw-name matches are
@@ -677,7 +677,7 @@ namespace Model.ResourceModel
             {
                 // Every non-folder node is tried, and the as-cast drops those that are not
                 // standard designs. Only a design with a non-null StorageGuid can be compared.
-                if (item.TypeID != ResCatalogType.目录)
+                if (item.TypeID != ResCatalogType.CATALOG)
                 {
                     ResStandardDesignEntity entity = item as ResStandardDesignEntity;
                     if (entity != null && entity.StorageGuid.Equals(standardGuid))
@@ -741,13 +741,13 @@ namespace Model.ResourceModel
             LibFeeEntityManager manager = new LibFeeEntityManager();
             // Both the building and installation entries must be present. A missing key throws
             // KeyNotFoundException from the dictionary indexer.
-            manager.FeeEntity = CollectFeeEntityDic[SpecialityType.建筑];
-            manager.FeeTableName = CollectFeeEntityDic[SpecialityType.建筑].Name;
+            manager.FeeEntity = CollectFeeEntityDic[SpecialityType.BUILD];
+            manager.FeeTableName = CollectFeeEntityDic[SpecialityType.BUILD].Name;
             manager.FileName = "建筑取费表" + Base.BaseSetting.SystemPath.BUILD_FEE_TYPE + Base.BaseSetting.SystemPath.COLLECT_FEE_FILE_TYPE + Base.BaseSetting.SystemPath.RESOURCE_FILE_TYPE;
             manager.Save(path, true);
 
-            manager.FeeEntity = CollectFeeEntityDic[SpecialityType.安装];
-            manager.FeeTableName = CollectFeeEntityDic[SpecialityType.安装].Name;
+            manager.FeeEntity = CollectFeeEntityDic[SpecialityType.INSTALL];
+            manager.FeeTableName = CollectFeeEntityDic[SpecialityType.INSTALL].Name;
             manager.FileName = "安装取费表" + Base.BaseSetting.SystemPath.INSTALL_FEE_TYPE + Base.BaseSetting.SystemPath.COLLECT_FEE_FILE_TYPE + Base.BaseSetting.SystemPath.RESOURCE_FILE_TYPE;
             manager.Save(path, true);
         }
@@ -878,14 +878,14 @@ namespace Model.ResourceModel
         /// <param name="standardDesign"></param>
         private void ReplaceBrackets(ResQuantityBaseEntity entity, ResStandardDesignCatalogEntity standardDesign)
         {
-            if (QuantityType.工程量 == entity.GetQuantityType()) return;          
+            if (QuantityType.BILL == entity.GetQuantityType()) return;          
             string original = entity.Formula;
             ResQuantityBaseEntity para = entity;
             // The path is built from the entity upward until it reaches a 工程量-type ancestor or the
             // root. Each level is prefixed as "[code]name.", which gives a readable location used
             // for reporting.
             string path = string.Format("[{0}]{1}", para.Code, para.Name);
-            while (para.Parent != null && para.GetQuantityType() != QuantityType.工程量)
+            while (para.Parent != null && para.GetQuantityType() != QuantityType.BILL)
             {
                 para = para.Parent;             
                 path = string.Format("[{0}]{1}.{2}", para.Code,para.Name,path);

@@ -127,7 +127,7 @@ namespace Model.ResourceModel
         {
             //检索当前标准设计
             IEnumerable<ResStandardDesignEntity> stdDesigns = libManager.CatalogRoot.GetChildrenEnumerator()
-                .Where(p => p.TypeID == DefineEnum.ResCatalogType.StandardDesign)
+                .Where(p => p.TypeID == DefineEnum.ResCatalogType.COMNATION)
                 .Select(p => p as ResStandardDesignEntity);
 
             //检索定额
@@ -153,23 +153,23 @@ namespace Model.ResourceModel
                             switch (professinal)
                             {
                                 case "配电站（开关站）工程":
-                                    stdDesign.ProfessinalType = DefineEnum.ModelProfessionalType.InnerFacing;
+                                    stdDesign.ProfessinalType = DefineEnum.ModelProfessionalType.SUBSTATION;
                                     isFind = true;
                                     break;
                                 case "架空线路工程":
-                                    stdDesign.ProfessinalType = DefineEnum.ModelProfessionalType.OverheadTransmission;
+                                    stdDesign.ProfessinalType = DefineEnum.ModelProfessionalType.OVERHEADLINES;
                                     isFind = true;
                                     break;
                                 case "电缆线路工程":
-                                    stdDesign.ProfessinalType = DefineEnum.ModelProfessionalType.Cable;
+                                    stdDesign.ProfessinalType = DefineEnum.ModelProfessionalType.CABLES;
                                     isFind = true;
                                     break;
                                 case "通信及调度自动化":
-                                    stdDesign.ProfessinalType = DefineEnum.ModelProfessionalType.TeleCommunication;
+                                    stdDesign.ProfessinalType = DefineEnum.ModelProfessionalType.COMMUNICATION;
                                     isFind = true;
                                     break;
                                 case "工程相关单项工程":
-                                    stdDesign.ProfessinalType = DefineEnum.ModelProfessionalType.RelatedItems;
+                                    stdDesign.ProfessinalType = DefineEnum.ModelProfessionalType.SINGLEPROJECT;
                                     isFind = true;
                                     break;
                             }
@@ -260,7 +260,7 @@ namespace Model.ResourceModel
 
             //检索当前标准设计
             IEnumerable<ResStandardDesignEntity> stdDesigns = libManager.CatalogRoot.GetChildrenEnumerator()
-                .Where(p => p.TypeID == DefineEnum.ResCatalogType.StandardDesign)
+                .Where(p => p.TypeID == DefineEnum.ResCatalogType.COMNATION)
                 .Select(p => p as ResStandardDesignEntity);
 
             //先加载材料
@@ -346,7 +346,7 @@ namespace Model.ResourceModel
         {
             //检索当前标准设计
             IEnumerable<ResStandardDesignEntity> stdDesigns = catalog.GetChildrenEnumerator()
-                .Where(p => p.TypeID == DefineEnum.ResCatalogType.StandardDesign)
+                .Where(p => p.TypeID == DefineEnum.ResCatalogType.COMNATION)
                 .Select(p => p as ResStandardDesignEntity);
 
             //检索定额

@@ -248,6 +248,8 @@ namespace Data.DataAccess
         /// </summary>
         public void ClearNode(XmlNodeExtend node)
         {
+            foreach (XmlNodeExtend child in node.m_children)
+                ClearNode(child);
             node.ClearChildren();
             if (node.Attributes != null)
                 node.Attributes.Clear();
@@ -259,8 +261,7 @@ namespace Data.DataAccess
         /// </summary>
         public void ClearChildren()
         {
-            foreach (XmlNodeExtend child in m_children)
-                ClearNode(child);
+            // The children themselves stay whole: callers keep detached children to load later.
             m_children.Clear();
             m_bInit = true;
         }
