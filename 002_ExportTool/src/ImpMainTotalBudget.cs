@@ -144,7 +144,7 @@ namespace ExportTool
                 // no total row.
                 if (fee.Name.IndexOf("其他费用") >= 0)
                 {
-                    foreach (OtherFeeEntity childFee in fee)
+                    foreach (OtherFeeEntity childFee in fee.Children)
                     {
                         FillOtherFund(totalBudgetData, childFee, 0);
                     }
@@ -360,22 +360,22 @@ namespace ExportTool
         {
             List<CatalogEntity> listSubse = new List<CatalogEntity>();
             // Substation projects export only the main quantity table.
-            if (projectType == Base.BaseData.DefineEnum.ProjectType.PowerSubstation)
+            if (projectType == Base.BaseData.DefineEnum.ProjectType.MAIN)
             {//变电工程
                 listSubse.Add(m_project.MainQuantityTable);
                 return listSubse;
             }
-            else if (projectType == Base.BaseData.DefineEnum.ProjectType.PowerLine)
+            else if (projectType == Base.BaseData.DefineEnum.ProjectType.IMP)
             {//线路工程
                 // Power-line Install projects use the overhead-lines table, and Cable projects use
                 // the cables table. Every other subtype exports both the install and build tables,
                 // in that order.
-                if (subProjectType == Base.BaseData.DefineEnum.SubProjectType.Install)
+                if (subProjectType == Base.BaseData.DefineEnum.SubProjectType.OVERHEADLINES)
                 {
                     listSubse.Add(m_project.OverheadLinesQuantityTable);
                     return listSubse;
                 }
-                else if (subProjectType == Base.BaseData.DefineEnum.SubProjectType.Cable)
+                else if (subProjectType == Base.BaseData.DefineEnum.SubProjectType.CABLES)
                 {
                     listSubse.Add(m_project.CablesQuantityTable);
                     return listSubse;

@@ -172,7 +172,7 @@ namespace ExportTool
             // Builds the regional layout from the building and installation quantity tables
             // separately. strSupplySide is not applied here.
             DataTable table = CreateDataTableForGX();
-            if (showType == DefineEnum.QuantityType.ALL || showType == DefineEnum.QuantityType.Equipment)
+            if (showType == DefineEnum.QuantityType.ALL || showType == DefineEnum.QuantityType.EQUIPMENT)
             {
 
                 List<EquipmentEntityLst> listEquipment = null;
@@ -193,7 +193,7 @@ namespace ExportTool
                     listEquipment = CommonEditFunction.GetEquipment(m_project.InstallQuantityTable);
                 FillEquipmentList(table, listEquipment, "安装工程费");
             }
-            if (showType == DefineEnum.QuantityType.ALL || showType == DefineEnum.QuantityType.Material)
+            if (showType == DefineEnum.QuantityType.ALL || showType == DefineEnum.QuantityType.MATERIAL)
             {
 
                 //准备材料数据
@@ -304,7 +304,7 @@ namespace ExportTool
             {
                 table.Columns.Add("供应方", typeof(String));
             }
-            if (showType == DefineEnum.QuantityType.ALL || showType == DefineEnum.QuantityType.Equipment)
+            if (showType == DefineEnum.QuantityType.ALL || showType == DefineEnum.QuantityType.EQUIPMENT)
             {
 
                 List<EquipmentEntityLst> listEquipment = null;
@@ -321,14 +321,14 @@ namespace ExportTool
                 // number them. Otherwise no catalog row is passed, so the cost columns stay empty.
                 if (isExport4RefreshPrice)
                 {
-                    FillData(table, dtMaterial, strSupplySide, DefineEnum.QuantityType.Equipment);
+                    FillData(table, dtMaterial, strSupplySide, DefineEnum.QuantityType.EQUIPMENT);
                 }
                 else
                 {
-                    FillData(table, dtMaterial, null, strSupplySide, DefineEnum.QuantityType.Equipment, 0);
+                    FillData(table, dtMaterial, null, strSupplySide, DefineEnum.QuantityType.EQUIPMENT, 0);
                 }
             }
-            if (showType == DefineEnum.QuantityType.ALL || showType == DefineEnum.QuantityType.Material)
+            if (showType == DefineEnum.QuantityType.ALL || showType == DefineEnum.QuantityType.MATERIAL)
             {
                 List<MaterialEntityLst> listMaterial = null;
                 if (m_project.BaseInfo.IsSettlement)
@@ -340,11 +340,11 @@ namespace ExportTool
                 dtMaterial = Base.BaseSetting.CollectionHelper.ConvertTo(listMaterial);
                 if (isExport4RefreshPrice)
                 {
-                    FillData(table, dtMaterial, strSupplySide, DefineEnum.QuantityType.Material);
+                    FillData(table, dtMaterial, strSupplySide, DefineEnum.QuantityType.MATERIAL);
                 }
                 else
                 {
-                    FillData(table, dtMaterial, null, strSupplySide, DefineEnum.QuantityType.Material, 0);
+                    FillData(table, dtMaterial, null, strSupplySide, DefineEnum.QuantityType.MATERIAL, 0);
                 }
 
             }
@@ -446,7 +446,7 @@ namespace ExportTool
                 {
                     switch (showType)
                     {
-                        case DefineEnum.QuantityType.Material:
+                        case DefineEnum.QuantityType.MATERIAL:
                             List<MaterialEntityLst> listMaterial = null;
                             if (m_project.BaseInfo.IsSettlement)
                                 listMaterial = CommonEditFunction.GetUnlockedMaterial(catalog);
@@ -454,7 +454,7 @@ namespace ExportTool
                                 listMaterial = CommonEditFunction.GetMaterial(catalog);
                             dtMaterial = Base.BaseSetting.CollectionHelper.ConvertTo(listMaterial);
                             break;
-                        case DefineEnum.QuantityType.Equipment:
+                        case DefineEnum.QuantityType.EQUIPMENT:
                             List<EquipmentEntityLst> listEquipment = null;
                             if (m_project.BaseInfo.IsSettlement)
                                 listEquipment = CommonEditFunction.GetUnlockedEquipment(catalog);
@@ -499,18 +499,18 @@ namespace ExportTool
             List<QuantityBaseEntity> listQuantity = new List<QuantityBaseEntity>();
             if(showOtherField)
             {
-                listQuantity = m_project.GetAllQuantity().FindAll(p => (p.TypeID == DefineEnum.QuantityType.Material || p.TypeID == DefineEnum.QuantityType.Equipment) && (!p.IsRelation)&&StringExtend.IsNotBlank(p.CatalogName)&&(p.CombinationParent==null|| (!p.CombinationParent.IsRelation)));//物资清单导出所有物资设备
+                listQuantity = m_project.GetAllQuantity().FindAll(p => (p.TypeID == DefineEnum.QuantityType.MATERIAL || p.TypeID == DefineEnum.QuantityType.EQUIPMENT) && (!p.IsRelation)&&StringExtend.IsNotBlank(p.CatalogName)&&(p.CombinationParent==null|| (!p.CombinationParent.IsRelation)));//物资清单导出所有物资设备
             }
             else
             {
-                listQuantity = m_project.GetAllQuantity().FindAll(p => p.TypeID == DefineEnum.QuantityType.Material || p.TypeID == DefineEnum.QuantityType.Equipment);//导出所有物资设备
+                listQuantity = m_project.GetAllQuantity().FindAll(p => p.TypeID == DefineEnum.QuantityType.MATERIAL || p.TypeID == DefineEnum.QuantityType.EQUIPMENT);//导出所有物资设备
             }
             DataTable dtInfo = CreateDataTable4ModifyMaterialInfo();
             for (int i = 0; i < listQuantity.Count; i++)
             {
                 // This check reads Parent.TypeID, so every entry passing the showOtherField filter
                 // is expected to have a parent.
-                if(showOtherField&&(listQuantity[i].Parent.TypeID == DefineEnum.QuantityType.RepairCatalogZB || listQuantity[i].Parent.TypeID == DefineEnum.QuantityType.RepairCatalogWG))
+                if(showOtherField&&(listQuantity[i].Parent.TypeID == DefineEnum.QuantityType.REPAIRCATALOGZB || listQuantity[i].Parent.TypeID == DefineEnum.QuantityType.REPAIRCATALOGWG))
                 {
                     continue;
                 }
@@ -527,7 +527,7 @@ namespace ExportTool
             object obj = null;
             switch (quantity.TypeID)
             {
-                case DefineEnum.QuantityType.Material:
+                case DefineEnum.QuantityType.MATERIAL:
                     MaterialEntity mat = quantity as MaterialEntity;
                     dr = dtInfo.NewRow();
                     dr["类型"] = mat.MaterialType;
@@ -559,17 +559,17 @@ namespace ExportTool
                     // 项目划分 comes from the entry's own catalog name under a SubProject parent, and
                     // from the parent's catalog name under a RepairSubtype parent. Under any other
                     // parent it stays empty.
-                    if (mat.Parent!=null&&mat.Parent.TypeID==DefineEnum.QuantityType.SubProject)
+                    if (mat.Parent!=null&&mat.Parent.TypeID==DefineEnum.QuantityType.CATALOG)
                     {
                         dr["项目划分"] = mat.CatalogName;
                     }
-                    else if (mat.Parent != null && mat.Parent.TypeID == DefineEnum.QuantityType.RepairSubtype) {//修编项目的物资
+                    else if (mat.Parent != null && mat.Parent.TypeID == DefineEnum.QuantityType.REPAIRSUBTYPE) {//修编项目的物资
                         dr["项目划分"] = mat.Parent.CatalogName;
                     }
                     dr["招标级别"] = mat.Tenderlevel;
                     dtInfo.Rows.Add(dr);
                     break;
-                case DefineEnum.QuantityType.Equipment:
+                case DefineEnum.QuantityType.EQUIPMENT:
                     // Equipment rows leave 除税率, 损耗率, 运输类型, 单重, 计税类型, 配送费 and 采保费 empty, and fill
                     // 运杂费率 instead.
                     EquipmentEntity equ = quantity as EquipmentEntity;
@@ -587,11 +587,11 @@ namespace ExportTool
                     obj = equ.IsSafeKeepingFee;
                     dr["卸车保管费"] = GetBoolText(obj);
                     dr["运杂费率"] = equ.EquipmentTransportMixRate;
-                    if (equ.Parent != null && equ.Parent.TypeID == DefineEnum.QuantityType.SubProject)
+                    if (equ.Parent != null && equ.Parent.TypeID == DefineEnum.QuantityType.CATALOG)
                     {
                         dr["项目划分"] = equ.CatalogName;
                     }
-                    else if (equ.Parent != null && equ.Parent.TypeID == DefineEnum.QuantityType.RepairSubtype)
+                    else if (equ.Parent != null && equ.Parent.TypeID == DefineEnum.QuantityType.REPAIRSUBTYPE)
                     {//修编项目的物资
                         dr["项目划分"] = equ.Parent.CatalogName;
                     }
@@ -647,7 +647,7 @@ namespace ExportTool
                     // Any type other than Material, including ALL, is written as equipment.
                     switch (showType)
                     {
-                        case DefineEnum.QuantityType.Material:
+                        case DefineEnum.QuantityType.MATERIAL:
                             dr["概算单价"] = rows[i]["MatMarketPrice"];
                             dr["物料类型"] = "主材";
                             dr["规范"] = "材料";
@@ -706,7 +706,7 @@ namespace ExportTool
                     dr["备注"] = "";
                     switch (showType)
                     {
-                        case DefineEnum.QuantityType.Material:
+                        case DefineEnum.QuantityType.MATERIAL:
                             dr["单价"] = rows[i]["MatMarketPrice"];
                             dr["供应类型"] = rows[i]["Provider"].ToString() + "材料";
                             break;

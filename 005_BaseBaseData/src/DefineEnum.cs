@@ -94,7 +94,17 @@ namespace Base.BaseData
             /// <summary>
             /// 工料机汇总表
             /// </summary>
-            MATERIALLIST
+            MATERIALLIST,
+            /// <summary>
+            /// 全部（材料和设备一起汇总）
+            /// </summary>
+            ALL,
+            /// <summary>
+            /// 修编项目子类、修编招标/外购目录（其他版本的节点，本版不生成）
+            /// </summary>
+            REPAIRSUBTYPE,
+            REPAIRCATALOGZB,
+            REPAIRCATALOGWG
         };
 
         /// <summary>
@@ -132,7 +142,11 @@ namespace Base.BaseData
             /// <summary>
             /// 清单计价
             /// </summary>
-            BILL
+            BILL,
+            /// <summary>
+            /// 估算（快速估算、简易估算）
+            /// </summary>
+            ESTIMATE
         };
 
         /// <summary>
@@ -173,7 +187,8 @@ namespace Base.BaseData
             /// </summary>
             NULL,		/* 没有任何关联项目 */
             COMBINATION,/* 关联到组合定额 */
-            MODULE		/* 关联到模块节点 */
+            MODULE,		/* 关联到模块节点 */
+            BILLORDER	/* 关联到清单子目（本版不生成） */
         };
 
         /// <summary>
@@ -201,7 +216,8 @@ namespace Base.BaseData
             MOUDLE,
             SUBMOUDLE,
             COMNATION,
-            TOP_CATALOG //顶层目录
+            TOP_CATALOG, //顶层目录
+            BILLLIST //清单子目（本版不生成）
         };
 
         /// <summary>
@@ -372,7 +388,11 @@ namespace Base.BaseData
             /// <summary>
             /// 其他组合定额专业类型
             /// </summary>
-            COMBINATION_OTHER
+            COMBINATION_OTHER,
+            /// <summary>
+            /// 光纤通信（本版目录类别不生成）
+            /// </summary>
+            COMMUNICATION
         };
 
         /// <summary>
@@ -581,7 +601,13 @@ namespace Base.BaseData
             企业定额工料机结构 = 27,
 
             // 合并材料时材料类型也须相同
-            Lh = 28
+            Lh = 28,
+
+            // 规划总算表拆分静态/动态投资（利润率）
+            PlanningTotalDiv = 29,
+
+            // 土石方统计时计入材料、设备的挖方另计加工、加工修正
+            EarthSelfProcess = 30
         };
 
         /// <summary>
@@ -590,9 +616,13 @@ namespace Base.BaseData
         public enum SoftType
         {
             /// <summary>
-            /// Implicit values 0, 1 and 2.
+            /// Implicit values 0 to 3.
             /// </summary>
-            UNKNOW_TYPE, PROJECT_EDE, PROJECT_IMPMAIN
+            UNKNOW_TYPE, PROJECT_EDE, PROJECT_IMPMAIN,
+            /// <summary>
+            /// 石油管道
+            /// </summary>
+            PETROLEUM_PIPELINE
         };
 
         /// <summary>

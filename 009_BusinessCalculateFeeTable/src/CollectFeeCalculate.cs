@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 
 using Base.BaseData;
-using Base.BaseData.DefineEnum;
+using static Base.BaseData.DefineEnum;
 using Base.BaseData.CymerioException;
 using Base.BaseInterface;
 using Base.BaseSetting;
@@ -62,7 +62,7 @@ namespace Business.CalculateFeeTable
             InitCollectFeeTable();
             // In this file type the build and install tables each run even when the other throws;
             // only the last exception caught is rethrown, and the backout table still runs first.
-            if (m_project.BaseInfo.SoftType == SoftType.建筑安装工程文件)
+            if (m_project.BaseInfo.SoftType == SoftType.PROJECT_EDE)
             {
                 try
                 {
@@ -119,8 +119,8 @@ namespace Business.CalculateFeeTable
             if (catalogEntity.IsLastCatalog())
             {
                 //招投标报价计算方式下
-                if (m_project.BaseInfo.ProjectMode == ProjectMode.Tender && 
-                     catalogEntity.TypeID == QuantityType.Normal)
+                if (m_project.BaseInfo.ProjectMode == ProjectMode.BILL && 
+                     catalogEntity.TypeID == QuantityType.CATALOG)
                 {
                     catalogEntity.TotalPrice = 0;
                     catalogEntity.ComprehensivePrice = 0;
@@ -249,7 +249,7 @@ namespace Business.CalculateFeeTable
             catalogEntity.Calculate(m_project, true);
 
             //建筑安装工程中该专业按基数费用和费率直接计算
-            if (m_project.BaseInfo.SoftType == SoftType.建筑安装工程文件 && catalogSpeciality.SpecialityType == SpecialityType.差旅交通)
+            if (m_project.BaseInfo.SoftType == SoftType.PROJECT_EDE && catalogSpeciality.SpecialityType == SpecialityType.BACKOUT)
             {
                 feeEntity = new CollectFeeEntity();
                 feeEntity.Name = "合计";
@@ -268,7 +268,7 @@ namespace Business.CalculateFeeTable
                 feeEntity.Rate = catalogSpeciality.BackoutRate;
                 feeEntity.Totalprice = NumberExtend.RoundAs(feeEntity.Unitprice * feeEntity.Rate / 100, ProjectExtend.GetCostTableDigit(m_project));
                 // Marking it calculated makes the child loop below leave this result alone.
-                feeEntity.Status = CalculationStatusEnum.Calculated;
+                feeEntity.Status = CalculationStatusEnum.DONE;
             }
             //确定取费所使用的模板
             else if (StringExtend.IsBlank(catalogEntity.FeeTableID) || !m_project.CollectFeeTable.Keys.Contains(catalogEntity.FeeTableID))
@@ -295,13 +295,13 @@ namespace Business.CalculateFeeTable
 
             // Formulas are evaluated only for a calculation basis or a file-mode leaf; other
             // catalogs sum their children's tables.
-            if (catalogEntity.TypeID == QuantityType.CalculateBasis
-                || (m_project.BaseInfo.ProjectMode == ProjectMode.File && catalogEntity.IsLastCatalog()))//费用计提基数或取费文件模式
+            if (catalogEntity.TypeID == QuantityType.BILL
+                || (m_project.BaseInfo.ProjectMode == ProjectMode.RATION && catalogEntity.IsLastCatalog()))//费用计提基数或取费文件模式
             {
                 //计算各子项的取费
                 foreach (CollectFeeEntity feeItem in feeEntity.Children)
                 {
-                    if (feeItem.Status == CalculationStatusEnum.Calculated)
+                    if (feeItem.Status == CalculationStatusEnum.DONE)
                     {
                         continue;
                     }
@@ -377,7 +377,7 @@ namespace Business.CalculateFeeTable
 
             // A main-material speciality has no tender fee table, and a null result makes the
             // caller use the total price.
-            if (catalogSpeciality == null || catalogSpeciality.SpecialityType == SpecialityType.主材)
+            if (catalogSpeciality == null || catalogSpeciality.SpecialityType == SpecialityType.BACKOUT)
             {
                 return null;
             }
@@ -385,7 +385,7 @@ namespace Business.CalculateFeeTable
             // The tender template is chosen by speciality type, not by the catalog's FeeTableID;
             // the first match wins.
             FeeTableTemplate<CollectFeeEntity> feeTableTemplate = m_project.CollectFeeTable.Values.ToList().Find(p =>
-                p.TenderType == TenderType.招投标
+                p.TenderType == TenderType.TENDER_TYPE
                 && p.Type == catalogSpeciality.SpecialityType);
 
             if (feeTableTemplate != null)
@@ -409,12 +409,12 @@ namespace Business.CalculateFeeTable
                 feeEntity.Rate = 100;
             }
 
-            if (catalogEntity.TypeID == QuantityType.CalculateBasis)//费用计提基数
+            if (catalogEntity.TypeID == QuantityType.BILL)//费用计提基数
             {
                 //计算取费
                 foreach (CollectFeeEntity feeItem in feeEntity.Children)
                 {
-                    if (feeItem.Status == CalculationStatusEnum.Calculated)
+                    if (feeItem.Status == CalculationStatusEnum.DONE)
                     {
                         continue;
                     }
@@ -476,17 +476,17 @@ namespace Business.CalculateFeeTable
         {
             // Status guards against evaluating a row twice and detects rows that refer to each
             // other in a loop.
-            if (feeEntity.Status == CalculationStatusEnum.Calculated)
+            if (feeEntity.Status == CalculationStatusEnum.DONE)
             {
                 return feeEntity.Totalprice;
             }
-            else if (feeEntity.Status == CalculationStatusEnum.Calculating)
+            else if (feeEntity.Status == CalculationStatusEnum.RUNNING)
             {
                 throw new CircularReferenceException("取费表中，出现计算公式循环引用，取费表序号：" + feeEntity.Code + "，公式：" + feeEntity.Formula);
             }
             else
             {
-                feeEntity.Status = CalculationStatusEnum.Calculating;
+                feeEntity.Status = CalculationStatusEnum.RUNNING;
             }
             int digit=ProjectExtend.GetCostTableDigit(m_project);
             // Children are evaluated first; a row with children and no formula takes their sum as
@@ -503,7 +503,7 @@ namespace Business.CalculateFeeTable
                 {
                     feeEntity.Unitprice = itemValue;
                     feeEntity.Totalprice = NumberExtend.RoundAs(itemValue * feeEntity.Rate / 100, digit);
-                    feeEntity.Status = CalculationStatusEnum.Calculated;
+                    feeEntity.Status = CalculationStatusEnum.DONE;
                     return feeEntity.Totalprice;
                 }
             }
@@ -515,7 +515,7 @@ namespace Business.CalculateFeeTable
             {
                 feeEntity.Unitprice = 0;
                 feeEntity.Totalprice = 0;
-                feeEntity.Status = CalculationStatusEnum.Calculated;
+                feeEntity.Status = CalculationStatusEnum.DONE;
                 return feeEntity.Totalprice;
             }
 
@@ -549,7 +549,7 @@ namespace Business.CalculateFeeTable
             // Rate is a percentage: a base of 1000 at rate 8 gives 80.00 after rounding to the
             // cost table digits.
             feeEntity.Totalprice = NumberExtend.RoundAs(feeEntity.Unitprice * feeEntity.Rate / 100, digit);
-            feeEntity.Status = CalculationStatusEnum.Calculated;
+            feeEntity.Status = CalculationStatusEnum.DONE;
             return feeEntity.Totalprice;
         }
 
@@ -681,7 +681,7 @@ namespace Business.CalculateFeeTable
             int index = 0;
             // Index 0 picks the first rate in each category's pair for this speciality and index 1
             // picks the second for all others.
-            if (speciality == SpecialityType.班组批整开征)
+            if (speciality == SpecialityType.BUILD)
             {
                 index = 0;
             }

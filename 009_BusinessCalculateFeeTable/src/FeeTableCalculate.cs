@@ -8,7 +8,7 @@ namespace Business.CalculateFeeTable
     using Model.ProjectModel;
     using Base;
     using Base.BaseData;
-    using Base.BaseData.DefineEnum;
+    using static Base.BaseData.DefineEnum;
     using Base.BaseData.CymerioException;
     using Base.BaseInterface;
     using IniClass;
@@ -48,13 +48,13 @@ namespace Business.CalculateFeeTable
             // earlier run never short-circuit this run or raise a false circular reference.
             foreach (OtherFeeEntity var in fee_table.GetEnumerator())
             {
-                var.Status = CalculationStatusEnum.Prepared;
+                var.Status = CalculationStatusEnum.UNSETTLED;
             }
             // Only top-level items are started here; nested items are reached through their
             // parents or through references in formulas.
             foreach (OtherFeeEntity item in fee_table.Children.AsEnumerable())
             {
-                if (item.Status != CalculationStatusEnum.Finished)
+                if (item.Status != CalculationStatusEnum.DONE)
                     CalculateFeeItem(item, fee_table);
             }
 
@@ -72,12 +72,12 @@ namespace Business.CalculateFeeTable
         {
             // Finished returns the cached total; Processing means the item was reached again while
             // still being evaluated, which is a reference cycle.
-            if (feeEntity.Status == CalculationStatusEnum.Finished)
+            if (feeEntity.Status == CalculationStatusEnum.DONE)
                 return feeEntity.Totalprice;
-            else if (feeEntity.Status == CalculationStatusEnum.Processing)
+            else if (feeEntity.Status == CalculationStatusEnum.RUNNING)
                 throw new CircularReferenceException(FeeTableName + "中，出现计算公式循环引用，取费表序号：" + feeEntity.Code + "，公式：" + feeEntity.Formula);
 
-            feeEntity.Status = CalculationStatusEnum.Processing;
+            feeEntity.Status = CalculationStatusEnum.RUNNING;
             //自定义截取位数
             Int32 Digit = ProjectExtend.GetOtherFeeTableDigit(m_project);
             // A parent with a blank formula uses the sum of its children's totals as its unit
@@ -96,7 +96,7 @@ namespace Business.CalculateFeeTable
                     // Totalprice is the unit price times Rate as a percentage, rounded to the
                     // project digit setting; for example 200 at Rate 50 gives 100.
                     feeEntity.Totalprice =NumberExtend.RoundAs((total * feeEntity.Rate / 100),Digit);
-                    feeEntity.Status = CalculationStatusEnum.Finished;
+                    feeEntity.Status = CalculationStatusEnum.DONE;
                     return feeEntity.Totalprice;
                 }
             }
@@ -107,7 +107,7 @@ namespace Business.CalculateFeeTable
             {
                 feeEntity.Unitprice = 0;
                 feeEntity.Totalprice = 0;
-                feeEntity.Status = CalculationStatusEnum.Finished;
+                feeEntity.Status = CalculationStatusEnum.DONE;
                 return feeEntity.Totalprice; ;
             }
             Stack<string> operandStack = new Stack<string>();
@@ -134,7 +134,7 @@ namespace Business.CalculateFeeTable
             decimal operand = GetOperand(feeTable, operandStack);
             feeEntity.Unitprice = operand;
             feeEntity.Totalprice = NumberExtend.RoundAs((feeEntity.Unitprice * feeEntity.Rate / 100),Digit);
-            feeEntity.Status = CalculationStatusEnum.Finished;
+            feeEntity.Status = CalculationStatusEnum.DONE;
             return feeEntity.Totalprice;
         }
 
@@ -179,19 +179,19 @@ namespace Business.CalculateFeeTable
             if (para.Contains("安装[") || para.Contains("建筑["))
             {
                 string[] strFeePara = para.Split("[]".ToCharArray());
-                SpecialityType speciality = SpecialityType.Common;
+                SpecialityType speciality = SpecialityType.UNKNOW_TYPE;
                 if (strFeePara[0] == "安装")
                 {
-                    speciality = SpecialityType.Install;
+                    speciality = SpecialityType.INSTALL;
                 }
                 else if (strFeePara[0] == "建筑")
                 {
-                    speciality = SpecialityType.Build;
+                    speciality = SpecialityType.BUILD;
                 }
                 // Only the control-price collect table of the matching specialty is searched; a
                 // missing table or fee returns null so resolution falls through to numeric
                 // parsing.
-                FeeTableTemplate<CollectFeeEntity> feeTableT = m_project.CollectFeeTable.Values.FirstOrDefault(p => p.TenderType == TenderType.Control && p.Type == speciality);
+                FeeTableTemplate<CollectFeeEntity> feeTableT = m_project.CollectFeeTable.Values.FirstOrDefault(p => p.TenderType == TenderType.TENDER_TYPE && p.Type == speciality);
                 if (feeTableT == null) return null;
                 CollectFeeEntity fee = feeTableT.FeeEntity.GetChildrenEnumerator().Find(p => p.Name == strFeePara[1]);
                 if (fee == null) return null;

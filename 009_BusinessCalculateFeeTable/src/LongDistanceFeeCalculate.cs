@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
 
-using Base.BaseData.DefineEnum;
+using static Base.BaseData.DefineEnum;
 using Base.BaseInterface;
 using Base.BaseSetting;
 using Model.ProjectModel;
@@ -39,8 +39,8 @@ namespace Business.CalculateFeeTable
             decimal dLongDistanceFee = 0;
             decimal dUnitDistanceFee = 0;
             //工程量表中材料和设备节中材料和设备的计算
-            List<QuantityBaseEntity> allList = m_project.BuildQuantityTable.GetChildrenByType(QuantityType.Material);
-            allList.AddRange(m_project.InstallQuantityTable.GetChildrenByType(QuantityType.Material));
+            List<QuantityBaseEntity> allList = m_project.BuildQuantityTable.GetChildrenByType(QuantityType.MATERIAL);
+            allList.AddRange(m_project.InstallQuantityTable.GetChildrenByType(QuantityType.MATERIAL));
             foreach (QuantityBaseEntity entity in allList)
             {
                 MaterialEntity quantityEntity = entity as MaterialEntity;

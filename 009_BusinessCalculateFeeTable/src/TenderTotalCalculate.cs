@@ -1,5 +1,5 @@
 using Base.BaseData;
-using Base.BaseData.DefineEnum;
+using static Base.BaseData.DefineEnum;
 using Base.BaseSetting;
 using System.Linq;
 using Base.BaseData.CymerioException;
@@ -44,13 +44,13 @@ namespace Business.CalculateFeeTable
             //先归零
             foreach (OtherFeeEntity item in otherFeeEntity.GetEnumerator())
             {
-                item.Status = CalculationStatusEnum.Uncalculated;
+                item.Status = CalculationStatusEnum.UNSETTLED;
             }
             //从下往上计算
             foreach (OtherFeeEntity item in otherFeeEntity.Children.AsEnumerable())
             {
                 // Rows already worked out as dependencies of earlier rows are skipped.
-                if (item.Status == CalculationStatusEnum.Calculated)
+                if (item.Status == CalculationStatusEnum.DONE)
                 {
                     continue;
                 }

@@ -1,5 +1,5 @@
 using Base.BaseData;
-using Base.BaseData.DefineEnum;
+using static Base.BaseData.DefineEnum;
 using Base.BaseData.CymerioException;
 using Base.BaseInterface;
 using Base.BaseSetting;
@@ -71,8 +71,8 @@ namespace Business.CalculateFeeTable
             }
             //特殊处理规划（可行性研究投资估算）利润率单项
             //调用费用计算时 会将规划（可行性研究投资估算）中的 静态投资和合计 的名称改为：工程静态投资和工程动态投资，为防止重复增加（利润率xx%），故增加此判断处理。
-            if ((m_project.BaseInfo.ProjectMode == ProjectMode.StaticAndDynamicProject || m_project.IsBillRushRepair())&&
-                m_project.BaseInfo.SoftType == SoftType.Planning &&
+            if ((m_project.BaseInfo.ProjectMode == ProjectMode.ESTIMATE || m_project.IsBillRushRepair())&&
+                m_project.BaseInfo.SoftType == SoftType.PROJECT_EDE &&
                 GlobalVariables.GetFeatures(Features.PlanningTotalDiv))
             {
                 // Lookup happens before renaming, so it must use the original row names; a second
@@ -126,7 +126,7 @@ namespace Business.CalculateFeeTable
             {
                 // Cells already computed through a reference from another row are skipped here.
                 if (statusMap[feeEntity.Code + "." + feeType] !=
-                    CalculationStatusEnum.Calculated)
+                    CalculationStatusEnum.DONE)
                     CalculateFeeItem(feeEntity, feeType, totalFee);
             }
         }
@@ -141,17 +141,17 @@ namespace Business.CalculateFeeTable
         {
             // Cached result; a stored null column value is returned as 0.
             if (statusMap[feeEntity.Code + "." + feeType] ==
-                CalculationStatusEnum.Calculated)
+                CalculationStatusEnum.DONE)
                 return GetFeeEntityPrice(feeEntity, feeType) ?? 0;
 
             //产生循环引用
             if (statusMap[feeEntity.Code + "." + feeType] ==
-                CalculationStatusEnum.Calculating)
+                CalculationStatusEnum.RUNNING)
                 throw new CircularReferenceException("总算表中,出现计算公式循环引用，取费表序号：" + feeEntity.Code + "，费用项：" + feeType);
 
             //改为正在计算状态
             statusMap[feeEntity.Code + "." + feeType] =
-                CalculationStatusEnum.Calculating;
+                CalculationStatusEnum.RUNNING;
             //求取公式
             string strFormula = GetFeeEntityFormula(feeEntity, feeType);
             // Formula is converted to postfix, so operands are pushed and each operator pops the
@@ -163,7 +163,7 @@ namespace Business.CalculateFeeTable
                 // error.
                 SetFeeEntityPrice(feeEntity, feeType, 0);
                 statusMap[feeEntity.Code + "." + feeType] =
-                    CalculationStatusEnum.Calculated;
+                    CalculationStatusEnum.DONE;
                 return 0;
             }
 
@@ -193,7 +193,7 @@ namespace Business.CalculateFeeTable
             decimal totalPrice = GetOperand(feeTable, numberStack);
             SetFeeEntityPrice(feeEntity, feeType, totalPrice);
             statusMap[feeEntity.Code + "." + feeType] =
-                CalculationStatusEnum.Calculated;
+                CalculationStatusEnum.DONE;
             return totalPrice;
         }
 

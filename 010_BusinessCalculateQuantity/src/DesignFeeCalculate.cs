@@ -3,7 +3,7 @@ using Model.FeeTableModel;
 using Base.BaseSetting;
 using Base.BaseInterface;
 using Base.BaseData;
-using Base.BaseData.DefineEnum;
+using static Base.BaseData.DefineEnum;
 
 namespace Business.CalculateQuantity
 {
@@ -75,7 +75,7 @@ namespace Business.CalculateQuantity
             {
                 // For this specialty, the install flag alone controls both the install price and
                 // the equipment fee; IsEquipmentCalculateFee is ignored.
-                if (catalog.SpecialityType == SpecialityType.OptiberComminication)
+                if (catalog.SpecialityType == SpecialityType.COMMUNICATION)
                 {
                     if (catalog.IsInstallCalculateFee)
                     {
@@ -118,7 +118,7 @@ namespace Business.CalculateQuantity
         {
             if (catalog.IsLastCatalog())
             {
-                if (catalog.SpecialityType == SpecialityType.OptiberComminication)
+                if (catalog.SpecialityType == SpecialityType.COMMUNICATION)
                 {
                     if (catalog.IsInstallCalculateRatio)
                     {

@@ -44,11 +44,11 @@ namespace Business.CalculateQuantity
             string type;
             // With no catalog, the caller gets an empty result rather than an exception.
             if (catalog == null) return transportRation;
-            if (m_project.BaseInfo.ProjectPropertyInfo.SubProjectType == DefineEnum.SubProjectType.OverHeadLine)
+            if (m_project.BaseInfo.ProjectPropertyInfo.SubProjectType == DefineEnum.SubProjectType.OVERHEADLINES)
             {
                 type = "架空";
             }
-            else if (m_project.BaseInfo.ProjectPropertyInfo.SubProjectType == DefineEnum.SubProjectType.Cable)
+            else if (m_project.BaseInfo.ProjectPropertyInfo.SubProjectType == DefineEnum.SubProjectType.CABLES)
             {
                 type = "电缆";
             }

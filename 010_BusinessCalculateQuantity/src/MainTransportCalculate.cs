@@ -5,7 +5,7 @@ using Model.FeeTableModel;
 using Base.BaseSetting;
 using Base.BaseInterface;
 using Base.BaseData;
-using Base.BaseData.DefineEnum;
+using static Base.BaseData.DefineEnum;
 
 namespace Business.CalculateQuantity
 {
@@ -32,11 +32,11 @@ namespace Business.CalculateQuantity
         {
             IDictionary<string, decimal> transportRation = new DictionaryExtend<string, decimal>();
             string catalogType = null;
-            if (m_project.BaseInfo.ProjectPropertyInfo.SubProjectType == SubProjectType.Overhead)
+            if (m_project.BaseInfo.ProjectPropertyInfo.SubProjectType == SubProjectType.OVERHEADLINES)
             {
                 catalogType = "架空";
             }
-            else if (m_project.BaseInfo.ProjectPropertyInfo.SubProjectType == SubProjectType.Cable)
+            else if (m_project.BaseInfo.ProjectPropertyInfo.SubProjectType == SubProjectType.CABLES)
             {
                 catalogType = "电缆";
             }

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using Base.BaseData;
-using Base.BaseData.DefineEnum;
+using static Base.BaseData.DefineEnum;
 using Base.BaseSetting;
 using Model.FeeTableModel;
 using Model.ProjectModel;
@@ -141,13 +141,13 @@ namespace Business.CalculateQuantity
                 // so no parent term is appended or accepted.
                 switch (curQty.Parent.TypeID)
                 {
-                    case QuantityType.RationQty:
+                    case QuantityType.RATION:
                         tempParentAmount = "定额量";
                         break;
-                    case QuantityType.MainMaterialQty:
+                    case QuantityType.MATERIAL:
                         tempParentAmount = "主材量";
                         break;
-                    case QuantityType.BillQty:
+                    case QuantityType.BILL:
                         tempParentAmount = "清单数量";
                         break;
                 }
@@ -240,7 +240,7 @@ namespace Business.CalculateQuantity
                 // The result of the first Calculate call is overwritten by the second; only the
                 // style-B evaluation decides isPass.
                 bool isPass = calculator.Calculate(formula);
-                isPass = calculator.Calculate(formula, ref result, NetCalculator.KgCalcStyleEnum.B);
+                isPass = calculator.Calculate(formula, ref result, NetCalculator.KgCalcStyleEnum.eFullCalculate);
 
                 int variableCount = calculator.GetVariableCount();
 
@@ -323,12 +323,12 @@ namespace Business.CalculateQuantity
             // Order numbers are set before bill codes are rebuilt. Manual-entry projects keep
             // their codes untouched after that step.
             ProjectEntity.SetOrderNumber(project);
-            if (project.CodeFillType == BillCodeFillType.ArtificialFill)
+            if (project.CodeFillType == BillCodeFillType.UnFill)
             {
                 // 人工录入，直接退出
                 return;
             }
-            List<BillEntity> billList = project.GetAllBill(project.CodeFillType == BillCodeFillType.EqualCodeFill);
+            List<BillEntity> billList = project.GetAllBill(project.CodeFillType == BillCodeFillType.QuantityEdit);
             Dictionary<string, List<BillEntity>> billDic = new Dictionary<string, List<BillEntity>>();
             string solidCode;
             List<BillEntity> billListTemp;
@@ -434,7 +434,7 @@ namespace Business.CalculateQuantity
             {
                 // A combination node gets no catalog name of its own. Only its descendants are
                 // named.
-                if (qty.TypeID == QuantityType.Combination)//是工程总组件,继续遍历子目录
+                if (qty.TypeID == QuantityType.COMBINATION)//是工程总组件,继续遍历子目录
                 {
                     SetQuantityCatalogName(qty.Children);
                 }
@@ -471,7 +471,7 @@ namespace Business.CalculateQuantity
         {
             // Unlike the list overload, this one also recurses into the children of
             // non-combination nodes.
-            if (curQty.TypeID == QuantityType.Combination)//是工程总组件,继续遍历子目录
+            if (curQty.TypeID == QuantityType.COMBINATION)//是工程总组件,继续遍历子目录
             {
                 SetQuantityCatalogName(curQty.Children);
             }
@@ -515,7 +515,7 @@ namespace Business.CalculateQuantity
         /// </summary>
         public static void SetBillFeeTableID(QuantityBaseEntity curQty, CatalogEntity parentQty)
         {
-            if (curQty.TypeID == QuantityType.BillQty)
+            if (curQty.TypeID == QuantityType.BILL)
             {
                 (curQty as CatalogEntity).FeeTableID = parentQty.FeeTableID;
             }
@@ -564,7 +564,7 @@ namespace Business.CalculateQuantity
                     {
                         continue;
                     }
-                    else if (quantityBase.Children.Count == 0 && quantityBase.GetQuantityType() == QuantityType.MainMaterialQty)
+                    else if (quantityBase.Children.Count == 0 && quantityBase.GetQuantityType() == QuantityType.MATERIAL)
                     {
                         removeList.Add(quantityBase);
                     }
@@ -613,7 +613,7 @@ namespace Business.CalculateQuantity
             {
                 // The search descends only through build and install nodes. Other node types below
                 // a table root are not searched.
-                if (quantity.TypeID == QuantityType.BuildQty || quantity.TypeID == QuantityType.InstallQty)
+                if (quantity.TypeID == QuantityType.TOP || quantity.TypeID == QuantityType.CATALOG)
                 {
                     foreach (QuantityBaseEntity child in quantity.Children)
                     {
@@ -628,16 +628,16 @@ namespace Business.CalculateQuantity
             // Statistics run only for the Excel software type. Bill mode does earthwork per bill;
             // cross-earth rate mode does crossings and then earthwork into the earthwork catalog.
             // Both then do transport and site levelling.
-            if (project.BaseInfo.SoftType == SoftType.Excel)
+            if (project.BaseInfo.SoftType == SoftType.PROJECT_EDE)
             {
-                if (project.BaseInfo.ProjectMode == ProjectMode.BillMode)
+                if (project.BaseInfo.ProjectMode == ProjectMode.BILL)
                 {
                     IList<BillEntity> billList = project.GetAllBill(true);
                     BatchStatEarthWork(billList, project.EarthWorkEntityRoot.Children, project);
                     BatchStatTransport(project);
                     BatchStatAreaSet(project);
                 }
-                else if (project.BaseInfo.ProjectMode == ProjectMode.AccrossEarthRationMode)
+                else if (project.BaseInfo.ProjectMode == ProjectMode.RATION)
                 {
                     AccrossCalculate(project);
                     BatchStatEarthWorkRation(project);
@@ -651,20 +651,20 @@ namespace Business.CalculateQuantity
         {
             // The crossing results go under the install node named "架线工程". If that node is
             // missing, if the mode differs, or if the feature is off, nothing is changed.
-            QuantityBaseEntity quantity = project.InstallQuantityTable.GetEnumerator().Find(p => p.TypeID == QuantityType.InstallQty && p.Name == "架线工程");
+            QuantityBaseEntity quantity = project.InstallQuantityTable.GetEnumerator().Find(p => p.TypeID == QuantityType.CATALOG && p.Name == "架线工程");
             CatalogEntity installQty = quantity as CatalogEntity;
 
             #region 特殊处理"架线工程"子工程的土石方量和材料定额量
             if (installQty == null) return;
 
-            if (project.BaseInfo.ProjectMode != ProjectMode.AccrossEarthRationMode) return;
+            if (project.BaseInfo.ProjectMode != ProjectMode.RATION) return;
 
-            if (!GlobalVariables.GetFeatures(Features.AccrossNewCalculation))
+            if (!GlobalVariables.GetFeatures(Features.LineAccross))
                 return;
 
             // Earthwork-type auto items under the line-stringing node are cleared before the new
             // crossing totals are added, so a rerun replaces them instead of doubling them.
-            DeleteStatisticsRation(StatisticsType.EarthCal, installQty);
+            DeleteStatisticsRation(StatisticsType.EARTHWORK, installQty);
 
             // 计算
             IDictionary<string, decimal> result = LineAccrossCalculate.CalculateAccross(project.AccrossTypeRoot);
@@ -695,7 +695,7 @@ namespace Business.CalculateQuantity
                 addedRation.IsAuto = true;
                 addedRation.Editable = false;
                 addedRation.HasParentAmount = false;
-                addedRation.StatType = StatisticsType.EarthCal;
+                addedRation.StatType = StatisticsType.EARTHWORK;
                 installQty.Children.Add(addedRation);
                 addedRation.Parent = installQty;
                 addedRation.CatalogName = installQty.GetCatalogName();
@@ -715,7 +715,7 @@ namespace Business.CalculateQuantity
             // and the delete and add below fail.
             QuantityBaseEntity earthQty = GetEarthworkCatalog(project);
 
-            DeleteStatisticsRation(StatisticsType.EarthCal, earthQty as CatalogEntity);
+            DeleteStatisticsRation(StatisticsType.EARTHWORK, earthQty as CatalogEntity);
             //统计土石方部分
             List<EarthWorkEntity> earthWorkList = new List<EarthWorkEntity>();
             // Sources are the project-level earthwork list, every combination and, when the
@@ -732,8 +732,8 @@ namespace Business.CalculateQuantity
             if (GlobalVariables.GetFeatures(Features.EarthSelfProcess))
             {
                 List<QuantityBaseEntity> listMaterial = new List<QuantityBaseEntity>();
-                listMaterial.AddRange((project.BuildQuantityTable.GetChildrenByType(QuantityType.MaterialQty)));
-                listMaterial.AddRange(project.InstallQuantityTable.GetChildrenByType(QuantityType.MaterialQty));
+                listMaterial.AddRange((project.BuildQuantityTable.GetChildrenByType(QuantityType.MATERIAL)));
+                listMaterial.AddRange(project.InstallQuantityTable.GetChildrenByType(QuantityType.MATERIAL));
                 foreach (MaterialEntity material in listMaterial)
                 {
                     if (material != null)
@@ -742,8 +742,8 @@ namespace Business.CalculateQuantity
                     }
                 }
                 List<QuantityBaseEntity> listEquipment = new List<QuantityBaseEntity>();
-                listEquipment.AddRange((project.BuildQuantityTable.GetChildrenByType(QuantityType.EquipmentQty)));
-                listEquipment.AddRange(project.InstallQuantityTable.GetChildrenByType(QuantityType.EquipmentQty));
+                listEquipment.AddRange((project.BuildQuantityTable.GetChildrenByType(QuantityType.EQUIPMENT)));
+                listEquipment.AddRange(project.InstallQuantityTable.GetChildrenByType(QuantityType.EQUIPMENT));
                 foreach (QuantityBaseEntity quantity in listEquipment)
                 {
                     EquipmentEntity equipment = (EquipmentEntity)quantity;
@@ -786,7 +786,7 @@ namespace Business.CalculateQuantity
                 addedRation.Formula = sumResult[key].RoundAs(4).ToString();
                 addedRation.IsAuto = true;
                 addedRation.Editable = false;
-                addedRation.StatType = StatisticsType.EarthCal;
+                addedRation.StatType = StatisticsType.EARTHWORK;
                 earthQty.Children.Add(addedRation);
                 addedRation.Parent = earthQty;
                 addedRation.CatalogName = earthQty.GetCatalogName();
@@ -839,7 +839,7 @@ namespace Business.CalculateQuantity
                     result = EarthWorkCalulate.CalculateEarthWork(earthWorkEntity);
 
                     // 生成清单
-                    BillEntity calBill = Model.ProjectModel.QuantityFactory.GetInstance(Base.BaseData.DefineEnum.QuantityType.BillQty, project) as BillEntity;
+                    BillEntity calBill = Model.ProjectModel.QuantityFactory.GetInstance(Base.BaseData.DefineEnum.QuantityType.BILL, project) as BillEntity;
                     calBill.Code = earthWorkEntity.BillCode;
                     calBill.Name = earthWorkEntity.Holetype + " " + earthWorkEntity.Name;
                     calBill.IsAuto = true;
@@ -895,7 +895,7 @@ namespace Business.CalculateQuantity
                         addedRation.Formula = result[key].RoundAs(4).ToString();
                         addedRation.IsAuto = true;
                         addedRation.Editable = false;
-                        addedRation.StatType = StatisticsType.EarthCal;
+                        addedRation.StatType = StatisticsType.EARTHWORK;
                         addedRation.HasParentAmount = false;
                         calBill.Children.Add(addedRation);
                         addedRation.Parent = calBill;
@@ -925,11 +925,11 @@ namespace Business.CalculateQuantity
         {
             IEnumerable<CatalogEntity> catalogs = null;
             // Other project modes leave catalogs null, and the loop below then throws.
-            if (project.BaseInfo.ProjectMode == ProjectMode.BillMode)
+            if (project.BaseInfo.ProjectMode == ProjectMode.BILL)
             {
                 catalogs = project.GetAllBill(true);
             }
-            else if (project.BaseInfo.ProjectMode == ProjectMode.AccrossEarthRationMode)
+            else if (project.BaseInfo.ProjectMode == ProjectMode.RATION)
             {
                 catalogs = project.GetAllLastCatalog();
             }
@@ -947,11 +947,11 @@ namespace Business.CalculateQuantity
         public static void BatchStatAreaSet(ProjectEntity project)
         {
             IEnumerable<CatalogEntity> catalogs = null;
-            if (project.BaseInfo.ProjectMode == ProjectMode.BillMode)
+            if (project.BaseInfo.ProjectMode == ProjectMode.BILL)
             {
                 catalogs = project.GetAllBill(true);
             }
-            else if (project.BaseInfo.ProjectMode == ProjectMode.AccrossEarthRationMode)
+            else if (project.BaseInfo.ProjectMode == ProjectMode.RATION)
             {
                 catalogs = project.GetAllLastCatalog();
             }
@@ -971,15 +971,15 @@ namespace Business.CalculateQuantity
             CalcQuantity(curQty);
             // The first calculation brings amounts up to date before the statistics read them. The
             // final calculation folds the newly added auto items into the totals.
-            if (curQty.Project.BaseInfo.ProjectMode == ProjectMode.BillMode)
+            if (curQty.Project.BaseInfo.ProjectMode == ProjectMode.BILL)
             {
                 // 土石方统计、运输统计、场地平整面积统计
-                if (curQty.TypeID == QuantityType.Combination)
+                if (curQty.TypeID == QuantityType.COMBINATION)
                 {
                     foreach (QuantityBaseEntity qty in curQty.Children)
                     {
                         QuantityBaseEntity billQty = qty;
-                        if (billQty.TypeID != QuantityType.BillQty)
+                        if (billQty.TypeID != QuantityType.BILL)
                         {
                             continue;
                         }
@@ -997,10 +997,10 @@ namespace Business.CalculateQuantity
                     StatAreaSet(bill);
                 }
             }
-            else if (curQty.Project.BaseInfo.ProjectMode == ProjectMode.AccrossEarthRationMode && curQty.Project.BaseInfo.SoftType == Base.BaseData.DefineEnum.SoftType.Excel)
+            else if (curQty.Project.BaseInfo.ProjectMode == ProjectMode.RATION && curQty.Project.BaseInfo.SoftType == Base.BaseData.DefineEnum.SoftType.PROJECT_EDE)
             {
                 // 如果是组件以及开关这样会影响到土石方统计的进行特殊处理
-                if (curQty.TypeID == QuantityType.Combination || (GlobalVariables.GetFeatures(Features.EarthSelfProcess) && (curQty.TypeID == QuantityType.MaterialQty || curQty.TypeID == QuantityType.EquipmentQty)))
+                if (curQty.TypeID == QuantityType.COMBINATION || (GlobalVariables.GetFeatures(Features.EarthSelfProcess) && (curQty.TypeID == QuantityType.MATERIAL || curQty.TypeID == QuantityType.EQUIPMENT)))
                 {
                     BatchStatEarthWorkRation(curQty.Project);
                     QuantityBaseEntity earthQty = GetEarthworkCatalog(curQty.Project);
@@ -1038,8 +1038,8 @@ namespace Business.CalculateQuantity
             // Catalog-type nodes are calculated on their own. Any other node is calculated, and
             // then each ancestor up to the nearest catalog is recalculated with the false flag. A
             // node without a parent gets a full calculation instead.
-            if (curQty.TypeID == QuantityType.BillQty || curQty.TypeID == QuantityType.CatalogQty
-                || curQty.TypeID == QuantityType.Combination || curQty.TypeID == QuantityType.InstallQty)
+            if (curQty.TypeID == QuantityType.BILL || curQty.TypeID == QuantityType.CATALOG
+                || curQty.TypeID == QuantityType.COMBINATION || curQty.TypeID == QuantityType.TOP)
             {
                 curQty.Calculate(curQty.Project);
             }
@@ -1068,7 +1068,7 @@ namespace Business.CalculateQuantity
             // Settlement-locked bills keep their existing earthwork items.
             if (bill.IsSettlementLock)
                 return;
-            DeleteStatisticsRation(StatisticsType.EarthCal, bill);
+            DeleteStatisticsRation(StatisticsType.EARTHWORK, bill);
             if (bill.EarthWorkList.Count > 0)
             {
                 IDictionary<string, decimal> result = EarthWorkCalulate.CalculateEarthWork(bill.EarthWorkList);
@@ -1090,7 +1090,7 @@ namespace Business.CalculateQuantity
                     addedRation.IsAuto = true;
                     addedRation.Editable = false;
                     addedRation.HasParentAmount = false;
-                    addedRation.StatType = StatisticsType.EarthCal;
+                    addedRation.StatType = StatisticsType.EARTHWORK;
                     bill.Children.Add(addedRation);
                     addedRation.Parent = bill;
                     addedRation.CalcAmount();
@@ -1104,7 +1104,7 @@ namespace Business.CalculateQuantity
 
             // Old site-levelling items are always cleared, but new ones are added only for
             // catalogs typed "架空" or "电缆".
-            DeleteStatisticsRation(StatisticsType.AreaCal, bill);
+            DeleteStatisticsRation(StatisticsType.AREASET, bill);
             if (bill.GetCatalogTypeName() == "架空" || bill.GetCatalogTypeName() == "电缆")
             {
                 TerrainRateCalculate areaSet = new TerrainRateCalculate(bill.Project);
@@ -1121,7 +1121,7 @@ namespace Business.CalculateQuantity
         {
             if (curQty.IsSettlementLock)
                 return;
-            DeleteStatisticsRation(StatisticsType.TransportCal, curQty as CatalogEntity);
+            DeleteStatisticsRation(StatisticsType.TRANSPORT, curQty as CatalogEntity);
             IDictionary<string, decimal> result = null;
             // Overhead and cable catalogs use the general transport calculation, which takes
             // precedence over the Impost-specific one.
@@ -1131,7 +1131,7 @@ namespace Business.CalculateQuantity
                 result = calc.CalculateTransport(curQty as CatalogEntity);
 
             }
-            else if (curQty.Project.BaseInfo.SoftType == SoftType.Impost)
+            else if (curQty.Project.BaseInfo.SoftType == SoftType.PROJECT_IMPMAIN)
             {
                 ImpTransportCalculate calc = new ImpTransportCalculate(curQty.Project);
                 result = calc.CalculateTransport(curQty as CatalogEntity);
@@ -1144,7 +1144,7 @@ namespace Business.CalculateQuantity
                 ResRationEntity resRation = null;
                 // Impost projects look up transport rates in the resource library. Others use the
                 // calculation rate library, and a missing library skips every code.
-                if (curQty.Project.BaseInfo.SoftType == SoftType.Impost)
+                if (curQty.Project.BaseInfo.SoftType == SoftType.PROJECT_IMPMAIN)
                 {
                     if (null == m_resourceManage)
                     {
@@ -1171,7 +1171,7 @@ namespace Business.CalculateQuantity
                 addedRation.IsAuto = true;
                 addedRation.Editable = false;
                 addedRation.HasParentAmount = false;
-                addedRation.StatType = StatisticsType.TransportCal;
+                addedRation.StatType = StatisticsType.TRANSPORT;
                 curQty.Children.Add(addedRation);
                 addedRation.Parent = curQty;
                 addedRation.CatalogName = curQty.GetCatalogName();
@@ -1190,7 +1190,7 @@ namespace Business.CalculateQuantity
         {
             // 如果需要重新统计，则清除所有的自动统计定额
             var rations = from ration in bill.Children
-                          where ration.TypeID == QuantityType.RationQty && ration.IsAuto == true && (ration as RationEntity).StatType == statType
+                          where ration.TypeID == QuantityType.RATION && ration.IsAuto == true && (ration as RationEntity).StatType == statType
                           select ration as RationEntity;
             // The matches are copied into a list first, so Delete does not run while the query is
             // still enumerating Children.
@@ -1223,7 +1223,7 @@ namespace Business.CalculateQuantity
         /// <returns>工程用的实体</returns>
         public static RationEntity ChangeRationEntity(ResRationEntity resRation, ProjectEntity project)
         {
-            RationEntity ration = QuantityFactory.GetInstance(QuantityType.RationQty, project) as RationEntity;
+            RationEntity ration = QuantityFactory.GetInstance(QuantityType.RATION, project) as RationEntity;
             // 设置常规属性
             ration.Name = resRation.Name;
             ration.Code = resRation.Code;

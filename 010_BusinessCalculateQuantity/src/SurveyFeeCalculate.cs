@@ -36,7 +36,7 @@ namespace Business.CalculateQuantity
             // base rate and the ready rate from configuration.
             this.SetSurveyFeeData(surveyFeeEntity);
             surveyFeeEntity.TotalScore = surveyFeeEntity.ComplexDegreeEntityList.Sum(p => p.Score);
-            if (m_project.BaseInfo.ProjectPropertyInfo.SubProjectType == Base.BaseData.DefineEnum.SubProjectType.Substation)
+            if (m_project.BaseInfo.ProjectPropertyInfo.SubProjectType == Base.BaseData.DefineEnum.SubProjectType.SUBSTATION)
             {
                 surveyFeeEntity.PrimaryDesignBasePrice = FormulaUtil.CalculateInterpolation(InterpolationData, surveyFeeEntity.TotalScore).RoundAs(digit);
             }
@@ -127,7 +127,7 @@ namespace Business.CalculateQuantity
 
             string subProjectType;
 
-            if (m_project.BaseInfo.ProjectPropertyInfo.SubProjectType == Base.BaseData.DefineEnum.SubProjectType.Substation)
+            if (m_project.BaseInfo.ProjectPropertyInfo.SubProjectType == Base.BaseData.DefineEnum.SubProjectType.SUBSTATION)
             {
                 subProjectType = "变电";
             }

@@ -40,7 +40,7 @@ namespace Business.CalculateQuantity
                     // In Insert mode the surcharge is computed for each child of a last-level
                     // catalog, while other modes use the catalog itself. CalculateCatalog enforces
                     // the same per-mode rule.
-                    if (m_project.BaseInfo.ProjectMode == Base.BaseData.DefineEnum.ProjectMode.Insert)
+                    if (m_project.BaseInfo.ProjectMode == Base.BaseData.DefineEnum.ProjectMode.BILL)
                     {
                         foreach (QuantityBaseEntity listItem in item.Children)
                         {
@@ -57,7 +57,7 @@ namespace Business.CalculateQuantity
             {
                 if (item.IsLastCatalog() && (item.GetCatalogTypeName() == "架空" || item.GetCatalogTypeName() == "电缆"))
                 {
-                    if (m_project.BaseInfo.ProjectMode == Base.BaseData.DefineEnum.ProjectMode.Insert)
+                    if (m_project.BaseInfo.ProjectMode == Base.BaseData.DefineEnum.ProjectMode.BILL)
                     {
                         foreach (QuantityBaseEntity listItem in item.Children)
                         {
@@ -96,8 +96,8 @@ namespace Business.CalculateQuantity
             }
             // Only overhead or cable catalogs qualify. Multiple mode also requires a last-level
             // catalog, and Insert mode requires a quantity item.
-            if ((catalog.GetCatalogTypeName() != "架空" && catalog.GetCatalogTypeName() != "电缆") || (m_project.BaseInfo.ProjectMode == Base.BaseData.DefineEnum.ProjectMode.Multiple && !catalog.IsLastCatalog()) 
-                || (m_project.BaseInfo.ProjectMode == Base.BaseData.DefineEnum.ProjectMode.Insert && catalog.TypeID != Base.BaseData.DefineEnum.QuantityType.QuantityItem))
+            if ((catalog.GetCatalogTypeName() != "架空" && catalog.GetCatalogTypeName() != "电缆") || (m_project.BaseInfo.ProjectMode == Base.BaseData.DefineEnum.ProjectMode.RATION && !catalog.IsLastCatalog()) 
+                || (m_project.BaseInfo.ProjectMode == Base.BaseData.DefineEnum.ProjectMode.BILL && catalog.TypeID != Base.BaseData.DefineEnum.QuantityType.BILL))
             {
                 return null;
             }
@@ -126,7 +126,7 @@ namespace Business.CalculateQuantity
             // deferred and runs again for each Sum below.
             IEnumerable<RationEntity> rationList = from ration in catalog.Children where ration is RationEntity && (ration as RationEntity).IsAdd && ration.Amount != 0 select ration as RationEntity;
 
-            RationEntity newRation = QuantityFactory.GetInstance(Base.BaseData.DefineEnum.QuantityType.Ration, catalog.Project) as RationEntity;
+            RationEntity newRation = QuantityFactory.GetInstance(Base.BaseData.DefineEnum.QuantityType.RATION, catalog.Project) as RationEntity;
             newRation.Code = "";
             newRation.Name = "地形增加费";
             newRation.Unit = "%";
@@ -156,7 +156,7 @@ namespace Business.CalculateQuantity
             newRation.StuffRate = 1M;
             newRation.MachineRate = 1M;
 
-            newRation.StatType = DefineEnum.StatisticsType.Install;
+            newRation.StatType = DefineEnum.StatisticsType.AREASET;
             // With no labor or machine fee under the catalog, no line is produced. Materials never
             // contribute because StuffFee is fixed at 0.
             if (newRation.RationFee == 0)
@@ -173,7 +173,7 @@ namespace Business.CalculateQuantity
                 Unit = "元",
                 Amount = newRation.LaborFee,
                 MarketPrice = 1,
-                LsmType = DefineEnum.LsmType.SelfLabor,
+                LsmType = DefineEnum.LsmType.LABOR,
                 Editable = false,
                 IsCalculated = true,
                 RationParent = newRation
@@ -187,7 +187,7 @@ namespace Business.CalculateQuantity
                 Unit = "元",
                 Amount = newRation.MachineFee,
                 MarketPrice = 1,
-                LsmType = DefineEnum.LsmType.Machinery,
+                LsmType = DefineEnum.LsmType.MACHINE,
                 Editable = false,
                 IsCalculated = true,
                 RationParent = newRation

@@ -41,8 +41,8 @@ namespace Business.CalculateQuantity
             IDictionary<string, decimal> transportRation = new DictionaryExtend<string, decimal>();
 
             //非220：已建+地方管理费计算的结果，不再计算运输费
-            if (catalog == null || (catalog.TypeID == DefineEnum.QuantityType.Detail1
-                && m_project.BaseInfo.ProjectMode == DefineEnum.ProjectMode.InEgTender))
+            if (catalog == null || (catalog.TypeID == DefineEnum.QuantityType.COMBINATION
+                && m_project.BaseInfo.ProjectMode == DefineEnum.ProjectMode.ESTIMATE))
             {
                 return transportRation;
             }

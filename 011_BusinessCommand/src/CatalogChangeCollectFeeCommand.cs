@@ -81,7 +81,7 @@ namespace Business.Command
             // descendants; other quantity types are skipped.
             foreach (QuantityBaseEntity item in curQty.Children)
             {
-                    if (item.TypeID == DefineEnum.QuantityType.Catalog)
+                    if (item.TypeID == DefineEnum.QuantityType.CATALOG)
                     {
                         SetChildCatalogFeeID(item as CatalogEntity, feeTableID);
                     }

@@ -81,7 +81,7 @@ namespace Business.Command
                 QuantityEditCommon.StatEarthWork(m_entity as BillEntity);
             }
             else if ((m_entity is CombinationEntity ||
-                      (GlobalVariables.GetFeatures(Base.BaseData.DefineEnum.Features.RationEquation) &&
+                      (GlobalVariables.GetFeatures(Base.BaseData.DefineEnum.Features.EarthSelfProcess) &&
                        (m_entity is MaterialEntity || m_entity is EquipmentEntity))) && m_flag == "EarthWorkList")
             {
                 // Earthwork rations are restated for the whole project first, then the earthwork
@@ -141,7 +141,7 @@ namespace Business.Command
                 QuantityEditCommon.StatEarthWork(m_entity as BillEntity);
             }
             else if ((m_entity is CombinationEntity ||
-                      (GlobalVariables.GetFeatures(Base.BaseData.DefineEnum.Features.RationEquation) &&
+                      (GlobalVariables.GetFeatures(Base.BaseData.DefineEnum.Features.EarthSelfProcess) &&
                        (m_entity is MaterialEntity || m_entity is EquipmentEntity))) && m_flag == "EarthWorkList")
             {
                 // Same two-step earthwork refresh as in Undo; the order matters because the area

@@ -27,7 +27,7 @@ namespace Business.Command
         {
             // The replacement runs only when both items are SumComponent; otherwise Redo and Undo
             // do nothing but still return true.
-            if (!(m_currentItem.TypeID != DefineEnum.QuantityType.SumComponent || m_newItem.TypeID != DefineEnum.QuantityType.SumComponent))
+            if (!(m_currentItem.TypeID != DefineEnum.QuantityType.COMBINATION || m_newItem.TypeID != DefineEnum.QuantityType.COMBINATION))
             {
                 ReplaceCommbinationQuantity(m_currentItem, m_newItem);
             }
@@ -36,7 +36,7 @@ namespace Business.Command
 
         public bool Undo()
         {
-            if (!(m_currentItem.TypeID != DefineEnum.QuantityType.SumComponent || m_newItem.TypeID != DefineEnum.QuantityType.SumComponent))
+            if (!(m_currentItem.TypeID != DefineEnum.QuantityType.COMBINATION || m_newItem.TypeID != DefineEnum.QuantityType.COMBINATION))
             {
                 ReplaceCommbinationQuantity(m_newItem, m_currentItem);
             }

@@ -56,6 +56,26 @@ namespace Business.Command
             return item.Delete();
         }
 
+        public bool MoveUp(T item)
+        {
+            return item.MoveUp();
+        }
+
+        public bool MoveDown(T item)
+        {
+            return item.MoveDown();
+        }
+
+        public bool MoveLeft(T item)
+        {
+            return item.MoveLeft();
+        }
+
+        public bool MoveRight(T item)
+        {
+            return item.MoveRight();
+        }
+
         #endregion
     }
 }

@@ -134,7 +134,7 @@ namespace Business.Command
                 // Area statistics go to the last catalog parent in one project mode and to the
                 // owning bill quantity in the other; the ration is calculated both before and
                 // after that step.
-                if (ration.Project.BaseInfo.ProjectMode == Base.BaseData.DefineEnum.ProjectMode.前算法)
+                if (ration.Project.BaseInfo.ProjectMode == Base.BaseData.DefineEnum.ProjectMode.RATION)
                 {
                     Model.ProjectModel.CatalogEntity cat = ration.GetLastCatalogParent() as Model.ProjectModel.CatalogEntity;
                     if (cat != null)
@@ -142,7 +142,7 @@ namespace Business.Command
                         Business.CalculateQuantity.QuantityEditCommon.StatAreaSet(cat);
                     }
                 }
-                else if (ration.Project.BaseInfo.ProjectMode == Base.BaseData.DefineEnum.ProjectMode.后算法)
+                else if (ration.Project.BaseInfo.ProjectMode == Base.BaseData.DefineEnum.ProjectMode.BILL)
                 {
                     Model.ProjectModel.CatalogEntity bill = ration.GetBelongBillQuantity() as Model.ProjectModel.CatalogEntity;
                     if (bill != null)
@@ -242,7 +242,7 @@ namespace Business.Command
                 // The tag is restored to its value before Redo, whether or not Redo appended "换".
                 ration.RationTag = m_oldTagValue;
                 ration.Calculate(ration.Project);
-                if (ration.Project.BaseInfo.ProjectMode == Base.BaseData.DefineEnum.ProjectMode.前算法)
+                if (ration.Project.BaseInfo.ProjectMode == Base.BaseData.DefineEnum.ProjectMode.RATION)
                 {
                     Model.ProjectModel.CatalogEntity cat = ration.GetLastCatalogParent() as Model.ProjectModel.CatalogEntity;
                     if (cat != null)
@@ -250,7 +250,7 @@ namespace Business.Command
                         Business.CalculateQuantity.QuantityEditCommon.StatAreaSet(cat);
                     }
                 }
-                else if (ration.Project.BaseInfo.ProjectMode == Base.BaseData.DefineEnum.ProjectMode.后算法)
+                else if (ration.Project.BaseInfo.ProjectMode == Base.BaseData.DefineEnum.ProjectMode.BILL)
                 {
                     Model.ProjectModel.CatalogEntity bill = ration.GetBelongBillQuantity() as Model.ProjectModel.CatalogEntity;
                     if (bill != null)

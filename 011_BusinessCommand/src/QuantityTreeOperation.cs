@@ -25,7 +25,7 @@ namespace Business.Command
             var parentQty = parentItem as QuantityBaseEntity;
             //父亲已经不是标准数据
             var ret = parentItem.AddChild(child, -1);
-            if (parentQty.TypeID == DefineEnum.QuantityType.Bill && SystemPathConfig.IsReBuildBillCode)
+            if (parentQty.TypeID == DefineEnum.QuantityType.BILL && SystemPathConfig.IsReBuildBillCode)
             {
                 (parentQty as BillEntity).IsStandard = false;
             }
@@ -55,7 +55,7 @@ namespace Business.Command
             var parentQty = parentItem as QuantityBaseEntity;
             //父亲已经不是标准数据
             var ret = parentItem.AddChild(child, index);
-            if (parentQty.TypeID == DefineEnum.QuantityType.Bill && SystemPathConfig.IsReBuildBillCode)
+            if (parentQty.TypeID == DefineEnum.QuantityType.BILL && SystemPathConfig.IsReBuildBillCode)
             {
                 (parentQty as BillEntity).IsStandard = false;
             }
@@ -92,9 +92,9 @@ namespace Business.Command
                 // && binds tighter than ||. Earthwork is restated for BASIC rows in DT projects,
                 // or for material and equipment rows whenever SETEARTHWORK is on, regardless of
                 // project mode.
-                if (parentQty.Project.BaseInfo.ProjectMode == DefineEnum.ProjectMode.DT //电力电缆工程，设置增减挖方量
-                    && (child as QuantityBaseEntity).TypeID == DefineEnum.QuantityType.BASIC
-                    || GlobalVariables.GetFeatures(DefineEnum.Features.SETEARTHWORK)
+                if (parentQty.Project.BaseInfo.ProjectMode == DefineEnum.ProjectMode.RATION //电力电缆工程，设置增减挖方量
+                    && (child as QuantityBaseEntity).TypeID == DefineEnum.QuantityType.COMBINATION
+                    || GlobalVariables.GetFeatures(DefineEnum.Features.EarthSelfProcess)
                     && ((child as QuantityBaseEntity).TypeID == DefineEnum.QuantityType.MATERIAL
                     || (child as QuantityBaseEntity).TypeID == DefineEnum.QuantityType.EQUIPMENT))
                 {
@@ -120,7 +120,7 @@ namespace Business.Command
             var child = item as QuantityBaseEntity;
             var ret = operationEntity.Add(item);
             //父亲已经不是标准数据
-            if (parentQty.Parent.TypeID == DefineEnum.QuantityType.Bill && SystemPathConfig.IsReBuildBillCode)
+            if (parentQty.Parent.TypeID == DefineEnum.QuantityType.BILL && SystemPathConfig.IsReBuildBillCode)
             {
                 (parentQty.Parent as BillEntity).IsStandard = false;
             }
@@ -159,9 +159,9 @@ namespace Business.Command
                 {
                     // Unlike RemoveChild, the whole condition requires DT mode. Material and
                     // equipment rows also need the SETEARTHWORK feature.
-                    if (parentQty.Project.BaseInfo.ProjectMode == DefineEnum.ProjectMode.DT //电力电缆工程，设置增减挖方量
-                        && ((item as QuantityBaseEntity).TypeID == DefineEnum.QuantityType.BASIC
-                        || GlobalVariables.GetFeatures(DefineEnum.Features.SETEARTHWORK)
+                    if (parentQty.Project.BaseInfo.ProjectMode == DefineEnum.ProjectMode.RATION //电力电缆工程，设置增减挖方量
+                        && ((item as QuantityBaseEntity).TypeID == DefineEnum.QuantityType.COMBINATION
+                        || GlobalVariables.GetFeatures(DefineEnum.Features.EarthSelfProcess)
                         && ((item as QuantityBaseEntity).TypeID == DefineEnum.QuantityType.MATERIAL
                         || (item as QuantityBaseEntity).TypeID == DefineEnum.QuantityType.EQUIPMENT)))
                     {
@@ -177,6 +177,43 @@ namespace Business.Command
                     //计算工程量
                     QuantityEditCommon.CalculateQuantity(parentQty);
                 }
+            }
+            return ret;
+        }
+
+        public bool MoveUp(T item)
+        {
+            return item.MoveUp();
+        }
+
+        public bool MoveDown(T item)
+        {
+            return item.MoveDown();
+        }
+
+        public bool MoveLeft(T item)
+        {
+            return MoveLevel(item, item.MoveLeft);
+        }
+
+        public bool MoveRight(T item)
+        {
+            return MoveLevel(item, item.MoveRight);
+        }
+
+        /// <summary>
+        /// 左移/右移改变了父节点：重算结点公式（父级工程量项随父节点变化），再计算新旧父节点
+        /// </summary>
+        private bool MoveLevel(T item, System.Func<bool> move)
+        {
+            var qty = item as QuantityBaseEntity;
+            var oldParent = qty.Parent;
+            var ret = move();
+            if (ret && NeedCalc)
+            {
+                QuantityEditCommon.BatchCalcQuantityFormula(qty);
+                QuantityEditCommon.CalculateQuantity(qty);
+                QuantityEditCommon.CalculateQuantity(oldParent);
             }
             return ret;
         }

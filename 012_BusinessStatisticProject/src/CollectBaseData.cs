@@ -46,8 +46,8 @@ namespace Business.StatisticProject
         DataTable m_dtCatalogParameter;  //工程项目划分参数
         DataTable m_dtSumLSM;
 
-        private Base.BaseData.DefineEnum.SoftType m_softType = DefineEnum.SoftType.投资估算软件;
-        private Base.BaseData.DefineEnum.ProjectType m_projectType = DefineEnum.ProjectType.变电工程;
+        private Base.BaseData.DefineEnum.SoftType m_softType = DefineEnum.SoftType.PROJECT_EDE;
+        private Base.BaseData.DefineEnum.ProjectType m_projectType = DefineEnum.ProjectType.UNKNOW_TYPE;
         public int m_projectId = 0;
         #endregion
 
@@ -605,7 +605,7 @@ namespace Business.StatisticProject
             foreach (string key in tableCollect.Keys)
             {
                 FeeTableTemplate<CollectFeeEntity> template = projectEntity.CollectFeeTable[key];
-                if (template != null && template.TenderType != DefineEnum.TenderType.招标)
+                if (template != null && template.TenderType != DefineEnum.TenderType.TENDER_TYPE)
                 {
                     AddFundStaticCol(template.FeeEntity);
                 }
@@ -625,7 +625,7 @@ namespace Business.StatisticProject
             foreach (string key in tableCollect.Keys)
             {
                 FeeTableTemplate<CollectFeeEntity> template = projectEntity.CollectFeeTable[key];
-                if (template != null && template.TenderType == DefineEnum.TenderType.招标)
+                if (template != null && template.TenderType == DefineEnum.TenderType.TENDER_TYPE)
                 {
                     AddTenderFundStaticCol(template.FeeEntity);
                 }
@@ -861,7 +861,7 @@ namespace Business.StatisticProject
             result = result && CollectProjectTenderFund(projectEntity);
             result = result && CollectProjectOtherFund(projectEntity);
             result = result && CollectProjectParameter(projectEntity);
-            if (projectEntity.BaseInfo.SoftType == DefineEnum.SoftType.标底编制软件)
+            if (projectEntity.BaseInfo.SoftType == DefineEnum.SoftType.PROJECT_EDE)
             {
                 result = result && CollectCatalogParameter(projectEntity);
             }
@@ -956,19 +956,19 @@ namespace Business.StatisticProject
             DefineEnum.SubProjectType subProjectType = projectEntity.BaseInfo.ProjectPropertyInfo.SubProjectType;
 
             List<CatalogEntity> subList = new List<CatalogEntity>();
-            if (projectType == DefineEnum.ProjectType.系统集成工程)   //系统集成工程
+            if (projectType == DefineEnum.ProjectType.MAIN)   //系统集成工程
             {
                 subList.Add(projectEntity.MainQuantityTable);
                 return subList;
             }
-            else if (projectType == DefineEnum.ProjectType.线路工程)  //线路工程
+            else if (projectType == DefineEnum.ProjectType.IMP)  //线路工程
             {
                 switch (subProjectType)
                 {
-                    case DefineEnum.SubProjectType.架空线路: //架空线路工程
+                    case DefineEnum.SubProjectType.OVERHEADLINES: //架空线路工程
                         subList.Add(projectEntity.OverheadLinesQuantityTable);
                         return subList;
-                    case DefineEnum.SubProjectType.电缆线路:   //电缆线路工程
+                    case DefineEnum.SubProjectType.CABLES:   //电缆线路工程
                         subList.Add(projectEntity.CablesQuantityTable);
                         return subList;
                     default:                            //专线、通道
@@ -992,20 +992,20 @@ namespace Business.StatisticProject
         {
             switch (projectEntity.BaseInfo.ProjectPropertyInfo.ProjectType)
             {
-                case DefineEnum.ProjectType.线路工程:
+                case DefineEnum.ProjectType.IMP:
 
                     switch (projectEntity.BaseInfo.ProjectPropertyInfo.SubProjectType)
                     {
-                        case DefineEnum.SubProjectType.电缆线路:
+                        case DefineEnum.SubProjectType.CABLES:
                             return projectEntity.CablesQuantityTable;
-                        case DefineEnum.SubProjectType.架空线路:
+                        case DefineEnum.SubProjectType.OVERHEADLINES:
                             return projectEntity.OverheadLinesQuantityTable;
                         default:
                             return projectEntity.InstallQuantityTable;
                     }
-                case DefineEnum.ProjectType.系统集成工程:
+                case DefineEnum.ProjectType.MAIN:
                     return projectEntity.MainQuantityTable;
-                case DefineEnum.ProjectType.变电工程:
+                case DefineEnum.ProjectType.UNKNOW_TYPE:
                     return projectEntity.InstallQuantityTable;
                 default:
                     return projectEntity.InstallQuantityTable;
@@ -1023,14 +1023,14 @@ namespace Business.StatisticProject
             
             switch (projectEntity.BaseInfo.ProjectPropertyInfo.ProjectType)
             {
-                case DefineEnum.ProjectType.变电工程:
+                case DefineEnum.ProjectType.UNKNOW_TYPE:
                     subList.Add(projectEntity.BuildQuantityTable);
                     break;
-                case DefineEnum.ProjectType.线路工程:
+                case DefineEnum.ProjectType.IMP:
                     switch (projectEntity.BaseInfo.ProjectPropertyInfo.SubProjectType)
                     {
-                        case DefineEnum.SubProjectType.专线:
-                        case DefineEnum.SubProjectType.通道:
+                        case DefineEnum.SubProjectType.SUBSTATION:
+                        case DefineEnum.SubProjectType.COMMUNICATION:
                             subList.Add(projectEntity.BuildQuantityTable);
                             subList.Add(projectEntity.BackoutQuantityTable);
                             break;
@@ -1052,18 +1052,18 @@ namespace Business.StatisticProject
             CollectFeeCalculate feeCalculator = new CollectFeeCalculate(projectEntity);
             List<CatalogEntity> listCatalogs = new List<CatalogEntity>();
             //G节点所有费用取费表
-            if (projectEntity.BaseInfo.ProjectMode == DefineEnum.ProjectMode.项目量清单计价模式)    //清单计价
+            if (projectEntity.BaseInfo.ProjectMode == DefineEnum.ProjectMode.BILL)    //清单计价
             {
                 listCatalogs = 
                     catalog.GetEnumerator().FindAll(
-                        p => p.TypeID == DefineEnum.QuantityType.单位工程).Select(
+                        p => p.TypeID == DefineEnum.QuantityType.BILL).Select(
                         p => p as CatalogEntity).ToList<CatalogEntity>();
             }
             else    //概算定额计价
             {
                 listCatalogs = 
                     catalog.GetEnumerator().FindAll(
-                    p => p.TypeID == DefineEnum.QuantityType.单子目工程 && p.IsLastCatalog()).Select(
+                    p => p.TypeID == DefineEnum.QuantityType.CATALOG && p.IsLastCatalog()).Select(
                     p => p as CatalogEntity).ToList<CatalogEntity>();          
             }
             // These rows are never added to the table; they only hold per-catalog values until
@@ -1143,7 +1143,7 @@ namespace Business.StatisticProject
             {
                 //G节点所有费用取费表
                 List<CatalogEntity> listCatalogs = new List<CatalogEntity>();
-                if (projectEntity.BaseInfo.ProjectMode == DefineEnum.ProjectMode.项目量清单计价模式)    //清单计价
+                if (projectEntity.BaseInfo.ProjectMode == DefineEnum.ProjectMode.BILL)    //清单计价
                 {
                     listCatalogs = 
                         projectEntity.GetAllBill(true).Select(p => p as CatalogEntity).ToList<CatalogEntity>();

@@ -65,7 +65,7 @@ namespace Model.ProjectModel
                 string strName = GetFileName(path, fileFilter);
                 if (strName == null)
                     return false;
-                Name = strName;
+                Name = strName.Substring(0, strName.Length - SystemPath.RESOURCE_FILE_TYPE.Length);
                 if (!doc.Load(path, strName, 2048,
                     "", false))
                     return false;

@@ -7,7 +7,7 @@ using Data.DataAccess;
 using Model.CommonModel;
 using Model.ResourceModel;
 using Model.FeeTableModel;
-using Base.BaseData.DefineEnum;
+using static Base.BaseData.DefineEnum;
 
 namespace Model.ProjectModel
 {
@@ -467,7 +467,7 @@ namespace Model.ProjectModel
             set { m_tempFilePath = value; }
         }
 
-        private SoftType m_softType = SoftType.Stransform;
+        private SoftType m_softType = SoftType.UNKNOW_TYPE;
         /// <summary>
         /// 软件类型
         /// </summary>
@@ -477,7 +477,7 @@ namespace Model.ProjectModel
             set { m_softType = value; }
         }
 
-        private SoftAreaVersion m_softArea = SoftAreaVersion.None;
+        private SoftAreaVersion m_softArea = SoftAreaVersion.UNKNOW_AREAR;
         /// <summary>
         /// 软件版本
         /// </summary>
@@ -507,7 +507,7 @@ namespace Model.ProjectModel
             set { m_budgetType = value; }
         }
 
-        private ProjectMode m_projectMode = ProjectMode.None;
+        private ProjectMode m_projectMode = ProjectMode.UNKNOW_TYPE;
         /// <summary>
         /// 计价模式（定额模式、清单模式或清单综合单价模式）
         /// </summary>
@@ -517,7 +517,7 @@ namespace Model.ProjectModel
             set { m_projectMode = value; }
         }
 
-        private TenderType m_tenderType = TenderType.None;
+        private TenderType m_tenderType = TenderType.UNKNOW_TYPE;
         /// <summary>
         /// 招标类型（非招标模式、施工招标模式或物资招标模式）
         /// </summary>
@@ -791,20 +791,20 @@ namespace Model.ProjectModel
             m_projectPropertyInfo.ProjectCategory = GetUserControlValue("comboBoxProjectCategory");
             string cityType = GetUserControlValue("comboBoxCityType"); ;
             // An empty or unknown city type, including "未知地区" as written on save, maps to
-            // AreaType.NonType.
+            // AreaType.UNKNOW_TYPE.
             switch (cityType)
             {
-                case "Ⅰ类": m_projectPropertyInfo.AreaType = AreaType.TypeOne;
+                case "Ⅰ类": m_projectPropertyInfo.AreaType = AreaType.ONE;
                     break;
-                case "Ⅱ类": m_projectPropertyInfo.AreaType = AreaType.TypeTwo;
+                case "Ⅱ类": m_projectPropertyInfo.AreaType = AreaType.TWO;
                     break;
-                case "Ⅲ类": m_projectPropertyInfo.AreaType = AreaType.TypeThree;
+                case "Ⅲ类": m_projectPropertyInfo.AreaType = AreaType.THREE;
                     break;
-                case "Ⅳ类": m_projectPropertyInfo.AreaType = AreaType.TypeFour;
+                case "Ⅳ类": m_projectPropertyInfo.AreaType = AreaType.FOUR;
                     break;
-                case "Ⅴ类": m_projectPropertyInfo.AreaType = AreaType.TypeFive;
+                case "Ⅴ类": m_projectPropertyInfo.AreaType = AreaType.FIVE;
                     break;
-                default: m_projectPropertyInfo.AreaType = AreaType.NonType;
+                default: m_projectPropertyInfo.AreaType = AreaType.UNKNOW_TYPE;
                     break;
             }
 
@@ -1009,23 +1009,23 @@ namespace Model.ProjectModel
             SetUserControlValue("comboBoxProjectCategory", m_projectPropertyInfo.ProjectCategory);
             // Any area type other than the five known ones is saved as "未知地区". On load, that
             // string falls to the default branch.
-            if (AreaType.TypeOne == m_projectPropertyInfo.AreaType)
+            if (AreaType.ONE == m_projectPropertyInfo.AreaType)
             {
                 SetUserControlValue("comboBoxCityType", "Ⅰ类");
             }
-            else if (AreaType.TypeTwo == m_projectPropertyInfo.AreaType)
+            else if (AreaType.TWO == m_projectPropertyInfo.AreaType)
             {
                 SetUserControlValue("comboBoxCityType", "Ⅱ类");
             }
-            else if (AreaType.TypeThree == m_projectPropertyInfo.AreaType)
+            else if (AreaType.THREE == m_projectPropertyInfo.AreaType)
             {
                 SetUserControlValue("comboBoxCityType", "Ⅲ类");
             }
-            else if (AreaType.TypeFour == m_projectPropertyInfo.AreaType)
+            else if (AreaType.FOUR == m_projectPropertyInfo.AreaType)
             {
                 SetUserControlValue("comboBoxCityType", "Ⅳ类");
             }
-            else if (AreaType.TypeFive == m_projectPropertyInfo.AreaType)
+            else if (AreaType.FIVE == m_projectPropertyInfo.AreaType)
             {
                 SetUserControlValue("comboBoxCityType", "Ⅴ类");
             }
@@ -1122,90 +1122,90 @@ namespace Model.ProjectModel
                 {
                     case "软件类型":
                         // The software type is taken from the file only while it still has its
-                        // initial Stransform value. Once it has been set, a later load cannot
+                        // initial UNKNOW_TYPE value. Once it has been set, a later load cannot
                         // change it. A value other than the two recognised strings leaves it as
-                        // Stransform.
-                        if (SoftType == SoftType.Stransform)
+                        // UNKNOW_TYPE.
+                        if (SoftType == SoftType.UNKNOW_TYPE)
                         {
                             if (kv.value.Equals("配网"))
-                                SoftType = SoftType.Transform;
+                                SoftType = SoftType.PROJECT_EDE;
                             else if (kv.value.Equals("技改与检修"))
-                                SoftType = SoftType.TransformAndCheck;
+                                SoftType = SoftType.PROJECT_IMPMAIN;
                         }
                         break;
                     case "软件版本类型":
                         // The match ignores case, so "standard" and "STANDARD" both map to
-                        // Standard. An unrecognised or empty value leaves SoftArea unchanged.
+                        // STANDARD. An unrecognised or empty value leaves SoftArea unchanged.
                         switch (kv.value.ToUpper())
                         {
                             case "STANDARD":
-                                SoftArea = SoftAreaVersion.Standard;
+                                SoftArea = SoftAreaVersion.STANDARD;
                                 break;
                             case "GUANGZHOU":
-                                SoftArea = SoftAreaVersion.Guangzhou;
+                                SoftArea = SoftAreaVersion.GUANG_ZHOU;
                                 break;
                             case "GUANGXI":
-                                SoftArea = SoftAreaVersion.GUANGXI;
+                                SoftArea = SoftAreaVersion.GUANG_XI;
                                 break;
                             case "YUNNAN":
-                                SoftArea = SoftAreaVersion.YUNNAN;
+                                SoftArea = SoftAreaVersion.YUN_NAN;
                                 break;
                             case "GUIZHOU":
-                                SoftArea = SoftAreaVersion.GUIZHOU;
+                                SoftArea = SoftAreaVersion.GUI_ZHOU;
                                 break;
                             case "SHENZHEN":
-                                SoftArea = SoftAreaVersion.Shenzhen;
+                                SoftArea = SoftAreaVersion.SHEN_ZHEN;
                                 break;
                             case "HUNAN":
-                                SoftArea = SoftAreaVersion.Hunan;
+                                SoftArea = SoftAreaVersion.HU_NAN;
                                 break;
                             case "DONGGUAN":
-                                SoftArea = SoftAreaVersion.Dongguan;
+                                SoftArea = SoftAreaVersion.DONG_GUAN;
                                 break;
                         }
                         break;
                     case "工程模式":
-                        // As with the software type, the mode is read only while it is still None.
-                        // Choosing "清单" also sets the tender type to PowerGridSupply. Anything
+                        // As with the software type, the mode is read only while it is still UNKNOW_TYPE.
+                        // Choosing "清单" also sets the tender type to TENDER_TYPE. Anything
                         // else, including "清单综合单价" as written by SaveProjectFile, leaves the mode
-                        // at None.
-                        if (ProjectMode == ProjectMode.None)
+                        // at UNKNOW_TYPE.
+                        if (ProjectMode == ProjectMode.UNKNOW_TYPE)
                         {
                             if (kv.value.Equals("定额"))
                             {
-                                ProjectMode = ProjectMode.Quota;
+                                ProjectMode = ProjectMode.RATION;
                             }
                             else if (kv.value.Equals("清单"))
                             {
-                                ProjectMode = ProjectMode.Inventory;
-                                TenderType = TenderType.PowerGridSupply;
+                                ProjectMode = ProjectMode.BILL;
+                                TenderType = TenderType.TENDER_TYPE;
                             }
                         }
                         break;
                     case "工程类型":
                         // The file sets the project type only when ProjectPropertyInfo still has
-                        // ProjectType.None. A value that is already set wins over the file.
-                        if (ProjectPropertyInfo.ProjectType == ProjectType.None)
+                        // ProjectType.UNKNOW_TYPE. A value that is already set wins over the file.
+                        if (ProjectPropertyInfo.ProjectType == ProjectType.UNKNOW_TYPE)
                         {
                             if (kv.value.Equals("技改"))
-                                ProjectPropertyInfo.ProjectType = ProjectType.Retrofit;
+                                ProjectPropertyInfo.ProjectType = ProjectType.IMP;
                             else if (kv.value.Equals("检修"))
-                                ProjectPropertyInfo.ProjectType = ProjectType.Service;
+                                ProjectPropertyInfo.ProjectType = ProjectType.MAIN;
                         }
                         break;
                     case "项目类型":
                         // The sub project type follows the same rule: the file fills it only while
                         // it is None.
-                        if (ProjectPropertyInfo.SubProjectType == SubProjectType.None)
+                        if (ProjectPropertyInfo.SubProjectType == SubProjectType.UNKNOW_TYPE)
                         {
                             if (kv.value.Equals("变电"))
-                                ProjectPropertyInfo.SubProjectType = SubProjectType.Power;
+                                ProjectPropertyInfo.SubProjectType = SubProjectType.SUBSTATION;
                             else if (kv.value.Equals("电缆"))
-                                ProjectPropertyInfo.SubProjectType = SubProjectType.Cable;
+                                ProjectPropertyInfo.SubProjectType = SubProjectType.CABLES;
                             else if (kv.value.Equals("架空"))
-                                ProjectPropertyInfo.SubProjectType = SubProjectType.Sky;
+                                ProjectPropertyInfo.SubProjectType = SubProjectType.OVERHEADLINES;
                             else if (kv.value.Equals("通信"))
-                                ProjectPropertyInfo.SubProjectType = SubProjectType.Communcation;
+                                ProjectPropertyInfo.SubProjectType = SubProjectType.COMMUNICATION;
                         }
                         break;
                     case "工程版本号":
@@ -1288,9 +1288,9 @@ namespace Model.ProjectModel
         /// <returns>true/false</returns>
         bool SaveProjectFile(XmlNodeExtend node)
         {
-            // Every type other than Transform, including the initial Stransform, is written as
-            // "技改与检修". On reload, LoadProjectFile turns that into TransformAndCheck.
-            if (SoftType == SoftType.Transform)
+            // Every type other than PROJECT_EDE, including the initial UNKNOW_TYPE, is written as
+            // "技改与检修". On reload, LoadProjectFile turns that into PROJECT_IMPMAIN.
+            if (SoftType == SoftType.PROJECT_EDE)
             {
                 node.SetAttribute("软件类型", "配网");
             }
@@ -1299,14 +1299,14 @@ namespace Model.ProjectModel
                 node.SetAttribute("软件类型", "技改与检修");
             }
 
-            // None and every other non-quota, non-inventory mode is written as "清单综合单价".
+            // UNKNOW_TYPE and every other non-quota, non-inventory mode is written as "清单综合单价".
             // LoadProjectFile does not map that string back, so such a project reloads with
-            // ProjectMode.None.
-            if (ProjectMode == ProjectMode.Quota)
+            // ProjectMode.UNKNOW_TYPE.
+            if (ProjectMode == ProjectMode.RATION)
             {
                 node.SetAttribute("工程模式", "定额");
             }
-            else if (ProjectMode == ProjectMode.Inventory)
+            else if (ProjectMode == ProjectMode.BILL)
             {
                 node.SetAttribute("工程模式", "清单");
             }
@@ -1315,30 +1315,30 @@ namespace Model.ProjectModel
                 node.SetAttribute("工程模式", "清单综合单价");
             }
 
-            // When the project type is None, no attribute is written. The next load then keeps the
+            // When the project type is UNKNOW_TYPE, no attribute is written. The next load then keeps the
             // default.
-            if (ProjectPropertyInfo.ProjectType == ProjectType.Retrofit)
+            if (ProjectPropertyInfo.ProjectType == ProjectType.IMP)
             {
                 node.SetAttribute("工程类型", "技改");
             }
-            else if (ProjectPropertyInfo.ProjectType == ProjectType.Service)
+            else if (ProjectPropertyInfo.ProjectType == ProjectType.MAIN)
             {
                 node.SetAttribute("工程类型", "检修");
             }
 
-            if (ProjectPropertyInfo.SubProjectType == SubProjectType.Power)
+            if (ProjectPropertyInfo.SubProjectType == SubProjectType.SUBSTATION)
             {
                 node.SetAttribute("项目类型", "变电");
             }
-            else if (ProjectPropertyInfo.SubProjectType == SubProjectType.Cable)
+            else if (ProjectPropertyInfo.SubProjectType == SubProjectType.CABLES)
             {
                 node.SetAttribute("项目类型", "电缆");
             }
-            else if (ProjectPropertyInfo.SubProjectType == SubProjectType.Sky)
+            else if (ProjectPropertyInfo.SubProjectType == SubProjectType.OVERHEADLINES)
             {
                 node.SetAttribute("项目类型", "架空");
             }
-            else if (ProjectPropertyInfo.SubProjectType == SubProjectType.Communcation)
+            else if (ProjectPropertyInfo.SubProjectType == SubProjectType.COMMUNICATION)
             {
                 node.SetAttribute("项目类型", "通信");
             }
@@ -1360,28 +1360,28 @@ namespace Model.ProjectModel
             string area = "";
             switch (GlobalVariables.SoftWareAreaType)
             {
-                case SoftAreaVersion.Standard:
+                case SoftAreaVersion.STANDARD:
                     area = "Standard";
                     break;
-                case SoftAreaVersion.Guangzhou:
+                case SoftAreaVersion.GUANG_ZHOU:
                     area = "Guangzhou";
                     break;
-                case SoftAreaVersion.GUANGXI:
+                case SoftAreaVersion.GUANG_XI:
                     area = "Guangxi";
                     break;
-                case SoftAreaVersion.YUNNAN:
+                case SoftAreaVersion.YUN_NAN:
                     area = "Yunnan";
                     break;
-                case SoftAreaVersion.GUIZHOU:
+                case SoftAreaVersion.GUI_ZHOU:
                     area = "Guizhou";
                     break;
-                case SoftAreaVersion.Shenzhen:
+                case SoftAreaVersion.SHEN_ZHEN:
                     area = "Shenzhen";
                     break;
-                case SoftAreaVersion.Hunan:
+                case SoftAreaVersion.HU_NAN:
                     area = "Hunan";
                     break;
-                case SoftAreaVersion.Dongguan:
+                case SoftAreaVersion.DONG_GUAN:
                     area = "Dongguan";
                     break;
             }
@@ -1519,8 +1519,6 @@ namespace Model.ProjectModel
                     m_projectPropertyInfo.IsAddParentAmount = b;
                 }
             }
-            // This setting is read under the key cIgnoreWhenParentZero, while SaveDigitSetting
-            // writes it under radioButtonIgnoreWhenParentZero.
             ss = GetUserControlValue("cIgnoreWhenParentZero");
             if (string.Empty != ss)
             {
@@ -1563,8 +1561,7 @@ namespace Model.ProjectModel
             SetUserControlValue("numericModulsDigit", m_projectPropertyInfo.ModulsDigit.ToString());
             SetUserControlValue("radioButtonDivideUnit", m_projectPropertyInfo.IsDivideUnit.ToString());
             SetUserControlValue("radioButtonAddParentAmount", m_projectPropertyInfo.IsAddParentAmount.ToString());
-            // This key differs from the one UpdateDigitSetting reads for the same flag.
-            SetUserControlValue("radioButtonIgnoreWhenParentZero", m_projectPropertyInfo.IsIgnoreWhenParentZero.ToString());
+            SetUserControlValue("cIgnoreWhenParentZero", m_projectPropertyInfo.IsIgnoreWhenParentZero.ToString());
             SetUserControlValue("radioButtonRefreshEquipmentRate", m_projectPropertyInfo.IsRefreshEquipmentRate.ToString());
             SetUserControlValue("radioButtonCalcRealTime", m_projectPropertyInfo.IsCalcRealTime.ToString());
         }

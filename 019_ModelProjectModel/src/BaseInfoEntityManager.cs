@@ -217,7 +217,7 @@ namespace Model.ProjectModel
 			
             isSuccessfulSave &= SaveDesignFee4Ede(rootNode);
             // The audit and settlement sections are saved only when IsRushRepair() is true. They
-            // are loaded under a different condition: an Electric project or IsBillRushRepair().
+            // are loaded under a different condition: a ration project or IsBillRushRepair().
             isSuccessfulSave &= SaveProjectCostAudit(rootNode);
             isSuccessfulSave &= SaveMainProjectAmoutAudit(rootNode);
             isSuccessfulSave &= SaveProjectCompletionSettlement(rootNode);
@@ -300,14 +300,14 @@ namespace Model.ProjectModel
         #region 跨越设置
         private bool LoadAccrossItem(XmlNodeExtend rootNode)
         {
-            // Crossing settings are never read for IMPORT projects. For other projects they are
-            // read only for Electric mode with the TransmissionLine feature on. SaveAccrossItem
+            // Crossing settings are never read for PROJECT_IMPMAIN projects. For other projects they are
+            // read only for ration mode with the LineAccross feature on. SaveAccrossItem
             // uses the same mode and feature check.
-            if (m_project.BaseInfo.SoftType == DefineEnum.SoftType.IMPORT)
+            if (m_project.BaseInfo.SoftType == DefineEnum.SoftType.PROJECT_IMPMAIN)
             {
                 return true;
             }
-            if ((m_project.BaseInfo.ProjectMode == DefineEnum.ProjectMode.Electric) && GlobalVariables.GetFeatures(DefineEnum.Features.TransmissionLine))
+            if ((m_project.BaseInfo.ProjectMode == DefineEnum.ProjectMode.RATION) && GlobalVariables.GetFeatures(DefineEnum.Features.LineAccross))
             {
                 if (null == rootNode)
                 {
@@ -402,7 +402,7 @@ namespace Model.ProjectModel
         {
             // When the crossing section is not needed, the method returns true without writing a
             // node, so the Save result is not affected.
-            if ((m_project.BaseInfo.ProjectMode == DefineEnum.ProjectMode.Electric) && GlobalVariables.GetFeatures(DefineEnum.Features.TransmissionLine))
+            if ((m_project.BaseInfo.ProjectMode == DefineEnum.ProjectMode.RATION) && GlobalVariables.GetFeatures(DefineEnum.Features.LineAccross))
             {
                 if (null == rootNode)
                 {
@@ -426,9 +426,9 @@ namespace Model.ProjectModel
         #region 造价审核表
         private bool LoadProjectCostAudit(XmlNodeExtend rootNode)
         {
-            // An Electric project, or one where IsBillRushRepair() is true, always ends up with a
+            // A ration project, or one where IsBillRushRepair() is true, always ends up with a
             // loaded cost audit.
-            if (m_project.BaseInfo.ProjectMode != DefineEnum.ProjectMode.Electric && !m_project.IsBillRushRepair())
+            if (m_project.BaseInfo.ProjectMode != DefineEnum.ProjectMode.RATION && !m_project.IsBillRushRepair())
             {
                 return true;
             }
@@ -492,7 +492,7 @@ namespace Model.ProjectModel
         #region 主要建筑(材料)特征参数审核表
         private bool LoadMainProjectAmoutAudit(XmlNodeExtend rootNode)
         {
-            if (m_project.BaseInfo.ProjectMode != DefineEnum.ProjectMode.Electric && !m_project.IsBillRushRepair())
+            if (m_project.BaseInfo.ProjectMode != DefineEnum.ProjectMode.RATION && !m_project.IsBillRushRepair())
             {
                 return true;
             }
@@ -547,7 +547,7 @@ namespace Model.ProjectModel
         #region 工程量结算单
         private bool LoadProjectCompletionSettlement(XmlNodeExtend rootNode)
         {
-            if (m_project.BaseInfo.ProjectMode != DefineEnum.ProjectMode.Electric && !m_project.IsBillRushRepair())
+            if (m_project.BaseInfo.ProjectMode != DefineEnum.ProjectMode.RATION && !m_project.IsBillRushRepair())
             {
                 return true;
             }
@@ -558,7 +558,7 @@ namespace Model.ProjectModel
 
             List<XmlNodeExtend> childNodeList = rootNode.GetChildrenByName("SETTLEMENT_DATUM");
             // A missing SETTLEMENT_DATUM node is created empty and loaded, so the settlement info
-            // is always initialised for Electric or bill rush-repair projects.
+            // is always initialised for ration or bill rush-repair projects.
             if (0 == childNodeList.Count)
             {
                 XmlNodeExtend node = new XmlNodeExtend();
@@ -867,9 +867,9 @@ namespace Model.ProjectModel
 
             foreach (TransportTypeEntity transportTypeEntity in m_project.TransportTypeList)
             {
-                // For ELECTRIC projects, the rates in the extend lists are copied into the main
+                // For PROJECT_EDE projects, the rates in the extend lists are copied into the main
                 // item list before writing, so the file stores the synced values.
-                if (m_project.BaseInfo.SoftType == DefineEnum.SoftType.ELECTRIC)
+                if (m_project.BaseInfo.SoftType == DefineEnum.SoftType.PROJECT_EDE)
                 {
                     RefreshTransportType(transportTypeEntity);
                 }
@@ -1215,14 +1215,13 @@ namespace Model.ProjectModel
         #region 技术经济指标
         private bool LoadTechEcnomicIndex(XmlNodeExtend rootNode)
         {
-            if (m_project.BaseInfo.SoftType == DefineEnum.SoftType.IMPORT)
+            if (m_project.BaseInfo.SoftType == DefineEnum.SoftType.PROJECT_IMPMAIN)
             {
                 return true;
             }
-            // For HYDRAULIC projects this returns false without reading anything, so
-            // LoadXmlStorage as a whole reports false for them. IMPORT projects skip the section
-            // and return true.
-            if (m_project.BaseInfo.SoftType == DefineEnum.SoftType.HYDRAULIC)
+            // PROJECT_IMPMAIN projects skip the section and return true, so the second check
+            // (the hydraulic type of another edition) is never reached.
+            if (m_project.BaseInfo.SoftType == DefineEnum.SoftType.PROJECT_IMPMAIN)
             {
                 return false;
             }
@@ -1257,11 +1256,11 @@ namespace Model.ProjectModel
 
         private bool SaveTechEcnomicIndex(XmlNodeExtend rootNode)
         {
-            if (m_project.BaseInfo.SoftType == DefineEnum.SoftType.IMPORT)
+            if (m_project.BaseInfo.SoftType == DefineEnum.SoftType.PROJECT_IMPMAIN)
             {
                 return true;
             }
-            if (m_project.BaseInfo.SoftType == DefineEnum.SoftType.HYDRAULIC)
+            if (m_project.BaseInfo.SoftType == DefineEnum.SoftType.PROJECT_IMPMAIN)
             {
                 return false;
             }
@@ -1293,7 +1292,7 @@ namespace Model.ProjectModel
         #region 进口工程设计费
         private bool LoadDesignFee4ImpMain(XmlNodeExtend rootNode)
         {
-            if (m_project.BaseInfo.SoftType != DefineEnum.SoftType.IMPORT)
+            if (m_project.BaseInfo.SoftType != DefineEnum.SoftType.PROJECT_IMPMAIN)
             {
                 return true;
             }
@@ -1302,7 +1301,7 @@ namespace Model.ProjectModel
                 return false;
             }
 
-            // Applies only to IMPORT projects. A missing DESIGN_FEE node is accepted, and the fee
+            // Applies only to PROJECT_IMPMAIN projects. A missing DESIGN_FEE node is accepted, and the fee
             // keeps its current values.
             XmlNodeExtend node = rootNode.GetFirstChildByName("DESIGN_FEE");
             if (null != node)
@@ -1314,7 +1313,7 @@ namespace Model.ProjectModel
 
         private bool SaveDesignFee4ImpMain(XmlNodeExtend rootNode)
         {
-            if (m_project.BaseInfo.SoftType != DefineEnum.SoftType.IMPORT)
+            if (m_project.BaseInfo.SoftType != DefineEnum.SoftType.PROJECT_IMPMAIN)
             {
                 return true;
             }
@@ -1332,7 +1331,7 @@ namespace Model.ProjectModel
         #region 进口工程勘察费
         private bool LoadSurveyFee4ImpMain(XmlNodeExtend rootNode)
         {
-            if (m_project.BaseInfo.SoftType != DefineEnum.SoftType.IMPORT)
+            if (m_project.BaseInfo.SoftType != DefineEnum.SoftType.PROJECT_IMPMAIN)
             {
                 return true;
             }
@@ -1351,7 +1350,7 @@ namespace Model.ProjectModel
 
         private bool SaveSurveyFee4ImpMain(XmlNodeExtend rootNode)
         {
-            if (m_project.BaseInfo.SoftType != DefineEnum.SoftType.IMPORT)
+            if (m_project.BaseInfo.SoftType != DefineEnum.SoftType.PROJECT_IMPMAIN)
             {
                 return true;
             }
@@ -1366,7 +1365,7 @@ namespace Model.ProjectModel
         #region 设计费
         private bool LoadDesignFee4Ede(XmlNodeExtend rootNode)
         {
-            if (m_project.BaseInfo.SoftType != DefineEnum.SoftType.ELECTRIC)
+            if (m_project.BaseInfo.SoftType != DefineEnum.SoftType.PROJECT_EDE)
             {
                 return true;
             }
@@ -1375,7 +1374,7 @@ namespace Model.ProjectModel
                 return false;
             }
 
-            // Applies only to ELECTRIC projects. Because the SoftType checks exclude each other,
+            // Applies only to PROJECT_EDE projects. Because the SoftType checks exclude each other,
             // this reads the same DESIGN_FEE node name as the import design fee without clashing.
             XmlNodeExtend node = rootNode.GetFirstChildByName("DESIGN_FEE");
             if (null != node)
@@ -1387,7 +1386,7 @@ namespace Model.ProjectModel
 
         private bool SaveDesignFee4Ede(XmlNodeExtend rootNode)
         {
-            if (m_project.BaseInfo.SoftType != DefineEnum.SoftType.ELECTRIC)
+            if (m_project.BaseInfo.SoftType != DefineEnum.SoftType.PROJECT_EDE)
             {
                 return true;
             }

@@ -251,7 +251,7 @@ namespace Model.ProjectModel
             // DBNull.
             switch (quantity.TypeID)
             {
-                case Base.BaseData.DefineEnum.QuantityType.Material:
+                case Base.BaseData.DefineEnum.QuantityType.MATERIAL:
                     MaterialEntity materialEntity = quantity as MaterialEntity;
                     dr = dtInfo.NewRow();
                     dr["类型"] = materialEntity.MaterialType;
@@ -283,7 +283,7 @@ namespace Model.ProjectModel
                     dr["项目划分"] = materialEntity.CatalogName;
                     dtInfo.Rows.Add(dr);
                     break;
-                case Base.BaseData.DefineEnum.QuantityType.Equipment:
+                case Base.BaseData.DefineEnum.QuantityType.EQUIPMENT:
                     EquipmentEntity equipmentEntity = quantity as EquipmentEntity;
                     dr = dtInfo.NewRow();
                     dr["类型"] = equipmentEntity.MaterialType;
@@ -360,7 +360,7 @@ namespace Model.ProjectModel
             DataRow dr = null;
             switch (quantity.TypeID)
             {
-                case Base.BaseData.DefineEnum.QuantityType.Material:
+                case Base.BaseData.DefineEnum.QuantityType.MATERIAL:
                     MaterialEntity materialEntity = quantity as MaterialEntity;
                     dr = dtInfo.NewRow();
                     dr["类型"] = materialEntity.MaterialType;
@@ -377,7 +377,7 @@ namespace Model.ProjectModel
                     dr["备注"] = materialEntity.Remark;
                     dtInfo.Rows.Add(dr);
                     break;
-                case Base.BaseData.DefineEnum.QuantityType.Equipment:
+                case Base.BaseData.DefineEnum.QuantityType.EQUIPMENT:
                     EquipmentEntity equipmentEntity = quantity as EquipmentEntity;
                     dr = dtInfo.NewRow();
                     dr["类型"] = equipmentEntity.MaterialType;
@@ -467,7 +467,7 @@ namespace Model.ProjectModel
             NetCalculator netCalculator = new NetCalculator();
             // The result is rounded in style eRound4. If evaluation fails, Amount keeps its
             // previous value.
-            if (netCalculator.Calculate(quantity.Formula, ref dTempVal, NetCalculator.KgCalcStyleEnum.eRound4))
+            if (netCalculator.Calculate(quantity.Formula, ref dTempVal, NetCalculator.KgCalcStyleEnum.eFullCalculate))
             {
                 quantity.Amount = CommonFunctions.ToDecimal(dTempVal);
             }

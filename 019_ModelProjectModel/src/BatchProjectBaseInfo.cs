@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using Data.DataAccess;
 
 using Base.BaseData;
-using Base.BaseData.DefineEnum;
+using static Base.BaseData.DefineEnum;
 using Base.BaseSetting;
 using Base.CustomControls;
 
@@ -99,11 +99,11 @@ namespace Model.ProjectModel
                     {
                         // Items are created without a project; the link is set once a project is
                         // built.
-                        qty = QuantityFactory.GetInstance(QuantityType.Material, null) as MaterialEntity;
+                        qty = QuantityFactory.GetInstance(QuantityType.MATERIAL, null) as MaterialEntity;
                     }
                     else if (qtyNode.GetAttribute("类别").Equals("设备"))
                     {
-                        qty = QuantityFactory.GetInstance(QuantityType.Equipment, null) as EquipmentEntity;
+                        qty = QuantityFactory.GetInstance(QuantityType.EQUIPMENT, null) as EquipmentEntity;
                     }
 
                     // Items that fail to load are dropped, so the list can be shorter than the

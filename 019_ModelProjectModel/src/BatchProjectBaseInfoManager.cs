@@ -91,10 +91,10 @@ namespace Model.ProjectModel
             string _softType = node.GetAttribute("软件类型");
             // The soft type is taken from the file only while it is still UNKNOWN, so a type the
             // batch already has is never overwritten.
-            if (m_batchProject.CreateInfo.SoftType == Base.BaseData.DefineEnum.SoftType.UNKNOWN)
+            if (m_batchProject.CreateInfo.SoftType == Base.BaseData.DefineEnum.SoftType.UNKNOW_TYPE)
             {
-                if (_softType.Equals("配网")) m_batchProject.CreateInfo.SoftType = Base.BaseData.DefineEnum.SoftType.PWGX;
-                else if (_softType.Equals("技改与检修")) m_batchProject.CreateInfo.SoftType = Base.BaseData.DefineEnum.SoftType.JGJX;
+                if (_softType.Equals("配网")) m_batchProject.CreateInfo.SoftType = Base.BaseData.DefineEnum.SoftType.PROJECT_EDE;
+                else if (_softType.Equals("技改与检修")) m_batchProject.CreateInfo.SoftType = Base.BaseData.DefineEnum.SoftType.PROJECT_IMPMAIN;
             }
           
 
@@ -120,11 +120,11 @@ namespace Model.ProjectModel
 
             // Any other soft type writes no type attribute, and on loading that leaves the type
             // unchanged.
-            if (m_batchProject.CreateInfo.SoftType == Base.BaseData.DefineEnum.SoftType.PWGX)
+            if (m_batchProject.CreateInfo.SoftType == Base.BaseData.DefineEnum.SoftType.PROJECT_EDE)
             {
                 node.SetAttribute("软件类型", "配网");
             }
-            else if (m_batchProject.CreateInfo.SoftType == Base.BaseData.DefineEnum.SoftType.JGJX)
+            else if (m_batchProject.CreateInfo.SoftType == Base.BaseData.DefineEnum.SoftType.PROJECT_IMPMAIN)
             {
                 node.SetAttribute("软件类型", "技改与检修");
             }

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 
 using Base.BaseData;
+using static Base.BaseData.DefineEnum;
 using Base.BaseSetting;
 using Data.DataAccess;
 
@@ -84,7 +85,7 @@ namespace Model.ProjectModel
         public BillEntity()
             : base()
         {
-            this.TypeID = QuantityType.Bill;
+            this.TypeID = QuantityType.BILL;
             this.BillFloatRate = 1;
         }
         /// <summary>
@@ -151,7 +152,7 @@ namespace Model.ProjectModel
             this.LoadCommonData(node);
             // TypeID is set again after LoadCommonData so the item stays a Bill whatever the
             // common data contained.
-            this.TypeID = QuantityType.Bill;
+            this.TypeID = QuantityType.BILL;
             this.Code = node.GetAttribute("编号");
             this.Name = node.GetAttribute("名称");
             this.Unit = node.GetAttribute("单位");
@@ -197,23 +198,23 @@ namespace Model.ProjectModel
                     QuantityBaseEntity qe = null;
                     if ((child.GetAttribute("类别").Equals("定额")))
                     {
-                        qe = QuantityFactory.GetInstance(QuantityType.Ration, Project) as RationEntity;
+                        qe = QuantityFactory.GetInstance(QuantityType.RATION, Project) as RationEntity;
                     }
                     else if ((child.GetAttribute("类别").Equals("主材")))
                     {
-                        qe = QuantityFactory.GetInstance(QuantityType.Material, Project) as MaterialEntity;
+                        qe = QuantityFactory.GetInstance(QuantityType.MATERIAL, Project) as MaterialEntity;
                     }
                     else if ((child.GetAttribute("类别").Equals("设备")))
                     {
-                        qe = QuantityFactory.GetInstance(QuantityType.Equipment, Project) as EquipmentEntity;
+                        qe = QuantityFactory.GetInstance(QuantityType.EQUIPMENT, Project) as EquipmentEntity;
                     }
                     else if ((child.GetAttribute("类别").Equals("配合比")))
                     {
-                        qe = QuantityFactory.GetInstance(QuantityType.MixtureRatio, Project) as MixtureRatioEntity;
+                        qe = QuantityFactory.GetInstance(QuantityType.MIXTURERATIO, Project) as MixtureRatioEntity;
                     }
                     else if ((child.GetAttribute("类别").Equals("独立费")))
                     {
-                        qe = QuantityFactory.GetInstance(QuantityType.SingleFee, Project) as SingleFeeEntity;
+                        qe = QuantityFactory.GetInstance(QuantityType.SINGLEFEE, Project) as SingleFeeEntity;
                     }
                     if (null != qe && qe.LoadXmlStorage(child))
                     {
@@ -410,7 +411,7 @@ namespace Model.ProjectModel
                 // This first pass only checks the formula and counts its variables. Its result is
                 // not used, and the amount is taken from the second pass, which runs on the
                 // substituted formula.
-                bool bRes = net.Calculate(this.Formula, ref amount, NetCalculator.KgCalcStyleEnum.Check);
+                bool bRes = net.Calculate(this.Formula, ref amount, NetCalculator.KgCalcStyleEnum.eAnalyseFormula);
                 if (net.GetVariableCount() > 0)
                 {
                     newformula = this.Formula;
@@ -433,7 +434,7 @@ namespace Model.ProjectModel
                 {
                     newformula = this.Formula;
                 }
-                net.Calculate(newformula, ref amount, NetCalculator.KgCalcStyleEnum.Calculate);
+                net.Calculate(newformula, ref amount, NetCalculator.KgCalcStyleEnum.eFullCalculate);
                 this.Amount = CommonFunctions.ToDecimal(amount);
             }
             else
@@ -458,7 +459,7 @@ namespace Model.ProjectModel
         public decimal Price { get { return m_price; } set { m_price = value; } }
         public ItemBillEntity()
         {
-            this.TypeID = QuantityType.ItemBill;
+            this.TypeID = QuantityType.ITEMBILL;
         }
         /// <summary>
         /// For an item bill the unit price is taken directly from Price and nothing is recalculated
@@ -485,7 +486,7 @@ namespace Model.ProjectModel
                 double amount = 0;
                 string newformula = "";
                 NetCalculator net = new NetCalculator();
-                bool bRes =  net.Calculate(this.Formula, ref amount, NetCalculator.KgCalcStyleEnum.Check);
+                bool bRes =  net.Calculate(this.Formula, ref amount, NetCalculator.KgCalcStyleEnum.eAnalyseFormula);
                 if (net.GetVariableCount() > 0)
                 {
                     // Only "单位" is replaced here. A "组件量" left in the formula is handed to the
@@ -496,7 +497,7 @@ namespace Model.ProjectModel
                 {
                     newformula = this.Formula;
                 }
-                net.Calculate(newformula, ref amount, NetCalculator.KgCalcStyleEnum.Calculate);
+                net.Calculate(newformula, ref amount, NetCalculator.KgCalcStyleEnum.eFullCalculate);
                 this.Amount = CommonFunctions.ToDecimal(amount);
             }
             else
@@ -535,7 +536,7 @@ namespace Model.ProjectModel
         {
             if (node == null || node.Attributes == null)
                 return false;
-            this.TypeID = QuantityType.ItemBill;
+            this.TypeID = QuantityType.ITEMBILL;
             this.Code = node.GetAttribute("编号");
             this.Name = node.GetAttribute("名称");
             this.Formula = node.GetAttribute("计算公式");

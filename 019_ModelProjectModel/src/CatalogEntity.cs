@@ -878,7 +878,7 @@ namespace Model.ProjectModel
         public CatalogEntity()
             : base()
         {
-            this.TypeID = DefineEnum.QuantityType.目录;
+            this.TypeID = DefineEnum.QuantityType.CATALOG;
         }
         /// <summary>
         /// Maps a fee symbol used in fee formulas to the matching total; an unknown symbol returns
@@ -1015,9 +1015,9 @@ namespace Model.ProjectModel
             // mode takes its figures from child catalogs instead of from its own rations,
             // materials and equipment. Because && binds tighter than ||, the quick-estimate test
             // applies only to the leaf-catalog term, not to the whole condition.
-            if ((this.TypeID == DefineEnum.QuantityType.目录 && !this.IsLastCatalog()) || this.IsLastCatalog() && prj.BaseInfo.ProjectMode == DefineEnum.ProjectMode.快速估算
-                || (this.TypeID == DefineEnum.QuantityType.组件 && prj.BaseInfo.ProjectMode == DefineEnum.ProjectMode.快速估算) ||
-                this.SpecialityType == DefineEnum.SpecialityType.专业措施 || (this.SpecialityType == DefineEnum.SpecialityType.施工措施 && prj.BaseInfo.ProjectMode == DefineEnum.ProjectMode.快速估算))
+            if ((this.TypeID == DefineEnum.QuantityType.CATALOG && !this.IsLastCatalog()) || this.IsLastCatalog() && prj.BaseInfo.ProjectMode == DefineEnum.ProjectMode.ESTIMATE
+                || (this.TypeID == DefineEnum.QuantityType.COMBINATION && prj.BaseInfo.ProjectMode == DefineEnum.ProjectMode.ESTIMATE) ||
+                this.SpecialityType == DefineEnum.SpecialityType.COMBINATION || (this.SpecialityType == DefineEnum.SpecialityType.COMBINATION_OTHER && prj.BaseInfo.ProjectMode == DefineEnum.ProjectMode.ESTIMATE))
             {
                 this.CalculateRollUp(prj);
             }
@@ -1026,7 +1026,7 @@ namespace Model.ProjectModel
                 // Power projects whose nearest leaf-catalog ancestor is of the demolition type are
                 // priced on labour alone; every other node sums its own rations, materials and
                 // equipment.
-                if (prj.BaseInfo.SoftType == DefineEnum.SoftType.电力 && this.GetLastCatalogParent() != null && this.GetLastCatalogParent().SpecialityType == DefineEnum.SpecialityType.拆除)
+                if (prj.BaseInfo.SoftType == DefineEnum.SoftType.PROJECT_EDE && this.GetLastCatalogParent() != null && this.GetLastCatalogParent().SpecialityType == DefineEnum.SpecialityType.BACKOUT)
                 {
                     this.CalculateBackout(prj);
                 }
@@ -1100,15 +1100,15 @@ namespace Model.ProjectModel
             this.TotalEquipmentMarketFee = this.Children.Where(p => p is CatalogEntity).Sum(p => (p as CatalogEntity).TotalEquipmentMarketFee);
 
             // Demolition nodes in power projects never carry standalone fees in the roll-up.
-            if (prj.BaseInfo.SoftType == DefineEnum.SoftType.电力 && this.SpecialityType == DefineEnum.SpecialityType.拆除)
+            if (prj.BaseInfo.SoftType == DefineEnum.SoftType.PROJECT_EDE && this.SpecialityType == DefineEnum.SpecialityType.BACKOUT)
             {
                 this.TotalSingleFee = 0;
             }
             else
             {
-                if (this.IsLastCatalog() || this.TypeID == DefineEnum.QuantityType.组件)
+                if (this.IsLastCatalog() || this.TypeID == DefineEnum.QuantityType.COMBINATION)
                 {
-                    if ((this.TypeID == DefineEnum.QuantityType.目录 && prj.IsBillRushRepair() && this.IsLastCatalog()))
+                    if ((this.TypeID == DefineEnum.QuantityType.CATALOG && prj.IsBillRushRepair() && this.IsLastCatalog()))
                     {
                         // On rush-repair bills, standalone fees that carry an OrderID are
                         // subtracted, so only standalone fees without an OrderID count toward this
@@ -1120,11 +1120,11 @@ namespace Model.ProjectModel
                         // components that carry an OrderID are also taken out of all three price
                         // totals. For example, child totals of 1000 with an OrderID component of
                         // 200 leave 800.
-                        if (prj.IsBillRushRepair() && this.Name == "标准设计" && this.SpecialityType == DefineEnum.SpecialityType.专业措施)
+                        if (prj.IsBillRushRepair() && this.Name == "标准设计" && this.SpecialityType == DefineEnum.SpecialityType.COMBINATION)
                         {
                             // The sum casts each match to CombinationEntity, so every child whose
                             // type is 组件 must be that class, or the cast yields null and throws.
-                            decimal decMesTotalPrice = (this.Children as List<QuantityBaseEntity>).FindAll(p => StringExtend.IsNotBlank(p.OrderID) && p.TypeID == DefineEnum.QuantityType.组件).Sum(p => (p as CombinationEntity).TotalPrice);
+                            decimal decMesTotalPrice = (this.Children as List<QuantityBaseEntity>).FindAll(p => StringExtend.IsNotBlank(p.OrderID) && p.TypeID == DefineEnum.QuantityType.COMBINATION).Sum(p => (p as CombinationEntity).TotalPrice);
                             this.TotalPrice -= decMesTotalPrice;
                             this.ComprehensivePrice -= decMesTotalPrice;
                             this.TotalMarketPrice -= decMesTotalPrice;
@@ -1158,7 +1158,7 @@ namespace Model.ProjectModel
         {
             // In simple-estimate mode a component keeps its current figures and is not recomputed
             // from its children.
-            if (prj.BaseInfo.ProjectMode == DefineEnum.ProjectMode.简易估算 && this.TypeID == DefineEnum.QuantityType.组件) { return; }
+            if (prj.BaseInfo.ProjectMode == DefineEnum.ProjectMode.ESTIMATE && this.TypeID == DefineEnum.QuantityType.COMBINATION) { return; }
             this.LaborFee = this.Children.Where(p => p is RationEntity).Sum(p => (p as RationEntity).TotalLaborFee);
             this.StuffFee = this.Children.Where(p => p is RationEntity).Sum(p => (p as RationEntity).TotalStuffFee);
             this.MachineFee = this.Children.Where(p => p is RationEntity).Sum(p => (p as RationEntity).TotalMachineFee);
@@ -1173,9 +1173,9 @@ namespace Model.ProjectModel
             // Power projects pick the labour rate by the nearest leaf-catalog ancestor's type and
             // match material and machine rates on both speciality and catalog type name. Other
             // projects match on speciality only.
-            if (prj.BaseInfo.SoftType == DefineEnum.SoftType.电力)
+            if (prj.BaseInfo.SoftType == DefineEnum.SoftType.PROJECT_EDE)
             {
-                if (this.GetLastCatalogParent() != null && this.GetLastCatalogParent().SpecialityType == DefineEnum.SpecialityType.建筑)
+                if (this.GetLastCatalogParent() != null && this.GetLastCatalogParent().SpecialityType == DefineEnum.SpecialityType.BUILD)
                 {
                     laborRate = prj.RateAdjustType.BuildLabor;
                     projectType = "建筑";
@@ -1202,19 +1202,19 @@ namespace Model.ProjectModel
             }
             else
             {
-                if (prj.BaseInfo.ProjectPropertyInfo.ProjectType == DefineEnum.ProjectType.检修版估算)
+                if (prj.BaseInfo.ProjectPropertyInfo.ProjectType == DefineEnum.ProjectType.MAIN)
                 {
                     laborRate = prj.RateAdjustType.InstallLabor;
                     projectType = "检修";
                 }
                 else
-                    if (this.GetLastCatalogParent() != null && this.GetLastCatalogParent().SpecialityType == DefineEnum.SpecialityType.建筑)
+                    if (this.GetLastCatalogParent() != null && this.GetLastCatalogParent().SpecialityType == DefineEnum.SpecialityType.BUILD)
                     {
                         laborRate = prj.RateAdjustType.BuildLabor;
                         projectType = "技改";
                     }
                     else
-                        if (this.GetLastCatalogParent() != null && this.GetLastCatalogParent().SpecialityType == DefineEnum.SpecialityType.拆除)
+                        if (this.GetLastCatalogParent() != null && this.GetLastCatalogParent().SpecialityType == DefineEnum.SpecialityType.BACKOUT)
                         {
                             laborRate = prj.RateAdjustType.BackoutLabor;
                             projectType = "拆除";
@@ -1258,43 +1258,43 @@ namespace Model.ProjectModel
             var childQuantitys = this.GetEnumerator();
             // Each filter casts to MaterialEntity after checking TypeID 主材, so any node with that
             // type must be a MaterialEntity or the cast result is null and throws.
-            this.NoTaxMaterialUllageFee = NumberExtend.RoundAs(childQuantitys.Where(p => p.TypeID == DefineEnum.QuantityType.主材 && (p as MaterialEntity).IsTax == "不计税" && (p as MaterialEntity).Provider == "甲供").Sum(p => (p as MaterialEntity).TotalMarketPrice * (p as MaterialEntity).UllageRate / 100), this.TotalPriceDigit);
-            this.NoTaxMaterialUllageFeeB = NumberExtend.RoundAs(childQuantitys.Where(p => p.TypeID == DefineEnum.QuantityType.主材 && (p as MaterialEntity).IsTax == "不计税" && (p as MaterialEntity).Provider == "乙供").Sum(p => (p as MaterialEntity).TotalMarketPrice * (p as MaterialEntity).UllageRate / 100), this.TotalPriceDigit);
-            this.NoTaxMaterialFee = childQuantitys.Where(p => p.TypeID == DefineEnum.QuantityType.主材 && (p as MaterialEntity).IsTax == "不计税" && (p as MaterialEntity).Provider == "甲供").Sum(p => (p as MaterialEntity).TotalMarketPrice);
-            this.NoTaxMaterialFeeB = childQuantitys.Where(p => p.TypeID == DefineEnum.QuantityType.主材 && (p as MaterialEntity).IsTax == "不计税" && (p as MaterialEntity).Provider == "乙供").Sum(p => (p as MaterialEntity).TotalMarketPrice);
+            this.NoTaxMaterialUllageFee = NumberExtend.RoundAs(childQuantitys.Where(p => p.TypeID == DefineEnum.QuantityType.MATERIAL && (p as MaterialEntity).IsTax == "不计税" && (p as MaterialEntity).Provider == "甲供").Sum(p => (p as MaterialEntity).TotalMarketPrice * (p as MaterialEntity).UllageRate / 100), this.TotalPriceDigit);
+            this.NoTaxMaterialUllageFeeB = NumberExtend.RoundAs(childQuantitys.Where(p => p.TypeID == DefineEnum.QuantityType.MATERIAL && (p as MaterialEntity).IsTax == "不计税" && (p as MaterialEntity).Provider == "乙供").Sum(p => (p as MaterialEntity).TotalMarketPrice * (p as MaterialEntity).UllageRate / 100), this.TotalPriceDigit);
+            this.NoTaxMaterialFee = childQuantitys.Where(p => p.TypeID == DefineEnum.QuantityType.MATERIAL && (p as MaterialEntity).IsTax == "不计税" && (p as MaterialEntity).Provider == "甲供").Sum(p => (p as MaterialEntity).TotalMarketPrice);
+            this.NoTaxMaterialFeeB = childQuantitys.Where(p => p.TypeID == DefineEnum.QuantityType.MATERIAL && (p as MaterialEntity).IsTax == "不计税" && (p as MaterialEntity).Provider == "乙供").Sum(p => (p as MaterialEntity).TotalMarketPrice);
             // Any provider other than 甲供 counts as 乙供 in the A/B split, including a blank
             // provider. The no-tax figures instead test for 乙供 exactly, so an unmarked no-tax
             // material falls into neither no-tax bucket.
-            this.MaterialUllageFeeA = NumberExtend.RoundAs(childQuantitys.Where(p => p.TypeID == DefineEnum.QuantityType.主材 && (p as MaterialEntity).Provider == "甲供").Sum(p => (p as MaterialEntity).TotalMarketPrice * (p as MaterialEntity).UllageRate / 100), this.TotalPriceDigit);
-            this.MaterialFeeA = childQuantitys.Where(p => p.TypeID == DefineEnum.QuantityType.主材 && (p as MaterialEntity).Provider == "甲供").Sum(p => (p as MaterialEntity).TotalMarketPrice);
-            this.MaterialUllageFeeB = NumberExtend.RoundAs(childQuantitys.Where(p => p.TypeID == DefineEnum.QuantityType.主材 && (p as MaterialEntity).Provider != "甲供").Sum(p => (p as MaterialEntity).TotalMarketPrice * (p as MaterialEntity).UllageRate / 100), this.TotalPriceDigit);
-            this.MaterialFeeB = childQuantitys.Where(p => p.TypeID == DefineEnum.QuantityType.主材 && (p as MaterialEntity).Provider != "甲供").Sum(p => (p as MaterialEntity).TotalMarketPrice);
+            this.MaterialUllageFeeA = NumberExtend.RoundAs(childQuantitys.Where(p => p.TypeID == DefineEnum.QuantityType.MATERIAL && (p as MaterialEntity).Provider == "甲供").Sum(p => (p as MaterialEntity).TotalMarketPrice * (p as MaterialEntity).UllageRate / 100), this.TotalPriceDigit);
+            this.MaterialFeeA = childQuantitys.Where(p => p.TypeID == DefineEnum.QuantityType.MATERIAL && (p as MaterialEntity).Provider == "甲供").Sum(p => (p as MaterialEntity).TotalMarketPrice);
+            this.MaterialUllageFeeB = NumberExtend.RoundAs(childQuantitys.Where(p => p.TypeID == DefineEnum.QuantityType.MATERIAL && (p as MaterialEntity).Provider != "甲供").Sum(p => (p as MaterialEntity).TotalMarketPrice * (p as MaterialEntity).UllageRate / 100), this.TotalPriceDigit);
+            this.MaterialFeeB = childQuantitys.Where(p => p.TypeID == DefineEnum.QuantityType.MATERIAL && (p as MaterialEntity).Provider != "甲供").Sum(p => (p as MaterialEntity).TotalMarketPrice);
 
             // When transport includes wastage, the base is grossed up by the wastage rate. For
             // example, 10000 with UllageRate 2 and MaterialTransportRate 3 gives 10000 × 102/100 ×
             // 3/100 = 306.
             if (prj.BaseInfo.TransportIncludeUllage)
             {
-                this.TranPortFeeA = NumberExtend.RoundAs(childQuantitys.Where(p => p.TypeID == DefineEnum.QuantityType.主材 && (p as MaterialEntity).Provider == "甲供" && (p as MaterialEntity).IsTranPort).Sum(p => (p as MaterialEntity).WithTaxTotalMarketPrice * (100 + (p as MaterialEntity).UllageRate) / 100 * prj.BaseInfo.MaterialTransportRate / 100), this.TotalPriceDigit);
-                this.TranPortFeeB = NumberExtend.RoundAs(childQuantitys.Where(p => p.TypeID == DefineEnum.QuantityType.主材 && (p as MaterialEntity).Provider != "甲供" && (p as MaterialEntity).IsTranPort).Sum(p => (p as MaterialEntity).WithTaxTotalMarketPrice * (100 + (p as MaterialEntity).UllageRate) / 100 * prj.BaseInfo.MaterialTransportRate / 100), this.TotalPriceDigit);
-                this.NoTaxTranPortFee = NumberExtend.RoundAs(childQuantitys.Where(p => p.TypeID == DefineEnum.QuantityType.主材 && (p as MaterialEntity).IsTax == "不计税" && (p as MaterialEntity).Provider == "甲供" && (p as MaterialEntity).IsTranPort).Sum(p => (p as MaterialEntity).WithTaxTotalMarketPrice * (100 + (p as MaterialEntity).UllageRate) / 100 * prj.BaseInfo.MaterialTransportRate / 100), this.TotalPriceDigit);
-                this.NoTaxTranPortFeeB = NumberExtend.RoundAs(childQuantitys.Where(p => p.TypeID == DefineEnum.QuantityType.主材 && (p as MaterialEntity).IsTax == "不计税" && (p as MaterialEntity).Provider == "乙供" && (p as MaterialEntity).IsTranPort).Sum(p => (p as MaterialEntity).WithTaxTotalMarketPrice * (100 + (p as MaterialEntity).UllageRate) / 100 * prj.BaseInfo.MaterialTransportRate / 100), this.TotalPriceDigit);
+                this.TranPortFeeA = NumberExtend.RoundAs(childQuantitys.Where(p => p.TypeID == DefineEnum.QuantityType.MATERIAL && (p as MaterialEntity).Provider == "甲供" && (p as MaterialEntity).IsTranPort).Sum(p => (p as MaterialEntity).WithTaxTotalMarketPrice * (100 + (p as MaterialEntity).UllageRate) / 100 * prj.BaseInfo.MaterialTransportRate / 100), this.TotalPriceDigit);
+                this.TranPortFeeB = NumberExtend.RoundAs(childQuantitys.Where(p => p.TypeID == DefineEnum.QuantityType.MATERIAL && (p as MaterialEntity).Provider != "甲供" && (p as MaterialEntity).IsTranPort).Sum(p => (p as MaterialEntity).WithTaxTotalMarketPrice * (100 + (p as MaterialEntity).UllageRate) / 100 * prj.BaseInfo.MaterialTransportRate / 100), this.TotalPriceDigit);
+                this.NoTaxTranPortFee = NumberExtend.RoundAs(childQuantitys.Where(p => p.TypeID == DefineEnum.QuantityType.MATERIAL && (p as MaterialEntity).IsTax == "不计税" && (p as MaterialEntity).Provider == "甲供" && (p as MaterialEntity).IsTranPort).Sum(p => (p as MaterialEntity).WithTaxTotalMarketPrice * (100 + (p as MaterialEntity).UllageRate) / 100 * prj.BaseInfo.MaterialTransportRate / 100), this.TotalPriceDigit);
+                this.NoTaxTranPortFeeB = NumberExtend.RoundAs(childQuantitys.Where(p => p.TypeID == DefineEnum.QuantityType.MATERIAL && (p as MaterialEntity).IsTax == "不计税" && (p as MaterialEntity).Provider == "乙供" && (p as MaterialEntity).IsTranPort).Sum(p => (p as MaterialEntity).WithTaxTotalMarketPrice * (100 + (p as MaterialEntity).UllageRate) / 100 * prj.BaseInfo.MaterialTransportRate / 100), this.TotalPriceDigit);
             }
             else
             {
-                this.TranPortFeeA = NumberExtend.RoundAs(childQuantitys.Where(p => p.TypeID == DefineEnum.QuantityType.主材 && (p as MaterialEntity).Provider == "甲供" && (p as MaterialEntity).IsTranPort).Sum(p => (p as MaterialEntity).WithTaxTotalMarketPrice * prj.BaseInfo.MaterialTransportRate / 100), this.TotalPriceDigit);
-                this.TranPortFeeB = NumberExtend.RoundAs(childQuantitys.Where(p => p.TypeID == DefineEnum.QuantityType.主材 && (p as MaterialEntity).Provider != "甲供" && (p as MaterialEntity).IsTranPort).Sum(p => (p as MaterialEntity).WithTaxTotalMarketPrice * prj.BaseInfo.MaterialTransportRate / 100), this.TotalPriceDigit);
-                this.NoTaxTranPortFee = NumberExtend.RoundAs(childQuantitys.Where(p => p.TypeID == DefineEnum.QuantityType.主材 && (p as MaterialEntity).IsTax == "不计税" && (p as MaterialEntity).Provider == "甲供" && (p as MaterialEntity).IsTranPort).Sum(p => (p as MaterialEntity).WithTaxTotalMarketPrice * prj.BaseInfo.MaterialTransportRate / 100), this.TotalPriceDigit);
-                this.NoTaxTranPortFeeB = NumberExtend.RoundAs(childQuantitys.Where(p => p.TypeID == DefineEnum.QuantityType.主材 && (p as MaterialEntity).IsTax == "不计税" && (p as MaterialEntity).Provider == "乙供" && (p as MaterialEntity).IsTranPort).Sum(p => (p as MaterialEntity).WithTaxTotalMarketPrice * prj.BaseInfo.MaterialTransportRate / 100), this.TotalPriceDigit);
+                this.TranPortFeeA = NumberExtend.RoundAs(childQuantitys.Where(p => p.TypeID == DefineEnum.QuantityType.MATERIAL && (p as MaterialEntity).Provider == "甲供" && (p as MaterialEntity).IsTranPort).Sum(p => (p as MaterialEntity).WithTaxTotalMarketPrice * prj.BaseInfo.MaterialTransportRate / 100), this.TotalPriceDigit);
+                this.TranPortFeeB = NumberExtend.RoundAs(childQuantitys.Where(p => p.TypeID == DefineEnum.QuantityType.MATERIAL && (p as MaterialEntity).Provider != "甲供" && (p as MaterialEntity).IsTranPort).Sum(p => (p as MaterialEntity).WithTaxTotalMarketPrice * prj.BaseInfo.MaterialTransportRate / 100), this.TotalPriceDigit);
+                this.NoTaxTranPortFee = NumberExtend.RoundAs(childQuantitys.Where(p => p.TypeID == DefineEnum.QuantityType.MATERIAL && (p as MaterialEntity).IsTax == "不计税" && (p as MaterialEntity).Provider == "甲供" && (p as MaterialEntity).IsTranPort).Sum(p => (p as MaterialEntity).WithTaxTotalMarketPrice * prj.BaseInfo.MaterialTransportRate / 100), this.TotalPriceDigit);
+                this.NoTaxTranPortFeeB = NumberExtend.RoundAs(childQuantitys.Where(p => p.TypeID == DefineEnum.QuantityType.MATERIAL && (p as MaterialEntity).IsTax == "不计税" && (p as MaterialEntity).Provider == "乙供" && (p as MaterialEntity).IsTranPort).Sum(p => (p as MaterialEntity).WithTaxTotalMarketPrice * prj.BaseInfo.MaterialTransportRate / 100), this.TotalPriceDigit);
             }
             this.TranPortFee = this.TranPortFeeA + this.TranPortFeeB;
 
             // Custody fees never include wastage; they are WithTaxTotalMarketPrice times
             // MaterialCustodyRate percent.
-            this.MaterialCustodyFeeA = NumberExtend.RoundAs(childQuantitys.Where(p => p.TypeID == DefineEnum.QuantityType.主材 && (p as MaterialEntity).Provider == "甲供" && (p as MaterialEntity).IsCalculateCustodyFee).Sum(p => (p as MaterialEntity).WithTaxTotalMarketPrice * prj.BaseInfo.MaterialCustodyRate / 100), this.TotalPriceDigit);
-            this.MaterialCustodyFeeB = NumberExtend.RoundAs(childQuantitys.Where(p => p.TypeID == DefineEnum.QuantityType.主材 && (p as MaterialEntity).Provider != "甲供" && (p as MaterialEntity).IsCalculateCustodyFee).Sum(p => (p as MaterialEntity).WithTaxTotalMarketPrice * prj.BaseInfo.MaterialCustodyRate / 100), this.TotalPriceDigit);
-            this.NoTaxMaterialCustodyFee = NumberExtend.RoundAs(childQuantitys.Where(p => p.TypeID == DefineEnum.QuantityType.主材 && (p as MaterialEntity).IsTax == "不计税" && (p as MaterialEntity).Provider == "甲供" && (p as MaterialEntity).IsCalculateCustodyFee).Sum(p => (p as MaterialEntity).WithTaxTotalMarketPrice * prj.BaseInfo.MaterialCustodyRate / 100), this.TotalPriceDigit);
-            this.NoTaxMaterialCustodyFeeB = NumberExtend.RoundAs(childQuantitys.Where(p => p.TypeID == DefineEnum.QuantityType.主材 && (p as MaterialEntity).IsTax == "不计税" && (p as MaterialEntity).Provider == "乙供" && (p as MaterialEntity).IsCalculateCustodyFee).Sum(p => (p as MaterialEntity).WithTaxTotalMarketPrice * prj.BaseInfo.MaterialCustodyRate / 100), this.TotalPriceDigit);
+            this.MaterialCustodyFeeA = NumberExtend.RoundAs(childQuantitys.Where(p => p.TypeID == DefineEnum.QuantityType.MATERIAL && (p as MaterialEntity).Provider == "甲供" && (p as MaterialEntity).IsCalculateCustodyFee).Sum(p => (p as MaterialEntity).WithTaxTotalMarketPrice * prj.BaseInfo.MaterialCustodyRate / 100), this.TotalPriceDigit);
+            this.MaterialCustodyFeeB = NumberExtend.RoundAs(childQuantitys.Where(p => p.TypeID == DefineEnum.QuantityType.MATERIAL && (p as MaterialEntity).Provider != "甲供" && (p as MaterialEntity).IsCalculateCustodyFee).Sum(p => (p as MaterialEntity).WithTaxTotalMarketPrice * prj.BaseInfo.MaterialCustodyRate / 100), this.TotalPriceDigit);
+            this.NoTaxMaterialCustodyFee = NumberExtend.RoundAs(childQuantitys.Where(p => p.TypeID == DefineEnum.QuantityType.MATERIAL && (p as MaterialEntity).IsTax == "不计税" && (p as MaterialEntity).Provider == "甲供" && (p as MaterialEntity).IsCalculateCustodyFee).Sum(p => (p as MaterialEntity).WithTaxTotalMarketPrice * prj.BaseInfo.MaterialCustodyRate / 100), this.TotalPriceDigit);
+            this.NoTaxMaterialCustodyFeeB = NumberExtend.RoundAs(childQuantitys.Where(p => p.TypeID == DefineEnum.QuantityType.MATERIAL && (p as MaterialEntity).IsTax == "不计税" && (p as MaterialEntity).Provider == "乙供" && (p as MaterialEntity).IsCalculateCustodyFee).Sum(p => (p as MaterialEntity).WithTaxTotalMarketPrice * prj.BaseInfo.MaterialCustodyRate / 100), this.TotalPriceDigit);
             this.MaterialCustodyFee = this.MaterialCustodyFeeA + this.MaterialCustodyFeeB;
 
             // From here on MaterialFeeA/B mean price plus wastage plus transport plus custody. The
@@ -1323,11 +1323,11 @@ namespace Model.ProjectModel
             // project flag decides whether the wastage gross-up applies.
             if (prj.BaseInfo.SafekeepingFeeIncludeUllage)
             {
-                this.MaterialSafekeepingFee = NumberExtend.RoundAs(childQuantitys.Where(p => (p.TypeID == DefineEnum.QuantityType.主材) && (p as MaterialEntity).Provider == "甲供" && (p as MaterialEntity).IsSafeKeepingFee).Sum(p => (p as MaterialEntity).WithTaxTotalMarketPrice * (100 + (p as MaterialEntity).UllageRate) / 100 * prj.BaseInfo.MaterialSafekeepingRate / 100), this.TotalPriceDigit);
+                this.MaterialSafekeepingFee = NumberExtend.RoundAs(childQuantitys.Where(p => (p.TypeID == DefineEnum.QuantityType.MATERIAL) && (p as MaterialEntity).Provider == "甲供" && (p as MaterialEntity).IsSafeKeepingFee).Sum(p => (p as MaterialEntity).WithTaxTotalMarketPrice * (100 + (p as MaterialEntity).UllageRate) / 100 * prj.BaseInfo.MaterialSafekeepingRate / 100), this.TotalPriceDigit);
             }
             else
             {
-                this.MaterialSafekeepingFee = NumberExtend.RoundAs(childQuantitys.Where(p => (p.TypeID == DefineEnum.QuantityType.主材) && (p as MaterialEntity).Provider == "甲供" && (p as MaterialEntity).IsSafeKeepingFee).Sum(p => (p as MaterialEntity).WithTaxTotalMarketPrice * prj.BaseInfo.MaterialSafekeepingRate / 100), this.TotalPriceDigit);
+                this.MaterialSafekeepingFee = NumberExtend.RoundAs(childQuantitys.Where(p => (p.TypeID == DefineEnum.QuantityType.MATERIAL) && (p as MaterialEntity).Provider == "甲供" && (p as MaterialEntity).IsSafeKeepingFee).Sum(p => (p as MaterialEntity).WithTaxTotalMarketPrice * prj.BaseInfo.MaterialSafekeepingRate / 100), this.TotalPriceDigit);
             }
             this.EquipmentTransportMixFeeB = NumberExtend.RoundAs(this.Children.Where(p => p is EquipmentEntity && (p as EquipmentEntity).Provider != "甲供").Sum(p => (p as EquipmentEntity).TotalMarketPrice * (p as EquipmentEntity).EquipmentTransportMixRate / 100), this.TotalPriceDigit);
             this.EquipmentTransportMixFeeA = NumberExtend.RoundAs(this.Children.Where(p => p is EquipmentEntity && (p as EquipmentEntity).Provider == "甲供").Sum(p => (p as EquipmentEntity).TotalMarketPrice * (p as EquipmentEntity).EquipmentTransportMixRate / 100), this.TotalPriceDigit);
@@ -1337,16 +1337,16 @@ namespace Model.ProjectModel
             this.EquipmentFeeA = this.Children.Where(p => p is EquipmentEntity && (p as EquipmentEntity).Provider == "甲供").Sum(p => (p as EquipmentEntity).TotalMarketPrice) + this.EquipmentTransportMixFeeA;
             this.EquipmentTransportMixFee = this.EquipmentTransportMixFeeB + this.EquipmentTransportMixFeeA;
             this.EquipmentFee = this.EquipmentFeeB + this.EquipmentFeeA;
-            this.EquipmentSafekeepingFee = NumberExtend.RoundAs(childQuantitys.Where(p => (p.TypeID == DefineEnum.QuantityType.设备) && (p as EquipmentEntity).Provider == "甲供" && (p as EquipmentEntity).IsSafeKeepingFee).Sum(p => (p as EquipmentEntity).TotalMarketPrice * prj.BaseInfo.EquipmentSafekeepingRate / 100), this.TotalPriceDigit);
+            this.EquipmentSafekeepingFee = NumberExtend.RoundAs(childQuantitys.Where(p => (p.TypeID == DefineEnum.QuantityType.EQUIPMENT) && (p as EquipmentEntity).Provider == "甲供" && (p as EquipmentEntity).IsSafeKeepingFee).Sum(p => (p as EquipmentEntity).TotalMarketPrice * prj.BaseInfo.EquipmentSafekeepingRate / 100), this.TotalPriceDigit);
             this.TotalSingleFee = this.Children.Where(p => p is SingleFeeEntity).Sum(p => (p as SingleFeeEntity).TotalSingleFee);
             // The market total is ration base plus raw material and equipment market prices plus
             // standalone fees. It leaves out wastage, transport and custody, unlike MaterialFee.
             this.TotalMarketPrice = this.RationBaseFee;
-            this.TotalMarketPrice = this.TotalMarketPrice + this.Children.Where(p => p.TypeID == DefineEnum.QuantityType.主材).Sum(p => (p as MaterialEntity).TotalMarketPrice);
+            this.TotalMarketPrice = this.TotalMarketPrice + this.Children.Where(p => p.TypeID == DefineEnum.QuantityType.MATERIAL).Sum(p => (p as MaterialEntity).TotalMarketPrice);
             this.TotalMarketPrice = this.TotalMarketPrice + this.Children.Where(p => p is EquipmentEntity).Sum(p => (p as EquipmentEntity).TotalMarketPrice);
             this.TotalMarketPrice = this.TotalMarketPrice + this.TotalSingleFee;
-            this.TotalMaterialMarketFee = this.Children.Where(p => p.TypeID == DefineEnum.QuantityType.主材).Sum(p => (p as MaterialEntity).TotalMarketPrice);
-            this.TotalEquipmentMarketFee = this.Children.Where(p => p.TypeID == DefineEnum.QuantityType.设备).Sum(p => (p as EquipmentEntity).TotalMarketPrice);
+            this.TotalMaterialMarketFee = this.Children.Where(p => p.TypeID == DefineEnum.QuantityType.MATERIAL).Sum(p => (p as MaterialEntity).TotalMarketPrice);
+            this.TotalEquipmentMarketFee = this.Children.Where(p => p.TypeID == DefineEnum.QuantityType.EQUIPMENT).Sum(p => (p as EquipmentEntity).TotalMarketPrice);
         }
 
         /// <summary>
@@ -1430,7 +1430,7 @@ namespace Model.ProjectModel
         public RateAdjustEntity GetMaterialMachinRateAjust(ProjectEntity prj, string specialityType)
         {
             RateAdjustEntity rateEntity = null;
-            if (prj.BaseInfo.SoftType == DefineEnum.SoftType.电力)
+            if (prj.BaseInfo.SoftType == DefineEnum.SoftType.PROJECT_EDE)
             {
                 rateEntity = prj.RateAdjustType.RateAdjustItemList.Find(p => p.Speciality == specialityType && p.ProjectType == this.GetCatalogTypeName());
             }
@@ -1448,9 +1448,9 @@ namespace Model.ProjectModel
         public decimal GetLabourRate(ProjectEntity prj)
         {
             decimal labourRate = 0;
-            if (prj.BaseInfo.SoftType == DefineEnum.SoftType.电力)
+            if (prj.BaseInfo.SoftType == DefineEnum.SoftType.PROJECT_EDE)
             {
-                if (this.GetLastCatalogParent() != null && this.GetLastCatalogParent().SpecialityType == DefineEnum.SpecialityType.建筑)
+                if (this.GetLastCatalogParent() != null && this.GetLastCatalogParent().SpecialityType == DefineEnum.SpecialityType.BUILD)
                 {
                     labourRate = prj.RateAdjustType.BuildLabor;
                 }
@@ -1462,17 +1462,17 @@ namespace Model.ProjectModel
             }
             else
             {
-                if (prj.BaseInfo.ProjectPropertyInfo.ProjectType == DefineEnum.ProjectType.检修版估算)
+                if (prj.BaseInfo.ProjectPropertyInfo.ProjectType == DefineEnum.ProjectType.MAIN)
                 {
                     labourRate = prj.RateAdjustType.InstallLabor;
                 }
                 else
-                    if (this.GetLastCatalogParent() != null && this.GetLastCatalogParent().SpecialityType == DefineEnum.SpecialityType.建筑)
+                    if (this.GetLastCatalogParent() != null && this.GetLastCatalogParent().SpecialityType == DefineEnum.SpecialityType.BUILD)
                     {
                         labourRate = prj.RateAdjustType.BuildLabor;
                     }
                     else
-                        if (this.GetLastCatalogParent() != null && this.GetLastCatalogParent().SpecialityType == DefineEnum.SpecialityType.拆除)
+                        if (this.GetLastCatalogParent() != null && this.GetLastCatalogParent().SpecialityType == DefineEnum.SpecialityType.BACKOUT)
                         {
                             labourRate = prj.RateAdjustType.BackoutLabor;
                         }
@@ -1495,7 +1495,7 @@ namespace Model.ProjectModel
             if (this.IsLastCatalog())
             {
                 List<QuantityBaseEntity> child = null;
-                child = this.Children.Where(p => p.TypeID == DefineEnum.QuantityType.定额).ToList();
+                child = this.Children.Where(p => p.TypeID == DefineEnum.QuantityType.RATION).ToList();
                 decimal totalCommonDays = 0;//普工合计
                 decimal totalTechnoDays = 0;//技工合计
                 List<LSMEntity> lsmList;
@@ -1538,7 +1538,7 @@ namespace Model.ProjectModel
         {
             // Nodes that are not plain catalogs, such as components, neither get a code nor pass
             // one down.
-            if (this.TypeID != DefineEnum.QuantityType.目录)
+            if (this.TypeID != DefineEnum.QuantityType.CATALOG)
                 return;
             // Codes are padded with zeros to 9 characters. Child catalogs get the unpadded parent
             // code plus their 1-based position among catalog siblings, so non-catalog children do
@@ -1548,7 +1548,7 @@ namespace Model.ProjectModel
             for (int i = 0; i < this.Children.Count; i++)
             {
                 QuantityBaseEntity child = this.Children[i];
-                if (child.TypeID == DefineEnum.QuantityType.目录)
+                if (child.TypeID == DefineEnum.QuantityType.CATALOG)
                 {
                     iCount++;
                     (child as CatalogEntity).SetItemStatusCode(strCode + CommonFunctions.ChangeIntToString(iCount));
@@ -1574,7 +1574,7 @@ namespace Model.ProjectModel
             this.TypeName = node.GetAttribute("类别");
             // SpecialityType is derived from the stored category text; unknown text maps to 无.
             this.SpecialityType = this.GetSpecialityType(this.TypeName);
-            this.TypeID = DefineEnum.QuantityType.目录;
+            this.TypeID = DefineEnum.QuantityType.CATALOG;
             this.Code = node.GetAttribute("编号");
             this.Unit = node.GetAttribute("单位");
             this.Editable = StringExtend.ToBool(node.GetAttribute("可编辑"));
@@ -1600,7 +1600,7 @@ namespace Model.ProjectModel
             {
                 foreach (XmlNodeExtend catalogNode in catalogNodes)
                 {
-                    CatalogEntity catalog = QuantityFactory.GetInstance(DefineEnum.QuantityType.目录, this.Project) as CatalogEntity;
+                    CatalogEntity catalog = QuantityFactory.GetInstance(DefineEnum.QuantityType.CATALOG, this.Project) as CatalogEntity;
                     // A child that fails to load is dropped silently, and loading of its siblings
                     // continues.
                     if (catalog.LoadXmlStorage(catalogNode))
@@ -1621,32 +1621,32 @@ namespace Model.ProjectModel
                     QuantityBaseEntity quantity = null;
                     if (quantityNode.GetAttribute("类别").Equals("清单"))
                     {
-                        quantity = QuantityFactory.GetInstance(DefineEnum.QuantityType.清单, this.Project) as BillEntity;
+                        quantity = QuantityFactory.GetInstance(DefineEnum.QuantityType.BILL, this.Project) as BillEntity;
                     }
                     else
                         if (quantityNode.GetAttribute("类别").Equals("组件"))
                         {
-                            quantity = QuantityFactory.GetInstance(DefineEnum.QuantityType.组件, this.Project) as CombinationEntity;
+                            quantity = QuantityFactory.GetInstance(DefineEnum.QuantityType.COMBINATION, this.Project) as CombinationEntity;
                         }
                         else
                             if (quantityNode.GetAttribute("类别").Equals("定额"))
                             {
-                                quantity = QuantityFactory.GetInstance(DefineEnum.QuantityType.定额, this.Project) as RationEntity;
+                                quantity = QuantityFactory.GetInstance(DefineEnum.QuantityType.RATION, this.Project) as RationEntity;
                             }
                             else
                                 if (quantityNode.GetAttribute("类别").Equals("主材"))
                                 {
-                                    quantity = QuantityFactory.GetInstance(DefineEnum.QuantityType.主材, this.Project) as MaterialEntity;
+                                    quantity = QuantityFactory.GetInstance(DefineEnum.QuantityType.MATERIAL, this.Project) as MaterialEntity;
                                 }
                                 else
                                     if (quantityNode.GetAttribute("类别").Equals("设备"))
                                     {
-                                        quantity = QuantityFactory.GetInstance(DefineEnum.QuantityType.设备, this.Project) as EquipmentEntity;
+                                        quantity = QuantityFactory.GetInstance(DefineEnum.QuantityType.EQUIPMENT, this.Project) as EquipmentEntity;
                                     }
                                     else
                                         if (quantityNode.GetAttribute("类别").Equals("配合比"))
                                         {
-                                            quantity = QuantityFactory.GetInstance(DefineEnum.QuantityType.配合比, this.Project) as MixtureRatioEntity;
+                                            quantity = QuantityFactory.GetInstance(DefineEnum.QuantityType.MIXTURERATIO, this.Project) as MixtureRatioEntity;
                                         }
                                         else
                                             if (quantityNode.GetAttribute("类别").Equals("注释"))
@@ -1656,12 +1656,12 @@ namespace Model.ProjectModel
                                             else
                                                 if (quantityNode.GetAttribute("类别").Equals("独立费"))
                                                 {
-                                                    quantity = QuantityFactory.GetInstance(DefineEnum.QuantityType.独立费, this.Project) as SingleFeeEntity;
+                                                    quantity = QuantityFactory.GetInstance(DefineEnum.QuantityType.SINGLEFEE, this.Project) as SingleFeeEntity;
                                                 }
                                                 else
                                                     if (quantityNode.GetAttribute("类别").Equals("项目清单"))
                                                     {
-                                                        quantity = QuantityFactory.GetInstance(DefineEnum.QuantityType.项目清单, this.Project) as ItemBillEntity;
+                                                        quantity = QuantityFactory.GetInstance(DefineEnum.QuantityType.ITEMBILL, this.Project) as ItemBillEntity;
                                                     }
                     if (quantity != null && quantity.LoadXmlStorage(quantityNode))
                     {
@@ -1714,7 +1714,7 @@ namespace Model.ProjectModel
                     XmlNodeExtend newNode = new XmlNodeExtend();
                     // Catalogs and 分部工程 nodes are written as CATALOG_ITEM, and on loading every
                     // CATALOG_ITEM becomes a catalog.
-                    if (quantity.TypeID == DefineEnum.QuantityType.目录 || quantity.TypeID == DefineEnum.QuantityType.分部工程)
+                    if (quantity.TypeID == DefineEnum.QuantityType.CATALOG || quantity.TypeID == DefineEnum.QuantityType.CATALOG)
                     {
                         newNode.Name = "CATALOG_ITEM";
                     }
@@ -1736,34 +1736,34 @@ namespace Model.ProjectModel
         {
             if (strType == "建筑")
             {
-                return DefineEnum.SpecialityType.建筑;
+                return DefineEnum.SpecialityType.BUILD;
             }
             else
                 if (strType == "安装")
                 {
-                    return DefineEnum.SpecialityType.安装;
+                    return DefineEnum.SpecialityType.INSTALL;
                 }
                 else
                     if (strType == "拆除")
                     {
-                        return DefineEnum.SpecialityType.拆除;
+                        return DefineEnum.SpecialityType.BACKOUT;
                     }
                     else
                         if (strType == "架空")
                         {
-                            return DefineEnum.SpecialityType.架空;
+                            return DefineEnum.SpecialityType.OVERHEADLINES;
                         }
                         else
                             if (strType == "电缆")
                             {
-                                return DefineEnum.SpecialityType.电缆;
+                                return DefineEnum.SpecialityType.CABLES;
                             }
                             else
                                 if (strType == "检修")
                                 {
-                                    return DefineEnum.SpecialityType.检修;
+                                    return DefineEnum.SpecialityType.MAIN;
                                 }
-            return DefineEnum.SpecialityType.无;
+            return DefineEnum.SpecialityType.UNKNOW_TYPE;
         }
         #endregion
 

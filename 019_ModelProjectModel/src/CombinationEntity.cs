@@ -20,7 +20,7 @@ namespace Model.ProjectModel
         private string m_libCombinationID = "";
 
         //典造组件关系
-        private DefineEnum.RelationType m_relationType = DefineEnum.RelationType.NA;
+        private DefineEnum.RelationType m_relationType = DefineEnum.RelationType.NULL;
 
         //典造组件名称
         private string m_libConmbinaName = "";
@@ -47,7 +47,7 @@ namespace Model.ProjectModel
         public MainProjectContentEntity MainProjectContent = new MainProjectContentEntity(true);
         public CombinationEntity()
         {
-            TypeID = DefineEnum.QuantityType.Combination;
+            TypeID = DefineEnum.QuantityType.COMBINATION;
         }
 
         public DataList<EarthWorkEntity> EarthWorkList
@@ -147,11 +147,11 @@ namespace Model.ProjectModel
                 // The comparison base depends on the relation: a single module compares its own
                 // cost, a module line compares the sum over all linked modules, and any other
                 // relation yields zero.
-                if (RelationType == DefineEnum.RelationType.CombinaModule)//组件对应单模块
+                if (RelationType == DefineEnum.RelationType.MODULE)//组件对应单模块
                 {
                     return ActualModuleCost - TypicalTotalCost;
                 }
-                else if (RelationType == DefineEnum.RelationType.CombinaLine)//组件对应模块条目
+                else if (RelationType == DefineEnum.RelationType.COMBINATION)//组件对应模块条目
                 {
                     return ActualLineModuleTotalCost - TypicalTotalCost;
                 }
@@ -199,7 +199,7 @@ namespace Model.ProjectModel
             entity.CombinationParent = null;
             entity.Parent = null;
             entity.LibCombinationID = "";
-            entity.RelationType = DefineEnum.RelationType.NA;
+            entity.RelationType = DefineEnum.RelationType.NULL;
             entity.LibCombinaCode = "";
             entity.LibCombinaName = "";
             return entity;
@@ -265,7 +265,7 @@ namespace Model.ProjectModel
             //被继承实体中必须优先调用此方法
             LoadCommonData(node);
 
-            TypeID = DefineEnum.QuantityType.Combination;
+            TypeID = DefineEnum.QuantityType.COMBINATION;
 
             string id = node.GetAttribute("ID");
             // An empty ID keeps the StorageGuid already assigned instead of overwriting it with an
@@ -298,7 +298,7 @@ namespace Model.ProjectModel
             Remark = node.GetAttribute("备注");
             if (node.GetAttribute("典造关联类型").IsBlank())
             {
-                RelationType = DefineEnum.RelationType.NA;
+                RelationType = DefineEnum.RelationType.NULL;
             }
             else
             {
@@ -329,7 +329,7 @@ namespace Model.ProjectModel
             // The main content node is read only in this area version; its unit, name, component
             // flag and tender flag are always set from this component, overriding any values
             // stored in the file.
-            if (GlobalVariables.SoftWareAreaType == DefineEnum.SoftAreaVersion.Djg)
+            if (GlobalVariables.SoftWareAreaType == DefineEnum.SoftAreaVersion.UNKNOW_AREAR)
             {
                 if (null == MainProjectContent)
                 {
@@ -407,7 +407,7 @@ namespace Model.ProjectModel
             }
             // The main content node is always written in this area version, even when empty; the
             // loader then reads only its first child.
-            if (GlobalVariables.SoftWareAreaType == DefineEnum.SoftAreaVersion.Djg)
+            if (GlobalVariables.SoftWareAreaType == DefineEnum.SoftAreaVersion.UNKNOW_AREAR)
             {
                 XmlNodeExtend xmlNode = new XmlNodeExtend();
                 xmlNode.Name = "MainProjectContentEntity";
@@ -433,7 +433,7 @@ namespace Model.ProjectModel
                 double amt = 0;
                 string fs = "";
                 NetCalculator nc = new NetCalculator();
-                bool res = nc.Calculate(Formula, ref amt, NetCalculator.KgCalcStyleEnum.kgCalcStyleTrimExp);
+                bool res = nc.Calculate(Formula, ref amt, NetCalculator.KgCalcStyleEnum.eAnalyseFormula);
                 if (nc.GetVariableCount() > 0)
                 {
                     fs = Formula.Replace("单位", CommonFunctions.ToDecimal(CommonFunctions.Val(Unit)).ToString());
@@ -443,7 +443,7 @@ namespace Model.ProjectModel
                     fs = Formula;
                 }
 
-                nc.Calculate(fs, ref amt, NetCalculator.KgCalcStyleEnum.kgCalcStyleOnlyResult);
+                nc.Calculate(fs, ref amt, NetCalculator.KgCalcStyleEnum.eFullCalculate);
 
                 this.Amount = CommonFunctions.ToDecimal(amt);
             }

@@ -1,5 +1,5 @@
 using Base.BaseData;
-using Base.BaseData.DefineEnum;
+using static Base.BaseData.DefineEnum;
 
 namespace Model.ProjectModel
 {
@@ -48,7 +48,7 @@ namespace Model.ProjectModel
         /// 软件业务类型
         /// </summary>
         public SoftType SoftType { get { return m_softType; } set { m_softType = value; } }
-        private SoftType m_softType = SoftType.DistributionNetworkCost;
+        private SoftType m_softType = SoftType.PROJECT_EDE;
 
         /// <summary>
         /// Defaults point new files at the built-in template and a fixed catalog path; callers

@@ -39,7 +39,7 @@ namespace Model.ProjectModel
 
         public EquipmentEntity()
         {
-            TypeID = DefineEnum.QuantityType.Equipment;
+            TypeID = DefineEnum.QuantityType.EQUIPMENT;
         }
 
         #region 属性
@@ -225,7 +225,7 @@ namespace Model.ProjectModel
             //被继承实体中必须优先调用此方法
             LoadCommonData(node);
 
-            TypeID = DefineEnum.QuantityType.Equipment;
+            TypeID = DefineEnum.QuantityType.EQUIPMENT;
             Code = node.GetAttribute("编号");
             Name = node.GetAttribute("名称");
             Formula = node.GetAttribute("计算公式");
@@ -362,7 +362,7 @@ namespace Model.ProjectModel
                 double amt = 0;
                 string fs = "";
                 NetCalculator nc = new NetCalculator();
-                bool res = nc.Calculate(Formula, ref amt, NetCalculator.KgCalcStyleEnum.kgCalcStyleTrimExp);
+                bool res = nc.Calculate(Formula, ref amt, NetCalculator.KgCalcStyleEnum.eAnalyseFormula);
                 if (nc.GetVariableCount() > 0)
                 {
                     // Returns false without changing the amount when a needed parent is absent.
@@ -383,7 +383,7 @@ namespace Model.ProjectModel
                 {
                     fs = Formula;
                 }
-                nc.Calculate(fs, ref amt, NetCalculator.KgCalcStyleEnum.kgCalcStyleOnlyResult);
+                nc.Calculate(fs, ref amt, NetCalculator.KgCalcStyleEnum.eFullCalculate);
 
                 this.Amount = CommonFunctions.ToDecimal(amt);
             }

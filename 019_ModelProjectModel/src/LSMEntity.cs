@@ -237,19 +237,19 @@ namespace Model.ProjectModel
             // for a fresh entity.
             if (node.GetAttribute("类别").ToString().Equals("人工"))
             {
-                LsmType = DefineEnum.LsmType.LaborLSM;
+                LsmType = DefineEnum.LsmType.LABOR;
             }
             else if (node.GetAttribute("类别").ToString().Equals("材料"))
             {
-                LsmType = DefineEnum.LsmType.StuffLSM;
+                LsmType = DefineEnum.LsmType.STURFF;
             }
             else if (node.GetAttribute("类别").ToString().Equals("机械"))
             {
-                LsmType = DefineEnum.LsmType.MachineLSM;
+                LsmType = DefineEnum.LsmType.MACHINE;
             }
             else if (node.GetAttribute("类别").ToString().Equals("配合比"))
             {
-                LsmType = DefineEnum.LsmType.MatchLSM;
+                LsmType = DefineEnum.LsmType.MIXTURERATIO;
             }
 
 
@@ -272,19 +272,19 @@ namespace Model.ProjectModel
             node.SetAttribute("价格",MarketPrice.ToString());
             node.SetAttribute("消耗量", Amount.ToString());
             node.SetAttribute("是否计价", IsCalculated.ToString());
-            if (LsmType == DefineEnum.LsmType.LaborLSM)
+            if (LsmType == DefineEnum.LsmType.LABOR)
             {
                 node.SetAttribute("类别", "人工");
             }
-            else if (LsmType == DefineEnum.LsmType.StuffLSM)
+            else if (LsmType == DefineEnum.LsmType.STURFF)
             {
                 node.SetAttribute("类别", "材料");
             }
-            else if (LsmType == DefineEnum.LsmType.MachineLSM)
+            else if (LsmType == DefineEnum.LsmType.MACHINE)
             {
                 node.SetAttribute("类别", "机械");
             }
-            else if (LsmType == DefineEnum.LsmType.MatchLSM)
+            else if (LsmType == DefineEnum.LsmType.MIXTURERATIO)
             {
                 node.SetAttribute("类别", "配合比");
             }
@@ -365,13 +365,13 @@ namespace Model.ProjectModel
                     laborRate = lsm.RationParent.LaborRate * LaborRateModify(lsm);
                     switch (lsm.LsmType)
                     {
-                        case Base.BaseData.DefineEnum.LsmType.StuffLSM:
+                        case Base.BaseData.DefineEnum.LsmType.STURFF:
                             Amount += NumberExtend.RoundAs(lsm.Amount * lsm.RationParent.Amount * stuffRate, 4);
                             break;
-                        case Base.BaseData.DefineEnum.LsmType.MachineLSM:
+                        case Base.BaseData.DefineEnum.LsmType.MACHINE:
                             Amount += NumberExtend.RoundAs(lsm.Amount * lsm.RationParent.Amount * machineRate, 4);
                             break;
-                        case Base.BaseData.DefineEnum.LsmType.LaborLSM:
+                        case Base.BaseData.DefineEnum.LsmType.LABOR:
                             Amount += NumberExtend.RoundAs(lsm.Amount * lsm.RationParent.Amount * laborRate, 4);
                             break;
                         // Mix-ratio and other types use no rate.

@@ -3,14 +3,7 @@ using Base.BaseData;
 using Base.BaseSetting;
 using Data.DataAccess;
 using Model.CommonModel;
-using Model.ProjectModel.Factory;
 using Model.ResourceModel;
-using Model.ResourceModel.Class;
-using Model.ResourceModel.Class.Conditional;
-using Model.ResourceModel.DataAccess.Query;
-using Model.ResourceModel.Module;
-using Model.ResourceModel.define;
-using Model.ResourceModel.Module.Factory;
 namespace Model.ProjectModel
 {
     /// <summary>

@@ -5,9 +5,6 @@ using Data.DataAccess;
 using Base.BaseData;
 using Base.BaseSetting;
 using Model.CommonModel;
-using Model.ProjectModel.Factory;
-using Model.ResourceModel.Class;
-using Model.ResourceModel.Class.Constant;
 
 
 namespace Model.ProjectModel
@@ -18,7 +15,7 @@ namespace Model.ProjectModel
     public class MaterialEntity : QuantityBaseEntity
     {
         //变量------------------------------------------------------------------------
-        public DefineEnum.MaterialState State = DefineEnum.MaterialState.实际用量;
+        public DefineEnum.MaterialState State = DefineEnum.MaterialState.UNKNOWMATERIAL;
         /// <summary>
         /// 规格型号
         /// </summary>
@@ -377,7 +374,7 @@ namespace Model.ProjectModel
 
         public MaterialEntity()
         {
-            TypeID = DefineEnum.QuantityType.主材;
+            TypeID = DefineEnum.QuantityType.MATERIAL;
         }
 
         #region 公有方法
@@ -456,7 +453,7 @@ namespace Model.ProjectModel
 
             LoadCommonData(node);
             // The type is forced to 主材 whatever the common data loaded.
-            TypeID = DefineEnum.QuantityType.主材;
+            TypeID = DefineEnum.QuantityType.MATERIAL;
             Code = node.GetAttribute("编号");
             Name = node.GetAttribute("名称");
             Formula = node.GetAttribute("计算公式");
@@ -506,7 +503,7 @@ namespace Model.ProjectModel
                     continue;
                 }
 
-                MaterialEntity quantity = QuantityFactory.GetInstance(DefineEnum.QuantityType.配合比, Project) as MaterialEntity;
+                MaterialEntity quantity = QuantityFactory.GetInstance(DefineEnum.QuantityType.MIXTURERATIO, Project) as MaterialEntity;
                 if (null != quantity && quantity.LoadXmlStorage(childNode))
                 {
                     Children.Add(quantity);
@@ -659,7 +656,7 @@ namespace Model.ProjectModel
                 NetCalculator cal = new NetCalculator();
                 // The first pass only counts unresolved variables in the formula. Its result and
                 // success value are not used.
-                bool success = cal.Calculate(Formula, ref val, NetCalculator.KgCalcStyleEnum.KgCalcStyle_4_4);
+                bool success = cal.Calculate(Formula, ref val, NetCalculator.KgCalcStyleEnum.eAnalyseFormula);
                 if (cal.GetVariableCount() > 0)
                 {
                     // A formula with variables needs a parent to supply its amount. Without one,
@@ -690,7 +687,7 @@ namespace Model.ProjectModel
                     express = Formula;
                 }
 
-                cal.Calculate(express, ref val, NetCalculator.KgCalcStyleEnum.KgCalcStyle_11_11);
+                cal.Calculate(express, ref val, NetCalculator.KgCalcStyleEnum.eFullCalculate);
                 Amount = CommonFunctions.ToDecimal(val);
             }
             else

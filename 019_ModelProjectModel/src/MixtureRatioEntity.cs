@@ -4,14 +4,7 @@ using Base.BaseData;
 using Base.BaseSetting;
 using Data.DataAccess;
 using Model.CommonModel;
-using Model.ProjectModel.Factory;
 using Model.ResourceModel;
-using Model.ResourceModel.Class;
-using Model.ResourceModel.Class.Conditional;
-using Model.ResourceModel.DataAccess.Query;
-using Model.ResourceModel.Module;
-using Model.ResourceModel.define;
-using Model.ResourceModel.Module.Factory;
 namespace Model.ProjectModel
 {
     /// <summary>
@@ -21,7 +14,7 @@ namespace Model.ProjectModel
     {
         public MixtureRatioEntity()
         {
-            TypeID = DefineEnum.QuantityType.配合比;
+            TypeID = DefineEnum.QuantityType.MIXTURERATIO;
         }
         #region 公有方法
 
@@ -66,7 +59,7 @@ namespace Model.ProjectModel
             }
 
             LoadCommonData(node);
-            TypeID = DefineEnum.QuantityType.配合比;
+            TypeID = DefineEnum.QuantityType.MIXTURERATIO;
             Code = node.GetAttribute("编号");
             Name = node.GetAttribute("名称");
             Formula = node.GetAttribute("计算公式");
@@ -108,7 +101,7 @@ namespace Model.ProjectModel
                     continue;
                 }
 
-                MaterialEntity quantity = QuantityFactory.GetInstance(DefineEnum.QuantityType.主材, Project) as MaterialEntity;
+                MaterialEntity quantity = QuantityFactory.GetInstance(DefineEnum.QuantityType.MATERIAL, Project) as MaterialEntity;
                 if (null != quantity && quantity.LoadXmlStorage(childNode))
                 {
                     Children.Add(quantity);

@@ -1,5 +1,5 @@
 using Base.BaseData;
-using Base.BaseData.DefineEnum;
+using static Base.BaseData.DefineEnum;
 using Base.BaseInterface;
 using Base.BaseSetting;
 using Model.FeeTableModel;
@@ -412,7 +412,7 @@ namespace Model.ProjectModel
         /// <summary>
         /// 编码填充方式
         /// </summary>
-        public BillCodeFillType CodeFillType = BillCodeFillType.PwDemo;
+        public BillCodeFillType CodeFillType = BillCodeFillType.QuantityEdit;
 
         /// <summary>
         /// 工程规定的材料指标规则
@@ -470,35 +470,35 @@ namespace Model.ProjectModel
 
             if (m_buildQuantityTable == null)
             {
-                m_buildQuantityTable = QuantityFactory.GetInstance(QuantityType.Catalog, this) as CatalogEntity;
+                m_buildQuantityTable = QuantityFactory.GetInstance(QuantityType.CATALOG, this) as CatalogEntity;
             }
             if (m_installQuantityTable == null)
             {
-                m_installQuantityTable = QuantityFactory.GetInstance(QuantityType.Catalog, this) as CatalogEntity;
+                m_installQuantityTable = QuantityFactory.GetInstance(QuantityType.CATALOG, this) as CatalogEntity;
             }
             if (m_backoutQuantityTable == null)
             {
-                m_backoutQuantityTable = QuantityFactory.GetInstance(QuantityType.Catalog, this) as CatalogEntity;
+                m_backoutQuantityTable = QuantityFactory.GetInstance(QuantityType.CATALOG, this) as CatalogEntity;
             }
             if (m_combinationQuantityTable == null)
             {
-                m_combinationQuantityTable = QuantityFactory.GetInstance(QuantityType.Catalog, this) as CatalogEntity;
+                m_combinationQuantityTable = QuantityFactory.GetInstance(QuantityType.CATALOG, this) as CatalogEntity;
             }
             if (m_overheadLinesQuantityTable == null)
             {
-                m_overheadLinesQuantityTable = QuantityFactory.GetInstance(QuantityType.Catalog, this) as CatalogEntity;
+                m_overheadLinesQuantityTable = QuantityFactory.GetInstance(QuantityType.CATALOG, this) as CatalogEntity;
             }
             if (m_mainQuantityTable == null)
             {
-                m_mainQuantityTable = QuantityFactory.GetInstance(QuantityType.Catalog, this) as CatalogEntity;
+                m_mainQuantityTable = QuantityFactory.GetInstance(QuantityType.CATALOG, this) as CatalogEntity;
             }
             if (m_cablesQuantityTable == null)
             {
-                m_cablesQuantityTable = QuantityFactory.GetInstance(QuantityType.Catalog, this) as CatalogEntity;
+                m_cablesQuantityTable = QuantityFactory.GetInstance(QuantityType.CATALOG, this) as CatalogEntity;
             }
             if (m_itemBillTable == null)
             {
-                m_itemBillTable = QuantityFactory.GetInstance(QuantityType.Catalog, this) as CatalogEntity;
+                m_itemBillTable = QuantityFactory.GetInstance(QuantityType.CATALOG, this) as CatalogEntity;
             }
 
             if (m_otherFeeTable == null)
@@ -606,21 +606,21 @@ namespace Model.ProjectModel
         /// </summary>
         private void InitComination()
         {
-            QuantityBaseEntity comination = QuantityFactory.GetInstance(QuantityType.Catalog, this);
+            QuantityBaseEntity comination = QuantityFactory.GetInstance(QuantityType.CATALOG, this);
             // The first child holds the combinations and is named by project mode. The second
             // child collects loose quantities. Other code reaches these two by index 0 and 1, so
             // the order must stay.
-            comination.Name = BaseInfo.ProjectMode == ProjectMode.Ration ? "组合件" : "标准设计";
+            comination.Name = BaseInfo.ProjectMode == ProjectMode.RATION ? "组合件" : "标准设计";
             comination.CombinationParent = m_combinationQuantityTable;
             comination.Parent = m_combinationQuantityTable;
-            comination.SpecialityType = SpecialityType.Combination;
+            comination.SpecialityType = SpecialityType.COMBINATION;
             m_combinationQuantityTable.Children.Add(comination);
 
-            comination = QuantityFactory.GetInstance(QuantityType.Catalog, this);
+            comination = QuantityFactory.GetInstance(QuantityType.CATALOG, this);
             comination.Name = "其他";
             comination.CombinationParent = m_combinationQuantityTable;
             comination.Parent = m_combinationQuantityTable;
-            comination.SpecialityType = SpecialityType.Other;
+            comination.SpecialityType = SpecialityType.COMBINATION_OTHER;
             m_combinationQuantityTable.Children.Add(comination);
         }
 
@@ -643,7 +643,7 @@ namespace Model.ProjectModel
         /// <param name="combination"></param>
         private void TranCombinationQuantity(QuantityBaseEntity qty, QuantityBaseEntity combination)
         {
-            if (qty.TypeID != QuantityType.Catalog && qty.TypeID != QuantityType.Bill)
+            if (qty.TypeID != QuantityType.CATALOG && qty.TypeID != QuantityType.BILL)
             {
                 if (qty.CombinationParent == null)
                 {
@@ -681,7 +681,7 @@ namespace Model.ProjectModel
                 bool bExist = false;
                 foreach (QuantityBaseEntity comQty in CombinationQuantityTable.Children[0].Children)
                 {
-                    if (comQty.TypeID != QuantityType.Combination)
+                    if (comQty.TypeID != QuantityType.COMBINATION)
                     {
                         continue;
                     }
@@ -716,7 +716,7 @@ namespace Model.ProjectModel
             List<BillEntity> billList = new List<BillEntity>();
 
             //加载器材表
-            QuantityBaseEntity root = QuantityFactory.GetInstance(QuantityType.Catalog, this);
+            QuantityBaseEntity root = QuantityFactory.GetInstance(QuantityType.CATALOG, this);
             if (isFromQuantityEdit)
             {
                 // The combination table is left out of this branch; the other branch rebuilds it
@@ -739,7 +739,7 @@ namespace Model.ProjectModel
 
             foreach (QuantityBaseEntity item in root.GetEnumerator())
             {
-                if (item.TypeID == QuantityType.ItemBill)
+                if (item.TypeID == QuantityType.ITEMBILL)
                 {
                     billList.Add(item as BillEntity);
                 }
@@ -755,7 +755,7 @@ namespace Model.ProjectModel
             List<QuantityBaseEntity> quantityList = new List<QuantityBaseEntity>();
 
             //加载器材表
-            QuantityBaseEntity root = QuantityFactory.GetInstance(QuantityType.Catalog, this);
+            QuantityBaseEntity root = QuantityFactory.GetInstance(QuantityType.CATALOG, this);
             root.Children.Add(m_buildQuantityTable);
             root.Children.Add(m_installQuantityTable);
             root.Children.Add(m_backoutQuantityTable);
@@ -767,7 +767,7 @@ namespace Model.ProjectModel
             {
                 // && binds before ||, so this means ItemBill, or a SingleFee whose parent exists
                 // and is not an ItemBill.
-                if (item.TypeID == QuantityType.ItemBill || item.TypeID == QuantityType.SingleFee && item.Parent != null && item.Parent.TypeID != QuantityType.ItemBill)
+                if (item.TypeID == QuantityType.ITEMBILL || item.TypeID == QuantityType.SINGLEFEE && item.Parent != null && item.Parent.TypeID != QuantityType.ITEMBILL)
                 {
                     quantityList.Add(item);
                 }
@@ -783,7 +783,7 @@ namespace Model.ProjectModel
             List<CatalogEntity> quantityList = new List<CatalogEntity>();
 
             //加载器材表
-            QuantityBaseEntity root = QuantityFactory.GetInstance(QuantityType.Catalog, this);
+            QuantityBaseEntity root = QuantityFactory.GetInstance(QuantityType.CATALOG, this);
             root.Children.Add(m_buildQuantityTable);
             root.Children.Add(m_installQuantityTable);
             root.Children.Add(m_backoutQuantityTable);
@@ -810,7 +810,7 @@ namespace Model.ProjectModel
             List<SingleFeeEntity> quantityList = new List<SingleFeeEntity>();
 
             //加载器材表
-            QuantityBaseEntity root = QuantityFactory.GetInstance(QuantityType.Catalog, this);
+            QuantityBaseEntity root = QuantityFactory.GetInstance(QuantityType.CATALOG, this);
             root.Children.Add(m_buildQuantityTable);
             root.Children.Add(m_installQuantityTable);
             root.Children.Add(m_backoutQuantityTable);
@@ -820,7 +820,7 @@ namespace Model.ProjectModel
 
             foreach (QuantityBaseEntity item in root.GetEnumerator())
             {
-                if (item.TypeID == QuantityType.SingleFee)
+                if (item.TypeID == QuantityType.SINGLEFEE)
                 {
                     quantityList.Add(item as SingleFeeEntity);
                 }
@@ -837,7 +837,7 @@ namespace Model.ProjectModel
 
             foreach (QuantityBaseEntity item in CombinationQuantityTable.GetEnumerator())
             {
-                if (item.TypeID == QuantityType.Combination)
+                if (item.TypeID == QuantityType.COMBINATION)
                 {
                     comQtyList.Add(item as CombinationEntity);
                 }
@@ -869,7 +869,7 @@ namespace Model.ProjectModel
             //排序(组合件否按照编号和工程类别排序)
             if (needSort)
             {
-                List<QuantityBaseEntity> comList = m_combinationQuantityTable.GetChildrenByType(QuantityType.Combination);
+                List<QuantityBaseEntity> comList = m_combinationQuantityTable.GetChildrenByType(QuantityType.COMBINATION);
                 foreach (QuantityBaseEntity combination in comList)
                 {
                     combination.Children.Sort();
@@ -888,7 +888,7 @@ namespace Model.ProjectModel
         public static void SetOrderNumber(ProjectEntity project)
         {
             // 估算概算只支持  输电工程
-            if (project.BaseInfo.SoftType != SoftType.Budget || project.BaseInfo.ProjectMode != ProjectMode.Standard)
+            if (project.BaseInfo.SoftType != SoftType.PROJECT_EDE || project.BaseInfo.ProjectMode != ProjectMode.BILL)
             {
                 return;
             }
@@ -942,14 +942,14 @@ namespace Model.ProjectModel
         private static void SetCombinationOrderNumber(QuantityBaseEntity combinationRoot, ref int iBigNum, ref int iSmallNum)
         {
             List<QuantityBaseEntity> combinationList = combinationRoot.GetEnumerator().FindAll(
-                                                          p => p.TypeID == QuantityType.Combination
-                                                        || p.TypeID == QuantityType.ItemBill
-                                                        || (p.TypeID == QuantityType.SingleFee && p.Parent != null && p.Parent.TypeID == QuantityType.Catalog));
+                                                          p => p.TypeID == QuantityType.COMBINATION
+                                                        || p.TypeID == QuantityType.ITEMBILL
+                                                        || (p.TypeID == QuantityType.SINGLEFEE && p.Parent != null && p.Parent.TypeID == QuantityType.CATALOG));
             for (int i = 0; i < combinationList.Count; i++)
             {
                 QuantityBaseEntity item = combinationList[i];
                 // 综合分项 
-                if (item.TypeID == QuantityType.Combination)
+                if (item.TypeID == QuantityType.COMBINATION)
                 {
                     // Items with a zero amount get no number and do not advance the counters. A
                     // nonzero combination starts a new major number and resets the minor one.
@@ -965,7 +965,7 @@ namespace Model.ProjectModel
                     }
                 }
                 // 工程量 单项其他费用
-                else if (item.TypeID == QuantityType.ItemBill || item.TypeID == QuantityType.SingleFee)
+                else if (item.TypeID == QuantityType.ITEMBILL || item.TypeID == QuantityType.SINGLEFEE)
                 {
                     if (item.Amount != 0)
                     {
@@ -985,14 +985,14 @@ namespace Model.ProjectModel
         private static void SetBillOrderNumber(QuantityBaseEntity billRoot, ref int iBigNum)
         {
             List<QuantityBaseEntity> combinationList = billRoot.GetEnumerator().FindAll(
-                                                         p => p.TypeID == QuantityType.ItemBill
-                                                        || (p.TypeID == QuantityType.SingleFee && p.Parent != null && p.Parent.TypeID == QuantityType.Catalog));
+                                                         p => p.TypeID == QuantityType.ITEMBILL
+                                                        || (p.TypeID == QuantityType.SINGLEFEE && p.Parent != null && p.Parent.TypeID == QuantityType.CATALOG));
 
             for (int i = 0; i < combinationList.Count; i++)
             {
                 QuantityBaseEntity item = combinationList[i];
                 // 工程量
-                if (item.TypeID == QuantityType.ItemBill || item.TypeID == QuantityType.SingleFee)
+                if (item.TypeID == QuantityType.ITEMBILL || item.TypeID == QuantityType.SINGLEFEE)
                 {
                     if (item.Amount != 0)
                     {
@@ -1010,13 +1010,13 @@ namespace Model.ProjectModel
         private static void SetOtherBillOrderNumber(QuantityBaseEntity otherBillRoot, ref int iBigNum)
         {
             // 清单外独立费只显示外层
-            List<QuantityBaseEntity> combinationList = otherBillRoot.GetEnumerator().FindAll(p => p.TypeID == QuantityType.OtherSingleFee);
+            List<QuantityBaseEntity> combinationList = otherBillRoot.GetEnumerator().FindAll(p => p.TypeID == QuantityType.SINGLEFEE);
 
             for (int i = 0; i < combinationList.Count; i++)
             {
                 QuantityBaseEntity item = combinationList[i];
                 // 清单外独立费
-                if (item.TypeID == QuantityType.OtherSingleFee)
+                if (item.TypeID == QuantityType.SINGLEFEE)
                 {
                     if (item.Amount != 0)
                     {
@@ -1090,7 +1090,7 @@ namespace Model.ProjectModel
         public void UpdateFacilityFeeRate()
         {
             // Only budget projects have their facility fee rates updated.
-            if (SoftType.Budget != BaseInfo.SoftType) return;
+            if (SoftType.PROJECT_EDE != BaseInfo.SoftType) return;
 
             decimal urbanFeeRateTemp = 0;
             decimal uniUrbanFeeRateTemp = 0;
@@ -1115,13 +1115,13 @@ namespace Model.ProjectModel
                 CollectFeeEntity feeEntity = item.Value.FeeEntity;
                 // Build tables take the first rate and install tables the second; tables of any
                 // other speciality are left unchanged.
-                if (item.Value.Type == SpecialityType.Build)
+                if (item.Value.Type == SpecialityType.BUILD)
                 {
                     UpdateFacilityFeeRate(feeEntity, urbanFeeRateTemp);
                     continue;
                 }
 
-                if (item.Value.Type == SpecialityType.Install)
+                if (item.Value.Type == SpecialityType.INSTALL)
                 {
                     UpdateFacilityFeeRate(feeEntity, uniUrbanFeeRateTemp);
                     continue;
@@ -1156,7 +1156,7 @@ namespace Model.ProjectModel
         public void UpdateOtherFeeTableBasicReserveRate()
         {
             // Only budget projects have the basic reserve rate updated.
-            if (SoftType.Budget != BaseInfo.SoftType) return;
+            if (SoftType.PROJECT_EDE != BaseInfo.SoftType) return;
 
             if (null == OtherFeeTable || null == OtherFeeTable.FeeEntity) return;
 
@@ -1215,36 +1215,36 @@ namespace Model.ProjectModel
             string buildPath = string.Empty;
             string installPath = string.Empty;
             string filePath = string.Empty;
-            if (BaseInfo.SoftType == SoftType.Budget)
+            if (BaseInfo.SoftType == SoftType.PROJECT_EDE)
             {
                 filePath = SystemPath.CollectFeeTableTemplatePath + "\\"
                     + CommonFunctions.GetProjectSoftType(BaseInfo.SoftType) + "\\"
                     + CommonFunctions.GetProjectMode(BaseInfo.ProjectMode);
-                buildPath = filePath + "\\" + CommonFunctions.GetSpecialityType(SpecialityType.Build);
-                installPath = filePath + "\\" + CommonFunctions.GetSpecialityType(SpecialityType.Install);
+                buildPath = filePath + "\\" + CommonFunctions.GetSpecialityType(SpecialityType.BUILD);
+                installPath = filePath + "\\" + CommonFunctions.GetSpecialityType(SpecialityType.INSTALL);
             }
             else
             {
                 filePath = SystemPath.CollectFeeTableTemplatePath + "\\"
                     + CommonFunctions.GetProjectSubSoftType(BaseInfo.ProjectPropertyInfo.ProjectType) + "\\"
                     + CommonFunctions.GetSubProjectType(BaseInfo.ProjectPropertyInfo.SubProjectType);
-                buildPath = filePath + "\\" + CommonFunctions.GetSpecialityType(SpecialityType.Build);
-                installPath = filePath + "\\" + CommonFunctions.GetSpecialityType(SpecialityType.Install);
+                buildPath = filePath + "\\" + CommonFunctions.GetSpecialityType(SpecialityType.BUILD);
+                installPath = filePath + "\\" + CommonFunctions.GetSpecialityType(SpecialityType.INSTALL);
             }
 
             foreach (string key in CollectFeeTable.Keys)
             {
                 var feeTable = CollectFeeTable[key];
                 // 投标费用表不更新
-                if (feeTable.TenderType == TenderType.Tender)
+                if (feeTable.TenderType == TenderType.TENDER_TYPE)
                 {
                     continue;
                 }
-                if (feeTable.Type == SpecialityType.Build)
+                if (feeTable.Type == SpecialityType.BUILD)
                 {
                     UpdateCollectFeeTable(feeTable, buildPath, BaseInfo.BudgetType);
                 }
-                if (feeTable.Type == SpecialityType.Install)
+                if (feeTable.Type == SpecialityType.INSTALL)
                 {
                     UpdateCollectFeeTable(feeTable, installPath, BaseInfo.BudgetType);
                 }
@@ -1298,7 +1298,7 @@ namespace Model.ProjectModel
         public void UpdateOtherFeeTableByBudgetType()
         {
             string filePath = string.Empty;
-            if (BaseInfo.SoftType == SoftType.Budget)
+            if (BaseInfo.SoftType == SoftType.PROJECT_EDE)
             {
                 filePath = SystemPath.OtherFeeTableTemplatePath + "\\"
                     + CommonFunctions.GetProjectSoftType(BaseInfo.SoftType) + "\\"
@@ -1349,7 +1349,7 @@ namespace Model.ProjectModel
         public void UpdateTotalFeeTableByBudgetType()
         {
             string filePath = string.Empty;
-            if (BaseInfo.SoftType == SoftType.Budget)
+            if (BaseInfo.SoftType == SoftType.PROJECT_EDE)
             {
                 filePath = SystemPath.TotalFeeTableTemplatePath + "\\"
                     + CommonFunctions.GetProjectSoftType(BaseInfo.SoftType) + "\\"
@@ -1402,7 +1402,7 @@ namespace Model.ProjectModel
         public void UpdateQuantityEquipmentRate()
         {
             // GetAllQuantity never returns null, so only an empty list ends the method early.
-            List<QuantityBaseEntity> equipmentQtyList = GetAllQuantity().FindAll(p => p.TypeID == QuantityType.Equipment);
+            List<QuantityBaseEntity> equipmentQtyList = GetAllQuantity().FindAll(p => p.TypeID == QuantityType.EQUIPMENT);
             if (equipmentQtyList == null || equipmentQtyList.Count == 0)
             {
                 return;
@@ -1430,14 +1430,14 @@ namespace Model.ProjectModel
             // Only the combination nodes themselves are taken from the combination table, because
             // its leaves are the same objects already listed from the build, install and backout
             // tables.
-            allQuantityList.AddRange(m_combinationQuantityTable.GetEnumerator().Where(p => p.TypeID == QuantityType.Combination));
+            allQuantityList.AddRange(m_combinationQuantityTable.GetEnumerator().Where(p => p.TypeID == QuantityType.COMBINATION));
             return allQuantityList.FindAll(p =>
             {
                 // This excludes structure nodes such as None, Catalog and Bill, so that only
                 // actual quantities are returned.
-                return p.TypeID != QuantityType.None
-                    && p.TypeID != QuantityType.Catalog
-                    && p.TypeID != QuantityType.Bill;
+                return p.TypeID != QuantityType.UNKNOW_TYPE
+                    && p.TypeID != QuantityType.CATALOG
+                    && p.TypeID != QuantityType.BILL;
             });
         }
 
@@ -1455,14 +1455,14 @@ namespace Model.ProjectModel
             allQuantityList.AddRange(m_cablesQuantityTable.GetEnumerator());
             if (containCombination)
             {
-                allQuantityList.AddRange(m_combinationQuantityTable.GetEnumerator().Where(p => p.TypeID == QuantityType.Combination));
+                allQuantityList.AddRange(m_combinationQuantityTable.GetEnumerator().Where(p => p.TypeID == QuantityType.COMBINATION));
             }
            
             return allQuantityList.FindAll(p =>
             {
                 // Unlike GetAllQuantity, this keeps catalog nodes.
-                return p.TypeID != QuantityType.None
-                    && p.TypeID != QuantityType.Bill;
+                return p.TypeID != QuantityType.UNKNOW_TYPE
+                    && p.TypeID != QuantityType.BILL;
             });
         }
 
@@ -1476,7 +1476,7 @@ namespace Model.ProjectModel
                 List<CombinationEntity> comQtyList = new List<CombinationEntity>();
                 foreach (QuantityBaseEntity item in CombinationQuantityTable.Children[0].Children)
                 {
-                    if (item.TypeID == QuantityType.Combination && (item as CombinationEntity).LibCombinationID == moduleId)
+                    if (item.TypeID == QuantityType.COMBINATION && (item as CombinationEntity).LibCombinationID == moduleId)
                     {
                         comQtyList.Add(item as CombinationEntity);
                     }
@@ -1537,11 +1537,11 @@ namespace Model.ProjectModel
             // are looked up in the build table and "PW2" codes in the install table.
             if (itemStatusCode.StartsWith("PW1", true, null))
             {
-                return BuildQuantityTable.GetEnumerator().FindAll(p => p.TypeID == QuantityType.Catalog).Find(p => (p as CatalogEntity).ItemStatusCode == itemStatusCode) as CatalogEntity;
+                return BuildQuantityTable.GetEnumerator().FindAll(p => p.TypeID == QuantityType.CATALOG).Find(p => (p as CatalogEntity).ItemStatusCode == itemStatusCode) as CatalogEntity;
             }
             else if (itemStatusCode.StartsWith("PW2", true, null))
             {
-                return InstallQuantityTable.GetEnumerator().FindAll(p => p.TypeID == QuantityType.Catalog).Find(p => (p as CatalogEntity).ItemStatusCode == itemStatusCode) as CatalogEntity;
+                return InstallQuantityTable.GetEnumerator().FindAll(p => p.TypeID == QuantityType.CATALOG).Find(p => (p as CatalogEntity).ItemStatusCode == itemStatusCode) as CatalogEntity;
             }
             return null;
         }
@@ -1592,8 +1592,8 @@ namespace Model.ProjectModel
         /// </summary>
         public bool IsBillRushRepair()
         {
-            if (BaseInfo.SoftType == SoftType.Budget 
-                && BaseInfo.ProjectMode == ProjectMode.Standard 
+            if (BaseInfo.SoftType == SoftType.PROJECT_EDE 
+                && BaseInfo.ProjectMode == ProjectMode.BILL 
                 && BaseInfo.ProjectPropertyInfo.ProjectAttribute == "抢修工程") 
             {
                 return true;
@@ -1606,9 +1606,9 @@ namespace Model.ProjectModel
         /// </summary>
         public bool IsRationRushRepair()
         {
-            if (BaseInfo.SoftType == SoftType.Budget 
-                && BaseInfo.ProjectMode == ProjectMode.Ration 
-                && GlobalVariables.SoftWareAreaType == SoftAreaVersion.IXDEDOR)
+            if (BaseInfo.SoftType == SoftType.PROJECT_EDE 
+                && BaseInfo.ProjectMode == ProjectMode.RATION 
+                && GlobalVariables.SoftWareAreaType == SoftAreaVersion.UNKNOW_AREAR)
             {
                 return true;
             }
@@ -1937,7 +1937,7 @@ namespace Model.ProjectModel
                     return partialFee == null ? 0 : partialFee.TotalPrice;
                 case "设计费":
                 case "设计费(元)":
-                    if (BaseInfo.SoftType == SoftType.Budget)
+                    if (BaseInfo.SoftType == SoftType.PROJECT_EDE)
                     {
                         return DesignFee.DesignTotalFee;
                     }
@@ -1950,7 +1950,7 @@ namespace Model.ProjectModel
                 case "结算总造价":
                     return GetProjectTrenderFee();
                 case "一笔性费用":
-                    decimal totalPrice = CombinationQuantityTable.GetChildrenByType(QuantityType.SingleFee).Sum(p =>(p as SingleFeeEntity).TotalSingleFee);
+                    decimal totalPrice = CombinationQuantityTable.GetChildrenByType(QuantityType.SINGLEFEE).Sum(p =>(p as SingleFeeEntity).TotalSingleFee);
                     return totalPrice;
                 // Any name not listed here is looked up as a project parameter, and 0 is returned
                 // when none is found.
@@ -2020,7 +2020,7 @@ namespace Model.ProjectModel
         /// <returns></returns>
         public decimal? getSurFee(params string[] keyWords)
         {
-            if (BaseInfo.SoftType == SoftType.Budget)
+            if (BaseInfo.SoftType == SoftType.PROJECT_EDE)
             {
                 if (null == SurveyFeeTable) return 0;
 
@@ -2066,7 +2066,7 @@ namespace Model.ProjectModel
         {
             // Clones of the last-level backout catalogs are computed as build work in a temporary
             // catalog, so the real tree is not changed.
-            List<QuantityBaseEntity> feeList = BackoutQuantityTable.GetEnumerator().FindAll(p => p.TypeID == QuantityType.Catalog && p.IsLastCatalog() && p.Children != null && p.Children.Count > 0);
+            List<QuantityBaseEntity> feeList = BackoutQuantityTable.GetEnumerator().FindAll(p => p.TypeID == QuantityType.CATALOG && p.IsLastCatalog() && p.Children != null && p.Children.Count > 0);
             if (feeList == null)
             {
                 return 0;
@@ -2076,7 +2076,7 @@ namespace Model.ProjectModel
             for (int i = 0; i < feeList.Count; i++)
             {
                 QuantityBaseEntity bill = feeList[i].Clone() as QuantityBaseEntity;
-                bill.SpecialityType = SpecialityType.Build;
+                bill.SpecialityType = SpecialityType.BUILD;
                 catalog.AddChild(bill, -1);
             }
             // 计算所有分部分项
@@ -2084,7 +2084,7 @@ namespace Model.ProjectModel
 
             decimal fee = 0;
 
-            if (qtyType == QuantityType.Materia)
+            if (qtyType == QuantityType.MATERIAL)
             {
                 if (provider == "甲供")
                 {
@@ -2095,7 +2095,7 @@ namespace Model.ProjectModel
                     fee = catalog.MaterialFeeB;
                 }
             }
-            else if (qtyType == QuantityType.Equipment)
+            else if (qtyType == QuantityType.EQUIPMENT)
             {
                 if (provider == "甲供")
                 {
@@ -2136,11 +2136,11 @@ namespace Model.ProjectModel
             {
                 // The first table of the given speciality and tender type is used; if there is
                 // none, null is returned.
-                feeTable = CollectFeeTable.Values.ToList().Find(p => p.TenderType == TenderType.Tender && p.Type == type);
+                feeTable = CollectFeeTable.Values.ToList().Find(p => p.TenderType == TenderType.TENDER_TYPE && p.Type == type);
             }
             else
             {
-                feeTable = CollectFeeTable.Values.ToList().Find(p => p.TenderType != TenderType.Tender && p.Type == type);
+                feeTable = CollectFeeTable.Values.ToList().Find(p => p.TenderType != TenderType.TENDER_TYPE && p.Type == type);
             }
             if (feeTable == null)
             {
@@ -2177,7 +2177,7 @@ namespace Model.ProjectModel
                          + OverheadLinesQuantityTable.RationDiffTaxFee + CablesQuantityTable.RationDiffTaxFee + MainQuantityTable.RationDiffTaxFee;
             }
             // Backout work counts toward the loan base only for final accounts.
-            if (BaseInfo.SoftType == SoftType.FinalAccounts)
+            if (BaseInfo.SoftType == SoftType.PROJECT_IMPMAIN)
             {
                 baseFee += BackoutQuantityTable.TotalPrice;
                 if (!BaseInfo.IsCollectFeeContainsDiff)
@@ -2214,21 +2214,21 @@ namespace Model.ProjectModel
             // Budget projects always use the install table. Other projects pick the table by
             // project type and subtype, so "安装" names can mean the main, overhead-line or cable
             // table.
-            if (BaseInfo.SoftType == SoftType.Budget)
+            if (BaseInfo.SoftType == SoftType.PROJECT_EDE)
             {
                 installTotalQtyTable = InstallQuantityTable;
             }
             else
             {
-                if (BaseInfo.ProjectPropertyInfo.ProjectType == ProjectType.Transform)
+                if (BaseInfo.ProjectPropertyInfo.ProjectType == ProjectType.MAIN)
                 {
                     installTotalQtyTable = MainQuantityTable;
                 }
-                else if (BaseInfo.ProjectPropertyInfo.SubProjectType == SubProjectType.OverheadLines)
+                else if (BaseInfo.ProjectPropertyInfo.SubProjectType == SubProjectType.OVERHEADLINES)
                 {
                     installTotalQtyTable = OverheadLinesQuantityTable;
                 }
-                else if (BaseInfo.ProjectPropertyInfo.SubProjectType == SubProjectType.Cable)
+                else if (BaseInfo.ProjectPropertyInfo.SubProjectType == SubProjectType.CABLES)
                 {
                     installTotalQtyTable = CablesQuantityTable;
                 }
@@ -2495,7 +2495,7 @@ namespace Model.ProjectModel
                         }
                     case "设计费":
                         {
-                            if (BaseInfo.SoftType == SoftType.Budget)
+                            if (BaseInfo.SoftType == SoftType.PROJECT_EDE)
                             {
                                 return DesignFee.DesignTotalFee;
                             }
@@ -2503,7 +2503,7 @@ namespace Model.ProjectModel
                         }
                     case "设计费费率":
                         {
-                            if (BaseInfo.SoftType == SoftType.Budget)
+                            if (BaseInfo.SoftType == SoftType.PROJECT_EDE)
                             {
                                 return DesignFee.DesignRatio;
                             }
@@ -2512,7 +2512,7 @@ namespace Model.ProjectModel
                     case "设计费费率计费额":
                     case "设计费费率计费额合计":
                         {
-                            if (BaseInfo.SoftType == SoftType.Budget)
+                            if (BaseInfo.SoftType == SoftType.PROJECT_EDE)
                             {
                                 return DesignFee.TotalRatioFee;
                             }
@@ -2521,7 +2521,7 @@ namespace Model.ProjectModel
                     case "设计费计费额":
                     case "设计费计费额合计":
                         {
-                            if (BaseInfo.SoftType == SoftType.Budget)
+                            if (BaseInfo.SoftType == SoftType.PROJECT_EDE)
                             {
                                 return DesignFee.TotalDesignFee;
                             }
@@ -2529,7 +2529,7 @@ namespace Model.ProjectModel
                         }
                     case "设计费调整系数":
                         {
-                            if (BaseInfo.SoftType == SoftType.Budget)
+                            if (BaseInfo.SoftType == SoftType.PROJECT_EDE)
                             {
                                 return DesignFee.DesignRatioModulus;
                             }
@@ -2537,7 +2537,7 @@ namespace Model.ProjectModel
                         }
                     case "勘察费":
                         {
-                            if (BaseInfo.SoftType == SoftType.Budget)
+                            if (BaseInfo.SoftType == SoftType.PROJECT_EDE)
                             {
                                 if (null == SurveyFeeTable)
                                     return 0;
@@ -2617,7 +2617,7 @@ namespace Model.ProjectModel
                     case "工程总税金":
                         {
                             decimal parad = 0;
-                            var feeTableList = CollectFeeTable.Values.Where(p => p.TenderType == TenderType.Tender);
+                            var feeTableList = CollectFeeTable.Values.Where(p => p.TenderType == TenderType.TENDER_TYPE);
                             foreach (var item in feeTableList)
                             {
                                 CollectFeeEntity row = item.FeeEntity.GetEnumerator().Find(p => p.Name == "税金");
@@ -2629,19 +2629,19 @@ namespace Model.ProjectModel
                             return parad;
                         }
                     case "一笔性费用":
-                        decimal totalPrice = CombinationQuantityTable.GetChildrenByType(QuantityType.SingleFee).Sum(p => (p as SingleFeeEntity).TotalSingleFee);
+                        decimal totalPrice = CombinationQuantityTable.GetChildrenByType(QuantityType.SINGLEFEE).Sum(p => (p as SingleFeeEntity).TotalSingleFee);
                         return totalPrice;
                     case "建筑清单外独立费":
-                        decimal dBuildFee = GetProjectSinglefee(SpecialityType.Build);
+                        decimal dBuildFee = GetProjectSinglefee(SpecialityType.BUILD);
                         return dBuildFee;
                     case "安装清单外独立费":
-                        decimal dInstallFee = GetProjectSinglefee(SpecialityType.Install);
+                        decimal dInstallFee = GetProjectSinglefee(SpecialityType.INSTALL);
                         return dInstallFee;
                     case "拆除清单外独立费":
-                        decimal dBackoutFee = GetProjectSinglefee(SpecialityType.Backout);
+                        decimal dBackoutFee = GetProjectSinglefee(SpecialityType.BACKOUT);
                         return dBackoutFee;
                     case "清单外独立费":
-                        decimal FullFee = GetProjectSinglefee(SpecialityType.Build) + GetProjectSinglefee(SpecialityType.Install) + GetProjectSinglefee(SpecialityType.Backout);
+                        decimal FullFee = GetProjectSinglefee(SpecialityType.BUILD) + GetProjectSinglefee(SpecialityType.INSTALL) + GetProjectSinglefee(SpecialityType.BACKOUT);
                         return FullFee;
 
                     case "定额人工":
@@ -2672,19 +2672,19 @@ namespace Model.ProjectModel
                         decimal installEquipmentFee = installTotalQtyTable.EquipmentSafekeepingFee;
                         return installEquipmentFee;
                     case "安装安全文明施工措施费":
-                        return GetSafeFeeTableFee(SpecialityType.Install);
+                        return GetSafeFeeTableFee(SpecialityType.INSTALL);
                     case "建筑安全文明施工措施费":
-                        return GetSafeFeeTableFee(SpecialityType.Build);
+                        return GetSafeFeeTableFee(SpecialityType.BUILD);
                     case "招标清单部分费用":
                         return GetVariable("招标清单部分费用");
                     case "拆除甲供材料费":
-                        return GetBackoutFee(QuantityType.Materia, "甲供");
+                        return GetBackoutFee(QuantityType.MATERIAL, "甲供");
                     case "拆除甲供设备费":
-                        return GetBackoutFee(QuantityType.Equipment, "甲供");
+                        return GetBackoutFee(QuantityType.EQUIPMENT, "甲供");
                     case "拆除乙供材料费":
-                        return GetBackoutFee(QuantityType.Materia, "乙供");
+                        return GetBackoutFee(QuantityType.MATERIAL, "乙供");
                     case "拆除乙供设备费":
-                        return GetBackoutFee(QuantityType.Equipment, "乙供");
+                        return GetBackoutFee(QuantityType.EQUIPMENT, "乙供");
                     default:
                         // An unknown name returns null, so that the caller can tell a missing
                         // parameter from a zero one.
@@ -2706,21 +2706,21 @@ namespace Model.ProjectModel
             // The name is split on both brackets, so "X[建筑工程费]" gives X and the fee kind; without
             // a closing bracket, index 1 must still exist.
             string[] strFeePara = para.Split("[]".ToCharArray());
-            if (BaseInfo.SoftType == SoftType.Budget)
+            if (BaseInfo.SoftType == SoftType.PROJECT_EDE)
             {
                 installTotalQtyTable = InstallQuantityTable;
             }
             else
             {
-                if (BaseInfo.ProjectPropertyInfo.ProjectType == ProjectType.Transform)
+                if (BaseInfo.ProjectPropertyInfo.ProjectType == ProjectType.MAIN)
                 {
                     installTotalQtyTable = MainQuantityTable;
                 }
-                else if (BaseInfo.ProjectPropertyInfo.SubProjectType == SubProjectType.OverheadLines)
+                else if (BaseInfo.ProjectPropertyInfo.SubProjectType == SubProjectType.OVERHEADLINES)
                 {
                     installTotalQtyTable = OverheadLinesQuantityTable;
                 }
-                else if (BaseInfo.ProjectPropertyInfo.SubProjectType == SubProjectType.Cable)
+                else if (BaseInfo.ProjectPropertyInfo.SubProjectType == SubProjectType.CABLES)
                 {
                     installTotalQtyTable = CablesQuantityTable;
                 }
@@ -2842,15 +2842,15 @@ namespace Model.ProjectModel
         {
             CatalogEntity feeTable;
             IEnumerable<SingleFeeEntity> singleFeeList;
-            if (type == SpecialityType.Install)
+            if (type == SpecialityType.INSTALL)
             {
                 feeTable = InstallQuantityTable;
             }
-            else if (type == SpecialityType.Build)
+            else if (type == SpecialityType.BUILD)
             {
                 feeTable = BuildQuantityTable;
             }
-            else if (type == SpecialityType.Backout)
+            else if (type == SpecialityType.BACKOUT)
             {
                 feeTable = BackoutQuantityTable;
             }
@@ -2861,7 +2861,7 @@ namespace Model.ProjectModel
             }
             // Only single fees placed directly under a catalog count; fees nested under bills are
             // left out.
-            singleFeeList = feeTable.GetEnumerator().Where(c => c.TypeID == QuantityType.SingleFee && c.Parent != null && c.Parent.TypeID == QuantityType.Catalog).Select(p => p as SingleFeeEntity);
+            singleFeeList = feeTable.GetEnumerator().Where(c => c.TypeID == QuantityType.SINGLEFEE && c.Parent != null && c.Parent.TypeID == QuantityType.CATALOG).Select(p => p as SingleFeeEntity);
             return singleFeeList.Sum(p => p.TotalSingleFee);
         }
 

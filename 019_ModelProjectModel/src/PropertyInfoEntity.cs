@@ -570,9 +570,9 @@ namespace Model.ProjectModel
 
             m_projectAttribute = string.Empty;
             m_projectCategory = string.Empty;
-            m_projectType = ProjectType.RAIL;
-            m_subProjectType = SubProjectType.INVESTMENT;
-            m_areaType = Base.BaseData.DefineEnum.AreaType.RAIL;
+            m_projectType = DefineEnum.ProjectType.UNKNOW_TYPE;
+            m_subProjectType = DefineEnum.SubProjectType.UNKNOW_TYPE;
+            m_areaType = Base.BaseData.DefineEnum.AreaType.UNKNOW_TYPE;
 
             m_totalDigit = 0;
             m_costDigit = 0;

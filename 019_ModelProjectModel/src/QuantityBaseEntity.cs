@@ -65,8 +65,8 @@ namespace Model.ProjectModel
         private bool m_custom = false;					 // 是否自定义图框
 
         private string m_catalogName = "";               // 所属项目划分名称
-        private QuantityType m_typeId = QuantityType.Project;  // 类型
-        private SpecialityType m_specialityType = SpecialityType.Generic;      // 本条工程量专业类型
+        private QuantityType m_typeId = QuantityType.TOP;  // 类型
+        private SpecialityType m_specialityType = SpecialityType.UNKNOW_TYPE;      // 本条工程量专业类型
         private bool m_editable = true;					 // 是否可编辑
         private bool m_isReadOnly = false;				 // 是否只读
         private bool m_isAuto = false;					 // 定额工程量是否由系统自动生成	
@@ -379,7 +379,7 @@ namespace Model.ProjectModel
         {
             get
             {
-                return TypeID == QuantityType.Catalog;
+                return TypeID == QuantityType.CATALOG;
             }
         }
 
@@ -463,7 +463,7 @@ namespace Model.ProjectModel
         {
             // This returns true when every direct child is a catalog, and also when there are no
             // children at all.
-            return null == Children.Find(p => p.TypeID != QuantityType.Catalog);
+            return null == Children.Find(p => p.TypeID != QuantityType.CATALOG);
         }
 
         /// <summary>
@@ -483,7 +483,7 @@ namespace Model.ProjectModel
         public string GetCatalogName()
         {
             string catalogName = "";
-            if (this.TypeID == QuantityType.Catalog)
+            if (this.TypeID == QuantityType.CATALOG)
             {
                 catalogName = this.Name;
                 QuantityBaseEntity currentEntity = this.Parent;
@@ -520,7 +520,7 @@ namespace Model.ProjectModel
         {
             // A Project-type node counts as its own catalog parent, but the upward walk below
             // stops only at Catalog type.
-            if (this.TypeID == QuantityType.Catalog || this.TypeID == QuantityType.Project)
+            if (this.TypeID == QuantityType.CATALOG || this.TypeID == QuantityType.TOP)
             {
                 return this;
             }
@@ -529,7 +529,7 @@ namespace Model.ProjectModel
             QuantityBaseEntity pNode = this.Parent;
             if (pNode == null) return null;
 
-            while (pNode.TypeID != QuantityType.Catalog)
+            while (pNode.TypeID != QuantityType.CATALOG)
             {
                 pNode = pNode.Parent;
                 if (pNode == null)
@@ -544,19 +544,19 @@ namespace Model.ProjectModel
         {
             // For the petroleum pipeline soft type, the category comes only from the sub-project
             // type, and the catalog name is never consulted.
-            if (Project != null && Project.BaseInfo.SoftType == SoftType.PetroleumPipeline)
+            if (Project != null && Project.BaseInfo.SoftType == SoftType.PETROLEUM_PIPELINE)
             {
                 switch (Project.BaseInfo.ProjectPropertyInfo.SubProjectType)
                 {
-                    case SubProjectType.NoSubProject:
+                    case SubProjectType.UNKNOW_TYPE:
                         return "";
-                    case SubProjectType.PipelineStation:
+                    case SubProjectType.SUBSTATION:
                         return "变电站";
-                    case SubProjectType.PipelineOverhead:
+                    case SubProjectType.OVERHEADLINES:
                         return "架空线路";
-                    case SubProjectType.PipelineCable:
+                    case SubProjectType.CABLES:
                         return "电缆线路";
-                    case SubProjectType.PipelineComm:
+                    case SubProjectType.COMMUNICATION:
                         return "通信站";
                     default:
                         return "";
@@ -597,13 +597,13 @@ namespace Model.ProjectModel
         /// <returns></returns>
         public BillEntity GetBelongBillQuantity()
         {
-            if (TypeID == QuantityType.BillQuantity) return this as BillEntity;
+            if (TypeID == QuantityType.BILL) return this as BillEntity;
             QuantityBaseEntity node = this.Parent;
             // The search stops at the first catalog, so a bill outside the nearest catalog is
             // never returned.
-            while (node != null && node.TypeID != QuantityType.Catalog)
+            while (node != null && node.TypeID != QuantityType.CATALOG)
             {
-                if (node.TypeID == QuantityType.BillQuantity)
+                if (node.TypeID == QuantityType.BILL)
                 {
                     return node as BillEntity;
                 }
@@ -617,18 +617,18 @@ namespace Model.ProjectModel
         /// </summary>
         public QuantityBaseEntity GetBelongCombination()
         {
-            if (TypeID == QuantityType.Combination)
+            if (TypeID == QuantityType.COMBINATION)
                 return this;
 
             QuantityBaseEntity node = this;
             // The walk climbs until it reaches a node that has a combination parent, or a catalog,
             // or the root. Only a Combination-type combination parent is returned.
-            while (node != null && node.TypeID != QuantityType.Catalog && node.CombinationParent == null)
+            while (node != null && node.TypeID != QuantityType.CATALOG && node.CombinationParent == null)
             {
                 node = node.Parent;
             }
             if (node != null && node.CombinationParent != null
-                && node.CombinationParent.TypeID == QuantityType.Combination)
+                && node.CombinationParent.TypeID == QuantityType.COMBINATION)
                 return node.CombinationParent;
             else
                 return null;
@@ -724,7 +724,7 @@ namespace Model.ProjectModel
 
             // Project must be non-null here. In Simple mode every comparison returns -1, so
             // sorting imposes no meaningful order.
-            if (Project.BaseInfo.ProjectMode == ProjectMode.Simple) return -1;
+            if (Project.BaseInfo.ProjectMode == ProjectMode.ESTIMATE) return -1;
 
             // Settlement-locked items sort ahead of unlocked ones, and SortIndex decides within
             // each group.
@@ -751,28 +751,28 @@ namespace Model.ProjectModel
                 return false;
             switch (TypeID)
             {
-                case QuantityType.Catalog:
+                case QuantityType.CATALOG:
                     //类为根节点，不存在上级
                     return false;
-                case QuantityType.Combination:
+                case QuantityType.COMBINATION:
                     //组件的上级没特殊情况
                     return false;
-                case QuantityType.BillQuantity:
+                case QuantityType.BILL:
                     //清单
                     if (CombinationParent != null)
                     {
                         return CombinationParent.Amount == 0;
                     }
                     return false;
-                case QuantityType.Ration:
+                case QuantityType.RATION:
                 //定额
-                case QuantityType.Material:
+                case QuantityType.MATERIAL:
                 //材料
-                case QuantityType.Equipment:
+                case QuantityType.EQUIPMENT:
                 //设备
-                case QuantityType.MixtureRatio:
+                case QuantityType.MIXTURERATIO:
                 //配比
-                case QuantityType.SingleFee:
+                case QuantityType.SINGLEFEE:
                     //独立费
                     if (CombinationParent != null)
                     {
@@ -800,7 +800,7 @@ namespace Model.ProjectModel
         {
             // The recursion stops descending once any non-catalog node has been found.
             if (result) return;
-            if (qty.TypeID != QuantityType.Catalog)
+            if (qty.TypeID != QuantityType.CATALOG)
             {
                 result = true;
             }

@@ -131,7 +131,7 @@ namespace Model.ProjectModel
             CombinationEntity combinationEntity = null;
             foreach (XmlNodeExtend combinationNode in combinationNodeList)
             {
-                combinationEntity = QuantityFactory.GetInstance(DefineEnum.QuantityType.Combination, m_project) as CombinationEntity;
+                combinationEntity = QuantityFactory.GetInstance(DefineEnum.QuantityType.COMBINATION, m_project) as CombinationEntity;
                 // An item that fails to load is skipped; the whole load still reports success.
                 if (combinationEntity.LoadXmlStorage(combinationNode))
                 {
@@ -206,7 +206,7 @@ namespace Model.ProjectModel
                 CatalogEntity catalogEntity;
                 foreach (XmlNodeExtend catalogNode in jobNormDataNodeList)
                 {
-                    catalogEntity = QuantityFactory.GetInstance(DefineEnum.QuantityType.Catalog, m_project) as CatalogEntity;
+                    catalogEntity = QuantityFactory.GetInstance(DefineEnum.QuantityType.CATALOG, m_project) as CatalogEntity;
                     if (catalogEntity.LoadXmlStorage(catalogNode))
                     {
                         // Passing -1 as the position argument; the order of CATALOG_ITEM nodes is

@@ -19,45 +19,45 @@ namespace Model.ProjectModel
             QuantityBaseEntity qty = null;
             // Project-type nodes are also created as CatalogEntity, and TypeID is set to the
             // requested type below.
-            if (type == QuantityType.Catalog)
+            if (type == QuantityType.CATALOG)
             {
                 qty = new CatalogEntity();
             }
-            else if (type == QuantityType.Equipment)
+            else if (type == QuantityType.EQUIPMENT)
             {
                 qty = new EquipmentEntity();
                 (qty as EquipmentEntity).Provider = "乙供";
             }
-            else if (type == QuantityType.Material)
+            else if (type == QuantityType.MATERIAL)
             {
                 qty = new MaterialEntity();
                 (qty as MaterialEntity).Provider = "乙供";
             }
-            else if (type == QuantityType.SingleFee)
+            else if (type == QuantityType.SINGLEFEE)
             {
                 qty = new SingleFeeEntity();
             }
-            else if (type == QuantityType.Ration)
+            else if (type == QuantityType.RATION)
             {
                 qty = new RationEntity();
             }
-            else if (type == QuantityType.Project)
+            else if (type == QuantityType.TOP)
             {
                 qty = new CatalogEntity();
             }
-            else if (type == QuantityType.MixtureRatio)
+            else if (type == QuantityType.MIXTURERATIO)
             {
                 qty = new MixtureRatioEntity();
             }
-            else if (type == QuantityType.Combination)
+            else if (type == QuantityType.COMBINATION)
             {
                 qty = new CombinationEntity();
             }
-            else if (type == QuantityType.BillQuantity)
+            else if (type == QuantityType.BILL)
             {
                 qty = new BillEntity();
             }
-            else if (type == QuantityType.User)
+            else if (type == QuantityType.ITEMBILL)
             {
                 // The User type produces an ItemBillEntity with a default name.
                 qty = new ItemBillEntity();

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Base.BaseData;
-using Base.BaseData.DefineEnum;
+using static Base.BaseData.DefineEnum;
 using Base.BaseSetting;
 using Model.ResourceModel;
 
@@ -48,7 +48,7 @@ namespace Model.ProjectModel
                 m_resMaterial = new ResMaterialEntity();
                 m_resMaterial.MaterialID = m_resMaterial.StorageGuid;
             }
-            if (this[0].TypeID == QuantityType.Material)
+            if (this[0].TypeID == QuantityType.MATERIAL)
             {
                 MaterialEntity mat = this[0] as MaterialEntity;
                 m_resMaterial.SolnoNiaMaterialType = mat.MaterialType;
@@ -74,7 +74,7 @@ namespace Model.ProjectModel
                 m_resMaterial.CatalogInfo = mat.CatalogName;
                 m_resMaterial.Remark = mat.Remark;
             }
-            else if (this[0].TypeID == QuantityType.Equipment)
+            else if (this[0].TypeID == QuantityType.EQUIPMENT)
             {
                 EquipmentEntity equ = this[0] as EquipmentEntity;
                 m_resMaterial.MaterialName = equ.Name;
@@ -124,11 +124,11 @@ namespace Model.ProjectModel
             {
                 if (this.Count == 0)
                     return "";
-                if (this[0].TypeID == QuantityType.Material)
+                if (this[0].TypeID == QuantityType.MATERIAL)
                 {
                     return (this[0] as MaterialEntity).MaterialType;
                 }
-                else if (this[0].TypeID == QuantityType.Equipment)
+                else if (this[0].TypeID == QuantityType.EQUIPMENT)
                 {
                     return (this[0] as EquipmentEntity).MaterialType;
                 }
@@ -138,11 +138,11 @@ namespace Model.ProjectModel
             {
                 foreach (QuantityBaseEntity qty in this)
                 {
-                    if (qty.TypeID == QuantityType.Material)
+                    if (qty.TypeID == QuantityType.MATERIAL)
                     {
                         (qty as MaterialEntity).MaterialType = value;                       
                     }
-                    else if (qty.TypeID == QuantityType.Equipment)
+                    else if (qty.TypeID == QuantityType.EQUIPMENT)
                     {
                         (qty as EquipmentEntity).MaterialType = value;
                     }
@@ -159,13 +159,13 @@ namespace Model.ProjectModel
             {
                 if (this.Count == 0)
                     return "";
-                if (this[0].TypeID == QuantityType.Material)
+                if (this[0].TypeID == QuantityType.MATERIAL)
                 {
                     // The suffix lets one string carry both the party and the kind, for example 甲供
                     // plus 材料 gives 甲供材料.
                     return (this[0] as MaterialEntity).Provider + "材料";
                 }
-                else if (this[0].TypeID == QuantityType.Equipment)
+                else if (this[0].TypeID == QuantityType.EQUIPMENT)
                 {
                     return (this[0] as EquipmentEntity).Provider + "设备";
                 }
@@ -175,7 +175,7 @@ namespace Model.ProjectModel
             {
                 foreach (QuantityBaseEntity qty in this)
                 {
-                    if (qty.TypeID == QuantityType.Material)
+                    if (qty.TypeID == QuantityType.MATERIAL)
                     {
                         // A value without 材料 means the item must change kind, so it is rebuilt as
                         // equipment rather than edited in place.
@@ -192,7 +192,7 @@ namespace Model.ProjectModel
                             qty.Replace(equ);
                         }
                     }
-                    else if (qty.TypeID == QuantityType.Equipment)
+                    else if (qty.TypeID == QuantityType.EQUIPMENT)
                     {
                         if (value.Contains("设备"))
                         {
@@ -218,7 +218,7 @@ namespace Model.ProjectModel
             {
                 if (this.Count == 0)
                     return "";
-                if (this[0].TypeID == QuantityType.Material)
+                if (this[0].TypeID == QuantityType.MATERIAL)
                 {
                     return (this[0] as MaterialEntity).IsTax;                        
                 }
@@ -288,11 +288,11 @@ namespace Model.ProjectModel
             {
                 if (this.Count == 0)
                     return "";
-                if (this[0].TypeID == QuantityType.Material)
+                if (this[0].TypeID == QuantityType.MATERIAL)
                 {
                     return (this[0] as MaterialEntity).Specification;
                 }
-                else if (this[0].TypeID == QuantityType.Equipment)
+                else if (this[0].TypeID == QuantityType.EQUIPMENT)
                 {
                     return (this[0] as EquipmentEntity).Specification;
                 }
@@ -302,11 +302,11 @@ namespace Model.ProjectModel
             {
                 foreach (QuantityBaseEntity qty in this)
                 {
-                    if (qty.TypeID == QuantityType.Material)
+                    if (qty.TypeID == QuantityType.MATERIAL)
                     {
                         (qty as MaterialEntity).Specification = value;
                     }
-                    else if (qty.TypeID == QuantityType.Equipment)
+                    else if (qty.TypeID == QuantityType.EQUIPMENT)
                     {
                         (qty as EquipmentEntity).Specification = value;
                     }
@@ -372,11 +372,11 @@ namespace Model.ProjectModel
             {
                 if (this.Count == 0)
                     return 0;
-                if (this[0].TypeID == QuantityType.Material)
+                if (this[0].TypeID == QuantityType.MATERIAL)
                 {
                     return (this[0] as MaterialEntity).MatMarketPrice;
                 }
-                else if (this[0].TypeID == QuantityType.Equipment)
+                else if (this[0].TypeID == QuantityType.EQUIPMENT)
                 {
                     return (this[0] as EquipmentEntity).EquMarketPrice;
                 }
@@ -386,11 +386,11 @@ namespace Model.ProjectModel
             {
                 foreach (QuantityBaseEntity qty in this)
                 {
-                    if (qty.TypeID == QuantityType.Material)
+                    if (qty.TypeID == QuantityType.MATERIAL)
                     {
                         (qty as MaterialEntity).MatMarketPrice = NumberExtend.RoundAs(value,UnitDigit);
                     }
-                    else if (qty.TypeID == QuantityType.Equipment)
+                    else if (qty.TypeID == QuantityType.EQUIPMENT)
                     {
                         (qty as EquipmentEntity).EquMarketPrice = NumberExtend.RoundAs(value, UnitDigit);
                     }
@@ -407,7 +407,7 @@ namespace Model.ProjectModel
             {
                 if (this.Count == 0)
                     return 0;
-                if (this[0].TypeID == QuantityType.Material)
+                if (this[0].TypeID == QuantityType.MATERIAL)
                 {
                     return (this[0] as MaterialEntity).UllageRate;
                 }
@@ -435,7 +435,7 @@ namespace Model.ProjectModel
             {
                 if (this.Count == 0)
                     return "";
-                if (this[0].TypeID == QuantityType.Material)
+                if (this[0].TypeID == QuantityType.MATERIAL)
                 {
                     return (this[0] as MaterialEntity).TransportType;
                 }
@@ -462,7 +462,7 @@ namespace Model.ProjectModel
             {
                 if (this.Count == 0)
                     return 0;
-                if (this[0].TypeID == QuantityType.Material)
+                if (this[0].TypeID == QuantityType.MATERIAL)
                 {
                     return (this[0] as MaterialEntity).Weight;
                 }
@@ -489,7 +489,7 @@ namespace Model.ProjectModel
             {
                 if (this.Count == 0)
                     return 0;
-                if (this[0].TypeID == QuantityType.Material)
+                if (this[0].TypeID == QuantityType.MATERIAL)
                 {
                     return (this[0] as MaterialEntity).PackRate;
                 }
@@ -516,7 +516,7 @@ namespace Model.ProjectModel
             {
                 if (this.Count == 0)
                     return false;
-                if (this[0].TypeID == QuantityType.Material)
+                if (this[0].TypeID == QuantityType.MATERIAL)
                 {
                     return (this[0] as MaterialEntity).IsTranPort;
                 }
@@ -543,7 +543,7 @@ namespace Model.ProjectModel
             {
                 if (this.Count == 0)
                     return false;
-                if (this[0].TypeID == QuantityType.Material)
+                if (this[0].TypeID == QuantityType.MATERIAL)
                 {
                     return (this[0] as MaterialEntity).IsCalculateCustodyFee;
                 }
@@ -570,7 +570,7 @@ namespace Model.ProjectModel
             {
                 if (this.Count == 0)
                     return "";
-                if (this[0].TypeID == QuantityType.Material)
+                if (this[0].TypeID == QuantityType.MATERIAL)
                 {
                     return (this[0] as MaterialEntity).PictureID;
                 }
@@ -598,11 +598,11 @@ namespace Model.ProjectModel
             {
                 if (this.Count == 0)
                     return false;
-                if (this[0].TypeID == QuantityType.Material)
+                if (this[0].TypeID == QuantityType.MATERIAL)
                 {
                     return (this[0] as MaterialEntity).IsSafeKeepingFee;
                 }
-                else if (this[0].TypeID == QuantityType.Equipment)
+                else if (this[0].TypeID == QuantityType.EQUIPMENT)
                 {
                     return (this[0] as EquipmentEntity).IsSafeKeepingFee;
                 }
@@ -612,11 +612,11 @@ namespace Model.ProjectModel
             {
                 foreach (QuantityBaseEntity qty in this)
                 {
-                    if (qty.TypeID == QuantityType.Material)
+                    if (qty.TypeID == QuantityType.MATERIAL)
                     {
                         (qty as MaterialEntity).IsSafeKeepingFee = value;
                     }
-                    else if (qty.TypeID == QuantityType.Equipment)
+                    else if (qty.TypeID == QuantityType.EQUIPMENT)
                     {
                         (qty as EquipmentEntity).IsSafeKeepingFee = value;
                     }
@@ -633,7 +633,7 @@ namespace Model.ProjectModel
             {
                 if (this.Count == 0)
                     return 0;
-                if (this[0].TypeID == QuantityType.Equipment)
+                if (this[0].TypeID == QuantityType.EQUIPMENT)
                 {
                     return (this[0] as EquipmentEntity).EquipmentTransportMixRate;
                 }
@@ -680,11 +680,11 @@ namespace Model.ProjectModel
             {
                 if (this.Count == 0)
                     return "";
-                if (this[0].TypeID == QuantityType.Material)
+                if (this[0].TypeID == QuantityType.MATERIAL)
                 {
                     return (this[0] as MaterialEntity).Remark;
                 }
-                else if (this[0].TypeID == QuantityType.Equipment)
+                else if (this[0].TypeID == QuantityType.EQUIPMENT)
                 {
                     return (this[0] as EquipmentEntity).Remark;
                 }
@@ -694,11 +694,11 @@ namespace Model.ProjectModel
             {
                 foreach (QuantityBaseEntity qty in this)
                 {
-                    if (qty.TypeID == QuantityType.Material)
+                    if (qty.TypeID == QuantityType.MATERIAL)
                     {
                         (qty as MaterialEntity).Remark = value;
                     }
-                    else if (qty.TypeID == QuantityType.Equipment)
+                    else if (qty.TypeID == QuantityType.EQUIPMENT)
                     {
                         (qty as EquipmentEntity).Remark = value;
                     }
@@ -715,11 +715,11 @@ namespace Model.ProjectModel
             {
                 if (this.Count == 0)
                     return "";
-                if (this[0].TypeID == QuantityType.Material)
+                if (this[0].TypeID == QuantityType.MATERIAL)
                 {
                     return (this[0] as MaterialEntity).CatalogName;
                 }
-                else if (this[0].TypeID == QuantityType.Equipment)
+                else if (this[0].TypeID == QuantityType.EQUIPMENT)
                 {
                     return (this[0] as EquipmentEntity).CatalogName;
                 }
@@ -729,11 +729,11 @@ namespace Model.ProjectModel
             {
                 foreach (QuantityBaseEntity qty in this)
                 {
-                    if (qty.TypeID == QuantityType.Material)
+                    if (qty.TypeID == QuantityType.MATERIAL)
                     {
                         (qty as MaterialEntity).CatalogName = value;
                     }
-                    else if (qty.TypeID == QuantityType.Equipment)
+                    else if (qty.TypeID == QuantityType.EQUIPMENT)
                     {
                         (qty as EquipmentEntity).CatalogName = value;
                     }
@@ -771,7 +771,7 @@ namespace Model.ProjectModel
             // can join this group.
             switch(quantity.TypeID)
             {
-                case QuantityType.Material:
+                case QuantityType.MATERIAL:
                     MaterialEntity mat = quantity as MaterialEntity;
                     //检查公共属性
                     if (this.MaterialType == mat.MaterialType &&
@@ -798,7 +798,7 @@ namespace Model.ProjectModel
                         return true;
                     }
                     break;
-                case QuantityType.Equipment:
+                case QuantityType.EQUIPMENT:
                     EquipmentEntity equ = quantity as EquipmentEntity;
                     // Equipment has no tax, loss, weight or transport fields, so fewer properties
                     // take part in the match.
@@ -852,7 +852,7 @@ namespace Model.ProjectModel
         {
             // The new equipment keeps the material's project, so project-level rates can be copied
             // below.
-            EquipmentEntity equ = QuantityFactory.GetInstance(QuantityType.Equipment,mat.Project) as EquipmentEntity; 
+            EquipmentEntity equ = QuantityFactory.GetInstance(QuantityType.EQUIPMENT,mat.Project) as EquipmentEntity; 
 
             equ.Name = mat.Name;
             equ.Code = mat.Code;
@@ -883,7 +883,7 @@ namespace Model.ProjectModel
         {
             // Combination links are carried over here, but this method copies no tax, loss or
             // weight values, so those start at the factory defaults.
-            MaterialEntity mat = QuantityFactory.GetInstance(QuantityType.Material, equ.Project) as MaterialEntity; 
+            MaterialEntity mat = QuantityFactory.GetInstance(QuantityType.MATERIAL, equ.Project) as MaterialEntity; 
 
             mat.Name = equ.Name;
             mat.Code = equ.Code;

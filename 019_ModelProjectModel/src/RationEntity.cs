@@ -7,9 +7,7 @@ using Base.BaseData;
 using Data.DataAccess;
 using Base.BaseSetting;
 using Model.ResourceModel;
-using Base.BaseData.Model;
 using System.Data;
-using Base.BaseInterface.Model;
 
 namespace Model.ProjectModel
 {
@@ -40,7 +38,7 @@ namespace Model.ProjectModel
         private string m_rationCode = "";
         private List<LSMEntity> m_lsmList = new List<LSMEntity>();
         private string m_rationTag = "";
-        private DefineEnum.StatisticsType m_statType = DefineEnum.StatisticsType.s_Other;
+        private DefineEnum.StatisticsType m_statType = DefineEnum.StatisticsType.UNKNOW_TYPE;
         private List<RationAppendRateEntity> m_appendRateList = new List<RationAppendRateEntity>();
 
         public String RationCode
@@ -302,7 +300,7 @@ namespace Model.ProjectModel
         }
         public RationEntity()
         {
-            TypeID = DefineEnum.QuantityType.s_Ration;
+            TypeID = DefineEnum.QuantityType.RATION;
         }
         
 
@@ -328,7 +326,7 @@ namespace Model.ProjectModel
             catch (Exception ex)
             {
                 //错误日志
-                BaseSetting.PopMessage.WriteLog(ex);
+                Base.BaseSetting.PopMessage.WriteLog(ex);
                 return ret;
             }
 
@@ -366,8 +364,8 @@ namespace Model.ProjectModel
             if (prj != null && prj.BaseInfo != null && !IsAuto && Unit != "%")
             {
                 dtLaborRateModify = prj.BaseInfo.LaborRateModify;
-                dtStuffRateModify = prj.BaseInfo.LaborRateModify;
-                dtMachineRateModify = prj.BaseInfo.LaborRateModify;
+                dtStuffRateModify = prj.BaseInfo.StuffRateModify;
+                dtMachineRateModify = prj.BaseInfo.MachineRateModify;
             }
             decimal dtStuffVatCoff = 1, dtMachineVatCoff = 1;
             // VAT coefficients apply only when adjustment is enabled and a VAT item matches
@@ -381,32 +379,32 @@ namespace Model.ProjectModel
                     dtMachineVatCoff = vc.MachineCoeff;
                 }
             }
-            decimal dtLaborBasePrice = LsmList.Where(p => p.IsCalculated && p.LsmType == DefineEnum.LsmType.s_Labour && p.Unit != "%").Sum(p => p.Amount * p.MarketPrice);
-            decimal dtLaborBasePriceR = LsmList.Where(p => p.IsCalculated && p.LsmType == DefineEnum.LsmType.s_Labour && p.Unit == "%").Sum(p => p.Amount * p.MarketPrice);
+            decimal dtLaborBasePrice = LsmList.Where(p => p.IsCalculated && p.LsmType == DefineEnum.LsmType.LABOR && p.Unit != "%").Sum(p => p.Amount * p.MarketPrice);
+            decimal dtLaborBasePriceR = LsmList.Where(p => p.IsCalculated && p.LsmType == DefineEnum.LsmType.LABOR && p.Unit == "%").Sum(p => p.Amount * p.MarketPrice);
             // Labour unit fee is LaborRate times the sum of Amount*MarketPrice over calculated
             // non-"%" labour lines, raised by the "%" labour lines read as a percentage. For
             // example, rate 1, base 200 and "%" sum 5 give 1 * 200 * 1.05 = 210 before the
             // adjustment factor and rounding to UnitDigit.
             LaborFee = (LaborRate * dtLaborBasePrice * (1 + dtLaborBasePriceR / 100) * dtLaborRateModify).RoundAs(this.UnitDigit);
             //辅材
-            dtLaborBasePrice = LsmList.Where(p => p.IsCalculated && (p.LsmType == DefineEnum.LsmType.s_Stuff || p.LsmType == DefineEnum.LsmType.s_Material) && p.Unit != "%").Sum(p => p.Amount * p.MarketPrice);
-            dtLaborBasePriceR = LsmList.Where(p => p.IsCalculated && (p.LsmType == DefineEnum.LsmType.s_Stuff || p.LsmType == DefineEnum.LsmType.s_Material) && p.Unit == "%").Sum(p => p.Amount * p.MarketPrice);
+            dtLaborBasePrice = LsmList.Where(p => p.IsCalculated && (p.LsmType == DefineEnum.LsmType.STURFF || p.LsmType == DefineEnum.LsmType.STURFF) && p.Unit != "%").Sum(p => p.Amount * p.MarketPrice);
+            dtLaborBasePriceR = LsmList.Where(p => p.IsCalculated && (p.LsmType == DefineEnum.LsmType.STURFF || p.LsmType == DefineEnum.LsmType.STURFF) && p.Unit == "%").Sum(p => p.Amount * p.MarketPrice);
             StuffFee = (StuffRate * dtLaborBasePrice * (1 + dtLaborBasePriceR / 100) * dtStuffRateModify * dtStuffVatCoff).RoundAs(this.UnitDigit);
 
             // StuffFeeA covers only stuff and material lines whose Provider equals this literal.
             // It reuses the percentage sum left over from the full stuff pass above, so that pass
             // must run first.
-            dtLaborBasePrice = LsmList.Where(p => p.IsCalculated && (p.LsmType == DefineEnum.LsmType.s_Stuff || p.LsmType == DefineEnum.LsmType.s_Material) && p.Unit != "%" && p.Provider == "甲供").Sum(p => p.Amount * p.MarketPrice);
+            dtLaborBasePrice = LsmList.Where(p => p.IsCalculated && (p.LsmType == DefineEnum.LsmType.STURFF || p.LsmType == DefineEnum.LsmType.STURFF) && p.Unit != "%" && p.Provider == "甲供").Sum(p => p.Amount * p.MarketPrice);
             StuffFeeA = (StuffRate * dtLaborBasePrice * (1 + dtLaborBasePriceR / 100) * dtStuffRateModify * dtStuffVatCoff).RoundAs(this.UnitDigit);
 
             // StuffFeeB is the complement of StuffFeeA, covering lines whose Provider differs from
             // the literal. With no "%" lines, A plus B equals StuffFee before rounding.
-            dtLaborBasePrice = LsmList.Where(p => p.IsCalculated && (p.LsmType == DefineEnum.LsmType.s_Stuff || p.LsmType == DefineEnum.LsmType.s_Material) && p.Unit != "%" && p.Provider != "甲供").Sum(p => p.Amount * p.MarketPrice);
+            dtLaborBasePrice = LsmList.Where(p => p.IsCalculated && (p.LsmType == DefineEnum.LsmType.STURFF || p.LsmType == DefineEnum.LsmType.STURFF) && p.Unit != "%" && p.Provider != "甲供").Sum(p => p.Amount * p.MarketPrice);
             StuffFeeB = (StuffRate * dtLaborBasePrice * (1 + dtLaborBasePriceR / 100) * dtStuffRateModify * dtStuffVatCoff).RoundAs(this.UnitDigit);
 
             //机械
-            dtLaborBasePrice = LsmList.Where(p => p.IsCalculated && p.LsmType == DefineEnum.LsmType.s_Machine && p.Unit != "%").Sum(p => p.Amount * p.MarketPrice);
-            dtLaborBasePriceR = LsmList.Where(p => p.IsCalculated && p.LsmType == DefineEnum.LsmType.s_Machine && p.Unit == "%").Sum(p => p.Amount * p.MarketPrice);
+            dtLaborBasePrice = LsmList.Where(p => p.IsCalculated && p.LsmType == DefineEnum.LsmType.MACHINE && p.Unit != "%").Sum(p => p.Amount * p.MarketPrice);
+            dtLaborBasePriceR = LsmList.Where(p => p.IsCalculated && p.LsmType == DefineEnum.LsmType.MACHINE && p.Unit == "%").Sum(p => p.Amount * p.MarketPrice);
             MachineFee = (MachineRate * dtLaborBasePrice * (1 + dtLaborBasePriceR / 100) * dtMachineRateModify * dtMachineVatCoff).RoundAs(this.UnitDigit);
             //定额
             RationFee = LaborFee + StuffFee + MachineFee;
@@ -433,7 +431,7 @@ namespace Model.ProjectModel
             LoadCommonData(node);
             // TypeID is forced after LoadCommonData so that stored data cannot turn this into
             // another quantity type.
-            TypeID = DefineEnum.QuantityType.s_Ration;
+            TypeID = DefineEnum.QuantityType.RATION;
             Code = node.GetAttribute("编号");
             Name = node.GetAttribute("名称");
             Unit = node.GetAttribute("单位");
@@ -475,11 +473,11 @@ namespace Model.ProjectModel
                 // silently.
                 if (nodeitem.GetAttribute("类别").Equals("主材"))
                 {
-                    quantity = QuantityFactory.GetInstance(DefineEnum.QuantityType.s_Mater, Project) as MaterialEntity;
+                    quantity = QuantityFactory.GetInstance(DefineEnum.QuantityType.MATERIAL, Project) as MaterialEntity;
                 }
                 else
                 {
-                    quantity = QuantityFactory.GetInstance(DefineEnum.QuantityType.s_AddiMater, Project) as MixtureRatioEntity;
+                    quantity = QuantityFactory.GetInstance(DefineEnum.QuantityType.MIXTURERATIO, Project) as MixtureRatioEntity;
                 }
                 if (quantity != null && quantity.LoadXmlStorage(nodeitem))
                 {
@@ -619,7 +617,7 @@ namespace Model.ProjectModel
                 NetCalculator cal = new NetCalculator();
                 // The first pass only detects variables, and its result is overwritten by the
                 // second Calculate call.
-                bool bok = cal.Calculate(this.Formula, ref result, NetCalculator.KgCalcStyleEnum.KCS_One);
+                bool bok = cal.Calculate(this.Formula, ref result, NetCalculator.KgCalcStyleEnum.eAnalyseFormula);
                 if (cal.GetVariableCount() > 0)
                 {
                     // A formula with variables needs a parent for the list quantity. Without one
@@ -628,7 +626,7 @@ namespace Model.ProjectModel
                     // Unit is substituted as its numeric value, and the parent and combination
                     // amounts are wrapped in parentheses so operator precedence survives
                     // substitution.
-                    strExpression = Formula.Replace("单位", (CommonFunctions.Val(Unit)).ToDecimal().ToString());
+                    strExpression = Formula.Replace("单位", CommonFunctions.ToDecimal(CommonFunctions.Val(Unit)).ToString());
                     strExpression = strExpression.Replace("清单数量", "(" + this.Parent.Amount.ToString() + ")");
                     if (strExpression.Contains("组件量"))
                     {
@@ -642,10 +640,10 @@ namespace Model.ProjectModel
                 {
                     strExpression = Formula;
                 }
-                cal.Calculate(strExpression, ref result, NetCalculator.KgCalcStyleEnum.KCS_Four);
+                cal.Calculate(strExpression, ref result, NetCalculator.KgCalcStyleEnum.eFullCalculate);
                 // The result passes through double, so very large or very precise amounts can lose
                 // decimal precision.
-                Amount = result.ToDecimal();
+                Amount = CommonFunctions.ToDecimal(result);
             }
             else
             {

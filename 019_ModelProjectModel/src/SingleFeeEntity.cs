@@ -59,7 +59,7 @@ namespace Model.ProjectModel
         /// </summary>
         public SingleFeeEntity()
         {
-            TypeID = QuantityType.SingleFee;
+            TypeID = QuantityType.SINGLEFEE;
         }
         #endregion
 
@@ -116,7 +116,7 @@ namespace Model.ProjectModel
                 string calcString = "";
                 Base.BaseData.NetCalculator calculate = new Base.BaseData.NetCalculator();
                 // 计算公式运算
-                bool isOK = calculate.Calculate(Formula, ref resultAmmount, Base.BaseData.NetCalculator.KgCalcStyleEnum.KgValue);
+                bool isOK = calculate.Calculate(Formula, ref resultAmmount, Base.BaseData.NetCalculator.KgCalcStyleEnum.eAnalyseFormula);
 
                 // 公式中存在变量(优先级:组件量 > 清单数量)
                 if (calculate.GetVariableCount() > 0)
@@ -142,7 +142,7 @@ namespace Model.ProjectModel
                     calcString = Formula;
                 }
                 //去除金额符号后重新计算
-                calculate.Calculate(calcString, ref resultAmmount, Base.BaseData.NetCalculator.KgCalcStyleEnum.Calced);
+                calculate.Calculate(calcString, ref resultAmmount, Base.BaseData.NetCalculator.KgCalcStyleEnum.eFullCalculate);
                 Amount = CommonFunctions.ToDecimal(resultAmmount);
                 Calculate(Project, false);//计算总价                
             }
@@ -169,7 +169,7 @@ namespace Model.ProjectModel
             LoadCommonData(node);
             // TypeID is set explicitly, because the node's "类别" attribute is written on save but
             // never read back.
-            TypeID = QuantityType.SingleFee;
+            TypeID = QuantityType.SINGLEFEE;
             OrderID = node.GetAttribute("序号");
             Code = node.GetAttribute("编号");
             Name = node.GetAttribute("名称");

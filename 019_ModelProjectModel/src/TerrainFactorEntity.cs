@@ -100,11 +100,11 @@ namespace Model.ProjectModel
             get
             {
                 decimal sum = new decimal(0);
-                sum += HillRate * GlobalVariables.TerrainCoefficient[DefineEnum.TerrainType.丘陵];
-                sum += CountryRate * GlobalVariables.TerrainCoefficient[DefineEnum.TerrainType.平原];
-                sum += MarshRate * GlobalVariables.TerrainCoefficient[DefineEnum.TerrainType.泥沼];
-                sum += DesertRate * GlobalVariables.TerrainCoefficient[DefineEnum.TerrainType.戈壁];
-                sum += MountainRate * GlobalVariables.TerrainCoefficient[DefineEnum.TerrainType.山地];
+                sum += HillRate * GlobalVariables.TerrainCoefficient[DefineEnum.TerrainType.HILL];
+                sum += CountryRate * GlobalVariables.TerrainCoefficient[DefineEnum.TerrainType.HILLYAREA];
+                sum += MarshRate * GlobalVariables.TerrainCoefficient[DefineEnum.TerrainType.MARSH];
+                sum += DesertRate * GlobalVariables.TerrainCoefficient[DefineEnum.TerrainType.DESERT];
+                sum += MountainRate * GlobalVariables.TerrainCoefficient[DefineEnum.TerrainType.MOUNTAIN];
                 // Needs Project set before reading, since the rounding digits come from it.
                 return (sum / new decimal(100)).RoundAs(Project.GetModulsDigit());
             }
@@ -120,17 +120,17 @@ namespace Model.ProjectModel
             {
                 switch (type)
                 {
-                    case DefineEnum.TerrainType.平地:
+                    case DefineEnum.TerrainType.PLAIN:
                         return PlainRate;
-                    case DefineEnum.TerrainType.丘陵:
+                    case DefineEnum.TerrainType.HILL:
                         return HillRate;
-                    case DefineEnum.TerrainType.平原:
+                    case DefineEnum.TerrainType.HILLYAREA:
                         return CountryRate;
-                    case DefineEnum.TerrainType.山地:
+                    case DefineEnum.TerrainType.MOUNTAIN:
                         return MountainRate;
-                    case DefineEnum.TerrainType.泥沼:
+                    case DefineEnum.TerrainType.MARSH:
                         return MarshRate;
-                    case DefineEnum.TerrainType.戈壁:
+                    case DefineEnum.TerrainType.DESERT:
                         return DesertRate;
                     default:
                         throw new ArgumentException("无效参数，地形没有定义");
@@ -140,19 +140,19 @@ namespace Model.ProjectModel
             {
                 switch (type)
                 {
-                    case DefineEnum.TerrainType.丘陵:
+                    case DefineEnum.TerrainType.HILL:
                         HillRate = value;
                         break;
-                    case DefineEnum.TerrainType.平原:
+                    case DefineEnum.TerrainType.HILLYAREA:
                         CountryRate = value;
                         break;
-                    case DefineEnum.TerrainType.山地:
+                    case DefineEnum.TerrainType.MOUNTAIN:
                         MountainRate = value;
                         break;
-                    case DefineEnum.TerrainType.泥沼:
+                    case DefineEnum.TerrainType.MARSH:
                         MarshRate = value;
                         break;
-                    case DefineEnum.TerrainType.戈壁:
+                    case DefineEnum.TerrainType.DESERT:
                         DesertRate = value;
                         break;
                     default:

@@ -28,7 +28,7 @@ namespace Plugin.TypicalCostPlugin
             else
             {
                 //初始定额信息
-                CombinationEntity combination = QuantityFactory.GetInstance(DefineEnum.QuantityType.Combination) as CombinationEntity;
+                CombinationEntity combination = QuantityFactory.GetInstance(DefineEnum.QuantityType.COMBINATION, null) as CombinationEntity;
                 combination.StorageGuid = resCombination.StorageGuid;
                 combination.Code = resCombination.Code;
                 combination.Name = resCombination.Name;
@@ -43,19 +43,19 @@ namespace Plugin.TypicalCostPlugin
 
                 // Library combinations become Combina and bill sub-items become BillOrder; any
                 // other catalog type falls back to Normal.
-                if (resCombination.TypeID == DefineEnum.ResCatalogType.LibCombina)
+                if (resCombination.TypeID == DefineEnum.ResCatalogType.COMNATION)
                 {
                     //标准组价
-                    combination.RelationType = DefineEnum.RelationType.Combina;
+                    combination.RelationType = DefineEnum.RelationType.COMBINATION;
                 }
-                else if (resCombination.TypeID == DefineEnum.ResCatalogType.QDList)
+                else if (resCombination.TypeID == DefineEnum.ResCatalogType.BILLLIST)
                 {
                     //清单子目
-                    combination.RelationType = DefineEnum.RelationType.BillOrder;
+                    combination.RelationType = DefineEnum.RelationType.BILLORDER;
                 }
                 else
                 {
-                    combination.RelationType = DefineEnum.RelationType.Normal;//关联类别默认值
+                    combination.RelationType = DefineEnum.RelationType.NULL;//关联类别默认值
                 }
                 foreach (ResQuantityBaseEntity resQuantity in resCombination.QuantityRoot.Children)
                 {
@@ -72,7 +72,7 @@ namespace Plugin.TypicalCostPlugin
                     // first property read. Types not listed here are dropped without notice.
                     switch (resQuantity.GetQuantityType())
                     {
-                        case DefineEnum.QuantityType.Ration:
+                        case DefineEnum.QuantityType.RATION:
                             RationEntity ration = ChangeBillRation(resQuantity as ResRationQuantityEntity);
                             combination.Children.Add(ration);
                             // Items directly under the combination are linked through
@@ -80,27 +80,27 @@ namespace Plugin.TypicalCostPlugin
                             // bill, ration or mixture ratio use Parent instead.
                             ration.CombinationParent = combination; ration.Expanded = false;
                             break;
-                        case DefineEnum.QuantityType.Material:
+                        case DefineEnum.QuantityType.MATERIAL:
                             MaterialEntity material = ChangeBillMaterial(resQuantity as ResMaterialQuantityEntity);
                             combination.Children.Add(material);
                             material.CombinationParent = combination; material.Expanded = false;
                             break;
-                        case DefineEnum.QuantityType.Equipment:
+                        case DefineEnum.QuantityType.EQUIPMENT:
                             EquipmentEntity equipment = ChangeEquipment(resQuantity as ResEquipmentQuantityEntity);
                             combination.Children.Add(equipment);
                             equipment.CombinationParent = combination; equipment.Expanded = false;
                             break;
-                        case DefineEnum.QuantityType.Bill:
+                        case DefineEnum.QuantityType.BILL:
                             BillEntity bill = ChangeBill(resQuantity as ResStandardDesignBillEntity);
                             combination.Children.Add(bill);
                             bill.CombinationParent = combination; bill.Expanded = false;
                             break;
-                        case DefineEnum.QuantityType.MixtureRatio:
+                        case DefineEnum.QuantityType.MIXTURERATIO:
                             MixtureRatioEntity mixtureRatio = ChangeMixtureRatio(resQuantity as ResMixtureQuantityEntity);
                             combination.Children.Add(mixtureRatio);
                             mixtureRatio.CombinationParent = combination; mixtureRatio.Expanded = false;
                             break;
-                        case DefineEnum.QuantityType.SingleTotal:
+                        case DefineEnum.QuantityType.SINGLEFEE:
                             SingleFeeEntity singleTotal = ChangeStandardSingle(resQuantity as ResSingleFeeQuantityEntity);
                             combination.Children.Add(singleTotal);
                             singleTotal.CombinationParent = combination; singleTotal.Expanded = false;
@@ -120,7 +120,7 @@ namespace Plugin.TypicalCostPlugin
         public static RationEntity ChangeBillRation(ResRationQuantityEntity resRation)
         {
             // 定额属性转换
-            RationEntity ration = QuantityFactory.GetInstance(DefineEnum.QuantityType.Ration) as RationEntity;
+            RationEntity ration = QuantityFactory.GetInstance(DefineEnum.QuantityType.RATION, null) as RationEntity;
             ration.Name = resRation.Name; ration.Code = resRation.Code; ration.RationCode = resRation.Code; ration.Unit = resRation.Unit;
             ration.Amount = resRation.Amount;
             ration.LaborFee = resRation.LaborFee; ration.StuffFee = resRation.StuffFee; ration.MachineFee = resRation.MachineFee;
@@ -152,7 +152,7 @@ namespace Plugin.TypicalCostPlugin
             // of another type becomes null through the cast and fails inside ChangeBillMaterial.
             foreach (ResQuantityBaseEntity resQuantityChild in resRation.Children)
             {
-                if (resQuantityChild.GetQuantityType() == DefineEnum.QuantityType.MixtureRatio)
+                if (resQuantityChild.GetQuantityType() == DefineEnum.QuantityType.MIXTURERATIO)
                 {
                     MixtureRatioEntity mixRatio = ChangeMixtureRatio(resQuantityChild as ResMixtureQuantityEntity);
                     ration.Children.Add(mixRatio);
@@ -174,7 +174,7 @@ namespace Plugin.TypicalCostPlugin
         public static MixtureRatioEntity ChangeMixtureRatio(ResMixtureQuantityEntity resMixtureRatio)
         {
             // 配合比属性转换
-            MixtureRatioEntity mixtureRatio = QuantityFactory.GetInstance(DefineEnum.QuantityType.MixtureRatio) as MixtureRatioEntity;
+            MixtureRatioEntity mixtureRatio = QuantityFactory.GetInstance(DefineEnum.QuantityType.MIXTURERATIO, null) as MixtureRatioEntity;
             mixtureRatio.Name = resMixtureRatio.Name;
             mixtureRatio.Code = resMixtureRatio.Code;
             mixtureRatio.Unit = resMixtureRatio.Unit;
@@ -201,7 +201,7 @@ namespace Plugin.TypicalCostPlugin
         public static MaterialEntity ChangeBillMaterial(ResMaterialQuantityEntity resMaterial)
         {
             // 材料属性转换
-            MaterialEntity material = QuantityFactory.GetInstance(DefineEnum.QuantityType.Material) as MaterialEntity;
+            MaterialEntity material = QuantityFactory.GetInstance(DefineEnum.QuantityType.MATERIAL, null) as MaterialEntity;
             material.Name = resMaterial.Name;
             material.Code = resMaterial.Code;
             material.Amount = resMaterial.Amount;
@@ -244,7 +244,7 @@ namespace Plugin.TypicalCostPlugin
         public static EquipmentEntity ChangeEquipment(ResEquipmentQuantityEntity resEquipment)
         {
             // 机械属性转换
-            EquipmentEntity equipment = QuantityFactory.GetInstance(DefineEnum.QuantityType.Equipment) as EquipmentEntity;
+            EquipmentEntity equipment = QuantityFactory.GetInstance(DefineEnum.QuantityType.EQUIPMENT, null) as EquipmentEntity;
             equipment.Name = resEquipment.Name;
             equipment.Code = resEquipment.Code;
             equipment.Unit = resEquipment.Unit;
@@ -271,7 +271,7 @@ namespace Plugin.TypicalCostPlugin
         static BillEntity ChangeBill(ResStandardDesignBillEntity resBill)
         {
             //  清单属性转换
-            BillEntity bill = QuantityFactory.GetInstance(DefineEnum.QuantityType.Bill) as BillEntity;
+            BillEntity bill = QuantityFactory.GetInstance(DefineEnum.QuantityType.BILL, null) as BillEntity;
             bill.Name = resBill.Name; bill.Code = resBill.Code; bill.Unit = resBill.Unit;
             bill.Amount = resBill.Amount; bill.Formula = resBill.Formula;
             bill.CatalogName = resBill.BelongCatalog;
@@ -300,27 +300,27 @@ namespace Plugin.TypicalCostPlugin
                 }
                 switch (resQuantityChild.GetQuantityType())
                 {
-                    case DefineEnum.QuantityType.Ration:
+                    case DefineEnum.QuantityType.RATION:
                         RationEntity ration = ChangeBillRation(resQuantityChild as ResRationQuantityEntity);
                         bill.Children.Add(ration);
                         ration.Parent = bill;
                         break;
-                    case DefineEnum.QuantityType.Material:
+                    case DefineEnum.QuantityType.MATERIAL:
                         MaterialEntity material = ChangeBillMaterial(resQuantityChild as ResMaterialQuantityEntity);
                         bill.Children.Add(material);
                         material.Parent = bill;
                         break;
-                    case DefineEnum.QuantityType.Equipment:
+                    case DefineEnum.QuantityType.EQUIPMENT:
                         EquipmentEntity equipment = ChangeEquipment(resQuantityChild as ResEquipmentQuantityEntity);
                         bill.Children.Add(equipment);
                         equipment.Parent = bill;
                         break;
-                    case DefineEnum.QuantityType.MixtureRatio:
+                    case DefineEnum.QuantityType.MIXTURERATIO:
                         MixtureRatioEntity ratio = ChangeMixtureRatio(resQuantityChild as ResMixtureQuantityEntity);
                         bill.Children.Add(ratio);
                         ratio.Parent = bill;
                         break;
-                    case DefineEnum.QuantityType.SingleTotal:
+                    case DefineEnum.QuantityType.SINGLEFEE:
                         SingleFeeEntity singleTotal = ChangeStandardSingle(resQuantityChild as ResSingleFeeQuantityEntity);
                         // Unlike the other branches, the unit price breakdown is attached through
                         // AddChild instead of Children.Add plus an explicit Parent assignment, so
@@ -341,7 +341,7 @@ namespace Plugin.TypicalCostPlugin
         public static SingleFeeEntity ChangeStandardSingle(ResSingleFeeQuantityEntity resSingleFee)
         {
             // 单价构成属性转换
-            SingleFeeEntity pro_Single = QuantityFactory.GetInstance(DefineEnum.QuantityType.SingleTotal) as SingleFeeEntity;
+            SingleFeeEntity pro_Single = QuantityFactory.GetInstance(DefineEnum.QuantityType.SINGLEFEE, null) as SingleFeeEntity;
             pro_Single.Name = resSingleFee.Name;
             pro_Single.Code = resSingleFee.Code;
             pro_Single.Unit = resSingleFee.Unit;

@@ -1,7 +1,7 @@
 namespace Plugin.TypicalCostPlugin
 {
     using Base.BaseData;
-    using Base.BaseData.DefineEnum;
+    using static Base.BaseData.DefineEnum;
     using Base.BaseSetting;
     using Model.ProjectModel;
     using System;
@@ -76,7 +76,7 @@ namespace Plugin.TypicalCostPlugin
                         string targetString = leftProperty.GetValue(leftQty, null).ToString();
                         // Only the first 7 characters of a BOQ code take part, so items differing
                         // only after them still score 1.0 on this field.
-                        if ((leftQty.TypeID == QuantityType.BOQ) && (str == "Code"))
+                        if ((leftQty.TypeID == QuantityType.BILL) && (str == "Code"))
                         {
                             sourceString = (sourceString.Length >= 7) ? sourceString.Substring(0, 7) : sourceString;
                             targetString = (targetString.Length >= 7) ? targetString.Substring(0, 7) : targetString;
@@ -136,12 +136,12 @@ namespace Plugin.TypicalCostPlugin
             item.Add("Code");
             item.Add("Name");
             item.Add("Formula");
-            this.m_findCompareQtyDic[QuantityType.BOQ] = item;
+            this.m_findCompareQtyDic[QuantityType.BILL] = item;
             this.m_findCompareQtyDic[QuantityType.RATION] = item;
-            this.m_findCompareQtyDic[QuantityType.MIX_PROPORTION] = item;
-            this.m_findCompareQtyDic[QuantityType.OTHER_FEE] = item;
+            this.m_findCompareQtyDic[QuantityType.MIXTURERATIO] = item;
+            this.m_findCompareQtyDic[QuantityType.SINGLEFEE] = item;
             this.m_findCompareQtyDic[QuantityType.COMBINATION] = item;
-            this.m_findCompareQtyDic[QuantityType.MACHINE] = item;
+            this.m_findCompareQtyDic[QuantityType.EQUIPMENT] = item;
             item = new List<string>();
             item.Add("Code");
             item.Add("Name");
@@ -156,7 +156,7 @@ namespace Plugin.TypicalCostPlugin
         /// Pairs each project child with the best-scoring unpaired library child and recurses;
         /// unmatched library children are then added as deleted nodes.
         /// </summary>
-        public void RelationCombinaChild(QuantityPackEntity node, QuantityBaseEntity leftQty, QuantityBaseEntity rightQty, bool compareAutoQty)
+        public void RelationCombinaChild(QuantityPackEntity node, QuantityBaseEntity leftQty, QuantityBaseEntity rightQty, bool compareAutoQty = false)
         {
             foreach (QuantityBaseEntity entity in leftQty.Children)
             {

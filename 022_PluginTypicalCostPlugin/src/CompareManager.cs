@@ -1,5 +1,6 @@
 namespace Plugin.TypicalCostPlugin {
     using Base.BaseData;
+    using static Base.BaseData.DefineEnum;
     using Base.BaseInterface;
     using Model.ProjectModel;
     using Model.ResourceModel;
@@ -82,7 +83,7 @@ namespace Plugin.TypicalCostPlugin {
             if (null == curQty) return;
 
             CombinationEntity combina = curQty as CombinationEntity;
-            if (null == combina || combina.RelationType != RelationType.SelfCreateCombination) return;
+            if (null == combina || combina.RelationType != RelationType.MODULE) return;
 
             // The typical data manager is created lazily on the first comparison and then reused.
             if (null == this.m_typicalManager) {
@@ -107,7 +108,7 @@ namespace Plugin.TypicalCostPlugin {
             // The foreach casts each child to CombinationEntity, so a child of another type throws
             // InvalidCastException; only self-created combinations are compared.
             foreach (CombinationEntity combina in moduleCombinRoot.Children) {
-                if (combina.RelationType != RelationType.SelfCreateCombination)
+                if (combina.RelationType != RelationType.MODULE)
                     continue;
                 QuantityBaseEntity typicalCombina = this.m_typicalManager.GetRelationCombination(combina.LibCombinationID);
                 QuantityPackEntity pack = new QuantityPackEntity(combina, typicalCombina);
@@ -226,7 +227,7 @@ namespace Plugin.TypicalCostPlugin {
             //计算混泥土杆总长（钢材类型：其他方式量）
             foreach (CombinationEntity item in moduleCombins) {
                 combina = item;
-                materialList.AddRange(combina.GetEnumerator().FindAll(p => p.TypeID == QuantityType.Material));
+                materialList.AddRange(combina.GetEnumerator().FindAll(p => p.TypeID == QuantityType.MATERIAL));
             }
 
             // Totals are reset before accumulating, so a repeated call for the same module does
@@ -264,7 +265,7 @@ namespace Plugin.TypicalCostPlugin {
             List<QuantityBaseEntity> concreteList = new List<QuantityBaseEntity>();
             foreach (CombinationEntity item in moduleCombins) {
                 combina = item;
-                concreteList.AddRange(combina.GetEnumerator().FindAll(p => p.TypeID == QuantityType.Concrete && BaseConcreteRatio.Contains(p.Code)));
+                concreteList.AddRange(combina.GetEnumerator().FindAll(p => p.TypeID == QuantityType.MIXTURERATIO && BaseConcreteRatio.Contains(p.Code)));
             }
             // This assignment replaces the earlier zero reset for foundation concrete; only
             // concrete items whose Code is in BaseConcreteRatio are summed, and an empty list

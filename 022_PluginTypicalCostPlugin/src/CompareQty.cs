@@ -1,7 +1,7 @@
 namespace Plugin.TypicalCostPlugin
 {
     using Base.BaseData;
-    using Base.BaseData.DefineEnum;
+    using static Base.BaseData.DefineEnum;
     using Base.BaseInterface;
     using Base.BaseSetting;
     using Model.FeeTableModel;
@@ -30,7 +30,7 @@ namespace Plugin.TypicalCostPlugin
             this.resultParameter = new ResultParameter();
             // The compared property set is chosen from the project side's type; a node with no
             // project side gets only Name, Unit and Formula.
-            this.InitCompareNameList((curQty != null) ? curQty.TypeID : QuantityType.UNKNOW);
+            this.InitCompareNameList((curQty != null) ? curQty.TypeID : QuantityType.UNKNOW_TYPE);
         }
 
         /// <summary>
@@ -70,9 +70,9 @@ namespace Plugin.TypicalCostPlugin
             string diffMsg = "";
             diffMsg = diffMsg + GetQtyTypeMsg(qtyPackEntity, QuantityType.RATION);
             diffMsg = diffMsg + GetQtyTypeMsg(qtyPackEntity, QuantityType.MATERIAL);
-            diffMsg = diffMsg + GetQtyTypeMsg(qtyPackEntity, QuantityType.MIX_PROPORTION);
+            diffMsg = diffMsg + GetQtyTypeMsg(qtyPackEntity, QuantityType.MIXTURERATIO);
             diffMsg = diffMsg + GetQtyTypeMsg(qtyPackEntity, QuantityType.EQUIPMENT);
-            diffMsg = diffMsg + GetQtyTypeMsg(qtyPackEntity, QuantityType.OTHER_FEE);
+            diffMsg = diffMsg + GetQtyTypeMsg(qtyPackEntity, QuantityType.SINGLEFEE);
             if (diffMsg.EndsWith("，"))
             {
                 diffMsg = diffMsg.Remove(diffMsg.Length - 1);
@@ -84,7 +84,7 @@ namespace Plugin.TypicalCostPlugin
         /// Builds the readable change summary for one combination item; returns an empty string
         /// when the item is not a combination or has no node in this tree.
         /// </summary>
-        public string GetCombinaCompareResult(QuantityBaseEntity curQty, ProjectMode ProjectMode = ProjectMode.Boq)
+        public string GetCombinaCompareResult(QuantityBaseEntity curQty, ProjectMode ProjectMode = ProjectMode.BILL)
         {
             if ((curQty == null) || (curQty.TypeID != QuantityType.COMBINATION))
             {
@@ -97,11 +97,11 @@ namespace Plugin.TypicalCostPlugin
                 return "";
             }
             string res = "";
-            if (ProjectMode == ProjectMode.Boq)
+            if (ProjectMode == ProjectMode.BILL)
             {
                 res = "";
                 // 增加
-                List<QuantityBaseEntity> addQtyLst = this.GetQtyTypeList(qtyPackEntity, QuantityType.BOQ, ActionType.ADD_TYPE);
+                List<QuantityBaseEntity> addQtyLst = this.GetQtyTypeList(qtyPackEntity, QuantityType.BILL, ActionType.ADD_TYPE);
                 if ((addQtyLst != null) && (addQtyLst.Count > 0))
                 {
                     string item = "增加清单：";
@@ -112,7 +112,7 @@ namespace Plugin.TypicalCostPlugin
                     res = res + item;
                 }
                 // 删除
-                List<QuantityBaseEntity> delQtyLst = this.GetQtyTypeList(qtyPackEntity, QuantityType.BOQ, ActionType.DELETE_TYPE);
+                List<QuantityBaseEntity> delQtyLst = this.GetQtyTypeList(qtyPackEntity, QuantityType.BILL, ActionType.DELETE_TYPE);
                 if ((delQtyLst != null) && (delQtyLst.Count > 0))
                 {
                     string delMsg = "删除清单：";
@@ -121,7 +121,7 @@ namespace Plugin.TypicalCostPlugin
                     res = res + delMsg;
                 }
                 // 更新
-                List<QuantityPackEntity> updateQtyLst = this.GetPackQtyTypeList(qtyPackEntity, QuantityType.BOQ, ActionType.UPDATE_TYPE);
+                List<QuantityPackEntity> updateQtyLst = this.GetPackQtyTypeList(qtyPackEntity, QuantityType.BILL, ActionType.UPDATE_TYPE);
                 if ((updateQtyLst != null) && (updateQtyLst.Count > 0))
                 {
                     string item = "修改清单：\r\n";
@@ -169,7 +169,7 @@ namespace Plugin.TypicalCostPlugin
                     }
                 }
             }
-            else if (ProjectMode == ProjectMode.Ration)
+            else if (ProjectMode == ProjectMode.RATION)
             {
                 // Ration mode reports only the per-type summary, with no added/deleted/changed
                 // bill sections.
@@ -204,7 +204,7 @@ namespace Plugin.TypicalCostPlugin
             foreach (QuantityBaseEntity entity in qtyLst)
             {
                 string item = "";
-                if (entity.TypeID == QuantityType.BOQ)
+                if (entity.TypeID == QuantityType.BILL)
                 {
                     item = entity.Code + " " + entity.Name + " 、";
                 }
@@ -220,11 +220,11 @@ namespace Plugin.TypicalCostPlugin
                 {
                     item = entity.Code + " " + entity.Name + " 、";
                 }
-                else if (entity.TypeID == QuantityType.MIX_PROPORTION)
+                else if (entity.TypeID == QuantityType.MIXTURERATIO)
                 {
                     item = entity.Code + " " + entity.Name + " 、";
                 }
-                else if (entity.TypeID == QuantityType.OTHER_FEE)
+                else if (entity.TypeID == QuantityType.SINGLEFEE)
                 {
                     item = entity.Code + " " + entity.Name + " 、";
                 }
@@ -268,7 +268,7 @@ namespace Plugin.TypicalCostPlugin
             {
                 specitity = "材料差异“";
             }
-            else if (qtyType == QuantityType.MIX_PROPORTION)
+            else if (qtyType == QuantityType.MIXTURERATIO)
             {
                 specitity = "配合比差异“";
             }
@@ -276,11 +276,11 @@ namespace Plugin.TypicalCostPlugin
             {
                 specitity = "设备差异“";
             }
-            else if (qtyType == QuantityType.BOQ)
+            else if (qtyType == QuantityType.BILL)
             {
                 specitity = "清单差异“";
             }
-            else if (qtyType == QuantityType.OTHER_FEE)
+            else if (qtyType == QuantityType.SINGLEFEE)
             {
                 specitity = "独立费差异“";
             }
@@ -338,7 +338,7 @@ namespace Plugin.TypicalCostPlugin
             this.m_compareNameList.Add("Name");
             this.m_compareNameList.Add("Unit");
             this.m_compareNameList.Add("Formula");
-            if (typeID != QuantityType.BOQ)
+            if (typeID != QuantityType.BILL)
             {
                 this.m_compareNameList.Add("Code");
                 if (typeID == QuantityType.RATION)
@@ -438,7 +438,7 @@ namespace Plugin.TypicalCostPlugin
                 {
                     return this.RelationQty.TypeID;
                 }
-                return QuantityType.UNKNOW;
+                return QuantityType.UNKNOW_TYPE;
             }
         }
 

@@ -9,7 +9,7 @@ using Model.FeeTableModel;
 using Base.BaseData.CymerioException;
 
 using Base.BaseData;
-using Base.BaseData.DefineEnum;
+using static Base.BaseData.DefineEnum;
 using Base.BaseSetting;
 
 
@@ -51,7 +51,7 @@ namespace Plugin.TypicalCostPlugin
         {
             // Only the ration-template mode is priced here; other modes get 0 and leave the
             // combination untouched.
-            if (m_project.BaseInfo.ProjectMode != ProjectMode.ModeRationTemplate)
+            if (m_project.BaseInfo.ProjectMode != ProjectMode.RATION)
                 return 0;
 
             // Both totals are rebuilt from zero, since the loop below only adds to them.
@@ -66,8 +66,8 @@ namespace Plugin.TypicalCostPlugin
                 // For each catalog type, the children are split into an install part and a
                 // building part. Each part is priced with its own speciality's fee table and added
                 // to the combination.
-                var azBuilding = GetSpecialityPart(combination, SpecialityType.Install, type);
-                var jzBuilding = GetSpecialityPart(combination, SpecialityType.Building, type);
+                var azBuilding = GetSpecialityPart(combination, SpecialityType.INSTALL, type);
+                var jzBuilding = GetSpecialityPart(combination, SpecialityType.BUILD, type);
 
                 //计算安装取费表
                 azBuilding.TotalPrice = CalculateFeeTable(azBuilding).Totalprice;
@@ -94,13 +94,13 @@ namespace Plugin.TypicalCostPlugin
         /// </summary>
         public decimal CalculateActualCost4OtherQuantity(CatalogEntity catalog, string type)
         {
-            if (m_project.BaseInfo.ProjectMode != ProjectMode.ModeRationTemplate)
+            if (m_project.BaseInfo.ProjectMode != ProjectMode.RATION)
                 return 0;
             decimal result = 0;//工程量清单模式下的最后总价
             decimal tmpTotalPrice = 0;//只计算设备取费第一笔需要的总价
             decimal guiFeiDiffTax = 0;
-            var azBuilding = GetSpecialityPart(catalog, SpecialityType.Install, type);
-            var jzBuilding = GetSpecialityPart(catalog, SpecialityType.Building, type);
+            var azBuilding = GetSpecialityPart(catalog, SpecialityType.INSTALL, type);
+            var jzBuilding = GetSpecialityPart(catalog, SpecialityType.BUILD, type);
 
             result += CalculateFeeTable(azBuilding).Totalprice + CalculateFeeTable(jzBuilding).Totalprice;
 
@@ -129,9 +129,9 @@ namespace Plugin.TypicalCostPlugin
         {
             // A fresh catalog collects the matching children. Setting Parent lets the fee code
             // lookups reach the project, while the source tree keeps ownership of the children.
-            var catalog = QuantityFactory.GetInstance(QuantityType.Catalog, m_project) as CatalogEntity;
+            var catalog = QuantityFactory.GetInstance(QuantityType.CATALOG, m_project) as CatalogEntity;
             catalog.Children.AddRange(combination.Children.Where(p => p.GetLastCatalogParent().SpecialityType == speciality
-                && p.GetCatalogTypeName() == typeName && (p.Name != "地形增加费" || p.TypeID != QuantityType.MainWork)));
+                && p.GetCatalogTypeName() == typeName && (p.Name != "地形增加费" || p.TypeID != QuantityType.RATION)));
             catalog.SpecialityType = speciality;
             catalog.Name = GlobalVariables.CatalogType[typeName];
             catalog.Parent = combination;
@@ -167,7 +167,7 @@ namespace Plugin.TypicalCostPlugin
             foreach (var item in feeTable.Children)
             {
                 var feeEntity = item as CollectFeeEntity;
-                if (feeEntity.Status != CalculationStatusEnum.CalculationEnd)
+                if (feeEntity.Status != CalculationStatusEnum.DONE)
                     CalculateFeeItem(feeEntity, feeTable, catalog);
             }
             bool flag = false;
@@ -211,15 +211,15 @@ namespace Plugin.TypicalCostPlugin
             // its formula depends on itself, so the cycle is reported instead of recursing
             // forever. An End item returns its cached total, so an item several formulas share is
             // worked out only once.
-            if (feeEntity.Status == CalculationStatusEnum.CalculationEnd)
+            if (feeEntity.Status == CalculationStatusEnum.DONE)
                 return feeEntity.Totalprice;
-            else if (feeEntity.Status == CalculationStatusEnum.CalculationRunning)
+            else if (feeEntity.Status == CalculationStatusEnum.RUNNING)
                 //出现闭环引用
                 throw new CircularReferenceException("取费表中，出现计算公式循环引用，取费表序号：" + feeEntity.Code + "，公式：" + feeEntity.Formula);
             else
             {
 
-                feeEntity.Status = CalculationStatusEnum.CalculationRunning;
+                feeEntity.Status = CalculationStatusEnum.RUNNING;
                 int costTableDigit = catalog.Project.GetCostTableDigit();
                 //如果是汇总项
                 if (feeEntity.Children.Count > 0)
@@ -234,7 +234,7 @@ namespace Plugin.TypicalCostPlugin
                     {
                         feeEntity.Unitprice = totalVale_2;
                         feeEntity.Totalprice = NumberExtend.RoundAs(totalVale_2 * feeEntity.Rate / 100, costTableDigit);
-                        feeEntity.Status = CalculationStatusEnum.CalculationEnd;
+                        feeEntity.Status = CalculationStatusEnum.DONE;
                         return feeEntity.Totalprice;
                     }
                 }
@@ -247,7 +247,7 @@ namespace Plugin.TypicalCostPlugin
                 {
                     feeEntity.Unitprice = 0;
                     feeEntity.Totalprice = 0;
-                    feeEntity.Status = CalculationStatusEnum.CalculationEnd;
+                    feeEntity.Status = CalculationStatusEnum.DONE;
                     return feeEntity.Totalprice;
                 }
                 decimal operand1, operand2;
@@ -286,7 +286,7 @@ namespace Plugin.TypicalCostPlugin
                     // and rounds to the cost-table digits, e.g. base 1234.567 at rate 100 gives
                     // 1234.567 before rounding.
                     feeEntity.Totalprice = NumberExtend.RoundAs(feeEntity.Unitprice * feeEntity.Rate / 100, costTableDigit);
-                    feeEntity.Status = CalculationStatusEnum.CalculationEnd;
+                    feeEntity.Status = CalculationStatusEnum.DONE;
                     return feeEntity.Totalprice;
                 }
             }
@@ -362,7 +362,7 @@ namespace Plugin.TypicalCostPlugin
             var billFee = catalog.Project.CollectFeeTable.Values
                     .ToList().Find(p => p.Type == catalog.SpecialityType
                         && p.TenderType
-                            != TenderType.OtherCostTables);
+                            != TenderType.TENDER_TYPE);
             if (billFee != null && billFee.FeeEntity != null)
             {
                 // The matched table is cloned because CalculateFeeTable writes prices and statuses
@@ -509,12 +509,12 @@ namespace Plugin.TypicalCostPlugin
             if (code.Contains("价差"))
             {
                 //配置了进行工料机价差的调整费用
-                if (catalog.GetLastCatalogParent().SpecialityType == SpecialityType.Building)
+                if (catalog.GetLastCatalogParent().SpecialityType == SpecialityType.BUILD)
                 {
                     buildLabor = catalog.Project.RateAdjustType.BuildLabor;
                     projectType = "建筑";
                 }
-                else if (catalog.GetLastCatalogParent().SpecialityType == SpecialityType.Install)
+                else if (catalog.GetLastCatalogParent().SpecialityType == SpecialityType.INSTALL)
                 {
                     buildLabor = catalog.Project.RateAdjustType.InstallLabor;
                     projectType = "安装";

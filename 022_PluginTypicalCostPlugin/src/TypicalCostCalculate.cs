@@ -4,12 +4,13 @@ using System.Linq;
 using System.Runtime.CompilerServices;
 using Base.BaseInterface;
 using Base.BaseData;
-using Base.BaseData.DefineEnum;
+using static Base.BaseData.DefineEnum;
 using Base.BaseData.CymerioException;
 using Base.BaseSetting;
 using Model.ProjectModel;
 using Model.ResourceModel;
 using Model.FeeTableModel;
+using Model.CommonModel;
 using Data.DataAccess;
 using Business.CalculateQuantity;
 
@@ -105,18 +106,18 @@ namespace Plugin.TypicalCostPlugin
 
             // Both relation types are priced the same way. Any other relation type keeps its
             // previous TypicalTotalCost, but in ration mode its actual cost is still recalculated.
-            if (combination.RelationType == RelationType.StandardModule)
+            if (combination.RelationType == RelationType.MODULE)
             {
                 // 计算典型造价
                 combination.TypicalTotalCost = CalculateTypicalCost(combination);
             }
-            else if (combination.RelationType == RelationType.CostEstimate)
+            else if (combination.RelationType == RelationType.COMBINATION)
             {
                 // 计算典型造价
                 combination.TypicalTotalCost = CalculateTypicalCost(combination);
             }
             // 计算实际造价
-            if (m_project.BaseInfo.ProjectMode == ProjectMode.RationMode)
+            if (m_project.BaseInfo.ProjectMode == ProjectMode.RATION)
             {
                 RationCalculate.CalculateActualCostRationMode(combination);
             }
@@ -130,7 +131,7 @@ namespace Plugin.TypicalCostPlugin
         public bool CalcTypicalCost(CatalogEntity catalog)
         {
             //为了正反馈首先算这个
-            if (m_project.BaseInfo.ProjectMode == ProjectMode.RationMode && catalog.SpecialityType == SpecialityType.SummaryFee)
+            if (m_project.BaseInfo.ProjectMode == ProjectMode.RATION && catalog.SpecialityType == SpecialityType.COMBINATION_OTHER)
             {
                 RationCalculate.CalculateActualCostRationMode(catalog);
             }
@@ -160,10 +161,10 @@ namespace Plugin.TypicalCostPlugin
             List<Model.ProjectModel.QuantityBaseEntity> list = m_project.CombinationQuantityTable.Children[0].Children;
             foreach (CombinationEntity cp in list)
             {
-                if (cp.TypeID == QuantityType.ProjectSummary)
+                if (cp.TypeID == QuantityType.COMBINATION)
                     CalcTypicalCost(cp);
             }
-            if (m_project.BaseInfo.ProjectMode == ProjectMode.RationMode)
+            if (m_project.BaseInfo.ProjectMode == ProjectMode.RATION)
             {
                 // In ration mode the combination quantities are reloaded before the second child
                 // of the table is priced, so the summary sees the costs just computed.
@@ -222,7 +223,7 @@ namespace Plugin.TypicalCostPlugin
                 if (res_module != null)
                 {
                     // 地形系数
-                    TerrainFactorEntity terrain = m_project.BaseInfo.TerrainFactor;
+                    Model.ProjectModel.TerrainFactorEntity terrain = m_project.BaseInfo.TerrainFactor;
                     foreach (ResStandardDesignCatalogEntity b in res_module.Children)
                     {
                         ResSubModuleEntity sub_module = (ResSubModuleEntity)b;
@@ -327,7 +328,7 @@ namespace Plugin.TypicalCostPlugin
                 if (res_module != null)
                 {
                     // 地形系数
-                    TerrainFactorEntity terrain = m_project.BaseInfo.TerrainFactor;
+                    Model.ProjectModel.TerrainFactorEntity terrain = m_project.BaseInfo.TerrainFactor;
                     foreach (ResStandardDesignCatalogEntity b in res_module.Children)
                     {
                         ResSubModuleEntity sub_module = (ResSubModuleEntity)b;
@@ -381,7 +382,7 @@ namespace Plugin.TypicalCostPlugin
             if (res_module_index != null)
             {
                 res_module_index.Amount = amount;
-                if (m_project.BaseInfo.ProjectMode == ProjectMode.BillMode)
+                if (m_project.BaseInfo.ProjectMode == ProjectMode.BILL)
                 {
                     return CalculateCorrectionCostBillMode(res_module_index);
                 }
@@ -445,8 +446,8 @@ namespace Plugin.TypicalCostPlugin
             // 枚举分类类型
             foreach (string catalogTypeName in GlobalVariables.CatalogType.Keys)
             {
-                ResStandardDesignBillEntity installBill = this.GetSpecialityPart(typicalCombination, SpecialityType.InstallPart, catalogTypeName);
-                ResStandardDesignBillEntity constructBill = this.GetSpecialityPart(typicalCombination, SpecialityType.FoundationPart, catalogTypeName);
+                ResStandardDesignBillEntity installBill = this.GetSpecialityPart(typicalCombination, SpecialityType.INSTALL, catalogTypeName);
+                ResStandardDesignBillEntity constructBill = this.GetSpecialityPart(typicalCombination, SpecialityType.BUILD, catalogTypeName);
                 // Each catalog type is split into an install part and a foundation part. Each part
                 // is priced against its own fee table.
                 installBill.TotalCost = CalculateCorrectionCollectFee(installBill).Totalprice;
@@ -496,11 +497,11 @@ namespace Plugin.TypicalCostPlugin
                                    where p.GetSpecialityType() == speciality && p.GetCatalogTypeName() == typeName
                                    select p);
             bill.Name = GlobalVariables.CatalogType[typeName];
-            if (speciality == SpecialityType.InstallPart)
+            if (speciality == SpecialityType.INSTALL)
             {
                 bill.BelongCatalog = "安装工程项目" + bill.Name;
             }
-            else if (speciality == SpecialityType.FoundationPart)
+            else if (speciality == SpecialityType.BUILD)
             {
                 bill.BelongCatalog = "建筑工程项目" + bill.Name;
             }
@@ -548,7 +549,7 @@ namespace Plugin.TypicalCostPlugin
             {
                 // Items already reached through another item's formula are marked Calculated and
                 // are skipped here.
-                if (item.Status != CalculationStatusEnum.Calculated)                
+                if (item.Status != CalculationStatusEnum.DONE)                
                     this.CalculateFeeItem(item, table, bill);
             }
             bool findSumFeeItem = false;
@@ -592,7 +593,7 @@ namespace Plugin.TypicalCostPlugin
             // First throws InvalidOperationException when no fee table has this speciality and a
             // TenderType other than UpAndDown. The fallback below covers only the case where the
             // match exists but its FeeEntity is null.
-            collectFee = m_project.CollectFeeTable.Values.First(p => p.Type == type && p.TenderType != TenderType.UpAndDown).FeeEntity;
+            collectFee = m_project.CollectFeeTable.Values.First(p => p.Type == type && p.TenderType != TenderType.TENDER_TYPE).FeeEntity;
             if (collectFee != null)
             {
                 // A clone is returned because CalculateCorrectionCollectFee writes prices and
@@ -623,13 +624,13 @@ namespace Plugin.TypicalCostPlugin
         {
             // Memoises each item within one evaluation. An item still marked Calculating when it
             // is reached again means its formula refers back to itself, directly or indirectly.
-            if (feeEntity.Status == CalculationStatusEnum.Calculated)
+            if (feeEntity.Status == CalculationStatusEnum.DONE)
                 return feeEntity.Totalprice;
-            if (feeEntity.Status == CalculationStatusEnum.Calculating)
+            if (feeEntity.Status == CalculationStatusEnum.RUNNING)
                 throw new CircularReferenceException("取费表中，出现计算公式循环引用，取费表序号：" + feeEntity.Code + "，公式：" + feeEntity.Formula);
             // The Calculating mark must be set before children and operands are evaluated, or the
             // cycle check above could not fire.
-            feeEntity.Status = CalculationStatusEnum.Calculating;
+            feeEntity.Status = CalculationStatusEnum.RUNNING;
             int tableDigital = m_project.GetCostTableDigit();
             decimal total;
             if (feeEntity.Children.Count > 0)
@@ -648,7 +649,7 @@ namespace Plugin.TypicalCostPlugin
                     // Example: children summing to 2000 with a Rate of 5 give a Totalprice of 100,
                     // rounded to the cost-table precision.
                     feeEntity.Totalprice = (total * feeEntity.Rate / 100).RoundAs(tableDigital);
-                    feeEntity.Status = CalculationStatusEnum.Calculated;
+                    feeEntity.Status = CalculationStatusEnum.DONE;
                     return feeEntity.Totalprice;
                 }
             }
@@ -657,7 +658,7 @@ namespace Plugin.TypicalCostPlugin
             {
                 feeEntity.Unitprice = 0;
                 feeEntity.Totalprice = 0;
-                feeEntity.Status = CalculationStatusEnum.Calculated;
+                feeEntity.Status = CalculationStatusEnum.DONE;
                 return feeEntity.Totalprice;
             }
             // 用数据栈计算值的公式
@@ -688,7 +689,7 @@ namespace Plugin.TypicalCostPlugin
             // Unitprice holds the raw formula value. Totalprice applies Rate as a percentage.
             // Example: 3000 at a Rate of 10 gives 300.
             feeEntity.Totalprice = (feeEntity.Unitprice * feeEntity.Rate / 100).RoundAs(tableDigital);
-            feeEntity.Status = CalculationStatusEnum.Calculated;
+            feeEntity.Status = CalculationStatusEnum.DONE;
             return feeEntity.Totalprice;
         }
 
@@ -911,12 +912,12 @@ namespace Plugin.TypicalCostPlugin
             // price-difference codes. Every other code leaves them at 0, and they are not used.
             if (code.Contains("价差"))
             {
-                if (bill.GetSpecialityType() == SpecialityType.FoundationPart)
+                if (bill.GetSpecialityType() == SpecialityType.BUILD)
                 {
                     mainBuildLabor = m_project.RateAdjustType.BuildLabor;
                     projectType = "建筑";
                 }
-                else if (bill.GetSpecialityType() == SpecialityType.InstallPart)
+                else if (bill.GetSpecialityType() == SpecialityType.INSTALL)
                 {
                     mainBuildLabor = m_project.RateAdjustType.InstallLabor;
                     projectType = "安装";

@@ -1,7 +1,7 @@
 namespace Plugin.TypicalCostPlugin
 {
     using Base.BaseData;
-    using Base.BaseData.DefineEnum;
+    using static Base.BaseData.DefineEnum;
     using Base.BaseInterface;
     using Base.BaseSetting;
     using Base.CustomControls;
@@ -92,11 +92,11 @@ namespace Plugin.TypicalCostPlugin
             ProgressBarExtend.Show(true);
             // The library file is chosen by project mode; for any other mode nothing is opened and
             // LibManager stays null.
-            if (this.m_projectEntity.BaseInfo.ProjectMode == ProjectMode.Boq)
+            if (this.m_projectEntity.BaseInfo.ProjectMode == ProjectMode.BILL)
             {
                 this.LibManager = StandardDesignLibManager.Open(SystemPath.TypicalCostLib + "配网\\2012年南网典型造价库V1.0(清单版).binary");
             }
-            else if (this.m_projectEntity.BaseInfo.ProjectMode == ProjectMode.Ration)
+            else if (this.m_projectEntity.BaseInfo.ProjectMode == ProjectMode.RATION)
             {
                 this.LibManager = StandardDesignLibManager.Open(SystemPath.TypicalCostLib4Ration + "配网\\2012年南网典型造价库V1.0(定额版).binary");
             }
