@@ -396,11 +396,11 @@ namespace UI.Resource.StandardDesignLib
                     C1FlexGridQuantityBase.SetCellImage(newRow.Index, C1FlexGridQuantityBase.Tree.Column, imageList.Images["17-17-设备.gif"]);
                     ResEquipmentQuantityEntity eqn = currentData as ResEquipmentQuantityEntity;
                     return UpdateEquipment(eqn, newRow);
-                case DefineEnum.QuantityType.MIXTURE:
+                case DefineEnum.QuantityType.MIXTURERATIO:
                     C1FlexGridQuantityBase.SetCellImage(newRow.Index, C1FlexGridQuantityBase.Tree.Column, imageList.Images["17-17-配合比.gif"]);
                     ResMixtureQuantityEntity mix = currentData as ResMixtureQuantityEntity;
                     return UpdateMixture(mix, newRow);
-                case DefineEnum.QuantityType.METERIAL:
+                case DefineEnum.QuantityType.MATERIAL:
                     C1FlexGridQuantityBase.SetCellImage(newRow.Index, C1FlexGridQuantityBase.Tree.Column, imageList.Images["17-17-材料.gif"]);
                     ResMaterialQuantityEntity met = currentData as ResMaterialQuantityEntity;
                     return UpdateMaterial(met, newRow);

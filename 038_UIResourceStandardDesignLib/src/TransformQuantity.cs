@@ -1,6 +1,7 @@
 using Base.BaseData;
 using Base.BaseSetting;
 using Model.ResourceModel;
+using UI.Project.CommonForm;
 
 namespace UI.Resource.StandardDesignLib
 {
@@ -306,7 +307,7 @@ namespace UI.Resource.StandardDesignLib
             }
             // A mixture gets one material child per entry in its assist material list; its own
             // waste count becomes its formula.
-            if (lsm.LsmType == DefineEnum.LsmType.Mixture)
+            if (lsm.LsmType == DefineEnum.LsmType.MIXTURERATIO)
             {
                 ResMixtureQuantityEntity MixtureQuantity = new ResMixtureQuantityEntity();
                 MixtureQuantity.Name = lsm.Name;
@@ -320,7 +321,7 @@ namespace UI.Resource.StandardDesignLib
                 }
                 return MixtureQuantity;
             }
-            if (lsm.LsmType == DefineEnum.LsmType.Material)
+            if (lsm.LsmType == DefineEnum.LsmType.STURFF)
             {
                 ResMaterialQuantityEntity materialQuantity = new ResMaterialQuantityEntity();
                 materialQuantity.Provider = "乙供";

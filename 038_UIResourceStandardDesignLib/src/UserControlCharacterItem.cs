@@ -33,11 +33,11 @@ namespace UI.Resource.StandardDesignLib
 			{
 				if(m_currentQuantity != null)
 				{
-					if (m_currentQuantity.GetQuantityType() == DefineEnum.QuantityType.StandardDesignBill)
+					if (m_currentQuantity.GetQuantityType() == DefineEnum.QuantityType.BILL)
 					{
 						ResStandardDesignBillEntity sdBill = m_currentQuantity as ResStandardDesignBillEntity;
 						return sdBill.BillCharacterItemList;
-					}else if(m_currentQuantity.GetQuantityType() == DefineEnum.QuantityType.SingleFee)
+					}else if(m_currentQuantity.GetQuantityType() == DefineEnum.QuantityType.SINGLEFEE)
 					{
 						ResSingleFeeQuantityEntity  sf = m_currentQuantity as ResSingleFeeQuantityEntity;
 						return sf.BillCharacterItemList;
@@ -57,8 +57,8 @@ namespace UI.Resource.StandardDesignLib
 		public void ShowCharacter( ResQuantityBaseEntity baseQuantity , bool editable = false)
 		{
 			if (baseQuantity == null)return;
-			if (baseQuantity.GetQuantityType() != DefineEnum.QuantityType.SingleFee
-				&& baseQuantity.GetQuantityType() != DefineEnum.QuantityType.StandardDesignBill)
+			if (baseQuantity.GetQuantityType() != DefineEnum.QuantityType.SINGLEFEE
+				&& baseQuantity.GetQuantityType() != DefineEnum.QuantityType.BILL)
 			{
 				return;
 			}

@@ -1009,28 +1009,28 @@ namespace UI.Resource.StandardDesignLib
             }
             ResQuantityBaseEntity newQuantity = null;
             bool rValue = false;
-            if (resourceType == QuantityType.Bill)
+            if (resourceType == QuantityType.BILL)
             {
                 newQuantity = TransformQuantity.BillToQuantity(resourceData as ResBillEntity, ref rValue, msg);
             }
-            else if (resourceType == QuantityType.Equipment)
+            else if (resourceType == QuantityType.EQUIPMENT)
             {
                 newQuantity = TransformQuantity.EquipmentEntityToQuantity(resourceData as ResMaterialEntity, ref rValue);
             }
-            else if (resourceType == QuantityType.Material)
+            else if (resourceType == QuantityType.MATERIAL)
             {
                 newQuantity = TransformQuantity.MaterialEntityToQuantity(resourceData as ResMaterialEntity, ref rValue);
             }
-            else if (resourceType == QuantityType.Ration)
+            else if (resourceType == QuantityType.RATION)
             {
                 RationQuery rationQuery = new RationQuery(m_resourceManager);
                 newQuantity = TransformQuantity.RationEntityToQuantity(resourceData as ResRationEntity, ref rValue, rationQuery);
             }
-            else if (resourceType == QuantityType.Mixture)
+            else if (resourceType == QuantityType.MIXTURERATIO)
             {
                 newQuantity = TransformQuantity.MixtureEntityToQuantity(resourceData as ResLSMEntity, ref rValue);
             }
-            else if (resourceType == QuantityType.SingleFee)
+            else if (resourceType == QuantityType.SINGLEFEE)
             {
                 newQuantity = TransformQuantity.SingleFeeEntityToQuantity(resourceData as ResSingleFeeEntity, ref rValue);
             }
@@ -1076,7 +1076,7 @@ namespace UI.Resource.StandardDesignLib
             // A bill always goes in at the top level of the current component, whatever row is
             // selected. Every other type needs a selected row to anchor on, except in a
             // combination library, where it may go straight under the root.
-            if (addQuantity.GetQuantityType() == QuantityType.Bill)
+            if (addQuantity.GetQuantityType() == QuantityType.BILL)
             {
                 return AddQuantityToStandardDesign(selectEntity, addQuantity);
             }
@@ -1105,9 +1105,9 @@ namespace UI.Resource.StandardDesignLib
         {
             // Under a bill, a single fee becomes a sibling of the bill and every other type
             // becomes a child of it.
-            if (CurrentEntity.GetQuantityType() == QuantityType.Bill)
+            if (CurrentEntity.GetQuantityType() == QuantityType.BILL)
             {
-                if (InsertQuantity.GetQuantityType() == QuantityType.SingleFee)
+                if (InsertQuantity.GetQuantityType() == QuantityType.SINGLEFEE)
                 {
                     m_c1FlexGridExtendDetail.InsertItem(InsertQuantity, true);
                 }
@@ -1120,7 +1120,7 @@ namespace UI.Resource.StandardDesignLib
             {
                 // In a plain library nothing may be inserted next to a single fee. A combination
                 // library lifts this restriction.
-                if (CurrentEntity.GetQuantityType() == QuantityType.SingleFee && !m_standardDesignLibManager.IsCombination)
+                if (CurrentEntity.GetQuantityType() == QuantityType.SINGLEFEE && !m_standardDesignLibManager.IsCombination)
                 {
                     PopMessage.PopupMessage("独立费下不能添加工程量");
                     return false;
@@ -1128,18 +1128,18 @@ namespace UI.Resource.StandardDesignLib
                 // The parent decides what may go beside the selected row. Under a mixture only
                 // materials are allowed, and under a norm only materials and mixtures.
                 // CurrentEntity.Parent is assumed to be non-null here.
-                if (CurrentEntity.Parent.GetQuantityType() == QuantityType.Mixture)
+                if (CurrentEntity.Parent.GetQuantityType() == QuantityType.MIXTURERATIO)
                 {
-                    if (InsertQuantity.GetQuantityType() != QuantityType.Material)
+                    if (InsertQuantity.GetQuantityType() != QuantityType.MATERIAL)
                     {
                         PopMessage.PopupMessage("配合比下只能录入材料类型");
                         return false;
                     }
                     m_c1FlexGridExtendDetail.InsertItem(InsertQuantity, true);
                 }
-                else if (CurrentEntity.Parent.GetQuantityType() == QuantityType.Ration)
+                else if (CurrentEntity.Parent.GetQuantityType() == QuantityType.RATION)
                 {
-                    if (InsertQuantity.GetQuantityType() == QuantityType.Material || InsertQuantity.GetQuantityType() == QuantityType.Mixture)
+                    if (InsertQuantity.GetQuantityType() == QuantityType.MATERIAL || InsertQuantity.GetQuantityType() == QuantityType.MIXTURERATIO)
                     {
                         m_c1FlexGridExtendDetail.InsertItem(InsertQuantity, true);
                     }
@@ -1196,7 +1196,7 @@ namespace UI.Resource.StandardDesignLib
             {
                 return null;
             }
-            while (tmp.Parent.GetQuantityType() != QuantityType.QuantityRoot)
+            while (tmp.Parent.GetQuantityType() != QuantityType.COMBINATION)
             {
                 tmp = tmp.Parent;
             }
@@ -1545,10 +1545,10 @@ namespace UI.Resource.StandardDesignLib
         /// <param name="quantity"></param>
         private void InitQuantityEditable(ResQuantityBaseEntity quantity)
         {
-            bool isMaheerial = (QuantityType.Material == quantity.GetQuantityType()); 
-            bool isEquip = (QuantityType.Equipment == quantity.GetQuantityType());
-            bool isRation = (QuantityType.Ration == quantity.GetQuantityType());
-            bool isSingleFee = (QuantityType.SingleFee == quantity.GetQuantityType());
+            bool isMaheerial = (QuantityType.MATERIAL == quantity.GetQuantityType()); 
+            bool isEquip = (QuantityType.EQUIPMENT == quantity.GetQuantityType());
+            bool isRation = (QuantityType.RATION == quantity.GetQuantityType());
+            bool isSingleFee = (QuantityType.SINGLEFEE == quantity.GetQuantityType());
 
             this.m_c1FlexGridExtendDetail.Cols[5].AllowEditing = false;
             this.m_c1FlexGridExtendDetail.Cols[7].AllowEditing = !m_standardDesignLibManager.ReadOnly;
@@ -1748,7 +1748,7 @@ namespace UI.Resource.StandardDesignLib
             }
             // The buttons are refreshed even when the click lands on no row, in which case a null
             // catalog is passed.
-            EnableButton(QuantityType.ChapterTableCatalog, catalog);
+            EnableButton(QuantityType.CATALOG, catalog);
         }
        /// <summary>
        /// 组件单击
@@ -1764,7 +1764,7 @@ namespace UI.Resource.StandardDesignLib
             {
                 return;
             }
-            EnableButton(QuantityType.StandardDesign, standardDesign);
+            EnableButton(QuantityType.COMBINATION, standardDesign);
             ShowStandardDesignDetail(standardDesign);
         }
         /// <summary>
@@ -1866,7 +1866,7 @@ namespace UI.Resource.StandardDesignLib
             }
             switch (quantity.GetQuantityType())
             {
-                case QuantityType.Ration:
+                case QuantityType.RATION:
                     ResRationQuantityEntity ration = quantity as ResRationQuantityEntity;
                     if (ration == null)
                     { return; }
@@ -1874,7 +1874,7 @@ namespace UI.Resource.StandardDesignLib
                     if (m_resourceManager != null)
                         m_resourceManager.SetInfomationUserControl(m_userControlRationQuantityDetial, null, null, null, true);
                     return;
-                case QuantityType.Bill:
+                case QuantityType.BILL:
                     ResStandardDesignBillEntity billQuantity = quantity as ResStandardDesignBillEntity;
                     if (billQuantity == null)
                     { return; }
@@ -1885,7 +1885,7 @@ namespace UI.Resource.StandardDesignLib
                     if (m_resourceManager != null)
                         m_resourceManager.SetInfomationUserControl(m_userControlBillQuantityDetail, m_userControlWorkContent, m_userControlCharacterItem, m_userControlCalcRule);
                     return;
-                case QuantityType.SingleFee:
+                case QuantityType.SINGLEFEE:
                     m_userControlCommonQuantityDetail.ShowBaseQuantityDetail(quantity);
                     m_userControlCharacterItem.ShowCharacter(quantity, !m_standardDesignLibManager.ReadOnly);
                     if (m_resourceManager != null)
@@ -2107,22 +2107,22 @@ namespace UI.Resource.StandardDesignLib
             //工料机代号，修改时可能需要变更工料机和单价等信息。
             if (e.Col == 6) //cols[6]
             {
-                if (entity.GetQuantityType() == QuantityType.Ration)
+                if (entity.GetQuantityType() == QuantityType.RATION)
                 {
                     if (!ReplaceRationByCode(entity, strNewText))
                     {
                         PopMessage.PopupMessage("定额在当前定额库中不存在");
                     }
                 }
-                else if (entity.GetQuantityType() == QuantityType.Material
-                    || entity.GetQuantityType() == QuantityType.Equipment)
+                else if (entity.GetQuantityType() == QuantityType.MATERIAL
+                    || entity.GetQuantityType() == QuantityType.EQUIPMENT)
                 {
                     if (!ReplaceMaterialByCode(entity, strNewText))
                     {
                         this.sm_changeResQuantity.ChangeValue(entity, this.m_c1FlexGridExtendDetail.Cols[e.Col].Name, strNewText);
                     }
                 }
-                else if (entity.GetQuantityType() == QuantityType.Mixture)
+                else if (entity.GetQuantityType() == QuantityType.MIXTURERATIO)
                 {
                     if (!ReplaceMixtureByCode(entity, strNewText))
                     {
@@ -2214,7 +2214,7 @@ namespace UI.Resource.StandardDesignLib
             }
             bool isFind = true;
             ResQuantityBaseEntity rationQuantity = null;
-            if (material.MaterialType == QuantityType.Material)
+            if (material.MaterialType == QuantityType.MATERIAL)
             {
                 rationQuantity = TransformQuantity.MaterialEntityToQuantity(material, ref isFind);
             }
@@ -2357,7 +2357,7 @@ namespace UI.Resource.StandardDesignLib
                 }
                 // The division picker opens only for top-level rows, which are the same rows
                 // canSetChapter allows in EnableButton.
-                if (quantity.Parent != null && quantity.Parent.GetQuantityType() == QuantityType.QuantityRoot)
+                if (quantity.Parent != null && quantity.Parent.GetQuantityType() == QuantityType.COMBINATION)
                 {
                     buttonSetSubentry_Click(null, null);
                 }
@@ -2371,11 +2371,11 @@ namespace UI.Resource.StandardDesignLib
         {
             // The toolbar acts on the grid that was last clicked or last opened a menu, as
             // recorded by EnableButton.
-            if (this.m_LastSelectType == QuantityType.ChapterTableCatalog)
+            if (this.m_LastSelectType == QuantityType.CATALOG)
             {
                 toolStripMenuItemCatalogAdd_Click(null, null);
             }
-            else if (this.m_LastSelectType == QuantityType.StandardDesign)
+            else if (this.m_LastSelectType == QuantityType.COMBINATION)
             {
                 toolStripMenuItemStandardDesignAdd_Click(null, null);
             }
@@ -2383,7 +2383,7 @@ namespace UI.Resource.StandardDesignLib
 
         private void buttonAddChild_Click(object sender, EventArgs e)
         {
-            if (this.m_LastSelectType == QuantityType.ChapterTableCatalog)
+            if (this.m_LastSelectType == QuantityType.CATALOG)
             {
                 toolStripMenuItemCatalogAddChild_Click(null, null);
             }
@@ -2391,11 +2391,11 @@ namespace UI.Resource.StandardDesignLib
 
         private void buttonMoveUp_Click(object sender, EventArgs e)
         {
-            if (this.m_LastSelectType == QuantityType.ChapterTableCatalog)
+            if (this.m_LastSelectType == QuantityType.CATALOG)
             {
                 this.m_c1FlexGridExtendCatalog.MoveUp();
             }
-            else if (this.m_LastSelectType == QuantityType.StandardDesign)
+            else if (this.m_LastSelectType == QuantityType.COMBINATION)
             {
                 this.m_c1FlexGridExtendStandardDesign.MoveUp();
             }
@@ -2407,11 +2407,11 @@ namespace UI.Resource.StandardDesignLib
 
         private void buttonMoveDown_Click(object sender, EventArgs e)
         {
-            if (this.m_LastSelectType == QuantityType.ChapterTableCatalog)
+            if (this.m_LastSelectType == QuantityType.CATALOG)
             {
                 this.m_c1FlexGridExtendCatalog.MoveDown();
             }
-            else if (this.m_LastSelectType == QuantityType.StandardDesign)
+            else if (this.m_LastSelectType == QuantityType.COMBINATION)
             {
                 this.m_c1FlexGridExtendStandardDesign.MoveDown();
             }
@@ -2423,11 +2423,11 @@ namespace UI.Resource.StandardDesignLib
 
         private void buttonDelete_Click(object sender, EventArgs e)
         {
-            if (this.m_LastSelectType == QuantityType.ChapterTableCatalog)
+            if (this.m_LastSelectType == QuantityType.CATALOG)
             {
                 toolStripMenuItemCatalogRemove_Click(null, null);
             }
-            else if (this.m_LastSelectType == QuantityType.StandardDesign)
+            else if (this.m_LastSelectType == QuantityType.COMBINATION)
             {
                 toolStripMenuItemStandardDesignRemove_Click(null, null);
             }
@@ -2443,7 +2443,7 @@ namespace UI.Resource.StandardDesignLib
         private void buttonSetSubentry_Click(object sender, EventArgs e)
         {
             int columnIndex = 5;
-            CommonForm.FormCatalogSelect fSelectProjectDivision = new CommonForm.FormCatalogSelect("");
+            UI.Project.CommonForm.FormCatalogSelect fSelectProjectDivision = new UI.Project.CommonForm.FormCatalogSelect("");
             fSelectProjectDivision.ShowDialog(this);
             if (fSelectProjectDivision.DialogResult == DialogResult.OK)
             {
@@ -2464,8 +2464,8 @@ namespace UI.Resource.StandardDesignLib
         {
             m_lastSelectObject = lastSelect;
             m_LastSelectType = quantityType;
-            bool IsCatalog = (quantityType == QuantityType.ChapterTableCatalog);
-            bool isRation = (QuantityType.Ration == quantityType);
+            bool IsCatalog = (quantityType == QuantityType.CATALOG);
+            bool isRation = (QuantityType.RATION == quantityType);
 
             bool readOnly = m_standardDesignLibManager.ReadOnly;
 
@@ -2473,7 +2473,7 @@ namespace UI.Resource.StandardDesignLib
             ResQuantityBaseEntity quantity = m_lastSelectObject as ResQuantityBaseEntity;
             if (quantity != null)
             {
-                canSetChapter = (quantity.Parent != null && quantity.Parent.GetQuantityType() == QuantityType.QuantityRoot);
+                canSetChapter = (quantity.Parent != null && quantity.Parent.GetQuantityType() == QuantityType.COMBINATION);
             }
             bool cco = false;
             if (IsCatalog)
@@ -2648,7 +2648,7 @@ namespace UI.Resource.StandardDesignLib
                 contextMenuStandardDesignList.Items["ToolStripMenuItemCopy"].Enabled = GetCanCopy(m_c1FlexGridExtendStandardDesign.VisableSelected);
                 return;
             }
-            EnableButton(QuantityType.StandardDesign, standardDesign);
+            EnableButton(QuantityType.COMBINATION, standardDesign);
         }
         /// <summary>
         /// 工程量右键打开动作,进行可编辑判定.
