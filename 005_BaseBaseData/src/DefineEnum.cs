@@ -392,7 +392,11 @@ namespace Base.BaseData
             /// <summary>
             /// 光纤通信（本版目录类别不生成）
             /// </summary>
-            COMMUNICATION
+            COMMUNICATION,
+            /// <summary>
+            /// 地面赔偿（本版目录类别不生成；其独立费不计入清单合计）
+            /// </summary>
+            GROUND_BARE_DAMAGE
         };
 
         /// <summary>
@@ -607,7 +611,13 @@ namespace Base.BaseData
             PlanningTotalDiv = 29,
 
             // 土石方统计时计入材料、设备的挖方另计加工、加工修正
-            EarthSelfProcess = 30
+            EarthSelfProcess = 30,
+
+            // 土方列表显示并计算单坑土方量
+            SHOW_EARTHWORK_SOIL_QUANTITY = 31,
+
+            // 预算类型取地区的预决算类型列表（施工图预算等），隐藏高级选项
+            隐藏预决算类型 = 32
         };
 
         /// <summary>

@@ -54,16 +54,16 @@ namespace Business.UpdateProject
 
                     // ImpMain projects take only their own step and skip the bill and ration
                     // branches, whatever their project mode.
-                    if (project.BaseInfo.SoftType == DefineEnum.SoftType.ImpMain)
+                    if (project.BaseInfo.SoftType == DefineEnum.SoftType.PROJECT_IMPMAIN)
                     {
                         return ExecuteImpMainVersionUpdate(project);
                     }
 
-                    if (project.BaseInfo.ProjectMode == DefineEnum.ProjectMode.Bill)
+                    if (project.BaseInfo.ProjectMode == DefineEnum.ProjectMode.BILL)
                     {
                         return ExecuteBillVersionUpdate(project);
                     }
-                    else if (project.BaseInfo.ProjectMode == DefineEnum.ProjectMode.Ration)
+                    else if (project.BaseInfo.ProjectMode == DefineEnum.ProjectMode.RATION)
                     {
                         return ExecuteRationVersionUpdate(project);
                     }

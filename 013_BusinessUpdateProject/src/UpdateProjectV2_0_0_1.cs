@@ -63,7 +63,7 @@ namespace Business.UpdateProject
             System.Collections.Generic.IList<QuantityBaseEntity> temps = project.CombinationQuantityTable.GetEnumerator();
             foreach (QuantityBaseEntity quantity in temps)
             {
-                if (quantity.TypeID == DefineEnum.QuantityType.Ration)
+                if (quantity.TypeID == DefineEnum.QuantityType.RATION)
                 {
                     // An editable ration that has a fee but no materials is rebuilt from the
                     // ration library. Its formula, IsAdd flag and any custom rates are carried
@@ -78,7 +78,7 @@ namespace Business.UpdateProject
                         // The ration library is opened again for each ration that matches. A
                         // ration whose code is not in the library is skipped and keeps its current
                         // state.
-                        Model.ResourceModel.RationLibManager libRationManager = Model.ResourceModel.RationLibManager.Open(Base.BaseSetting.SystemPathConfig.GetDefaultFilePath(Base.BaseData.DefineEnum.DefaultFilePathEnum.RationLib));
+                        Model.ResourceModel.RationLibManager libRationManager = Model.ResourceModel.RationLibManager.Open(Base.BaseSetting.SystemPathConfig.GetDefaultFilePath(Base.BaseData.DefineEnum.DefaultFilePathEnum.RESOURCE_DISTRIBUTE_RATION));
                         Model.ResourceModel.ResRationEntity resRation = libRationManager.GetRationEntity((quantity as RationEntity).RationCode);
                         if (resRation == null)
                         {
@@ -127,7 +127,7 @@ namespace Business.UpdateProject
         }
         private RationEntity ChangeRation(ResRationEntity resRation, ProjectEntity project)
         {
-            RationEntity ration = QuantityFactory.GetInstance(DefineEnum.QuantityType.Ration, project) as RationEntity;
+            RationEntity ration = QuantityFactory.GetInstance(DefineEnum.QuantityType.RATION, project) as RationEntity;
             ration.Name = resRation.Name;
             ration.Code = resRation.Code;
             ration.RationCode = resRation.Code;
@@ -145,11 +145,11 @@ namespace Business.UpdateProject
             {
                 // Unpriced library materials of type NoFee or Adjust are left off the rebuilt
                 // ration.
-                if (lsm.ComputeType == "未计价" && lsm.LsmType == Base.BaseData.DefineEnum.LsmType.NoFee)
+                if (lsm.ComputeType == "未计价" && lsm.LsmType == Base.BaseData.DefineEnum.LsmType.STURFF)
                 {
                     continue;
                 }
-                if (lsm.ComputeType == "未计价" && lsm.LsmType == Base.BaseData.DefineEnum.LsmType.Adjust)
+                if (lsm.ComputeType == "未计价" && lsm.LsmType == Base.BaseData.DefineEnum.LsmType.STURFF)
                 {
                     continue;
                 }

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using Base.BaseData;
-using Base.BaseFunction;
 using Base.BaseSetting;
 using Model.ProjectModel;
 using Model.ProjectReportModel;
@@ -14,6 +13,10 @@ namespace Business.UpdateProject
     public class UpdateProjectV2_0_4_2 : UpdateManager
     {
         private string m_version = "2.0.4.2";
+        public override string Version
+        {
+            get { return m_version; }
+        }
 
 
         protected override bool ExecuteCommonUpdate(ProjectEntity project)

@@ -39,21 +39,21 @@ namespace Business.UpdateProject
         {
             // A temporary global node gathers the build, install and backout tables so that one
             // enumeration covers all three.
-            QuantityBaseEntity quantity = QuantityFactory.GetInstance(Base.BaseData.DefineEnum.QuantityType.GlobalQuantity, project);
+            QuantityBaseEntity quantity = QuantityFactory.GetInstance(Base.BaseData.DefineEnum.QuantityType.TOP, project);
 
             quantity.Children.Add(project.BuildQuantityTable);
             quantity.Children.Add(project.InstallQuantityTable);
             quantity.Children.Add(project.BackoutQuantityTable);
 
-            var rations = quantity.GetEnumerator().Where(p => p.TypeID == Base.BaseData.DefineEnum.QuantityType.Ration);
+            var rations = quantity.GetEnumerator().Where(p => p.TypeID == Base.BaseData.DefineEnum.QuantityType.RATION);
 
             foreach (RationEntity r in rations)
             {
                 foreach (LSMEntity lsm in r.LsmList)
                 {
-                    if (lsm.LsmType == Base.BaseData.DefineEnum.LsmType.Common)
+                    if (lsm.LsmType == Base.BaseData.DefineEnum.LsmType.STURFF)
                     {
-                        lsm.LsmType = Base.BaseData.DefineEnum.LsmType.Adjust;
+                        lsm.LsmType = Base.BaseData.DefineEnum.LsmType.STURFF;
                     }
                 }
             }

@@ -46,8 +46,8 @@ namespace Business.UpdateProject
             // is installation.
             if (project.ItemBillTable.Children.Count > 0)
             {
-                project.ItemBillTable.Children[0].SpecialityType = Base.BaseData.DefineEnum.SpecialityType.建筑;
-                project.ItemBillTable.Children[1].SpecialityType = Base.BaseData.DefineEnum.SpecialityType.安装;
+                project.ItemBillTable.Children[0].SpecialityType = Base.BaseData.DefineEnum.SpecialityType.BUILD;
+                project.ItemBillTable.Children[1].SpecialityType = Base.BaseData.DefineEnum.SpecialityType.INSTALL;
             }
             else
             {
@@ -55,16 +55,16 @@ namespace Business.UpdateProject
                 // then installation, in the order the other branch relies on.
                 project.ItemBillTable.Name = "整个工程";
                 project.ItemBillTable.Editable = false;
-                QuantityBaseEntity buildcat = QuantityFactory.GetInstance(Base.BaseData.DefineEnum.QuantityType.Catalog, project);
+                QuantityBaseEntity buildcat = QuantityFactory.GetInstance(Base.BaseData.DefineEnum.QuantityType.CATALOG, project);
                 buildcat.Name = "建筑工程";
                 buildcat.Editable = false;
-                buildcat.SpecialityType = Base.BaseData.DefineEnum.SpecialityType.建筑;
+                buildcat.SpecialityType = Base.BaseData.DefineEnum.SpecialityType.BUILD;
                 project.ItemBillTable.Children.Add(buildcat);
 
-                QuantityBaseEntity installcat = QuantityFactory.GetInstance(Base.BaseData.DefineEnum.QuantityType.Catalog, project);
+                QuantityBaseEntity installcat = QuantityFactory.GetInstance(Base.BaseData.DefineEnum.QuantityType.CATALOG, project);
                 installcat.Name = "安装工程";
                 installcat.Editable = false;
-                installcat.SpecialityType = Base.BaseData.DefineEnum.SpecialityType.安装;
+                installcat.SpecialityType = Base.BaseData.DefineEnum.SpecialityType.INSTALL;
                 project.ItemBillTable.Children.Add(installcat);
             }
         }

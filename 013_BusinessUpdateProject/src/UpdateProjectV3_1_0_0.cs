@@ -1,5 +1,4 @@
 using Base.BaseData;
-using Base.BaseFunction;
 using Business.CalculateQuantity;
 using Base.BaseSetting;
 using Model.ProjectModel;

@@ -1,5 +1,4 @@
 using Base.BaseData;
-using Base.BaseFunction;
 using Base.BaseSetting;
 using Model.ProjectModel;
 using Business.CalculateFeeTable;
@@ -58,8 +57,8 @@ namespace Business.UpdateProject
         {
             foreach (FeeTableTemplate<CollectFeeEntity> feeTableTemplate in project.CollectFeeTable.Values)
             {
-                if (feeTableTemplate.Type == DefineEnum.SpecialityType.SpecialBuild &&
-                    feeTableTemplate.TenderType != DefineEnum.TenderType.Bidding)
+                if (feeTableTemplate.Type == DefineEnum.SpecialityType.BUILD &&
+                    feeTableTemplate.TenderType != DefineEnum.TenderType.TENDER_TYPE)
                 {
                     project.BaseInfo.IsCollectFeeContainsDiff = feeTableTemplate.IsContainsDiff;
                 }

@@ -153,16 +153,16 @@ namespace Business.UpdateProject
         private void UpdateVersionTransportType(ProjectEntity project)
         {
             // Exploration-area projects keep their transport settings untouched.
-            if (project.BaseInfo.SoftType == DefineEnum.SoftType.ExploreArea)
+            if (project.BaseInfo.SoftType == DefineEnum.SoftType.UNKNOW_TYPE)
                 return;
             // If the project mode is neither ration nor bill, the path stays empty. File.Exists
             // then returns false, so the method logs and returns.
             string projectPath = "";
-            if (project.BaseInfo.ProjectMode == DefineEnum.ProjectMode.RationMode)
+            if (project.BaseInfo.ProjectMode == DefineEnum.ProjectMode.RATION)
             {
                 projectPath = SystemPath.ProjectTemplatePath + "\\配网\\定额计价\\定额计价" + SystemPath.PROJECT_INNER_FILE_TYPE;
             }
-            else if (project.BaseInfo.ProjectMode == DefineEnum.ProjectMode.BillMode)
+            else if (project.BaseInfo.ProjectMode == DefineEnum.ProjectMode.BILL)
             {
                 projectPath = SystemPath.ProjectTemplatePath + "\\配网\\清单计价\\清单计价" + SystemPath.PROJECT_INNER_FILE_TYPE;
             }
@@ -402,7 +402,7 @@ namespace Business.UpdateProject
             {
                 if ("" == entity.LibCombinationID)
                     continue;
-                if (entity.RelationType != DefineEnum.RelationType.FixToFix)
+                if (entity.RelationType != DefineEnum.RelationType.COMBINATION)
                     continue;
 
                 // LibAmount is the total Amount of all combinations sharing this library ID,

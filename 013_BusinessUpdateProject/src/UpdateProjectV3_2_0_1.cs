@@ -48,7 +48,7 @@ namespace Business.UpdateProject
                 {
                     continue;
                 }
-                if (combination.RelationType != DefineEnum.RelationType.External)
+                if (combination.RelationType != DefineEnum.RelationType.COMBINATION)
                 {
                     continue;
                 }

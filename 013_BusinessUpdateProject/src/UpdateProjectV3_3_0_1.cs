@@ -1,5 +1,4 @@
 using Base.BaseData;
-using Base.BaseFunction;
 using Base.BaseSetting;
 using Model.ProjectModel;
 using Business.CalculateFeeTable;

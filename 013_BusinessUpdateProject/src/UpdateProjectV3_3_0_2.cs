@@ -102,7 +102,7 @@ namespace Business.UpdateProject
 
                 // Any speciality other than building uses the installation word list. Only the
                 // first wrong word found in a key is replaced.
-                if (q.SpecialityType == DefineEnum.SpecialityType.建筑)
+                if (q.SpecialityType == DefineEnum.SpecialityType.BUILD)
                 {
                     for (int index = 0; index < BuildWrongs.Length; index++)
                     {
@@ -147,7 +147,7 @@ namespace Business.UpdateProject
             for (int i = 0; i < wrongs.Length; i++)
             {
                 // Catalog nodes are renamed only when the whole name matches exactly.
-                List<QuantityBaseEntity> list = catalog.GetEnumerator().FindAll(p => p.TypeID == DefineEnum.QuantityType.Catalog && p.Name == wrongs[i]);
+                List<QuantityBaseEntity> list = catalog.GetEnumerator().FindAll(p => p.TypeID == DefineEnum.QuantityType.CATALOG && p.Name == wrongs[i]);
                 if (list == null) continue;
                 for (int j = 0; j < list.Count; j++)
                 {
@@ -156,7 +156,7 @@ namespace Business.UpdateProject
             }
 
             // Other entries have each wrong word replaced wherever it appears inside CatalogName.
-            List<QuantityBaseEntity> listOthers = catalog.GetEnumerator().FindAll(p => p.TypeID != DefineEnum.QuantityType.Catalog && StringExtend.IsNotBlank(p.CatalogName));
+            List<QuantityBaseEntity> listOthers = catalog.GetEnumerator().FindAll(p => p.TypeID != DefineEnum.QuantityType.CATALOG && StringExtend.IsNotBlank(p.CatalogName));
             if (listOthers != null)
             {
                 for (int i = 0; i < listOthers.Count; i++)

@@ -31,18 +31,18 @@ namespace Business.UpdateProject
             {
                 // Applies only in the 消防 area edition; the other editions skip this step and still
                 // report success.
-                if (Base.BaseSetting.GlobalVariables.SoftWareAreaType == DefineEnum.SoftAreaVersion.消防)
+                if (Base.BaseSetting.GlobalVariables.SoftWareAreaType == DefineEnum.SoftAreaVersion.UNKNOW_AREAR)
                 {
                     // A temporary root holds both tables so they can be searched in one pass.
                     CatalogEntity root = new CatalogEntity();
                     root.Children.Add(project.BuildQuantityTable);
                     root.Children.Add(project.InstallQuantityTable);
 
-                    List<QuantityBaseEntity> listMaterial = root.GetEnumerator().FindAll(p => p.TypeID == DefineEnum.QuantityType.Material || p.TypeID == DefineEnum.QuantityType.Equipment);
+                    List<QuantityBaseEntity> listMaterial = root.GetEnumerator().FindAll(p => p.TypeID == DefineEnum.QuantityType.MATERIAL || p.TypeID == DefineEnum.QuantityType.EQUIPMENT);
                     foreach (QuantityBaseEntity item in listMaterial)
                     {
                         DataList<EarthWorkEntity> earthWorks = null;
-                        if (item.TypeID == DefineEnum.QuantityType.Material)
+                        if (item.TypeID == DefineEnum.QuantityType.MATERIAL)
                         {
                             earthWorks = (item as MaterialEntity).EarthWorkList;
                         }

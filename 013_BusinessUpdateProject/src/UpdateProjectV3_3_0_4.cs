@@ -49,7 +49,7 @@ namespace Business.UpdateProject
         {
             // A bill with no ration of nonzero amount has nothing to adjust, so its stored fee is
             // left alone.
-            if (bill.GetEnumerator().Count(p => p.TypeID == DefineEnum.QuantityType.Ration && p.Amount != 0) <= 0)
+            if (bill.GetEnumerator().Count(p => p.TypeID == DefineEnum.QuantityType.RATION && p.Amount != 0) <= 0)
             {
                 return;
             }
@@ -81,7 +81,7 @@ namespace Business.UpdateProject
             decimal dOldRationFee = dSub / (1 + (dTaxRate / 100) + (dStuffRate / 100));//计算出来的是定额费用
 
             //选中数量最大的定额
-            List<QuantityBaseEntity> listRation = bill.GetEnumerator().FindAll(p => p.TypeID == DefineEnum.QuantityType.Ration && p.Amount != 0 && (p as RationEntity).StuffRate != 0 && !(p as RationEntity).IsAuto);
+            List<QuantityBaseEntity> listRation = bill.GetEnumerator().FindAll(p => p.TypeID == DefineEnum.QuantityType.RATION && p.Amount != 0 && (p as RationEntity).StuffRate != 0 && !(p as RationEntity).IsAuto);
 
             //无定额不处理
             if (listRation.Count == 0)
@@ -100,7 +100,7 @@ namespace Business.UpdateProject
                 }
             }
             //计算之前要计算费率L:M=3%
-            LSMEntity lsmFare = ration.LsmList.Find(p => p.Unit == "%" && p.LsmType == DefineEnum.LsmType.OtherType);
+            LSMEntity lsmFare = ration.LsmList.Find(p => p.Unit == "%" && p.LsmType == DefineEnum.LsmType.STURFF);
             decimal dlsmFare = 0;
             if (lsmFare != null)
             {
@@ -110,7 +110,7 @@ namespace Business.UpdateProject
             decimal otherNum = ((100 * dOldRationFee) / ration.StuffRate / ration.Amount) * 100 / (100 + dlsmFare);
             otherNum = NumberExtend.RoundAs(otherNum, 4);
             //找到或者添加其他材料
-            LSMEntity otherLsm = ration.LsmList.Find(p => p.LsmType == DefineEnum.LsmType.OtherType && p.Code == "C8995102");
+            LSMEntity otherLsm = ration.LsmList.Find(p => p.LsmType == DefineEnum.LsmType.STURFF && p.Code == "C8995102");
             if (otherLsm != null)
             {
                 otherLsm.Amount += otherNum;
@@ -208,7 +208,7 @@ namespace Business.UpdateProject
                 Code = "C8995102",
                 Name = "其他材料费",
                 Unit = "元",
-                LsmType = DefineEnum.LsmType.OtherType,
+                LsmType = DefineEnum.LsmType.STURFF,
                 IsCalculated = true,
                 Editable = true,
                 MarketPrice = 0.01M,

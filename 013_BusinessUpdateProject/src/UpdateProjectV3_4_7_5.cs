@@ -15,9 +15,9 @@ namespace Business.UpdateProject
 
         protected override bool ExecuteBillVersionUpdate(ProjectEntity project)
         {
-            var list = project.BuildQuantityTable.GetChildrenByType(DefineEnum.QuantityType.Bill);
-            list.AddRange(project.InstallQuantityTable.GetChildrenByType(DefineEnum.QuantityType.Bill));
-            list.AddRange(project.BackoutQuantityTable.GetChildrenByType(DefineEnum.QuantityType.Bill));
+            var list = project.BuildQuantityTable.GetChildrenByType(DefineEnum.QuantityType.BILL);
+            list.AddRange(project.InstallQuantityTable.GetChildrenByType(DefineEnum.QuantityType.BILL));
+            list.AddRange(project.BackoutQuantityTable.GetChildrenByType(DefineEnum.QuantityType.BILL));
 
             // OrderID is cleared only when the project is not rush-repair. Rush-repair bills keep
             // their OrderID.

@@ -27,7 +27,7 @@ namespace Business.UpdateProject
             //默认禁用营改系数
             project.BaseInfo.VatAjust.CalcEnable = false;
 
-            List<QuantityBaseEntity> allBillRation = project.GetAllQuantity().FindAll(p => p.TypeID == DefineEnum.QuantityType.RationBill); //工程量清单
+            List<QuantityBaseEntity> allBillRation = project.GetAllQuantity().FindAll(p => p.TypeID == DefineEnum.QuantityType.RATION); //工程量清单
             if (allBillRation != null)
             {
                 foreach (QuantityBaseEntity qut in allBillRation)

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Data;
 using Model.ProjectModel;
-using Base.BaseData.DefineEnum;
+using static Base.BaseData.DefineEnum;
 using Base.BaseData;
 
 namespace Model.ProjectReportModel
@@ -13,7 +13,7 @@ namespace Model.ProjectReportModel
     /// </summary>
     public class AnnualDifferenceDetailReportEntity : ProjectReportBaseEntity
     {
-        private SpecialityType m_specialType = SpecialityType.Build;
+        private SpecialityType m_specialType = SpecialityType.BUILD;
 
         /// <summary>
         /// 构造函数
@@ -40,7 +40,7 @@ namespace Model.ProjectReportModel
             #region 取得年价差调整明细
             CatalogEntity ce = projectEntity.BuildQuantityTable;
             // Any value other than Install falls back to the building quantity table.
-            if (this.m_specialType == SpecialityType.Install)
+            if (this.m_specialType == SpecialityType.INSTALL)
             {
                 ce = projectEntity.InstallQuantityTable;
             }
@@ -52,7 +52,7 @@ namespace Model.ProjectReportModel
             // Only catalog entries are kept; the enumerator's order sets the row order in the
             // report.
             List<CatalogEntity> listCatalog = ce.GetEnumerator().FindAll(
-                p => p.TypeID == QuantityType.Catalog).Select(p => p as CatalogEntity).ToList();
+                p => p.TypeID == QuantityType.CATALOG).Select(p => p as CatalogEntity).ToList();
             // Catalogs whose ration price difference is exactly zero are dropped, so a project
             // with no difference yields an empty table with columns only.
             listCatalog = listCatalog.FindAll(p => p.RationDiffFee != 0);

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Data;
 using Model.ProjectModel;
-using Base.BaseData.DefineEnum;
+using static Base.BaseData.DefineEnum;
 using Base.BaseData;
 
 namespace Model.ProjectReportModel
@@ -58,7 +58,7 @@ namespace Model.ProjectReportModel
 			// type and prefix carry over between iterations: rows without "建筑" or "安装" in their
 			// name inherit the speciality set by the last section header above them, so rows 1.1.x
 			// belong to building and 1.2.x to installation.
-			SpecialityType type = SpecialityType.Build;
+			SpecialityType type = SpecialityType.BUILD;
 			QuantityBaseEntity qbe = null;
 			string prefix = ""; // 取费专业前缀
 			for (int i = 0; i < arrNum.Length; i++)
@@ -75,17 +75,17 @@ namespace Model.ProjectReportModel
 				row["Rate"] = 100;
 				if (arrName[i].Contains("建筑"))
 				{
-					type = SpecialityType.Build;
+					type = SpecialityType.BUILD;
 					prefix = "建筑";
 				}
 				else if (arrName[i].Contains("安装"))
 				{
-					type = SpecialityType.Install;
+					type = SpecialityType.INSTALL;
 					prefix = "安装";
 				}
 				// Both quantity tables are dereferenced without null checks in this method, so
 				// each must exist.
-				CatalogEntity entity = type == SpecialityType.Build ? projectEntity.BuildQuantityTable : projectEntity.InstallQuantityTable;
+				CatalogEntity entity = type == SpecialityType.BUILD ? projectEntity.BuildQuantityTable : projectEntity.InstallQuantityTable;
 				// Cases match on the exact display name, so renaming an entry in arrName silently
 				// leaves its total and tax total empty.
 				switch (arrName[i])
@@ -100,46 +100,46 @@ namespace Model.ProjectReportModel
 					case "建筑工程编制年价差":
 					case "安装工程编制年价差":
 						row["Rate"] = 100;
-						row["total"] = type == SpecialityType.Build ? projectEntity.BuildQuantityTable.RationDiffFee : projectEntity.InstallQuantityTable.RationDiffFee;
-						row["TotalWithTax"] = type == SpecialityType.Build ? projectEntity.BuildQuantityTable.RationDiffTaxFee : projectEntity.InstallQuantityTable.RationDiffTaxFee;
+						row["total"] = type == SpecialityType.BUILD ? projectEntity.BuildQuantityTable.RationDiffFee : projectEntity.InstallQuantityTable.RationDiffFee;
+						row["TotalWithTax"] = type == SpecialityType.BUILD ? projectEntity.BuildQuantityTable.RationDiffTaxFee : projectEntity.InstallQuantityTable.RationDiffTaxFee;
 						break;
 					case "人工费调整":
-						row["Rate"] = type == SpecialityType.Build ? projectEntity.RateAdjustType.BuildLabor : projectEntity.RateAdjustType.InstallLabor;
-						row["total"] = type == SpecialityType.Build ? projectEntity.BuildQuantityTable.LaborDiffFee : projectEntity.InstallQuantityTable.LaborDiffFee;
-						row["TotalWithTax"] = type == SpecialityType.Build ? projectEntity.BuildQuantityTable.LaborDiffTaxFee : projectEntity.InstallQuantityTable.LaborDiffTaxFee;
+						row["Rate"] = type == SpecialityType.BUILD ? projectEntity.RateAdjustType.BuildLabor : projectEntity.RateAdjustType.InstallLabor;
+						row["total"] = type == SpecialityType.BUILD ? projectEntity.BuildQuantityTable.LaborDiffFee : projectEntity.InstallQuantityTable.LaborDiffFee;
+						row["TotalWithTax"] = type == SpecialityType.BUILD ? projectEntity.BuildQuantityTable.LaborDiffTaxFee : projectEntity.InstallQuantityTable.LaborDiffTaxFee;
 						break;
 					case "材机调整":
 						row["Rate"] = 100;
 						// Material and machine differences are summed into one row, e.g. 300
 						// material plus 50 machine gives 350.
-						row["total"] = type == SpecialityType.Build ? projectEntity.BuildQuantityTable.StuffDiffFee + projectEntity.BuildQuantityTable.MachineDiffFee :
+						row["total"] = type == SpecialityType.BUILD ? projectEntity.BuildQuantityTable.StuffDiffFee + projectEntity.BuildQuantityTable.MachineDiffFee :
 							projectEntity.InstallQuantityTable.StuffDiffFee + projectEntity.InstallQuantityTable.MachineDiffFee;
-						row["TotalWithTax"] = type == SpecialityType.Build ? projectEntity.BuildQuantityTable.StuffDiffTaxFee + projectEntity.BuildQuantityTable.MachineDiffTaxFee :
+						row["TotalWithTax"] = type == SpecialityType.BUILD ? projectEntity.BuildQuantityTable.StuffDiffTaxFee + projectEntity.BuildQuantityTable.MachineDiffTaxFee :
 							projectEntity.InstallQuantityTable.StuffDiffTaxFee + projectEntity.InstallQuantityTable.MachineDiffTaxFee;
 						break;
 					case "材机(配电工程)":
 						row["Rate"] = this.GetDiffRate(prefix, "配电");
 						// The subproject is matched by exact catalog name; if none is found, both
 						// totals are 0 rather than empty.
-						qbe = entity.GetEnumerator().Find(p => p.TypeID == QuantityType.Catalog && p.Name == "配电站（开关站）工程");
+						qbe = entity.GetEnumerator().Find(p => p.TypeID == QuantityType.CATALOG && p.Name == "配电站（开关站）工程");
 						row["total"] = qbe != null ? (qbe as CatalogEntity).StuffDiffFee + (qbe as CatalogEntity).MachineDiffFee : 0;
 						row["TotalWithTax"] = qbe != null ? (qbe as CatalogEntity).StuffDiffTaxFee + (qbe as CatalogEntity).MachineDiffTaxFee : 0;
 						break;
 					case "材机(架空线路工程)":
 						row["Rate"] = this.GetDiffRate(prefix, "架空");
-						qbe = entity.GetEnumerator().Find(p => p.TypeID == QuantityType.Catalog && p.Name == "架空线路工程");
+						qbe = entity.GetEnumerator().Find(p => p.TypeID == QuantityType.CATALOG && p.Name == "架空线路工程");
 						row["total"] = qbe != null ? (qbe as CatalogEntity).StuffDiffFee + (qbe as CatalogEntity).MachineDiffFee : 0;
 						row["TotalWithTax"] = qbe != null ? (qbe as CatalogEntity).StuffDiffTaxFee + (qbe as CatalogEntity).MachineDiffTaxFee : 0;
 						break;
 					case "材机(电缆线路工程)":
 						row["Rate"] = this.GetDiffRate(prefix, "电缆");
-						qbe = entity.GetEnumerator().Find(p => p.TypeID == QuantityType.Catalog && p.Name == "电缆线路工程");
+						qbe = entity.GetEnumerator().Find(p => p.TypeID == QuantityType.CATALOG && p.Name == "电缆线路工程");
 						row["total"] = qbe != null ? (qbe as CatalogEntity).StuffDiffFee + (qbe as CatalogEntity).MachineDiffFee : 0;
 						row["TotalWithTax"] = qbe != null ? (qbe as CatalogEntity).StuffDiffTaxFee + (qbe as CatalogEntity).MachineDiffTaxFee : 0;
 						break;
 					case "材机(通信工程)":
 						row["Rate"] = this.GetDiffRate(prefix, "通信");
-						qbe = entity.GetEnumerator().Find(p => p.TypeID == QuantityType.Catalog && p.Name == "通信及调度自动化");
+						qbe = entity.GetEnumerator().Find(p => p.TypeID == QuantityType.CATALOG && p.Name == "通信及调度自动化");
 						row["total"] = qbe != null ? (qbe as CatalogEntity).StuffDiffFee + (qbe as CatalogEntity).MachineDiffFee : 0;
 						row["TotalWithTax"] = qbe != null ? (qbe as CatalogEntity).StuffDiffTaxFee + (qbe as CatalogEntity).MachineDiffTaxFee : 0;
 						break;

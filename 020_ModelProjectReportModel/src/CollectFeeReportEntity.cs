@@ -3,7 +3,7 @@ using Model.ProjectModel;
 using System.Collections.Generic;
 using System.Data;
 using Base.BaseData;
-using Base.BaseData.DefineEnum;
+using static Base.BaseData.DefineEnum;
 using Business.CalculateFeeTable;
 
 namespace Model.ProjectReportModel
@@ -16,7 +16,7 @@ namespace Model.ProjectReportModel
         /// <summary>
         /// 专业类型
         /// </summary>
-        public SpecialityType SpecialityType = SpecialityType.Build;
+        public SpecialityType SpecialityType = SpecialityType.BUILD;
 
         /// <summary>
         /// 以 DataTable 形式获取报表数据
@@ -110,11 +110,11 @@ namespace Model.ProjectReportModel
             // report keeps just its columns.
             switch (SpecialityType)
             {
-                case SpecialityType.Build:
+                case SpecialityType.BUILD:
                     //建筑工程
                     catalog = project.BuildQuantityTable;
                     break;
-                case SpecialityType.Install:
+                case SpecialityType.INSTALL:
                     //安装工程
                     catalog = project.InstallQuantityTable;
                     break;

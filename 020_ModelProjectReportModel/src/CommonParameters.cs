@@ -226,7 +226,7 @@ namespace Model.ProjectReportModel
             get
             {
                 string terrainFactor = string.Empty;
-                TerrainFactorEntity item = m_reportDataManager.Project.BaseInfo.TerrainFactor;
+                Model.ProjectModel.TerrainFactorEntity item = m_reportDataManager.Project.BaseInfo.TerrainFactor;
 
                 // The terrain types are always listed in a fixed order, and a rate of 0 is left
                 // out. If every rate is 0, the result is "".
@@ -262,7 +262,7 @@ namespace Model.ProjectReportModel
             get
             {
                 string terrainFactor = string.Empty;
-                TerrainFactorEntity item = m_reportDataManager.Project.BaseInfo.CableTerrainFactor;
+                Model.ProjectModel.TerrainFactorEntity item = m_reportDataManager.Project.BaseInfo.CableTerrainFactor;
 
                 if (item.PlainRate > 0)
                 {

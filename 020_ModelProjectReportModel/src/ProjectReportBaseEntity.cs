@@ -6,7 +6,6 @@ using System.Data;
 using Base.BaseData;
 using Base.BaseSetting;
 using grproLib;
-using Model.ProjectModel.TenderControlModel;
 using System.IO;
 using Model.CommonModel;
 using Model.FeeTableModel;
@@ -105,14 +104,14 @@ namespace Model.ProjectReportModel
         /// </summary>
         /// <param name="catalog">目录</param>
         /// <returns></returns>
-        protected virtual List<QuantityBaseEntity> GetAllBillAndSingleFee(QuantityBaseEntity catalog, DefineEnum.SpecialityType specialityType = DefineEnum.SpecialityType.NONE, bool isRushRepaira = false)
+        protected virtual List<QuantityBaseEntity> GetAllBillAndSingleFee(QuantityBaseEntity catalog, DefineEnum.SpecialityType specialityType = DefineEnum.SpecialityType.UNKNOW_TYPE, bool isRushRepaira = false)
         {
             List<QuantityBaseEntity> list = new List<QuantityBaseEntity>();
             list = catalog.GetEnumerator().FindAll(delegate(QuantityBaseEntity p)
             {
                 // A single fee is counted only when its direct parent is a catalog. Entries with
                 // zero amount are dropped in every case.
-                return p.TypeID == DefineEnum.QuantityType.BILL || p.TypeID == DefineEnum.QuantityType.ITEM_BILL || (p.TypeID == DefineEnum.QuantityType.SINGLE_FEE && p.Parent != null && p.Parent.TypeID == DefineEnum.QuantityType.CATALOG);
+                return p.TypeID == DefineEnum.QuantityType.BILL || p.TypeID == DefineEnum.QuantityType.ITEMBILL || (p.TypeID == DefineEnum.QuantityType.SINGLEFEE && p.Parent != null && p.Parent.TypeID == DefineEnum.QuantityType.CATALOG);
             }).FindAll(delegate(QuantityBaseEntity p) { return p.Amount != 0m; });
 
             if (isRushRepaira)
@@ -120,7 +119,7 @@ namespace Model.ProjectReportModel
                 // For rush repair, only entries with a blank OrderID are kept.
                 list = list.FindAll(p => p.OrderID.IsBlank());
             }
-            if (specialityType != DefineEnum.SpecialityType.NONE)
+            if (specialityType != DefineEnum.SpecialityType.UNKNOW_TYPE)
             {
                 // Entries with no catalog parent are dropped whenever a speciality filter is
                 // given.
@@ -136,7 +135,7 @@ namespace Model.ProjectReportModel
         /// <param name="isRushRepair">是否抢修</param>
         /// <param name="specialityType">专业类型</param>
         /// <returns></returns>
-        protected virtual List<QuantityBaseEntity> GetAllCombination(QuantityBaseEntity catalog, bool isRushRepair = false, DefineEnum.SpecialityType specialityType = DefineEnum.SpecialityType.NONE)
+        protected virtual List<QuantityBaseEntity> GetAllCombination(QuantityBaseEntity catalog, bool isRushRepair = false, DefineEnum.SpecialityType specialityType = DefineEnum.SpecialityType.UNKNOW_TYPE)
         {
             List<QuantityBaseEntity> list = new List<QuantityBaseEntity>();
             list = catalog.GetEnumerator().FindAll(delegate(QuantityBaseEntity p)
@@ -147,7 +146,7 @@ namespace Model.ProjectReportModel
             {
                 list = list.FindAll(p => p.OrderID.IsBlank());
             }
-            if (specialityType != DefineEnum.SpecialityType.NONE)
+            if (specialityType != DefineEnum.SpecialityType.UNKNOW_TYPE)
             {
                 // A combination is kept when at least one child's last catalog parent has the
                 // requested speciality.
@@ -181,12 +180,12 @@ namespace Model.ProjectReportModel
                 CombinationEntity com = quantity as CombinationEntity;
                 return com.ComprehensivePrice + com.TotalPrice != 0;
             }
-            else if (quantity.TypeID == Base.BaseData.DefineEnum.QuantityType.ITEM_BILL)
+            else if (quantity.TypeID == Base.BaseData.DefineEnum.QuantityType.ITEMBILL)
             {
                 ItemBillEntity itemBill = quantity as ItemBillEntity;
                 return itemBill.ComprehensivePrice + itemBill.TotalPrice != 0;
             }
-            else if (quantity.TypeID == Base.BaseData.DefineEnum.QuantityType.SINGLE_FEE)
+            else if (quantity.TypeID == Base.BaseData.DefineEnum.QuantityType.SINGLEFEE)
             {
                 SingleFeeEntity singleFee = quantity as SingleFeeEntity;
                 return singleFee.TotalSingleFee != 0m;
@@ -1001,7 +1000,7 @@ namespace Model.ProjectReportModel
                 DefineEnum.TenderType tenderType = project.CollectFeeTable[t.Key].TenderType;
                 // Only fee tables whose tender type matches are read: TENDER when isTender is set,
                 // otherwise NONE.
-                if (tenderType != (isTender?DefineEnum.TenderType.TENDER:DefineEnum.TenderType.NONE))
+                if (tenderType != (isTender?DefineEnum.TenderType.TENDER_TYPE:DefineEnum.TenderType.UNKNOW_TYPE))
                 {
                     continue;
                 }

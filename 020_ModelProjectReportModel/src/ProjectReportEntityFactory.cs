@@ -230,24 +230,24 @@ namespace Model.ProjectReportModel
                 case "OverHeadLineWorkSiteTransportWeightCalcReport":
                     return new WorkSiteTransportWeightCalcReportEntity
                     {
-                        SubProjectType = DefineEnum.SubProjectType.OverHeadLine
+                        SubProjectType = DefineEnum.SubProjectType.OVERHEADLINES
                     };
                 case "CablesWorkSiteTransportWeightCalcReport":
                     return new WorkSiteTransportWeightCalcReportEntity
                     {
-                        SubProjectType = DefineEnum.SubProjectType.Cable
+                        SubProjectType = DefineEnum.SubProjectType.CABLES
                     };
                 // The code names end in "Entity", but they are plain report codes like the rest;
                 // the speciality preset is what separates the build and install variants.
                 case "BuildCollectFeeReportEntity":
                     return new CollectFeeReportEntity
                     {
-                        SpecialityType = DefineEnum.SpecialityType.Build
+                        SpecialityType = DefineEnum.SpecialityType.BUILD
                     };
                 case "InstallCollectFeeReportEntity":
                     return new CollectFeeReportEntity
                     {
-                        SpecialityType = DefineEnum.SpecialityType.Install
+                        SpecialityType = DefineEnum.SpecialityType.INSTALL
                     };
                 // The remark filter keeps only lines whose remarks contain these two markers, and
                 // Subses lists the matching sections joined by '|'. The strings must stay exactly
@@ -269,7 +269,7 @@ namespace Model.ProjectReportModel
                     ipdProjectBillTotalReportEntity.ReverseMark = true;
                     ipdProjectBillTotalReportEntity.RemarkConditions.Add("试验");
                     ipdProjectBillTotalReportEntity.RemarkConditions.Add("带电");
-                    ipdProjectBillTotalReportEntity.ShowSpecialityType = DefineEnum.SpecialityType.Install;
+                    ipdProjectBillTotalReportEntity.ShowSpecialityType = DefineEnum.SpecialityType.INSTALL;
                     return ipdProjectBillTotalReportEntity;
                 // LSM counterpart of the install report with the same reversed remark filter;
                 // Subses names the labour, material, main-material, machine and equipment
@@ -280,20 +280,20 @@ namespace Model.ProjectReportModel
                     ipdProjectBillLSMReportEntity.RemarkConditions.Add("试验");
                     ipdProjectBillLSMReportEntity.RemarkConditions.Add("带电");
                     ipdProjectBillLSMReportEntity.Subses = "人工费列表|材料列表（乙供部分）|主材列表（乙供部分）|机械列表|设备列表（乙供部分）";
-                    ipdProjectBillLSMReportEntity.ShowSpecialityType = DefineEnum.SpecialityType.Install;
+                    ipdProjectBillLSMReportEntity.ShowSpecialityType = DefineEnum.SpecialityType.INSTALL;
                     return ipdProjectBillLSMReportEntity;
                 // The build variant has no remark filter and no ReverseMark, so every build line
                 // is included.
                 case "IpdBuildBillReport":
                     ipdProjectBillTotalReportEntity = new IpdProjectBillTotalReportEntity();
                     ipdProjectBillTotalReportEntity.ForceSplitStandard = true;
-                    ipdProjectBillTotalReportEntity.ShowSpecialityType = DefineEnum.SpecialityType.Build;
+                    ipdProjectBillTotalReportEntity.ShowSpecialityType = DefineEnum.SpecialityType.BUILD;
                     return ipdProjectBillTotalReportEntity;
                 // Build LSM report: same section list as the install LSM report, with no remark
                 // filtering.
                 case "IpdBuildBillLSMReport":
                     ipdProjectBillLSMReportEntity = new IpdProjectBillLSMReportEntity();
-                    ipdProjectBillLSMReportEntity.ShowSpecialityType = DefineEnum.SpecialityType.Build;
+                    ipdProjectBillLSMReportEntity.ShowSpecialityType = DefineEnum.SpecialityType.BUILD;
                     ipdProjectBillLSMReportEntity.Subses = "人工费列表|材料列表（乙供部分）|主材列表（乙供部分）|机械列表|设备列表（乙供部分）";
                     return ipdProjectBillLSMReportEntity;
                 case "AnnualDifferenceReport":
@@ -367,18 +367,18 @@ namespace Model.ProjectReportModel
                     // One entity class serves both material and machine gathers; LsmType picks the
                     // resource kind, and it must be set before the entity is returned.
                     entity = new LabourMaterialMachineReportEntity();
-                    (entity as LabourMaterialMachineReportEntity).LsmType = DefineEnum.LsmType.Material;
+                    (entity as LabourMaterialMachineReportEntity).LsmType = DefineEnum.LsmType.STURFF;
                     return entity;
                 case "MachineGatherReport":
                     entity = new LabourMaterialMachineReportEntity();
-                    (entity as LabourMaterialMachineReportEntity).LsmType = DefineEnum.LsmType.Machine;
+                    (entity as LabourMaterialMachineReportEntity).LsmType = DefineEnum.LsmType.MACHINE;
                     return entity;
                 case "BuildAnnualDifferenceDetailReport":
                     // The speciality is passed through the constructor here, not set as a property
                     // as in the bill presets.
-                    return new AnnualDifferenceDetailReportEntity(DefineEnum.SpecialityType.Build);
+                    return new AnnualDifferenceDetailReportEntity(DefineEnum.SpecialityType.BUILD);
                 case "InstallAnnualDifferenceDetailReport":
-                    return new AnnualDifferenceDetailReportEntity(DefineEnum.SpecialityType.Install);
+                    return new AnnualDifferenceDetailReportEntity(DefineEnum.SpecialityType.INSTALL);
                     
             }
             // Reached for any code not listed, since this switch has no default.

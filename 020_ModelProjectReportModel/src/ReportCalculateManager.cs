@@ -11,6 +11,7 @@ using System.Data;
 using Business.StatisticProject;
 using System.Linq;
 using Model.ProjectReportModel.CapitalConstructionAgreementReport;
+using static Base.BaseData.DefineEnum;
 namespace Model.ProjectReportModel
 {
 	public class ReportCalculateManager
@@ -73,12 +74,12 @@ namespace Model.ProjectReportModel
 			List<CatalogEntity> entities = new List<CatalogEntity>();
 			switch (m_project.BaseInfo.ProjectMode)
 			{
-				case ProjectMode.BillProject:
+				case ProjectMode.BILL:
 					// Bill projects take every bill item as a catalog entity; items whose
 					// TotalMarketPrice is exactly zero are left out of the report.
 					entities = m_project.GetAllBill(true).Select(p => (CatalogEntity) p).ToList().FindAll(p => p.TotalMarketPrice != 0);
 					break;
-				case ProjectMode.InstallProject:
+				case ProjectMode.RATION:
 					entities = m_project.GetAllLastCatalog().FindAll(p => p.TotalMarketPrice != 0);
 					break;
 				default:
@@ -90,8 +91,8 @@ namespace Model.ProjectReportModel
 				// Only sections whose top catalog is Building or Installation get fee rows;
 				// Removal and any other speciality are skipped here, although SaveSubseParame
 				// writes them all.
-				if (p.GetLastCatalogParent().SpecialityType != SpecialityType.Building &&
-				p.GetLastCatalogParent().SpecialityType != SpecialityType.Installation)
+				if (p.GetLastCatalogParent().SpecialityType != SpecialityType.BUILD &&
+				p.GetLastCatalogParent().SpecialityType != SpecialityType.INSTALL)
 					continue;
 				SaveCostTable(node, p);
 			}
@@ -112,7 +113,7 @@ namespace Model.ProjectReportModel
 				node.AddChild(BuildCostTableNode(col, catalog.StorageGuid, type));
 			}
 			// 清单定额标底
-			if (catalog.TypeID == QuantityType.Bill)
+			if (catalog.TypeID == QuantityType.BILL)
 			{
 				CollectFeeEntity tenderCollect =
 					m_collectFeeCalculate.CalculateTenderFeeTable(catalog);
@@ -162,12 +163,12 @@ namespace Model.ProjectReportModel
 			List<CatalogEntity> entities = new List<CatalogEntity>();
 			switch (m_project.BaseInfo.ProjectMode)
 			{
-				case ProjectMode.BillProject:
+				case ProjectMode.BILL:
 					entities =
 						m_project.GetAllBill(true).Select(p => (CatalogEntity) p).ToList().FindAll(
 							p => p.TotalMarketPrice != 0);
 					break;
-				case ProjectMode.InstallProject:
+				case ProjectMode.RATION:
 					entities = m_project.GetAllLastCatalog().FindAll(p => p.TotalMarketPrice != 0);
 					break;
 				default:
@@ -242,7 +243,7 @@ namespace Model.ProjectReportModel
 			ProjectReportBaseEntity entity;
 			// Installation (InstallProject) and bill projects use different report codes for the
 			// same table; installation rows go first, then building rows, all under one node.
-			if (m_project.BaseInfo.ProjectMode == ProjectMode.InstallProject)
+			if (m_project.BaseInfo.ProjectMode == ProjectMode.RATION)
 			{
 				//安装预算
 				entity = m_reportDataManager.GetDynamicReportInstanceByCode("InstallSubseGatherReport");
@@ -262,7 +263,7 @@ namespace Model.ProjectReportModel
 					node.AddChild(BuildReportSubseGatherNode(row));
 				}
 			}
-			if (m_project.BaseInfo.ProjectMode == ProjectMode.InstallProject)
+			if (m_project.BaseInfo.ProjectMode == ProjectMode.RATION)
 			{
 				//安装预算
 				entity = m_reportDataManager.GetDynamicReportInstanceByCode("BuildSubseGatherReport");
@@ -321,7 +322,7 @@ namespace Model.ProjectReportModel
 			// rows, each chosen by project mode.
 			DataTable dtTemp = null;
 			ProjectReportBaseEntity entity;
-			if (m_project.BaseInfo.ProjectMode == ProjectMode.InstallProject)
+			if (m_project.BaseInfo.ProjectMode == ProjectMode.RATION)
 			{
 				//安装预算
 				entity = m_reportDataManager.GetDynamicReportInstanceByCode("InstallAmountGatherReport");
@@ -350,7 +351,7 @@ namespace Model.ProjectReportModel
 			}
 
 			DataTable dtTemp2 = null;
-			if (m_project.BaseInfo.ProjectMode == ProjectMode.InstallProject)
+			if (m_project.BaseInfo.ProjectMode == ProjectMode.RATION)
 			{
 				//安装预算
 				entity = m_reportDataManager.GetDynamicReportInstanceByCode("BuildAmountGatherReport");
@@ -379,7 +380,7 @@ namespace Model.ProjectReportModel
 			}
 
 			DataTable dtTemp3 = null;
-			if (m_project.BaseInfo.ProjectMode == ProjectMode.InstallProject)
+			if (m_project.BaseInfo.ProjectMode == ProjectMode.RATION)
 			{
 				//安装预算
 				entity = m_reportDataManager.GetDynamicReportInstanceByCode("BackoutAmountGatherReport");
@@ -502,7 +503,7 @@ namespace Model.ProjectReportModel
 			rootNode.AddChild(node);
 			DataTable dtTemp = null;
 			ProjectReportBaseEntity entity;
-			if (m_project.BaseInfo.ProjectMode == ProjectMode.InstallProject)
+			if (m_project.BaseInfo.ProjectMode == ProjectMode.RATION)
 			{
 				//安装预算
 				entity = m_reportDataManager.GetDynamicReportInstanceByCode("EarthworkReport");
@@ -561,7 +562,7 @@ namespace Model.ProjectReportModel
 		{
 			// Unit-price analysis exists only for bill projects; other modes succeed without
 			// adding the section node at all.
-			if (m_project.BaseInfo.ProjectMode != ProjectMode.BillProject) return true;
+			if (m_project.BaseInfo.ProjectMode != ProjectMode.BILL) return true;
 			XmlNodeExtend node = new XmlNodeExtend();
 			node.Name = "REPORT_INTEGRATED_UNIT";
 			rootNode.AddChild(node);
@@ -633,7 +634,7 @@ namespace Model.ProjectReportModel
 			node.Name = "REPORT_RATION_ADJUST";
 			rootNode.AddChild(node);
 			ProjectReportBaseEntity entity = null;
-			if (m_project.BaseInfo.ProjectMode == ProjectMode.InstallProject)
+			if (m_project.BaseInfo.ProjectMode == ProjectMode.RATION)
 			{
 				//安装预算
 				entity = m_reportDataManager.GetDynamicReportInstanceByCode("MaterialCoefficientRevision");
@@ -648,13 +649,13 @@ namespace Model.ProjectReportModel
 				entity.BuildReportDataTable(m_project);
 				foreach (DataRow row in entity.ReportDataTable.Rows)
 				{
-					node.AddChild(BuildReportRationNode(row,LsmType.Material));
+					node.AddChild(BuildReportRationNode(row,LsmType.STURFF));
 				}
 			}
 			// Reset so a missing machine report can't reuse the material report instance from
 			// above.
 			entity = null;
-			if (m_project.BaseInfo.ProjectMode == ProjectMode.InstallProject)
+			if (m_project.BaseInfo.ProjectMode == ProjectMode.RATION)
 			{
 				//安装预算
 				entity = m_reportDataManager.GetDynamicReportInstanceByCode("MachineCoefficientRevision");
@@ -668,7 +669,7 @@ namespace Model.ProjectReportModel
 				entity.BuildReportDataTable(m_project);
 				foreach (DataRow row in entity.ReportDataTable.Rows)
 				{
-					node.AddChild(BuildReportRationNode(row, LsmType.Machine));
+					node.AddChild(BuildReportRationNode(row, LsmType.MACHINE));
 				}
 			}
 			return true;
@@ -681,11 +682,11 @@ namespace Model.ProjectReportModel
 			// Material rows are tagged "5" and machine rows "6"; any other type leaves the
 			// attribute empty.
 			string typestr = "";
-			if (type == LsmType.Material)
+			if (type == LsmType.STURFF)
 			{
 				typestr = "5";
 			}
-			else if (type == LsmType.Machine)
+			else if (type == LsmType.MACHINE)
 			{
 				typestr = "6";
 			}
@@ -711,12 +712,12 @@ namespace Model.ProjectReportModel
 		{
 			switch (type)
 			{
-				case SpecialityType.Building:
+				case SpecialityType.BUILD:
 					return "1";
-				case SpecialityType.Installation:
+				case SpecialityType.INSTALL:
 					return "2";
 
-				case SpecialityType.Removal:
+				case SpecialityType.BACKOUT:
 					return "3";
 				default:
 					return "0";

@@ -9,7 +9,7 @@ using Base.BaseSetting;
 using Data.DataAccess;
 
 using Model.ProjectModel;
-using Model.ProjectReportModel.CapitalConstructionAgreementReport.CapitalConstructionAgreementReport;
+using static Model.ProjectReportModel.CapitalConstructionAgreementReport.CapitalConstructionAgreementReport;
 
 using Business.StatisticProject;
 
@@ -49,25 +49,25 @@ namespace Model.ProjectReportModel
         private static void InitDictionary()
         {
             //工程类别的字典初始化
-            SoftTypeDictionary.Add(DefineEnum.SoftType.EDE, "PROJECT_EDE");
+            SoftTypeDictionary.Add(DefineEnum.SoftType.PROJECT_EDE, "PROJECT_EDE");
 
-            SoftTypeDictionary.Add(DefineEnum.SoftType.IMPMAIN, "PROJECT_IMPMAIN");
+            SoftTypeDictionary.Add(DefineEnum.SoftType.PROJECT_IMPMAIN, "PROJECT_IMPMAIN");
 
-            SoftTypeDictionary.Add(DefineEnum.SoftType.NONE, "UNKNOW_TYPE");
+            SoftTypeDictionary.Add(DefineEnum.SoftType.UNKNOW_TYPE, "UNKNOW_TYPE");
 
 
             ProjectModeDictionary.Add(DefineEnum.ProjectMode.BILL, "BILL");
 
             ProjectModeDictionary.Add(DefineEnum.ProjectMode.RATION, "RATION");
 
-            ProjectModeDictionary.Add(DefineEnum.ProjectMode.None, "UNKNOW_TYPE");
+            ProjectModeDictionary.Add(DefineEnum.ProjectMode.UNKNOW_TYPE, "UNKNOW_TYPE");
 
 
             ProjectTypeDictionary.Add(DefineEnum.ProjectType.IMP, "IMP");
 
             ProjectTypeDictionary.Add(DefineEnum.ProjectType.MAIN, "MAIN");
 
-            ProjectTypeDictionary.Add(DefineEnum.ProjectType.None, "UNKNOW_TYPE");
+            ProjectTypeDictionary.Add(DefineEnum.ProjectType.UNKNOW_TYPE, "UNKNOW_TYPE");
 
 
 
@@ -79,7 +79,7 @@ namespace Model.ProjectReportModel
 
             SubProjectTypeDictionary.Add(DefineEnum.SubProjectType.SUBSTATION, "SUBSTATION");
 
-            SubProjectTypeDictionary.Add(DefineEnum.SubProjectType.None, "UNKNOW_TYPE");
+            SubProjectTypeDictionary.Add(DefineEnum.SubProjectType.UNKNOW_TYPE, "UNKNOW_TYPE");
 
             //软件工程类别的中文关系初始化
             ProjectTypeChineseDictionary.Add("PROJECT_EDE.BILL", "清单");
@@ -128,11 +128,11 @@ namespace Model.ProjectReportModel
 
             projectTypeString += ReportCommonFunctions.SoftTypeDictionary[project.BaseInfo.SoftType];
 
-            if (DefineEnum.SoftType.EDE == project.BaseInfo.SoftType)
+            if (DefineEnum.SoftType.PROJECT_EDE == project.BaseInfo.SoftType)
             {
                 projectTypeString += "." + ReportCommonFunctions.ProjectModeDictionary[project.BaseInfo.ProjectMode];
             }
-            else if (DefineEnum.SoftType.IMPMAIN == project.BaseInfo.SoftType)
+            else if (DefineEnum.SoftType.PROJECT_IMPMAIN == project.BaseInfo.SoftType)
             {
                 projectTypeString += "." + ReportCommonFunctions.ProjectTypeDictionary[project.BaseInfo.ProjectPropertyInfo.ProjectType];
 
@@ -210,7 +210,7 @@ namespace Model.ProjectReportModel
 
             switch (project.BaseInfo.SoftType)
             {
-                case DefineEnum.SoftType.EDE:
+                case DefineEnum.SoftType.PROJECT_EDE:
                     switch (project.BaseInfo.ProjectMode)
                     {
                         case DefineEnum.ProjectMode.RATION:
@@ -227,7 +227,7 @@ namespace Model.ProjectReportModel
                     break;
 
 
-                case DefineEnum.SoftType.IMPMAIN:
+                case DefineEnum.SoftType.PROJECT_IMPMAIN:
                     switch (project.BaseInfo.ProjectPropertyInfo.ProjectType)
                     {
                         case DefineEnum.ProjectType.IMP:

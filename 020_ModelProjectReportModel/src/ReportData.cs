@@ -607,6 +607,36 @@ namespace Model.ProjectReportModel
         }
 
         /// <summary>
+        /// 构造函数
+        /// </summary>
+        /// <param name="reportManager">报表管理器</param>
+        public ReportData(ReportDataManager reportManager)
+        {
+            ReportManager = reportManager;
+            FileSourcePath = "";
+            m_fontName = "宋体";
+            m_fontSize = 9;
+            m_currentReport = new GridppReport();
+            m_currentReport.FetchRecord += ReportFetchRecord;
+            m_currentReport.ExportBegin += m_currentReport_ExportBegin;
+            m_currentReport.ExportEnd += m_currentReport_ExportEnd;
+        }
+
+        /// <summary>
+        /// 关闭报表及其全部子报表，释放报表对象的内容
+        /// </summary>
+        public bool Close()
+        {
+            foreach (ReportData report in Children)
+            {
+                report.Close();
+            }
+            m_currentReport.Clear();
+            m_isInit = false;
+            return true;
+        }
+
+        /// <summary>
         /// 用于初始化ReportData对象
         /// </summary>
         public void InitReport()
@@ -630,8 +660,8 @@ namespace Model.ProjectReportModel
                     // Placeholder header and footer sections are inserted with their controls
                     // hidden. ReportFetchRecord makes them visible once data is loaded, unless
                     // footers are disappeared.
-                    InsertBlankPageHeaderFooter(this, Base.BaseData.DefineEnum.ReportPosition.PAGEHEADER, IsLandscape);
-                    InsertBlankPageHeaderFooter(this, Base.BaseData.DefineEnum.ReportPosition.PAGEFOOTER, IsLandscape);
+                    InsertBlankPageHeaderFooter(this, Base.BaseData.DefineEnum.ReportPosition.HEADER, IsLandscape);
+                    InsertBlankPageHeaderFooter(this, Base.BaseData.DefineEnum.ReportPosition.FOOTER, IsLandscape);
                     SetPageHeaderOrFooterVisible(false);
                 }
                 // The content font size of this report is read so the text can later be split into
@@ -1184,8 +1214,8 @@ namespace Model.ProjectReportModel
                         report.m_currentReport.ParameterByName("PageID").AsInteger = 0;
                         report.m_currentReport.ParameterByName("IsSet").AsInteger = 0;
 
-                        InsertPageHeaderFooter(report, Base.BaseData.DefineEnum.ReportPosition.PAGEHEADER, report.IsLandscape);
-                        InsertPageHeaderFooter(report, Base.BaseData.DefineEnum.ReportPosition.PAGEFOOTER, report.IsLandscape);
+                        InsertPageHeaderFooter(report, Base.BaseData.DefineEnum.ReportPosition.HEADER, report.IsLandscape);
+                        InsertPageHeaderFooter(report, Base.BaseData.DefineEnum.ReportPosition.FOOTER, report.IsLandscape);
                         // The page-counter reset script is added only when the previous project
                         // differs from this report's project. When project is null, nothing is
                         // added.
@@ -2392,7 +2422,7 @@ namespace Model.ProjectReportModel
             string strFont = string.Empty;
             switch (position)
             {
-                case DefineEnum.ReportPosition.PAGEHEADER:
+                case DefineEnum.ReportPosition.HEADER:
                     if (tempReport.PageHeader != null)
                     {
                         tempReport.DeletePageHeader();
@@ -2432,7 +2462,7 @@ namespace Model.ProjectReportModel
                     m_reportSubTitle4Export.Height = 0.5;
                     SetHeaderFooterMemoContent4Export(strLeft, strMiddle, strRight, strFont, iOneRowCount);
                     break;
-                case DefineEnum.ReportPosition.PAGEFOOTER:
+                case DefineEnum.ReportPosition.FOOTER:
                     if (tempReport.PageFooter != null)
                     {
                         tempReport.DeletePageFooter();
@@ -2500,7 +2530,7 @@ namespace Model.ProjectReportModel
             {
                 (section as IGRReportHeader).RepeatOnPage = true;  //添加重复显示
             }
-            if (position == DefineEnum.ReportPosition.PAGEHEADER || position == DefineEnum.ReportPosition.SUBTITLE)
+            if (position == DefineEnum.ReportPosition.HEADER || position == DefineEnum.ReportPosition.SUBTITLE)
             {
                 // The header height grows by 0.34 per text row, plus 0.27. For example, 3 rows
                 // give 0.34 * 3 + 0.27 = 1.29.
@@ -2525,7 +2555,7 @@ namespace Model.ProjectReportModel
                     section.Height = 2;
                 }
             }
-            if (position == DefineEnum.ReportPosition.PAGEHEADER)
+            if (position == DefineEnum.ReportPosition.HEADER)
             {
                 if ((strLeft + strMiddle + strRight).Trim() == string.Empty)
                 {
@@ -2615,7 +2645,7 @@ namespace Model.ProjectReportModel
             IGRSection section = null;//创建标题标头控件
             switch (position)
             {
-                case DefineEnum.ReportPosition.PAGEHEADER:
+                case DefineEnum.ReportPosition.HEADER:
                     if (tempReport.PageHeader != null)
                     {
                         tempReport.DeletePageHeader();
@@ -2643,7 +2673,7 @@ namespace Model.ProjectReportModel
                     m_reportSubTitle4Export.Height = 0.5;
                     break;
 
-                case DefineEnum.ReportPosition.PAGEFOOTER:
+                case DefineEnum.ReportPosition.FOOTER:
                     if (tempReport.PageFooter != null)
                     {
                         tempReport.DeletePageFooter();
@@ -2744,7 +2774,7 @@ namespace Model.ProjectReportModel
                 string InputName = "";
                 // A tender table is always named "招标", whatever its speciality. The search
                 // therefore matches only non-tender construction or installation tables.
-                if (tenderType == DefineEnum.TenderType.TENDER)
+                if (tenderType == DefineEnum.TenderType.TENDER_TYPE)
                 {
                     InputName = "招标";
                 }
@@ -2753,7 +2783,7 @@ namespace Model.ProjectReportModel
                     switch (specialityType)
                     {
                         case DefineEnum.SpecialityType.BUILD: InputName = "建筑"; break;
-                        case DefineEnum.SpecialityType.FIX: InputName = "安装"; break;
+                        case DefineEnum.SpecialityType.INSTALL: InputName = "安装"; break;
                         default: break;
                     }
                 }
@@ -2821,7 +2851,7 @@ namespace Model.ProjectReportModel
                 DefineEnum.SpecialityType specialityType = project.CollectFeeTable[item.Key].Type;
                 DefineEnum.TenderType tenderType = project.CollectFeeTable[item.Key].TenderType;
                 string InputName = "";
-                if (tenderType == DefineEnum.TenderType.TENDER)
+                if (tenderType == DefineEnum.TenderType.TENDER_TYPE)
                 {
                     InputName = "招标";
                 }
@@ -2830,7 +2860,7 @@ namespace Model.ProjectReportModel
                     switch (specialityType)
                     {
                         case DefineEnum.SpecialityType.BUILD: InputName = "建筑"; break;
-                        case DefineEnum.SpecialityType.FIX: InputName = "安装"; break;
+                        case DefineEnum.SpecialityType.INSTALL: InputName = "安装"; break;
                         default: break;
                     }
                 }

@@ -9,12 +9,9 @@ using Base.BaseSetting;
 using Data.DataAccess;
 using Model.ProjectModel;
 using Model.ProjectReportModel.BillProjectReport;
-using Model.ProjectReportModel.HardwareFileReport;
 using Model.ProjectReportModel.ImpProjectReport;
 using Model.ProjectReportModel.MainProjectReport;
-using Model.ProjectReportModel.ProjectFileReport;
 using Model.ProjectReportModel.RationProjectReport;
-using Model.ProjectReportModel.SpecialProjectReport;
 
 namespace Model.ProjectReportModel
 {
@@ -159,7 +156,7 @@ namespace Model.ProjectReportModel
             this.ZipFile.SaveZipFileName = path;
             // Templates are brought up to date inside the archive before the headers are read, so
             // the loads below see them.
-            if (Project != null && (Project.BaseInfo.SoftType != DefineEnum.SoftType.None)) FixProjectReportTemplates(path);
+            if (Project != null && (Project.BaseInfo.SoftType != DefineEnum.SoftType.UNKNOW_TYPE)) FixProjectReportTemplates(path);
             if (!LoadReportHeadData("默认报表表头.binary"))
             {
                 return false;

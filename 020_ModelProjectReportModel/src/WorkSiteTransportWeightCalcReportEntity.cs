@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Collections.Specialized;
-using Base.BaseData.DefineEnum;
+using static Base.BaseData.DefineEnum;
 using Model.ProjectModel;
 using System.Data;
 using Base.BaseSetting;
@@ -17,7 +17,7 @@ namespace Model.ProjectReportModel
         /// <summary>
         /// 子项类别
         /// </summary>
-        public SubProjectType SubProjectType = SubProjectType.LinePrj;
+        public SubProjectType SubProjectType = SubProjectType.OVERHEADLINES;
 
         public override void BuildReportDataTable(ProjectEntity projectEntity)
         {
@@ -30,7 +30,7 @@ namespace Model.ProjectReportModel
             // An unsupported SubProjectType yields a table with columns only.
             if (catalogEntity == null) { return; }
             //获取材料
-            List<QuantityBaseEntity> materialList = catalogEntity.GetEnumerator().FindAll(p => p.TypeID == QuantityType.Material);
+            List<QuantityBaseEntity> materialList = catalogEntity.GetEnumerator().FindAll(p => p.TypeID == QuantityType.MATERIAL);
             if (materialList == null || materialList.Count <= 0) { return; }
 
             //将材料进行分组：按运输类别和包装系数分组
@@ -87,7 +87,7 @@ namespace Model.ProjectReportModel
             // Amount.
             CatalogEntity catalogEntity = GetCatalog(projectEntity);
             //获取材料
-            List<QuantityBaseEntity> materialList = catalogEntity.GetEnumerator().FindAll(p => p.TypeID == QuantityType.Material && (p as MaterialEntity).TotalWeight != 0 && (p as MaterialEntity).TransportType.IsNotBlank());
+            List<QuantityBaseEntity> materialList = catalogEntity.GetEnumerator().FindAll(p => p.TypeID == QuantityType.MATERIAL && (p as MaterialEntity).TotalWeight != 0 && (p as MaterialEntity).TransportType.IsNotBlank());
             if (materialList != null && materialList.Count > 0)
             {
                 return false;
@@ -126,7 +126,7 @@ namespace Model.ProjectReportModel
             // ancestor by its normalized name.
             while (parentQty.Parent != null)
             {
-                if (parentQty.Parent.TypeID == QuantityType.Catalog && ReplaceSpecialChar(parentQty.Parent.Name) == ReplaceSpecialChar(cataLogName))
+                if (parentQty.Parent.TypeID == QuantityType.CATALOG && ReplaceSpecialChar(parentQty.Parent.Name) == ReplaceSpecialChar(cataLogName))
                 {
                     return true;
                 }
@@ -160,13 +160,13 @@ namespace Model.ProjectReportModel
             QuantityBaseEntity quantityBase = null;
             switch (SubProjectType)
             {
-                case SubProjectType.LinePrj://架空线路
+                case SubProjectType.OVERHEADLINES://架空线路
                     quantityBase = project.BuildQuantityTable.Children.Find(p => p.Name == "架空线路工程");
                     catalogEntity.Children.Add(quantityBase);
                     quantityBase = project.InstallQuantityTable.Children.Find(p => p.Name == "架空线路工程");
                     catalogEntity.Children.Add(quantityBase);
                     break;
-                case SubProjectType.CablePrj:
+                case SubProjectType.CABLES:
                     quantityBase = project.BuildQuantityTable.Children.Find(p => p.Name == "电缆线路工程");
                     catalogEntity.Children.Add(quantityBase);
                     quantityBase = project.InstallQuantityTable.Children.Find(p => p.Name == "电缆线路工程");
@@ -184,7 +184,7 @@ namespace Model.ProjectReportModel
             string[] cata1 = new string[] { "土石方工程", "基础工程", "护坡、挡土墙及排洪沟砌筑", "杆塔工程", "架线工程", "杆上变配电装置" };
             string[] cata2 = new string[] { "电缆沟工程", "电缆隧道工程", "电缆排管工程", "电缆桥(支、托)架安装", "电缆敷设", "电缆防火", "避雷及接地工程", "调试与试验" };
             // Any type other than LinePrj gets the cable list.
-            return this.SubProjectType == SubProjectType.LinePrj ? cata1 : cata2;
+            return this.SubProjectType == SubProjectType.OVERHEADLINES ? cata1 : cata2;
         }
 
         private void AddTotalRow(DictionaryExtend<string, decimal> dicTotal)

@@ -315,6 +315,9 @@ namespace grproLib
         public IGRDetailGrid DetailGrid { get; private set; }
         public IGRPageHeader PageHeader { get; private set; }
         public IGRPageFooter PageFooter { get; private set; }
+        public event _IGridppReportEvents_FetchRecordEventHandler FetchRecord;
+        public event _IGridppReportEvents_ExportBeginEventHandler ExportBegin;
+        public event _IGridppReportEvents_ExportEndEventHandler ExportEnd;
 
         /// <summary>
         /// Registration needs the real component: the stand-in never registers.

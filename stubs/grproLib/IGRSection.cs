@@ -8,7 +8,6 @@ namespace grproLib
     /// </summary>
     [ComImport]
     [Guid("77FD1006-7067-41FF-A712-0F356A6ACE8C")]
-    [TypeIdentifier]
     public interface IGRSection : IGRObject
     {
         IGRControls Controls { [DispId(3)] [return: MarshalAs(UnmanagedType.Interface)] get; }

@@ -8,7 +8,6 @@ namespace grproLib
     /// interface so the runtime treats this as the library's own type.
     /// </summary>
     [ComImport]
-    [TypeIdentifier]
     [Guid("CDAA7F5B-E100-49B7-93F2-6B66FC93BE55")]
     public interface IGRSubReport : IGRControl, IGRObject
     {
@@ -24,7 +23,6 @@ namespace grproLib
     }
     [ComImport]
     [Guid("B4AF4881-7230-4AE0-8D3A-02F96F339454")]
-    [TypeIdentifier]
     public interface IGRStaticBox : IGRTextBox, IGRControl, IGRObject
     {
         double Height { [DispId(11)] get; [DispId(11)] [param: In] set; }
@@ -33,20 +31,13 @@ namespace grproLib
         string Text { [DispId(200)] [return: MarshalAs(UnmanagedType.BStr)] get; [DispId(200)] [param: In] [param: MarshalAs(UnmanagedType.BStr)] set; }
     }
 
-    /// <summary>
-    /// The scope and name in TypeIdentifier must match the library's event delegate, or handlers
-    /// will not bind to the report's events.
-    /// </summary>
-    [TypeIdentifier("715cbe0f-4f50-46ef-b009-caced3a5c868", "grproLib._IGridppReportEvents_ExportBeginEventHandler")]
     public delegate void _IGridppReportEvents_ExportBeginEventHandler([In] [MarshalAs(UnmanagedType.Interface)] IGRExportOption pOptionObject);
 
-    [TypeIdentifier("715cbe0f-4f50-46ef-b009-caced3a5c868", "grproLib._IGridppReportEvents_ExportEndEventHandler")]
     public delegate void _IGridppReportEvents_ExportEndEventHandler([In] [MarshalAs(UnmanagedType.Interface)] IGRExportOption pOptionObject);
 
     /// <summary>
     /// Takes no arguments; the handler supplies the next data record to the report when it asks for
     /// one.
     /// </summary>
-    [TypeIdentifier("715cbe0f-4f50-46ef-b009-caced3a5c868", "grproLib._IGridppReportEvents_FetchRecordEventHandler")]
     public delegate void _IGridppReportEvents_FetchRecordEventHandler();
 }

@@ -10,7 +10,7 @@ namespace Model.ProjectReportModel.BillProjectBalanceReport
 {
     class IpdProjectBillBalanceTotalReport4Bidding : IpdProjectBillTotalReportEntity
     {
-        public override List<CombinationEntity> GetCombinationList( ProjectEntity project, DefineEnum.SpecialityType specialityType = DefineEnum.SpecialityType.AllSpeciality )
+        public override List<CombinationEntity> GetCombinationList( ProjectEntity project, DefineEnum.SpecialityType specialityType = DefineEnum.SpecialityType.UNKNOW_TYPE )
         {
             // Child 0 of the combination table is taken as the catalog of combined items; the
             // method assumes at least one child exists.
@@ -23,7 +23,7 @@ namespace Model.ProjectReportModel.BillProjectBalanceReport
             {
                 list = list.FindAll( p => p.OrderID.IsBlank() );
             }
-            if ( specialityType == DefineEnum.SpecialityType.AllSpeciality )
+            if ( specialityType == DefineEnum.SpecialityType.UNKNOW_TYPE )
             {
                 return list;
             }
@@ -36,13 +36,13 @@ namespace Model.ProjectReportModel.BillProjectBalanceReport
             }
         }
 
-        public override List<QuantityBaseEntity> GetBillList( ProjectEntity project, DefineEnum.SpecialityType specialityType = DefineEnum.SpecialityType.AllSpeciality )
+        public override List<QuantityBaseEntity> GetBillList( ProjectEntity project, DefineEnum.SpecialityType specialityType = DefineEnum.SpecialityType.UNKNOW_TYPE )
         {
             // Child 1 is taken as the catalog of single items; the table must have at least two
             // children.
             QuantityBaseEntity singleCatalog = project.CombinationQuantityTable.Children[1];
             List<QuantityBaseEntity> list = singleCatalog.Children.ToList().FindAll( p => p.Amount != 0 && !p.IsSettlementLock );
-            if ( specialityType == DefineEnum.SpecialityType.AllSpeciality )
+            if ( specialityType == DefineEnum.SpecialityType.UNKNOW_TYPE )
             {
                 return list;
             }
@@ -56,20 +56,20 @@ namespace Model.ProjectReportModel.BillProjectBalanceReport
         /// Collects single measure and resource fees plus detailed bills whose parent is a combined
         /// measure fee, skipping zero-amount and settlement-locked items.
         /// </summary>
-        protected override List<QuantityBaseEntity> GetAllBillAndSingleFee( QuantityBaseEntity catalog, DefineEnum.SpecialityType specialityType = DefineEnum.SpecialityType.AllSpeciality, bool isRushRepair = false )
+        protected override List<QuantityBaseEntity> GetAllBillAndSingleFee( QuantityBaseEntity catalog, DefineEnum.SpecialityType specialityType = DefineEnum.SpecialityType.UNKNOW_TYPE, bool isRushRepair = false )
         {
             List<QuantityBaseEntity> list = new List<QuantityBaseEntity>();
             // Items without a parent are excluded from the combined-measure branch rather than
             // failing.
-            list = catalog.GetEnumerator().FindAll( p => p.TypeID == DefineEnum.QuantityType.SingleMeasureFee || p.TypeID == DefineEnum.QuantityType.SingleResourceFee ||
-                ( p.TypeID == DefineEnum.QuantityType.DetailedBill && p.Parent != null && p.Parent.TypeID == DefineEnum.QuantityType.CombineMeasureFee )//组价措施子目
+            list = catalog.GetEnumerator().FindAll( p => p.TypeID == DefineEnum.QuantityType.SINGLEFEE || p.TypeID == DefineEnum.QuantityType.SINGLEFEE ||
+                ( p.TypeID == DefineEnum.QuantityType.BILL && p.Parent != null && p.Parent.TypeID == DefineEnum.QuantityType.CATALOG )//组价措施子目
                                                          ).
                 FindAll( p => p.Amount != 0 && !p.IsSettlementLock );
             if ( isRushRepair )
             {
                 list = list.FindAll( p => p.OrderID.IsBlank() );
             }
-            if ( specialityType != DefineEnum.SpecialityType.AllSpeciality )
+            if ( specialityType != DefineEnum.SpecialityType.UNKNOW_TYPE )
             {
                 list = list.FindAll( p => p.GetLastCatalogParent() != null && p.GetLastCatalogParent().SpecialityType == specialityType );
             }

@@ -35,13 +35,13 @@ namespace Model.ProjectReportModel.BillProjectReport
             ReportDataTable.Rows.Add(row);
             // Each section call appends its own rows, so the building header must be added before
             // this call and the installation header after it.
-            totalfee = GetAnnualScheduleInfo(Columns, projectEntity, DefineEnum.SpecialityType.Build);
+            totalfee = GetAnnualScheduleInfo(Columns, projectEntity, DefineEnum.SpecialityType.BUILD);
 
             row = ReportDataTable.NewRow();
             row.SetField<string>("Code", "二");
             row.SetField<string>("Name", "安装工程");
             ReportDataTable.Rows.Add(row);
-            totalfee += GetAnnualScheduleInfo(Columns, projectEntity, DefineEnum.SpecialityType.Install);
+            totalfee += GetAnnualScheduleInfo(Columns, projectEntity, DefineEnum.SpecialityType.INSTALL);
 
             row = ReportDataTable.NewRow();
             row.SetField<string>("Name", "合计");
@@ -62,7 +62,7 @@ namespace Model.ProjectReportModel.BillProjectReport
         {
             DataRow row = null;
             // Any type other than Build reads the installation catalog.
-            CatalogEntity catalog = specialtyType == DefineEnum.SpecialityType.Build ? prj.BuildQuantityTable : prj.InstallQuantityTable;
+            CatalogEntity catalog = specialtyType == DefineEnum.SpecialityType.BUILD ? prj.BuildQuantityTable : prj.InstallQuantityTable;
 
             decimal totalfee = 0;
             for (int i = 0; i < CatalogList.Length; i++)

@@ -1,7 +1,7 @@
 using System;
 using System.Data;
 using Model.ProjectModel;
-using Base.BaseData.DefineEnum;
+using static Base.BaseData.DefineEnum;
 using System.Collections.Generic;
 using Model.FeeTableModel;
 using Business.CalculateFeeTable;
@@ -60,7 +60,7 @@ namespace Model.ProjectReportModel.BillProjectReport
             foreach (QuantityBaseEntity qty in catalogList)
             {
                 // Catalogs with no child data produce no row.
-                if ( qty.TypeID == QuantityType.Catalog 
+                if ( qty.TypeID == QuantityType.CATALOG 
                     && qty.HasChildData())
                 {
                     CatalogEntity catalog = qty as CatalogEntity;
@@ -70,7 +70,7 @@ namespace Model.ProjectReportModel.BillProjectReport
                         AddDataRow(catalog.Code, catalog.Name, collectFee);
                      }
                 }
-                else if ( m_isPrintBill && qty.TypeID == QuantityType.Bill )
+                else if ( m_isPrintBill && qty.TypeID == QuantityType.BILL )
                 {
                     BillEntity catalog = qty as BillEntity;
                     if (catalog != null)
@@ -79,8 +79,8 @@ namespace Model.ProjectReportModel.BillProjectReport
                         AddDataRow(catalog.Code, catalog.Name, collectFee);
                     }
                 }
-                else if ( m_isPrintBill && qty.TypeID == QuantityType.SingleFee 
-                        && qty.Parent != null && qty.Parent.TypeID == QuantityType.Catalog )
+                else if ( m_isPrintBill && qty.TypeID == QuantityType.SINGLEFEE 
+                        && qty.Parent != null && qty.Parent.TypeID == QuantityType.CATALOG )
                 {
                     SingleFeeEntity collectFee = qty as SingleFeeEntity;
                     if (collectFee != null)
@@ -156,7 +156,7 @@ namespace Model.ProjectReportModel.BillProjectReport
             foreach (KeyValuePair<string, FeeTableTemplate<CollectFeeEntity>> templateEntity in m_project.CollectFeeTable)
             {
                 FeeTableTemplate<CollectFeeEntity> templateItem = templateEntity.Value;
-                if (templateItem.Type == SpecialityType.Con && templateItem.TenderType == TenderType.None)
+                if (templateItem.Type == SpecialityType.BUILD && templateItem.TenderType == TenderType.UNKNOW_TYPE)
                 {
                     CollectFeeEntity collectfeeEntity = templateItem.FeeEntity;
                     List<CollectFeeEntity> fees = new List<CollectFeeEntity>();

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using Base.BaseData;
-using Base.BaseData.DefineEnum;
+using static Base.BaseData.DefineEnum;
 using Business.CalculateFeeTable;
 using Model.FeeTableModel;
 using Model.ProjectModel;
@@ -82,7 +82,7 @@ namespace Model.ProjectReportModel.BillProjectReport
             {
                 // Sub-directories without child data are skipped, so empty folders produce no zero
                 // rows.
-                if (quan.TypeID == QuantityType.SubDirectory && quan.HasChildData())
+                if (quan.TypeID == QuantityType.CATALOG && quan.HasChildData())
                 {
                     if (quan is CatalogEntity catalog)
                     {
@@ -91,7 +91,7 @@ namespace Model.ProjectReportModel.BillProjectReport
                         this.AddDataRow(catalog.Code, catalog.Name, collectFee);
                     }
                 }
-                else if (m_isPrintBill && quan.TypeID == QuantityType.BillEntry)
+                else if (m_isPrintBill && quan.TypeID == QuantityType.BILL)
                 {
                     // A bill-entry type that is not actually a BillEntity is skipped silently.
                     CatalogEntity bill = quan as BillEntity;
@@ -102,7 +102,7 @@ namespace Model.ProjectReportModel.BillProjectReport
                         this.AddDataRow(bill.Code, bill.Name, collectFee);
                     }
                 }
-                else if (m_isPrintBill && quan.TypeID == QuantityType.SingleFee && quan.Parent != null && quan.Parent.TypeID == QuantityType.SubDirectory)
+                else if (m_isPrintBill && quan.TypeID == QuantityType.SINGLEFEE && quan.Parent != null && quan.Parent.TypeID == QuantityType.CATALOG)
                 {
                     if (quan is SingleFeeEntity singleFee)
                     {
@@ -194,8 +194,8 @@ namespace Model.ProjectReportModel.BillProjectReport
                 FeeTableTemplate<CollectFeeEntity> feeTable = pair.Value;
                 // Only the install total-table fee template defines the columns; if none matches,
                 // the table has just code and name.
-                if (feeTable.Type == SpecialityType.FarmInstall 
-                    && feeTable.TenderType == TenderType.TotalTable)
+                if (feeTable.Type == SpecialityType.INSTALL 
+                    && feeTable.TenderType == TenderType.UNKNOW_TYPE)
                 {
                     CollectFeeEntity root = feeTable.FeeEntity;
                     var items = new List<CollectFeeEntity>();

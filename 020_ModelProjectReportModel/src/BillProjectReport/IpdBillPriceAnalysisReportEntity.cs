@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Data;
 
 using Base.BaseData;
 
@@ -33,7 +34,7 @@ namespace Model.ProjectReportModel.BillProjectReport
         private List<String> m_fundNameList = null;
         private List<String> m_fundFieldNameList = null;
 
-        private DefineEnum.SpecialityType m_specialityType = DefineEnum.SpecialityType.UnDefine;
+        private DefineEnum.SpecialityType m_specialityType = DefineEnum.SpecialityType.UNKNOW_TYPE;
 
         private AnalysisType m_analysisType = AnalysisType.UNKNOW_TYPE;
 
@@ -110,7 +111,7 @@ namespace Model.ProjectReportModel.BillProjectReport
                         continue;
                     }
 
-                    if (entity.TypeID == QuantityType.Catalog)
+                    if (entity.TypeID == QuantityType.CATALOG)
                     {//添加备注
                         AddRemarkRow(entity.Code, entity.Name);
 
@@ -120,15 +121,15 @@ namespace Model.ProjectReportModel.BillProjectReport
                         // before the combinations it heads.
                         if (entity.Name.IndexOf("安装") >= 0)
                         {
-                            this.m_specialityType = DefineEnum.SpecialityType.Install;
+                            this.m_specialityType = DefineEnum.SpecialityType.INSTALL;
                         }
                         else if (entity.Name.IndexOf("拆除") >= 0)
                         {
-                            this.m_specialityType = DefineEnum.SpecialityType.Backout;
+                            this.m_specialityType = DefineEnum.SpecialityType.BACKOUT;
                         }
                         else if (entity.Name.IndexOf("建筑") >= 0)
                         {
-                            this.m_specialityType = DefineEnum.SpecialityType.Buliding;
+                            this.m_specialityType = DefineEnum.SpecialityType.BUILD;
                         }
 
 
@@ -143,7 +144,7 @@ namespace Model.ProjectReportModel.BillProjectReport
                     // A combination gets the next top-level number n, and its bills are numbered
                     // n.1, n.2 and so on. Its amount becomes the divisor for the rows that follow
                     // it.
-                    if (entity.TypeID == QuantityType.Combination)
+                    if (entity.TypeID == QuantityType.COMBINATION)
                     {
                         iNumber++;
 
@@ -152,18 +153,18 @@ namespace Model.ProjectReportModel.BillProjectReport
 
                         dCombinationAmount = entity.Amount;
                     }
-                    else if (entity.TypeID == QuantityType.Bill || entity.TypeID == QuantityType.SingleFee)
+                    else if (entity.TypeID == QuantityType.BILL || entity.TypeID == QuantityType.SINGLEFEE)
                     {
-                        if (entity.TypeID == QuantityType.SingleFee )
+                        if (entity.TypeID == QuantityType.SINGLEFEE )
                         {
-                            if (entity.GetLastCatalogParent().SpecialityType == DefineEnum.SpecialityType.Backout)
+                            if (entity.GetLastCatalogParent().SpecialityType == DefineEnum.SpecialityType.BACKOUT)
                             {
                                 continue;
                             }
                         }
                         // Bills are always numbered here. Single fees are numbered only when they
                         // hang directly under a sub-catalog.
-                        if (entity.TypeID != QuantityType.SingleFee || (entity.Parent != null && entity.Parent.TypeID == QuantityType.SubCatalog))
+                        if (entity.TypeID != QuantityType.SINGLEFEE || (entity.Parent != null && entity.Parent.TypeID == QuantityType.CATALOG))
                         {
                             iRushNumber++;
                             strnumber = iNumber.ToString() + "." + iRushNumber.ToString();
@@ -191,7 +192,7 @@ namespace Model.ProjectReportModel.BillProjectReport
             {
                 // In bill-only mode, only catalogs, bills, item bills and single fees are listed.
                 // Rations, materials and combinations never reach the table.
-                list = GetQuantityList(projectEntity).FindAll(p => p.TypeID == QuantityType.Catalog || p.TypeID == QuantityType.Bill || p.TypeID == QuantityType.ItemBill || p.TypeID == QuantityType.SingleFee);
+                list = GetQuantityList(projectEntity).FindAll(p => p.TypeID == QuantityType.CATALOG || p.TypeID == QuantityType.BILL || p.TypeID == QuantityType.ITEMBILL || p.TypeID == QuantityType.SINGLEFEE);
 
                 for (int i = 0; i < list.Count; i++)
                 {
@@ -209,24 +210,24 @@ namespace Model.ProjectReportModel.BillProjectReport
                         continue;
                     }
 
-                    if (entity.TypeID == QuantityType.Catalog)
+                    if (entity.TypeID == QuantityType.CATALOG)
                     {//添加备注
                         AddRemarkRow(entity.Code, entity.Name);
 
                         iNumber = 0;
                     }
 
-                    if (entity.TypeID == QuantityType.Bill || entity.TypeID == QuantityType.SingleFee)
+                    if (entity.TypeID == QuantityType.BILL || entity.TypeID == QuantityType.SINGLEFEE)
                     {
-                        if (entity.TypeID == QuantityType.SingleFee)
+                        if (entity.TypeID == QuantityType.SINGLEFEE)
                         {
-                            if (entity.GetLastCatalogParent().SpecialityType == DefineEnum.SpecialityType.Backout)
+                            if (entity.GetLastCatalogParent().SpecialityType == DefineEnum.SpecialityType.BACKOUT)
                             {
                                 continue;
                             }
                             // In bill-only mode, a single fee is kept only when its parent is a
                             // sub-catalog.
-                            if (entity.Parent == null || entity.Parent.TypeID != QuantityType.SubCatalog)
+                            if (entity.Parent == null || entity.Parent.TypeID != QuantityType.CATALOG)
                             {
                                 continue;
                             }
@@ -280,7 +281,7 @@ namespace Model.ProjectReportModel.BillProjectReport
                 QuantityBaseEntity builderTable = project.BuildQuantityTable;
                 // Each specialty table gets a Chinese-numbered heading only when it has entries,
                 // so headings stay consecutive.
-                List<QuantityBaseEntity> builderList = GetAllBillAndSingleFee((builderTable as QuantityBaseEntity), DefineEnum.SpecialityType.UnDefine, m_isRushRepair);
+                List<QuantityBaseEntity> builderList = GetAllBillAndSingleFee((builderTable as QuantityBaseEntity), DefineEnum.SpecialityType.UNKNOW_TYPE, m_isRushRepair);
                 if (((builderList != null) && builderList.Count > 0))
                 {
                     iCount++;
@@ -290,7 +291,7 @@ namespace Model.ProjectReportModel.BillProjectReport
                 }
                 //安装工程
                 QuantityBaseEntity installTable = project.InstallQuantityTable;
-                List<QuantityBaseEntity> installList = GetAllBillAndSingleFee((installTable as QuantityBaseEntity), DefineEnum.SpecialityType.UnDefine, m_isRushRepair);
+                List<QuantityBaseEntity> installList = GetAllBillAndSingleFee((installTable as QuantityBaseEntity), DefineEnum.SpecialityType.UNKNOW_TYPE, m_isRushRepair);
                 if (((installList != null) && installList.Count > 0))
                 {
                     iCount++;
@@ -299,7 +300,7 @@ namespace Model.ProjectReportModel.BillProjectReport
                 }
                 //拆除
                 QuantityBaseEntity backutTable = project.BackoutQuantityTable;
-                List<QuantityBaseEntity> backoutList = GetAllBillAndSingleFee(backutTable, DefineEnum.SpecialityType.UnDefine, m_isRushRepair);
+                List<QuantityBaseEntity> backoutList = GetAllBillAndSingleFee(backutTable, DefineEnum.SpecialityType.UNKNOW_TYPE, m_isRushRepair);
                 if (((backoutList != null) && backoutList.Count > 0))
                 {
                     iCount++;
@@ -318,7 +319,7 @@ namespace Model.ProjectReportModel.BillProjectReport
             if (!m_isNotPrintItemBill)
             {//不选中则不打印
                 QuantityBaseEntity otheritem = project.ItemBillTable;
-                List<QuantityBaseEntity> otheritemList = GetAllBillAndSingleFee(otheritem, DefineEnum.SpecialityType.UnDefine, m_isRushRepair);//查询所有计算项目
+                List<QuantityBaseEntity> otheritemList = GetAllBillAndSingleFee(otheritem, DefineEnum.SpecialityType.UNKNOW_TYPE, m_isRushRepair);//查询所有计算项目
                 if (((otheritemList != null) && otheritemList.Count > 0))
                 {
                     iCount++;
@@ -330,14 +331,14 @@ namespace Model.ProjectReportModel.BillProjectReport
             return finalEntity;
         }
 
-        public virtual List<QuantityBaseEntity> GetChildrenEnumerator(List<QuantityBaseEntity> quantityBaseList, DefineEnum.SpecialityType specialityType = DefineEnum.SpecialityType.UnDefine)
+        public virtual List<QuantityBaseEntity> GetChildrenEnumerator(List<QuantityBaseEntity> quantityBaseList, DefineEnum.SpecialityType specialityType = DefineEnum.SpecialityType.UNKNOW_TYPE)
         {
             List<QuantityBaseEntity> finalQuantityList = new List<QuantityBaseEntity>();
             foreach (QuantityBaseEntity quantity in quantityBaseList)
             {
                 // Without a specialty, or for non-combination entries, the whole subtree is added.
                 // Otherwise only the combination row and its children of that specialty are added.
-                if (specialityType == DefineEnum.SpecialityType.UnDefine || quantity.TypeID != QuantityType.Combination)
+                if (specialityType == DefineEnum.SpecialityType.UNKNOW_TYPE || quantity.TypeID != QuantityType.COMBINATION)
                 {
                     finalQuantityList.AddRange(quantity.GetEnumerator());
                 }
@@ -367,7 +368,7 @@ namespace Model.ProjectReportModel.BillProjectReport
             string[] _AppNumber = strAppNumber.Split(',');
 
             QuantityBaseEntity quantityBaseEntity = new CatalogEntity();
-            quantityBaseEntity.TypeID = QuantityType.Catalog;
+            quantityBaseEntity.TypeID = QuantityType.CATALOG;
 
             if (isSubtotal)
             {
@@ -413,7 +414,7 @@ namespace Model.ProjectReportModel.BillProjectReport
         {
             // The report counts as empty when no bill, item bill or single fee remains after the
             // current filters.
-            List<QuantityBaseEntity> list = GetQuantityList(projectEntity).FindAll(p => p.TypeID == QuantityType.Bill || p.TypeID == QuantityType.ItemBill || p.TypeID == QuantityType.SingleFee);//查询所有计算项目
+            List<QuantityBaseEntity> list = GetQuantityList(projectEntity).FindAll(p => p.TypeID == QuantityType.BILL || p.TypeID == QuantityType.ITEMBILL || p.TypeID == QuantityType.SINGLEFEE);//查询所有计算项目
 
             if (list != null && list.Count > 0)
             {
@@ -461,7 +462,7 @@ namespace Model.ProjectReportModel.BillProjectReport
         /// </summary>
         /// <param name="catalog"></param>
         /// <returns></returns>
-        protected override List<QuantityBaseEntity> GetAllBillAndSingleFee(QuantityBaseEntity catalog, DefineEnum.SpecialityType specialityType = DefineEnum.SpecialityType.UnDefine, bool isRushRepair = false)
+        protected override List<QuantityBaseEntity> GetAllBillAndSingleFee(QuantityBaseEntity catalog, DefineEnum.SpecialityType specialityType = DefineEnum.SpecialityType.UNKNOW_TYPE, bool isRushRepair = false)
         {
             // With "hide zero" on, entries that have no fee are dropped before headings are
             // decided. A specialty with only zero entries therefore gets no heading.
@@ -480,7 +481,7 @@ namespace Model.ProjectReportModel.BillProjectReport
         /// </summary>
         /// <param name="catalog"></param>
         /// <returns></returns>
-        protected override List<QuantityBaseEntity> GetAllCombination(QuantityBaseEntity catalog, bool isRushRepair = false, DefineEnum.SpecialityType specialityType = DefineEnum.SpecialityType.UnDefine)
+        protected override List<QuantityBaseEntity> GetAllCombination(QuantityBaseEntity catalog, bool isRushRepair = false, DefineEnum.SpecialityType specialityType = DefineEnum.SpecialityType.UNKNOW_TYPE)
         {
             List<QuantityBaseEntity> temp = base.GetAllCombination(catalog, isRushRepair, specialityType);
 
@@ -570,18 +571,18 @@ namespace Model.ProjectReportModel.BillProjectReport
             this.SetSpecialType(drTemp, entity);
 
 
-            if (entity.TypeID == QuantityType.Combination || entity.TypeID == QuantityType.Bill)
+            if (entity.TypeID == QuantityType.COMBINATION || entity.TypeID == QuantityType.BILL)
             {
                 CatalogEntity catalog = entity as CatalogEntity;
 
                 drTemp.SetField<String>("CODE", strcode);
-                if (entity.TypeID == QuantityType.Bill && entity.GetLastCatalogParent() != null && (entity.GetLastCatalogParent() as CatalogEntity).SpecialityType == DefineEnum.SpecialityType.Backout)
+                if (entity.TypeID == QuantityType.BILL && entity.GetLastCatalogParent() != null && (entity.GetLastCatalogParent() as CatalogEntity).SpecialityType == DefineEnum.SpecialityType.BACKOUT)
                 {
                     // Bills under a demolition catalog show the demolition rate in the code, for
                     // example "(拆 30%)".
                     drTemp.SetField<String>("ITEM_CODE", catalog.Code + "(拆 " + ((double)(entity.GetLastCatalogParent() as CatalogEntity).BackoutRate).ToString() + "%)");
                 }
-                else if (entity.TypeID == QuantityType.Combination && (entity.OrderID ?? "") != "")
+                else if (entity.TypeID == QuantityType.COMBINATION && (entity.OrderID ?? "") != "")
                 {
                     // For tender combinations, the tender marker is taken out of the code and
                     // moved into the remark column.
@@ -595,7 +596,7 @@ namespace Model.ProjectReportModel.BillProjectReport
 
                 drTemp.SetField<String>("ITEM_NAME", catalog.Name);
                 drTemp.SetField<String>("UNIT", catalog.Unit);
-                if (entity.TypeID == QuantityType.Bill)
+                if (entity.TypeID == QuantityType.BILL)
                 {
                     if (this.GetHasParent(entity) == true)
                     {
@@ -622,7 +623,7 @@ namespace Model.ProjectReportModel.BillProjectReport
 
                 List<CollectFeeEntity> collectFeeEntityList = new List<CollectFeeEntity>();
 
-                if (entity.TypeID == QuantityType.Combination)
+                if (entity.TypeID == QuantityType.COMBINATION)
                 {//组价
                     List<BillEntity> billEntityList = new List<BillEntity>();
 
@@ -743,28 +744,28 @@ namespace Model.ProjectReportModel.BillProjectReport
             {
                 // In bill-only mode, only single fees get past this point; every other detail row
                 // is dropped.
-                if (((entity.Amount == 0) || (m_isJustPrintBill && entity.TypeID != QuantityType.SingleFee)))
+                if (((entity.Amount == 0) || (m_isJustPrintBill && entity.TypeID != QuantityType.SINGLEFEE)))
                 {
                     return null;
                 }
 
                 // Catalog rows are written by AddRemarkRow, so here they produce no row.
-                if (entity.TypeID == QuantityType.Catalog)
+                if (entity.TypeID == QuantityType.CATALOG)
                 {
                     return null;
                 }
 
-                if (m_isJustPrintBill && (entity.TypeID != QuantityType.SingleFee && ((entity.Parent == null) || entity.Parent.TypeID != QuantityType.SubCatalog)))
+                if (m_isJustPrintBill && (entity.TypeID != QuantityType.SINGLEFEE && ((entity.Parent == null) || entity.Parent.TypeID != QuantityType.CATALOG)))
                 {
                     return null;
                 }
 
-                if (entity.TypeID == QuantityType.SingleFee && ((entity.Parent != null) && entity.Parent.TypeID == QuantityType.SubCatalog))
+                if (entity.TypeID == QuantityType.SINGLEFEE && ((entity.Parent != null) && entity.Parent.TypeID == QuantityType.CATALOG))
                 {
                     drTemp.SetField<String>("CODE", strcode);
                 }
                 // Materials and equipment supplied by the owner are marked "(甲)" in the code.
-                if (((entity.TypeID == QuantityType.Material) && ((entity as MaterialEntity).Provider == "甲供")) || ((entity.TypeID == QuantityType.Equipment) && ((entity as EquipmentEntity).Provider == "甲供")))
+                if (((entity.TypeID == QuantityType.MATERIAL) && ((entity as MaterialEntity).Provider == "甲供")) || ((entity.TypeID == QuantityType.EQUIPMENT) && ((entity as EquipmentEntity).Provider == "甲供")))
                 {
                     drTemp.SetField<String>("ITEM_CODE", entity.Code + "(甲)");
                 }
@@ -781,7 +782,7 @@ namespace Model.ProjectReportModel.BillProjectReport
                 {//不影响标记
                     drTemp.SetField<Decimal>("AMOUNT", entity.Amount);
                 }
-                else if (entity.TypeID == QuantityType.SingleFee)
+                else if (entity.TypeID == QuantityType.SINGLEFEE)
                 {
                     if (this.GetHasParent(entity) == true)
                     {
@@ -791,7 +792,7 @@ namespace Model.ProjectReportModel.BillProjectReport
                     {
                         // A standalone single fee under a sub-catalog is its own divisor, which
                         // makes its amount show as 1.
-                        if (entity.Parent != null && entity.Parent.TypeID == QuantityType.SubCatalog)
+                        if (entity.Parent != null && entity.Parent.TypeID == QuantityType.CATALOG)
                         {
                             drTemp.SetField<Decimal>("AMOUNT", entity.Amount / dCombinationAmount);
                         }
@@ -801,7 +802,7 @@ namespace Model.ProjectReportModel.BillProjectReport
                         }
                     }
                 }
-                else if (entity.TypeID == QuantityType.ItemBill)
+                else if (entity.TypeID == QuantityType.ITEMBILL)
                 {
                     // Item bills always show quantity 1, with their comprehensive unit price.
                     drTemp.SetField<Decimal>("AMOUNT", 1);
@@ -811,7 +812,7 @@ namespace Model.ProjectReportModel.BillProjectReport
                     drTemp.SetField<Decimal>("AMOUNT", entity.Amount / dCombinationAmount);
                 }
 
-                if (entity.TypeID == QuantityType.Material)
+                if (entity.TypeID == QuantityType.MATERIAL)
                 {//只打印原材料、不打印事前分摊
                     MaterialEntity mEntity = entity as MaterialEntity;
 
@@ -828,7 +829,7 @@ namespace Model.ProjectReportModel.BillProjectReport
                     }
                     drTemp.SetField<Decimal>("MATERIAL_FEE", mEntity.TotalMaterialFee / dCombinationAmount);
                 }
-                else if (entity.TypeID == QuantityType.Ration)
+                else if (entity.TypeID == QuantityType.RATION)
                 {
                     RationEntity rentity = entity as RationEntity;
 
@@ -836,13 +837,13 @@ namespace Model.ProjectReportModel.BillProjectReport
                     drTemp.SetField<Decimal>("STUFF_FEE", rentity.TotalStuffFee / dCombinationAmount);
                     drTemp.SetField<Decimal>("MACHINE_FEE", rentity.TotalMachineFee / dCombinationAmount);
                 }
-                else if (entity.TypeID == QuantityType.SingleFee)
+                else if (entity.TypeID == QuantityType.SINGLEFEE)
                 {
                     SingleFeeEntity rentity = entity as SingleFeeEntity;
 
                     drTemp.SetField<Decimal>("INTEGRATED_UNIT_PRICE", rentity.TotalSingleFee / dCombinationAmount);
                 }
-                else if (entity.TypeID == QuantityType.ItemBill)
+                else if (entity.TypeID == QuantityType.ITEMBILL)
                 {
                     ItemBillEntity itemBill = entity as ItemBillEntity;
 
@@ -857,35 +858,35 @@ namespace Model.ProjectReportModel.BillProjectReport
             // equipment.
             switch (entity.TypeID)
             {
-                case QuantityType.SubCatalog:
-                case QuantityType.Combination:
+                case QuantityType.CATALOG:
+                case QuantityType.COMBINATION:
                     strPosition = "0";
 
                     break;
-                case QuantityType.Bill:
+                case QuantityType.BILL:
                     strPosition = "1";
 
                     break;
-                case QuantityType.Ration:
+                case QuantityType.RATION:
                     strPosition = "2";
 
                     break;
-                case QuantityType.Material:
+                case QuantityType.MATERIAL:
                     strPosition = "3";
 
                     break;
-                case QuantityType.Stuff:
+                case QuantityType.MIXTURERATIO:
                     strPosition = "4";
 
                     break;
-                case QuantityType.Equipment:
+                case QuantityType.EQUIPMENT:
                     strPosition = "5";
 
                     break;
-                case QuantityType.SingleFee:
+                case QuantityType.SINGLEFEE:
                     // A single fee inside a combination sits at the same level as a ration. One
                     // under a sub-catalog, or one with no parent, sits at the top level.
-                    if (entity.Parent != null && entity.Parent.TypeID != QuantityType.SubCatalog)
+                    if (entity.Parent != null && entity.Parent.TypeID != QuantityType.CATALOG)
                     {
                         strPosition = "2";
                     }
@@ -950,11 +951,11 @@ namespace Model.ProjectReportModel.BillProjectReport
 
         private void SetSpecialType(System.Data.DataRow drTemp, QuantityBaseEntity entity)
         {
-            if (entity.TypeID == QuantityType.ItemBill)
+            if (entity.TypeID == QuantityType.ITEMBILL)
             {
                 drTemp.SetField<String>("SPECIALITY_TYPE", "其他");
             }
-            else if (entity.TypeID == QuantityType.Bill || (entity.TypeID == QuantityType.SingleFee && entity.Parent != null && entity.Parent.TypeID == QuantityType.SubCatalog))
+            else if (entity.TypeID == QuantityType.BILL || (entity.TypeID == QuantityType.SINGLEFEE && entity.Parent != null && entity.Parent.TypeID == QuantityType.CATALOG))
             {
                 QuantityBaseEntity parentEntity = entity.GetLastCatalogParent();
 
@@ -973,11 +974,11 @@ namespace Model.ProjectReportModel.BillProjectReport
         {
             switch (specialityType)
             {
-                case DefineEnum.SpecialityType.Buliding:
+                case DefineEnum.SpecialityType.BUILD:
                     return "建筑";
-                case DefineEnum.SpecialityType.Install:
+                case DefineEnum.SpecialityType.INSTALL:
                     return "安装";
-                case DefineEnum.SpecialityType.Backout:
+                case DefineEnum.SpecialityType.BACKOUT:
                     return "拆除";
                 default:
                     return "";
@@ -1023,9 +1024,9 @@ namespace Model.ProjectReportModel.BillProjectReport
             if (m_isSplitStandard)
             {
                 listSpecialityType = new List<DefineEnum.SpecialityType>();
-                listSpecialityType.Add(DefineEnum.SpecialityType.Buliding);
-                listSpecialityType.Add(DefineEnum.SpecialityType.Install);
-                listSpecialityType.Add(DefineEnum.SpecialityType.Backout);
+                listSpecialityType.Add(DefineEnum.SpecialityType.BUILD);
+                listSpecialityType.Add(DefineEnum.SpecialityType.INSTALL);
+                listSpecialityType.Add(DefineEnum.SpecialityType.BACKOUT);
                 string[] specialityNames = "建筑|安装|拆除".Split('|');
 
                 for (int j = 0; j < listSpecialityType.Count; j++)
@@ -1109,12 +1110,12 @@ namespace Model.ProjectReportModel.BillProjectReport
                 // Only nonzero single fees are kept. When standards are split, they must also
                 // belong to the specialty of the current catalog heading, the same rule used for
                 // bills.
-                temp = (combination.Children.FindAll(p => p.TypeID == QuantityType.SingleFee).Select(p => p as SingleFeeEntity))
+                temp = (combination.Children.FindAll(p => p.TypeID == QuantityType.SINGLEFEE).Select(p => p as SingleFeeEntity))
                     .ToList<SingleFeeEntity>().FindAll(p => p.Amount != 0 && p.TotalSingleFee != 0).FindAll(p => p.GetLastCatalogParent().SpecialityType == this.m_specialityType);
             }
             else
             {
-                temp = (combination.Children.FindAll(p => p.TypeID == QuantityType.SingleFee).Select(p => p as SingleFeeEntity))
+                temp = (combination.Children.FindAll(p => p.TypeID == QuantityType.SINGLEFEE).Select(p => p as SingleFeeEntity))
                     .ToList<SingleFeeEntity>().FindAll(p => p.Amount != 0 && p.TotalSingleFee != 0);
             }
 

@@ -3,7 +3,7 @@ using Model.ProjectModel;
 using System.Data;
 using Model.CommonModel;
 using UI.Project.CommonForm;
-using Base.BaseData.DefineEnum;
+using static Base.BaseData.DefineEnum;
 
 namespace Model.ProjectReportModel.BillProjectReport
 {
@@ -38,7 +38,7 @@ namespace Model.ProjectReportModel.BillProjectReport
             SetDataTableColumns();
             // Build and install quantity tables go under one catalog, so equipment and materials
             // from both are listed together.
-            QuantityBaseEntity dataContainerEntity = QuantityFactory.GetInstance(QuantityType.Catalog, projectEntity);
+            QuantityBaseEntity dataContainerEntity = QuantityFactory.GetInstance(QuantityType.CATALOG, projectEntity);
             dataContainerEntity.Children.Add(projectEntity.BuildQuantityTable);
             dataContainerEntity.Children.Add(projectEntity.InstallQuantityTable);
 
@@ -220,7 +220,7 @@ namespace Model.ProjectReportModel.BillProjectReport
         {
             // A material node that has children falls to the final return false, and its children
             // are not searched.
-            if (qtyBase.TypeID == QuantityType.Material && qtyBase.Children.Count == 0)
+            if (qtyBase.TypeID == QuantityType.MATERIAL && qtyBase.Children.Count == 0)
             {
                 MaterialEntity materialEntity = qtyBase as MaterialEntity;
                 if (materialEntity.Amount != 0)
@@ -228,7 +228,7 @@ namespace Model.ProjectReportModel.BillProjectReport
                     return true;
                 }
             }
-            else if (qtyBase.TypeID == QuantityType.Equipment)
+            else if (qtyBase.TypeID == QuantityType.EQUIPMENT)
             {
                 if (qtyBase.Amount != 0)
                 {

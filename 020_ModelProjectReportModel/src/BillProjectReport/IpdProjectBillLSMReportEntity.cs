@@ -19,7 +19,7 @@ namespace Model.ProjectReportModel.BillProjectReport
         /// <summary>
         /// 专业分析类型
         /// </summary>
-        public DefineEnum.SpecialityType ShowSpecialityType = DefineEnum.SpecialityType.All;
+        public DefineEnum.SpecialityType ShowSpecialityType = DefineEnum.SpecialityType.ALL;
 
         /// <summary>
         /// 工程类别系数
@@ -79,14 +79,14 @@ namespace Model.ProjectReportModel.BillProjectReport
         /// <param name="project"></param>
         /// <param name="specialityType"></param>
         /// <returns></returns>
-        public virtual List<CombinationEntity> GetCombinationList(ProjectEntity project, DefineEnum.SpecialityType specialityType = DefineEnum.SpecialityType.All)
+        public virtual List<CombinationEntity> GetCombinationList(ProjectEntity project, DefineEnum.SpecialityType specialityType = DefineEnum.SpecialityType.ALL)
         {
             // Index 0 of CombinationQuantityTable holds the combinations and index 1 holds the
             // bills; both catalogs must exist.
             var combinationCatalog = project.CombinationQuantityTable.Children[0];
             var combinationlist = combinationCatalog.Children.FindAll(p => p is CombinationEntity).Select(p => p as CombinationEntity).ToList().FindAll(p => p.Amount != 0);
 
-            if (specialityType != DefineEnum.SpecialityType.All)
+            if (specialityType != DefineEnum.SpecialityType.ALL)
             {
                 return combinationlist.FindAll(p => p.Children.Count(p1 => p1.GetLastCatalogParent() != null && p1.GetLastCatalogParent().SpecialityType == specialityType) > 0);
             }
@@ -101,12 +101,12 @@ namespace Model.ProjectReportModel.BillProjectReport
         /// <param name="project"></param>
         /// <param name="specialityType"></param>
         /// <returns></returns>
-        public virtual List<QuantityBaseEntity> GetBillList(ProjectEntity project, DefineEnum.SpecialityType specialityType = DefineEnum.SpecialityType.All)
+        public virtual List<QuantityBaseEntity> GetBillList(ProjectEntity project, DefineEnum.SpecialityType specialityType = DefineEnum.SpecialityType.ALL)
         {
             var combinationCatalog = project.CombinationQuantityTable.Children[1];
             var billList = combinationCatalog.Children.ToList().FindAll(p => p.Amount != 0);
 
-            if (specialityType != DefineEnum.SpecialityType.All)
+            if (specialityType != DefineEnum.SpecialityType.ALL)
             {
                 return billList.FindAll(p => p.GetLastCatalogParent() != null && p.GetLastCatalogParent().SpecialityType == specialityType);
             }
@@ -153,14 +153,14 @@ namespace Model.ProjectReportModel.BillProjectReport
         }
 
         //添加明细数据
-        protected decimal SetDataTableDataRows(List<QuantityBaseEntity> list, int order, string specialType = "", DefineEnum.LsmType lsmType = DefineEnum.LsmType.None)
+        protected decimal SetDataTableDataRows(List<QuantityBaseEntity> list, int order, string specialType = "", DefineEnum.LsmType lsmType = DefineEnum.LsmType.UNKNOW_TYPE)
         {// 定额子目
             decimal sumTotal = 0;
             foreach (QuantityBaseEntity entity in list)
             {
                 if (!CheckRemark(entity.Remark, RemarkConditions, ReverseMark)) continue;
                 //判断节点类型是否为清单
-                if (entity.TypeID == DefineEnum.QuantityType.Bill)
+                if (entity.TypeID == DefineEnum.QuantityType.BILL)
                 {
                     #region //判断当前节点的类型是否是清单
                     BillEntity bill = (entity as BillEntity);
@@ -189,11 +189,11 @@ namespace Model.ProjectReportModel.BillProjectReport
                             childRow["ITEM_CODE"] = child.Code;
 
                             string tempName = child.Name;
-                            if (child.TypeID == DefineEnum.QuantityType.Material)
+                            if (child.TypeID == DefineEnum.QuantityType.MATERIAL)
                             {
                                 tempName = (child.Name + " " + (child as MaterialEntity).Specification).Trim();
                             }
-                            else if (child.TypeID == DefineEnum.QuantityType.Equipment)
+                            else if (child.TypeID == DefineEnum.QuantityType.EQUIPMENT)
                             {
                                 tempName = (child.Name + " " + (child as EquipmentEntity).Specification).Trim();
                             }
@@ -226,20 +226,20 @@ namespace Model.ProjectReportModel.BillProjectReport
                 return "";
             }
 
-            if (entity.TypeID == DefineEnum.QuantityType.OtherBill)
+            if (entity.TypeID == DefineEnum.QuantityType.ITEMBILL)
             {
                 return "其他";
             }
 
-            if (catalogItem.SpecialityType == DefineEnum.SpecialityType.Fae)
+            if (catalogItem.SpecialityType == DefineEnum.SpecialityType.BUILD)
             {
                 return "建筑";
             }
-            else if (catalogItem.SpecialityType == DefineEnum.SpecialityType.Disassembly)
+            else if (catalogItem.SpecialityType == DefineEnum.SpecialityType.BACKOUT)
             {
                 return "拆除";
             }
-            else if (catalogItem.SpecialityType == DefineEnum.SpecialityType.Installation)
+            else if (catalogItem.SpecialityType == DefineEnum.SpecialityType.INSTALL)
             {
                 return "安装";
             }
@@ -255,7 +255,7 @@ namespace Model.ProjectReportModel.BillProjectReport
             foreach (QuantityBaseEntity entity in list)
             {
                 //判断节点类型是否为清单
-                if (entity.TypeID == DefineEnum.QuantityType.Bill)
+                if (entity.TypeID == DefineEnum.QuantityType.BILL)
                 {
                     if (!CheckRemark(entity.Remark, RemarkConditions, ReverseMark)) continue;
 
@@ -280,11 +280,11 @@ namespace Model.ProjectReportModel.BillProjectReport
                             childRow["ITEM_CODE"] = child.Code;
 
                             string tempName = child.Name;
-                            if (child.TypeID == DefineEnum.QuantityType.Material)
+                            if (child.TypeID == DefineEnum.QuantityType.MATERIAL)
                             {
                                 tempName = (child.Name + " " + (child as MaterialEntity).Specification).Trim();
                             }
-                            else if (child.TypeID == DefineEnum.QuantityType.Equipment)
+                            else if (child.TypeID == DefineEnum.QuantityType.EQUIPMENT)
                             {
                                 tempName = (child.Name + " " + (child as EquipmentEntity).Specification).Trim();
                             }
@@ -313,7 +313,7 @@ namespace Model.ProjectReportModel.BillProjectReport
             //类型
             row["TYPE"] = bill.TypeID.ToString();
             //给定额编码赋值
-            if (bill.GetLastCatalogParent() != null && bill.GetLastCatalogParent().SpecialityType == DefineEnum.SpecialityType.Disassembly)
+            if (bill.GetLastCatalogParent() != null && bill.GetLastCatalogParent().SpecialityType == DefineEnum.SpecialityType.BACKOUT)
             {
                 // Demolition bills show the demolition rate next to the code, e.g. a code with
                 // rate 30 becomes "code(拆 30%)".
@@ -375,15 +375,15 @@ namespace Model.ProjectReportModel.BillProjectReport
             //人工费列表
             switch (lsmType)
             {
-                case DefineEnum.LsmType.Labor:
+                case DefineEnum.LsmType.LABOR:
                     totalPrice = bill.LaborFee + bill.LaborDiffTaxFee;
                     break;
-                case DefineEnum.LsmType.Stuff:
+                case DefineEnum.LsmType.STURFF:
                     // Material uses the difference fees rather than the full material fee, unlike
                     // the labor and machine cases.
                     totalPrice = bill.StuffDiffFee + bill.StuffDiffTaxFee;
                     break;
-                case DefineEnum.LsmType.Machine:
+                case DefineEnum.LsmType.MACHINE:
                     totalPrice = bill.MachineFee + bill.MachineDiffTaxFee;
                     break;
                 default:
@@ -418,7 +418,7 @@ namespace Model.ProjectReportModel.BillProjectReport
                 List<QuantityBaseEntity> billList = new List<QuantityBaseEntity>();
 
                 #region
-                if (ShowSpecialityType == DefineEnum.SpecialityType.All)
+                if (ShowSpecialityType == DefineEnum.SpecialityType.ALL)
                 {
                     billList = entity.Children.ToList().FindAll(p => p.Amount != 0);
                 }
@@ -520,7 +520,7 @@ namespace Model.ProjectReportModel.BillProjectReport
         {//一级栏目
             //读取组合合价表
             List<CombinationEntity> combinationList = GetCombinationList(projectEntity);
-            if (ShowSpecialityType != DefineEnum.SpecialityType.All)
+            if (ShowSpecialityType != DefineEnum.SpecialityType.ALL)
             {
                 // Unlike GetCombinationList, this filter does not check GetLastCatalogParent for
                 // null before reading SpecialityType.
@@ -528,7 +528,7 @@ namespace Model.ProjectReportModel.BillProjectReport
             }
 
             List<QuantityBaseEntity> billList = GetBillList(projectEntity);
-            if (ShowSpecialityType != DefineEnum.SpecialityType.All)
+            if (ShowSpecialityType != DefineEnum.SpecialityType.ALL)
             {
                 billList = billList.FindAll(p => p.GetLastCatalogParent().SpecialityType == ShowSpecialityType);
             }
@@ -563,47 +563,47 @@ namespace Model.ProjectReportModel.BillProjectReport
             {
                 // These defaults apply to sections that set only one of the two types, e.g. 主材
                 // keeps Labor as lsmType, which is unused on that path.
-                DefineEnum.LsmType lsmType = DefineEnum.LsmType.Labor;
-                DefineEnum.QuantityType qtyType = DefineEnum.QuantityType.Material;
+                DefineEnum.LsmType lsmType = DefineEnum.LsmType.LABOR;
+                DefineEnum.QuantityType qtyType = DefineEnum.QuantityType.MATERIAL;
                 string provider = "";
                 switch (subtitems[i])
                 {
                     case "人工费列表":
-                        lsmType = DefineEnum.LsmType.Labor;
+                        lsmType = DefineEnum.LsmType.LABOR;
                         break;
                     case "材料列表（乙供部分）":
-                        lsmType = DefineEnum.LsmType.Stuff;
+                        lsmType = DefineEnum.LsmType.STURFF;
                         break;
                     case "机械列表":
-                        lsmType = DefineEnum.LsmType.Machine;
+                        lsmType = DefineEnum.LsmType.MACHINE;
                         break;
                     case "主材列表（乙供部分）":
-                        qtyType = DefineEnum.QuantityType.Material;
+                        qtyType = DefineEnum.QuantityType.MATERIAL;
                         provider = "乙供";
                         break;
                     case "主材列表（甲供部分）":
                         provider = "甲供";
-                        qtyType = DefineEnum.QuantityType.Material;
+                        qtyType = DefineEnum.QuantityType.MATERIAL;
                         break;
                     case "设备列表":
-                        qtyType = DefineEnum.QuantityType.Equipment;
+                        qtyType = DefineEnum.QuantityType.EQUIPMENT;
                         break;
                     case "设备列表（乙供部分）":
                         provider = "乙供";
-                        qtyType = DefineEnum.QuantityType.Equipment;
+                        qtyType = DefineEnum.QuantityType.EQUIPMENT;
                         break;
                     case "试验部分":
                         tempCombinationList = combinationList.FindAll(p => p.Children.Count(p1 => p1.Remark.Contains("试验")) > 0);
                         tempBillList = billList.FindAll(p => p.Remark.Contains("试验"));
-                        lsmType = DefineEnum.LsmType.None;
+                        lsmType = DefineEnum.LsmType.UNKNOW_TYPE;
                         break;
                     case "带电部分":
                         tempCombinationList = combinationList.FindAll(p => p.Children.Count(p1 => p1.Remark.Contains("带电")) > 0);
                         tempBillList = billList.FindAll(p => p.Remark.Contains("带电"));
-                        lsmType = DefineEnum.LsmType.None;
+                        lsmType = DefineEnum.LsmType.UNKNOW_TYPE;
                         break;
                     default:
-                        lsmType = DefineEnum.LsmType.None;
+                        lsmType = DefineEnum.LsmType.UNKNOW_TYPE;
                         break;
                 }
 
@@ -649,7 +649,7 @@ namespace Model.ProjectReportModel.BillProjectReport
             decimal dSubTotal = 0;
 
             //读取所有定额子目
-            var rationList = catalog.GetEnumerator().FindAll(p => p.TypeID == DefineEnum.QuantityType.Ration && p.Amount != 0);
+            var rationList = catalog.GetEnumerator().FindAll(p => p.TypeID == DefineEnum.QuantityType.RATION && p.Amount != 0);
 
             // A null RateAdjustItemList skips the whole section, because GetDiffRate searches it
             // for every non-labor resource.
@@ -675,7 +675,7 @@ namespace Model.ProjectReportModel.BillProjectReport
 
             iNumber++;
             //添加专业名称
-            string specialityType = ShowSpecialityType == DefineEnum.SpecialityType.Fae ? "建筑" : "安装";
+            string specialityType = ShowSpecialityType == DefineEnum.SpecialityType.BUILD ? "建筑" : "安装";
             AddRemarkRow(iNumber, strName);
 
             //按名称+单位+单价(加上系数产生的单价)相同分组汇总
@@ -691,7 +691,7 @@ namespace Model.ProjectReportModel.BillProjectReport
             {
                 DataRow supplystuffRow = ReportDataTable.NewRow();
                 //供应方
-                supplystuffRow["Provider"] = lsmType == DefineEnum.LsmType.Labor ? "" : "乙供";
+                supplystuffRow["Provider"] = lsmType == DefineEnum.LsmType.LABOR ? "" : "乙供";
                 //名称
                 supplystuffRow["ITEM_CODE"] = tempGroup.Key.Code;
                 supplystuffRow["ITEM_NAME"] = tempGroup.Key.Name;
@@ -720,7 +720,7 @@ namespace Model.ProjectReportModel.BillProjectReport
 
         private decimal GetDiffRate(string speciality, RationEntity ration, DefineEnum.LsmType lsmType)
         {
-            if (lsmType == DefineEnum.LsmType.Labor)
+            if (lsmType == DefineEnum.LsmType.LABOR)
             {
                 // Labor uses the project-wide build or install adjustment; other types look up a
                 // per-project-type rate and fall back to 0 when nothing matches.
@@ -752,14 +752,14 @@ namespace Model.ProjectReportModel.BillProjectReport
 
             var groupList = itemList.Where(item =>
                 item.Amount != 0 && (provider.IsBlank() ||
-                    ((qtyType == DefineEnum.QuantityType.Material ? (item as MaterialEntity).Provider : (item as EquipmentEntity).Provider) == provider)))
+                    ((qtyType == DefineEnum.QuantityType.MATERIAL ? (item as MaterialEntity).Provider : (item as EquipmentEntity).Provider) == provider)))
                 .AsEnumerable().GroupBy(item => new
                 {
                     item.Code,
                     item.Name,
                     item.Unit,
-                    Provider = (qtyType == DefineEnum.QuantityType.Material ? (item as MaterialEntity).Provider : (item as EquipmentEntity).Provider),
-                    MarketPrice = qtyType == DefineEnum.QuantityType.Material ? (item as MaterialEntity).MatMarketPrice : (item as EquipmentEntity).EquMarketPrice
+                    Provider = (qtyType == DefineEnum.QuantityType.MATERIAL ? (item as MaterialEntity).Provider : (item as EquipmentEntity).Provider),
+                    MarketPrice = qtyType == DefineEnum.QuantityType.MATERIAL ? (item as MaterialEntity).MatMarketPrice : (item as EquipmentEntity).EquMarketPrice
                 });
 
             if (groupList == null || groupList.ToList().Count == 0)
@@ -788,7 +788,7 @@ namespace Model.ProjectReportModel.BillProjectReport
                 //单价
                 supplystuffRow["INTEGRATED_UNIT_PRICE"] = item.Key.MarketPrice;
                 //合价
-                decimal ullageFeeItem = item.Sum(p => qtyType == DefineEnum.QuantityType.Material ? (p as MaterialEntity).UllageFee : 0);
+                decimal ullageFeeItem = item.Sum(p => qtyType == DefineEnum.QuantityType.MATERIAL ? (p as MaterialEntity).UllageFee : 0);
                 // The group total is the rounded quantity times the key price plus the summed
                 // ullage fee, so it can differ slightly from summing each item's own fee.
                 decimal totalMaterialFee = item.Key.MarketPrice * supplystuffRow["AMOUNT"].ToString().ToDecimal() + ullageFeeItem;

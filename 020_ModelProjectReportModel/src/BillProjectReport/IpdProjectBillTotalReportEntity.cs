@@ -5,7 +5,7 @@ using System.Linq;
 using Model.ProjectModel;
 using Model.FeeTableModel;
 using Base.BaseData;
-using Base.BaseData.DefineEnum;
+using static Base.BaseData.DefineEnum;
 using Base.BaseSetting;
 
 namespace Model.ProjectReportModel.BillProjectReport
@@ -51,7 +51,7 @@ namespace Model.ProjectReportModel.BillProjectReport
         public List<string> RemarkConditions = new List<string>(); //输出清单备注条件
         public bool ReverseMark = false; //是否反选输出条件
 
-        public SpecialityType ShowSpecialityType = SpecialityType.NONE; //若为空,则为全部
+        public SpecialityType ShowSpecialityType = SpecialityType.UNKNOW_TYPE; //若为空,则为全部
 
         protected bool m_isRushRepair = false;
 
@@ -102,7 +102,7 @@ namespace Model.ProjectReportModel.BillProjectReport
             {
                 // This section holds other-item bills whose parent is a build entry. Anything
                 // whose parent is null is left out of both this section and the install one.
-                var buildItemBill = this.GetAllBillAndSingleFee(projectEntity.ItemBillTable, SpecialityType.NONE)
+                var buildItemBill = this.GetAllBillAndSingleFee(projectEntity.ItemBillTable, SpecialityType.UNKNOW_TYPE)
                     .FindAll(p=>p.Parent != null && p.Parent.SpecialityType == SpecialityType.BUILD);               
                 if (buildItemBill != null && buildItemBill.Count > 0)
                 {
@@ -114,7 +114,7 @@ namespace Model.ProjectReportModel.BillProjectReport
 
                 // Any parent speciality other than BUILD counts as install here, including backout
                 // and NONE.
-                var installItemBill = this.GetAllBillAndSingleFee(projectEntity.ItemBillTable, SpecialityType.NONE)
+                var installItemBill = this.GetAllBillAndSingleFee(projectEntity.ItemBillTable, SpecialityType.UNKNOW_TYPE)
                     .FindAll(p=>p.Parent != null && p.Parent.SpecialityType != SpecialityType.BUILD);                
                 if (installItemBill != null && installItemBill.Count > 0)
                 {
@@ -128,7 +128,7 @@ namespace Model.ProjectReportModel.BillProjectReport
             {
                 #region 按专业分类输出
 
-                var buildBill = this.GetAllBillAndSingleFee(projectEntity.BuildQuantityTable, SpecialityType.NONE, m_isRushRepair);
+                var buildBill = this.GetAllBillAndSingleFee(projectEntity.BuildQuantityTable, SpecialityType.UNKNOW_TYPE, m_isRushRepair);
 
                 if (buildBill != null && buildBill.Count > 0)
                 {
@@ -138,7 +138,7 @@ namespace Model.ProjectReportModel.BillProjectReport
 
                 }
 
-                var installBill = this.GetAllBillAndSingleFee(projectEntity.InstallQuantityTable, SpecialityType.NONE, m_isRushRepair);
+                var installBill = this.GetAllBillAndSingleFee(projectEntity.InstallQuantityTable, SpecialityType.UNKNOW_TYPE, m_isRushRepair);
 
                 if (installBill != null && installBill.Count > 0)
                 {
@@ -148,7 +148,7 @@ namespace Model.ProjectReportModel.BillProjectReport
 
                 }
 
-                var backBill = this.GetAllBillAndSingleFee(projectEntity.BackoutQuantityTable, SpecialityType.NONE, m_isRushRepair);
+                var backBill = this.GetAllBillAndSingleFee(projectEntity.BackoutQuantityTable, SpecialityType.UNKNOW_TYPE, m_isRushRepair);
 
                 if (backBill != null && backBill.Count > 0)
                 {
@@ -169,7 +169,7 @@ namespace Model.ProjectReportModel.BillProjectReport
             //工程量清单直接输出，按专业分类输出，只输出其他项目清单的版本不需要其他项目清单
             if (!this.IsOnlyShowOtherItemBill && !m_isNotPrintItemBill)
             {
-                var itemBill = this.GetAllBillAndSingleFee(projectEntity.ItemBillTable, SpecialityType.NONE);
+                var itemBill = this.GetAllBillAndSingleFee(projectEntity.ItemBillTable, SpecialityType.UNKNOW_TYPE);
 
                 if (itemBill != null && itemBill.Count > 0)
                 {
@@ -213,7 +213,7 @@ namespace Model.ProjectReportModel.BillProjectReport
             {
                 // This removes only catalog-category items priced at zero. Other combinations pass
                 // through unchanged.
-                Catalogs = Catalogs.FindAll(p => !(p.TypeID == QuantityType.CATALOG_CATEGORY && (p as CatalogEntity).ComprehensivePrice == 0));
+                Catalogs = Catalogs.FindAll(p => !(p.TypeID == QuantityType.COMBINATION && (p as CatalogEntity).ComprehensivePrice == 0));
             }
 
             if (specialityType == 0)
@@ -292,8 +292,8 @@ namespace Model.ProjectReportModel.BillProjectReport
             {
                 #region 按专业分类输出
 
-                Catalogs.AddRange(GetAllBillAndSingleFee(projectEntity.BuildQuantityTable, SpecialityType.NONE, m_isRushRepair));
-                Catalogs.AddRange(GetAllBillAndSingleFee(projectEntity.InstallQuantityTable, SpecialityType.NONE, m_isRushRepair));
+                Catalogs.AddRange(GetAllBillAndSingleFee(projectEntity.BuildQuantityTable, SpecialityType.UNKNOW_TYPE, m_isRushRepair));
+                Catalogs.AddRange(GetAllBillAndSingleFee(projectEntity.InstallQuantityTable, SpecialityType.UNKNOW_TYPE, m_isRushRepair));
                 #endregion
 
             }
@@ -311,7 +311,7 @@ namespace Model.ProjectReportModel.BillProjectReport
 
 
             // Other-item bills are always counted, so they alone make the report non-empty.
-            Catalogs.AddRange(GetAllBillAndSingleFee(projectEntity.ItemBillTable, SpecialityType.NONE));
+            Catalogs.AddRange(GetAllBillAndSingleFee(projectEntity.ItemBillTable, SpecialityType.UNKNOW_TYPE));
             if (Catalogs != null && Catalogs.Count > 0)
             {
                 return false;
@@ -376,7 +376,7 @@ namespace Model.ProjectReportModel.BillProjectReport
 
             foreach (QuantityBaseEntity item in list)
             {
-                if (item.TypeID == QuantityType.BILL || item.TypeID == QuantityType.OTHER_ITEM_BILL)
+                if (item.TypeID == QuantityType.BILL || item.TypeID == QuantityType.ITEMBILL)
                 {
                     BillEntity bill = item as BillEntity;
                     DataRow row = ReportDataTable.NewRow();
@@ -457,7 +457,7 @@ namespace Model.ProjectReportModel.BillProjectReport
                 return "";
             }
 
-            if (entity.TypeID == QuantityType.OTHER_ITEM_BILL)
+            if (entity.TypeID == QuantityType.ITEMBILL)
             {
                 return "其他";
             }
@@ -612,7 +612,7 @@ namespace Model.ProjectReportModel.BillProjectReport
             decimal totalPrice = 0;
             // Other-item bills and settlement-locked bills keep their stored comprehensive price
             // and are not recalculated.
-            if (bill.TypeID == QuantityType.OTHER_ITEM_BILL || bill.IsSettlementLock)
+            if (bill.TypeID == QuantityType.ITEMBILL || bill.IsSettlementLock)
             {
                 //其他项目清单和变更前的清单取原综合总价
                 row["INTEGRATED_UNIT_PRICE"] = bill.ComprehensiveUnitPrice;
@@ -658,7 +658,7 @@ namespace Model.ProjectReportModel.BillProjectReport
         /// price is the sum of its printed children, and its unit price is that sum divided by the
         /// combination amount.
         /// </summary>
-        protected decimal SetDataTableDataRows(List<CombinationEntity> list, SpecialityType specialityType = SpecialityType.NONE)
+        protected decimal SetDataTableDataRows(List<CombinationEntity> list, SpecialityType specialityType = SpecialityType.UNKNOW_TYPE)
         {
             #region 2017.7 重构新增
 
@@ -695,7 +695,7 @@ namespace Model.ProjectReportModel.BillProjectReport
 
                 //2017.7 bug修改，空专业类别修改为NONE
                 List<QuantityBaseEntity> billList = new List<QuantityBaseEntity>();
-                if (specialityType == SpecialityType.NONE)
+                if (specialityType == SpecialityType.UNKNOW_TYPE)
                 {
                     billList = item.Children.ToList().FindAll(p => p.Amount != 0);
                 }
@@ -909,14 +909,14 @@ namespace Model.ProjectReportModel.BillProjectReport
             {
                 // In the unsplit mode the remark filter is not applied at the list level.
                 // Combination children are still remark-filtered when their rows are written.
-                var Catalogs = this.GetCombinationList(projectEntity, SpecialityType.NONE);
-                var Bills = this.GetBillList(projectEntity, SpecialityType.NONE);
+                var Catalogs = this.GetCombinationList(projectEntity, SpecialityType.UNKNOW_TYPE);
+                var Bills = this.GetBillList(projectEntity, SpecialityType.UNKNOW_TYPE);
 
                 if (Catalogs != null && Catalogs.Count > 0)
                 {
                     iNumber++;
                     AddRemarkRow(iNumber, "标准设计及清单");
-                    dSumTotal += SetDataTableDataRows(Catalogs, SpecialityType.NONE);
+                    dSumTotal += SetDataTableDataRows(Catalogs, SpecialityType.UNKNOW_TYPE);
                 }
                 if (Bills != null && Bills.Count > 0)
                 {
@@ -938,7 +938,7 @@ namespace Model.ProjectReportModel.BillProjectReport
         /// <param name="specialityType"></param>
         /// <param name="isRushRepair"></param>
         /// <returns></returns>
-        protected override List<QuantityBaseEntity> GetAllBillAndSingleFee(QuantityBaseEntity catalog, SpecialityType specialityType = SpecialityType.NONE	, bool isRushRepair = false)
+        protected override List<QuantityBaseEntity> GetAllBillAndSingleFee(QuantityBaseEntity catalog, SpecialityType specialityType = SpecialityType.UNKNOW_TYPE	, bool isRushRepair = false)
         {
             var Bills = base.GetAllBillAndSingleFee(catalog, specialityType, isRushRepair);
 
@@ -952,7 +952,7 @@ namespace Model.ProjectReportModel.BillProjectReport
             return Bills;
         }
 
-        protected override List<QuantityBaseEntity> GetAllCombination(QuantityBaseEntity catalog, bool isRushRepair = false, SpecialityType specialityType = SpecialityType.NONE)
+        protected override List<QuantityBaseEntity> GetAllCombination(QuantityBaseEntity catalog, bool isRushRepair = false, SpecialityType specialityType = SpecialityType.UNKNOW_TYPE)
         {
             var Combinationes = base.GetAllCombination(catalog, isRushRepair, specialityType);
             if (m_isUnSeeZero)

@@ -24,7 +24,7 @@ namespace Model.ProjectReportModel.BillProjectReport
             // Only single-item entries placed directly under a directory node are counted; deeper
             // ones are ignored. IsEmpty applies the same rule through HasSingleFee.
             var singleFeeList = lastDirectories
-                .SelectMany(p => p.GetEnumerator().FindAll(a => a.TypeID == DefineEnum.QuantityType.DanXiangGongCheng && a.Parent != null && a.Parent.TypeID == DefineEnum.QuantityType.Directory))
+                .SelectMany(p => p.GetEnumerator().FindAll(a => a.TypeID == DefineEnum.QuantityType.SINGLEFEE && a.Parent != null && a.Parent.TypeID == DefineEnum.QuantityType.CATALOG))
                 .Select(p => p as SingleFeeEntity)
                 .ToList();
 
@@ -127,7 +127,7 @@ namespace Model.ProjectReportModel.BillProjectReport
         {
             // Zero-amount entries do not count, which matches the amount filter in
             // BuildReportDataTable.
-            if (quantity.TypeID == DefineEnum.QuantityType.DanXiangGongCheng && quantity.Amount != 0 && quantity.Parent != null && quantity.Parent.TypeID == DefineEnum.QuantityType.Directory)
+            if (quantity.TypeID == DefineEnum.QuantityType.SINGLEFEE && quantity.Amount != 0 && quantity.Parent != null && quantity.Parent.TypeID == DefineEnum.QuantityType.CATALOG)
             {
                 return true;
             }

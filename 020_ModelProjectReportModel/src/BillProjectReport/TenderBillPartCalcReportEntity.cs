@@ -57,7 +57,7 @@ namespace Model.ProjectReportModel.BillProjectReport
 
         private void quantityToDataRow(QuantityBaseEntity qty)
         {
-            if (qty.TypeID == Base.BaseData.DefineEnum.QuantityType.Combination)
+            if (qty.TypeID == Base.BaseData.DefineEnum.QuantityType.COMBINATION)
             {
                 CombinationEntity combination = qty as CombinationEntity;
                 DataRow ITEM = ReportDataTable.NewRow();
@@ -76,7 +76,7 @@ namespace Model.ProjectReportModel.BillProjectReport
 
                 ReportDataTable.Rows.Add(ITEM);
             }
-            else if (qty.TypeID == Base.BaseData.DefineEnum.QuantityType.SingleFee)
+            else if (qty.TypeID == Base.BaseData.DefineEnum.QuantityType.SINGLEFEE)
             {
                 SingleFeeEntity singleFee = qty as SingleFeeEntity;
                 DataRow ITEM = ReportDataTable.NewRow();

@@ -5,14 +5,11 @@ using Base.BaseData;
 using Base.BaseSetting;
 using Model.ProjectModel;
 using Business.StatisticProject;
-using Model.CommonModel.Reports;
 using Model.FeeTableModel;
 using Model.ProjectReportModel.BillProjectReport;
 using Base.BaseInterface;
 using Business.CalculateFeeTable;
 using Model.ProjectReportModel.RationProjectReport;
-using Model.ProjectReportModel.RationProjectReport.Final;
-using Model.ProjectReportModel.RationProjectReport.Prelim;
 using SpecialityType = Base.BaseData.DefineEnum.SpecialityType;
 using ProjectMode = Base.BaseData.DefineEnum.ProjectMode;
 using QuantityType = Base.BaseData.DefineEnum.QuantityType;
@@ -221,7 +218,7 @@ namespace Model.ProjectReportModel.CapitalConstructionAgreementReport
             dataTables.Add(GetSupplyBMaterialTableEX(project));                 // 乙供主材表
             dataTables.Add(GetSupplyBDeviceTableEX(project));                   // 乙供设备表
             // The price-limit and bill-total tables are added only in tender mode.
-            if (project != null && project.BaseInfo.ProjectMode == ProjectMode.TENDER)
+            if (project != null && project.BaseInfo.ProjectMode == ProjectMode.BILL)
             {
                 dataTables.Add(GetTotalPriceTableEX(project));                 // 单项工程限价（报价）表 表一
                 dataTables.Add(GetBillTotalTableEX(project));                   // 项目工程量综合单价
@@ -1917,7 +1914,7 @@ namespace Model.ProjectReportModel.CapitalConstructionAgreementReport
             // Assumes the combination table has at least two children.
             ent.AddRange(project.CombinationQuantityTable.Children[0].Children);
             ent.AddRange(project.CombinationQuantityTable.Children[1].Children);
-            ent.AddRange(project.ItemBillTable.GetChildrenByType(QuantityType.ITEM_BILL));
+            ent.AddRange(project.ItemBillTable.GetChildrenByType(QuantityType.ITEMBILL));
 
             foreach (QuantityBaseEntity p in ent)
             {
@@ -2146,16 +2143,16 @@ namespace Model.ProjectReportModel.CapitalConstructionAgreementReport
                     GetBillInfo((BillEntity)quantity, drTemp, isTender);
                     break;
                 case QuantityType.MATERIAL:
-                case QuantityType.RATION_MATERIAL:
+                case QuantityType.MIXTURERATIO:
                     GetMaterialInfo((MaterialEntity)quantity, drTemp);
                     break;
                 case QuantityType.EQUIPMENT:
                     GetEquipmentInfo((EquipmentEntity)quantity, drTemp);
                     break;
-                case QuantityType.SINGLE_FEE:
+                case QuantityType.SINGLEFEE:
                     GetSingleFeeInfo((SingleFeeEntity)quantity, drTemp);
                     break;
-                case QuantityType.ITEM_BILL:
+                case QuantityType.ITEMBILL:
                     GetItemBillInfo((ItemBillEntity)quantity, drTemp);
                     break;
             }
@@ -2371,14 +2368,14 @@ namespace Model.ProjectReportModel.CapitalConstructionAgreementReport
             // the row is added.
             switch (lsm.LsmType)
             {
-                case LsmType.RATION_LABOR:
+                case LsmType.LABOR:
                     drTemp["类型"] = "定额人工";
                     break;
-                case LsmType.RATION_STUFF:
-                case LsmType.RATION_MATERIAL:
+                case LsmType.STURFF:
+                case LsmType.MIXTURERATIO:
                     drTemp["类型"] = "定额材料";
                     break;
-                case LsmType.RATION_MACHINE:
+                case LsmType.MACHINE:
                     drTemp["类型"] = "定额机械";
                     break;
                 default:
@@ -2429,7 +2426,7 @@ namespace Model.ProjectReportModel.CapitalConstructionAgreementReport
             drTemp["保管费"] = material.MaterialCustodyFee;
             drTemp["保管费率"] = m_project.BaseInfo.MaterialCustodyRate;
             drTemp["合计"] = material.TotalMaterialFee;
-            if (material.TypeID == QuantityType.RATION_MATERIAL)
+            if (material.TypeID == QuantityType.MIXTURERATIO)
             {
                 drTemp["类型"] = "配合比主材";
             }

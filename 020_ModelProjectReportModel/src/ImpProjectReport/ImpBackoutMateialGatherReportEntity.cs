@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using Model.ProjectModel;
 using UI.Project.CommonForm;
 using Base.BaseData;
-using Base.BaseData.DefineEnum;
+using static Base.BaseData.DefineEnum;
 
 namespace Model.ProjectReportModel.ImpProjectReport
 {
@@ -17,7 +17,7 @@ namespace Model.ProjectReportModel.ImpProjectReport
         /// </summary>
         public override List<LSMEntityLst> GetLsmEntityList(ProjectEntity projectEntity)
         {
-            return CommonEditFunction.GetStuffMachine(projectEntity.BackoutQuantityTable, LsmType.材料);
+            return CommonEditFunction.GetStuffMachine(projectEntity.BackoutQuantityTable, LsmType.STURFF);
         }
     }
 }

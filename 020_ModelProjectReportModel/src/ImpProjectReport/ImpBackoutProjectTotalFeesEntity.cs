@@ -2,7 +2,6 @@ using System.Collections.Generic;
 
 using Base.BaseData;
 
-using CommonConstructData = Model.CommonModel.CommonConstructData;
 using DefineEnum = Base.BaseData.DefineEnum;
 using Model.ProjectModel;
 

@@ -41,7 +41,7 @@ namespace Model.ProjectReportModel.ImpProjectReport
             {
                 // Only sub-project entries with child data are listed, and the search goes down
                 // into each of them, so rows come out parent first in depth-first order.
-                if(item.TypeID == Base.BaseData.DefineEnum.QuantityType .SubentryProject  && item.HasChildData())
+                if(item.TypeID == Base.BaseData.DefineEnum.QuantityType .CATALOG  && item.HasChildData())
                 {
                     var tag = item as CatalogEntity ;
                     // An entry that is not a CatalogEntity is skipped, along with everything under

@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using Base.BaseData.DefineEnum;
+using static Base.BaseData.DefineEnum;
 using Model.ProjectReportModel.MainProjectReport;
 using UI.Project.CommonForm;
 using Model.ProjectModel;
@@ -15,7 +15,7 @@ namespace Model.ProjectReportModel.ImpProjectReport
         {
             // Machine shifts are drawn from the building quantity table only, so install and
             // demolition machines are not counted here.
-            return CommonEditFunction.GetStuffMachine(projectEntity.BuildQuantityTable, LsmType.Machine);
+            return CommonEditFunction.GetStuffMachine(projectEntity.BuildQuantityTable, LsmType.MACHINE);
         }
     }
 }

@@ -3,7 +3,7 @@ using Model.ProjectModel;
 using UI.Project.CommonForm;
 using System.Data;
 using Base.BaseData;
-using Base.BaseData.DefineEnum;
+using static Base.BaseData.DefineEnum;
 
 namespace Model.ProjectReportModel.ImpProjectReport
 {
@@ -43,7 +43,7 @@ namespace Model.ProjectReportModel.ImpProjectReport
         /// </summary>
         public virtual List<LSMEntityLst> GetLsmEntityList(ProjectEntity projectEntity)
         {
-            return CommonEditFunction.GetStuffMachine(projectEntity.BuildQuantityTable, LsmType.材料);
+            return CommonEditFunction.GetStuffMachine(projectEntity.BuildQuantityTable, LsmType.STURFF);
         }
 
         /// <summary>

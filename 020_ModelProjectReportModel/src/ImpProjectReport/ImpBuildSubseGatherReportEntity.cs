@@ -35,7 +35,7 @@ namespace Model.ProjectReportModel.ImpProjectReport
         {
             foreach (QuantityBaseEntity item in entity.Children)
             {
-                if (item.TypeID == Base.BaseData.DefineEnum.QuantityType.Catalog && item.HasChildData())
+                if (item.TypeID == Base.BaseData.DefineEnum.QuantityType.CATALOG && item.HasChildData())
                 {
                     CatalogEntity catlogEntity = item as CatalogEntity;
                     if (catlogEntity != null)

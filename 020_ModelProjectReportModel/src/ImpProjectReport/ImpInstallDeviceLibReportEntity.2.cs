@@ -7,8 +7,9 @@ using UI.Project.CommonForm;
 
 namespace Model.ProjectReportModel.ImpProjectReport
 {
-    class ImpInstallDeviceLibReportEntity : ImpInstallSubEquipmentsReportEntity
+    partial class ImpInstallDeviceLibReportEntity
     {
+#if IMP_INSTALL_SUB_EQUIPMENTS // needs the absent base ImpInstallSubEquipmentsReportEntity (FIELD_*, SubEquipmentCount) and EquipmentEntityLst.Basics/Adjust
         /// <summary>
         /// Adds one row per listed device under the given catalog; catalogs with no matching
         /// devices add nothing.
@@ -46,6 +47,7 @@ namespace Model.ProjectReportModel.ImpProjectReport
                 ReportDataTable.Rows.Add(row);
             }
         }
+#endif
         /// <summary>
         /// Excludes owner-supplied ("甲供") and zero-amount equipment; the owner-supplied subclass
         /// overrides this to list exactly those items.

@@ -7,7 +7,7 @@ namespace Model.ProjectReportModel.ImpProjectReport
     /// <summary>
     /// （变电）安装设备清册
     /// </summary>
-    class ImpInstallDeviceLibReportEntity : Model.ProjectReportModel.RationProjectReport.DeviceLibReportEntity
+    partial class ImpInstallDeviceLibReportEntity : Model.ProjectReportModel.RationProjectReport.DeviceLibReportEntity
     {
         /// <summary>
         /// Builds a flat list from the whole install table, with no headings and no catalog rows.

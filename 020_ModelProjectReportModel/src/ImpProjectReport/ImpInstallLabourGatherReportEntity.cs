@@ -25,9 +25,9 @@ namespace Model.ProjectReportModel.ImpProjectReport
             // to the install table.
             switch (projectEntity.BaseInfo.ProjectPropertyInfo.SubProjectType)
             {
-                case Base.BaseData.DefineEnum.SubProjectType.Distributionnet:
+                case Base.BaseData.DefineEnum.SubProjectType.OVERHEADLINES:
                     return projectEntity.OverheadLinesQuantityTable.GetEnumerator();
-                case Base.BaseData.DefineEnum.SubProjectType.Cable:
+                case Base.BaseData.DefineEnum.SubProjectType.CABLES:
                     return projectEntity.CablesQuantityTable.GetEnumerator();
                 default:
                     return projectEntity.InstallQuantityTable.GetEnumerator();

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using Model.ProjectModel;
 using Base.BaseData;
-using Base.BaseData.DefineEnum;
+using static Base.BaseData.DefineEnum;
 using UI.Project.CommonForm;
 
 namespace Model.ProjectReportModel.ImpProjectReport
@@ -21,12 +21,12 @@ namespace Model.ProjectReportModel.ImpProjectReport
         {
             switch (projectEntity.BaseInfo.ProjectPropertyInfo.SubProjectType)
             {
-                case SubProjectType.OverheadLines:
-                    return CommonEditFunction.GetStuffMachine(projectEntity.OverheadLinesQuantityTable, LsmType.Machine);
-                case SubProjectType.Cable:
-                    return CommonEditFunction.GetStuffMachine(projectEntity.CablesQuantityTable, LsmType.Machine);
+                case SubProjectType.OVERHEADLINES:
+                    return CommonEditFunction.GetStuffMachine(projectEntity.OverheadLinesQuantityTable, LsmType.MACHINE);
+                case SubProjectType.CABLES:
+                    return CommonEditFunction.GetStuffMachine(projectEntity.CablesQuantityTable, LsmType.MACHINE);
                 default:
-                    return CommonEditFunction.GetStuffMachine(projectEntity.InstallQuantityTable, LsmType.Machine);
+                    return CommonEditFunction.GetStuffMachine(projectEntity.InstallQuantityTable, LsmType.MACHINE);
             }
         }
         #endregion

@@ -1,7 +1,7 @@
 using Model.ProjectModel;
 using UI.Project.CommonForm;
 using System.Collections.Generic;
-using Base.BaseData.DefineEnum;
+using static Base.BaseData.DefineEnum;
 
 namespace Model.ProjectReportModel.ImpProjectReport
 {
@@ -18,17 +18,17 @@ namespace Model.ProjectReportModel.ImpProjectReport
             // cable, including new ones, falls back to the install table.
             switch (projectEntity.BaseInfo.ProjectPropertyInfo.SubProjectType)
             {
-                case SubProjectType.Overhead:
+                case SubProjectType.OVERHEADLINES:
                     //架空线路工程
-                    return CommonEditFunction.GetStuffMachine(projectEntity.OverheadLinesQuantityTable, LsmType.Build);
+                    return CommonEditFunction.GetStuffMachine(projectEntity.OverheadLinesQuantityTable, LsmType.STURFF);
 
-                case SubProjectType.Cable:
+                case SubProjectType.CABLES:
                     //电缆工程
-                    return CommonEditFunction.GetStuffMachine(projectEntity.CablesQuantityTable, LsmType.Build);
+                    return CommonEditFunction.GetStuffMachine(projectEntity.CablesQuantityTable, LsmType.STURFF);
 
                 default:
                     //配电站（所）工程
-                    return CommonEditFunction.GetStuffMachine(projectEntity.InstallQuantityTable, LsmType.Build);
+                    return CommonEditFunction.GetStuffMachine(projectEntity.InstallQuantityTable, LsmType.STURFF);
 
             }
         }

@@ -57,9 +57,9 @@ namespace Model.ProjectReportModel.ImpProjectReport
             // than overhead line or cable falls back to the installation table.
             switch (projectEntity.BaseInfo.ProjectPropertyInfo.SubProjectType)
             {
-                case Base.BaseData.DefineEnum.SubProjectType.OverheadLine:
+                case Base.BaseData.DefineEnum.SubProjectType.OVERHEADLINES:
                     return projectEntity.OverheadLinesQuantityTable.GetEnumerator();
-                case Base.BaseData.DefineEnum.SubProjectType.Cable:
+                case Base.BaseData.DefineEnum.SubProjectType.CABLES:
                     return projectEntity.CablesQuantityTable.GetEnumerator();
                 default:
                     return projectEntity.InstallQuantityTable.GetEnumerator();
@@ -184,7 +184,7 @@ namespace Model.ProjectReportModel.ImpProjectReport
             //填充部分
             DataRow dr = ReportDataTable.NewRow();
             // Only catalog entries produce a row; every other quantity type returns null.
-            if (entity.TypeID == DefineEnum.QuantityType.Catalog)
+            if (entity.TypeID == DefineEnum.QuantityType.CATALOG)
             {
                 CatalogEntity catalog = entity as CatalogEntity;
                 // Zero-total catalogs are skipped so that empty sections do not show up as

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using Model.ProjectModel;
 using System.Data;
 using Base.BaseData;
-using Base.BaseData.DefineEnum;
+using static Base.BaseData.DefineEnum;
 
 namespace Model.ProjectReportModel.ImpProjectReport
 {
@@ -28,17 +28,17 @@ namespace Model.ProjectReportModel.ImpProjectReport
             CatalogEntity tempEntity = null;
             switch (projectEntity.BaseInfo.ProjectPropertyInfo.SubProjectType)
             {
-                case SubProjectType.Cable:
+                case SubProjectType.CABLES:
                     tempEntity = projectEntity.CablesQuantityTable;
                     break;
-                case SubProjectType.OverheadLines:
+                case SubProjectType.OVERHEADLINES:
                     tempEntity = projectEntity.OverheadLinesQuantityTable;
                     break;
-                case SubProjectType.Install:
+                case SubProjectType.SUBSTATION:
                     tempEntity = projectEntity.InstallQuantityTable;
                     break;
                 // PE and any unlisted type use the install quantity table, the same as Install.
-                case SubProjectType.PE:
+                case SubProjectType.COMMUNICATION:
                     tempEntity = projectEntity.InstallQuantityTable;
                     break;
                 default:
@@ -67,7 +67,7 @@ namespace Model.ProjectReportModel.ImpProjectReport
             {
                 // Only catalog nodes that have child data are listed. The recursion descends only
                 // into those, so a catalog under an empty catalog is never reached.
-                if (t.TypeID == QuantityType.Catalog && t.HasChildData())
+                if (t.TypeID == QuantityType.CATALOG && t.HasChildData())
                 {
                     CatalogEntity catalogEntity = t as CatalogEntity;
                     if (catalogEntity != null)

@@ -3,7 +3,6 @@ using Model.ProjectModel;
 using UI.Project.CommonForm;
 using System.Data;
 using Base.BaseInterface;
-using UI.Project.CommonForm.BaseListForm;
 
 namespace Model.ProjectReportModel.ImpProjectReport
 {

@@ -8,7 +8,6 @@ using UI.Project.CommonForm;
 using Model.ProjectModel;
 
 using System.Drawing.Printing;
-using UI.Project.CommonForm.BaseListForm;
 namespace Model.ProjectReportModel.ImpProjectReport
 {
     /// <summary>

@@ -2,7 +2,7 @@ using System;
 using System.Data;
 using Model.ProjectModel;
 using Model.FeeTableModel;
-using Base.BaseData.DefineEnum;
+using static Base.BaseData.DefineEnum;
 namespace Model.ProjectReportModel.MainProjectReport
 {
     /// <summary>

@@ -191,7 +191,7 @@ namespace Model.ProjectReportModel.MainProjectReport
         /// <returns></returns>
         public override List<LSMEntityLst> GetLsmEntityList(ProjectEntity projectEntity)
         {
-            return CommonEditFunction.GetStuffMachine(projectEntity.MainQuantityTable, Base.BaseData.DefineEnum.LsmType.材料);
+            return CommonEditFunction.GetStuffMachine(projectEntity.MainQuantityTable, Base.BaseData.DefineEnum.LsmType.STURFF);
         }
 
         public override void SetDataTableDataRows(List<LSMEntityLst> lsmEntityList)

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.Data;
 using Model.ProjectModel;
-using Base.BaseData.DefineEnum;
+using static Base.BaseData.DefineEnum;
 
 namespace Model.ProjectReportModel.MainProjectReport
 {
@@ -62,7 +62,7 @@ namespace Model.ProjectReportModel.MainProjectReport
             {
                 if (q.HasChildData())
                 {
-                    if (q.TypeID == QuantityType.Catalog)
+                    if (q.TypeID == QuantityType.CATALOG)
                     {
                         hasCatalog = true;
                         decimal commonDays = ((CatalogEntity)q).TotalCommonDays;

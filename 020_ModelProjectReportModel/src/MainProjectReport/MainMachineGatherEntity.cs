@@ -3,7 +3,7 @@ using Model.ProjectModel;
 using System.Data;
 using UI.Project.CommonForm;
 using Base.BaseData;
-using Base.BaseData.DefineEnum;
+using static Base.BaseData.DefineEnum;
 
 namespace Model.ProjectReportModel.MainProjectReport
 {
@@ -40,7 +40,7 @@ namespace Model.ProjectReportModel.MainProjectReport
         /// </summary>
         public virtual List<LSMEntityLst> GetLsmEntityList(ProjectEntity projectEntity)
         {
-            return CommonEditFunction.GetStuffMachine(projectEntity.MainQuantityTable, LsmType.Machine);
+            return CommonEditFunction.GetStuffMachine(projectEntity.MainQuantityTable, LsmType.MACHINE);
         }
 
         protected void SetDataTableColumns()

@@ -35,7 +35,7 @@ namespace Model.ProjectReportModel.ModularDesignReport
             SetDataTableColumns();
             // Only line-formula combinations that have a library module are used; unlike the main
             // report, an amount of zero is not filtered out here.
-            List<CombinationEntity> entities = projectEntity.GetAllCombination().FindAll(p => p.LibCombinationID.IsNotBlank() && p.RelationType == DefineEnum.RelationType.LineFormulaRelation);
+            List<CombinationEntity> entities = projectEntity.GetAllCombination().FindAll(p => p.LibCombinationID.IsNotBlank() && p.RelationType == DefineEnum.RelationType.COMBINATION);
 
             Dictionary<string, string> dict = new Dictionary<string, string>();
             foreach (CombinationEntity entity1 in entities)

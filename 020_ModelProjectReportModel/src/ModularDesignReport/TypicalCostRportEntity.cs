@@ -37,22 +37,22 @@ namespace Model.ProjectReportModel.ModularDesignReport
             SetDataTableColumns();
 
             List<ProjectItem> itemList = new List<ProjectItem>();
-            ProjectItem item = new ProjectItem("一", "配电站（开关站）工程", DefineEnum.ModelProfessionalType.Distribute);
+            ProjectItem item = new ProjectItem("一", "配电站（开关站）工程", DefineEnum.ModelProfessionalType.SUBSTATION);
             itemList.Add(item);
-            item = new ProjectItem("二", "架空线路工程", DefineEnum.ModelProfessionalType.Overhead);
+            item = new ProjectItem("二", "架空线路工程", DefineEnum.ModelProfessionalType.OVERHEADLINES);
             itemList.Add(item);
-            item = new ProjectItem("三", "电缆线路工程", DefineEnum.ModelProfessionalType.Cable);
+            item = new ProjectItem("三", "电缆线路工程", DefineEnum.ModelProfessionalType.CABLES);
             itemList.Add(item);
-            item = new ProjectItem("四", "通信及调度自动化", DefineEnum.ModelProfessionalType.Communication);
+            item = new ProjectItem("四", "通信及调度自动化", DefineEnum.ModelProfessionalType.COMMUNICATION);
             itemList.Add(item);
-            item = new ProjectItem("五", "工程相关单项工程", DefineEnum.ModelProfessionalType.PExpense);
+            item = new ProjectItem("五", "工程相关单项工程", DefineEnum.ModelProfessionalType.SINGLEPROJECT);
             itemList.Add(item);
 
             foreach (ProjectItem item1 in itemList)
             {
                 // Only combinations are taken here, so bills and single fees reach the report
                 // through the non-standard path instead.
-                var items = projectEntity.CombinationQuantityTable.GetEnumerator().FindAll(p => p.TypeID == DefineEnum.QuantityType.Combination).Select(p => p as CombinationEntity).ToList();
+                var items = projectEntity.CombinationQuantityTable.GetEnumerator().FindAll(p => p.TypeID == DefineEnum.QuantityType.COMBINATION).Select(p => p as CombinationEntity).ToList();
                 // A row needs a library module and a non-zero amount; combinations with no library
                 // ID are counted as non-standard costs further down.
                 List<CombinationEntity> catalogEntities = items
@@ -68,7 +68,7 @@ namespace Model.ProjectReportModel.ModularDesignReport
                 {
                     // Line-formula combinations are skipped here and shown grouped per module by
                     // AddOverHeadLineData, which runs only for the overhead item.
-                    if (catalogEntities[i].RelationType == DefineEnum.RelationType.LineFormulaRelation )  // 线路综合费用作为一个整体单位来显示
+                    if (catalogEntities[i].RelationType == DefineEnum.RelationType.COMBINATION )  // 线路综合费用作为一个整体单位来显示
                     {
                         continue;
                     }
@@ -87,7 +87,7 @@ namespace Model.ProjectReportModel.ModularDesignReport
                     }
                 }
 
-                if (item1.ItemType == DefineEnum.ModelProfessionalType.Overhead)
+                if (item1.ItemType == DefineEnum.ModelProfessionalType.OVERHEADLINES)
                 {
                     // Line modules add to the same overhead subtotals by ref, so the subtotal row
                     // below covers both the combination rows and the line rows.
@@ -98,25 +98,25 @@ namespace Model.ProjectReportModel.ModularDesignReport
                 // Non-standard cost has three sources: combinations of this type with no library
                 // ID, bills with no combination parent, and single fees placed directly under a
                 // catalog. Bills and fees are matched by catalog type name, not by the enum.
-                List<QuantityBaseEntity> dataList = projectEntity.CombinationQuantityTable.GetEnumerator().FindAll(p => (p.TypeID == DefineEnum.QuantityType.Combination && (p as CombinationEntity).ProfessinalType == item1.ItemType && (p as CombinationEntity).LibCombinationID.IsBlank())
-                   || (p.TypeID == DefineEnum.QuantityType.Bill && (p as BillEntity).CombinationParent == null && p.GetCatalogTypeName() == item1.GetProfessionalTypeName())
-                   || (p.TypeID == DefineEnum.QuantityType.SingleFee && p.Parent != null && p.Parent.TypeID == DefineEnum.QuantityType.Catalog && (p as SingleFeeEntity).CombinationParent == null && p.GetCatalogTypeName() == item1.GetProfessionalTypeName()));
+                List<QuantityBaseEntity> dataList = projectEntity.CombinationQuantityTable.GetEnumerator().FindAll(p => (p.TypeID == DefineEnum.QuantityType.COMBINATION && (p as CombinationEntity).ProfessinalType == item1.ItemType && (p as CombinationEntity).LibCombinationID.IsBlank())
+                   || (p.TypeID == DefineEnum.QuantityType.BILL && (p as BillEntity).CombinationParent == null && p.GetCatalogTypeName() == item1.GetProfessionalTypeName())
+                   || (p.TypeID == DefineEnum.QuantityType.SINGLEFEE && p.Parent != null && p.Parent.TypeID == DefineEnum.QuantityType.CATALOG && (p as SingleFeeEntity).CombinationParent == null && p.GetCatalogTypeName() == item1.GetProfessionalTypeName()));
                 dataList = dataList.FindAll(p => p.Amount != 0);
                 for (int i = 0; i < dataList.Count; i++)
                 {
-                    if (dataList[i].TypeID == DefineEnum.QuantityType.Combination)
+                    if (dataList[i].TypeID == DefineEnum.QuantityType.COMBINATION)
                     {
                         notStandardCost += (dataList[i] as CombinationEntity).ActualModuleCost;
                     }
-                    else if (dataList[i].TypeID == DefineEnum.QuantityType.Bill)
+                    else if (dataList[i].TypeID == DefineEnum.QuantityType.BILL)
                     {
                         notStandardCost += (dataList[i] as BillEntity).ActualModuleCost;
                     }
-                    else if (dataList[i].TypeID == DefineEnum.QuantityType.SingleFee)
+                    else if (dataList[i].TypeID == DefineEnum.QuantityType.SINGLEFEE)
                     {
                         // In quick-estimate mode, single fees are left out here; the estimate-mode
                         // cost is added from the catalog below.
-                        if (m_project.BaseInfo.ProjectMode == DefineEnum.ProjectMode.QuickEstimate)   //快评时 只统计工程相关费用里面的暂估价
+                        if (m_project.BaseInfo.ProjectMode == DefineEnum.ProjectMode.ESTIMATE)   //快评时 只统计工程相关费用里面的暂估价
                         {
                             continue;
                         }
@@ -124,7 +124,7 @@ namespace Model.ProjectReportModel.ModularDesignReport
                     }
                 }
 
-                if (m_project.BaseInfo.ProjectMode == DefineEnum.ProjectMode.QuickEstimate)
+                if (m_project.BaseInfo.ProjectMode == DefineEnum.ProjectMode.ESTIMATE)
                 {
                     // This takes the second top-level child as the catalog, so the child order of
                     // the quantity table matters; if that child is not a CatalogEntity, nothing is
@@ -193,11 +193,11 @@ namespace Model.ProjectReportModel.ModularDesignReport
             // module name; an empty value leaves the names unchanged.
             sTerrainFactorInfo = sTerrainFactorInfo.IsBlank() ? "" : "(" + sTerrainFactorInfo + ")";
             List<CombinationEntity> entities = projectEntity.CombinationQuantityTable.GetEnumerator()
-                                              .FindAll(p => p.TypeID == DefineEnum.QuantityType.Combination)
+                                              .FindAll(p => p.TypeID == DefineEnum.QuantityType.COMBINATION)
                                               .Select(p => p as CombinationEntity)
                                               .ToList()
                                               .FindAll(p => p.LibCombinationID.IsNotBlank()
-                                              && p.Amount != 0 && p.RelationType == DefineEnum.RelationType.LineFormulaRelation);
+                                              && p.Amount != 0 && p.RelationType == DefineEnum.RelationType.COMBINATION);
 
             var result = entities.Where(combination => true)  //做个虚的儿
                 .OrderBy(combination => combination.LibCombinaCode)
@@ -423,7 +423,7 @@ namespace Model.ProjectReportModel.ModularDesignReport
         }
         public string ItemCode { get; set; }
         public string ItemName { get; set; }
-        public DefineEnum.ModelProfessionalType ItemType = DefineEnum.ModelProfessionalType.None;
+        public DefineEnum.ModelProfessionalType ItemType = DefineEnum.ModelProfessionalType.UNKNOW_TYPE;
 
         public List<QuantityBaseEntity> QuantityLst = new List<QuantityBaseEntity>();
 
@@ -433,19 +433,19 @@ namespace Model.ProjectReportModel.ModularDesignReport
 
             switch (ItemType)
             {
-                case DefineEnum.ModelProfessionalType.Cable:
+                case DefineEnum.ModelProfessionalType.CABLES:
                     returnvalue = "电缆";
                     break;
-                case DefineEnum.ModelProfessionalType.Communication:
+                case DefineEnum.ModelProfessionalType.COMMUNICATION:
                     returnvalue = "通信";
                     break;
-                case DefineEnum.ModelProfessionalType.Overhead:
+                case DefineEnum.ModelProfessionalType.OVERHEADLINES:
                     returnvalue = "架空";
                     break;
-                case DefineEnum.ModelProfessionalType.PExpense:
+                case DefineEnum.ModelProfessionalType.SINGLEPROJECT:
                     returnvalue = "工程单项";
                     break;
-                case DefineEnum.ModelProfessionalType.Distribute:
+                case DefineEnum.ModelProfessionalType.SUBSTATION:
                     returnvalue = "配电";
                     break;
                 default:

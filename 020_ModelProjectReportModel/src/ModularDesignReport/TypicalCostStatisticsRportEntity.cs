@@ -6,8 +6,8 @@ using Base.BaseData;
 using Base.BaseSetting;
 using grproLib;
 using Model.ProjectModel;
-using Model.ProjectReportModel.ReportUtil;
 using Plugin.TypicalCostPlugin;
+using static Base.BaseData.DefineEnum;
 
 namespace Model.ProjectReportModel.ModularDesignReport {
     /// <summary>
@@ -47,7 +47,7 @@ namespace Model.ProjectReportModel.ModularDesignReport {
 
             // m_project is dereferenced here without a null check, so a null projectEntity fails
             // at this line even though the scale lookup above guards against it.
-            if (m_project.BaseInfo.ProjectMode != ProjectMode.Rate) {
+            if (m_project.BaseInfo.ProjectMode != ProjectMode.RATION) {
                 m_autoSelectSpecialType = false;
             }
 
@@ -55,15 +55,15 @@ namespace Model.ProjectReportModel.ModularDesignReport {
 
             //5个子项工程
             List<ProjectItem> itemList = new List<ProjectItem>();
-            ProjectItem item = new ProjectItem("一", "配电站（开关站）工程", ModelProfessionalType.DSE);
+            ProjectItem item = new ProjectItem("一", "配电站（开关站）工程", ModelProfessionalType.SUBSTATION);
             itemList.Add(item);
-            item = new ProjectItem("二", "架空线路工程", ModelProfessionalType.OHE);
+            item = new ProjectItem("二", "架空线路工程", ModelProfessionalType.OVERHEADLINES);
             itemList.Add(item);
-            item = new ProjectItem("三", "电缆线路工程", ModelProfessionalType.CBE);
+            item = new ProjectItem("三", "电缆线路工程", ModelProfessionalType.CABLES);
             itemList.Add(item);
-            item = new ProjectItem("四", "通信及调度自动化", ModelProfessionalType.CME);
+            item = new ProjectItem("四", "通信及调度自动化", ModelProfessionalType.COMMUNICATION);
             itemList.Add(item);
-            item = new ProjectItem("五", "工程相关单项工程", ModelProfessionalType.CWP);
+            item = new ProjectItem("五", "工程相关单项工程", ModelProfessionalType.SINGLEPROJECT);
             itemList.Add(item);
 
             //自动上翻定额模式下需要计算加和
@@ -89,13 +89,13 @@ namespace Model.ProjectReportModel.ModularDesignReport {
                     subTypicalCost = modularFunds[item2.GetProfessionalTypeName()];
                     subTotalCost = actualFunds[item2.GetProfessionalTypeName()];
                 } else {
-                    List<CombinationEntity> plist = projectEntity.CombinationQuantityTable.GetEnumerator().FindAll(p => p.TypeID == QuantityType.Combination).Select(p => p as CombinationEntity).ToList();
+                    List<CombinationEntity> plist = projectEntity.CombinationQuantityTable.GetEnumerator().FindAll(p => p.TypeID == QuantityType.COMBINATION).Select(p => p as CombinationEntity).ToList();
                     List<CombinationEntity> elist = plist.FindAll(p => p.ProfessinalType == item2.ItemType && StringExtend.IsNotBlank(p.LibCombinationID) && ((QuantityBaseEntity)p).Amount != 0);
                     List<string> records = new List<string>();
                     // Split combinations are skipped here because the overhead-line block adds
                     // them separately, grouped by library combination.
                     for (int i = 0; i < elist.Count; i++) {
-                        if (elist[i].RelationType == RelationType.Combination_Split) {
+                        if (elist[i].RelationType == RelationType.COMBINATION) {
                             continue;
                         }
                         // Typical cost is counted once per library combination, while actual cost
@@ -114,7 +114,7 @@ namespace Model.ProjectReportModel.ModularDesignReport {
                 // split combinations are added in first. The last kind has no module row, only a
                 // non-standard total.
                 if ( !"架空".Equals(item2.GetProfessionalTypeName()) ) {
-                    if (item2.ItemType != ModelProfessionalType.CWP) {
+                    if (item2.ItemType != ModelProfessionalType.SINGLEPROJECT) {
                         row = ReportDataTable.NewRow();
                         row.SetField("ITEM_CODE", item2.ItemCode);
                         row.SetField("ITEM_NAME", item2.ItemName);
@@ -126,7 +126,7 @@ namespace Model.ProjectReportModel.ModularDesignReport {
                     }
                 }
 
-                if ( item2.ItemType == ModelProfessionalType.OHE ) {
+                if ( item2.ItemType == ModelProfessionalType.OVERHEADLINES ) {
                     // The sub-totals are passed by ref, so the split-combination costs also reach
                     // the subtotal row and the grand totals.
                     AddOverHeadLineData(projectEntity, item2, ref subTypicalCost, ref subTotalCost);
@@ -141,27 +141,27 @@ namespace Model.ProjectReportModel.ModularDesignReport {
                     // module, bills outside any combination, and single fees under a project
                     // variable outside any combination. All are matched to this sub-project kind.
                     List<QuantityBaseEntity> tempList = projectEntity.CombinationQuantityTable.GetEnumerator().FindAll(p =>
-                        (p.TypeID == QuantityType.Combination && (p as CombinationEntity).ProfessinalType == item2.ItemType && StringExtend.IsBlank((p as CombinationEntity).LibCombinationID))
-                        || (p.TypeID == QuantityType.Bill && p.CombinationParent == null && p.GetCatalogTypeName() == item2.GetProfessionalTypeName())
-                        || (p.TypeID == QuantityType.SingleProject && p.Parent != null && p.Parent.TypeID == QuantityType.ProjectVariable && p.CombinationParent == null && p.GetCatalogTypeName() == item2.GetProfessionalTypeName())).FindAll(p => p.Amount != 0);
+                        (p.TypeID == QuantityType.COMBINATION && (p as CombinationEntity).ProfessinalType == item2.ItemType && StringExtend.IsBlank((p as CombinationEntity).LibCombinationID))
+                        || (p.TypeID == QuantityType.BILL && p.CombinationParent == null && p.GetCatalogTypeName() == item2.GetProfessionalTypeName())
+                        || (p.TypeID == QuantityType.SINGLEFEE && p.Parent != null && p.Parent.TypeID == QuantityType.CATALOG && p.CombinationParent == null && p.GetCatalogTypeName() == item2.GetProfessionalTypeName())).FindAll(p => p.Amount != 0);
 
                     for (int i = 0; i < tempList.Count; i++) {
-                        if (tempList[i].TypeID == QuantityType.Combination) {
+                        if (tempList[i].TypeID == QuantityType.COMBINATION) {
                             notStandardModuleCost += ((CatalogEntity)((tempList[i]) as CombinationEntity)).ActualModuleCost;
-                        } else if (tempList[i].TypeID == QuantityType.Bill) {
+                        } else if (tempList[i].TypeID == QuantityType.BILL) {
                             notStandardModuleCost += ((CatalogEntity)((tempList[i]) as BillEntity)).ActualModuleCost;
-                        } else if (tempList[i].TypeID == QuantityType.SingleProject) {
+                        } else if (tempList[i].TypeID == QuantityType.SINGLEFEE) {
                             // In Ration mode single fees are skipped in this loop; the
                             // other-quantity calculation below adds that mode's extra cost
                             // instead.
-                            if (m_project.BaseInfo.ProjectMode == ProjectMode.Ration) {
+                            if (m_project.BaseInfo.ProjectMode == ProjectMode.RATION) {
                                 continue;
                             }
                             notStandardModuleCost += (tempList[i] as SingleFeeEntity).TotalSingleFee;
                         }
                     }
 
-                    if (m_project.BaseInfo.ProjectMode == ProjectMode.Ration) {
+                    if (m_project.BaseInfo.ProjectMode == ProjectMode.RATION) {
                         // The variable-cost catalog is taken positionally as the second child of
                         // the quantity table, and is skipped when it is not a CatalogEntity.
                         CatalogEntity variableCost = m_project.CombinationQuantityTable.Children[1] as CatalogEntity;
@@ -174,7 +174,7 @@ namespace Model.ProjectReportModel.ModularDesignReport {
                 }
                 // The last kind has no module fund, so it gets a single total row in place of the
                 // non-standard row plus subtotal row.
-                if (item2.ItemType == ModelProfessionalType.CWP) {
+                if (item2.ItemType == ModelProfessionalType.SINGLEPROJECT) {
                     row = ReportDataTable.NewRow();
                     row.SetField("ITEM_CODE", item2.ItemCode);
                     row.SetField("ITEM_NAME", item2.ItemName);
@@ -248,7 +248,7 @@ namespace Model.ProjectReportModel.ModularDesignReport {
         private void CalucateModular(DictionaryExtend<string, decimal> modularFunds) {
             // Each library combination is costed once, using the LibAmount of its first
             // occurrence, and its detail is spread across the type-name keys.
-            List<QuantityBaseEntity> combinationList = m_project.CombinationQuantityTable.GetEnumerator().FindAll(_ => _.TypeID == QuantityType.Combination && StringExtend.IsNotBlank((_ as CombinationEntity).LibCombinationID) && _.Amount != 0);
+            List<QuantityBaseEntity> combinationList = m_project.CombinationQuantityTable.GetEnumerator().FindAll(_ => _.TypeID == QuantityType.COMBINATION && StringExtend.IsNotBlank((_ as CombinationEntity).LibCombinationID) && _.Amount != 0);
             TypicalCostCalculate typicalCalucate = new TypicalCostCalculate(m_project);
             List<string> libIdList = new List<string>();
             for (int i = 0; i < combinationList.Count; i++) {
@@ -269,11 +269,11 @@ namespace Model.ProjectReportModel.ModularDesignReport {
         /// <param name="qty"></param>
         /// <returns></returns>
         private decimal GetActualFee(QuantityBaseEntity qty) {
-            if (qty.TypeID == QuantityType.Combination) {
+            if (qty.TypeID == QuantityType.COMBINATION) {
                 return ((CatalogEntity)((qty) as CombinationEntity)).ActualModuleCost;
-            } else if (qty.TypeID == QuantityType.Bill) {
+            } else if (qty.TypeID == QuantityType.BILL) {
                 return ((CatalogEntity)((qty) as BillEntity)).ActualModuleCost;
-            } else if (qty.TypeID == QuantityType.SingleProject) {
+            } else if (qty.TypeID == QuantityType.SINGLEFEE) {
                 return (qty as SingleFeeEntity).TotalSingleFee;
             } else {
                 // Any other quantity type contributes nothing.
@@ -285,7 +285,7 @@ namespace Model.ProjectReportModel.ModularDesignReport {
             // In auto-select mode the split-line cost is already in the ref totals, so this only
             // writes the row.
             if (!m_autoSelectSpecialType) {
-                var combination = projectEntity.CombinationQuantityTable.GetEnumerator().FindAll(p => p.TypeID == QuantityType.Combination).Select(p => p as CombinationEntity).ToList().FindAll(p => StringExtend.IsNotBlank(p.LibCombinationID) && ((QuantityBaseEntity)p).Amount != 0 && p.RelationType == RelationType.Combination_Split);
+                var combination = projectEntity.CombinationQuantityTable.GetEnumerator().FindAll(p => p.TypeID == QuantityType.COMBINATION).Select(p => p as CombinationEntity).ToList().FindAll(p => StringExtend.IsNotBlank(p.LibCombinationID) && ((QuantityBaseEntity)p).Amount != 0 && p.RelationType == RelationType.COMBINATION);
 
                 // Split instances are grouped by library ID, code and name. Only the first
                 // instance of each group is costed, so each line module counts once.

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using Model.ProjectModel;
 using System.Data;
-using Base.BaseData.DefineEnum;
+using static Base.BaseData.DefineEnum;
 using Base.BaseData;
 
 namespace Model.ProjectReportModel.RationProjectReport
@@ -66,7 +66,7 @@ namespace Model.ProjectReportModel.RationProjectReport
             {
                 // With ShowAllCatalog set, every catalog is listed, including empty ones, and the
                 // bill repair skip is bypassed.
-                if (child.TypeID == QuantityType.Catalog && (ShowAllCatalog || child.HasChildData()))
+                if (child.TypeID == QuantityType.CATALOG && (ShowAllCatalog || child.HasChildData()))
                 {
                     CatalogEntity catalog = child as CatalogEntity;
 
@@ -201,13 +201,13 @@ namespace Model.ProjectReportModel.RationProjectReport
             // and an empty string for anything else.
             switch (type)
             {
-                case SpecialityType.Build:
+                case SpecialityType.BUILD:
                     return "1";
 
-                case SpecialityType.Install:
+                case SpecialityType.INSTALL:
                     return "2";
 
-                case SpecialityType.Debug:
+                case SpecialityType.BACKOUT:
                     return "3";
 
                 default:

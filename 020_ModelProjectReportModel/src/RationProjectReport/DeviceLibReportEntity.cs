@@ -4,7 +4,7 @@ using Model.ProjectModel;
 using System.Data;
 using UI.Project.CommonForm;
 using Base.BaseSetting;
-using Base.BaseData.DefineEnum;
+using static Base.BaseData.DefineEnum;
 
 namespace Model.ProjectReportModel.RationProjectReport
 {
@@ -126,8 +126,8 @@ namespace Model.ProjectReportModel.RationProjectReport
                     rowCatalog2["Name"] = qtyBase.Name;
                     // Only catalog nodes carry a fee code, so other top-level nodes leave the cell
                     // empty.
-                    if (qtyBase.TypeID == QuantityType.Catalog)
-                        rowCatalog2[this.ITEM_STATUS_CODE] = (qtyBase as CatalogEntity).ItemStatusCode;
+                    if (qtyBase.TypeID == QuantityType.CATALOG)
+                        rowCatalog2[ITEM_STATUS_CODE] = (qtyBase as CatalogEntity).ItemStatusCode;
                     this.ReportDataTable.Rows.Add(rowCatalog2);
 
                     decimal totalMarketPrice4 = (decimal)0.0;

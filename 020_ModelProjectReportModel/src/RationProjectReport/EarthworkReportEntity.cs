@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using Model.ProjectModel;
 using Model.ProjectReportModel.BillProjectReport;
 using Base.BaseData;
-using Base.BaseData.DefineEnum;
+using static Base.BaseData.DefineEnum;
 using UI.Project.CommonForm;
 using Base.BaseSetting;
 
@@ -19,7 +19,7 @@ namespace Model.ProjectReportModel.RationProjectReport
         /// </summary>
         private static Predicate<QuantityBaseEntity> matching = delegate(QuantityBaseEntity p)
         {
-            return p.TypeID == QuantityType.材料 || p.TypeID == QuantityType.机械;
+            return p.TypeID == QuantityType.MATERIAL || p.TypeID == QuantityType.EQUIPMENT;
         };
         public override List<EarthWorkEntity> GetProjectEarthWorkList(ProjectEntity projectEntity)
         {
@@ -31,11 +31,11 @@ namespace Model.ProjectReportModel.RationProjectReport
                 allEarthWork.AddRange(item.EarthWorkList);
             }
             // Quantity-level earthwork is included only when this feature is enabled.
-            if (GlobalVariables.GetFeatures(Features.定额_项目_工程量_材料_设备))
+            if (GlobalVariables.GetFeatures(Features.EarthSelfProcess))
             {
                 foreach (QuantityBaseEntity item in projectEntity.GetAllQuantity().FindAll(matching))
                 {
-                    if (item.TypeID == QuantityType.材料)
+                    if (item.TypeID == QuantityType.MATERIAL)
                     {
                         // The type id decides the cast, so each type id must match its entity
                         // class or the cast yields null.

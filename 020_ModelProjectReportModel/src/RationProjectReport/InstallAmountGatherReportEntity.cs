@@ -82,11 +82,11 @@ namespace Model.ProjectReportModel.RationProjectReport
             // DealWithBill.
             foreach (QuantityBaseEntity item in quantList)
             {
-                if (item.TypeID == DefineEnum.QuantityType.目录)
+                if (item.TypeID == DefineEnum.QuantityType.CATALOG)
                 {
                     DealWithCatalog(item, projectEntity);
                 }
-                else if (item.TypeID == DefineEnum.QuantityType.清单)
+                else if (item.TypeID == DefineEnum.QuantityType.BILL)
                 {
                     if (!m_isPrintBill)
                         continue;
@@ -103,10 +103,10 @@ namespace Model.ProjectReportModel.RationProjectReport
                         DealWithBill(item, projectEntity);
                     }
                 }
-                else if (item.TypeID == DefineEnum.QuantityType.单位小计)
+                else if (item.TypeID == DefineEnum.QuantityType.SINGLEFEE)
                 {
                     //清单模式，如果工程量为0的小计，不显示
-                    if (projectEntity.BaseInfo.ProjectMode == DefineEnum.ProjectMode.清单模式)
+                    if (projectEntity.BaseInfo.ProjectMode == DefineEnum.ProjectMode.BILL)
                     {
                         // In bill mode a top-level single fee prints as its own row followed by a
                         // separate "小计" row. That row carries the same TotalSingleFee in TOTAL.
@@ -163,7 +163,7 @@ namespace Model.ProjectReportModel.RationProjectReport
         private void Init(ProjectEntity projectEntity)
         {
             m_project = projectEntity;
-            if (m_project.BaseInfo.ProjectMode == Base.BaseData.DefineEnum.ProjectMode.清单模式)
+            if (m_project.BaseInfo.ProjectMode == Base.BaseData.DefineEnum.ProjectMode.BILL)
             {
                 m_isBillProject = true;
             }
@@ -183,7 +183,7 @@ namespace Model.ProjectReportModel.RationProjectReport
             }
             // Equipment, materials and the install subtotal layout depend on this flag. In the
             // ProSupport build, equipment and materials under an Install catalog still print.
-            m_isIMPMAIN = m_project.BaseInfo.SoftType == DefineEnum.SoftType.ProSupport;
+            m_isIMPMAIN = m_project.BaseInfo.SoftType == DefineEnum.SoftType.PROJECT_IMPMAIN;
         }
 
         /// <summary>
@@ -195,7 +195,7 @@ namespace Model.ProjectReportModel.RationProjectReport
             IList<QuantityBaseEntity> quantList = GetQuantityList(projectEntity);
             foreach (QuantityBaseEntity item in quantList)
             {
-                if (item.TypeID == DefineEnum.QuantityType.目录)
+                if (item.TypeID == DefineEnum.QuantityType.CATALOG)
                 {
                     if (HasAmount(item))
                     {
@@ -210,13 +210,13 @@ namespace Model.ProjectReportModel.RationProjectReport
         {
             switch (entity.TypeID)
             {
-                case DefineEnum.QuantityType.目录:
+                case DefineEnum.QuantityType.CATALOG:
                     CatalogEntity temp = entity as CatalogEntity;
                     return temp.TotalMarketPrice != 0;
-                case DefineEnum.QuantityType.清单:
+                case DefineEnum.QuantityType.BILL:
                     BillEntity temp1 = entity as BillEntity;
                     return temp1.Amount != 0;
-                case DefineEnum.QuantityType.单位小计:
+                case DefineEnum.QuantityType.SINGLEFEE:
                     SingleFeeEntity temp2 = entity as SingleFeeEntity;
                     return temp2.Amount != 0;
                 default:
@@ -232,9 +232,9 @@ namespace Model.ProjectReportModel.RationProjectReport
         {
             switch (projectEntity.BaseInfo.ProjectPropertyInfo.SubProjectType)
             {
-                case DefineEnum.SubProjectType.架空线路:
+                case DefineEnum.SubProjectType.OVERHEADLINES:
                     return projectEntity.OverheadLinesQuantityTable.GetEnumerator();
-                case DefineEnum.SubProjectType.电缆线路:
+                case DefineEnum.SubProjectType.CABLES:
                     return projectEntity.CablesQuantityTable.GetEnumerator();
                 default:
                     return projectEntity.InstallQuantityTable.GetEnumerator();
@@ -309,7 +309,7 @@ namespace Model.ProjectReportModel.RationProjectReport
             DataRow dataRow = ReportDataTable.NewRow();
             switch (entity.TypeID)
             {
-                case DefineEnum.QuantityType.目录:
+                case DefineEnum.QuantityType.CATALOG:
                     CatalogEntity catalogEntity = entity as CatalogEntity;
                     // Catalogs are hidden when their market-price total is zero. TotalPrice is
                     // what goes into the TOTAL column.
@@ -331,7 +331,7 @@ namespace Model.ProjectReportModel.RationProjectReport
                     dataRow.SetField("TYPE_POSITION", 0);
 
                     break;
-                case DefineEnum.QuantityType.清单:
+                case DefineEnum.QuantityType.BILL:
                     BillEntity billEntity = entity as BillEntity;
                     // Returning here when the amount is zero also guarantees that the per-unit
                     // divisions below never divide by zero.
@@ -364,7 +364,7 @@ namespace Model.ProjectReportModel.RationProjectReport
 
                     dataRow.SetField("TYPE_POSITION", 1);
                     break;
-                case DefineEnum.QuantityType.单位小计:
+                case DefineEnum.QuantityType.SINGLEFEE:
                     {
                         // A single-fee item with zero amount prints nothing.
                         if (entity.Amount == 0)
@@ -375,7 +375,7 @@ namespace Model.ProjectReportModel.RationProjectReport
                         SingleFeeEntity singleEntity = entity as SingleFeeEntity;
                         // The "独立费" code is only set for single fees sitting directly under a
                         // catalog.
-                        if (entity.Parent != null && entity.Parent.TypeID == DefineEnum.QuantityType.目录)
+                        if (entity.Parent != null && entity.Parent.TypeID == DefineEnum.QuantityType.CATALOG)
                         {
                             dataRow.SetField("CODE", "独立费");
                         }
@@ -412,11 +412,11 @@ namespace Model.ProjectReportModel.RationProjectReport
 
                     QuantityBaseEntity lastParent = entity.GetLastCatalogParent();
 
-                    if (entity.TypeID == DefineEnum.QuantityType.设备)
+                    if (entity.TypeID == DefineEnum.QuantityType.EQUIPMENT)
                     {
                         // Outside the ProSupport build, equipment under a top catalog of Install
                         // speciality is not listed. Only the catalog subtotals show it.
-                        if (m_isIMPMAIN == false && lastParent != null && lastParent.SpecialityType == DefineEnum.SpecialityType.Install)
+                        if (m_isIMPMAIN == false && lastParent != null && lastParent.SpecialityType == DefineEnum.SpecialityType.INSTALL)
                         {
                             return null;
                         }
@@ -432,10 +432,10 @@ namespace Model.ProjectReportModel.RationProjectReport
                         }
                         dataRow.SetField("TYPE_POSITION", 5);
                     }
-                    else if (entity.TypeID == DefineEnum.QuantityType.主材)
+                    else if (entity.TypeID == DefineEnum.QuantityType.MATERIAL)
                     {
                         // The same Install rule applies to main materials as to equipment.
-                        if (m_isIMPMAIN == false && lastParent != null && lastParent.SpecialityType == DefineEnum.SpecialityType.Install)
+                        if (m_isIMPMAIN == false && lastParent != null && lastParent.SpecialityType == DefineEnum.SpecialityType.INSTALL)
                         {
                             return null;
                         }
@@ -450,7 +450,7 @@ namespace Model.ProjectReportModel.RationProjectReport
                         }
                         dataRow.SetField("TYPE_POSITION", 3);
                     }
-                    else if (entity.TypeID == DefineEnum.QuantityType.定额)
+                    else if (entity.TypeID == DefineEnum.QuantityType.RATION)
                     {
                         RationEntity rationEntity = entity as RationEntity;
                         dataRow.SetField("SUBTOTAL", rationEntity.RationFee);
@@ -587,7 +587,7 @@ namespace Model.ProjectReportModel.RationProjectReport
                 // The Install layout, outside ProSupport, prints the backout rate as a percentage
                 // in AMOUNT and the ration base fee in SUBTOTAL. Before it comes a labour
                 // price-difference row when BackoutBaseFee mentions "价差".
-                if (m_isIMPMAIN == false && parent != null && parent.SpecialityType == DefineEnum.SpecialityType.Install)
+                if (m_isIMPMAIN == false && parent != null && parent.SpecialityType == DefineEnum.SpecialityType.INSTALL)
                 {
                     if (parent.BackoutBaseFee.Contains("价差"))
                     {
@@ -649,7 +649,7 @@ namespace Model.ProjectReportModel.RationProjectReport
             }
 
             // Install-speciality catalogs print fee items only for projects of type 联研.
-            if (subEntity.SpecialityType == DefineEnum.SpecialityType.Install && m_project.BaseInfo.ProjectPropertyInfo.ProjectType != DefineEnum.ProjectType.联研)
+            if (subEntity.SpecialityType == DefineEnum.SpecialityType.INSTALL && m_project.BaseInfo.ProjectPropertyInfo.ProjectType != DefineEnum.ProjectType.IMP)
                 return; //安装专业非联研不打印费用
 
             CollectFeeEntity collectFeeEntity = m_calculater.CalculateFeeTable(subEntity);
@@ -702,7 +702,7 @@ namespace Model.ProjectReportModel.RationProjectReport
                 ReportDataTable.Rows.Add(dataRow);
 
                 //清单模式，目录下不打印明细
-                if (m_isPrintBill && projectEntity.BaseInfo.ProjectMode == DefineEnum.ProjectMode.清单模式)
+                if (m_isPrintBill && projectEntity.BaseInfo.ProjectMode == DefineEnum.ProjectMode.BILL)
                 {
                 }
                 else
@@ -711,16 +711,16 @@ namespace Model.ProjectReportModel.RationProjectReport
                     {
                         // Details print only for a leaf catalog, whose first child is not a
                         // catalog. Catalogs holding sub-catalogs print just their header.
-                        if (subseEntity.Children[0].TypeID != DefineEnum.QuantityType.目录)
+                        if (subseEntity.Children[0].TypeID != DefineEnum.QuantityType.CATALOG)
                         {
                             DataRow block = null;
                             // Bills and 海高量换算基数 items are excluded. Subsection mode below keeps
                             // bills in the list.
-                            List<QuantityBaseEntity> list = subseEntity.GetEnumerator().FindAll(p => p.TypeID != DefineEnum.QuantityType.目录 && p.TypeID != DefineEnum.QuantityType.清单 && p.TypeID != DefineEnum.QuantityType.海高量换算基数);
+                            List<QuantityBaseEntity> list = subseEntity.GetEnumerator().FindAll(p => p.TypeID != DefineEnum.QuantityType.CATALOG && p.TypeID != DefineEnum.QuantityType.BILL && p.TypeID != DefineEnum.QuantityType.UNKNOW_TYPE);
 
                             if (m_isSubseMode)
                             {
-                                list = subseEntity.GetEnumerator().FindAll(p => p.TypeID != DefineEnum.QuantityType.目录 && p.TypeID != DefineEnum.QuantityType.海高量换算基数);
+                                list = subseEntity.GetEnumerator().FindAll(p => p.TypeID != DefineEnum.QuantityType.CATALOG && p.TypeID != DefineEnum.QuantityType.UNKNOW_TYPE);
                             }
 
                             bool isBillRushRepair = m_project.IsBillRushRepair();
@@ -729,8 +729,8 @@ namespace Model.ProjectReportModel.RationProjectReport
                             foreach (QuantityBaseEntity item in list)
                             {
                                 QuantityBaseEntity temp = item;
-                                if (temp.TypeID == DefineEnum.QuantityType.单位小计 &&
-                                    (temp.Parent != null && temp.Parent.TypeID == DefineEnum.QuantityType.目录))
+                                if (temp.TypeID == DefineEnum.QuantityType.SINGLEFEE &&
+                                    (temp.Parent != null && temp.Parent.TypeID == DefineEnum.QuantityType.CATALOG))
                                 {
                                     // In bill rush-repair projects, single fees with a non-empty
                                     // OrderID are left out.
@@ -759,15 +759,15 @@ namespace Model.ProjectReportModel.RationProjectReport
                             foreach (QuantityBaseEntity item in list)
                             {
                                 QuantityBaseEntity temp = item;
-                                if (temp.TypeID != DefineEnum.QuantityType.其他费 &&
-                                    ((temp.TypeID == DefineEnum.QuantityType.单位小计 &&
-                                    (temp.Parent != null && temp.Parent.TypeID != DefineEnum.QuantityType.目录)) ||
-                                    temp.TypeID != DefineEnum.QuantityType.单位小计))
+                                if (temp.TypeID != DefineEnum.QuantityType.UNKNOW_TYPE &&
+                                    ((temp.TypeID == DefineEnum.QuantityType.SINGLEFEE &&
+                                    (temp.Parent != null && temp.Parent.TypeID != DefineEnum.QuantityType.CATALOG)) ||
+                                    temp.TypeID != DefineEnum.QuantityType.SINGLEFEE))
                                 {
                                     block = SetDataTableDataRows(temp);
                                     if (block != null)
                                     {
-                                        if (temp.TypeID == DefineEnum.QuantityType.单位小计)
+                                        if (temp.TypeID == DefineEnum.QuantityType.SINGLEFEE)
                                         {
                                             block.SetField("TYPE_POSITION", 2);
                                         }
@@ -782,7 +782,7 @@ namespace Model.ProjectReportModel.RationProjectReport
                             if (m_isPrintFund)
                             {
                                 //清单模式，不打印费用
-                                if (m_isPrintBill && projectEntity.BaseInfo.ProjectMode == DefineEnum.ProjectMode.清单模式)
+                                if (m_isPrintBill && projectEntity.BaseInfo.ProjectMode == DefineEnum.ProjectMode.BILL)
                                 {
                                 }
                                 else
@@ -810,15 +810,15 @@ namespace Model.ProjectReportModel.RationProjectReport
                     ReportDataTable.Rows.Add(dataRow);
                     if (subseEntity.Children.Count > 0)
                     {
-                        if (subseEntity.Children[0].TypeID != DefineEnum.QuantityType.目录 && subseEntity.Children[0].TypeID != DefineEnum.QuantityType.清单)
+                        if (subseEntity.Children[0].TypeID != DefineEnum.QuantityType.CATALOG && subseEntity.Children[0].TypeID != DefineEnum.QuantityType.BILL)
                         {
                             DataRow block = null;
-                            List<QuantityBaseEntity> list = subseEntity.GetEnumerator().FindAll(p => p.TypeID != DefineEnum.QuantityType.目录 && p.TypeID != DefineEnum.QuantityType.清单 && p.TypeID != DefineEnum.QuantityType.海高量换算基数);
+                            List<QuantityBaseEntity> list = subseEntity.GetEnumerator().FindAll(p => p.TypeID != DefineEnum.QuantityType.CATALOG && p.TypeID != DefineEnum.QuantityType.BILL && p.TypeID != DefineEnum.QuantityType.UNKNOW_TYPE);
 
                             foreach (QuantityBaseEntity item in list)
                             {
                                 QuantityBaseEntity temp = item;
-                                if (temp.TypeID != DefineEnum.QuantityType.其他费)
+                                if (temp.TypeID != DefineEnum.QuantityType.UNKNOW_TYPE)
                                 {
                                     block = SetDataTableDataRows(temp);
                                     if (block != null)
@@ -830,7 +830,7 @@ namespace Model.ProjectReportModel.RationProjectReport
 
                             AddSubTotal(subseEntity);
                             // Fee items are skipped only in bill mode when fund printing is off.
-                            if (!m_isPrintFund && projectEntity.BaseInfo.ProjectMode == DefineEnum.ProjectMode.清单模式)
+                            if (!m_isPrintFund && projectEntity.BaseInfo.ProjectMode == DefineEnum.ProjectMode.BILL)
                             {
                             }
                             else

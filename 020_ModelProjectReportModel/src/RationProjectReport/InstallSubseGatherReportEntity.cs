@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Data;
 using Model.ProjectModel;
 using Base.BaseData;
-using Base.BaseData.DefineEnum;
+using static Base.BaseData.DefineEnum;
 
 namespace Model.ProjectReportModel.RationProjectReport
 {
@@ -63,7 +63,7 @@ namespace Model.ProjectReportModel.RationProjectReport
         {
             foreach (QuantityBaseEntity currEntity in entity.Children)
             {
-                if (currEntity.TypeID == QuantityType.Catalog)
+                if (currEntity.TypeID == QuantityType.CATALOG)
                 {
                     // With ShowAllCatalog on, categories without child data are listed as well.
                     if (ShowAllCatalog || currEntity.HasChildData())
@@ -209,11 +209,11 @@ namespace Model.ProjectReportModel.RationProjectReport
         {
             switch (type)
             {
-                case SpecialityType.Build:
+                case SpecialityType.BUILD:
                     return "1";
-                case SpecialityType.Install:
+                case SpecialityType.INSTALL:
                     return "2";
-                case SpecialityType.Repair:
+                case SpecialityType.BACKOUT:
                     return "3";
                 default:
                     return "";

@@ -51,7 +51,7 @@ namespace Model.ProjectReportModel.RationProjectReport
         /// <returns></returns>
         private bool HasLSM(QuantityBaseEntity qtyBase)
         {
-            if (qtyBase.TypeID == DefineEnum.QuantityType.Ration)
+            if (qtyBase.TypeID == DefineEnum.QuantityType.RATION)
             {
                 RationEntity ration = qtyBase as RationEntity;
                 if (ration.LsmList.Count != 0)

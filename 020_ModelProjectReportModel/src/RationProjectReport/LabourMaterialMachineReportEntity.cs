@@ -17,7 +17,7 @@ namespace Model.ProjectReportModel.RationProjectReport
         /// <summary>
         /// None matches nothing in HasLSM, so IsEmpty is true for None.
         /// </summary>
-        public DefineEnum.LsmType LsmType = DefineEnum.LsmType.None;
+        public DefineEnum.LsmType LsmType = DefineEnum.LsmType.UNKNOW_TYPE;
         private decimal totalPriceAll = 0;
 
         /// <summary>
@@ -66,13 +66,13 @@ namespace Model.ProjectReportModel.RationProjectReport
         /// </summary>
         private bool HasLSM(QuantityBaseEntity qtyBase)
         {
-            if (qtyBase.TypeID == DefineEnum.QuantityType.Ration)
+            if (qtyBase.TypeID == DefineEnum.QuantityType.RATION)
             {
                 // Assumes every node typed Ration is a RationEntity; otherwise ration is null and
                 // the next line throws.
                 RationEntity ration = qtyBase as RationEntity;
 
-                List<LSMEntity> ltEntity = LsmType != DefineEnum.LsmType.None ? ration.LsmList.FindAll(p => p.LsmType == LsmType) : null;
+                List<LSMEntity> ltEntity = LsmType != DefineEnum.LsmType.UNKNOW_TYPE ? ration.LsmList.FindAll(p => p.LsmType == LsmType) : null;
                 if (ltEntity != null && ltEntity.Count > 0)
                 {
                     return true;
@@ -93,13 +93,13 @@ namespace Model.ProjectReportModel.RationProjectReport
         {
             switch (LsmType)
             {
-                case DefineEnum.LsmType.Labour:
+                case DefineEnum.LsmType.LABOR:
                     return "人工";
 
-                case DefineEnum.LsmType.Stuff:
+                case DefineEnum.LsmType.STURFF:
                     return "材料";
 
-                case DefineEnum.LsmType.Machine:
+                case DefineEnum.LsmType.MACHINE:
                     return "机械";
 
                 default:
@@ -173,13 +173,13 @@ namespace Model.ProjectReportModel.RationProjectReport
             decimal total = 0;
             switch (LsmType)
             {
-                case DefineEnum.LsmType.Labour:
+                case DefineEnum.LsmType.LABOR:
                     total = catalog.LaborFee;
                     break;
-                case DefineEnum.LsmType.Machine:
+                case DefineEnum.LsmType.MACHINE:
                     total = catalog.MachineFee;
                     break;
-                case DefineEnum.LsmType.Stuff:
+                case DefineEnum.LsmType.STURFF:
                     total = catalog.StuffFee;
                     break;
             }

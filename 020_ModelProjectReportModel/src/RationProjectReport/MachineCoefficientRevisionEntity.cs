@@ -1,4 +1,3 @@
-using Model.CommonModel.Classes;
 using Model.ProjectModel;
 using Base.BaseData;
 using Base.BaseSetting;
@@ -16,7 +15,7 @@ using Base.BaseSetting;
         /// </summary>
         public override void LoadDataTableDataRows(string[] CatalogList, CatalogEntity cataLogRoot)
         {
-            this.LoadCataLog(CatalogList, cataLogRoot, DefineEnum.LsmType.JiXie );
+            this.LoadCataLog(CatalogList, cataLogRoot, DefineEnum.LsmType.MACHINE );
         }
 
         /// <summary>
@@ -24,7 +23,7 @@ using Base.BaseSetting;
         /// </summary>
         public override decimal GetTaxFee(ProjectEntity project)
         {
-            return GetTaxFee(project, DefineEnum.LsmType.JiXie);
+            return GetTaxFee(project, DefineEnum.LsmType.MACHINE);
         }
     }
 }

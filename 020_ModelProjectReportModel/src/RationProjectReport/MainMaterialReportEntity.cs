@@ -72,7 +72,7 @@ namespace Model.ProjectReportModel.RationProjectReport
                     dr["Code"] = qtyBase.Code;
                     dr["Name"] = qtyBase.Name;
                     //如果为子目
-                    if (qtyBase.TypeID == DefineEnum.QuantityType.Catalog)
+                    if (qtyBase.TypeID == DefineEnum.QuantityType.CATALOG)
                         dr[ITEM_STATUS_CODE] = (qtyBase as CatalogEntity).ItemStatusCode;
                     ReportDataTable.Rows.Add(dr);
 
@@ -144,7 +144,7 @@ namespace Model.ProjectReportModel.RationProjectReport
                     dr["Code"] = qtyBase.Code;
                     dr["Name"] = qtyBase.Name;
                     //如果为子目
-                    if (qtyBase.TypeID == DefineEnum.QuantityType.Catalog)
+                    if (qtyBase.TypeID == DefineEnum.QuantityType.CATALOG)
                         dr[ITEM_STATUS_CODE] = (qtyBase as CatalogEntity).ItemStatusCode;
                     ReportDataTable.Rows.Add(dr);
 

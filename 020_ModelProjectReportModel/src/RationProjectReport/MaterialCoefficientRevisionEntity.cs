@@ -1,6 +1,5 @@
 using System;
 using System.Data;
-using Model.CommonModel.Classes;
 using Model.ProjectModel;
 using Base.BaseData;
 using Base.BaseSetting;
@@ -69,12 +68,12 @@ namespace Model.ProjectReportModel.RationProjectReport
 
         public virtual void LoadDataTableDataRows(string[] CatalogList, CatalogEntity cataLogRoot)
         {
-            this.LoadCataLog(CatalogList, cataLogRoot, DefineEnum.LsmType.CaiLiao);
+            this.LoadCataLog(CatalogList, cataLogRoot, DefineEnum.LsmType.STURFF);
         }
 
         public  virtual decimal GetTaxFee(ProjectEntity project)
         {
-            return GetTaxFee(project, DefineEnum.LsmType.CaiLiao);
+            return GetTaxFee(project, DefineEnum.LsmType.STURFF);
         }
 
         /// <summary>
@@ -83,10 +82,10 @@ namespace Model.ProjectReportModel.RationProjectReport
         /// </summary>
         public  decimal GetTaxFee(ProjectEntity project, DefineEnum.LsmType lsmType)
         {
-            if (lsmType == DefineEnum.LsmType.CaiLiao)
+            if (lsmType == DefineEnum.LsmType.STURFF)
                 return project.BuildQuantityTable.StuffDiffTaxFee + project.InstallQuantityTable.StuffDiffTaxFee -
                        (project.BuildQuantityTable.StuffDiffFee + project.InstallQuantityTable.StuffDiffFee);
-            else if (lsmType == DefineEnum.LsmType.JiXie)
+            else if (lsmType == DefineEnum.LsmType.MACHINE)
                 return project.BuildQuantityTable.MachineDiffTaxFee + project.InstallQuantityTable.MachineDiffTaxFee -
                        (project.BuildQuantityTable.MachineDiffFee + project.InstallQuantityTable.MachineDiffFee);
             else return 0;
@@ -151,20 +150,20 @@ namespace Model.ProjectReportModel.RationProjectReport
                 row.SetField("ITEM_NAME", CatalogList[i]);
                 row["UNIT"] = "%";
 
-                CatalogEntity tempCatalog = (cataLogRoot.GetEnumerator().Find(p => p.TypeID == DefineEnum.QuantityType.Directory && p.Name == CatalogList[i])) as CatalogEntity;
+                CatalogEntity tempCatalog = (cataLogRoot.GetEnumerator().Find(p => p.TypeID == DefineEnum.QuantityType.CATALOG && p.Name == CatalogList[i])) as CatalogEntity;
 
                 if (tempCatalog != null)
                 {
                     decimal diff = 0; ;
 
-                    if (lsmType == DefineEnum.LsmType.CaiLiao)
+                    if (lsmType == DefineEnum.LsmType.STURFF)
                     {
                         decimal stuffAjust = CommonEditFunction.GetStuffAjust(m_projectEntity.RateAdjustType, tempCatalog.TypeName, tempCatalog.GetCatalogTypeName());
                         row["AMOUNT"] = stuffAjust;
                         row["PRICE"] = tempCatalog.StuffFee;
                         diff = tempCatalog.StuffDiffFee;
                     }
-                    else if (lsmType == DefineEnum.LsmType.JiXie)
+                    else if (lsmType == DefineEnum.LsmType.MACHINE)
                     {
                         decimal machineAjust = CommonEditFunction.GetMachineAjust(m_projectEntity.RateAdjustType, tempCatalog.TypeName, tempCatalog.GetCatalogTypeName());
                         row["AMOUNT"] = machineAjust;

@@ -30,7 +30,7 @@ namespace Model.ProjectReportModel.RationProjectReport
         {
             // A top-level catalog is written only when it contains ration items somewhere beneath
             // it.
-            if (CheckCatalogHasQuantity(catalog, DefineEnum.QuantityType.Ration))
+            if (CheckCatalogHasQuantity(catalog, DefineEnum.QuantityType.RATION))
             {
                 DataRow dataRow = ReportDataTable.NewRow();
                 dataRow["CatalogName"] = catalog.Name;
@@ -45,7 +45,7 @@ namespace Model.ProjectReportModel.RationProjectReport
             // or the loop throws an InvalidCastException.
             foreach (CatalogEntity catalog in catalogChildList)
             {
-                if (CheckCatalogHasQuantity(catalog, DefineEnum.QuantityType.Ration))
+                if (CheckCatalogHasQuantity(catalog, DefineEnum.QuantityType.RATION))
                 {
                     DataRow dataRow = ReportDataTable.NewRow();
                     dataRow["CatalogName"] = catalog.Code + " " + catalog.Name;
@@ -74,7 +74,7 @@ namespace Model.ProjectReportModel.RationProjectReport
 
                 // For rations under a marking node, the combination comes from the marking's
                 // combination parent instead of the ration's own.
-                if (ration.Parent != null && ration.Parent.TypeID == DefineEnum.QuantityType.Marking)
+                if (ration.Parent != null && ration.Parent.TypeID == DefineEnum.QuantityType.BILL)
                 {
                     QuantityBaseEntity parent = ration.Parent.CombinationParent;
                     if (parent != null)
@@ -106,13 +106,13 @@ namespace Model.ProjectReportModel.RationProjectReport
         /// <summary>
         /// 是否包含指定类型工程量
         /// </summary>
-        private bool CheckCatalogHasQuantity(CatalogEntity catalog, DefineEnum.QuantityType curQtyType = DefineEnum.QuantityType.None)
+        private bool CheckCatalogHasQuantity(CatalogEntity catalog, DefineEnum.QuantityType curQtyType = DefineEnum.QuantityType.UNKNOW_TYPE)
         {
             // A catalog with no child data never qualifies; with the default None type any child
             // data qualifies.
             if (catalog.HasChildData())
             {
-                if (curQtyType == DefineEnum.QuantityType.None) return true;
+                if (curQtyType == DefineEnum.QuantityType.UNKNOW_TYPE) return true;
                 List<QuantityBaseEntity> dtlstTemp = new List<QuantityBaseEntity>();
                 dtlstTemp.AddRange(catalog.GetEnumerator().FindAll(p => p.TypeID == curQtyType));
                 if (dtlstTemp.Count > 0) return true;

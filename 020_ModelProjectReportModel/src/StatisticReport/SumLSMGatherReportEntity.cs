@@ -56,7 +56,7 @@ namespace Model.ProjectReportModel.StatisticReport
             // Rows are grouped by code, name, unit and price together, so one item with two prices
             // yields two rows; PRICE must be non-null decimal or Field<decimal> throws.
             var listGather = from lsm in dtLSM.AsEnumerable()
-                             where lsm["AMOUNT"].ToDecimal() != 0//工料机汇总表中系数为0的记录不显示
+                             where lsm["AMOUNT"].ToString().ToDecimal() != 0//工料机汇总表中系数为0的记录不显示
                              orderby lsm.Field<string>("ITEM_CODE"), lsm.Field<string>("ITEM_NAME"), lsm.Field<string>("UNIT"), lsm.Field<decimal>("PRICE")
                              group lsm by new
                              {
@@ -72,12 +72,12 @@ namespace Model.ProjectReportModel.StatisticReport
                 dataRow["Code"] = gather.Key.ItemCode;
                 dataRow["Name"] = gather.Key.ItemName;
                 dataRow["Unit"] = gather.Key.ItemUnit;
-                dataRow["Amount"] = gather.Sum(p => p["AMOUNT"].ToDecimal());
+                dataRow["Amount"] = gather.Sum(p => p["AMOUNT"].ToString().ToDecimal());
                 dataRow["MarketPrice"] = gather.Key.ItemPrice;
                 // Column lookup is case-insensitive in DataRow, so "AMOUNT" reads the summed
                 // "Amount" value; e.g. amount 3 at price 12.5 gives 37.5.
-                dataRow["TotalPrice"] = dataRow["MarketPrice"].ToDecimal() * dataRow["AMOUNT"].ToDecimal();
-                totalPriceAll += dataRow["TotalPrice"].ToDecimal();
+                dataRow["TotalPrice"] = dataRow["MarketPrice"].ToString().ToDecimal() * dataRow["AMOUNT"].ToString().ToDecimal();
+                totalPriceAll += dataRow["TotalPrice"].ToString().ToDecimal();
                 ReportDataTable.Rows.Add(dataRow);
             }
         }
