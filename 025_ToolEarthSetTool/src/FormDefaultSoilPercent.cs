@@ -318,11 +318,11 @@ namespace Tool.EarthSetTool
             }
 
             //获取所有的材料机
-            if (GlobalVariables.GetFeatures(DefineEnum.Features.ConvertQuantity))
+            if (GlobalVariables.GetFeatures(DefineEnum.Features.EarthSelfProcess))
             {
                 List<QuantityBaseEntity> buildMaterialList = new List<QuantityBaseEntity>();
-                buildMaterialList.AddRange(this.m_projectEntity.BuildQuantityTable.GetChildrenByType(DefineEnum.QuantityType.Material));
-                buildMaterialList.AddRange(this.m_projectEntity.InstallQuantityTable.GetChildrenByType(DefineEnum.QuantityType.Material));
+                buildMaterialList.AddRange(this.m_projectEntity.BuildQuantityTable.GetChildrenByType(DefineEnum.QuantityType.MATERIAL));
+                buildMaterialList.AddRange(this.m_projectEntity.InstallQuantityTable.GetChildrenByType(DefineEnum.QuantityType.MATERIAL));
                 foreach (QuantityBaseEntity qty in buildMaterialList)
                 {
                     MaterialEntity materialEntity = (MaterialEntity)qty;
@@ -334,8 +334,8 @@ namespace Tool.EarthSetTool
 
                 //机械台班
                 List<QuantityBaseEntity> buildEquipmentList = new List<QuantityBaseEntity>();
-                buildEquipmentList.AddRange(this.m_projectEntity.BuildQuantityTable.GetChildrenByType(DefineEnum.QuantityType.Equipment));
-                buildEquipmentList.AddRange(this.m_projectEntity.InstallQuantityTable.GetChildrenByType(DefineEnum.QuantityType.Equipment));
+                buildEquipmentList.AddRange(this.m_projectEntity.BuildQuantityTable.GetChildrenByType(DefineEnum.QuantityType.EQUIPMENT));
+                buildEquipmentList.AddRange(this.m_projectEntity.InstallQuantityTable.GetChildrenByType(DefineEnum.QuantityType.EQUIPMENT));
                 foreach (QuantityBaseEntity qty in buildEquipmentList)
                 {
                     EquipmentEntity equipmentEntity = (EquipmentEntity)qty;

@@ -466,7 +466,7 @@ namespace Tool.EarthSetTool
                     XmlNodeExtend node = m_selectMap[this.comboBoxConfig.Text];
                     if (node == null) return;
                     //加载图片
-                    this.pictureBoxEarthwork.Load(Application.StartupPath + "\\Images\\EarthWork\\" + node.GetAttribute("图片"));
+                    this.pictureBoxEarthwork.Load(System.IO.Path.Combine(Application.StartupPath, "Images", "EarthWork", node.GetAttribute("图片")));
 
 
                     //加载公式
@@ -521,7 +521,7 @@ namespace Tool.EarthSetTool
                     this.c1TextBoxFormula.Text = "";
                     this.c1TextBoxFormula.Enabled = false;
 
-                    this.pictureBoxEarthwork.Load(Application.StartupPath + "\\Images\\EarthWork\\暂无图片.jpg");
+                    this.pictureBoxEarthwork.Load(System.IO.Path.Combine(Application.StartupPath, "Images", "EarthWork", "暂无图片.jpg"));
 
                 }
 
@@ -1072,7 +1072,7 @@ namespace Tool.EarthSetTool
                     calculator.SetVariableValue(readVarList[i], 1);
                 }
 
-                if (!calculator.Calculate(strFormula, ref value, NetCalculator.KgCalcStyleEnum.kgCalcStyleResult))
+                if (!calculator.Calculate(strFormula, ref value, NetCalculator.KgCalcStyleEnum.eFullCalculate))
                 {
                     PopMessage.PopupMessage("土方公式错误，请重新输入！");
                     return false;

@@ -137,7 +137,7 @@ namespace Tool.EarthSetTool
             }
             // Only the Develop authority may edit. Any other authority locks the buttons and both
             // grids.
-            if (m_projectEntity.Password.Authority !=PasswordEntity.PassWordAuthorityType.Develop )
+            if (m_projectEntity.Password.Authority !=PasswordEntity.PassWordAuthorityType.READ_WRITE )
             {
                 flowLayoutPanel1.Enabled =false  ;
                 c1FlexGridEarthwork.AllowEditing = false;
@@ -167,7 +167,7 @@ namespace Tool.EarthSetTool
             if (null == m_projectEntity)
                 return true;
 
-            if (m_projectEntity.Password.Authority != PasswordEntity.PassWordAuthorityType.Develop ||
+            if (m_projectEntity.Password.Authority != PasswordEntity.PassWordAuthorityType.READ_WRITE ||
                 (m_projectEntity.BaseInfo.IsSettlement && !m_projectEntity.BaseInfo.IsNewSettlementProject))
             {
                 return false;

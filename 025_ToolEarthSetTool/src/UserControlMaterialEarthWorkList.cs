@@ -602,7 +602,7 @@ namespace Tool.EarthSetTool
                 bool isRight = cal.Calculate(formula);
                 // Validity comes from this second call. The result of the first call is
                 // overwritten here.
-                isRight = cal.Calculate(formula, ref result, Base.BaseData.NetCalculator.KgCalcStyleEnum.NONE);
+                isRight = cal.Calculate(formula, ref result, Base.BaseData.NetCalculator.KgCalcStyleEnum.eFullCalculate);
                 // Any variable in the expression makes it invalid, so only formulas made of
                 // numbers and operators pass.
                 if (cal.GetVariableCount() > 0)

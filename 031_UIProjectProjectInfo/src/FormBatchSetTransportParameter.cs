@@ -239,7 +239,7 @@ namespace UI.Project.ProjectInfo
             int jjj = 0;
 
             //电力系统
-            if (m_projectEntity.BaseInfo.SoftType == DefineEnum.SoftType.PowerSys)
+            if (m_projectEntity.BaseInfo.SoftType == DefineEnum.SoftType.PROJECT_EDE)
             {
                 // For this kind, the four tractor and cableway rows come off. These are the last
                 // four rows of the layout, so nothing above them needs to move up.
@@ -275,14 +275,14 @@ namespace UI.Project.ProjectInfo
                 jjj += 1;
             }
             //通信系统
-            else if (m_projectEntity.BaseInfo.SoftType == DefineEnum.SoftType.PowerC)
+            else if (m_projectEntity.BaseInfo.SoftType == DefineEnum.SoftType.PROJECT_IMPMAIN)
             {
                 // Technological projects keep all ten rows. Only maintenance projects lose rows.
-                if (m_projectEntity.BaseInfo.ProjectPropertyInfo.ProjectType == DefineEnum.ProjectType.PowerCTechnological)
+                if (m_projectEntity.BaseInfo.ProjectPropertyInfo.ProjectType == DefineEnum.ProjectType.IMP)
                 {
                     this.comboBoxTansportType.Items.Add("技改");
                 }
-                else if (m_projectEntity.BaseInfo.ProjectPropertyInfo.ProjectType == DefineEnum.ProjectType.PowerCMaintain)
+                else if (m_projectEntity.BaseInfo.ProjectPropertyInfo.ProjectType == DefineEnum.ProjectType.MAIN)
                 {
                     // Eight rows come off here, leaving only labour rate and labour distance. The
                     // rows removed are the bottom eight, so the two labour rows stay at their

@@ -43,7 +43,7 @@ namespace UI.Project.ProjectInfo
             // checked.
             if (iniClass.IniReadValue("ProjectParameter", "AutoReplaceFileName") != null) checkBoxReplaceFileName.Checked = iniClass.IniReadValue("ProjectParameter", "AutoReplaceFileName").Equals("1");
             if (iniClass.IniReadValue("ProjectParameter", "DisplayExpression") != null) checkBoxDisplayExpression.Checked = iniClass.IniReadValue("ProjectParameter", "DisplayExpression").Equals("1");            
-            if (iniClass.IniReadValue("ProjectParameter", "AutoHideEarth") != null && GlobalVariables.SoftWareAreaType == DefineEnum.SoftAreaVersion.Earth) checkBoxEarth.Checked = iniClass.IniReadValue("ProjectParameter", "AutoHideEarth").Equals("1");
+            if (iniClass.IniReadValue("ProjectParameter", "AutoHideEarth") != null && GlobalVariables.SoftWareAreaType == DefineEnum.SoftAreaVersion.STANDARD) checkBoxEarth.Checked = iniClass.IniReadValue("ProjectParameter", "AutoHideEarth").Equals("1");
             if (iniClass.IniReadValue("ProjectParameter", "CollectFeeContainsDiff") != null) checkBoxContainDiff.Checked = iniClass.IniReadValue("ProjectParameter", "CollectFeeContainsDiff").Equals("1");
             // Copies the loaded INI state into SystemPathConfig even if the dialog is later
             // cancelled.
@@ -197,7 +197,7 @@ namespace UI.Project.ProjectInfo
             // node.
             radioButtonGZ.Checked = SystemPathConfig.IsReBuildBillCode;
             radioButtonStandard.Checked = !SystemPathConfig.IsReBuildBillCode;
-            groupBoxEarth.Visible = GlobalVariables.SoftWareAreaType == DefineEnum.SoftAreaVersion.Earth;
+            groupBoxEarth.Visible = GlobalVariables.SoftWareAreaType == DefineEnum.SoftAreaVersion.STANDARD;
             // Subscribed only after Checked is set, so the initial state does not count as a user
             // change.
             radioButtonGZ.CheckedChanged += radioButtonGZ_CheckedChanged;
@@ -553,7 +553,7 @@ namespace UI.Project.ProjectInfo
             else iniClass.IniWriteValue("ProjectParameter", "DisplayExpression", "0");
             // AutoHideEarth is read and written only in the Earth edition, matching groupBoxEarth
             // being visible only there.
-            if (GlobalVariables.SoftWareAreaType == DefineEnum.SoftAreaVersion.Earth)
+            if (GlobalVariables.SoftWareAreaType == DefineEnum.SoftAreaVersion.STANDARD)
             {
                 if (checkBoxEarth.Checked)
                 {

@@ -31,8 +31,8 @@ namespace UI.Project.ProjectInfo
 
             // When the budget-type list is replaced, the advanced-options button is hidden as
             // well. SetBudgetTypeList applies the same rule again when the property changes.
-            if ((m_projectEntity.BaseInfo.ProjectMode == DefineEnum.ProjectMode.Construct || m_projectEntity.IsBillRushRepair()) 
-                && m_projectEntity.BaseInfo.SoftType == DefineEnum.SoftType.Construct
+            if ((m_projectEntity.BaseInfo.ProjectMode == DefineEnum.ProjectMode.RATION || m_projectEntity.IsBillRushRepair()) 
+                && m_projectEntity.BaseInfo.SoftType == DefineEnum.SoftType.PROJECT_EDE
                 && GlobalVariables.GetFeatures(DefineEnum.Features.隐藏预决算类型))
             {
                 comboBoxBudgetType.Items.Clear();
@@ -60,6 +60,9 @@ namespace UI.Project.ProjectInfo
 
             comboBoxProjectProperty.Items.Clear();
             var dogType = Verify.getDogType();
+            // 软件锁上有哪个版本，才可新建哪种工程
+            if ((dogType & DefineEnum.DogType.IMP) == DefineEnum.DogType.IMP) comboBoxProjectProperty.Items.Add("技改工程");
+            if ((dogType & DefineEnum.DogType.MAIN) == DefineEnum.DogType.MAIN) comboBoxProjectProperty.Items.Add("检修工程");
             comboBoxProjectProperty.SelectedIndex = 0;
 
 
@@ -100,7 +103,7 @@ namespace UI.Project.ProjectInfo
         {
 
             // The area box is only meaningful in the Bill edition and is hidden otherwise.
-            if (m_projectEntity.BaseInfo.SoftType == DefineEnum.SoftType.Bill)
+            if (m_projectEntity.BaseInfo.SoftType == DefineEnum.SoftType.PROJECT_IMPMAIN)
             {
                 InitMaintenanceSoftType();
             }
@@ -109,8 +112,8 @@ namespace UI.Project.ProjectInfo
                 labelCityType.Visible = false;
                 comboBoxCity.Visible = false;
             }
-            if (GlobalVariables.SoftWareAreaType == DefineEnum.SoftAreaVersion.CONSTRUCT
-                && m_projectEntity.BaseInfo.ProjectMode == DefineEnum.ProjectMode.Bill)
+            if (GlobalVariables.SoftWareAreaType == DefineEnum.SoftAreaVersion.STANDARD
+                && m_projectEntity.BaseInfo.ProjectMode == DefineEnum.ProjectMode.BILL)
             {
 
 
@@ -135,8 +138,8 @@ namespace UI.Project.ProjectInfo
             // Construction nature is shown only in Construct mode with the matching feature
             // enabled. Its value is still written by the shared handler whenever its selection
             // changes.
-            if ((m_projectEntity.BaseInfo.ProjectMode == DefineEnum.ProjectMode.Construct)
-                && GlobalVariables.GetFeatures(DefineEnum.Features.施工图预算专用))
+            if ((m_projectEntity.BaseInfo.ProjectMode == DefineEnum.ProjectMode.RATION)
+                && GlobalVariables.GetFeatures(DefineEnum.Features.ConstructionTypeOption))
             {
                 comboBoxConstructionType.Visible = true;
                 labelConstructionType.Visible = true;
@@ -185,7 +188,7 @@ namespace UI.Project.ProjectInfo
         private void LoadDefaultSelection()
         {
 
-                if (m_projectEntity.BaseInfo.SoftType == DefineEnum.SoftType.Construct)
+                if (m_projectEntity.BaseInfo.SoftType == DefineEnum.SoftType.PROJECT_EDE)
                 {
                     // This restores the property last chosen for this project mode. It falls back
                     // to the first item when nothing was remembered or the item is no longer
@@ -330,19 +333,19 @@ namespace UI.Project.ProjectInfo
                         // sub-project type.
                         if (strText.StartsWith("变电"))
                         {
-                            m_projectEntity.BaseInfo.ProjectPropertyInfo.SubProjectType = DefineEnum.SubProjectType.SubStation;
+                            m_projectEntity.BaseInfo.ProjectPropertyInfo.SubProjectType = DefineEnum.SubProjectType.SUBSTATION;
                         }
                         else if (strText.StartsWith("电缆"))
                         {
-                            m_projectEntity.BaseInfo.ProjectPropertyInfo.SubProjectType = DefineEnum.SubProjectType.Cable;
+                            m_projectEntity.BaseInfo.ProjectPropertyInfo.SubProjectType = DefineEnum.SubProjectType.CABLES;
                         }
                         else if (strText.StartsWith("架空"))
                         {
-                            m_projectEntity.BaseInfo.ProjectPropertyInfo.SubProjectType = DefineEnum.SubProjectType.Transmisson;
+                            m_projectEntity.BaseInfo.ProjectPropertyInfo.SubProjectType = DefineEnum.SubProjectType.OVERHEADLINES;
                         }
                         else if (strText.StartsWith("通信"))
                         {
-                            m_projectEntity.BaseInfo.ProjectPropertyInfo.SubProjectType = DefineEnum.SubProjectType.Communication;
+                            m_projectEntity.BaseInfo.ProjectPropertyInfo.SubProjectType = DefineEnum.SubProjectType.COMMUNICATION;
                         }
                         else
                         {
@@ -352,15 +355,15 @@ namespace UI.Project.ProjectInfo
                     }
                 case "comboBoxProjectProperty":
                     {
-                        // "技改" is recorded as ProjectType.NEW and "检修" as MajorRepair. Other
+                        // "技改" is recorded as ProjectType.IMP and "检修" as MajorRepair. Other
                         // properties are stored as text and also refresh the budget-type list.
                         if (strText.StartsWith("技改"))
                         {
-                            m_projectEntity.BaseInfo.ProjectPropertyInfo.ProjectType = DefineEnum.ProjectType.NEW;
+                            m_projectEntity.BaseInfo.ProjectPropertyInfo.ProjectType = DefineEnum.ProjectType.IMP;
                         }
                         else if (strText.StartsWith("检修"))
                         {
-                            m_projectEntity.BaseInfo.ProjectPropertyInfo.ProjectType = DefineEnum.ProjectType.MajorRepair;
+                            m_projectEntity.BaseInfo.ProjectPropertyInfo.ProjectType = DefineEnum.ProjectType.MAIN;
                         }
                         else
                         {
@@ -385,23 +388,23 @@ namespace UI.Project.ProjectInfo
                     // other text, such as the designer's "深圳市", leaves AreaType unchanged.
                     if (strText.StartsWith("Ⅰ类"))
                     {
-                        m_projectEntity.BaseInfo.ProjectPropertyInfo.AreaType = DefineEnum.AreaType.TypeI;
+                        m_projectEntity.BaseInfo.ProjectPropertyInfo.AreaType = DefineEnum.AreaType.ONE;
                     }
                     else if (strText.StartsWith("Ⅱ类"))
                     {
-                        m_projectEntity.BaseInfo.ProjectPropertyInfo.AreaType = DefineEnum.AreaType.TypeII;
+                        m_projectEntity.BaseInfo.ProjectPropertyInfo.AreaType = DefineEnum.AreaType.TWO;
                     }
                     else if (strText.StartsWith("Ⅲ类"))
                     {
-                        m_projectEntity.BaseInfo.ProjectPropertyInfo.AreaType = DefineEnum.AreaType.TypeIII;
+                        m_projectEntity.BaseInfo.ProjectPropertyInfo.AreaType = DefineEnum.AreaType.THREE;
                     }
                     else if (strText.StartsWith("Ⅳ类"))
                     {
-                        m_projectEntity.BaseInfo.ProjectPropertyInfo.AreaType = DefineEnum.AreaType.TypeIV;
+                        m_projectEntity.BaseInfo.ProjectPropertyInfo.AreaType = DefineEnum.AreaType.FOUR;
                     }
                     else if (strText.StartsWith("Ⅴ类"))
                     {
-                        m_projectEntity.BaseInfo.ProjectPropertyInfo.AreaType = DefineEnum.AreaType.TypeV;
+                        m_projectEntity.BaseInfo.ProjectPropertyInfo.AreaType = DefineEnum.AreaType.FIVE;
                     }
                     break;
                 default:
@@ -416,8 +419,8 @@ namespace UI.Project.ProjectInfo
         private void SetBudgetTypeList()
         {
             string curBudgetType = comboBoxBudgetType.Text;
-            if (m_projectEntity.BaseInfo.ProjectMode == DefineEnum.ProjectMode.Bill
-                && m_projectEntity.BaseInfo.SoftType == DefineEnum.SoftType.Construct
+            if (m_projectEntity.BaseInfo.ProjectMode == DefineEnum.ProjectMode.BILL
+                && m_projectEntity.BaseInfo.SoftType == DefineEnum.SoftType.PROJECT_EDE
                 && GlobalVariables.GetFeatures(DefineEnum.Features.隐藏预决算类型)
                 && comboBoxProjectProperty.Text == "抢修工程")
             {
@@ -426,8 +429,8 @@ namespace UI.Project.ProjectInfo
                 c1ButtonExtendConfig.Visible = false;
 
             }
-            else if ((m_projectEntity.BaseInfo.ProjectMode == DefineEnum.ProjectMode.Construct)
-                && m_projectEntity.BaseInfo.SoftType == DefineEnum.SoftType.Construct
+            else if ((m_projectEntity.BaseInfo.ProjectMode == DefineEnum.ProjectMode.RATION)
+                && m_projectEntity.BaseInfo.SoftType == DefineEnum.SoftType.PROJECT_EDE
                 && GlobalVariables.GetFeatures(DefineEnum.Features.隐藏预决算类型))
             {
                 comboBoxBudgetType.Items.Clear();
@@ -485,7 +488,7 @@ namespace UI.Project.ProjectInfo
         /// </summary>
         private void c1ButtonExtendConfig_Click(object sender, EventArgs e)
         {
-            if (m_projectEntity.BaseInfo.SoftType == DefineEnum.SoftType.Bill)
+            if (m_projectEntity.BaseInfo.SoftType == DefineEnum.SoftType.PROJECT_IMPMAIN)
             {
                 FormSystemConfig4ImpMain formSystemConfig4Imp = new FormSystemConfig4ImpMain();
                 formSystemConfig4Imp.ShowDialog();

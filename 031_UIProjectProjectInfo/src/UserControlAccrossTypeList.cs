@@ -105,7 +105,7 @@ namespace UI.Project.ProjectInfo
         {
             m_c1FlexGridExtendAccrossList.Populate(false, false);
             //如果没有打开登陆窗体，而是通过工程设计模块编辑数据
-            if (m_project.Password.Authority != PasswordEntity.PassWordAuthorityType.Edit)
+            if (m_project.Password.Authority != PasswordEntity.PassWordAuthorityType.READ_WRITE)
             {
                 c1ButtonAddSibling.Enabled = false;
                 menuItemAddAccross.Enabled = false;

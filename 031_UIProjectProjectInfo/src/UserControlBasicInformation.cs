@@ -34,7 +34,7 @@ namespace UI.Project.ProjectInfo
 			// The base-parameter editor is put in the Tag before PerformClick, so the first panel
 			// shows at once and becomes the active button for later refreshes.
 			c1ButtonBasePara.PerformClick();
-			if (m_projectEntity.BaseInfo.ProjectMode == DefineEnum.ProjectMode.线路清单)
+			if (m_projectEntity.BaseInfo.ProjectMode == DefineEnum.ProjectMode.BILL)
 			{
 				//配网清单才有建设规模 
 				c1ButtonConstructionScale.Visible = true;
@@ -51,13 +51,13 @@ namespace UI.Project.ProjectInfo
 				c1ButtonProjectConfig.Location = c1ButtonConstructionScale.Location;
 			}
 			c1ButtonMaterialLibSet.Visible = false;
-			if ((m_projectEntity.BaseInfo.ProjectMode == DefineEnum.ProjectMode.线路定额 || m_projectEntity.IsBillRushRepair()) &&
-						GlobalVariables.GetFeatures(DefineEnum.Features.实时设定) &&
-						(m_projectEntity.BaseInfo.SoftType==DefineEnum.SoftType.配网))
+			if ((m_projectEntity.BaseInfo.ProjectMode == DefineEnum.ProjectMode.RATION || m_projectEntity.IsBillRushRepair()) &&
+						GlobalVariables.GetFeatures(DefineEnum.Features.MultiMaterialLib) &&
+						(m_projectEntity.BaseInfo.SoftType==DefineEnum.SoftType.PROJECT_EDE))
 			{
 				c1ButtonMaterialLibSet.Visible = true;
 			}
-			if (m_projectEntity.BaseInfo.ProjectMode == DefineEnum.ProjectMode.线路定额 && GlobalVariables.GetFeatures(DefineEnum.Features.特殊跨越))
+			if (m_projectEntity.BaseInfo.ProjectMode == DefineEnum.ProjectMode.RATION && GlobalVariables.GetFeatures(DefineEnum.Features.LineAccross))
 			{
 				c1ButtonAcrossSet.Visible = true;
 				// When the material library button is hidden, crossings moves up into its slot so
@@ -134,7 +134,7 @@ namespace UI.Project.ProjectInfo
 			/////linshi处理 设置土石方
 			//目前测算版不去掉土石方
 			//广东版
-			if (GlobalVariables.SoftWareAreaType == DefineEnum.SoftAreaVersion.广东版 &&
+			if (GlobalVariables.SoftWareAreaType == DefineEnum.SoftAreaVersion.STANDARD &&
 				SystemPathConfig.IsHideEarth)
 			{
 				// The order matters here too: each target slot is read before the button that owns
@@ -202,7 +202,7 @@ namespace UI.Project.ProjectInfo
 		private void SetButtonEnabled()
 		{
 			if (m_projectEntity == null) return;
-			if (m_projectEntity.Password.Authority == PasswordEntity.PassWordAuthorityType.Password)
+			if (m_projectEntity.Password.Authority == PasswordEntity.PassWordAuthorityType.READ_WRITE)
 			{
 				this.c1ButtonProjectConfig.Enabled = true;
 			}
@@ -556,7 +556,7 @@ namespace UI.Project.ProjectInfo
 				return;
 			}
 
-			global::CommonForm.FormBatchSetPrice frm = new global::CommonForm.FormBatchSetPrice(weaveMode, SystemPath.MeterialLib + "\\广东省局招标材料库.binary",m_projectEntity.IsRushRepair());
+			CommonForm.FormBatchSetPrice frm = new CommonForm.FormBatchSetPrice(weaveMode, SystemPath.MeterialLib + "\\广东省局招标材料库.binary",m_projectEntity.IsRushRepair());
 			frm.InitPrice(m_projectEntity.BaseInfo.PriceList);
 			// The price dialog confirms with Yes, not OK. Any other result leaves PriceList
 			// unchanged.
@@ -614,53 +614,53 @@ namespace UI.Project.ProjectInfo
         {
             string weaveMode = string.Empty;
             if (m_projectEntity == null) return weaveMode;
-            if (m_projectEntity.BaseInfo.SoftType == DefineEnum.SoftType.配网)
+            if (m_projectEntity.BaseInfo.SoftType == DefineEnum.SoftType.PROJECT_EDE)
             {
-                if (m_projectEntity.BaseInfo.ProjectMode == DefineEnum.ProjectMode.线路清单)
+                if (m_projectEntity.BaseInfo.ProjectMode == DefineEnum.ProjectMode.BILL)
                 {
                     weaveMode = "配网清单";
                 }
-                else if (m_projectEntity.BaseInfo.ProjectMode == DefineEnum.ProjectMode.线路定额)
+                else if (m_projectEntity.BaseInfo.ProjectMode == DefineEnum.ProjectMode.RATION)
                 {
                     weaveMode = "配网定额";
                 }
             }
-            if (m_projectEntity.BaseInfo.SoftType == DefineEnum.SoftType.技改检修)
+            if (m_projectEntity.BaseInfo.SoftType == DefineEnum.SoftType.PROJECT_IMPMAIN)
             {
-                if (m_projectEntity.BaseInfo.ProjectPropertyInfo.ProjectType == DefineEnum.ProjectType.技改)
+                if (m_projectEntity.BaseInfo.ProjectPropertyInfo.ProjectType == DefineEnum.ProjectType.IMP)
                 {
-                    if (m_projectEntity.BaseInfo.ProjectPropertyInfo.SubProjectType == DefineEnum.SubProjectType.变电工程)
+                    if (m_projectEntity.BaseInfo.ProjectPropertyInfo.SubProjectType == DefineEnum.SubProjectType.SUBSTATION)
                     {
                         weaveMode = "技改变电";
                     }
-                    else if (m_projectEntity.BaseInfo.ProjectPropertyInfo.SubProjectType == DefineEnum.SubProjectType.电缆工程)
+                    else if (m_projectEntity.BaseInfo.ProjectPropertyInfo.SubProjectType == DefineEnum.SubProjectType.CABLES)
                     {
                         weaveMode = "技改电缆";
                     }
-                    else if (m_projectEntity.BaseInfo.ProjectPropertyInfo.SubProjectType == DefineEnum.SubProjectType.架空)
+                    else if (m_projectEntity.BaseInfo.ProjectPropertyInfo.SubProjectType == DefineEnum.SubProjectType.OVERHEADLINES)
                     {
                         weaveMode = "技改架空";
                     }
-                    else if (m_projectEntity.BaseInfo.ProjectPropertyInfo.SubProjectType == DefineEnum.SubProjectType.通信)
+                    else if (m_projectEntity.BaseInfo.ProjectPropertyInfo.SubProjectType == DefineEnum.SubProjectType.COMMUNICATION)
                     {
                         weaveMode = "技改通信";
                     }
                 }
-                if (m_projectEntity.BaseInfo.ProjectPropertyInfo.ProjectType == DefineEnum.ProjectType.检修)
+                if (m_projectEntity.BaseInfo.ProjectPropertyInfo.ProjectType == DefineEnum.ProjectType.MAIN)
                 {
-                    if (m_projectEntity.BaseInfo.ProjectPropertyInfo.SubProjectType == DefineEnum.SubProjectType.变电工程)
+                    if (m_projectEntity.BaseInfo.ProjectPropertyInfo.SubProjectType == DefineEnum.SubProjectType.SUBSTATION)
                     {
                         weaveMode = "检修变电";
                     }
-                    else if (m_projectEntity.BaseInfo.ProjectPropertyInfo.SubProjectType == DefineEnum.SubProjectType.电缆工程)
+                    else if (m_projectEntity.BaseInfo.ProjectPropertyInfo.SubProjectType == DefineEnum.SubProjectType.CABLES)
                     {
                         weaveMode = "检修电缆";
                     }
-                    else if (m_projectEntity.BaseInfo.ProjectPropertyInfo.SubProjectType == DefineEnum.SubProjectType.架空)
+                    else if (m_projectEntity.BaseInfo.ProjectPropertyInfo.SubProjectType == DefineEnum.SubProjectType.OVERHEADLINES)
                     {
                         weaveMode = "检修架空";
                     }
-                    else if (m_projectEntity.BaseInfo.ProjectPropertyInfo.SubProjectType == DefineEnum.SubProjectType.通信)
+                    else if (m_projectEntity.BaseInfo.ProjectPropertyInfo.SubProjectType == DefineEnum.SubProjectType.COMMUNICATION)
                     {
                         weaveMode = "检修通信";
                     }

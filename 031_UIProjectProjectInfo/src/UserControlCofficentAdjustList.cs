@@ -73,7 +73,7 @@ namespace UI.Project.ProjectInfo
             if (null == m_projectEntity)
                 return;
             //无工改锁不允许修改
-            if (m_projectEntity.Password.Authority != PasswordEntity.PassWordAuthorityType.ProjectAdjustCostRate)
+            if (m_projectEntity.Password.Authority != PasswordEntity.PassWordAuthorityType.READ_WRITE)
             {
                 textBoxBuild.Enabled = false;
                 textBoxInstall.Enabled = false;
@@ -241,18 +241,18 @@ namespace UI.Project.ProjectInfo
                     textBoxFileAccordContent.ReadOnly = false;
                     // Distribution-network projects hide the backout field and show build and
                     // install labour only.
-                    if (m_projectEntity.BaseInfo.SoftType == SoftType.SPDesign)//如果属于配网就弄掉基础
+                    if (m_projectEntity.BaseInfo.SoftType == DefineEnum.SoftType.PROJECT_EDE)//如果属于配网就弄掉基础
                     {
                         labelBackout.Visible = false;
                         textBoxBackout.Visible = false;
                         textBoxBuild.Value = m_rateAdjustTypeEntity.BuildLabor;
                         textBoxInstall.Value = m_rateAdjustTypeEntity.InstallLabor;
                     }
-                    else if (m_projectEntity.BaseInfo.SoftType == SoftType.GFDesign)//如果属于改扩建
+                    else if (m_projectEntity.BaseInfo.SoftType == DefineEnum.SoftType.PROJECT_IMPMAIN)//如果属于改扩建
                     {
                         // Overhaul projects show only the install field, relabelled for overhaul;
                         // build and backout are hidden.
-                        if (m_projectEntity.BaseInfo.ProjectPropertyInfo.ProjectType == ProjectType.OverhaulProject)//检修
+                        if (m_projectEntity.BaseInfo.ProjectPropertyInfo.ProjectType == DefineEnum.ProjectType.MAIN)//检修
                         {
                             labelBuild.Visible = false;
                             labelBackout.Visible = false;
@@ -261,23 +261,23 @@ namespace UI.Project.ProjectInfo
                             labelInstall.Text = labelInstall.Text.Replace("安装", "检修");
                             textBoxInstall.Value = m_rateAdjustTypeEntity.InstallLabor;
                         }
-                        else if (m_projectEntity.BaseInfo.ProjectPropertyInfo.ProjectType == ProjectType.RemodelProject)
+                        else if (m_projectEntity.BaseInfo.ProjectPropertyInfo.ProjectType == DefineEnum.ProjectType.IMP)
                         {
-                            if (m_projectEntity.BaseInfo.ProjectPropertyInfo.SubProjectType == SubProjectType.BiandianJiangeng ||
-                                m_projectEntity.BaseInfo.ProjectPropertyInfo.SubProjectType == SubProjectType.JicaiZonghe)//变配电工程和技材综合
+                            if (m_projectEntity.BaseInfo.ProjectPropertyInfo.SubProjectType == DefineEnum.SubProjectType.SUBSTATION ||
+                                m_projectEntity.BaseInfo.ProjectPropertyInfo.SubProjectType == DefineEnum.SubProjectType.COMMUNICATION)//变配电工程和技材综合
                             {
                                 textBoxBuild.Value = m_rateAdjustTypeEntity.BuildLabor;
                                 textBoxInstall.Value = m_rateAdjustTypeEntity.InstallLabor;
                                 textBoxBackout.Value = m_rateAdjustTypeEntity.BackoutLabor;
                             }
-                            else if (m_projectEntity.BaseInfo.ProjectPropertyInfo.SubProjectType == SubProjectType.Dianxian ||
-                                m_projectEntity.BaseInfo.ProjectPropertyInfo.SubProjectType == SubProjectType.Jikong)//电缆工程和架空工程
+                            else if (m_projectEntity.BaseInfo.ProjectPropertyInfo.SubProjectType == DefineEnum.SubProjectType.CABLES ||
+                                m_projectEntity.BaseInfo.ProjectPropertyInfo.SubProjectType == DefineEnum.SubProjectType.OVERHEADLINES)//电缆工程和架空工程
                             {
                                 // Cable and overhead-line remodel projects have no build labour;
                                 // the install label is renamed to the line type.
                                 labelBuild.Visible = false;
                                 textBoxBuild.Visible = false;
-                                if (m_projectEntity.BaseInfo.ProjectPropertyInfo.SubProjectType == SubProjectType.Jikong)//架空工程
+                                if (m_projectEntity.BaseInfo.ProjectPropertyInfo.SubProjectType == DefineEnum.SubProjectType.OVERHEADLINES)//架空工程
                                     labelInstall.Text = labelInstall.Text.Replace("安装", "架空");
                                 else//电缆工程
                                     labelInstall.Text = labelInstall.Text.Replace("安装", "电缆");
@@ -622,7 +622,7 @@ namespace UI.Project.ProjectInfo
             string dirPath = string.Empty;
             // Only distribution-network projects open in their own template folder; for other
             // types the dialog gets an empty path.
-            if (m_projectEntity.BaseInfo.SoftType == SoftType.SPDesign)
+            if (m_projectEntity.BaseInfo.SoftType == DefineEnum.SoftType.PROJECT_EDE)
             {
                 dirPath = SystemPath.AdjustRateTemplatePath + "\\配网";
             }
@@ -662,9 +662,9 @@ namespace UI.Project.ProjectInfo
                 // The sub-folder name is built from project type plus specialty. Sub-types not
                 // listed fall back to communication.
                 string subPath = string.Empty;
-                if (m_projectEntity.BaseInfo.SoftType == SoftType.SPDesign)
+                if (m_projectEntity.BaseInfo.SoftType == DefineEnum.SoftType.PROJECT_EDE)
                 {
-                    if (m_projectEntity.BaseInfo.ProjectMode == ProjectMode.BatchDecomposition)
+                    if (m_projectEntity.BaseInfo.ProjectMode == DefineEnum.ProjectMode.BILL)
                     {
                         subPath = "配网清单";
                     }
@@ -675,7 +675,7 @@ namespace UI.Project.ProjectInfo
                 }
                 else
                 {
-                    if (m_projectEntity.BaseInfo.ProjectPropertyInfo.ProjectType == ProjectType.RemodelProject) // 技改
+                    if (m_projectEntity.BaseInfo.ProjectPropertyInfo.ProjectType == DefineEnum.ProjectType.IMP) // 技改
                     {
                         subPath = "技改";
                     }
@@ -685,9 +685,9 @@ namespace UI.Project.ProjectInfo
                     }
                     switch (m_projectEntity.BaseInfo.ProjectPropertyInfo.SubProjectType)
                     {
-                        case SubProjectType.BiandianJiangeng: subPath += "变电"; break;
-                        case SubProjectType.Dianxian: subPath += "电缆"; break;
-                        case SubProjectType.Jikong: subPath += "架空"; break;
+                        case DefineEnum.SubProjectType.SUBSTATION: subPath += "变电"; break;
+                        case DefineEnum.SubProjectType.CABLES: subPath += "电缆"; break;
+                        case DefineEnum.SubProjectType.OVERHEADLINES: subPath += "架空"; break;
                         default: subPath += "通信"; break;
                     }
                 }
@@ -714,19 +714,19 @@ namespace UI.Project.ProjectInfo
                     // The loaded template replaces the project's whole rate set before filtering,
                     // so its labour rates and file number come across as they are.
                     m_projectEntity.RateAdjustType = temp.RateAdjustType;
-                    if (m_projectEntity.BaseInfo.SoftType == SoftType.GFDesign)
+                    if (m_projectEntity.BaseInfo.SoftType == DefineEnum.SoftType.PROJECT_IMPMAIN)
                     {
                         List<RateAdjustEntity> newRateAdjust = new List<RateAdjustEntity>();
 
-                        if (m_projectEntity.BaseInfo.ProjectPropertyInfo.ProjectType == ProjectType.RemodelProject)
+                        if (m_projectEntity.BaseInfo.ProjectPropertyInfo.ProjectType == DefineEnum.ProjectType.IMP)
                         {
                             // 变电
-                            if (m_projectEntity.BaseInfo.ProjectPropertyInfo.SubProjectType == SubProjectType.BiandianJiangeng)
+                            if (m_projectEntity.BaseInfo.ProjectPropertyInfo.SubProjectType == DefineEnum.SubProjectType.SUBSTATION)
                             {
                                 RefreshAdjustRate(m_projectEntity, temp.RateAdjustType.RateAdjustItemList, newRateAdjust, "技改", "变电");
                                 RefreshAdjustRate(m_projectEntity, temp.RateAdjustType.RateAdjustItemList, newRateAdjust, "拆除", "变电");
                             }// 电缆
-                            else if (m_projectEntity.BaseInfo.ProjectPropertyInfo.SubProjectType == SubProjectType.Dianxian)
+                            else if (m_projectEntity.BaseInfo.ProjectPropertyInfo.SubProjectType == DefineEnum.SubProjectType.CABLES)
                             {
                                 // Project types with no build labour get it set to zero even when
                                 // the template carries a value.
@@ -734,36 +734,36 @@ namespace UI.Project.ProjectInfo
                                 RefreshAdjustRate(m_projectEntity, temp.RateAdjustType.RateAdjustItemList, newRateAdjust, "技改", "电缆");
                                 RefreshAdjustRate(m_projectEntity, temp.RateAdjustType.RateAdjustItemList, newRateAdjust, "拆除", "电缆");
                             }// 架空
-                            else if (m_projectEntity.BaseInfo.ProjectPropertyInfo.SubProjectType == SubProjectType.Jikong)
+                            else if (m_projectEntity.BaseInfo.ProjectPropertyInfo.SubProjectType == DefineEnum.SubProjectType.OVERHEADLINES)
                             {
                                 m_projectEntity.RateAdjustType.BuildLabor = 0;
                                 RefreshAdjustRate(m_projectEntity, temp.RateAdjustType.RateAdjustItemList, newRateAdjust, "技改", "架空");
                                 RefreshAdjustRate(m_projectEntity, temp.RateAdjustType.RateAdjustItemList, newRateAdjust, "拆除", "架空");
                             } // 通信
-                            else if (m_projectEntity.BaseInfo.ProjectPropertyInfo.SubProjectType == SubProjectType.JicaiZonghe)
+                            else if (m_projectEntity.BaseInfo.ProjectPropertyInfo.SubProjectType == DefineEnum.SubProjectType.COMMUNICATION)
                             {
                                 RefreshAdjustRate(m_projectEntity, temp.RateAdjustType.RateAdjustItemList, newRateAdjust, "技改", "通信");
                             }
                         }
-                        else if (m_projectEntity.BaseInfo.ProjectPropertyInfo.ProjectType == ProjectType.OverhaulProject)
+                        else if (m_projectEntity.BaseInfo.ProjectPropertyInfo.ProjectType == DefineEnum.ProjectType.MAIN)
                         {
                             // 变电
-                            if (m_projectEntity.BaseInfo.ProjectPropertyInfo.SubProjectType == SubProjectType.BiandianJiangeng)
+                            if (m_projectEntity.BaseInfo.ProjectPropertyInfo.SubProjectType == DefineEnum.SubProjectType.SUBSTATION)
                             {
                                 m_projectEntity.RateAdjustType.BuildLabor = 0;
                                 RefreshAdjustRate(m_projectEntity, temp.RateAdjustType.RateAdjustItemList, newRateAdjust, "检修", "变电");
                             }// 电缆
-                            else if (m_projectEntity.BaseInfo.ProjectPropertyInfo.SubProjectType == SubProjectType.Dianxian)
+                            else if (m_projectEntity.BaseInfo.ProjectPropertyInfo.SubProjectType == DefineEnum.SubProjectType.CABLES)
                             {
                                 m_projectEntity.RateAdjustType.BuildLabor = 0;
                                 RefreshAdjustRate(m_projectEntity, temp.RateAdjustType.RateAdjustItemList, newRateAdjust, "检修", "电缆");
                             }// 架空
-                            else if (m_projectEntity.BaseInfo.ProjectPropertyInfo.SubProjectType == SubProjectType.Jikong)
+                            else if (m_projectEntity.BaseInfo.ProjectPropertyInfo.SubProjectType == DefineEnum.SubProjectType.OVERHEADLINES)
                             {
                                 m_projectEntity.RateAdjustType.BuildLabor = 0;
                                 RefreshAdjustRate(m_projectEntity, temp.RateAdjustType.RateAdjustItemList, newRateAdjust, "检修", "架空");
                             } // 通信
-                            else if (m_projectEntity.BaseInfo.ProjectPropertyInfo.SubProjectType == SubProjectType.JicaiZonghe)
+                            else if (m_projectEntity.BaseInfo.ProjectPropertyInfo.SubProjectType == DefineEnum.SubProjectType.COMMUNICATION)
                             {
                                 m_projectEntity.RateAdjustType.BuildLabor = 0;
                                 RefreshAdjustRate(m_projectEntity, temp.RateAdjustType.RateAdjustItemList, newRateAdjust, "检修", "通信");

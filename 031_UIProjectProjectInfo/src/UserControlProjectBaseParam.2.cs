@@ -126,7 +126,7 @@ namespace UI.Project.ProjectInfo
                     m_projectEntity.BaseInfo.ProjectPropertyInfo.ProjectCode = newValue;
                     // In completion mode the audit record and the settlement record carry their
                     // own copy of the code, so they are updated together with the project.
-                    if (m_projectEntity.BaseInfo.ProjectMode == DefineEnum.ProjectMode.竣工)
+                    if (m_projectEntity.BaseInfo.ProjectMode == DefineEnum.ProjectMode.BILL)
                     {
                         m_projectEntity.ProjectCostAuditInfo.Code = m_projectEntity.BaseInfo.ProjectPropertyInfo.ProjectCode;
                         m_projectEntity.ProjectCompletionSettlementEntityInfo.ProjectCode = m_projectEntity.BaseInfo.ProjectPropertyInfo.ProjectCode;
@@ -156,7 +156,7 @@ namespace UI.Project.ProjectInfo
                     {
                         cover.Rate = m_projectEntity.BaseInfo.ProjectPropertyInfo.ProjectName;
                     }
-                    if (m_projectEntity.BaseInfo.ProjectMode == DefineEnum.ProjectMode.竣工)
+                    if (m_projectEntity.BaseInfo.ProjectMode == DefineEnum.ProjectMode.BILL)
                     {
                         m_projectEntity.ProjectCostAuditInfo.EngineeName = m_projectEntity.BaseInfo.ProjectPropertyInfo.ProjectName;
                         m_projectEntity.ProjectCompletionSettlementEntityInfo.ProjectName = m_projectEntity.BaseInfo.ProjectPropertyInfo.ProjectName;
@@ -527,7 +527,7 @@ namespace UI.Project.ProjectInfo
                 // other quantity types and equipment without transport mix keep their own rate.
                 foreach (var quantity in quantityList)
                 {
-                    if (quantity.TypeID != DefineEnum.QuantityType.设备)
+                    if (quantity.TypeID != DefineEnum.QuantityType.EQUIPMENT)
                         continue;
 
                     EquipmentEntity tempEquip = quantity as EquipmentEntity;
@@ -657,9 +657,9 @@ namespace UI.Project.ProjectInfo
     {
         var useOldRate = CheckTerrainFactor(numericEdit, newValue);
 
-        // The displayed result is the stored TerrainRate plus one, and the stored value itself is
-        // incremented; for example, a stored 0.15 shows as 1.15.
-        terrainResult.Text = (++m_projectEntity.BaseInfo.TerrainFactor.TerrainRate).ToString();
+        // The displayed result is the stored TerrainRate plus one; for example, a stored 0.15
+        // shows as 1.15.
+        terrainResult.Text = (m_projectEntity.BaseInfo.TerrainFactor.TerrainRate + 1).ToString();
         numericEditPlainRate.Value = m_projectEntity.BaseInfo.TerrainFactor.PlainRate;
 
     }
@@ -669,9 +669,9 @@ namespace UI.Project.ProjectInfo
             var textValue = numericEdit.Text;
             var useOldRate = CheckCableTerrainFactor(numericEdit, newValue);
            
-            // Same rule as the overhead terrain factor: the stored cable TerrainRate is
-            // incremented and shown plus one, so a stored 0.2 shows as 1.2.
-            cableTerrainResult.Text = (++m_projectEntity.BaseInfo.CableTerrainFactor.TerrainRate).ToString();
+            // Same rule as the overhead terrain factor: the stored cable TerrainRate is shown
+            // plus one, so a stored 0.2 shows as 1.2.
+            cableTerrainResult.Text = (m_projectEntity.BaseInfo.CableTerrainFactor.TerrainRate + 1).ToString();
             numericEditCablePlainRate.Value = m_projectEntity.BaseInfo.CableTerrainFactor.PlainRate;
 
         }

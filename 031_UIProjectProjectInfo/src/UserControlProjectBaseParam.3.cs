@@ -354,9 +354,9 @@ namespace UI.Project.ProjectInfo
         /// </summary>
         public void UpdateTerrainResult()
         {
-            // The prefix increment changes the model value itself, not just the displayed text.
-            terrainResult.Text = (++m_projectEntity.BaseInfo.TerrainFactor.TerrainRate) + "";
-            cableTerrainResult.Text = (++m_projectEntity.BaseInfo.CableTerrainFactor.TerrainRate) + "";
+            // Shown as the stored rate plus one, as on load.
+            terrainResult.Text = (m_projectEntity.BaseInfo.TerrainFactor.TerrainRate + 1) + "";
+            cableTerrainResult.Text = (m_projectEntity.BaseInfo.CableTerrainFactor.TerrainRate + 1) + "";
         }
 
         #endregion

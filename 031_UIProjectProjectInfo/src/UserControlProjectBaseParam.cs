@@ -5,7 +5,6 @@ using Model.ProjectModel;
 
 using Base.BaseSetting;
 using Base.CustomControls;
-using Base.CustomControls.C1Subject;
 using Base.BaseData;
 
 using C1.Win.C1Input;
@@ -17,14 +16,101 @@ using Model.ResourceModel;
 using UI.Project.CommonForm;
 using C1.Win.C1FlexGrid;
 using Model.FeeTableModel;
-using Business.CalculateQuantity.QuantityCalculate.FillCable;
-using Business.CalculateQuantity.QuantityCalculate.FillGround;
 using Business.Command;
 
 namespace UI.Project.ProjectInfo
 {
   	public partial class UserControlProjectBaseParam : BaseUserControl
     {
+        private ProjectEntity m_projectEntity;
+        /// <summary>
+        /// 进入输入框时的文字，离开时据此判断设备运杂费率是否真的改了
+        /// </summary>
+        private string m_oldValue = "";
+        private EventHandler m_c1NumbericEditChangeEventHandler;
+        private EventHandler m_c1NumbericEditLeaveEventHandler;
+        private EventHandler m_textBoxChangeEventHandler;
+        private EventHandler m_taxRateLeaveEventHandler;
+
+        /// <summary>
+        /// 工程基本参数
+        /// </summary>
+        public UserControlProjectBaseParam(ProjectEntity projectEntity)
+        {
+            InitializeComponent();
+            this.SetDoubleBuffered();
+            m_c1NumbericEditChangeEventHandler = new EventHandler(c1NumericEdit_TextChanged);
+            m_c1NumbericEditLeaveEventHandler = new EventHandler(c1NumericEdit_Leave);
+            m_textBoxChangeEventHandler = new EventHandler(textBox_TextChanged);
+            m_taxRateLeaveEventHandler = new EventHandler(comboBoxTaxRate_Leave);
+            comboBoxTaxRate.Items.Clear();
+            foreach (string tax in GlobalVariables.TaxList)
+            {
+                comboBoxTaxRate.Items.Add(tax);
+            }
+            m_projectEntity = projectEntity;
+            comboBoxTaxRate.KeyPress += new KeyPressEventHandler(ControlUntils.ComboBoxInputOnlyNumberNoMinus);
+            textBoxAccrualTotal.KeyPress += new KeyPressEventHandler(ControlUntils.InputOnlyNumberNoMinus);
+            textBoxAccrualTotalTime.KeyPress += new KeyPressEventHandler(ControlUntils.InputOnlyNumber);
+            // 只有两种建贷利息方式，其他值按一笔性建贷利息处理
+            if (!m_projectEntity.BaseInfo.CreditInfo.AccrualType.Equals("按参数计算"))
+            {
+                m_projectEntity.BaseInfo.CreditInfo.AccrualType = "一笔性建贷利息";
+            }
+        }
+
+        /// <summary>
+        /// 静态的消息事件须退订，否则本控件销毁后仍被引用
+        /// </summary>
+        protected override void OnHandleDestroyed(EventArgs e)
+        {
+            base.OnHandleDestroyed(e);
+            PopMessage.updateMessageEvent -= new PostMessageDelegate(PopMessage_updateMessageEvent);
+        }
+
+        /// <summary>
+        /// 完全控制权限才可编辑；非新结算的结算工程一律锁定
+        /// </summary>
+        private void UserControl_Enter(object sender, EventArgs e)
+        {
+            bool enabled = m_projectEntity.Password.Authority == PasswordEntity.PassWordAuthorityType.READ_WRITE
+                && !(m_projectEntity.BaseInfo.IsSettlement && !m_projectEntity.BaseInfo.IsNewSettlementProject);
+            panelInfo.Enabled = panelRate.Enabled = panelTerrian.Enabled = panelAccrual.Enabled = enabled;
+        }
+
+        /// <summary>
+        /// 工程名称可能在别处改过，显示时重新取
+        /// </summary>
+        private void textBoxProjectName_VisibleChanged(object sender, EventArgs e)
+        {
+            if (!textBoxProjectName.ReadOnly && textBoxProjectName.Visible && m_projectEntity != null)
+            {
+                textBoxProjectName.TextDetached = true;
+                textBoxProjectName.Text = m_projectEntity.BaseInfo.ProjectPropertyInfo.ProjectName;
+            }
+        }
+
+        /// <summary>
+        /// "ReloadProjectName:" 消息：重新显示工程名称
+        /// </summary>
+        private void PopMessage_updateMessageEvent(string msg)
+        {
+            if (string.IsNullOrEmpty(msg) || !msg.StartsWith("ReloadProjectName:") || m_projectEntity == null) return;
+            if (!textBoxProjectName.ReadOnly && textBoxProjectName.Visible)
+            {
+                textBoxProjectName.TextDetached = true;
+                textBoxProjectName.Text = m_projectEntity.BaseInfo.ProjectPropertyInfo.ProjectName;
+            }
+        }
+
+        /// <summary>
+        /// 工程税率可能在取费表中改过，重新显示
+        /// </summary>
+        public void RefreshTaxRate()
+        {
+            comboBoxTaxRate.Text = m_projectEntity.BaseInfo.TaxRate.ToString();
+        }
+
         #region 初始化事件
         // <summary>
         // 加载事件
@@ -119,8 +205,8 @@ namespace UI.Project.ProjectInfo
             // feature on, a blank combo holding a stored "预算" is switched to "施工图预算". In every
             // other case, a blank combo holding "施工图预算" or "无图纸预算" is switched to "预算". Both
             // branches write the entity as well as the combo, so the corrected type is kept.
-            if ((m_projectEntity.BaseInfo.ProjectMode == DefineEnum.ProjectMode.Bill || m_projectEntity.IsBillRushRepair()) &&
-                m_projectEntity.BaseInfo.SoftType == DefineEnum.SoftType.Soft && GlobalVariables.GetFeatures(DefineEnum.Features.ConvertJZJHToJG))
+            if ((m_projectEntity.BaseInfo.ProjectMode == DefineEnum.ProjectMode.BILL || m_projectEntity.IsBillRushRepair()) &&
+                m_projectEntity.BaseInfo.SoftType == DefineEnum.SoftType.PROJECT_EDE && GlobalVariables.GetFeatures(DefineEnum.Features.隐藏预决算类型))
             {
                 // This only fires when the combo text is still blank after being assigned the
                 // stored budget type. That means the stored value is not accepted by the combo. A

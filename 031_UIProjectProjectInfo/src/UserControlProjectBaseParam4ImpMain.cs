@@ -194,7 +194,7 @@ namespace UI.Project.ProjectInfo
         /// </summary>
         private void UserControl_Enter(object sender, EventArgs e)
         {
-            if (this.m_projectEntity.Password.Authority != Model.ProjectModel.PasswordEntity.PassWordAuthorityType.超级管理员)
+            if (this.m_projectEntity.Password.Authority != Model.ProjectModel.PasswordEntity.PassWordAuthorityType.READ_WRITE)
             {
                 this.groupBoxProjectInfo.Enabled = false;
                 this.groupBoxAccrualInfo.Enabled = false;
@@ -246,8 +246,8 @@ namespace UI.Project.ProjectInfo
         /// </summary>
         private void UserControlProjectBaseParam_Load(object sender, EventArgs e)
         {
-            this.textBoxProjectName.SetMaxLength(100);
-            this.textBoxAccrualTotal.SetMaxLength(15);
+            CommonFunctions.SetMaxLength(this.textBoxProjectName, 100);
+            CommonFunctions.SetMaxLength(this.textBoxAccrualTotal, 15);
             this.comboBoxTaxRate.SetMaxLength(20);
             this.numericEditMaterialCustodyRate.SetMaxLength(20);
             this.numericEditMaterialTransportRate.SetMaxLength(20);
@@ -258,7 +258,7 @@ namespace UI.Project.ProjectInfo
             this.numericEditAccrualRate.SetMaxLength(20);
             this.numericEditConstructCapacity.SetMaxLength(20);
             this.numericEditLineLength.SetMaxLength(20);
-            this.textBoxAccrualTotalTime.SetMaxLength(10);
+            CommonFunctions.SetMaxLength(this.textBoxAccrualTotalTime, 10);
             this.comboBoxBudgetType.Enabled = true;
             this.comboBoxProjectType.Enabled = false;
             this.comboBoxProjectItemType.Enabled = false;
@@ -267,19 +267,19 @@ namespace UI.Project.ProjectInfo
             this.textBoxProjectCode.Text = this.m_projectEntity.BaseInfo.ProjectPropertyInfo.ProjectCode;
             this.textBoxProjectName.Text = this.m_projectEntity.BaseInfo.ProjectPropertyInfo.ProjectName;
             this.comboBoxBudgetType.Text = this.m_projectEntity.BaseInfo.BudgetType;
-            this.numericEditMaterialCustodyRate.Value = this.m_projectEntity.BaseInfo.MaterialCustodyRate.ToDecimal();
-            this.numericEditMaterialTransportRate.Value = this.m_projectEntity.BaseInfo.MaterialTransportRate.ToDecimal();
-            this.numericEditEquipmentTransportMixRate.Value = this.m_projectEntity.BaseInfo.EquipmentTransportMixRate.ToDecimal();
-            this.numericEditEquipmentSafekeepingRate.Value = this.m_projectEntity.BaseInfo.EquipmentSafekeepingRate.ToDecimal();
-            this.numericEditMaterialSafekeepingRate.Value = this.m_projectEntity.BaseInfo.MaterialSafekeepingRate.ToDecimal();
-            this.numericEditLineLength.Value = this.m_projectEntity.BaseInfo.LineLength.ToDecimal();
-            this.numericEditConstructCapacity.Value = this.m_projectEntity.BaseInfo.ConstructCapacity.ToDecimal();
+            this.numericEditMaterialCustodyRate.Value = this.m_projectEntity.BaseInfo.MaterialCustodyRate;
+            this.numericEditMaterialTransportRate.Value = this.m_projectEntity.BaseInfo.MaterialTransportRate;
+            this.numericEditEquipmentTransportMixRate.Value = this.m_projectEntity.BaseInfo.EquipmentTransportMixRate;
+            this.numericEditEquipmentSafekeepingRate.Value = this.m_projectEntity.BaseInfo.EquipmentSafekeepingRate;
+            this.numericEditMaterialSafekeepingRate.Value = this.m_projectEntity.BaseInfo.MaterialSafekeepingRate;
+            this.numericEditLineLength.Value = this.m_projectEntity.BaseInfo.LineLength;
+            this.numericEditConstructCapacity.Value = this.m_projectEntity.BaseInfo.ConstructCapacity;
             this.comboBoxTaxRate.Text = this.m_projectEntity.BaseInfo.TaxRate.ToString();
-            if (Base.BaseData.DefineEnum.ProjectType.技改 == this.m_projectEntity.BaseInfo.ProjectPropertyInfo.ProjectType)
+            if (Base.BaseData.DefineEnum.ProjectType.IMP == this.m_projectEntity.BaseInfo.ProjectPropertyInfo.ProjectType)
             {
                 this.comboBoxProjectType.Text = "技改工程";
             }
-            else if (Base.BaseData.DefineEnum.ProjectType.检修 == this.m_projectEntity.BaseInfo.ProjectPropertyInfo.ProjectType)
+            else if (Base.BaseData.DefineEnum.ProjectType.MAIN == this.m_projectEntity.BaseInfo.ProjectPropertyInfo.ProjectType)
             {
                 this.comboBoxProjectType.Text = "检修工程";
             }
@@ -287,19 +287,19 @@ namespace UI.Project.ProjectInfo
             {
                 this.comboBoxProjectType.Text = "未知工程";
             }
-            if (Base.BaseData.DefineEnum.SubProjectType.变电站 == this.m_projectEntity.BaseInfo.ProjectPropertyInfo.SubProjectType)
+            if (Base.BaseData.DefineEnum.SubProjectType.SUBSTATION == this.m_projectEntity.BaseInfo.ProjectPropertyInfo.SubProjectType)
             {
                 this.comboBoxProjectItemType.Text = "变电站";
             }
-            else if (Base.BaseData.DefineEnum.SubProjectType.架空线路 == this.m_projectEntity.BaseInfo.ProjectPropertyInfo.SubProjectType)
+            else if (Base.BaseData.DefineEnum.SubProjectType.OVERHEADLINES == this.m_projectEntity.BaseInfo.ProjectPropertyInfo.SubProjectType)
             {
                 this.comboBoxProjectItemType.Text = "架空线路";
             }
-            else if (Base.BaseData.DefineEnum.SubProjectType.电缆线路 == this.m_projectEntity.BaseInfo.ProjectPropertyInfo.SubProjectType)
+            else if (Base.BaseData.DefineEnum.SubProjectType.CABLES == this.m_projectEntity.BaseInfo.ProjectPropertyInfo.SubProjectType)
             {
                 this.comboBoxProjectItemType.Text = "电缆线路";
             }
-            else if (Base.BaseData.DefineEnum.SubProjectType.通信工程 == this.m_projectEntity.BaseInfo.ProjectPropertyInfo.SubProjectType)
+            else if (Base.BaseData.DefineEnum.SubProjectType.COMMUNICATION == this.m_projectEntity.BaseInfo.ProjectPropertyInfo.SubProjectType)
             {
                 this.comboBoxProjectItemType.Text = "通信工程";
             }
@@ -308,23 +308,23 @@ namespace UI.Project.ProjectInfo
                 this.comboBoxProjectItemType.Text = "未知项目";
             }
             this.comboBoxVoltageLevel.Text = this.m_projectEntity.BaseInfo.ProjectPropertyInfo.VoltageLevel;
-            if (Base.BaseData.DefineEnum.AreaType.Ⅰ类 == this.m_projectEntity.BaseInfo.ProjectPropertyInfo.AreaType)
+            if (Base.BaseData.DefineEnum.AreaType.ONE == this.m_projectEntity.BaseInfo.ProjectPropertyInfo.AreaType)
             {
                 this.comboBoxCityType.Text = "Ⅰ类";
             }
-            else if (Base.BaseData.DefineEnum.AreaType.Ⅱ类 == this.m_projectEntity.BaseInfo.ProjectPropertyInfo.AreaType)
+            else if (Base.BaseData.DefineEnum.AreaType.TWO == this.m_projectEntity.BaseInfo.ProjectPropertyInfo.AreaType)
             {
                 this.comboBoxCityType.Text = "Ⅱ类";
             }
-            else if (Base.BaseData.DefineEnum.AreaType.Ⅲ类 == this.m_projectEntity.BaseInfo.ProjectPropertyInfo.AreaType)
+            else if (Base.BaseData.DefineEnum.AreaType.THREE == this.m_projectEntity.BaseInfo.ProjectPropertyInfo.AreaType)
             {
                 this.comboBoxCityType.Text = "Ⅲ类";
             }
-            else if (Base.BaseData.DefineEnum.AreaType.Ⅳ类 == this.m_projectEntity.BaseInfo.ProjectPropertyInfo.AreaType)
+            else if (Base.BaseData.DefineEnum.AreaType.FOUR == this.m_projectEntity.BaseInfo.ProjectPropertyInfo.AreaType)
             {
                 this.comboBoxCityType.Text = "Ⅳ类";
             }
-            else if (Base.BaseData.DefineEnum.AreaType.Ⅴ类 == this.m_projectEntity.BaseInfo.ProjectPropertyInfo.AreaType)
+            else if (Base.BaseData.DefineEnum.AreaType.FIVE == this.m_projectEntity.BaseInfo.ProjectPropertyInfo.AreaType)
             {
                 this.comboBoxCityType.Text = "Ⅴ类";
             }
@@ -334,8 +334,8 @@ namespace UI.Project.ProjectInfo
             }
             // An empty stored value is shown as "0" rather than as a blank box.
             this.textBoxAccrualTotalTime.Text = this.m_projectEntity.BaseInfo.CreditInfo.AccrualTotalTime.Equals("") ? "0" : this.m_projectEntity.BaseInfo.CreditInfo.AccrualTotalTime;
-            this.numericEditAccrualYearRate.Value = this.m_projectEntity.BaseInfo.CreditInfo.AccrualYearRate.ToDecimal();
-            this.numericEditAccrualRate.Value = this.m_projectEntity.BaseInfo.CreditInfo.AccrualRate.ToDecimal();
+            this.numericEditAccrualYearRate.Value = this.m_projectEntity.BaseInfo.CreditInfo.AccrualYearRate;
+            this.numericEditAccrualRate.Value = this.m_projectEntity.BaseInfo.CreditInfo.AccrualRate;
             this.textBoxAccrualTotal.Text = this.m_projectEntity.BaseInfo.CreditInfo.AccrualTotal.Equals("") ? "0" : this.m_projectEntity.BaseInfo.CreditInfo.AccrualTotal;
             // The radio state and the enabled fields must agree. Parameter mode edits loan ratio,
             // annual rate and loan time; lump-sum mode edits only the total.
@@ -405,8 +405,8 @@ namespace UI.Project.ProjectInfo
                 this.textBoxAccrualTotalTime.Enabled = true;
                 this.textBoxAccrualTotal.Enabled = false;
                 this.textBoxAccrualTotalTime.Text = this.m_projectEntity.BaseInfo.CreditInfo.AccrualTotalTime.Equals("") ? "0" : this.m_projectEntity.BaseInfo.CreditInfo.AccrualTotalTime;
-                this.numericEditAccrualYearRate.Value = this.m_projectEntity.BaseInfo.CreditInfo.AccrualYearRate.ToDecimal();
-                this.numericEditAccrualRate.Value = this.m_projectEntity.BaseInfo.CreditInfo.AccrualRate.ToDecimal();
+                this.numericEditAccrualYearRate.Value = this.m_projectEntity.BaseInfo.CreditInfo.AccrualYearRate;
+                this.numericEditAccrualRate.Value = this.m_projectEntity.BaseInfo.CreditInfo.AccrualRate;
                 this.m_projectEntity.BaseInfo.CreditInfo.AccrualType = "按参数计算";
                 this.m_projectEntity.BaseInfo.BaseInfoUserControlDictionary["c1ComboProjectType"] = "按参数计算";
             }

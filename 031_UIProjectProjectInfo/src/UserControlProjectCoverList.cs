@@ -7,8 +7,6 @@ using C1.Win.C1FlexGrid;
 using Base.BaseSetting;
 using Base.CustomControls;
 using Base.BaseData;
-using Base.BaseInterface.Data;
-using Base.BaseInterface.UI;
 using Model.ProjectModel;
 using System.IO;
 
@@ -97,7 +95,7 @@ namespace UI.Project.ProjectInfo
             if (m_projectEntity == null)
                 return;
             // Editing is on only when the authority is 文件可编辑.
-            if ((m_projectEntity.Password.Authority != PasswordEntity.PassWordAuthorityType.文件可编辑))
+            if ((m_projectEntity.Password.Authority != PasswordEntity.PassWordAuthorityType.READ_WRITE))
             {
                 this.c1FlexGridProjectCover.AllowEditing = false;
             }
@@ -245,17 +243,17 @@ namespace UI.Project.ProjectInfo
 
             // The branches are tested in order and the first match wins. If none matches, the grid
             // keeps only the header row.
-            if (Base.BaseData.DefineEnum.SoftType.广联达概预算T3系统软件 == this.m_projectEntity.BaseInfo.SoftType
-                || SystemPathConfig.DisplayViewType == Base.BaseData.DefineEnum.DisplayViewType.DesignDrawing
-                || Base.BaseData.DefineEnum.ProjectMode.电力EPC工程总结造价咨询 == this.m_projectEntity.BaseInfo.ProjectMode)
+            if (Base.BaseData.DefineEnum.SoftType.UNKNOW_TYPE == this.m_projectEntity.BaseInfo.SoftType
+                || SystemPathConfig.DisplayViewType == Base.BaseData.DefineEnum.DisplayViewType.DIST_BILL_VIEW
+                || Base.BaseData.DefineEnum.ProjectMode.UNKNOW_TYPE == this.m_projectEntity.BaseInfo.ProjectMode)
             {
                 LoadCoverItems(newProjectCoverDict);
             }
-            else if (!this.m_projectEntity.IsRushRepair() && SystemPathConfig.DisplayViewType == Base.BaseData.DefineEnum.DisplayViewType.RequestDocument)
+            else if (!this.m_projectEntity.IsRushRepair() && SystemPathConfig.DisplayViewType == Base.BaseData.DefineEnum.DisplayViewType.DIST_BILL_TRENDER_VIEW)
             {
                 LoadCoverItems(dctDesignDrawingCover);
             }
-            else if (this.m_projectEntity.IsRushRepair() || SystemPathConfig.DisplayViewType == Base.BaseData.DefineEnum.DisplayViewType.AllItems)
+            else if (this.m_projectEntity.IsRushRepair() || SystemPathConfig.DisplayViewType == Base.BaseData.DefineEnum.DisplayViewType.DIST_BILL_ALL_VIEW)
             {
                 // The merged list takes all keys from newProjectCoverDict first, then only the
                 // design-drawing keys not already present. Shared keys such as 工程名称 therefore

@@ -163,7 +163,7 @@ namespace UI.Project.ProjectInfo
             // Only the ALL authority can edit. A settled project stays locked even then, unless it
             // is a new settlement project. The settlement check runs last so it overrides the
             // authority result.
-            if (m_projectEntity.Password.Authority != PasswordEntity.PassWordAuthorityType.ALL)
+            if (m_projectEntity.Password.Authority != PasswordEntity.PassWordAuthorityType.READ_WRITE)
             {
                 SetFormEnable(false);
             }

@@ -86,7 +86,7 @@ namespace UI.Project.ProjectInfo
         /// </summary>
         private void SetHiddenContent()
         {
-            if (m_projectEntity.BaseInfo.SoftType == DefineEnum.SoftType.BUILD)    //线路造价
+            if (m_projectEntity.BaseInfo.SoftType == DefineEnum.SoftType.PROJECT_EDE)    //线路造价
             {
                 c1FlexGridSkyTransport.Cols[(int)COLUMNS.TRACTOR_RATE_COLUMN].Visible = false;
                 c1FlexGridSkyTransport.Cols[(int)COLUMNS.TRACTOR_TRANSPORT_COLUMN].Visible = false;
@@ -98,14 +98,14 @@ namespace UI.Project.ProjectInfo
                 c1FlexGridCableTransport.Cols[(int)COLUMNS.CABLEWAY_RATE_COLUMN].Visible = false;
                 c1FlexGridCableTransport.Cols[(int)COLUMNS.CABLEWAY_TRANSPORT_COLUMN].Visible = false;
             }
-            else if (m_projectEntity.BaseInfo.SoftType == DefineEnum.SoftType.ACCESS)  //技改大修
+            else if (m_projectEntity.BaseInfo.SoftType == DefineEnum.SoftType.PROJECT_IMPMAIN)  //技改大修
             {
                 c1DockingTabTransport.Controls.Remove(c1DockingTabPageCable);
-                if (m_projectEntity.BaseInfo.ProjectPropertyInfo.ProjectType == DefineEnum.ProjectType.ACCESS_PROJECT)
+                if (m_projectEntity.BaseInfo.ProjectPropertyInfo.ProjectType == DefineEnum.ProjectType.IMP)
                 {
                     c1DockingTabPageSky.Text = c1DockingTabPageSky.Text.Replace("架空", "技改");
                 }
-                else if (m_projectEntity.BaseInfo.ProjectPropertyInfo.ProjectType == DefineEnum.ProjectType.RECONSTRUCTION_PROJECT)
+                else if (m_projectEntity.BaseInfo.ProjectPropertyInfo.ProjectType == DefineEnum.ProjectType.MAIN)
                 {
                     c1DockingTabPageSky.Text = c1DockingTabPageSky.Text.Replace("架空", "检修");
                     c1FlexGridSkyTransport.Cols[(int)COLUMNS.CAR_RATE_COLUMN].Visible = false;
@@ -150,14 +150,14 @@ namespace UI.Project.ProjectInfo
         /// </summary>
         void UserControlTransportParameterList_Load(object sender, EventArgs e)
         {
-            if (m_projectEntity.BaseInfo.SoftType == DefineEnum.SoftType.ACCESS)
+            if (m_projectEntity.BaseInfo.SoftType == DefineEnum.SoftType.PROJECT_IMPMAIN)
             {
                 foreach (TransportTypeEntity transEntity in m_projectEntity.TransportTypeList)
                 {
                     LoadFlexGrid(transEntity);
                 }
             }
-            else if (m_projectEntity.BaseInfo.SoftType == DefineEnum.SoftType.BUILD)
+            else if (m_projectEntity.BaseInfo.SoftType == DefineEnum.SoftType.PROJECT_EDE)
             {
                 foreach (TransportTypeEntity transEntity in m_projectEntity.TransportTypeList)
                 {
@@ -623,7 +623,7 @@ namespace UI.Project.ProjectInfo
         private void ClearTransportType()
         {
             // With SoftType NONE nothing is cleared. The caller still reloads and sets IsEdit.
-            if (m_projectEntity.BaseInfo.SoftType == DefineEnum.SoftType.NONE) return;
+            if (m_projectEntity.BaseInfo.SoftType == DefineEnum.SoftType.UNKNOW_TYPE) return;
 
             foreach (TransportTypeEntity transportType in m_projectEntity.TransportTypeList)
             {

@@ -286,7 +286,7 @@ namespace UI.Project.ProjectInfo
         private void UserControlTransportParameterList_Enter(object sender, EventArgs e)
         {
             if (m_projectEntity == null) return;
-            if (m_projectEntity.Password.Authority != PasswordEntity.PassWordAuthorityType.ModifyAuthority)
+            if (m_projectEntity.Password.Authority != PasswordEntity.PassWordAuthorityType.READ_WRITE)
             {
                 chkVatAjustEnable.Enabled = false;
             }

@@ -36,7 +36,7 @@ namespace UI.Project.ProjectInfo
             InitializeComponent();
             SetDoubleBuffered();
             //短路版隐藏静态投资（本身没有保存这个数据，不用考虑数据丢失问题）
-            if (projectEntity.BaseInfo.SoftType == DefineEnum.SoftType.Short)
+            if (projectEntity.BaseInfo.SoftType == DefineEnum.SoftType.UNKNOW_TYPE)
             {
                 labelStaticInvest.Visible = false;
                 c1NumericEditStaticInvest.Visible = false;
@@ -90,7 +90,7 @@ namespace UI.Project.ProjectInfo
             toolStripMenuItemSystem.DropDownItems.Add(toolStripMenuItemProjectVariable);           
 
             //报表数据
-            if (GlobalVariables.SoftWareAreaType==DefineEnum.SoftAreaVersion.Report)
+            if (GlobalVariables.SoftWareAreaType==DefineEnum.SoftAreaVersion.UNKNOW_AREAR)
             {
                 List<FormulaInfo> reportDataMenuInfo=GetReportDataMenuInfo();
                 ToolStripMenuItem toolStripMenuItemReportData = new ToolStripMenuItem("报表数据");
@@ -433,7 +433,7 @@ namespace UI.Project.ProjectInfo
                 panelWeaveMethod.Visible = false;
                 // The variable menu is enabled only for power users. Other users keep it disabled
                 // even in free-form mode.
-                if (m_projectEntity.Password.Authority==PasswordEntity.PassWordAuthorityType.PowerUser)
+                if (m_projectEntity.Password.Authority==PasswordEntity.PassWordAuthorityType.READ_WRITE)
                 {
                     menuStripTool.Enabled = true;
                 }
@@ -467,7 +467,7 @@ namespace UI.Project.ProjectInfo
                 panelDesignFoundation.Dock = DockStyle.Top;
                 panelProjectSummary.Visible = true;
                 panelWeaveFoundation.Visible = true;
-                if (m_projectEntity.Password.Authority == PasswordEntity.PassWordAuthorityType.PowerUser)
+                if (m_projectEntity.Password.Authority == PasswordEntity.PassWordAuthorityType.READ_WRITE)
                 {
                     buttonImport.Enabled = true;
                     buttonExport.Enabled = true;
@@ -475,11 +475,11 @@ namespace UI.Project.ProjectInfo
                 ShowTab(c1DockingTabPage1);
 
                 //单独版加压接线的时候让概况的高度增加，整合后，现在单独版对应技术版，删掉概况这一块
-                if (m_projectEntity.BaseInfo.ProjectMode==DefineEnum.ProjectMode.Single
+                if (m_projectEntity.BaseInfo.ProjectMode==DefineEnum.ProjectMode.BILL
                     && !m_projectEntity.BaseInfo.IsSettlement)
                 {
                     //显示样式1
-                    if (SystemPathConfig.DisplayViewType==DefineEnum.DisplayViewType.DisplayType1)
+                    if (SystemPathConfig.DisplayViewType==DefineEnum.DisplayViewType.DIST_BILL_VIEW)
                     {
                         c1DockingTab2.Visible = false;
                         c1DockingTab5.Visible = false;
@@ -552,7 +552,7 @@ namespace UI.Project.ProjectInfo
             {
                 return;   
             }
-            if (m_projectEntity.Password.Authority!=PasswordEntity.PassWordAuthorityType.PowerUser)
+            if (m_projectEntity.Password.Authority!=PasswordEntity.PassWordAuthorityType.READ_WRITE)
             {
                 buttonImport.Enabled = false;
                 buttonExport.Enabled = false;
@@ -928,8 +928,8 @@ namespace UI.Project.ProjectInfo
             // EDE template folder.
             switch (m_projectEntity.BaseInfo.ProjectPropertyInfo.ProjectType)
             {
-                case DefineEnum.ProjectType.MainNetProject:
-                case DefineEnum.ProjectType.OtherProject:
+                case DefineEnum.ProjectType.IMP:
+                case DefineEnum.ProjectType.MAIN:
                     return SystemPath.MainImpExcelExportTemplatePath + @"\编制说明导出模板" + SystemPath.EXCEL_FILE_TYPE;
                 default:
                     return SystemPath.EDEExcelExportTemplatePath + @"\编制说明导出模板" + SystemPath.EXCEL_FILE_TYPE;

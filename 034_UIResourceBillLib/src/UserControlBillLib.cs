@@ -300,7 +300,7 @@ namespace UI.Resource.BillLib
         {
             if (null == m_billLibManager)
             {
-                string path = SystemPathConfig.GetDefaultFilePath(DefineEnum.DefaultFilePathEnum.ResourceBillLibPath);
+                string path = SystemPathConfig.GetDefaultFilePath(DefineEnum.DefaultFilePathEnum.RESOURCE_DISTRIBUTE_BILLGUIDE);
                 if ((null == m_billLibManager) || !CommonFunctions.FilePathEquals(m_billLibManager.FilePath, path))
                 {
                     m_billLibManager = BillLibManager.Open(path);
@@ -343,7 +343,7 @@ namespace UI.Resource.BillLib
         /// </summary>
         private void Catalog_Click(object sender, EventArgs e)
         { 
-            ResBillCatalogEntity item = C1FlexGridHelper.GetSelectedItem(this.m_c1FlexGridBillCatalogTree);
+            ResBillCatalogEntity item = C1FlexGridHelper.GetSelectedItem<ResBillCatalogEntity>(this.m_c1FlexGridBillCatalogTree);
             if ((null != item) && item.IsLeaf)
             {
                 ResBillEntity bill = item as ResBillEntity;
@@ -556,7 +556,8 @@ namespace UI.Resource.BillLib
 
             m_c1FlexGridBillCatalogTree.ExpandControlNode(row.Node, true);
             this.m_c1FlexGridBillCatalogTree.Populate(false, false);
-            m_c1FlexGridBillCatalogTree.Row = row.Index;
+            // Populate rebuilt the rows, so the item is looked up again to select its new row.
+            m_c1FlexGridBillCatalogTree.FindRowByUserData(selectCatalog);
         }
 
         /// <summary>

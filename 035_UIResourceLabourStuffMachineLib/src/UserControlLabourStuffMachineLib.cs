@@ -6,11 +6,11 @@ using Base.BaseData;
 using Model.ResourceModel;
 using Base.CustomControls;
 using Base.BaseSetting;
-using Base.BaseData.PubDataInterface;
 using C1.Win.C1FlexGrid;
 
 namespace UI.Resource.LabourStuffMachineLib
 {
+    public delegate void SelectLsmItemDelegate(object lsmData);
     public partial class UserControlLabourStuffMachineLib : BaseUserControl
     {
         #region 事件

@@ -1280,16 +1280,16 @@ namespace UI.Resource.RationLib
             decimal totalFee = 0;
             decimal ratioFee = 0;
             //计算人工费
-            totalFee = lsmList.Where(p => (p.ComputeType == "计价" && p.LsmType == DefineEnum.LsmType.Labour && p.Unit != "%")).Sum(p => p.WasteCount * p.Singleprice);
-            ratioFee = lsmList.Where(p => (p.ComputeType == "计价" && p.LsmType == DefineEnum.LsmType.Labour && p.Unit == "%")).Sum(p => p.WasteCount * p.Singleprice);
+            totalFee = lsmList.Where(p => (p.ComputeType == "计价" && p.LsmType == DefineEnum.LsmType.LABOR && p.Unit != "%")).Sum(p => p.WasteCount * p.Singleprice);
+            ratioFee = lsmList.Where(p => (p.ComputeType == "计价" && p.LsmType == DefineEnum.LsmType.LABOR && p.Unit == "%")).Sum(p => p.WasteCount * p.Singleprice);
             laborFee = totalFee * (1 + ratioFee / 100);
             //计算材料费
-            totalFee = lsmList.Where(p => (p.ComputeType == "计价" && (p.LsmType == DefineEnum.LsmType.Stuff || p.LsmType == DefineEnum.LsmType.AssistStuff) && p.Unit != "%" )).Sum(p => p.WasteCount * p.Singleprice);
-            ratioFee = lsmList.Where(p => (p.ComputeType == "计价" && (p.LsmType == DefineEnum.LsmType.Stuff || p.LsmType == DefineEnum.LsmType.AssistStuff)  && p.Unit == "%")).Sum(p => p.WasteCount * p.Singleprice);
+            totalFee = lsmList.Where(p => (p.ComputeType == "计价" && (p.LsmType == DefineEnum.LsmType.STURFF || p.LsmType == DefineEnum.LsmType.MIXTURERATIO) && p.Unit != "%" )).Sum(p => p.WasteCount * p.Singleprice);
+            ratioFee = lsmList.Where(p => (p.ComputeType == "计价" && (p.LsmType == DefineEnum.LsmType.STURFF || p.LsmType == DefineEnum.LsmType.MIXTURERATIO)  && p.Unit == "%")).Sum(p => p.WasteCount * p.Singleprice);
             stuffFee = totalFee * (1 + ratioFee / 100);
             //计算机械费
-            totalFee = lsmList.Where(p => (p.ComputeType == "计价" && (p.LsmType == DefineEnum.LsmType.Machine && p.Unit != "%") )).Sum(p => p.WasteCount * p.Singleprice);
-            ratioFee = lsmList.Where(p => (p.ComputeType == "计价" && (p.LsmType == DefineEnum.LsmType.Machine && p.Unit == "%") )).Sum(p => p.WasteCount * p.Singleprice);
+            totalFee = lsmList.Where(p => (p.ComputeType == "计价" && (p.LsmType == DefineEnum.LsmType.MACHINE && p.Unit != "%") )).Sum(p => p.WasteCount * p.Singleprice);
+            ratioFee = lsmList.Where(p => (p.ComputeType == "计价" && (p.LsmType == DefineEnum.LsmType.MACHINE && p.Unit == "%") )).Sum(p => p.WasteCount * p.Singleprice);
             machineFee = totalFee * (1 + ratioFee / 100);
             ration.LaborFee = laborFee;
             ration.StuffFee = stuffFee;

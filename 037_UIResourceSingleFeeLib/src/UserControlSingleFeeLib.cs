@@ -22,7 +22,7 @@ namespace UI.Resource.SingleFeeLib
         //当前工程文件对象管理对象
         private SingleFeeManager m_singleFeeManager = null;
         //缺省打开的定额文件Ums
-        private string m_sourcefilepath = SystemPathConfig.GetDefaultFilePath(DefineEnum.DefaultFilePathEnum.CommFeeLib);
+        private string m_sourcefilepath = SystemPathConfig.GetDefaultFilePath(DefineEnum.DefaultFilePathEnum.RESOURCE_DISTRIBUTE_SIGLEFEE);
         //用来存储单元格编辑前的值
         private string m_strOldText = "";
         

@@ -211,6 +211,15 @@ namespace C1.Win.C1FlexGrid
             return GetData(row, col) == null && (t == typeof(bool) || t == typeof(bool?));
         }
 
+        /// <summary>Adds a row at the end and fills its cells from column 0 with the tab-separated parts of the text.</summary>
+        public Row AddItem(string item)
+        {
+            Row row = m_rows.Add();
+            string[] parts = (item ?? "").Split('\t');
+            for (int c = 0; c < parts.Length && c < m_cols.Count; c++) SetData(row.Index, c, parts[c]);
+            return row;
+        }
+
         public CellRange GetCellRange(int row, int col) { return new CellRange(this, row, col, row, col); }
         public CellRange GetCellRange(int row1, int col1, int row2, int col2) { return new CellRange(this, row1, col1, row2, col2); }
 

@@ -1,0 +1,143 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Base.BaseData;
+using Base.BaseSetting;
+using Model.ProjectModel;
+using UI.Project.ProjectInfo;
+using Xunit;
+
+namespace ZalsaZa.Tests
+{
+    /// <summary>
+    /// The new-project wizard (its type page stays shut without a key; the information and file pages fill in what
+    /// ProjectEntityManager.CreateProject reads) and the basic-information tabs editing a project's BaseInfo.
+    /// </summary>
+    [Collection("ProgramFolder")]
+    public class ProjectInfoTests : IDisposable
+    {
+        private readonly string m_dir = Path.Combine(Path.GetTempPath(), "ProjectInfoTests_" + Guid.NewGuid().ToString("N"));
+        private readonly string m_template = SystemPath.ProjectTemplatePath + @"\配网\清单计价\清单计价" + SystemPath.PROJECT_INNER_FILE_TYPE;
+        private readonly bool m_madeTemplate;
+        private Form m_form;
+
+        public ProjectInfoTests()
+        {
+            Directory.CreateDirectory(m_dir);
+            if (File.Exists(m_template)) return;
+            Directory.CreateDirectory(Path.GetDirectoryName(m_template));
+            File.WriteAllText(m_template, "");
+            m_madeTemplate = true;
+        }
+
+        public void Dispose()
+        {
+            if (m_form != null) m_form.Dispose();
+            Directory.Delete(m_dir, true);
+            if (m_madeTemplate) File.Delete(m_template);
+        }
+
+        private T Shown<T>(T control) where T : Control
+        {
+            if (m_form != null) m_form.Dispose();
+            m_form = new BaseC1From { Size = new System.Drawing.Size(1000, 700) };
+            control.Dock = DockStyle.Fill;
+            m_form.Controls.Add(control);
+            m_form.Show();
+            return control;
+        }
+
+        private static T Find<T>(Control owner, string name) where T : Control
+        {
+            return (T)owner.Controls.Find(name, true)[0];
+        }
+
+        /// <summary>A distribution bill project, as the type page sets it when the key holds that edition.</summary>
+        private static ProjectEntity BillProject()
+        {
+            ProjectEntity project = new ProjectEntity(null);
+            project.BaseInfo.SoftType = DefineEnum.SoftType.PROJECT_EDE;
+            project.BaseInfo.ProjectMode = DefineEnum.ProjectMode.BILL;
+            project.Password.Authority = PasswordEntity.PassWordAuthorityType.READ_WRITE;
+            return project;
+        }
+
+        [Fact]
+        public void WizardWithoutAKeyOffersNoProjectTypeAndCannotGoOn()
+        {
+            ProjectEntity project = new ProjectEntity(null);
+            FormNewProjectWizard wizard = new FormNewProjectWizard("新建工程", project, "");
+            m_form = wizard;
+            wizard.Show();
+            ProjectType page = Assert.IsType<ProjectType>(wizard.Pages[0]);
+            Assert.False(page.Enabled);
+            Assert.False(Find<Button>(wizard, "buttonNext").Enabled);
+            Assert.Equal("没有可以新建的工程类型，请插入相应工程类型的软件锁！", page.CheckInputError());
+            Assert.Equal(DefineEnum.SoftType.UNKNOW_TYPE, project.BaseInfo.SoftType);
+        }
+
+        [Fact]
+        public void WizardPagesFillInWhatCreatingTheProjectReads()
+        {
+            ProjectEntity project = BillProject();
+            ProjectInfo info = Shown(new ProjectInfo(project));
+            info.Reset();
+            Find<ComboBox>(info, "comboBoxProjectProperty").SelectedItem = "抢修工程";
+            Find<ComboBox>(info, "comboBoxTaxRate").SelectedItem = "3.41(城镇)";
+            Find<ComboBox>(info, "comboBoxVoltageLevel").SelectedItem = "10kV";
+            Find<ComboBox>(info, "comboBoxBudgetType").SelectedItem = "结算";
+            Assert.Equal(string.Empty, info.CheckInputError());
+            PropertyInfoEntity property = project.BaseInfo.ProjectPropertyInfo;
+            Assert.Equal(new object[] { "抢修工程", "10kV", "城区", 3.41m, "结算", true },
+                new object[] { property.ProjectAttribute, property.VoltageLevel, property.ProjectCategory, project.BaseInfo.TaxRate, project.BaseInfo.BudgetType, project.IsBillRushRepair() });
+            Find<ComboBox>(info, "comboBoxTaxRate").Text = "120";
+            Assert.Equal("请输入数字范围为：0-100，且大于0的工程税率！", info.CheckInputError());
+
+            BaseInfo file = Shown(new BaseInfo(project, m_dir));
+            file.Reset();
+            Assert.Equal(m_dir, Find<TextBox>(file, "textBoxFolder").Text);
+            Find<TextBox>(file, "textBoxProjectName").Text = "10kV|线路";
+            Assert.Equal("工程名称不能包含下列任何字符之一：\\ / : * ? \" < > |", file.CheckInputError());
+            Find<TextBox>(file, "textBoxProjectName").Text = "10kV线路抢修";
+            Find<TextBox>(file, "textBoxProjectCode").Text = "QX-01";
+            Assert.Equal(string.Empty, file.CheckInputError());
+            Assert.Equal(new[] { "10kV线路抢修", "QX-01", m_template }, new[] { property.ProjectName, property.ProjectCode, project.BaseInfo.ProjectModelPath });
+
+            // the file the project will be written to is the named file in the chosen folder
+            File.WriteAllText(Path.Combine(m_dir, "10kV线路抢修" + SystemPath.DISTRIBUTION_BILL_FILE_TYPE), "");
+            Assert.EndsWith("10kV线路抢修" + SystemPath.DISTRIBUTION_BILL_FILE_TYPE + "工程文件已经存在，请重新输入！", file.CheckInputError());
+        }
+
+        [Fact]
+        public void BasicInformationEditsReachTheProjectBaseInfo()
+        {
+            ProjectEntity project = BillProject();
+            project.BaseInfo.ProjectPropertyInfo.ProjectName = "旧名称";
+            project.CoverList.Add(new CoverEntity("工程名称", "旧名称"));
+            foreach (string tab in new[] { "配电站（开关站）", "成套式变电站", "架空线路工程", "电缆线路工程", "通信及调度自动化" })
+            {
+                project.TechEcnomicIndexs.Add(tab, new TechEcnomicIndexEntity { TechEcnomicIndexName = tab });
+            }
+            UserControlBasicInformation basic = Shown(new UserControlBasicInformation(project));
+
+            // 基本参数: the name (and the cover's copy of it) and the overhead terrain split
+            Control name = Find<Control>(basic, "textBoxProjectName");
+            name.Text = "新名称";
+            UiDriver.Raise(name, "OnLeave", EventArgs.Empty);
+            Assert.Equal(new[] { "新名称", "新名称" }, new[] { project.BaseInfo.ProjectPropertyInfo.ProjectName, project.CoverList[0].Rate });
+            Find<Control>(basic, "numericEditHillRate").Text = "40";
+            TerrainFactorEntity terrain = project.BaseInfo.TerrainFactor;
+            Assert.Equal(new[] { 40m, 60m }, new[] { terrain.HillRate, terrain.PlainRate });
+            Assert.Equal((terrain.TerrainRate + 1).ToString(), Find<Label>(basic, "terrainResult").Text);
+            Find<Control>(basic, "numericEditMountainRate").Text = "70";   // 40 + 70 > 100: refused
+            Assert.Equal("地形比例之和不能超过100", PopMessage.messageForm.ContentBox.Text);
+            Assert.Equal(0m, terrain.MountainRate);
+
+            // 技术经济指标: a typed indicator is kept under its tab in the project
+            ((Button)Find<Control>(basic, "c1ButtonTechEcnomicIndex")).PerformClick();
+            Find<TextBox>(basic, "textStationArea").Text = "800";
+            Assert.Equal("800", project.TechEcnomicIndexs["配电站（开关站）"].TechDictionary["textStationArea"]);
+        }
+    }
+}
