@@ -617,7 +617,10 @@ namespace Base.BaseData
             SHOW_EARTHWORK_SOIL_QUANTITY = 31,
 
             // 预算类型取地区的预决算类型列表（施工图预算等），隐藏高级选项
-            隐藏预决算类型 = 32
+            隐藏预决算类型 = 32,
+
+            // 工程文件管理默认显示配网定额计价工程
+            COMMON_SPCADVICE_ENABLE = 33
         };
 
         /// <summary>
@@ -787,6 +790,17 @@ namespace Base.BaseData
 
             [Description("检修")]
             MAIN = 4
+        }
+
+        /// <summary>
+        /// 典型造价模块一般条件表的列号: 第1、2列为类型名称, 第3至8列为六种地形
+        /// </summary>
+        public enum GeneralConditionsCols
+        {
+            PageType = 1,
+            PageType2 = 2,
+            PageVoltageGrade = 3,
+            PageLandscapeArea = 8
         }
 
         /// <summary>

@@ -6,7 +6,7 @@ using Base.BaseSetting;
 namespace Base.CustomControls
 {
     /// <summary>
-    /// 目录浏览: 以树列出各磁盘的目录(展开时读取下级), 选择目录时发出PathChanged,
+    /// 目录浏览: 以树列出用户工程目录和各磁盘的目录(展开时读取下级), 选择目录时发出PathChanged,
     /// 右键菜单"删除目录"发出DeleteFolder, 由使用者删除后通过FolderArgs.CompletedHandler告知结果
     /// </summary>
     public class UserControlFolderBrowser : UserControl
@@ -54,6 +54,7 @@ namespace Base.CustomControls
             menu.Opening += (sender, e) => { e.Cancel = m_treeView.SelectedNode == null || m_treeView.SelectedNode.Parent == null; };
             m_treeView.ContextMenuStrip = menu;
             this.Controls.Add(m_treeView);
+            m_treeView.Nodes.Add(CreateNode("用户工程", SystemPath.UserProjectPath));
             foreach (string drive in Environment.GetLogicalDrives())
             {
                 m_treeView.Nodes.Add(CreateNode(drive, drive));

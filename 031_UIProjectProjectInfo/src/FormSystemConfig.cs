@@ -218,7 +218,7 @@ namespace UI.Project.ProjectInfo
                             if (nodeName.Equals("Ration")) { FillComboBox(item, this.comboBoxRationTotalFee, -1); }
                             if (nodeName.Equals("Bill")) FillComboBox(item, this.comboBoxBillTotalFee, -1);
                             break;
-                        case "招投标总算模板":
+                        case "招投标总算表模板":
                             // Quota mode has no tender total combo box, so its item is skipped.
                             if (nodeName.Equals("Ration")) { break; }
                             if (nodeName.Equals("Bill")) { FillComboBox(item, this.comboBoxBillTenderTotalFee, -1); }

@@ -118,7 +118,7 @@ namespace UI.ProjectManager
                 BatchProject newBatchProject = new BatchProject();
                 newBatchProject.IsEdit = false;
                 newBatchProject.CreateInfo.FilePath = CommonFunctions.FormatPath(filePath);
-                newBatchProject.CreateInfo.SoftType = DefineEnum.SoftType.Batch;
+                newBatchProject.CreateInfo.SoftType = DefineEnum.SoftType.PROJECT_EDE;
                 try
                 {
                     //直接加载文件内容到批次工程
@@ -410,6 +410,7 @@ namespace UI.ProjectManager
                     feeEntityManager.FeeEntity = pair.Value.FeeEntity;
                     feeEntityManager.FeeTableName = pair.Value.Name;
                     feeEntityManager.FileName = pair.Value.FileName;
+                    feeEntityManager.IsContainsDiff = pair.Value.IsContainsDiff;
 
                     feeEntityManager.FeeTableId = pair.Key;
 
@@ -447,8 +448,8 @@ namespace UI.ProjectManager
         {
             String errStr = "";
 
-            errStr += LoadCollectFeeTable(batchProject, fileName, SystemPath.BUILD_FEE_TYPE, SystemPath.COLLECT_FEE_FILE_TYPE, DefineEnum.SpecialityType.Build);
-            errStr += LoadCollectFeeTable(batchProject, fileName, SystemPath.INSTALL_FEE_TYPE, SystemPath.COLLECT_FEE_FILE_TYPE, DefineEnum.SpecialityType.Install);
+            errStr += LoadCollectFeeTable(batchProject, fileName, SystemPath.BUILD_FEE_TYPE, SystemPath.COLLECT_FEE_FILE_TYPE, DefineEnum.SpecialityType.BUILD);
+            errStr += LoadCollectFeeTable(batchProject, fileName, SystemPath.INSTALL_FEE_TYPE, SystemPath.COLLECT_FEE_FILE_TYPE, DefineEnum.SpecialityType.INSTALL);
 
             return errStr;
         }
@@ -481,7 +482,7 @@ namespace UI.ProjectManager
                     projectFeeTable.FileName = feeEntityManager.FileName;
                     projectFeeTable.Type = type;
                     projectFeeTable.IsContainsDiff = feeEntityManager.IsContainsDiff;
-                    projectFeeTable.TenderType = DefineEnum.TenderType.LimitPriceTender;//默认为限价招标
+                    projectFeeTable.TenderType = DefineEnum.TenderType.TENDER_TYPE;//默认为限价招标
                     // A table without a FeeTableId is opened but never stored, because the id is
                     // the key in CollectFeeTable.
                     if (feeEntityManager.FeeTableId != null && feeEntityManager.FeeTableId != string.Empty)
@@ -590,11 +591,11 @@ namespace UI.ProjectManager
 
             // Any quantity whose TypeID is not Material is cast to EquipmentEntity. Only those two
             // kinds are expected among the quantity children.
-            string materialType = quantity.TypeID == DefineEnum.QuantityType.Material ? (quantity as MaterialEntity).MaterialType : (quantity as EquipmentEntity).MaterialType;
+            string materialType = quantity.TypeID == DefineEnum.QuantityType.MATERIAL ? (quantity as MaterialEntity).MaterialType : (quantity as EquipmentEntity).MaterialType;
 
             String code = quantity.Code;
             String name = quantity.Name;
-            String spec = quantity.TypeID == DefineEnum.QuantityType.Material ? (quantity as MaterialEntity).Specification : (quantity as EquipmentEntity).Specification;
+            String spec = quantity.TypeID == DefineEnum.QuantityType.MATERIAL ? (quantity as MaterialEntity).Specification : (quantity as EquipmentEntity).Specification;
             String unit = quantity.Unit;
             String use = quantity.QuantityUse;
             List<ResMaterialEntity> lst = manager.GetMaterialByCode(code);
@@ -604,7 +605,7 @@ namespace UI.ProjectManager
             // Otherwise the last full match in the list wins. An empty list gives null.
             foreach (ResMaterialEntity matchedMaterial in lst)
             {
-                if (GlobalVariables.GetFeatures(DefineEnum.Features.AllowDifferentUse))
+                if (GlobalVariables.GetFeatures(DefineEnum.Features.企业定额工料机结构))
                 {
                     if (!materialType.ToUpper().Trim().Equals(matchedMaterial.SolnoNiaMaterialType.ToUpper().Trim()))
                     {
@@ -620,7 +621,7 @@ namespace UI.ProjectManager
                     spec.ToUpper().Trim().Equals(matchedMaterial.ItemSpec.ToUpper().Trim()))
                 {
                     matchedMaterialEntity = matchedMaterial;
-                    if (GlobalVariables.GetFeatures(DefineEnum.Features.AllowDifferentUse))
+                    if (GlobalVariables.GetFeatures(DefineEnum.Features.企业定额工料机结构))
                     {
                         if (use.ToUpper().Trim().Equals(matchedMaterial.SolnoNiaMaterialUse.ToUpper().Trim()))
                         {

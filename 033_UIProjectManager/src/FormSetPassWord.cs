@@ -32,8 +32,8 @@ namespace UI.ProjectManager
         public static int iCount =1;
         private void buttonOk_Click(object sender, EventArgs e)
         {
-            // Projects with OpenForce authority skip the confirmation prompt.
-            if (!(m_project.Password.Authority == Model.ProjectModel.PasswordEntity.PassWordAuthorityType.OpenForce))
+            // Projects with NONE authority skip the confirmation prompt.
+            if (!(m_project.Password.Authority == Model.ProjectModel.PasswordEntity.PassWordAuthorityType.NONE))
             {
                 if (MessageBoxExtend.Show("是否确定保存？", "保存提示", false) != DialogResult.Yes)
                 {

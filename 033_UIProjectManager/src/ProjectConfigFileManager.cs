@@ -30,7 +30,7 @@ namespace UI.ProjectManager
         public DataList<DefineColumn> BillQuantityEditNodeList = new DataList<DefineColumn>();  //工程量编辑界面-显示列
         public int BillQuantityEditFrozenIndex = -1;//冻结列
 
-        public Base.BaseData.DefineEnum.BillCodeFillType CodeFillType = Base.BaseData.DefineEnum.BillCodeFillType.ByQuantityEdit;//编码排列方式
+        public Base.BaseData.DefineEnum.BillCodeFillType CodeFillType = Base.BaseData.DefineEnum.BillCodeFillType.QuantityEdit;//编码排列方式
 
         #endregion
 
@@ -106,15 +106,15 @@ namespace UI.ProjectManager
                         // one Save writes for ByQuantityEdit, falls back to ByQuantityEdit.
                         if (codeFillType.Equals("按组件录入界面排序"))
                         {
-                            CodeFillType = Base.BaseData.DefineEnum.BillCodeFillType.ByComplete;
+                            CodeFillType = Base.BaseData.DefineEnum.BillCodeFillType.Combination;
                         }
                         else if (codeFillType.Equals("不补位排序"))
                         {
-                            CodeFillType = Base.BaseData.DefineEnum.BillCodeFillType.NotFill;
+                            CodeFillType = Base.BaseData.DefineEnum.BillCodeFillType.UnFill;
                         }
                         else
                         {
-                            CodeFillType = Base.BaseData.DefineEnum.BillCodeFillType.ByQuantityEdit;
+                            CodeFillType = Base.BaseData.DefineEnum.BillCodeFillType.QuantityEdit;
                         }
                     }
 
@@ -168,13 +168,13 @@ namespace UI.ProjectManager
             // attribute.
             switch (CodeFillType)
             {
-                case Base.BaseData.DefineEnum.BillCodeFillType.ByQuantityEdit:
+                case Base.BaseData.DefineEnum.BillCodeFillType.QuantityEdit:
                     ccNode.SetAttribute("BillCodeFillType", "按工程量编辑界面排序");
                     break;
-                case Base.BaseData.DefineEnum.BillCodeFillType.ByComplete:
+                case Base.BaseData.DefineEnum.BillCodeFillType.Combination:
                     ccNode.SetAttribute("BillCodeFillType", "按组件录入界面排序");
                     break;
-                case Base.BaseData.DefineEnum.BillCodeFillType.NotFill:
+                case Base.BaseData.DefineEnum.BillCodeFillType.UnFill:
                     ccNode.SetAttribute("BillCodeFillType", "不补位排序");
                     break;
             }

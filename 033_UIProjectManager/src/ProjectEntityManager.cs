@@ -56,9 +56,9 @@ namespace UI.ProjectManager
         /// <returns></returns>
         public static string GetProjectFileExtendType(ProjectEntity projectEntity)
         {
-            if (projectEntity.BaseInfo.SoftType == DefineEnum.SoftType.DistributionNet)
+            if (projectEntity.BaseInfo.SoftType == DefineEnum.SoftType.PROJECT_EDE)
             {
-                if (projectEntity.BaseInfo.ProjectMode == DefineEnum.ProjectMode.Old)
+                if (projectEntity.BaseInfo.ProjectMode == DefineEnum.ProjectMode.BILL)
                     return SystemPath.DISTRIBUTION_BILL_FILE_TYPE;
                 else
                     return SystemPath.DISTRIBUTION_RATION_FILE_TYPE;
@@ -168,7 +168,7 @@ namespace UI.ProjectManager
             {
                 project.IsEdit = true;
                 LoadProject(project, project.BaseInfo.ProjectModelPath, true);
-                project.Password.Authority = PasswordEntity.PassWordAuthorityType.Normal;
+                project.Password.Authority = PasswordEntity.PassWordAuthorityType.READ_WRITE;
                 m_activeProject = project;//重设激活工程，使创建工程默认激活
 
                 //设置目录对应的费用表id
@@ -192,16 +192,16 @@ namespace UI.ProjectManager
         {
             #region 添加计算器
             //配网的指标法和工程分给计算器
-            if (project.BaseInfo.SoftType == DefineEnum.SoftType.DistributionNet && (project.BaseInfo.ProjectMode == DefineEnum.ProjectMode.New || project.IsBillRushRepair()))
+            if (project.BaseInfo.SoftType == DefineEnum.SoftType.PROJECT_EDE && (project.BaseInfo.ProjectMode == DefineEnum.ProjectMode.RATION || project.IsBillRushRepair()))
             {
-                if (GlobalVariables.GetFeatures(DefineEnum.Features.IsSporadicItemCalc))
+                if (GlobalVariables.GetFeatures(DefineEnum.Features.SporadicItem))
                     project.CalcList.Add(new SporadicItemCalculate(project));
-                if (GlobalVariables.GetFeatures(DefineEnum.Features.IsSpecialFeeCalc))
+                if (GlobalVariables.GetFeatures(DefineEnum.Features.SpecialFee))
                     project.CalcList.Add(new SpecialFeeCalculate(project));
             }            
             project.CalcList.Add(new CollectFeeCalculate(project));
 
-            if (project.BaseInfo.SoftType == DefineEnum.SoftType.Substation)
+            if (project.BaseInfo.SoftType == DefineEnum.SoftType.PROJECT_IMPMAIN)
             {
                 project.CalcList.Add(new DesignFeeCalculate4ImpMain(project));
                 project.CalcList.Add(new SurveyFeeCalculate(project));
@@ -211,11 +211,11 @@ namespace UI.ProjectManager
                 project.CalcList.Add(new DesignFeeCalculate(project));
             }
 
-            if (project.BaseInfo.SoftType == DefineEnum.SoftType.DistributionNet && GlobalVariables.GetFeatures(DefineEnum.Features.IsSurveyFeeCalc))
+            if (project.BaseInfo.SoftType == DefineEnum.SoftType.PROJECT_EDE && GlobalVariables.GetFeatures(DefineEnum.Features.SurveyFee))
             {
                 project.CalcList.Add(new SurveyFeeTableCalculate(project));
             }
-            if (project.BaseInfo.SoftType == DefineEnum.SoftType.DistributionNet && GlobalVariables.GetFeatures(DefineEnum.Features.IsLongDistanceFeeCalc))
+            if (project.BaseInfo.SoftType == DefineEnum.SoftType.PROJECT_EDE && GlobalVariables.GetFeatures(DefineEnum.Features.LongDistance))
             {
                 project.CalcList.Add(new LongDistanceFeeCalculate(project));
             }
@@ -275,7 +275,7 @@ namespace UI.ProjectManager
                 message = "旧版本工程需要升级后才能打开。请到“批量编制-》基本信息-》批量升级工程”功能中升级。";
                 return message;
             }
-            else if (tempProject.BaseInfo.SoftArea != DefineEnum.SoftAreaVersion.All)
+            else if (tempProject.BaseInfo.SoftArea != DefineEnum.SoftAreaVersion.UNKNOW_AREAR)
             {
                 //只有地区版本一致时才能打开，否则提示先安装正确的软件再打开
                 if (!CheckArea(tempProject.BaseInfo.SoftArea))
@@ -332,7 +332,7 @@ namespace UI.ProjectManager
         public static bool CheckArea(string filePath)
         {
             DefineEnum.SoftAreaVersion projectArea = GetProjectArea(filePath);
-            if (projectArea == DefineEnum.SoftAreaVersion.All)
+            if (projectArea == DefineEnum.SoftAreaVersion.UNKNOW_AREAR)
                 return true;
             else
                 return CheckArea(projectArea);
@@ -456,13 +456,13 @@ namespace UI.ProjectManager
                 }
 
                 m_activeProject = project;
-                if (m_activeProject.BaseInfo.SoftType == DefineEnum.SoftType.DistributionNet)
+                if (m_activeProject.BaseInfo.SoftType == DefineEnum.SoftType.PROJECT_EDE)
                 {
                     project.BaseInfo.ProjectModelPath = SystemPath.ProjectTemplatePath + @"\配网\" + CommonFunctions.GetProjectMode(m_activeProject.BaseInfo.ProjectMode) +
                         @"\" + CommonFunctions.GetProjectMode(m_activeProject.BaseInfo.ProjectMode) + SystemPath.PROJECT_INNER_FILE_TYPE;
                     SetCatalogFeeID(project);//设置目录对应的费用表id
                 }
-                else if (m_activeProject.BaseInfo.SoftType == DefineEnum.SoftType.Substation)
+                else if (m_activeProject.BaseInfo.SoftType == DefineEnum.SoftType.PROJECT_IMPMAIN)
                 {
                     project.BaseInfo.ProjectModelPath = SystemPath.ProjectTemplatePath + @"\" + CommonFunctions.GetProjectSubSoftType(m_activeProject.BaseInfo.ProjectPropertyInfo.ProjectType) +
                         @"\" + CommonFunctions.GetSubProjectType(m_activeProject.BaseInfo.ProjectPropertyInfo.SubProjectType) + @"\" +
@@ -510,7 +510,7 @@ namespace UI.ProjectManager
                 bOK = true;
             }
 
-            if (project.Password.Authority == PasswordEntity.PassWordAuthorityType.Lock)
+            if (project.Password.Authority == PasswordEntity.PassWordAuthorityType.READ)
             {
                 PopMessage.PopupMessage("温馨提示：本工程进行了编辑锁定，不能保存工程！");
             }
@@ -537,14 +537,14 @@ namespace UI.ProjectManager
                 LoadOtherFeeTable(project, fileName);
                 LoadTotalFeeTenderTable(project, fileName);
 
-                if (project.BaseInfo.SoftType == DefineEnum.SoftType.DistributionNet && (project.BaseInfo.ProjectMode == DefineEnum.ProjectMode.New || project.IsBillRushRepair()))
+                if (project.BaseInfo.SoftType == DefineEnum.SoftType.PROJECT_EDE && (project.BaseInfo.ProjectMode == DefineEnum.ProjectMode.RATION || project.IsBillRushRepair()))
                 {
-                    if (GlobalVariables.GetFeatures(DefineEnum.Features.IsSporadicItemCalc))
+                    if (GlobalVariables.GetFeatures(DefineEnum.Features.SporadicItem))
                         LoadSporadicItemTable(project, fileName);
-                    if (GlobalVariables.GetFeatures(DefineEnum.Features.IsSpecialFeeCalc))
+                    if (GlobalVariables.GetFeatures(DefineEnum.Features.SpecialFee))
                         LoadSpecialFeeTable(project, fileName);
                 }
-                if (project.BaseInfo.SoftType == DefineEnum.SoftType.DistributionNet && GlobalVariables.GetFeatures(DefineEnum.Features.IsSurveyFeeCalc))
+                if (project.BaseInfo.SoftType == DefineEnum.SoftType.PROJECT_EDE && GlobalVariables.GetFeatures(DefineEnum.Features.SurveyFee))
                 {
                     LoadSurveyFeeTable(project, fileName);
                 }
@@ -656,36 +656,36 @@ namespace UI.ProjectManager
                 return errorInfo;
             }
 
-            if (project.BaseInfo.SoftType == DefineEnum.SoftType.DistributionNet)
+            if (project.BaseInfo.SoftType == DefineEnum.SoftType.PROJECT_EDE)
             {
                 project.BuildQuantityTable = quantityManager.RootCatalogEntity.Children[0] as CatalogEntity;
                 project.InstallQuantityTable = quantityManager.RootCatalogEntity.Children[1] as CatalogEntity;
                 project.BackoutQuantityTable = quantityManager.RootCatalogEntity.Children[2] as CatalogEntity;
                 TranQuantityToCombination(project);//由于工程量存储在组合单价目录下，帮助文档中描述的小区主题中（实际并非目录）
             }
-            else if (project.BaseInfo.SoftType == DefineEnum.SoftType.Substation)
+            else if (project.BaseInfo.SoftType == DefineEnum.SoftType.PROJECT_IMPMAIN)
             {
-                if (project.BaseInfo.ProjectPropertyInfo.ProjectType == DefineEnum.ProjectType.BaseProject)
+                if (project.BaseInfo.ProjectPropertyInfo.ProjectType == DefineEnum.ProjectType.IMP)
                 {
                     switch (project.BaseInfo.ProjectPropertyInfo.SubProjectType)
                     {
-                        case DefineEnum.SubProjectType.ChangePower:
-                        case DefineEnum.SubProjectType.Communication:
+                        case DefineEnum.SubProjectType.SUBSTATION:
+                        case DefineEnum.SubProjectType.COMMUNICATION:
                             project.BuildQuantityTable = quantityManager.RootCatalogEntity.Children[0] as CatalogEntity;
                             project.InstallQuantityTable = quantityManager.RootCatalogEntity.Children[1] as CatalogEntity;
                             project.BackoutQuantityTable = quantityManager.RootCatalogEntity.Children[2] as CatalogEntity;
                             break;
-                        case DefineEnum.SubProjectType.Cables:
+                        case DefineEnum.SubProjectType.CABLES:
                             project.CablesQuantityTable = quantityManager.RootCatalogEntity.Children[0] as CatalogEntity;
                             project.BackoutQuantityTable = quantityManager.RootCatalogEntity.Children[1] as CatalogEntity;
                             break;
-                        case DefineEnum.SubProjectType.OverheadLines:
+                        case DefineEnum.SubProjectType.OVERHEADLINES:
                             project.OverheadLinesQuantityTable = quantityManager.RootCatalogEntity.Children[0] as CatalogEntity;
                             project.BackoutQuantityTable = quantityManager.RootCatalogEntity.Children[1] as CatalogEntity;
                             break;
                     }
                 }
-                else if (project.BaseInfo.ProjectPropertyInfo.ProjectType == DefineEnum.ProjectType.RepairProject)
+                else if (project.BaseInfo.ProjectPropertyInfo.ProjectType == DefineEnum.ProjectType.MAIN)
                 {
                     project.MainQuantityTable = quantityManager.RootCatalogEntity.Children[0] as CatalogEntity;
                 }
@@ -696,7 +696,7 @@ namespace UI.ProjectManager
         public static string LoadCombinationQuantityTable(ProjectEntity project, string fileName)
         {
             QuantityEntityManager quantityManager = new QuantityEntityManager(project);
-            if (quantityManager.OpenCombination(fileName, true))
+            if (!quantityManager.OpenCombination(fileName, true))
             {
                 string errorInfo = "打开" + fileName + "标准设计录入模板失败！";
                 PopMessage.WriteLog(errorInfo);
@@ -720,7 +720,7 @@ namespace UI.ProjectManager
         public static void LoadCollectFeeTable(ProjectEntity project, string fileName)
         {
             #region 配网
-            if (project.BaseInfo.SoftType == DefineEnum.SoftType.DistributionNet)
+            if (project.BaseInfo.SoftType == DefineEnum.SoftType.PROJECT_EDE)
             {
                 LoadCollectFeeTable(project, fileName, SystemPath.BUILD_FEE_TYPE,
                     SystemPath.COLLECT_FEE_FILE_TYPE, DefineEnum.SpecialityType.BUILD);
@@ -729,14 +729,14 @@ namespace UI.ProjectManager
             }
             #endregion
             #region 变电
-            else if (project.BaseInfo.SoftType == DefineEnum.SoftType.Substation)
+            else if (project.BaseInfo.SoftType == DefineEnum.SoftType.PROJECT_IMPMAIN)
             {
-                if (project.BaseInfo.ProjectPropertyInfo.ProjectType == DefineEnum.ProjectType.BaseProject)
+                if (project.BaseInfo.ProjectPropertyInfo.ProjectType == DefineEnum.ProjectType.IMP)
                 {
                     switch (project.BaseInfo.ProjectPropertyInfo.SubProjectType)
                     {
-                        case DefineEnum.SubProjectType.ChangePower:
-                        case DefineEnum.SubProjectType.Communication:
+                        case DefineEnum.SubProjectType.SUBSTATION:
+                        case DefineEnum.SubProjectType.COMMUNICATION:
                             LoadCollectFeeTable(project, fileName, SystemPath.BUILD_FEE_TYPE,
                                 SystemPath.COLLECT_FEE_FILE_TYPE, DefineEnum.SpecialityType.BUILD);
                             LoadCollectFeeTable(project, fileName, SystemPath.INSTALL_FEE_TYPE,
@@ -744,13 +744,13 @@ namespace UI.ProjectManager
                             LoadCollectFeeTable(project, fileName, SystemPath.BACKOUT_FEE_TYPE,
                                 SystemPath.COLLECT_FEE_FILE_TYPE, DefineEnum.SpecialityType.BACKOUT);
                             break;
-                        case DefineEnum.SubProjectType.Cables:
+                        case DefineEnum.SubProjectType.CABLES:
                             LoadCollectFeeTable(project, fileName, SystemPath.CABLES_FEE_TYPE,
                                 SystemPath.COLLECT_FEE_FILE_TYPE, DefineEnum.SpecialityType.CABLES);
                             LoadCollectFeeTable(project, fileName, SystemPath.BACKOUT_FEE_TYPE,
                                 SystemPath.COLLECT_FEE_FILE_TYPE, DefineEnum.SpecialityType.BACKOUT);
                             break;
-                        case DefineEnum.SubProjectType.OverheadLines:
+                        case DefineEnum.SubProjectType.OVERHEADLINES:
                             LoadCollectFeeTable(project, fileName, SystemPath.OVERHEADLINES_FEE_TYPE,
                                 SystemPath.COLLECT_FEE_FILE_TYPE, DefineEnum.SpecialityType.OVERHEADLINES);
                             LoadCollectFeeTable(project, fileName, SystemPath.BACKOUT_FEE_TYPE,
@@ -758,7 +758,7 @@ namespace UI.ProjectManager
                             break;
                     }
                 }
-                else if (project.BaseInfo.ProjectPropertyInfo.ProjectType == DefineEnum.ProjectType.RepairProject)
+                else if (project.BaseInfo.ProjectPropertyInfo.ProjectType == DefineEnum.ProjectType.MAIN)
                 {
                     LoadCollectFeeTable(project, fileName, SystemPath.MAIN_FEE_TYPE,
                             SystemPath.COLLECT_FEE_FILE_TYPE, DefineEnum.SpecialityType.MAIN);
@@ -789,17 +789,17 @@ namespace UI.ProjectManager
                     feeEntity.Type = type;
                     feeEntity.IsContainsDiff = feeManager.IsContainsDiff;//取费表“备注”中是否含有机械安拆费用。
                     //当招标表没有读取的情况下，如果设置是读取的招标表，那么将类型转换为普通表类型
-                    if (items.StartsWith("TENDER") && project.BaseInfo.TenderType == DefineEnum.TenderType.Tender)
+                    if (items.StartsWith("TENDER") && project.BaseInfo.TenderType == DefineEnum.TenderType.TENDER_TYPE)
                     {
-                        feeEntity.TenderType = DefineEnum.TenderType.Tender;
+                        feeEntity.TenderType = DefineEnum.TenderType.TENDER_TYPE;
                         feeEntity.FeeEntity.FeeTableType = 1;
                     }
                     else
                     {
-                        feeEntity.TenderType = DefineEnum.TenderType.None;
+                        feeEntity.TenderType = DefineEnum.TenderType.UNKNOW_TYPE;
                         if (feeEntity.FeeEntity.FeeTableType == 1)
                         {
-                            feeEntity.TenderType = DefineEnum.TenderType.Tender;
+                            feeEntity.TenderType = DefineEnum.TenderType.TENDER_TYPE;
                         }
                     }
                     //出于性能考虑，目前使用供应商配置中的请费用计算来获取地区费率，
@@ -823,7 +823,7 @@ namespace UI.ProjectManager
         public static bool LoadCollectFeeAreaRates(ProjectEntity project, FeeTableTemplate<CollectFeeEntity> feeEntity,
             DefineEnum.SpecialityType type)
         {
-            if (project.BaseInfo.SoftType == DefineEnum.SoftType.Substation)
+            if (project.BaseInfo.SoftType == DefineEnum.SoftType.PROJECT_IMPMAIN)
             {
                 XmlDocumentExtend xml = new XmlDocumentExtend();
                 string filePath = SystemPath.AreaRatesSettingPath4ImpMain;
@@ -836,16 +836,16 @@ namespace UI.ProjectManager
                 //根据子工程类型获取取费表
                 switch (project.BaseInfo.ProjectPropertyInfo.SubProjectType)
                 {
-                    case DefineEnum.SubProjectType.ChangePower:
+                    case DefineEnum.SubProjectType.SUBSTATION:
                         subProjectNode = rootNode.GetFirstChildByName("SUBSTATION");
                         break;
-                    case DefineEnum.SubProjectType.Communication:
+                    case DefineEnum.SubProjectType.COMMUNICATION:
                         subProjectNode = rootNode.GetFirstChildByName("COMMUNICATION");
                         break;
-                    case DefineEnum.SubProjectType.OverheadLines:
+                    case DefineEnum.SubProjectType.OVERHEADLINES:
                         subProjectNode = rootNode.GetFirstChildByName("OVERHEADLINES");
                         break;
-                    case DefineEnum.SubProjectType.Cables:
+                    case DefineEnum.SubProjectType.CABLES:
                         subProjectNode = rootNode.GetFirstChildByName("CABLES");
                         break;
                 }
@@ -855,19 +855,19 @@ namespace UI.ProjectManager
                     //根据地区获取取费表
                     switch (project.BaseInfo.ProjectPropertyInfo.AreaType)
                     {
-                        case DefineEnum.AreaType.AB:
+                        case DefineEnum.AreaType.ONE:
                             areaNode = subProjectNode.GetFirstChildByName("AREA1");
                             break;
-                        case DefineEnum.AreaType.AC:
+                        case DefineEnum.AreaType.TWO:
                             areaNode = subProjectNode.GetFirstChildByName("AREA2");
                             break;
-                        case DefineEnum.AreaType.AD:
+                        case DefineEnum.AreaType.THREE:
                             areaNode = subProjectNode.GetFirstChildByName("AREA3");
                             break;
-                        case DefineEnum.AreaType.BC:
+                        case DefineEnum.AreaType.FOUR:
                             areaNode = subProjectNode.GetFirstChildByName("AREA4");
                             break;
-                        case DefineEnum.AreaType.BD:
+                        case DefineEnum.AreaType.FIVE:
                             areaNode = subProjectNode.GetFirstChildByName("AREA5");
                             break;
                     }
@@ -1024,7 +1024,7 @@ namespace UI.ProjectManager
         /// <param name="fileName"></param>
         private static void LoadTotalFeeTenderTable(ProjectEntity project, string fileName)
         {
-            if (DefineEnum.SoftType.Substation == project.BaseInfo.SoftType)
+            if (DefineEnum.SoftType.PROJECT_IMPMAIN == project.BaseInfo.SoftType)
             {
                 return;
             }
@@ -1053,7 +1053,7 @@ namespace UI.ProjectManager
 
         private static void LoadDesignFeeTable(ProjectEntity project, string fileName)
         {
-            if (!(project.BaseInfo.SoftType == DefineEnum.SoftType.Substation))
+            if (!(project.BaseInfo.SoftType == DefineEnum.SoftType.PROJECT_IMPMAIN))
             {
                 return;
             }
@@ -1102,49 +1102,49 @@ namespace UI.ProjectManager
             {
                 project.RateAdjustType = adjustRateManager.RateAdjustType;
                 #region 变电调整系数逻辑
-                if (project.BaseInfo.SoftType == DefineEnum.SoftType.Substation)
+                if (project.BaseInfo.SoftType == DefineEnum.SoftType.PROJECT_IMPMAIN)
                 {
                     List<RateAdjustEntity> adjustList = new List<RateAdjustEntity>();
-                    if (project.BaseInfo.ProjectPropertyInfo.ProjectType == DefineEnum.ProjectType.BaseProject)
+                    if (project.BaseInfo.ProjectPropertyInfo.ProjectType == DefineEnum.ProjectType.IMP)
                     {///变电基建中包含变电安装/电缆安装/架空安装/通讯
                         switch (project.BaseInfo.ProjectPropertyInfo.SubProjectType)
                         {
-                            case DefineEnum.SubProjectType.ChangePower:///变电四色
+                            case DefineEnum.SubProjectType.SUBSTATION:///变电四色
                                 RefreshAdjustRate(project, adjustRateManager.RateAdjustType.RateAdjustItemList, adjustList, "技改", "变电");
                                 RefreshAdjustRate(project, adjustRateManager.RateAdjustType.RateAdjustItemList, adjustList, "拆除", "变电");
                                 break;
-                            case DefineEnum.SubProjectType.Cables://电缆四色不考虑地区系数
+                            case DefineEnum.SubProjectType.CABLES://电缆四色不考虑地区系数
                                 project.RateAdjustType.BuildLabor = 0;
                                 RefreshAdjustRate(project, adjustRateManager.RateAdjustType.RateAdjustItemList, adjustList, "技改", "电缆");
                                 RefreshAdjustRate(project, adjustRateManager.RateAdjustType.RateAdjustItemList, adjustList, "拆除", "电缆");
                                 break;
-                            case DefineEnum.SubProjectType.OverheadLines://架空四色
+                            case DefineEnum.SubProjectType.OVERHEADLINES://架空四色
                                 project.RateAdjustType.BuildLabor = 0;
                                 RefreshAdjustRate(project, adjustRateManager.RateAdjustType.RateAdjustItemList, adjustList, "技改", "架空");
                                 RefreshAdjustRate(project, adjustRateManager.RateAdjustType.RateAdjustItemList, adjustList, "拆除", "架空");
                                 break;
-                            case DefineEnum.SubProjectType.Communication:
+                            case DefineEnum.SubProjectType.COMMUNICATION:
                                 RefreshAdjustRate(project, adjustRateManager.RateAdjustType.RateAdjustItemList, adjustList, "技改", "通信");
                                 break;
                         }
                     }///变电检修中包含变电检修/电缆检修/架空检修/通讯检修
-                    else if (project.BaseInfo.ProjectPropertyInfo.ProjectType == DefineEnum.ProjectType.RepairProject)
+                    else if (project.BaseInfo.ProjectPropertyInfo.ProjectType == DefineEnum.ProjectType.MAIN)
                     {
                         switch (project.BaseInfo.ProjectPropertyInfo.SubProjectType)
                         {
-                            case DefineEnum.SubProjectType.ChangePower:
+                            case DefineEnum.SubProjectType.SUBSTATION:
                                 project.RateAdjustType.BuildLabor = 0;
                                 RefreshAdjustRate(project, adjustRateManager.RateAdjustType.RateAdjustItemList, adjustList, "检修", "变电");
                                 break;
-                            case DefineEnum.SubProjectType.Cables:
+                            case DefineEnum.SubProjectType.CABLES:
                                 project.RateAdjustType.BuildLabor = 0;
                                 RefreshAdjustRate(project, adjustRateManager.RateAdjustType.RateAdjustItemList, adjustList, "检修", "电缆");
                                 break;
-                            case DefineEnum.SubProjectType.OverheadLines:
+                            case DefineEnum.SubProjectType.OVERHEADLINES:
                                 project.RateAdjustType.BuildLabor = 0;
                                 RefreshAdjustRate(project, adjustRateManager.RateAdjustType.RateAdjustItemList, adjustList, "检修", "架空");
                                 break;
-                            case DefineEnum.SubProjectType.Communication:
+                            case DefineEnum.SubProjectType.COMMUNICATION:
                                 project.RateAdjustType.BuildLabor = 0;
                                 RefreshAdjustRate(project, adjustRateManager.RateAdjustType.RateAdjustItemList, adjustList, "检修", "通信");
                                 break;
@@ -1277,7 +1277,7 @@ namespace UI.ProjectManager
             {
                 #region 打开锁定不可写
 
-                if (project.Password.Authority != PasswordEntity.PassWordAuthorityType.Normal)
+                if (project.Password.Authority != PasswordEntity.PassWordAuthorityType.READ_WRITE)
                 {
                     if (!IsAutoSave)
                     {
@@ -1337,21 +1337,21 @@ namespace UI.ProjectManager
                 if (bUpdateStatus) ProgressBarExtend.UpdateStatus(100, progress = progress + 5, "保存招投标总算表", true);
                 SaveTotalFeeTable(project, fileName, bUpdateStatus);
 
-                if (project.BaseInfo.SoftType == DefineEnum.SoftType.DistributionNet && (project.BaseInfo.ProjectMode == DefineEnum.ProjectMode.New || project.IsBillRushRepair()))
+                if (project.BaseInfo.SoftType == DefineEnum.SoftType.PROJECT_EDE && (project.BaseInfo.ProjectMode == DefineEnum.ProjectMode.RATION || project.IsBillRushRepair()))
                 {
-                    if (GlobalVariables.GetFeatures(DefineEnum.Features.IsSporadicItemCalc))
+                    if (GlobalVariables.GetFeatures(DefineEnum.Features.SporadicItem))
                     {
                         if (bUpdateStatus) ProgressBarExtend.UpdateStatus(100, progress = progress + 5, "保存零星项目", true);
                         SaveSporadicItemTable(project, fileName, bUpdateStatus);
                     }
-                    if (GlobalVariables.GetFeatures(DefineEnum.Features.IsSpecialFeeCalc))
+                    if (GlobalVariables.GetFeatures(DefineEnum.Features.SpecialFee))
                     {
                         if (bUpdateStatus) ProgressBarExtend.UpdateStatus(100, progress = progress + 5, "保存特殊费用", true);
                         SaveSpecialFeeTable(project, fileName, bUpdateStatus);
                     }
                 }
 
-                if (project.BaseInfo.SoftType == DefineEnum.SoftType.DistributionNet && GlobalVariables.GetFeatures(DefineEnum.Features.IsSurveyFeeCalc))
+                if (project.BaseInfo.SoftType == DefineEnum.SoftType.PROJECT_EDE && GlobalVariables.GetFeatures(DefineEnum.Features.SurveyFee))
                 {
                     if (bUpdateStatus) ProgressBarExtend.UpdateStatus(100, progress = progress + 5, "保存勘察费计算表", true);
                     SaveSurveyFeeTable(project, fileName, bUpdateStatus);
@@ -1416,8 +1416,7 @@ namespace UI.ProjectManager
         public static string GetGoodProjectPath(string compressFileName)
         {
             DateTime dtNow = DateTime.Now;
-            string currentPath = Path.GetDirectoryName(System.Diagnostics.Process.GetCurrentProcess().MainModule.FileName) +
-                @"\FileBackup\";
+            string currentPath = SystemPath.ApplicationPath + @"\FileBackup\";
             if (!Directory.Exists(currentPath))
             {
                 Directory.CreateDirectory(currentPath);
@@ -1587,35 +1586,35 @@ namespace UI.ProjectManager
             try
             {
                 QuantityEntityManager quantityManager = new QuantityEntityManager(project);
-                if (project.BaseInfo.SoftType == DefineEnum.SoftType.DistributionNet)
+                if (project.BaseInfo.SoftType == DefineEnum.SoftType.PROJECT_EDE)
                 {
                     quantityManager.RootCatalogEntity.AddChild(project.BuildQuantityTable, -1);
                     quantityManager.RootCatalogEntity.AddChild(project.InstallQuantityTable, -1);
                     quantityManager.RootCatalogEntity.AddChild(project.BackoutQuantityTable, -1);
                 }
-                else if (project.BaseInfo.SoftType == DefineEnum.SoftType.Substation)
+                else if (project.BaseInfo.SoftType == DefineEnum.SoftType.PROJECT_IMPMAIN)
                 {
-                    if (project.BaseInfo.ProjectPropertyInfo.ProjectType == DefineEnum.ProjectType.BaseProject)
+                    if (project.BaseInfo.ProjectPropertyInfo.ProjectType == DefineEnum.ProjectType.IMP)
                     {
                         switch (project.BaseInfo.ProjectPropertyInfo.SubProjectType)
                         {
-                            case DefineEnum.SubProjectType.ChangePower:
-                            case DefineEnum.SubProjectType.Communication:
+                            case DefineEnum.SubProjectType.SUBSTATION:
+                            case DefineEnum.SubProjectType.COMMUNICATION:
                                 quantityManager.RootCatalogEntity.AddChild(project.BuildQuantityTable, -1);
                                 quantityManager.RootCatalogEntity.AddChild(project.InstallQuantityTable, -1);
                                 quantityManager.RootCatalogEntity.AddChild(project.BackoutQuantityTable, -1);
                                 break;
-                            case DefineEnum.SubProjectType.Cables:
+                            case DefineEnum.SubProjectType.CABLES:
                                 quantityManager.RootCatalogEntity.AddChild(project.CablesQuantityTable, -1);
                                 quantityManager.RootCatalogEntity.AddChild(project.BackoutQuantityTable, -1);
                                 break;
-                            case DefineEnum.SubProjectType.OverheadLines:
+                            case DefineEnum.SubProjectType.OVERHEADLINES:
                                 quantityManager.RootCatalogEntity.AddChild(project.OverheadLinesQuantityTable, -1);
                                 quantityManager.RootCatalogEntity.AddChild(project.BackoutQuantityTable, -1);
                                 break;
                         }
                     }
-                    else if (project.BaseInfo.ProjectPropertyInfo.ProjectType == DefineEnum.ProjectType.RepairProject)
+                    else if (project.BaseInfo.ProjectPropertyInfo.ProjectType == DefineEnum.ProjectType.MAIN)
                     {
                         quantityManager.RootCatalogEntity.AddChild(project.MainQuantityTable, -1);
                     }
@@ -1647,7 +1646,7 @@ namespace UI.ProjectManager
                 List<QuantityBaseEntity> combinationList = quantityManager.CombinationList;//有历史的
                 foreach (QuantityBaseEntity tempQuantity in project.CombinationQuantityTable.GetEnumerator())//增加编制中增加的
                 {
-                    if (tempQuantity.TypeID == DefineEnum.QuantityType.CombinationPrice)
+                    if (tempQuantity.TypeID == DefineEnum.QuantityType.COMBINATION)
                     {
                         combinationList.Add(tempQuantity);
                     }
@@ -1686,6 +1685,7 @@ namespace UI.ProjectManager
                     feeManager.FeeTableName = temp.Value.Name;
                     feeManager.FileName = temp.Value.FileName;
                     feeManager.FeeTableId = temp.Key;
+                    feeManager.IsContainsDiff = temp.Value.IsContainsDiff;
                     if (!feeManager.Save(fileName, true) && bUpdateStatus)
                     {
                         PopMessage.PopupMessage("保存" + fileName + feeManager.FeeTableName + "失败！");
@@ -1779,7 +1779,7 @@ namespace UI.ProjectManager
 
         private static void SaveTotalFeeTenderTable(ProjectEntity project, string fileName, bool bUpdateStatus = true)
         {
-            if (DefineEnum.SoftType.Substation == project.BaseInfo.SoftType)
+            if (DefineEnum.SoftType.PROJECT_IMPMAIN == project.BaseInfo.SoftType)
             {
                 return;
             }
@@ -1809,7 +1809,7 @@ namespace UI.ProjectManager
 
         private static void SaveDesignFeeTable(ProjectEntity project, string fileName, bool bUpdateStatus = true)
         {
-            if (!(project.BaseInfo.SoftType == DefineEnum.SoftType.Substation))
+            if (!(project.BaseInfo.SoftType == DefineEnum.SoftType.PROJECT_IMPMAIN))
             {
                 return;
             }
@@ -1894,7 +1894,7 @@ namespace UI.ProjectManager
                     PopMessage.PopupMessage("保存工程" + fileName + "工程报表文件失败！");
                     return;
                 }
-                if (project.BaseInfo.IsSettlement && (project.BaseInfo.ProjectMode == DefineEnum.ProjectMode.Old))
+                if (project.BaseInfo.IsSettlement && (project.BaseInfo.ProjectMode == DefineEnum.ProjectMode.BILL))
                 {
                     if (!project.ReportRoot.SaveSettlement(fileName, tempProjectPath, false))
                     {
@@ -1930,7 +1930,7 @@ namespace UI.ProjectManager
         /// <param name="fileName"></param>
         private static void SaveReportCalculate(ProjectEntity project, string fileName, bool bUpdateStatus = true)
         {
-            if (!(project.BaseInfo.SoftType == DefineEnum.SoftType.DistributionNet))
+            if (!(project.BaseInfo.SoftType == DefineEnum.SoftType.PROJECT_EDE))
                 return;
             try
             {
@@ -2065,9 +2065,9 @@ namespace UI.ProjectManager
                     }
                 }
                 //处理标前循环中那一层没有对应组合单价，这里单独添加进来
-                if (project.BaseInfo.ProjectMode == DefineEnum.ProjectMode.Old)
+                if (project.BaseInfo.ProjectMode == DefineEnum.ProjectMode.BILL)
                 {
-                    if (combinationTemp.TypeID == DefineEnum.QuantityType.Measure || (combinationTemp.TypeID == DefineEnum.QuantityType.ProjectTypical && combinationTemp.Parent.TypeID != DefineEnum.QuantityType.Measure))
+                    if (combinationTemp.TypeID == DefineEnum.QuantityType.BILL || (combinationTemp.TypeID == DefineEnum.QuantityType.SINGLEFEE && combinationTemp.Parent.TypeID != DefineEnum.QuantityType.BILL))
                     {
                         if (combinationTemp.CombinationParent == null)
                         {
@@ -2075,10 +2075,10 @@ namespace UI.ProjectManager
                         }
                     }
                 }
-                else if(project.BaseInfo.ProjectMode== DefineEnum.ProjectMode.New)
+                else if(project.BaseInfo.ProjectMode== DefineEnum.ProjectMode.RATION)
                 {
                     //解决新模式设备购置目录下添加定额时，组合单价为空的情况
-                    if(combinationTemp.Parent.TypeID== DefineEnum.QuantityType.Equipment && combinationTemp.CombinationParent == null)
+                    if(combinationTemp.Parent.TypeID== DefineEnum.QuantityType.EQUIPMENT && combinationTemp.CombinationParent == null)
                     {
                         combinationTemp.CombinationCatalogParent = project.CombinationQuantityTable.Children[1];
                     }
@@ -2096,30 +2096,30 @@ namespace UI.ProjectManager
             foreach (string key in project.CollectFeeTable.Keys)
             {
                 feeEntity = project.CollectFeeTable[key];
-                if (feeEntity.Type == DefineEnum.SpecialityType.BUILD && feeEntity.TenderType != DefineEnum.TenderType.Tender)
+                if (feeEntity.Type == DefineEnum.SpecialityType.BUILD && feeEntity.TenderType != DefineEnum.TenderType.TENDER_TYPE)
                 {
                     project.BuildQuantityTable.SetCatalogFeeID(key);
                 }
-                else if (feeEntity.Type == DefineEnum.SpecialityType.INSTALL && feeEntity.TenderType != DefineEnum.TenderType.Tender)
+                else if (feeEntity.Type == DefineEnum.SpecialityType.INSTALL && feeEntity.TenderType != DefineEnum.TenderType.TENDER_TYPE)
                 {
                     project.InstallQuantityTable.SetCatalogFeeID(key);
                 }
-                else if (feeEntity.Type == DefineEnum.SpecialityType.BACKOUT && feeEntity.TenderType != DefineEnum.TenderType.Tender)
+                else if (feeEntity.Type == DefineEnum.SpecialityType.BACKOUT && feeEntity.TenderType != DefineEnum.TenderType.TENDER_TYPE)
                 {
-                    if (project.BaseInfo.SoftType != DefineEnum.SoftType.DistributionNet)
+                    if (project.BaseInfo.SoftType != DefineEnum.SoftType.PROJECT_EDE)
                     {
                         project.BackoutQuantityTable.SetCatalogFeeID(key);
                     }
                 }
-                else if (feeEntity.Type == DefineEnum.SpecialityType.OVERHEADLINES && feeEntity.TenderType != DefineEnum.TenderType.Tender)
+                else if (feeEntity.Type == DefineEnum.SpecialityType.OVERHEADLINES && feeEntity.TenderType != DefineEnum.TenderType.TENDER_TYPE)
                 {
                     project.OverheadLinesQuantityTable.SetCatalogFeeID(key);
                 }
-                else if (feeEntity.Type == DefineEnum.SpecialityType.CABLES && feeEntity.TenderType != DefineEnum.TenderType.Tender)
+                else if (feeEntity.Type == DefineEnum.SpecialityType.CABLES && feeEntity.TenderType != DefineEnum.TenderType.TENDER_TYPE)
                 {
                     project.CablesQuantityTable.SetCatalogFeeID(key);
                 }
-                else if (feeEntity.Type == DefineEnum.SpecialityType.MAIN && feeEntity.TenderType != DefineEnum.TenderType.Tender)
+                else if (feeEntity.Type == DefineEnum.SpecialityType.MAIN && feeEntity.TenderType != DefineEnum.TenderType.TENDER_TYPE)
                 {
                     project.MainQuantityTable.SetCatalogFeeID(key);
                 }

@@ -417,7 +417,7 @@ namespace UI.ProjectManager
             ///加载列表可选项            
             DefineEnum.DogType dogType = Verify.getDogType();
             //配网
-            if ((dogType & DefineEnum.DogType.DISTRIBUTION_MANAGER) == DefineEnum.DogType.DISTRIBUTION_MANAGER)
+            if ((dogType & DefineEnum.DogType.EDE) == DefineEnum.DogType.EDE)
             {
                 comboBoxProjectType.Items.Add("配网清单计价[概预算]");
                 comboBoxProjectType.Items.Add("配网定额计价");
@@ -571,10 +571,9 @@ namespace UI.ProjectManager
                 if (string.IsNullOrEmpty(strPath)) //未选择目录
                     return;
 
-                // IndexOf(":", 1) looks for a colon from the second character on, so "C:\..."
-                // gives 1 and is kept. A path with no colon there gives -1 and is treated as a
-                // user-folder node; nothing is listed and Import stays disabled.
-                if (strPath.IndexOf(":", 1) <= 0) //用户目录
+                // A node that is not an existing folder is treated as a user-folder node;
+                // nothing is listed and Import stays disabled.
+                if (!Directory.Exists(strPath)) //用户目录
                     return;
 
                 DirectoryInfo dirInfo = new DirectoryInfo(strPath);
@@ -1051,10 +1050,10 @@ namespace UI.ProjectManager
 
                 // The licence check runs after the file has been loaded. A RESIDENT project needs
                 // the DISTRIBUTION_MANAGER flag set on the key.
-                if (batchProject.CreateInfo.SoftType == DefineEnum.SoftType.RESIDENT)
+                if (batchProject.CreateInfo.SoftType == DefineEnum.SoftType.PROJECT_EDE)
                 {
-                    if ((dogtype & DefineEnum.DogType.DISTRIBUTION_MANAGER) !=
-                        DefineEnum.DogType.DISTRIBUTION_MANAGER)
+                    if ((dogtype & DefineEnum.DogType.EDE) !=
+                        DefineEnum.DogType.EDE)
                     {
                         PopMessage.PopupMessage("请插入相应工程类型的软件锁！");
                         ProgressBarExtend.Hide();
@@ -1121,10 +1120,10 @@ namespace UI.ProjectManager
             DefineEnum.DogType dogtype = Verify.getDogType();
             // This is the same licence rule as for batch projects, checked after OpenProject has
             // returned an entity.
-            if (entity.BaseInfo.SoftType == DefineEnum.SoftType.RESIDENT)
+            if (entity.BaseInfo.SoftType == DefineEnum.SoftType.PROJECT_EDE)
             {
-                if ((dogtype & DefineEnum.DogType.DISTRIBUTION_MANAGER) !=
-                    DefineEnum.DogType.DISTRIBUTION_MANAGER)
+                if ((dogtype & DefineEnum.DogType.EDE) !=
+                    DefineEnum.DogType.EDE)
                 {
                     PopMessage.PopupMessage("请插入相应工程类型的软件锁！");
                     ProgressBarExtend.Hide();
@@ -1201,13 +1200,13 @@ namespace UI.ProjectManager
         // 获取软件类型
         private DefineEnum.SoftType GetSoftTypeByFilter()
         {
-            DefineEnum.SoftType softType = DefineEnum.SoftType.NONE;
+            DefineEnum.SoftType softType = DefineEnum.SoftType.UNKNOW_TYPE;
             switch (this.m_projectFilter)
             {
                 case "配网清单计价[概预算]":
                 case "配网定额计价":
                     {
-                        softType = DefineEnum.SoftType.RESIDENT;
+                        softType = DefineEnum.SoftType.PROJECT_EDE;
                         break;
                     }
                 case "检修变电站":
@@ -1219,12 +1218,12 @@ namespace UI.ProjectManager
                 case "技改架空线路":
                 case "技改电缆线路":
                     {
-                        softType = DefineEnum.SoftType.CHECKING;
+                        softType = DefineEnum.SoftType.PROJECT_IMPMAIN;
                         break;
                     }
                 default:
                     {
-                        softType = DefineEnum.SoftType.NONE;
+                        softType = DefineEnum.SoftType.UNKNOW_TYPE;
                         break;
                     }
             }
@@ -1232,18 +1231,18 @@ namespace UI.ProjectManager
         }
 
         /// <summary>
-        /// Batch projects and unknown filters are left as ProjectMode.NULL.
+        /// Batch projects and unknown filters are left as ProjectMode.UNKNOW_TYPE.
         /// </summary>
         private DefineEnum.ProjectMode GetProjectModeByFilter()
         {
-            DefineEnum.ProjectMode projectMode = DefineEnum.ProjectMode.NULL;
+            DefineEnum.ProjectMode projectMode = DefineEnum.ProjectMode.UNKNOW_TYPE;
             switch (this.m_projectFilter)
             {
                 case "配网清单计价[概预算]":
-                    projectMode = DefineEnum.ProjectMode.DISTRIBUTION_BILL;
+                    projectMode = DefineEnum.ProjectMode.BILL;
                     break;
                 case "配网定额计价":
-                    projectMode = DefineEnum.ProjectMode.DISTRIBUTION_INSTALL;
+                    projectMode = DefineEnum.ProjectMode.RATION;
                     break;
                 case "检修变电站":
                 case "检修通信工程":
@@ -1253,7 +1252,7 @@ namespace UI.ProjectManager
                 case "技改通信工程":
                 case "技改架空线路":
                 case "技改电缆线路":
-                    projectMode = DefineEnum.ProjectMode.OTHERS;
+                    projectMode = DefineEnum.ProjectMode.UNKNOW_TYPE;
                     break;
             }
             return projectMode;
