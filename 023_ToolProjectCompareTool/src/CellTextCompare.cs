@@ -92,7 +92,7 @@ namespace Tool.ProjectCompareTool
 
                     // Only for this type are the child bill rows compared one by one against the
                     // matched row's children.
-                    if (combineQtyEntity.TypeID == DefineEnum.QuantityType.PERFIXBILLRES)
+                    if (combineQtyEntity.TypeID == DefineEnum.QuantityType.COMBINATION)
                     {
                         CompareBill(srcflexGrid, dstflexGrid, leftCombineRow, rightRow);
                     }
@@ -103,7 +103,7 @@ namespace Tool.ProjectCompareTool
                 {
                     SetRowCellStyle(srcflexGrid, leftCombineRow, m_cellStyle.UnKnownColorStyle);
                     QuantityBaseEntity QtyModel = leftCombineRow.UserData as QuantityBaseEntity;
-                    if (null != QtyModel && QtyModel.TypeID == DefineEnum.QuantityType.PERFIXBILLRES)
+                    if (null != QtyModel && QtyModel.TypeID == DefineEnum.QuantityType.COMBINATION)
                     {
                         // Children are assumed to sit on the rows directly below the parent. The
                         // Contains check stops rows that are not really children from being
@@ -143,7 +143,7 @@ namespace Tool.ProjectCompareTool
         {
             QuantityBaseEntity model = row.UserData as QuantityBaseEntity;
             if (null == model) return true;
-            if (model.TypeID == DefineEnum.QuantityType.SKETCHRES && null != model.CombinationParent)
+            if (model.TypeID == DefineEnum.QuantityType.BILL && null != model.CombinationParent)
             {
                 return true;
             }

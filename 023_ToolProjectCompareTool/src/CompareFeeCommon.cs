@@ -24,7 +24,7 @@ namespace Tool.ProjectCompareTool
         /// </summary>
         public List<object> relationList = new List<object>();
 
-        private DefineEnum.FeeType m_feeType = DefineEnum.FeeType.NONE;
+        private DefineEnum.FeeType m_feeType = DefineEnum.FeeType.UNKNOW_TYPE;
 
         public CompareFeeCommon(DefineEnum.FeeType feeType)
         {

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Base.BaseData;
-using Base.BaseData.DefineEnum;
+using static Base.BaseData.DefineEnum;
 using Plugin.TypicalCostPlugin;
 
 namespace Tool.ProjectCompareTool
@@ -43,10 +43,10 @@ namespace Tool.ProjectCompareTool
         private List<string> m_compareNameList = new List<string>();
 
         /// <summary>
-        /// Decides which property names CompareFee checks. Any type other than Charge or Collect
+        /// Decides which property names CompareFee checks. Any type other than COLLECTFEE or OTHERFEE
         /// leaves the list empty, so such nodes are never marked Modify.
         /// </summary>
-        private FeeType m_feeType = FeeType.None;
+        private FeeType m_feeType = FeeType.UNKNOW_TYPE;
         /// <summary>
         /// 构造函数
         /// </summary>
@@ -70,11 +70,11 @@ namespace Tool.ProjectCompareTool
             // counts as deleted. When both sides are null, the result keeps its default.
             if ((null == LeftFee) && (null != RightFee))
             {
-                resultParameter.TypeID = ActionType.Add;
+                resultParameter.TypeID = ActionType.ADD_TYPE;
             }
             else if ((null != LeftFee) && (null == RightFee))
             {
-                resultParameter.TypeID = ActionType.Delete;
+                resultParameter.TypeID = ActionType.DELETE_TYPE;
             }
             else if((null != LeftFee)  && (null != RightFee ))
             {
@@ -123,7 +123,7 @@ namespace Tool.ProjectCompareTool
                     continue; 
                 }
                 
-                resultParameter.TypeID = ActionType.Modify;
+                resultParameter.TypeID = ActionType.UPDATE_TYPE;
                 // Each differing property adds its name once per call, so calling Compare twice on
                 // the same node lists the names twice.
                 resultParameter.DiffColumnNameList.Add(leftProperty.Name);
@@ -131,12 +131,12 @@ namespace Tool.ProjectCompareTool
         }
 
         /// <summary>
-        /// Collect compares the same six properties as Charge, plus WeaveBase.
+        /// The other-fee table compares the same six properties as the collect fee table, plus WeaveBase.
         /// </summary>
         private void InitCompareNameList(FeeType feeType)
         {
             m_compareNameList.Clear();
-            if (FeeType.Charge == feeType || FeeType.Collect == feeType)
+            if (FeeType.COLLECTFEE == feeType || FeeType.OTHERFEE == feeType)
             {
                 m_compareNameList.Add("OrderID");
                 m_compareNameList.Add("Name");
@@ -144,7 +144,7 @@ namespace Tool.ProjectCompareTool
                 m_compareNameList.Add("Formula");
                 m_compareNameList.Add("Rate");
                 m_compareNameList.Add("Remark");
-                if (FeeType.Collect == feeType)
+                if (FeeType.OTHERFEE == feeType)
                 {
                     m_compareNameList.Add("WeaveBase");
                 }

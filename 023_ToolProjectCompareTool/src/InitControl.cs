@@ -1052,7 +1052,7 @@ namespace Tool.ProjectCompareTool
                         imageList16.Images["17-17-设备.gif"]);
                     newRow.StyleNew.BackColor = SystemPathConfig.DefineBackColor.EQUIPMENT;
                     break;
-                case DefineEnum.QuantityType.COMMENT:
+                case DefineEnum.QuantityType.DEFINE:
                     // Comment rows take their icon by position in the image list, not by key, so
                     // reordering that list changes this icon.
                     c1Control.SetCellImage(newRow.Index, c1Control.Cols.IndexOf("Name"),
@@ -1125,7 +1125,7 @@ namespace Tool.ProjectCompareTool
         {
             // For a difference, only the listed columns are coloured. Names the grid does not have
             // are skipped silently.
-            if (parameter.TypeID == ActionType.Diff)
+            if (parameter.TypeID == ActionType.UPDATE_TYPE)
             {
                 foreach (var name in parameter.DiffColumnNameList)
                 {
@@ -1137,9 +1137,9 @@ namespace Tool.ProjectCompareTool
                     }
                 }
             }
-            else if (parameter.TypeID == ActionType.Same || parameter.TypeID == ActionType.Unknow)
+            else if (parameter.TypeID == ActionType.ADD_TYPE || parameter.TypeID == ActionType.DELETE_TYPE)
             {
-                // Same and unmatched rows colour every column except column 0, which holds the row
+                // Added and deleted (unmatched) rows colour every column except column 0, which holds the row
                 // index. Other result types leave the row unstyled.
                 for (int i = 1; i < flexGrid.Cols.Count; i++)
                 {

@@ -4,7 +4,7 @@ using C1.Win.C1FlexGrid;
 using C1.Win.C1Input;
 
 using Base.BaseData;
-using Base.BaseData.DefineEnum;
+using static Base.BaseData.DefineEnum;
 using Base.BaseSetting;
 
 using Model.ProjectModel;
@@ -54,8 +54,8 @@ namespace Tool.ProjectCompareTool
         }
 
         private CompareCommon m_compareCommon = new CompareCommon();                                                // 工料机比较方法集合
-        private CompareFeeCommon m_comPareOtherFee = new CompareFeeCommon(FeeType.Other);                           // 建安费比较方法集合
-        private CompareFeeCommon m_comPareCollectFee = new CompareFeeCommon(FeeType.Collect);                       // 工料机汇总表比较方法集合
+        private CompareFeeCommon m_comPareOtherFee = new CompareFeeCommon(FeeType.OTHERFEE);                           // 建安费比较方法集合
+        private CompareFeeCommon m_comPareCollectFee = new CompareFeeCommon(FeeType.COLLECTFEE);                       // 工料机汇总表比较方法集合
 
         public ProjectEntity LeftPrj = null;
         public ProjectEntity RightPrj = null;

@@ -296,26 +296,26 @@ namespace Tool.ProjectCompareTool
                 RateAdjustTypeEntity adjustType = project.RateAdjustType;
 
                 //建筑安装工程
-                if (project.BaseInfo.SoftType == DefineEnum.SoftType.Build)
+                if (project.BaseInfo.SoftType == DefineEnum.SoftType.PROJECT_EDE)
                 {
                     typeList.Add("建筑");
                     typeList.Add("安装");
                     AddAdjustLabourRate(typeList, adjustType);
                 }
-                else if (project.BaseInfo.SoftType == DefineEnum.SoftType.Maintain)
+                else if (project.BaseInfo.SoftType == DefineEnum.SoftType.PROJECT_IMPMAIN)
                 {
                     //检修工程
-                    if (project.BaseInfo.ProjectPropertyInfo.ProjectType == DefineEnum.ProjectType.Maintain)
+                    if (project.BaseInfo.ProjectPropertyInfo.ProjectType == DefineEnum.ProjectType.MAIN)
                     {
                         typeList.Add("检修");
                         AddAdjustLabourRate(typeList, adjustType);
                     }
                     //配电网工程
-                    else if (project.BaseInfo.ProjectPropertyInfo.ProjectType == DefineEnum.ProjectType.Distribution)
+                    else if (project.BaseInfo.ProjectPropertyInfo.ProjectType == DefineEnum.ProjectType.IMP)
                     {
                         //配电网建筑安装工程
-                        if (project.BaseInfo.ProjectPropertyInfo.SubProjectType == DefineEnum.SubProjectType.Build ||
-                            project.BaseInfo.ProjectPropertyInfo.SubProjectType == DefineEnum.SubProjectType.Install)
+                        if (project.BaseInfo.ProjectPropertyInfo.SubProjectType == DefineEnum.SubProjectType.SUBSTATION ||
+                            project.BaseInfo.ProjectPropertyInfo.SubProjectType == DefineEnum.SubProjectType.COMMUNICATION)
                         {
                             typeList.Add("建筑");
                             typeList.Add("安装");
@@ -323,10 +323,10 @@ namespace Tool.ProjectCompareTool
                             AddAdjustLabourRate(typeList, adjustType);
                         }
                         //配电网架空电缆工程
-                        else if (project.BaseInfo.ProjectPropertyInfo.SubProjectType == DefineEnum.SubProjectType.OverheadLine ||
-                            project.BaseInfo.ProjectPropertyInfo.SubProjectType == DefineEnum.SubProjectType.Cable)
+                        else if (project.BaseInfo.ProjectPropertyInfo.SubProjectType == DefineEnum.SubProjectType.OVERHEADLINES ||
+                            project.BaseInfo.ProjectPropertyInfo.SubProjectType == DefineEnum.SubProjectType.CABLES)
                         {
-                            if (project.BaseInfo.ProjectPropertyInfo.SubProjectType == DefineEnum.SubProjectType.OverheadLine)
+                            if (project.BaseInfo.ProjectPropertyInfo.SubProjectType == DefineEnum.SubProjectType.OVERHEADLINES)
                                 typeList.Add("架空");
                             else
                                 typeList.Add("电缆");

@@ -8,7 +8,6 @@ using System.Windows.Forms;
 using Base.CustomControls;
 using Model.FeeTableModel;
 using Base.BaseData;
-using Base.BaseTool;
 using Plugin.TypicalCostPlugin;
 
 namespace Tool.ProjectCompareTool

@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using Base.CustomControls;
 using Model.FeeTableModel;
 using Base.BaseData;
-using Base.BaseTool;
 using Plugin.TypicalCostPlugin;
 using C1.Win.C1FlexGrid;
 using System.ComponentModel;
@@ -164,13 +163,13 @@ namespace Tool.ProjectCompareTool
 
         private bool CheckLoadQtyData(QuantityPackEntity curPackQty)
         {
-            if (null != curPackQty.CurQty && curPackQty.CurQty.TypeID == QuantityType.MechanicalTypeQty && curPackQty.CurQty.IsAuto)
+            if (null != curPackQty.CurQty && curPackQty.CurQty.TypeID == QuantityType.RATION && curPackQty.CurQty.IsAuto)
             {
                 return false;
             }
 
-            if (curPackQty.TypeID == QuantityType.constructionMachineTypeQty || curPackQty.TypeID ==QuantityType.MachineTypeQty 
-                || curPackQty.TypeID ==QuantityType.MechanicalTypeQty || curPackQty.TypeID == QuantityType.constructionMaterialTypeQty)
+            if (curPackQty.TypeID == QuantityType.BILL || curPackQty.TypeID ==QuantityType.COMBINATION 
+                || curPackQty.TypeID ==QuantityType.RATION || curPackQty.TypeID == QuantityType.MIXTURERATIO)
             {
                 List<QuantityPackEntity> packQtyList = curPackQty.GetEnumerator();
                 foreach(QuantityPackEntity packQty in packQtyList)
@@ -180,8 +179,8 @@ namespace Tool.ProjectCompareTool
                 }
             }
 
-            if (curPackQty.TypeID == QuantityType.ManpowerTypeQty || curPackQty.TypeID == QuantityType.worktimeTypeQty
-                || curPackQty.TypeID == QuantityType.MechanicalEquipQty)
+            if (curPackQty.TypeID == QuantityType.MATERIAL || curPackQty.TypeID == QuantityType.EQUIPMENT
+                || curPackQty.TypeID == QuantityType.SINGLEFEE)
             {
                 if(CheckQtyChildState(curPackQty))
                     return true;
@@ -196,7 +195,7 @@ namespace Tool.ProjectCompareTool
             {
                 if (null != curPackQty.CurQty && null != curPackQty.RelationQty)
                 {
-                    if (resParam.TypeID == ActionType.Delete)
+                    if (resParam.TypeID == ActionType.UNKNOW_TYPE)
                         return false;
                 }
             }
@@ -220,7 +219,7 @@ namespace Tool.ProjectCompareTool
                 return;
 
             //该行数据有比较结果
-            if (resParam.TypeID == ActionType.Update)
+            if (resParam.TypeID == ActionType.UPDATE_TYPE)
             {
                 //遍历出 差异列，并把该列cell样式改变
                 //根据行Index，列Index获取资源行号与资源列号，设置样式
@@ -234,7 +233,7 @@ namespace Tool.ProjectCompareTool
                 }
             }
             //是否是未知行
-            if ( resParam.TypeID == ActionType.Add || resParam.TypeID == ActionType.Normal)
+            if ( resParam.TypeID == ActionType.ADD_TYPE || resParam.TypeID == ActionType.DELETE_TYPE)
             {
                 for (int index = 1; index < m_c1FlexGridCombina.Cols.Count; index++)
                 {

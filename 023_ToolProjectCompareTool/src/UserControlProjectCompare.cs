@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using C1.Win.C1FlexGrid;
-using Plugin.TypicalCostAnalysis;
 
 namespace Tool.ProjectCompareTool
 {

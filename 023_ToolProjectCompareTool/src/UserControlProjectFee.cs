@@ -1,5 +1,5 @@
 using Base.BaseData;
-using Base.BaseData.DefineEnum;
+using static Base.BaseData.DefineEnum;
 using Base.BaseInterface;
 using Base.BaseSetting;
 using C1.Win.C1FlexGrid;
@@ -26,7 +26,7 @@ namespace Tool.ProjectCompareTool
 
         private int m_index = -1;
 
-        private TenderType m_tenderType = TenderType.WhiteBill;
+        private TenderType m_tenderType = TenderType.UNKNOW_TYPE;
         private ProjectEntity m_project = null;
 
         /// <summary>
@@ -387,7 +387,7 @@ namespace Tool.ProjectCompareTool
                 return;
 
             // Only categories whose TenderType matches m_tenderType are listed. That field is
-            // always WhiteBill, so the BlackBill suffix below never applies here.
+            // always UNKNOW_TYPE (plain tables), so the TENDER_TYPE suffix below never applies here.
             foreach (string key in m_project.CollectFeeTable.Keys)
             {
                 //白单作业
@@ -408,29 +408,29 @@ namespace Tool.ProjectCompareTool
                 string specialityType = string.Empty;
                 switch (collectFeeTableTemplate.Type)
                 {
-                    case SpecialityType.Architecture:
+                    case SpecialityType.BUILD:
                         specialityType = "建筑";
                         break;
-                    case SpecialityType.Installation:
+                    case SpecialityType.INSTALL:
                         specialityType = "安装";
                         break;
-                    case SpecialityType.Removal:
+                    case SpecialityType.BACKOUT:
                         specialityType = "拆除";
                         break;
-                    case SpecialityType.Overhead:
+                    case SpecialityType.OVERHEADLINES:
                         specialityType = "架空";
                         break;
-                    case SpecialityType.Cable:
+                    case SpecialityType.CABLES:
                         specialityType = "电缆";
                         break;
-                    case SpecialityType.Inspection:
+                    case SpecialityType.MAIN:
                         specialityType = "检修";
                         break;
                     default:
                         break;
 
                 }
-                if (collectFeeTableTemplate.TenderType == TenderType.BlackBill)
+                if (collectFeeTableTemplate.TenderType == TenderType.TENDER_TYPE)
                 {
                     specialityType += "(招标)";
                 }

@@ -234,7 +234,7 @@ namespace Tool.ProjectCompareTool
         private void SetColumnVisible()
         {
             if (null == this.m_project) return;
-            if (this.m_project.BaseInfo.SoftType == DefineEnum.SoftType.Import)
+            if (this.m_project.BaseInfo.SoftType == DefineEnum.SoftType.PROJECT_EDE)
             {
                 // Every column is first made visible, then hidden selectively. Without this reset,
                 // columns hidden in the previous mode would stay hidden after a switch.
@@ -329,9 +329,9 @@ namespace Tool.ProjectCompareTool
                     this.m_c1FlexGridExtendTotalFeeList.Cols["TotalPrice"].Visible = false;
                     this.m_c1FlexGridExtendTotalFeeList.Cols["StaticPercent"].Visible = false;
                 }
-                // Single projects drop the main-project and fittings columns. Other project types
+                // IMP (技改) projects drop the main-project and fittings columns. Other project types
                 // instead drop the back-out, build, install and equipment-buy columns.
-                if (this.m_project.BaseInfo.ProjectPropertyInfo.ProjectType == DefineEnum.ProjectType.Single)
+                if (this.m_project.BaseInfo.ProjectPropertyInfo.ProjectType == DefineEnum.ProjectType.IMP)
                 {
                     this.m_c1FlexGridExtendTotalFeeList.Cols["MainProjectFeeFormula"].Visible = false;
                     this.m_c1FlexGridExtendTotalFeeList.Cols["FittingsFeeFormula"].Visible = false;
@@ -339,16 +339,16 @@ namespace Tool.ProjectCompareTool
                     this.m_c1FlexGridExtendTotalFeeList.Cols["FittingsFee"].Visible = false;
                     switch (this.m_project.BaseInfo.ProjectPropertyInfo.SubProjectType)
                     {
-                        case DefineEnum.SubProjectType.Common:
-                        case DefineEnum.SubProjectType.TransmissionLine:
+                        case DefineEnum.SubProjectType.SUBSTATION:
+                        case DefineEnum.SubProjectType.COMMUNICATION:
                             break;
-                        // Transformer substation and new sub-project types also hide the
-                        // build-project fee. Common and transmission line types keep it.
-                        case DefineEnum.SubProjectType.TransformerSubstation:
+                        // Overhead-line and cable sub-projects also hide the
+                        // build-project fee. Substation and communication types keep it.
+                        case DefineEnum.SubProjectType.OVERHEADLINES:
                             this.m_c1FlexGridExtendTotalFeeList.Cols["BuildProjectFeeFormula"].Visible = false;
                             this.m_c1FlexGridExtendTotalFeeList.Cols["BuildProjectFee"].Visible = false;
                             break;
-                        case DefineEnum.SubProjectType.NewSubProject:
+                        case DefineEnum.SubProjectType.CABLES:
                             this.m_c1FlexGridExtendTotalFeeList.Cols["BuildProjectFeeFormula"].Visible = false;
                             this.m_c1FlexGridExtendTotalFeeList.Cols["BuildProjectFee"].Visible = false;
                             break;

@@ -6,7 +6,7 @@ using System.Windows.Forms;
 using C1.Win.C1FlexGrid;
 
 using Base.BaseData;
-using Base.BaseData.DefineEnum;
+using static Base.BaseData.DefineEnum;
 using Base.BaseInterface;
 using Base.CustomControls;
 

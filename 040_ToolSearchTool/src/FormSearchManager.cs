@@ -98,7 +98,7 @@ namespace Tool.SearchTool
             {
                 // Only equipment and material results ask the host to flush; any other type, or a
                 // result with no Quantity, passes false.
-                bFlush = (searchDetail.Quantity.TypeID == Base.BaseData.DefineEnum.QuantityType.Equipment || searchDetail.Quantity.TypeID == Base.BaseData.DefineEnum.QuantityType.Material);
+                bFlush = (searchDetail.Quantity.TypeID == Base.BaseData.DefineEnum.QuantityType.EQUIPMENT || searchDetail.Quantity.TypeID == Base.BaseData.DefineEnum.QuantityType.MATERIAL);
             }
             // The event is raised without a null check, so a subscriber must be attached before
             // any search result is chosen.

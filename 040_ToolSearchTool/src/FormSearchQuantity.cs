@@ -220,7 +220,7 @@ namespace Tool.SearchTool
             }
 
             // The form always searches all quantity types.
-            SearchDetail.QuantityType = DefineEnum.QuantityType.未配置;
+            SearchDetail.QuantityType = DefineEnum.QuantityType.UNKNOW_TYPE;
             SearchDetail.keyWord = c1TextBoxContent.Text;
             return "";
         }

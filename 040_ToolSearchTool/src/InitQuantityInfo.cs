@@ -142,35 +142,35 @@ namespace Tool.SearchTool
         {
             if (text == "组件")
             {
-                return DefineEnum.QuantityType.Combination;
+                return DefineEnum.QuantityType.COMBINATION;
             }
             else if (text == "清单")
             {
-                return DefineEnum.QuantityType.Bill;
+                return DefineEnum.QuantityType.BILL;
             }
             else if (text == "定额")
             {
-                return DefineEnum.QuantityType.Ration;
+                return DefineEnum.QuantityType.RATION;
             }
             else if (text == "材料")
             {
-                return DefineEnum.QuantityType.Material;
+                return DefineEnum.QuantityType.MATERIAL;
             }
             else if (text == "设备")
             {
-                return DefineEnum.QuantityType.Equipment;
+                return DefineEnum.QuantityType.EQUIPMENT;
             }
             else if (text == "独立费")
             {
-                return DefineEnum.QuantityType.SingleFee;
+                return DefineEnum.QuantityType.SINGLEFEE;
             }
             else if (text == "配合比")
             {
-                return DefineEnum.QuantityType.Proportion;
+                return DefineEnum.QuantityType.MIXTURERATIO;
             }
             else
             {
-                return DefineEnum.QuantityType.None;
+                return DefineEnum.QuantityType.UNKNOW_TYPE;
             }
         }
 
@@ -467,7 +467,7 @@ namespace Tool.SearchTool
             if (null == baseQty) return false;
             newRow["Code"] = baseQty.Code;
 
-            if (baseQty.TypeID == DefineEnum.QuantityType.Ration)
+            if (baseQty.TypeID == DefineEnum.QuantityType.RATION)
             {
                 // Ration names carry their rate tags, and every other type shows the plain name.
                 newRow["Name"] = SetRationName(baseQty as Model.ProjectModel.RationEntity);
@@ -504,7 +504,7 @@ namespace Tool.SearchTool
             if (null == baseQty) return false;
             switch (baseQty.TypeID)
             {
-                case DefineEnum.QuantityType.Ration:
+                case DefineEnum.QuantityType.RATION:
                     // The as-cast assumes TypeID matches the runtime type. A mismatch leaves
                     // ration null, and the next line throws.
                     Model.ProjectModel.RationEntity ration = baseQty as Model.ProjectModel.RationEntity;
@@ -516,13 +516,13 @@ namespace Tool.SearchTool
                     newRow["IsAdd"] = ration.IsAdd;
                     newRow["RationTag"] = ration.RationTag;
                     // Rations show the catalog name only in bill mode with an active project.
-                    if (isShowCatalogName && ActiveProject != null && ActiveProject.BaseInfo.ProjectMode == DefineEnum.ProjectMode.Bill)
+                    if (isShowCatalogName && ActiveProject != null && ActiveProject.BaseInfo.ProjectMode == DefineEnum.ProjectMode.BILL)
                     {
                         newRow["CatalogName"] = ration.CatalogName;
                     }
                     break;
-                case DefineEnum.QuantityType.Material:
-                case DefineEnum.QuantityType.Proportion:
+                case DefineEnum.QuantityType.MATERIAL:
+                case DefineEnum.QuantityType.MIXTURERATIO:
                     Model.ProjectModel.MaterialEntity material = baseQty as Model.ProjectModel.MaterialEntity;
                     newRow["Provider"] = material.Provider;
                     newRow["Specification"] = material.Specification;
@@ -533,7 +533,7 @@ namespace Tool.SearchTool
                     newRow["TotalMarketPrice"] = material.TotalMarketPrice;
                     // Proportion rows share the material branch but skip market price, delivery
                     // fee and custody fee, so those cells stay unset for them.
-                    if (baseQty.TypeID == DefineEnum.QuantityType.Material)
+                    if (baseQty.TypeID == DefineEnum.QuantityType.MATERIAL)
                     {
                         newRow["MatMarketPrice"] = material.MatMarketPrice;
                         newRow["IsTranPort"] = material.IsTranPort;
@@ -543,42 +543,42 @@ namespace Tool.SearchTool
                     newRow["IsTax"] = material.IsTax;
 
                     newRow["PictureID"] = material.PictureID;
-                    if (isShowCatalogName && ActiveProject != null && ActiveProject.BaseInfo.ProjectMode == DefineEnum.ProjectMode.Bill)
+                    if (isShowCatalogName && ActiveProject != null && ActiveProject.BaseInfo.ProjectMode == DefineEnum.ProjectMode.BILL)
                     {
                         // In bill mode the catalog name is shown only for materials that sit
                         // directly under a catalog. Parent must be non-null here, or the check
                         // throws.
-                        if (material.Parent.TypeID == DefineEnum.QuantityType.Catalog)
+                        if (material.Parent.TypeID == DefineEnum.QuantityType.CATALOG)
                         {
                             newRow["CatalogName"] = material.CatalogName;
                         }
                     }
                     break;
-                case DefineEnum.QuantityType.Equipment:
+                case DefineEnum.QuantityType.EQUIPMENT:
                     Model.ProjectModel.EquipmentEntity equ = baseQty as Model.ProjectModel.EquipmentEntity;
                     newRow["Provider"] = equ.Provider;
                     newRow["Specification"] = equ.Specification;
                     newRow["EquMarketPrice"] = equ.EquMarketPrice;
                     newRow["EquipmentTransportMixRate"] = equ.EquipmentTransportMixRate;
                     newRow["TotalMarketPrice"] = equ.TotalMarketPrice;
-                    if (isShowCatalogName && ActiveProject != null && ActiveProject.BaseInfo.ProjectMode == DefineEnum.ProjectMode.Bill)
+                    if (isShowCatalogName && ActiveProject != null && ActiveProject.BaseInfo.ProjectMode == DefineEnum.ProjectMode.BILL)
                     {
                         newRow["CatalogName"] = equ.CatalogName;
                     }
                     break;
-                case DefineEnum.QuantityType.SingleFee:
+                case DefineEnum.QuantityType.SINGLEFEE:
                     Model.ProjectModel.SingleFeeEntity singleFee = baseQty as Model.ProjectModel.SingleFeeEntity;
                     newRow["RationFee"] = singleFee.SingleFee;
                     newRow["TotalMarketPrice"] = singleFee.TotalSingleFee;
                     newRow["TotalPrice"] = singleFee.TotalSingleFee;
                     // The single-fee catalog name does not depend on the project mode. It is
                     // skipped only when the fee hangs under a bill, and Parent must be non-null.
-                    if (isShowCatalogName &&singleFee.Parent.TypeID != DefineEnum.QuantityType.Bill)
+                    if (isShowCatalogName &&singleFee.Parent.TypeID != DefineEnum.QuantityType.BILL)
                     {
                         newRow["CatalogName"] = singleFee.CatalogName;
                     }
                     break;
-                case DefineEnum.QuantityType.Bill:
+                case DefineEnum.QuantityType.BILL:
                     Model.ProjectModel.BillEntity bill = baseQty as Model.ProjectModel.BillEntity;
                     // For bills and combinations, zero amounts are written as an empty string
                     // rather than 0, so these cells hold strings while other types write the raw
@@ -611,7 +611,7 @@ namespace Tool.SearchTool
                     newRow["StuffFee"] = bill.StuffUnitPrice == 0 ? "" : bill.StuffUnitPrice.ToString();
                     newRow["MachineFee"] = bill.MachineUnitPrice == 0 ? "" : bill.MachineUnitPrice.ToString();
                     break;
-                case DefineEnum.QuantityType.Combination:
+                case DefineEnum.QuantityType.COMBINATION:
                     Model.ProjectModel.CombinationEntity combin = baseQty as Model.ProjectModel.CombinationEntity;
                     newRow["TotalPrice"] = combin.TotalPrice == 0 ? "" : combin.TotalPrice.ToString();
                     newRow["TotalMarketPrice"] = combin.TotalMarketPrice == 0 ? "" : combin.TotalMarketPrice.ToString();
@@ -627,7 +627,7 @@ namespace Tool.SearchTool
             }
             newRow["Code"] = baseQty.Code;
 
-            if (baseQty.TypeID == DefineEnum.QuantityType.Ration)
+            if (baseQty.TypeID == DefineEnum.QuantityType.RATION)
             {
                 newRow["Name"] = SetRationName(baseQty as Model.ProjectModel.RationEntity);
             }
@@ -638,7 +638,7 @@ namespace Tool.SearchTool
             newRow["Unit"] = baseQty.Unit;
             newRow["Formula"] = baseQty.Formula;
             // Combination rows never get an Amount. Their cell keeps whatever it held before.
-            if (baseQty.TypeID != DefineEnum.QuantityType.Combination)
+            if (baseQty.TypeID != DefineEnum.QuantityType.COMBINATION)
             {
                 newRow["Amount"] = baseQty.Amount;
             }
@@ -692,7 +692,7 @@ namespace Tool.SearchTool
             if (null == newQuantity) return;
             switch (newQuantity.TypeID)
             {
-                case DefineEnum.QuantityType.Ration:
+                case DefineEnum.QuantityType.RATION:
                     // Rations get one of two icons depending on IsAuto.
                     if (!newQuantity.IsAuto)
                     {
@@ -705,22 +705,22 @@ namespace Tool.SearchTool
                         c1Control.SetCellImage(newRow.Index, c1Control.Cols.IndexOf("Name"), projectImageList.Images["17-17-定额2.gif"]);
                     }
                     break;
-                case DefineEnum.QuantityType.Material:
+                case DefineEnum.QuantityType.MATERIAL:
                     c1Control.SetCellImage(newRow.Index, c1Control.Cols.IndexOf("Name"), projectImageList.Images["17-17-材料.gif"]);
                     break;
-                case DefineEnum.QuantityType.Proportion:
+                case DefineEnum.QuantityType.MIXTURERATIO:
                     c1Control.SetCellImage(newRow.Index, c1Control.Cols.IndexOf("Name"), projectImageList.Images["17-17-配合比.gif"]);
                     break;
-                case DefineEnum.QuantityType.Equipment:
+                case DefineEnum.QuantityType.EQUIPMENT:
                     c1Control.SetCellImage(newRow.Index, c1Control.Cols.IndexOf("Name"), projectImageList.Images["17-17-设备.gif"]);
                     break;
-                case DefineEnum.QuantityType.SingleFee:
+                case DefineEnum.QuantityType.SINGLEFEE:
                     c1Control.SetCellImage(newRow.Index, c1Control.Cols.IndexOf("Name"), projectImageList.Images["17-17-独立费.gif"]);
                     break;
-                case DefineEnum.QuantityType.Bill:
+                case DefineEnum.QuantityType.BILL:
                     c1Control.SetCellImage(newRow.Index, c1Control.Cols.IndexOf("Name"), projectImageList.Images["17-17-清单.gif"]);
                     break;
-                case DefineEnum.QuantityType.Combination:
+                case DefineEnum.QuantityType.COMBINATION:
                     c1Control.SetCellImage(newRow.Index, c1Control.Cols.IndexOf("Name"), projectImageList.Images["17-17-组合件.gif"]);
                     break;
                 // Other types, such as catalogs or None, get no icon.

@@ -22,7 +22,7 @@ namespace  Tool.SearchTool
         {
             // The factory result is used without a null check, so it must return a MaterialEntity
             // for the Material type.
-            MaterialEntity material = QuantityFactory.GetInstance(Base.BaseData.DefineEnum.QuantityType.Material, project) as MaterialEntity;
+            MaterialEntity material = QuantityFactory.GetInstance(Base.BaseData.DefineEnum.QuantityType.MATERIAL, project) as MaterialEntity;
             material.Name = resMaterial.MaterialName;
             material.Code = resMaterial.MaterialCode;
             material.Weight = resMaterial.Weight;
@@ -63,7 +63,7 @@ namespace  Tool.SearchTool
         public static EquipmentEntity ChangeEquipment(ResMaterialEntity resEquipment, ProjectEntity project)
         {
             // Equipment takes the project's mixed transport rate instead of a per-item loss rate.
-            EquipmentEntity equipment = QuantityFactory.GetInstance(Base.BaseData.DefineEnum.QuantityType.Equipment, project) as EquipmentEntity;
+            EquipmentEntity equipment = QuantityFactory.GetInstance(Base.BaseData.DefineEnum.QuantityType.EQUIPMENT, project) as EquipmentEntity;
             equipment.Name = resEquipment.MaterialName;
             equipment.Code = resEquipment.MaterialCode;
             equipment.Provider = resEquipment.CostType.Contains("甲供") ? "甲供" : "乙供";  //供应方式 ;

@@ -93,35 +93,35 @@ namespace Tool.SearchTool
        private List<QuantityBaseEntity> SearchQuantity(ProjectEntity project, SearchDetailEntity searchDetail)
        {
            List<QuantityBaseEntity> quantityList = new List<QuantityBaseEntity>();
-           if (searchDetail.QuantityType == DefineEnum.QuantityType.清单)
+           if (searchDetail.QuantityType == DefineEnum.QuantityType.BILL)
            {
                 quantityList = GetBillList(project, searchDetail.keyWord);
            }
-           else if (searchDetail.QuantityType == DefineEnum.QuantityType.清单组价)
+           else if (searchDetail.QuantityType == DefineEnum.QuantityType.COMBINATION)
            {
                quantityList = GetCombinationList(project, searchDetail.keyWord);
            }
-           else if (searchDetail.QuantityType == DefineEnum.QuantityType.定额)
+           else if (searchDetail.QuantityType == DefineEnum.QuantityType.RATION)
            {
                quantityList = GetRationList(project, searchDetail.keyWord);
            }
-           else if (searchDetail.QuantityType == DefineEnum.QuantityType.材料)
+           else if (searchDetail.QuantityType == DefineEnum.QuantityType.MATERIAL)
            {
                quantityList = GetMaterialList(project, searchDetail.keyWord);
            }
-           else if (searchDetail.QuantityType == DefineEnum.QuantityType.配合比)
+           else if (searchDetail.QuantityType == DefineEnum.QuantityType.MIXTURERATIO)
            {
                quantityList = GetMixTureRatioList(project, searchDetail.keyWord);
            }
-           else if (searchDetail.QuantityType == DefineEnum.QuantityType.机械)
+           else if (searchDetail.QuantityType == DefineEnum.QuantityType.EQUIPMENT)
            {
                quantityList = GetEquipmentList(project, searchDetail.keyWord);
            }
-           else if (searchDetail.QuantityType == DefineEnum.QuantityType.费用)
+           else if (searchDetail.QuantityType == DefineEnum.QuantityType.SINGLEFEE)
            {
                quantityList = GetOnlyFeeList(project, searchDetail.keyWord);
            }
-           else if (searchDetail.QuantityType == DefineEnum.QuantityType.未配置)
+           else if (searchDetail.QuantityType == DefineEnum.QuantityType.UNKNOW_TYPE)
            {
                quantityList = SearchAllQuantity(project, searchDetail);
            }
@@ -203,7 +203,7 @@ namespace Tool.SearchTool
 
        private List<QuantityBaseEntity> GetMaterialList(ProjectEntity projectEntity, string findText)
        {
-           List<QuantityBaseEntity> quantityList = GetQuantityList(projectEntity, DefineEnum.QuantityType.材料);
+           List<QuantityBaseEntity> quantityList = GetQuantityList(projectEntity, DefineEnum.QuantityType.MATERIAL);
            List<QuantityBaseEntity> equipables = new List<QuantityBaseEntity>();
            foreach (QuantityBaseEntity item in quantityList)
            {
@@ -214,7 +214,7 @@ namespace Tool.SearchTool
 
        private List<QuantityBaseEntity> GetMixTureRatioList(ProjectEntity projectEntity, string findText)
        {
-           List<QuantityBaseEntity> quantityList = GetQuantityList(projectEntity, DefineEnum.QuantityType.配合比);
+           List<QuantityBaseEntity> quantityList = GetQuantityList(projectEntity, DefineEnum.QuantityType.MIXTURERATIO);
            List<QuantityBaseEntity> equipables = new List<QuantityBaseEntity>();
            foreach (QuantityBaseEntity item in quantityList)
            {
@@ -225,7 +225,7 @@ namespace Tool.SearchTool
 
        private List<QuantityBaseEntity> GetEquipmentList(ProjectEntity projectEntity, string findText)
        {
-           List<QuantityBaseEntity> quantityList = GetQuantityList(projectEntity, DefineEnum.QuantityType.机械);
+           List<QuantityBaseEntity> quantityList = GetQuantityList(projectEntity, DefineEnum.QuantityType.EQUIPMENT);
            List<QuantityBaseEntity> equipables = new List<QuantityBaseEntity>();
            foreach (QuantityBaseEntity item in quantityList)
            {
@@ -236,7 +236,7 @@ namespace Tool.SearchTool
 
        private List<QuantityBaseEntity> GetOnlyFeeList(ProjectEntity projectEntity, string findText)
        {
-           List<QuantityBaseEntity> quantityList = GetQuantityList(projectEntity, DefineEnum.QuantityType.费用);
+           List<QuantityBaseEntity> quantityList = GetQuantityList(projectEntity, DefineEnum.QuantityType.SINGLEFEE);
            List<QuantityBaseEntity> equipables = new List<QuantityBaseEntity>();
            foreach (QuantityBaseEntity item in quantityList)
            {
@@ -246,7 +246,7 @@ namespace Tool.SearchTool
        }
        private List<QuantityBaseEntity> GetRationList(ProjectEntity projectEntity, string findText)
        {
-           List<QuantityBaseEntity> quantityList = GetQuantityList(projectEntity, DefineEnum.QuantityType.定额);
+           List<QuantityBaseEntity> quantityList = GetQuantityList(projectEntity, DefineEnum.QuantityType.RATION);
            List<QuantityBaseEntity> equipables = new List<QuantityBaseEntity>();
            foreach (QuantityBaseEntity item in quantityList)
            {
@@ -275,7 +275,7 @@ namespace Tool.SearchTool
            // relies on every such item being a MaterialEntity.
            if (quantityEntity.Code.ToUpper().Contains(findText.ToUpper()) 
                || quantityEntity.Name.ToUpper().Contains(findText.ToUpper())
-               || (quantityEntity.TypeID == DefineEnum.QuantityType.材料 
+               || (quantityEntity.TypeID == DefineEnum.QuantityType.MATERIAL 
                && (quantityEntity as MaterialEntity).Specification.ToUpper().Contains(findText.ToUpper())))
            {
                // The 8000 cap counts everything already in this list, so the limit is per category
@@ -297,7 +297,7 @@ namespace Tool.SearchTool
        {
            // A temporary project node is built holding the six quantity tables, so that one
            // enumeration walks them all. Items marked IsAuto are excluded.
-           QuantityBaseEntity quantityRootEntity = QuantityFactory.GetInstance(DefineEnum.QuantityType.项目节点, projectEntity);
+           QuantityBaseEntity quantityRootEntity = QuantityFactory.GetInstance(DefineEnum.QuantityType.TOP, projectEntity);
            quantityRootEntity.Children.Add(projectEntity.BuildQuantityTable);
            quantityRootEntity.Children.Add(projectEntity.InstallQuantityTable);
            quantityRootEntity.Children.Add(projectEntity.BackoutQuantityTable);

@@ -7,7 +7,7 @@ using System.Threading;
 using System.IO;
 
 using Base.BaseData;
-using Base.BaseData.DefineEnum;
+using static Base.BaseData.DefineEnum;
 using Base.BaseSetting;
 using Base.BaseInterface;
 using Base.CustomControls;
@@ -23,7 +23,7 @@ using Model.ProjectReportModel;
 using Business.Command;
 using UI.ProjectManager;
 
-using UI.Resource.MaterialLib;
+using UI.Project.CommonForm;
 using Model.ResourceModel;
 
 namespace Tool.SearchTool
@@ -192,7 +192,7 @@ namespace Tool.SearchTool
         {
             this.comboBoxProjectType.Items.Clear();
             DogType dogtype = Verify.getDogType();
-            if ((dogtype & DogType.DISTRIBUTIONDOG) == DogType.DISTRIBUTIONDOG)
+            if ((dogtype & DogType.EDE) == DogType.EDE)
             {
                 this.comboBoxProjectType.Items.Add("配网清单计价");
                 this.comboBoxProjectType.Items.Add("配网定额计价");
@@ -703,7 +703,7 @@ namespace Tool.SearchTool
                 project.CalculateProject();
                 // Ration-mode projects also load their combination quantities and calculate them
                 // before the search results are built.
-                if (project.BaseInfo.ProjectMode == ProjectMode.Ration)//加载组合量
+                if (project.BaseInfo.ProjectMode == ProjectMode.RATION)//加载组合量
                 {
                     project.LoadCombinationQuantity(true);
                     project.CombinationQuantityTable.Calculate(project);
@@ -767,7 +767,7 @@ namespace Tool.SearchTool
                 return;
             }
 
-            if (item.Quantity.TypeID == QuantityType.Material || item.Quantity.TypeID == QuantityType.Equipment)
+            if (item.Quantity.TypeID == QuantityType.MATERIAL || item.Quantity.TypeID == QuantityType.EQUIPMENT)
             {
                 if (colName == "EquMarketPrice" || colName == "MatMarketPrice")
                 {
@@ -805,10 +805,10 @@ namespace Tool.SearchTool
             switch (colName)
             {
                 case "EquMarketPrice":
-                    marketAllowEdit = item.Quantity.TypeID == QuantityType.Equipment && !item.Quantity.IsSettlementLock;
+                    marketAllowEdit = item.Quantity.TypeID == QuantityType.EQUIPMENT && !item.Quantity.IsSettlementLock;
                     break;
                 case "MatMarketPrice":
-                    marketAllowEdit = item.Quantity.TypeID == QuantityType.Material && !item.Quantity.IsSettlementLock;
+                    marketAllowEdit = item.Quantity.TypeID == QuantityType.MATERIAL && !item.Quantity.IsSettlementLock;
                     break;
                 default:
                     break;
@@ -976,7 +976,7 @@ namespace Tool.SearchTool
             {
                 this.c1ButtonLoaclStandard.Visible = false;
             }
-            if (this.m_searchDetail.QuantityType != QuantityType.TempMaterial)
+            if (this.m_searchDetail.QuantityType != QuantityType.MATERIALLIST)
             {
                 this.c1ButtonLoaclStandard.Enabled = true;
                 this.c1ButtonLocationQuantity.Enabled = true;
@@ -992,7 +992,7 @@ namespace Tool.SearchTool
         #region 替换材料
 
         #region 变量
-        private UI.Resource.MaterialLib.FormBachReplaceMaterial formMaterial = null;
+        private UI.Project.CommonForm.FormBachReplaceMaterial formMaterial = null;
         #endregion
 
         private void menuItemBatchReplaceMaterial_Click(object sender, EventArgs e)
@@ -1031,14 +1031,14 @@ namespace Tool.SearchTool
                 return;
             }
 
-            SoftType overType = SoftType.None;
+            SoftType overType = SoftType.UNKNOW_TYPE;
             if (this.m_projectType == SystemPath.DISTRIBUTION_BILL_FILE_TYPE || this.m_projectType == SystemPath.DISTRIBUTION_RATION_FILE_TYPE)
             {
-                overType = SoftType.Distribution;
+                overType = SoftType.PROJECT_EDE;
             }
             else
             {
-                overType = SoftType.MainGrid;
+                overType = SoftType.PROJECT_IMPMAIN;
             }
 
             // Only one replace dialog exists at a time. Opening it again shows the existing
@@ -1072,7 +1072,7 @@ namespace Tool.SearchTool
         {
             // Replacement applies only to materials and equipment. Choosing any other type
             // disables the menu item and closes any open replace dialog through Dispose.
-            this.menuItemReplaceMeterial.Enabled = type == QuantityType.Material || type == QuantityType.Equipment;
+            this.menuItemReplaceMeterial.Enabled = type == QuantityType.MATERIAL || type == QuantityType.EQUIPMENT;
 
             if (!this.menuItemReplaceMeterial.Enabled)
             {
@@ -1174,7 +1174,7 @@ namespace Tool.SearchTool
                     continue;
                 }
                 //只有与被替换的材料编号相同的材料才可以做替换的工作
-                if (detail.Quantity.TypeID == QuantityType.Material)
+                if (detail.Quantity.TypeID == QuantityType.MATERIAL)
                 {
                     if (ResDataConvert.Check(detail.Quantity as MaterialEntity, compareItem))
                     {
@@ -1182,7 +1182,7 @@ namespace Tool.SearchTool
                         this.ReplaceMaterial(detail.Quantity, replaceQty, project, manager);
                     }
                 }
-                else if (detail.Quantity.TypeID == QuantityType.Equipment)
+                else if (detail.Quantity.TypeID == QuantityType.EQUIPMENT)
                 {
                     if (ResDataConvert.Check(detail.Quantity as EquipmentEntity, compareItem))
                     {
@@ -1202,13 +1202,13 @@ namespace Tool.SearchTool
             ResMaterialEntity newMaterial = resourceData as ResMaterialEntity;
             // Equipment cannot replace an item whose parent is a ration or a machine inventory
             // item. Such items are skipped and false is returned.
-            if (newMaterial.MaterialType == QuantityType.Equipment && (curQty.Parent.TypeID == QuantityType.Ration || curQty.Parent.TypeID == QuantityType.MachineInventoryItem))
+            if (newMaterial.MaterialType == QuantityType.EQUIPMENT && (curQty.Parent.TypeID == QuantityType.RATION || curQty.Parent.TypeID == QuantityType.MIXTURERATIO))
             {
                 return false;
             }
             else
             {
-                if (newMaterial.MaterialType == QuantityType.Equipment)
+                if (newMaterial.MaterialType == QuantityType.EQUIPMENT)
                 {
                     newItem = ResDataConvert.ChangeEquipment(newMaterial, project);
                 }

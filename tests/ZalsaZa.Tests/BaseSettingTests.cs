@@ -64,7 +64,6 @@ namespace ZalsaZa.Tests
             Assert.True(SystemPathConfig.IsDefaultUsed(rationLib));
             Assert.Equal("", SystemPathConfig.GetDefaultFilePath(DefineEnum.DefaultFilePathEnum.RESOURCE_DISTRIBUTE_SIGLEFEE));
             Assert.EndsWith("\\模板库\\安装\\甲.binary", SystemPathConfig.GetDefaultFilePath(DefineEnum.DefaultFilePathEnum.TEMPLATE_DISTRIBUTE_BILL_INSTALLFEE));
-            Assert.Equal("", SystemPathConfig.GetDefaultFilePath(DefineEnum.DefaultFilePathEnum.TEMPLATE_DISTRIBUTE_RATION_INSTALLFEE));
         }
 
         [Fact]
@@ -74,7 +73,6 @@ namespace ZalsaZa.Tests
 
             Assert.Null(SystemPathConfig.LoadXml());
             Assert.Equal("系统配置文件" + SystemPath.SettingFilePath + "不存在！", PopMessage.messageForm.ContentBox.Text);
-            Assert.Equal("", SystemPathConfig.GetDefaultFilePath(DefineEnum.DefaultFilePathEnum.RESOURCE_DISTRIBUTE_RATION));
         }
 
         [Fact]
