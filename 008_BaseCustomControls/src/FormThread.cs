@@ -62,7 +62,8 @@ namespace Base.CustomControls
         }
 
         /// <summary>
-        /// 关闭窗体并结束其消息循环
+        /// 关闭窗体; 线程的空消息循环随进程结束(后台线程)。Mono把Application.ExitThread的退出消息
+        /// 投递到第一个界面线程, 会结束主窗口的Application.Run, 所以这里不调用它
         /// </summary>
         public void Close()
         {
@@ -70,7 +71,7 @@ namespace Base.CustomControls
             {
                 form.Close();
                 form.Dispose();
-                Application.ExitThread();
+                m_isRunning = false;
             });
         }
     }

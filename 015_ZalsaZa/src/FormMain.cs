@@ -11,29 +11,29 @@ using System.Collections.Generic;
 using System.Threading;
 
 
-using ZalsaZa.Tool.SearchTool;
-using ZalsaZa.Tool.ProjectCompareTool;
-using ZalsaZa.UI.Project.ProjectBatch;
+using Tool.SearchTool;
+using Tool.ProjectCompareTool;
+using UI.Project.ProjectBatch;
 using Base.BaseData;
 using Base.BaseSetting;
 using Base.CustomControls;
 using C1.Win.C1Ribbon;
 using Data.DataAccess;
-using ZalsaZa.Model.ProjectReportModel;
-using ZalsaZa.UI.Project.ProjectInfo;
-using ZalsaZa.UI.Resource.RationLib;
-using ZalsaZa.Business.CalculateQuantity;
-using ZalsaZa.UI.Project.ProjectFee;
-using ZalsaZa.UI.ProjectManager;
+using Model.ProjectReportModel;
+using UI.Project.ProjectInfo;
+using UI.Resource.RationLib;
+using Business.CalculateQuantity;
+using UI.Project.ProjectFee;
+using UI.ProjectManager;
 using Base.BaseInterface;
-using ZalsaZa.UI.Project.QuantityEdit;
-using ZalsaZa.Model.ProjectModel;
-using ZalsaZa.Model.FeeTableModel;
+using UI.Project.QuantityEdit;
+using Model.ProjectModel;
+using Model.FeeTableModel;
 using IniClass;
-using ZalsaZa.ProjectReview;
+using ProjectReview;
 using FileConverter;
-using ZalsaZa.UI.Project.ProjectReport;
-using ZalsaZa.UI.Resource.SingleFeeLib;
+using UI.Project.ProjectReport;
+using UI.Resource.SingleFeeLib;
 using Features = Base.BaseData.DefineEnum.Features;
 using DisplayViewType = Base.BaseData.DefineEnum.DisplayViewType;
 using ProjectMode = Base.BaseData.DefineEnum.ProjectMode;
@@ -99,12 +99,12 @@ namespace ZalsaZa
             Splasher.Status = "正在初始化窗体...";
             System.Threading.Thread.Sleep(100);
 
-            if (GlobalVariables.GetFeatures(Features.REMOVE_CTP_LOGO)) { this.Text = "配网工程造价软件V3.5"; }
+            if (GlobalVariables.GetFeatures(Features.RemoveCtpLogo)) { this.Text = "配网工程造价软件V3.5"; }
 
             LoadSpecialChar();
 
             ribbonCheckBoxDistBillAll.Checked = ribbonCheckBoxDistBillTrender.Checked = ribbonCheckBoxDistBill.Checked = false;
-            if (GlobalVariables.GetFeatures(Features.CSG))
+            if (GlobalVariables.GetFeatures(Features.WelnoNorworkProtocol))
             {
                 ribbonGroupCsg.Enabled = true;
             }
@@ -113,31 +113,31 @@ namespace ZalsaZa
                 ribbonGroupCsg.Enabled = false;
             }
             //读取ini文件，根据设置，显示不同视图
-            if (SystemPathConfig.DisplayViewType == DisplayViewType.DISTBILL)
+            if (SystemPathConfig.DisplayViewType == DisplayViewType.DIST_BILL_VIEW)
             {
                 ribbonCheckBoxDistBill.Checked = true;
-                if (GlobalVariables.GetFeatures(Features.CSG))
+                if (GlobalVariables.GetFeatures(Features.WelnoNorworkProtocol))
                 {
                     ribbonGroupCsg.Enabled = true;
                 }
             }
-            else if (SystemPathConfig.DisplayViewType == DisplayViewType.DISTTRENDER)
+            else if (SystemPathConfig.DisplayViewType == DisplayViewType.DIST_BILL_TRENDER_VIEW)
             {
                 ribbonCheckBoxDistBillTrender.Checked = true;
                 ribbonGroupCsg.Enabled = false;
             }
-            else if (SystemPathConfig.DisplayViewType == DisplayViewType.ALLBILL)
+            else if (SystemPathConfig.DisplayViewType == DisplayViewType.DIST_BILL_ALL_VIEW)
             {
                 ribbonCheckBoxDistBillAll.Checked = true;
                 ribbonGroupCsg.Enabled = false;
             }
             //读取ini文件，根据设置，显示/隐藏典造
-            if (SystemPathConfig.IsDisplayTypicalView && GlobalVariables.GetFeatures(Features.CSG)) 
+            if (SystemPathConfig.IsDisplayTypicalView && GlobalVariables.GetFeatures(Features.WelnoNorworkProtocol)) 
             { 
                 ribbonCheckBoxTypicalView.Checked = true; 
             }
             //根据设置，显示/隐藏工程审核
-            if (GlobalVariables.GetFeatures(Features.PROJECT_REVIEW)) 
+            if (GlobalVariables.GetFeatures(Features.ProjectReview)) 
             {
                 ribbonButtonReview.Visible = true;
             } 
@@ -146,7 +146,7 @@ namespace ZalsaZa
                 ribbonButtonReview.Visible = false;
             }
             //根据设置，显示/隐藏批处理
-            if (GlobalVariables.GetFeatures(Features.BATH_PROJECT))
+            if (GlobalVariables.GetFeatures(Features.BatchCreatProject))
             {
                 ribbonButtonBatchNewProject.Visible = true;
             }
@@ -336,7 +336,7 @@ namespace ZalsaZa
         //初始化设置
         private void FormMain_Load(object sender, EventArgs e)
         {
-            if (GlobalVariables.GetFeatures(Features.CSG))
+            if (GlobalVariables.GetFeatures(Features.WelnoNorworkProtocol))
             {
                 ribbonTabView.Enabled = true;
             }
@@ -371,7 +371,7 @@ namespace ZalsaZa
             DogType dogType = Verify.getDogType();
             // The distribution settings button is shown only when the dongle type includes the
             // DISTRIBUTION bit. The maintenance button stays hidden.
-            if (((dogType & DogType.DISTRIBUTION) == DogType.DISTRIBUTION))
+            if (((dogType & DogType.EDE) == DogType.EDE))
             {
                 ribbonButtonDistribute.Visible = true;
             }
@@ -431,7 +431,7 @@ namespace ZalsaZa
                 ribbonButtonCustom.Enabled = true;
 
                 ribbonGroupDistBill.Enabled = true;
-                if (GlobalVariables.GetFeatures(Features.CSG))
+                if (GlobalVariables.GetFeatures(Features.WelnoNorworkProtocol))
                 {
                     ribbonGroupCsg.Enabled = true;
                 }
@@ -445,7 +445,7 @@ namespace ZalsaZa
                     ProjectEntity pe = ProjectEntityManager.ActiveProject;
                     if (pe == null) { return; }
                     //权限按钮初始设置
-                    if (pe.Password.Authority == PasswordEntity.PassWordAuthorityType.PASSWORDAUTHORITY_EDIT)
+                    if (pe.Password.Authority == PasswordEntity.PassWordAuthorityType.READ_WRITE)
                     {
                         ribbonButtonSetEditable.Text = "限制编辑";
                     }
@@ -475,7 +475,7 @@ namespace ZalsaZa
                     }
 
                     //工程权限菜单判定
-                    if (pe.Password.Authority != PasswordEntity.PassWordAuthorityType.PASSWORDAUTHORITY_EDIT)
+                    if (pe.Password.Authority != PasswordEntity.PassWordAuthorityType.READ_WRITE)
                     {
                         ribbonButtonSaveAsProject.Enabled = false;
                         ribbonButtonSaveProject.Enabled = false;
@@ -488,7 +488,7 @@ namespace ZalsaZa
                         ribbonButtonCustom.Enabled = false;
                     }
                     //招投标工程菜单
-                    if (pe.BaseInfo.ProjectMode != ProjectMode.SYSTEM_CORRELATION)
+                    if (pe.BaseInfo.ProjectMode != ProjectMode.BILL)
                     {
                         ribbonGroupDistBill.Enabled = false;
                     }
@@ -497,11 +497,11 @@ namespace ZalsaZa
                         ribbonGroupCsg.Enabled = false;
                     }
 
-                    if (pe.BaseInfo.SoftType != SoftType.DISTRIBUTION)
+                    if (pe.BaseInfo.SoftType != SoftType.PROJECT_EDE)
                     {
                         ribbonGroupCsg.Enabled = false;
                     }
-                    if (SystemPathConfig.DisplayViewType != DisplayViewType.DISTBILL)
+                    if (SystemPathConfig.DisplayViewType != DisplayViewType.DIST_BILL_VIEW)
                     {
                         ribbonGroupCsg.Enabled = false;
                     }
@@ -510,7 +510,7 @@ namespace ZalsaZa
                         ribbonGroupDistBill.Enabled = false;
                         ribbonGroupCsg.Enabled = false;
                     }
-                    if (pe.BaseInfo.ProjectMode == ProjectMode.SYSTEM && GlobalVariables.GetFeatures(Features.CSG))
+                    if (pe.BaseInfo.ProjectMode == ProjectMode.RATION && GlobalVariables.GetFeatures(Features.WelnoNorworkProtocol))
                     {
                         ribbonGroupCsg.Enabled = true;
                     }
@@ -695,7 +695,7 @@ namespace ZalsaZa
 
         private void ribbonButtonHelp_Click(object sender, EventArgs e)
         {
-            if (GlobalVariables.GetFeatures(Features.REMOVE_CTP_LOGO))
+            if (GlobalVariables.GetFeatures(Features.RemoveCtpLogo))
             {
                 Help.ShowHelp(new Control(), System.Windows.Forms.Application.StartupPath + "\\配网工程造价用户手册.chm");
             }
@@ -1065,7 +1065,7 @@ namespace ZalsaZa
                     // A distribution project needs the DISTRIBUTION bit in the dongle type.
                     // Without it the loaded project is not shown.
                     DogType dogType = Verify.getDogType();
-                    if (pe.BaseInfo.SoftType == SoftType.DISTRIBUTION && (!((dogType & DogType.DISTRIBUTION) == DogType.DISTRIBUTION)))
+                    if (pe.BaseInfo.SoftType == SoftType.PROJECT_EDE && (!((dogType & DogType.EDE) == DogType.EDE)))
                     {
                         PopMessage.PopupMessage("请插入相应工程类型的软件锁！");
                         ProgressBarExtend.Hide();
@@ -1156,12 +1156,12 @@ namespace ZalsaZa
             {
                 SaveFileDialog saveDialog = new SaveFileDialog();
                 string type = string.Empty;
-                if (pe.BaseInfo.SoftType == SoftType.DISTRIBUTION)
+                if (pe.BaseInfo.SoftType == SoftType.PROJECT_EDE)
                 {
                     type = "配网\\" +
                         CommonFunctions.GetProjectMode(pe.BaseInfo.ProjectMode);
                 }
-                else if (pe.BaseInfo.SoftType == SoftType.MUNICIPAL)
+                else if (pe.BaseInfo.SoftType == SoftType.PROJECT_IMPMAIN)
                 {
                     type = CommonFunctions.GetProjectSubSoftType(pe.BaseInfo.ProjectPropertyInfo.ProjectType) +
                      "\\" + CommonFunctions.GetSubProjectType(pe.BaseInfo.ProjectPropertyInfo.SubProjectType);
@@ -1316,7 +1316,7 @@ namespace ZalsaZa
         {
             OpenFileDialog fileDialog = new OpenFileDialog();
             fileDialog.InitialDirectory = SystemPath.OpenProjectDir;
-            if (GlobalVariables.GetFeatures(Features.BATH_PROJECT))
+            if (GlobalVariables.GetFeatures(Features.BatchCreatProject))
             {
                 fileDialog.Filter = "工程文件(" + SystemPath.BATH_PROJCET_FILE_FILTER +
                     ")|" + SystemPath.BATH_PROJCET_FILE_FILTER;
@@ -1433,7 +1433,7 @@ namespace ZalsaZa
                 BatchProject batchProje = BatchProjectManager.OpenBatchProject(filePath);
                 ProgressBarExtend.UpdateStatus(100, 90, "加载批次文件物资信息数据", true);
                 DogType dogType = Verify.getDogType();
-                if (batchProje.CreateInfo.SoftType == SoftType.DISTRIBUTION && (!((dogType & DogType.DISTRIBUTION) == DogType.DISTRIBUTION)))
+                if (batchProje.CreateInfo.SoftType == SoftType.PROJECT_EDE && (!((dogType & DogType.EDE) == DogType.EDE)))
                 {
                     PopMessage.PopupMessage("请插入相应工程类型的软件锁！");
                     ProgressBarExtend.Hide();
@@ -1475,7 +1475,7 @@ namespace ZalsaZa
             {
                 ProjectEntity pe = ProjectEntityManager.OpenProject(filePath, report, true, true, true);
                 DogType dogType = Verify.getDogType();
-                if (pe.BaseInfo.SoftType == SoftType.DISTRIBUTION && (!((dogType & DogType.DISTRIBUTION) == DogType.DISTRIBUTION)))
+                if (pe.BaseInfo.SoftType == SoftType.PROJECT_EDE && (!((dogType & DogType.EDE) == DogType.EDE)))
                 {
                     PopMessage.PopupMessage("请插入相应工程类型的软件锁！");
                     ProgressBarExtend.Hide();
@@ -1564,11 +1564,11 @@ namespace ZalsaZa
                     // Example status text: "概预算总造价:X  招投标总造价:Y  其中，人工..." The budget total is
                     // shown in SYSTEM mode or when a budget view is ticked. The tender total is
                     // shown only for SYSTEM_CORRELATION with a tender view ticked.
-                    if (pe.BaseInfo.ProjectMode == ProjectMode.SYSTEM || ribbonCheckBoxDistBill.Checked || ribbonCheckBoxDistBillAll.Checked)
+                    if (pe.BaseInfo.ProjectMode == ProjectMode.RATION || ribbonCheckBoxDistBill.Checked || ribbonCheckBoxDistBillAll.Checked)
                     {
                         strData += "概预算总造价:" + pe.GetVariable("工程动态投资").ToString() + "  ";
                     }
-                    if (pe.BaseInfo.ProjectMode == ProjectMode.SYSTEM_CORRELATION)
+                    if (pe.BaseInfo.ProjectMode == ProjectMode.BILL)
                     {
                         if (ribbonCheckBoxDistBillTrender.Checked || ribbonCheckBoxDistBillAll.Checked)
                         {
@@ -1940,7 +1940,7 @@ namespace ZalsaZa
                 // Without edit authority, the password is written straight into the file. With
                 // edit authority, the project is only marked edited, so the new password is stored
                 // on the next save.
-                if (pe.Password.Authority != PasswordEntity.PassWordAuthorityType.PASSWORDAUTHORITY_EDIT)
+                if (pe.Password.Authority != PasswordEntity.PassWordAuthorityType.READ_WRITE)
                 {
                     ProjectEntityManager.SaveAuthority(
                     pe, strFileName, true);
@@ -1962,7 +1962,7 @@ namespace ZalsaZa
 
             // Limiting editing needs saved changes first and a password dialog that returns OK.
             // The authority is then written to the file at its current path.
-            if (pe.Password.Authority == PasswordEntity.PassWordAuthorityType.PASSWORDAUTHORITY_EDIT)
+            if (pe.Password.Authority == PasswordEntity.PassWordAuthorityType.READ_WRITE)
             {
                 //添加确认框，已经修改的工程需要先保存然后才能限制编辑，就算密码验证通过，也要保存一次
                 if (pe.IsEdit)
@@ -1977,7 +1977,7 @@ namespace ZalsaZa
 
                 FormSetPassWord formSetPassWord = new FormSetPassWord("设置工程编辑密码", pe, false);
                 if (formSetPassWord.ShowDialog() != DialogResult.OK) { return; }
-                pe.Password.Authority = PasswordEntity.PassWordAuthorityType.PASSWORDAUTHORITY_LIMITED;
+                pe.Password.Authority = PasswordEntity.PassWordAuthorityType.READ;
                 RefreshCurProject();
                 ribbonButtonSetEditable.Text = "解除限制编辑";
                 ProjectEntityManager.SaveAuthority(pe, strFileName, true);
@@ -2011,7 +2011,7 @@ namespace ZalsaZa
 
                 if (bPassWordRight)
                 {
-                    pe.Password.Authority = PasswordEntity.PassWordAuthorityType.PASSWORDAUTHORITY_EDIT;
+                    pe.Password.Authority = PasswordEntity.PassWordAuthorityType.READ_WRITE;
 
                     ribbonButtonSetEditable.Text = "限制编辑";
                     ProjectEntityManager.SaveAuthority(pe, strFileName, true);
@@ -2117,7 +2117,7 @@ namespace ZalsaZa
                 // Only SYSTEM_CORRELATION projects that are not already settlements can be
                 // converted. The active entity is converted in place and then saved under the new
                 // name.
-                if (ProjectEntityManager.ActiveProject.BaseInfo.ProjectMode != ProjectMode.SYSTEM_CORRELATION)
+                if (ProjectEntityManager.ActiveProject.BaseInfo.ProjectMode != ProjectMode.BILL)
                 {
                     PopMessage.PopupMessage("目前只支持配网清单计价模式概预算工程转结算工程");
                     return;
@@ -2209,19 +2209,19 @@ namespace ZalsaZa
             {
                 ribbonCheckBoxDistBill.Checked = true;
                 ini.IniWriteValue("ProjectParameter", "DisplayViewType", "1");
-                SystemPathConfig.DisplayViewType = DisplayViewType.DISTBILL;
+                SystemPathConfig.DisplayViewType = DisplayViewType.DIST_BILL_VIEW;
             }
             else if ("ribbonCheckBoxDistBillTrender".Equals(thisRB.Name))
             {
                 ribbonCheckBoxDistBillTrender.Checked = true;
                 ini.IniWriteValue("ProjectParameter", "DisplayViewType", "2");
-                SystemPathConfig.DisplayViewType = DisplayViewType.DISTTRENDER;
+                SystemPathConfig.DisplayViewType = DisplayViewType.DIST_BILL_TRENDER_VIEW;
             }
             else if ("ribbonCheckBoxDistBillAll".Equals(thisRB.Name))
             {
                 ribbonCheckBoxDistBillAll.Checked = true;
                 ini.IniWriteValue("ProjectParameter", "DisplayViewType", "3");
-                SystemPathConfig.DisplayViewType = DisplayViewType.ALLBILL;
+                SystemPathConfig.DisplayViewType = DisplayViewType.DIST_BILL_ALL_VIEW;
             }
             if (ActiveMdiChild is FormProjectBudget)
             {
@@ -2267,8 +2267,8 @@ namespace ZalsaZa
                     return;
                 }
                 //当前界面是否概预算视图，也要修改
-                if (SystemPathConfig.DisplayViewType == DisplayViewType.DISTBILL 
-                    || UI.ProjectManager.ProjectEntityManager.ActiveProject.BaseInfo.ProjectMode == ProjectMode.SYSTEM)
+                if (SystemPathConfig.DisplayViewType == DisplayViewType.DIST_BILL_VIEW 
+                    || UI.ProjectManager.ProjectEntityManager.ActiveProject.BaseInfo.ProjectMode == ProjectMode.RATION)
                 {
                     presentChild.RefreshDistTypicalView(ribbonCheckBoxTypicalView.Checked);
                     //刷新报表界面
@@ -2286,7 +2286,7 @@ namespace ZalsaZa
         private void ribbonButtonService_Click(object sender, EventArgs e)
         {
             string filePath = "";
-            if (GlobalVariables.GetFeatures(Features.REMOVE_CTP_LOGO))
+            if (GlobalVariables.GetFeatures(Features.RemoveCtpLogo))
             {
                 filePath = "http://www.service.example/autoupdate/Video/RemoveCtpLogoSoftService.htm";
             }
@@ -2302,7 +2302,7 @@ namespace ZalsaZa
         private void ribbonButtonOnlineVideo_Click(object sender, EventArgs e)
         {
             string filePath = "";
-            if (GlobalVariables.GetFeatures(Features.REMOVE_CTP_LOGO))
+            if (GlobalVariables.GetFeatures(Features.RemoveCtpLogo))
             {
                 filePath = "http://www.service.example/autoupdate/Video/RemoveCtpLogoVideoService.htm";
             }
@@ -2572,7 +2572,7 @@ namespace ZalsaZa
                 }
                 else if (strType.Equals(SystemPath.BATCH_PROJECT_FILE_TYPE))
                 {
-                    if (GlobalVariables.GetFeatures(Features.BATH_PROJECT))
+                    if (GlobalVariables.GetFeatures(Features.BatchCreatProject))
                     {
                         OpenBatchProjectFile(strFilePath);
                         SendMessage(iFormProjectHandle, WM_CLOSE_PROJLIST, 1, IntPtr.Zero);
@@ -2593,7 +2593,7 @@ namespace ZalsaZa
         /// <summary>
         /// Runs the base handler first, then adds custom handling. WM_NCACTIVATE is watched so the
         /// caption stays drawn as active while focus is on the main window or the key-input window.
-        /// Message 0x4A carries a file path from another process. Message 0x0401 asks for the
+        /// Message 0x4A carries a file path from another process. Message WM_USER_PROJLIST asks for the
         /// project list to be shown once no child window is open.
         /// </summary>
         protected override void WndProc(ref Message m)
@@ -2718,7 +2718,7 @@ namespace ZalsaZa
                 m_bShowProjectList = false; 
 
             }
-            else if (m.Msg == 0x0401)
+            else if (m.Msg == Program.WM_USER_PROJLIST)
             {
                 // The timer tick reads this flag and opens the file manager only when no child
                 // window is open.
@@ -2769,23 +2769,4 @@ namespace ZalsaZa
         #endregion
 
     }
-    #region 辅助类型
-
-    #region 消息传递类型
-    /// <summary>
-    /// 使用CopyDataStruct在两个WINDOWS进程间传送数据
-    /// </summary>
-    [StructLayout(LayoutKind.Sequential)]
-    public struct CopyDataStruct
-    {
-        /// <summary>
-        /// Selects the action on the receiving side: 0 opens a file, 1 runs batch creation.
-        /// </summary>
-        public uint dwData;		// < 自定义数字型数据
-        public uint cbData;		// < 数据长度
-        public IntPtr lpData;	// < 待POST至接收进程的数据内存地址
-    } 
-    #endregion
-
-    #endregion
 }

@@ -16,7 +16,7 @@ using WeifenLuo.WinFormsUI.Docking;
 using Data.DataAccess;
 using System.IO;
 using Base.BaseData;
-using Base.BaseData.DefineEnum;
+using static Base.BaseData.DefineEnum;
 using Business.CalculateQuantity;
 
 namespace ZalsaZa
@@ -435,9 +435,9 @@ namespace ZalsaZa
                     if (!qty.HasParentAmount)
                     {
                         // 修改竣工子目量与父目录一直
-                        if (qty.TypeID != QuantityType.CatalogProject || !qty.IsAuto)
+                        if (qty.TypeID != QuantityType.CATALOG || !qty.IsAuto)
                         {
-                            if (qty.TypeID == QuantityType.CatalogProject && qty.CombinationParent != null)
+                            if (qty.TypeID == QuantityType.CATALOG && qty.CombinationParent != null)
                             {
                                 // Formulas are divided by the parent amount, for example "2*3"
                                 // with parent 4 becomes "(2*3)/4", so a child holds a per-unit
@@ -447,7 +447,7 @@ namespace ZalsaZa
                                 qty.Formula = qty.CombinationParent.Amount == 0 ? qty.Formula : "(" + qty.Formula + ")/" + qty.CombinationParent.Amount.ToString("#.####");
                                 qty.HasParentAmount = true;
                             }
-                            else if (qty.TypeID != QuantityType.CatalogProject && qty.TypeID != QuantityType.FeeItem)
+                            else if (qty.TypeID != QuantityType.CATALOG && qty.TypeID != QuantityType.SINGLEFEE)
                             {
                                 // Throws if a quantity other than a catalog or fee item has no
                                 // Parent. The catch reports the whole conversion as failed, and
@@ -519,7 +519,7 @@ namespace ZalsaZa
             // only if it still points to this form's instance.
             QuantityEditCommon.ResourceManage = ucResource;
 
-            if (m_projectEntity.BaseInfo.SoftType == SoftType.Civil)
+            if (m_projectEntity.BaseInfo.SoftType == SoftType.PROJECT_EDE)
             {
                 m_ucBaseInfo = new UserControlBasicInformation(m_projectEntity);
                 m_ucBaseInfo.Dock = DockStyle.Fill;
@@ -529,7 +529,7 @@ namespace ZalsaZa
                 // The combination editing panel is the same for Bill and Ration mode apart from
                 // the control type and the tab caption. The tab switch handler matches on that
                 // caption, so both captions appear there.
-                if (m_projectEntity.BaseInfo.ProjectMode == ProjectMode.Bill)
+                if (m_projectEntity.BaseInfo.ProjectMode == ProjectMode.BILL)
                 {
                     //组合件取用
                     c1DockingTabPageCombinationEdit.Text = "标准设计录入";
@@ -588,7 +588,7 @@ namespace ZalsaZa
                     c1DockingTabPageItemBill.Controls.Add(m_ucItemBill);
                     ProgressBarExtend.UpdateStatus(100, 53, "初始化其他费用表界面", true);
                 }
-                else if (m_projectEntity.BaseInfo.ProjectMode == ProjectMode.Ration)
+                else if (m_projectEntity.BaseInfo.ProjectMode == ProjectMode.RATION)
                 {
                     //组合件取用
                     c1DockingTabPageCombinationEdit.Text = "组合件取用";
@@ -649,7 +649,7 @@ namespace ZalsaZa
                     }
                 }
             }
-            else if (m_projectEntity.BaseInfo.SoftType == SoftType.Impmain)
+            else if (m_projectEntity.BaseInfo.SoftType == SoftType.PROJECT_IMPMAIN)
             {
                 // 基本信息界面
                 m_ucBaseInfo = new UserControlBasicInformation4ImpMain(m_projectEntity);
@@ -692,7 +692,7 @@ namespace ZalsaZa
             // controls, so those fields stay null and their tabs are hidden.
             if (m_projectEntity.BaseInfo.IsSettlement)
             {
-                if (m_projectEntity.BaseInfo.ProjectMode == ProjectMode.Bill)
+                if (m_projectEntity.BaseInfo.ProjectMode == ProjectMode.BILL)
                 {
                     HideSettlementTabPage();
                     UpdateProjectReport();
@@ -710,7 +710,7 @@ namespace ZalsaZa
             if (bIsResetTabPage)
             {
                 // 取费汇总界面
-                m_ucFeeCollect = new UI.Project.ProjectFee.UserControlFeeCollectList(m_projectEntity, TenderType.ProjectBill);
+                m_ucFeeCollect = new UI.Project.ProjectFee.UserControlFeeCollectList(m_projectEntity, TenderType.UNKNOW_TYPE);
                 m_ucFeeCollect.Dock = DockStyle.Fill;
                 c1DockingTabPageFeeCollect.Controls.Add(m_ucFeeCollect);
                 ProgressBarExtend.UpdateStatus(100, 55, "初始化取费表界面", true);
@@ -728,8 +728,8 @@ namespace ZalsaZa
                 ProgressBarExtend.UpdateStatus(100, 65, "初始化总算表界面", true);
 
                 //界面展示项目清单零星内容
-                if (m_projectEntity.BaseInfo.SoftType == SoftType.Civil
-                    && (m_projectEntity.BaseInfo.ProjectMode == ProjectMode.Ration || (m_projectEntity.IsBillRushRepair())) && GlobalVariables.GetFeatures(Features.SporadicItem))
+                if (m_projectEntity.BaseInfo.SoftType == SoftType.PROJECT_EDE
+                    && (m_projectEntity.BaseInfo.ProjectMode == ProjectMode.RATION || (m_projectEntity.IsBillRushRepair())) && GlobalVariables.GetFeatures(Features.SporadicItem))
                 {
                     // 零星项目清单界面
                     m_ucSporadicItem = new UI.Project.ProjectFee.UserControlSporadicItem(m_projectEntity);
@@ -753,10 +753,10 @@ namespace ZalsaZa
             ProgressBarExtend.UpdateStatus(100, 70, "初始化主辅分析界面", true);
 
             //招投标单价界面
-            if (m_projectEntity.BaseInfo.ProjectMode == ProjectMode.Bill)
+            if (m_projectEntity.BaseInfo.ProjectMode == ProjectMode.BILL)
             {
                 // 界面显示取费汇总模式
-                m_ucFeeCollectTrender = new UI.Project.ProjectFee.UserControlFeeCollectList(m_projectEntity, TenderType.Trender);
+                m_ucFeeCollectTrender = new UI.Project.ProjectFee.UserControlFeeCollectList(m_projectEntity, TenderType.TENDER_TYPE);
                 m_ucFeeCollectTrender.Dock = DockStyle.Fill;
                 c1DockingTabPageTender.Controls.Add(m_ucFeeCollectTrender);
                 ProgressBarExtend.UpdateStatus(100, 85, "初始化综合单价", true);
@@ -790,12 +790,12 @@ namespace ZalsaZa
             ProgressBarExtend.UpdateStatus(100, 100, "工程初始化完成", true);
 
             // 根据参数来确定启动显示的视图
-            if (m_projectEntity.BaseInfo.ProjectMode == ProjectMode.Bill)
+            if (m_projectEntity.BaseInfo.ProjectMode == ProjectMode.BILL)
             {
                 // 招投标的优先级最高
                 UpdateBillView();
             }
-            else if (m_projectEntity.BaseInfo.SoftType == SoftType.Civil)
+            else if (m_projectEntity.BaseInfo.SoftType == SoftType.PROJECT_EDE)
             {
                 if (SystemPathConfig.IsDisplayTypicalView) //= "True"
                     RefreshDistBillView(true);
@@ -831,7 +831,7 @@ namespace ZalsaZa
             }
             if (e.Control && e.KeyCode == Keys.F)
             {
-                if (m_projectEntity.BaseInfo.ProjectMode == ProjectMode.Bill || m_projectEntity.BaseInfo.ProjectMode == ProjectMode.Ration )
+                if (m_projectEntity.BaseInfo.ProjectMode == ProjectMode.BILL || m_projectEntity.BaseInfo.ProjectMode == ProjectMode.RATION )
                 {
                     #region 获取组价取用界面的快捷查询面板
                     // No search panel (Impmain has none), so Ctrl+F does nothing.
@@ -874,11 +874,11 @@ namespace ZalsaZa
         {
             // Typical analysis is considered only in the standard view; the all-quantity and
             // tender views always remove it.
-            if (SystemPathConfig.DisplayViewType == DisplayViewType.AllQuantity)
+            if (SystemPathConfig.DisplayViewType == DisplayViewType.DIST_BILL_ALL_VIEW)
             {
                 RefreshDistBillAllView();
             }
-            else if (SystemPathConfig.DisplayViewType == DisplayViewType.Trender)
+            else if (SystemPathConfig.DisplayViewType == DisplayViewType.DIST_BILL_TRENDER_VIEW)
             {
                 RefreshDistBillTrenderView();
             }
@@ -1164,9 +1164,9 @@ namespace ZalsaZa
                     if (m_projectEntity.IsEdit || !File.Exists(m_projectEntity.BaseInfo.FilePath))
                     {
                         int iResult = 0;
-                        // Without MODIFY authority the project closes without a prompt and is
+                        // Without edit (READ_WRITE) authority the project closes without a prompt and is
                         // never saved.
-                        if (m_projectEntity.Password.Authority != PasswordEntity.PassWordAuthorityType.MODIFY)
+                        if (m_projectEntity.Password.Authority != PasswordEntity.PassWordAuthorityType.READ_WRITE)
                         {
                             e.Cancel = false;
                             iResult = 0;
@@ -1468,9 +1468,9 @@ namespace ZalsaZa
 
         private void FindQuantity(QuantityBaseEntity qty, string formCaption, LSMEntity lsm = null)
         {
-            if (m_projectEntity.BaseInfo.SoftType == SoftType.Civil)
+            if (m_projectEntity.BaseInfo.SoftType == SoftType.PROJECT_EDE)
             {
-                if (m_projectEntity.BaseInfo.ProjectMode == ProjectMode.Bill)
+                if (m_projectEntity.BaseInfo.ProjectMode == ProjectMode.BILL)
                 {
                     if (formCaption == "工程量编辑界面")
                     {
@@ -1490,7 +1490,7 @@ namespace ZalsaZa
                         combinationEdit.FindQuantity(qty, lsm);
                     }
                 }
-                else if (m_projectEntity.BaseInfo.ProjectMode == ProjectMode.Ration)
+                else if (m_projectEntity.BaseInfo.ProjectMode == ProjectMode.RATION)
                 {
                     if (formCaption == "工程量编辑界面")
                     {
@@ -1509,7 +1509,7 @@ namespace ZalsaZa
                 }
 
             }
-            else if (m_projectEntity.BaseInfo.SoftType == SoftType.Impmain)
+            else if (m_projectEntity.BaseInfo.SoftType == SoftType.PROJECT_IMPMAIN)
             {
                 if (formCaption == "工程量编辑界面")
                 {
@@ -1545,7 +1545,7 @@ namespace ZalsaZa
             {
                 if (reflush)
                 {
-                    if (m_projectEntity.BaseInfo.ProjectMode == ProjectMode.Bill)
+                    if (m_projectEntity.BaseInfo.ProjectMode == ProjectMode.BILL)
                     {
                         UI.Project.QuantityEdit.UserControlProjectCombinationEdit frmCombination = m_ucCombinationEdit as UI.Project.QuantityEdit.UserControlProjectCombinationEdit;
                         if (frmCombination != null)
@@ -1553,7 +1553,7 @@ namespace ZalsaZa
                             frmCombination.FlushCombinQuantity();
                         }
                     }
-                    else if (m_projectEntity.BaseInfo.ProjectMode == ProjectMode.Ration)
+                    else if (m_projectEntity.BaseInfo.ProjectMode == ProjectMode.RATION)
                     {
                         UI.Project.QuantityEdit.UserControlProjectCombinationEdit4Ration frmCombination = m_ucCombinationEdit as UI.Project.QuantityEdit.UserControlProjectCombinationEdit4Ration;
                         if (null != frmCombination)
@@ -1651,7 +1651,7 @@ namespace ZalsaZa
         /// <param name="bDisplayTypicalView"></param>
         public void RefreshDistBillView(bool bDisplayTypicalView)
         {
-            if (m_projectEntity.BaseInfo.SoftType != SoftType.Civil)
+            if (m_projectEntity.BaseInfo.SoftType != SoftType.PROJECT_EDE)
             {
                 return;
             }
@@ -1669,7 +1669,7 @@ namespace ZalsaZa
                 LoadTypicalAnalyze();
 
                 // 零星项目
-                if ((m_projectEntity.BaseInfo.ProjectMode == ProjectMode.Ration || (m_projectEntity.IsBillRushRepair())) && m_projectEntity.BaseInfo.SoftType == SoftType.Civil && GlobalVariables.GetFeatures(Features.SporadicItem))
+                if ((m_projectEntity.BaseInfo.ProjectMode == ProjectMode.RATION || (m_projectEntity.IsBillRushRepair())) && m_projectEntity.BaseInfo.SoftType == SoftType.PROJECT_EDE && GlobalVariables.GetFeatures(Features.SporadicItem))
                 {
                     this.ShowTab(c1DockingTabPageBaseInfo, c1DockingTabPageCombinationEdit, c1DockingTabPageQuantityEdit,
                         c1DockingTabPageTypicalAnalyze, c1DockingTabPageFeeCollect, c1DockingTabPageOtherFee,
@@ -1685,7 +1685,7 @@ namespace ZalsaZa
             else
             {
                 // 零星项目
-                if ((m_projectEntity.BaseInfo.ProjectMode == ProjectMode.Ration || (m_projectEntity.IsBillRushRepair())) && m_projectEntity.BaseInfo.SoftType == SoftType.Civil && GlobalVariables.GetFeatures(Features.SporadicItem))
+                if ((m_projectEntity.BaseInfo.ProjectMode == ProjectMode.RATION || (m_projectEntity.IsBillRushRepair())) && m_projectEntity.BaseInfo.SoftType == SoftType.PROJECT_EDE && GlobalVariables.GetFeatures(Features.SporadicItem))
                 {
                     // 界面显示标准基价视图
                     this.ShowTab(c1DockingTabPageBaseInfo, c1DockingTabPageCombinationEdit, c1DockingTabPageQuantityEdit,
@@ -1719,7 +1719,7 @@ namespace ZalsaZa
                 return;
             }
 
-            if (m_projectEntity.BaseInfo.SoftType != SoftType.Civil)
+            if (m_projectEntity.BaseInfo.SoftType != SoftType.PROJECT_EDE)
             {
                 return;
             }
@@ -1731,7 +1731,7 @@ namespace ZalsaZa
                 LoadTypicalAnalyze();
 
                 // 零星项目
-                if ((m_projectEntity.BaseInfo.ProjectMode == ProjectMode.Ration || (m_projectEntity.IsBillRushRepair())) && m_projectEntity.BaseInfo.SoftType == SoftType.Civil && GlobalVariables.GetFeatures(Features.SporadicItem))
+                if ((m_projectEntity.BaseInfo.ProjectMode == ProjectMode.RATION || (m_projectEntity.IsBillRushRepair())) && m_projectEntity.BaseInfo.SoftType == SoftType.PROJECT_EDE && GlobalVariables.GetFeatures(Features.SporadicItem))
                 {
                     this.ShowTab(c1DockingTabPageBaseInfo, c1DockingTabPageCombinationEdit, c1DockingTabPageQuantityEdit,
                         c1DockingTabPageTypicalAnalyze, c1DockingTabPageFeeCollect, c1DockingTabPageOtherFee,
@@ -1747,7 +1747,7 @@ namespace ZalsaZa
             else
             {
                 // 零星项目
-                if ((m_projectEntity.BaseInfo.ProjectMode == ProjectMode.Ration || (m_projectEntity.IsBillRushRepair())) && m_projectEntity.BaseInfo.SoftType == SoftType.Civil && GlobalVariables.GetFeatures(Features.SporadicItem))
+                if ((m_projectEntity.BaseInfo.ProjectMode == ProjectMode.RATION || (m_projectEntity.IsBillRushRepair())) && m_projectEntity.BaseInfo.SoftType == SoftType.PROJECT_EDE && GlobalVariables.GetFeatures(Features.SporadicItem))
                 {
                     // 界面显示标准基价视图
                     this.ShowTab(c1DockingTabPageBaseInfo, c1DockingTabPageCombinationEdit, c1DockingTabPageQuantityEdit,
@@ -1771,7 +1771,7 @@ namespace ZalsaZa
         /// </summary>
         public void RefreshDistBillAllView()
         {
-            if (m_projectEntity.BaseInfo.ProjectMode != ProjectMode.Bill)
+            if (m_projectEntity.BaseInfo.ProjectMode != ProjectMode.BILL)
             {
                 return;
             }
@@ -1783,7 +1783,7 @@ namespace ZalsaZa
 
             // In this Bill-only method the Ration test never holds, so only bill rush-repair adds
             // the sporadic tab.
-            if((m_projectEntity.BaseInfo.ProjectMode == ProjectMode.Ration || (m_projectEntity.IsBillRushRepair())) && m_projectEntity.BaseInfo.SoftType == SoftType.Civil && GlobalVariables.GetFeatures(Features.SporadicItem))
+            if((m_projectEntity.BaseInfo.ProjectMode == ProjectMode.RATION || (m_projectEntity.IsBillRushRepair())) && m_projectEntity.BaseInfo.SoftType == SoftType.PROJECT_EDE && GlobalVariables.GetFeatures(Features.SporadicItem))
             {
                 this.ShowTab(c1DockingTabPageBaseInfo, c1DockingTabPageCombinationEdit, c1DockingTabPageQuantityEdit,
                     c1DockingTabPageItemBill, c1DockingTabPageFeeCollect, c1DockingTabPageOtherFee,
@@ -1809,7 +1809,7 @@ namespace ZalsaZa
         /// </summary>
         public void RefreshDistBillTrenderView()
         {
-            if (m_projectEntity.BaseInfo.ProjectMode != ProjectMode.Bill)
+            if (m_projectEntity.BaseInfo.ProjectMode != ProjectMode.BILL)
             {
                 return;
             }
@@ -1819,7 +1819,7 @@ namespace ZalsaZa
                 return;
             }
 
-            if ((m_projectEntity.BaseInfo.ProjectMode == ProjectMode.Ration || (m_projectEntity.IsBillRushRepair())) && m_projectEntity.BaseInfo.SoftType == SoftType.Civil && GlobalVariables.GetFeatures(Features.SporadicItem))
+            if ((m_projectEntity.BaseInfo.ProjectMode == ProjectMode.RATION || (m_projectEntity.IsBillRushRepair())) && m_projectEntity.BaseInfo.SoftType == SoftType.PROJECT_EDE && GlobalVariables.GetFeatures(Features.SporadicItem))
             {
                 this.ShowTab(c1DockingTabPageBaseInfo, c1DockingTabPageCombinationEdit, c1DockingTabPageQuantityEdit,
                     c1DockingTabPageItemBill, c1DockingTabPageMEAnalyze, c1DockingTabPageSporadicItem, c1DockingTabPageTender, c1DockingTabPageProjectFee,c1DockingTabPageReport);

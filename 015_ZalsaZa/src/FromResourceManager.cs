@@ -88,8 +88,8 @@ namespace ZalsaZa
             this.c1OutBarResourceLib.PageTitleHeight = 22;
             this.c1OutBarResourceLib.ShowScrollButtons = false;
             this.c1OutBarResourceLib.Size = new Size(185, 487);
-            this.c1OutBarResourceLib.VisualStyle = VisualStyle.Office2007Blue;
-            this.c1OutBarResourceLib.VisualStyleBase = VisualStyle.Office2007Blue;
+            this.c1OutBarResourceLib.VisualStyle = C1.Win.C1Command.VisualStyle.Office2007Blue;
+            this.c1OutBarResourceLib.VisualStyleBase = C1.Win.C1Command.VisualStyle.Office2007Blue;
             this.c1OutBarResourceLib.SelectedIndexChanged += new EventHandler(this.c1obResourceLib_SelectedIndexChanged);
             // 
             // c1OutPageRation
@@ -811,7 +811,7 @@ namespace ZalsaZa
                             // typical-cost editor, built with fixed soft-type and project-mode
                             // values.
                             UI.ResourceManager.UserControlResourceManager userControlResourceManager =
-                                new UI.ResourceManager.UserControlResourceManager(DefineEnum.SoftType.営配, DefineEnum.ProjectMode.清单计价);
+                                new UI.ResourceManager.UserControlResourceManager(DefineEnum.SoftType.PROJECT_EDE, DefineEnum.ProjectMode.BILL);
                             ProgressBarExtend.UpdateStatus(100, 50, "加载典型造价界面", true);
                             UI.Resource.TypicalCostLib.UserControlTypicalStandardDesignLib usercontrolTypicalStandardDesignMain = new UI.Resource.TypicalCostLib.UserControlTypicalStandardDesignLib(userControlResourceManager);
                             ProgressBarExtend.UpdateStatus(100, 70, "加载典型造价库", true);

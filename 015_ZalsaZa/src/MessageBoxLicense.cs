@@ -82,7 +82,7 @@ namespace ZalsaZa
             this.tableLayoutPanel1 = new TableLayoutPanel();
             this.labelMessage = new Label();
             this.c1ButtonExtendCancel = new C1ButtonExtendCancel();
-            this.pictureBox1.BeginInit();
+            ((ISupportInitialize) this.pictureBox1).BeginInit();
             this.panelMessage.SuspendLayout();
             this.tableLayoutPanel1.SuspendLayout();
             base.SuspendLayout();
@@ -181,7 +181,7 @@ namespace ZalsaZa
             base.Name = "MessageForm";
             base.StartPosition = FormStartPosition.CenterScreen;
             this.Text = "提示信息";
-            this.pictureBox1.EndInit();
+            ((ISupportInitialize) this.pictureBox1).EndInit();
             this.panelMessage.ResumeLayout(false);
             this.tableLayoutPanel1.ResumeLayout(false);
             base.ResumeLayout(false);

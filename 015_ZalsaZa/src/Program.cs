@@ -19,7 +19,9 @@ namespace ZalsaZa
     {
         #region Win32 消息常量
         public const int WM_COPYDATA = 0x4A;
-        public const int WM_USER_PROJLIST = 0x401;
+        // Not WM_USER+1 (0x401): Mono sends that number to every window as its own mouse-enter message,
+        // which would ask for the project list each time the pointer enters the main window.
+        public const int WM_USER_PROJLIST = 0x410;
         #endregion
 
         [DllImport("User32.dll ")]

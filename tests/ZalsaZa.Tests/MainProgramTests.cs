@@ -1,0 +1,218 @@
+// Compiled once 015_ZalsaZa is in the build (its ProjectReference added to ZalsaZa.Tests.csproj): drop this #if then.
+#if ZALSAZA_MAIN_PROGRAM
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Base.BaseSetting;
+using C1.Win.C1Ribbon;
+using Data.DataAccess;
+using IniClass;
+using Model.ProjectModel;
+using Model.ProjectReportModel;
+using UI.Project.ProjectInfo;
+using UI.ProjectManager;
+using Xunit;
+using static Base.BaseData.DefineEnum;
+
+namespace ZalsaZa.Tests
+{
+    /// <summary>
+    /// The main program behind its licence check: the main window and its ribbon, a project made from the shipped
+    /// template through the window's own create path, saved and opened again, and the licence prompt with no key.
+    /// The data shipped in 015_ZalsaZa/app is put into the program folder; the window's one-second timer (the
+    /// licence check among its jobs) is stopped except where the check itself is tested, and a project is opened
+    /// again only in the trial state (Verify.IsTryVersion), as the open path refuses it with no key.
+    /// </summary>
+    [Collection("ProgramFolder")]
+    public class MainProgramTests : IDisposable
+    {
+        private readonly string m_dir = Path.Combine(Path.GetTempPath(), "MainProgramTests_" + Guid.NewGuid().ToString("N"));
+        private readonly List<KeyValuePair<string, byte[]>> m_shipped = new List<KeyValuePair<string, byte[]>>();
+        private readonly DisplayViewType m_viewType = SystemPathConfig.DisplayViewType;
+        private FormMain m_main;
+
+        public MainProgramTests()
+        {
+            Directory.CreateDirectory(m_dir);
+            Ship("Setting.binary");
+            Ship("system.ini");
+            Ship(Path.Combine("模板库", "工程模板", "配网"));
+            Ship(Path.Combine("模板库", "报表模板"));
+            m_main = new FormMain();
+            Field<Timer>(m_main, "timerSystem").Enabled = false;
+        }
+
+        public void Dispose()
+        {
+            foreach (Form child in m_main.MdiChildren) child.Dispose();
+            m_main.Dispose();
+            ProjectEntityManager.Clear();
+            ProjectEntityManager.ActiveProject = null;
+            SystemPathConfig.DisplayViewType = m_viewType;
+            Verify.IsTryVersion = false;
+            foreach (KeyValuePair<string, byte[]> file in m_shipped)
+            {
+                if (file.Value != null) File.WriteAllBytes(file.Key, file.Value);
+                else File.Delete(file.Key);
+            }
+            Directory.Delete(m_dir, true);
+        }
+
+        /// <summary>Copies a file or folder shipped in 015_ZalsaZa/app into the program folder; Dispose puts back what was there.</summary>
+        private void Ship(string relative)
+        {
+            string dir = AppDomain.CurrentDomain.BaseDirectory;
+            while (!Directory.Exists(Path.Combine(dir, "015_ZalsaZa"))) dir = Path.GetDirectoryName(dir.TrimEnd('/'));
+            string source = Path.Combine(dir, "015_ZalsaZa", "app", relative);
+            foreach (string file in File.Exists(source) ? new[] { source } : Directory.GetFiles(source, "*", SearchOption.AllDirectories))
+            {
+                string target = Path.Combine(SystemPath.ApplicationPath, relative) + file.Substring(source.Length);
+                Directory.CreateDirectory(Path.GetDirectoryName(target));
+                m_shipped.Add(new KeyValuePair<string, byte[]>(target, File.Exists(target) ? File.ReadAllBytes(target) : null));
+                File.Copy(file, target, true);
+            }
+        }
+
+        private static T Field<T>(object owner, string name)
+        {
+            return (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(owner);
+        }
+
+        private static object Call(object owner, string name, params object[] args)
+        {
+            Type type = owner as Type ?? owner.GetType();
+            return type.GetMethod(name, BindingFlags.Instance | BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public)
+                .Invoke(owner is Type ? null : owner, args);
+        }
+
+        /// <summary>Runs the action; while it waits on a modal window, the answer is called with that window.</summary>
+        private static void Answering(Action<Form> answer, Action action)
+        {
+            Timer timer = new Timer { Interval = 100 };
+            timer.Tick += delegate
+            {
+                Form modal = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible && f.Modal);
+                if (modal != null) answer(modal);
+            };
+            timer.Start();
+            try { action(); }
+            finally { timer.Dispose(); }
+        }
+
+        /// <summary>Runs the main window's licence check with the dongle state read now.</summary>
+        private void CheckLicence(Action<Form> answer)
+        {
+            m_main.Show();
+            Call(typeof(FormMain), "Checking", (object)null);
+            Answering(answer, () => Call(m_main, "CheckedSoftValidity"));
+        }
+
+        [Fact]
+        public void RibbonCheckBoxClickReachesTheMainWindowsHandler()
+        {
+            RibbonCheckBox trender = Field<RibbonCheckBox>(m_main, "ribbonCheckBoxDistBillTrender");
+            typeof(RibbonItem).GetMethod("PerformClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(trender, null);
+
+            Assert.True(trender.Checked);
+            Assert.False(Field<RibbonCheckBox>(m_main, "ribbonCheckBoxDistBill").Checked);
+            Assert.Equal(DisplayViewType.DIST_BILL_TRENDER_VIEW, SystemPathConfig.DisplayViewType);
+            Assert.Equal("2", new INIClass(SystemPath.ApplicationPath + "\\system.ini").IniReadValue("ProjectParameter", "DisplayViewType"));
+        }
+
+        [Fact]
+        public void NewProjectFromTheShippedTemplateIsSavedAndOpensAgain()
+        {
+            m_main.Show();
+            ProjectEntity project = new ProjectEntity(new ReportDataManager());
+            project.BaseInfo.SoftType = SoftType.PROJECT_EDE;
+            project.BaseInfo.ProjectMode = ProjectMode.RATION;
+            using (Form wizard = new BaseC1From())
+            {
+                ProjectInfo info = new ProjectInfo(project);
+                BaseInfo file = new BaseInfo(project, m_dir);
+                wizard.Controls.Add(info);
+                wizard.Controls.Add(file);
+                wizard.Show();
+                info.Reset();
+                Assert.Equal(string.Empty, info.CheckInputError());
+                file.Reset();
+                file.Controls.Find("textBoxProjectName", true)[0].Text = "主程序工程";
+                Assert.Equal(string.Empty, file.CheckInputError());
+            }
+            string path = project.BaseInfo.FilePath;
+
+            Call(m_main, "CreateProject", project);
+            Form window = m_main.MdiChildren.Single();
+            Assert.IsType<FormProjectBudget>(window);
+            Assert.Equal(path, window.Text);
+            Call(m_main, "ribbonButtonSaveProject_Click", null, EventArgs.Empty);
+            Assert.True(File.Exists(path));
+
+            Answering(modal => modal.DialogResult = DialogResult.No, window.Close);   // 是否保存工程…？ 否
+            Assert.Empty(m_main.MdiChildren);
+            Assert.Null(ProjectEntityManager.FindProject(path));
+            Call(m_main, "OpenProjectFile", path);
+            Assert.Empty(m_main.MdiChildren);   // 请插入相应工程类型的软件锁！: no key opens no distribution project
+            Verify.IsTryVersion = true;         // the dongle state a granted trial gives
+            Call(m_main, "OpenProjectFile", path);
+
+            Assert.Equal(path, m_main.MdiChildren.Single().Text);
+            ProjectEntity opened = ProjectEntityManager.FindProject(path);
+            Assert.NotSame(project, opened);
+            Assert.Equal("主程序工程", opened.BaseInfo.ProjectPropertyInfo.ProjectName);
+            Assert.Equal(SystemPathConfig.SoftVersion, opened.BaseInfo.SoftVersion);
+        }
+
+        [Fact]
+        public void WithNoKeyTheWindowDisablesItselfBehindTheLicencePrompt()
+        {
+            string prompt = null;
+            CheckLicence(modal =>
+            {
+                prompt = Field<Label>(modal, "labelMessage").Text;
+                modal.DialogResult = DialogResult.Cancel;
+            });
+
+            Assert.Equal("软件锁无效，请更换正式版本软件锁！是否退出软件？", prompt);
+            Assert.False(m_main.Enabled);
+        }
+
+        [Fact]
+        public void TheTrialRequestGrantsNothing()
+        {
+            List<string> opened = new List<string>();
+            CheckLicence(modal =>
+            {
+                opened.Add(modal.GetType().Name);
+                if (modal is MessageBoxLicense) ((Button)Field<Control>(modal, "buttonNo")).PerformClick();
+                else modal.Close();
+            });
+
+            Assert.Equal(new[] { "MessageBoxLicense", "FormLicense" }, opened);
+            Assert.False(Verify.IsTryVersion);
+            Assert.False(m_main.Enabled);
+        }
+
+        [Fact]
+        public void ALicenceFileGrantsNothingAsTheLicenceServiceRefuses()
+        {
+            string license = Path.Combine(m_dir, "license.dat");
+            XmlNodeExtend root = new XmlNodeExtend();
+            root.Name = "License";
+            root.SetAttribute("MacAddress", CommonFunctions.GetMacAddress());
+            root.SetAttribute("Minutes", "43200");
+            XmlDocumentExtend document = new XmlDocumentExtend();
+            document.SetRootNode(root);
+            document.Save(license, true);
+
+            FormMain.CheckLicenseFile(license);
+
+            Assert.False(Verify.IsTryVersion);
+            Assert.False(Verify.CheckWebVerify("zaojia", "00-11-22-33-44-55", 43200, false));
+        }
+    }
+}
+#endif
