@@ -26,8 +26,13 @@ namespace Base.CustomControls
                 IntPtr handle = m_form.Handle;
                 if (show) m_form.Show();
                 m_isRunning = true;
-                Application.Run();
-                m_isRunning = false;
+                // 处理本线程的消息直到Close; 不用Application.Run/ExitThread: Mono把ExitThread的退出消息
+                // 投递到第一个界面线程, 会结束主窗口的消息循环
+                while (m_isRunning)
+                {
+                    Application.DoEvents();
+                    Thread.Sleep(10);
+                }
             });
             thread.IsBackground = true;
             thread.SetApartmentState(ApartmentState.STA);
@@ -62,8 +67,7 @@ namespace Base.CustomControls
         }
 
         /// <summary>
-        /// 关闭窗体; 线程的空消息循环随进程结束(后台线程)。Mono把Application.ExitThread的退出消息
-        /// 投递到第一个界面线程, 会结束主窗口的Application.Run, 所以这里不调用它
+        /// 关闭窗体并结束其消息循环
         /// </summary>
         public void Close()
         {

@@ -64,7 +64,8 @@ namespace ZalsaZa.Tests
             string dir = AppDomain.CurrentDomain.BaseDirectory;
             while (!Directory.Exists(Path.Combine(dir, "015_ZalsaZa"))) dir = Path.GetDirectoryName(dir.TrimEnd('/'));
             string source = Path.Combine(dir, "015_ZalsaZa", "app", relative), target = Path.Combine(SystemPath.ApplicationPath, relative);
-            if (File.Exists(target) || Directory.Exists(target)) return null;
+            // a folder left empty by another test's removal is filled
+            if (File.Exists(target) || Directory.Exists(target) && Directory.GetFiles(target, "*", SearchOption.AllDirectories).Length > 0) return null;
             if (File.Exists(source))
             {
                 File.Copy(source, target);

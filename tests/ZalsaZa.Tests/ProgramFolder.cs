@@ -1,0 +1,36 @@
+using System;
+using System.IO;
+using System.Linq;
+using Base.BaseSetting;
+using Xunit;
+
+namespace ZalsaZa.Tests
+{
+    /// <summary>
+    /// The tests that use the program folder (SystemPath.ApplicationPath, the test host's folder) run one at a time.
+    /// Before the first and after the last, what the program and the tests put there is removed: the names shipped
+    /// in 015_ZalsaZa/app and the log folder.
+    /// </summary>
+    [CollectionDefinition("ProgramFolder")]
+    public class ProgramFolderCollection : ICollectionFixture<ProgramFolder> { }
+
+    public class ProgramFolder : IDisposable
+    {
+        public ProgramFolder() { Clean(); }
+
+        public void Dispose() { Clean(); }
+
+        private static void Clean()
+        {
+            string dir = AppDomain.CurrentDomain.BaseDirectory;
+            while (!Directory.Exists(Path.Combine(dir, "015_ZalsaZa"))) dir = Path.GetDirectoryName(dir.TrimEnd('/'));
+            string shipped = Path.Combine(dir, "015_ZalsaZa", "app");
+            foreach (string name in Directory.GetFileSystemEntries(shipped).Select(Path.GetFileName).Concat(new[] { "log" }))
+            {
+                string target = Path.Combine(SystemPath.ApplicationPath, name);
+                if (File.Exists(target)) File.Delete(target);
+                else if (Directory.Exists(target)) Directory.Delete(target, true);
+            }
+        }
+    }
+}
