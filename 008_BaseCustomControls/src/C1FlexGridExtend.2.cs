@@ -239,7 +239,9 @@ namespace Base.CustomControls
             T current = GetSelectItem();
             if (current == null || this.ColumnList == null || col < 1 || col > this.ColumnList.Count) return false;
             PropertyInfo info = current.GetType().GetProperty(this.ColumnList[col - 1].Name);
-            if (info == null || !info.CanWrite) return false;
+            // 数据项的公共字段(如 Code、Name)同样可写
+            FieldInfo field = info == null ? current.GetType().GetField(this.ColumnList[col - 1].Name) : null;
+            if ((info == null || !info.CanWrite) && field == null) return false;
             try
             {
                 object value = text;
@@ -252,18 +254,20 @@ namespace Base.CustomControls
                         if (Convert.ToString(entry.Value) == text) { value = entry.Key; break; }
                     }
                 }
-                Type type = Nullable.GetUnderlyingType(info.PropertyType) ?? info.PropertyType;
+                Type memberType = info != null ? info.PropertyType : field.FieldType;
+                Type type = Nullable.GetUnderlyingType(memberType) ?? memberType;
                 if (value is string && type != typeof(string))
                 {
                     string s = ((string)value).Trim();
-                    if (s.Length == 0) value = type.IsValueType && type == info.PropertyType ? Activator.CreateInstance(type) : null;
+                    if (s.Length == 0) value = type.IsValueType && type == memberType ? Activator.CreateInstance(type) : null;
                     else value = type.IsEnum ? Enum.Parse(type, s) : Convert.ChangeType(s, type);
                 }
                 else if (value != null && !type.IsInstanceOfType(value))
                 {
                     value = type.IsEnum ? Enum.ToObject(type, value) : Convert.ChangeType(value, type);
                 }
-                info.SetValue(current, value, null);
+                if (info != null) info.SetValue(current, value, null);
+                else field.SetValue(current, value);
             }
             catch (Exception ex)
             {

@@ -40,7 +40,7 @@ namespace UI.ResourceManager
             switch (quantityType)
             {
 
-                case DefineEnum.QuantityType.Ration:
+                case DefineEnum.QuantityType.RATION:
                     List<ResRationEntity> ResRationList = ucResourceSelect.GetAllRation();
                     if (ResRationList == null)
                     {
@@ -86,10 +86,10 @@ namespace UI.ResourceManager
                     FillData(rationResultList);
                     resultList = rationResultList;
                     break;
-                case DefineEnum.QuantityType.Material:
-                // Concrete shares the material library and matching, and searchEntity treats it
+                case DefineEnum.QuantityType.MATERIAL:
+                // Equipment shares the material library and matching, and searchEntity treats it
                 // the same way.
-                case DefineEnum.QuantityType.Concrete:
+                case DefineEnum.QuantityType.EQUIPMENT:
 
                     List<ResMaterialEntity> ResMaterialList = ucResourceSelect.GetAllMaterial();
                     if (ResMaterialList == null)
@@ -129,7 +129,7 @@ namespace UI.ResourceManager
                     FillData(materialResultList);
                     resultList = materialResultList;
                     break;
-                case DefineEnum.QuantityType.Mixture:
+                case DefineEnum.QuantityType.MIXTURERATIO:
                     List<ResLSMEntity> ResLSMEntityList = ucResourceSelect.GetALLMIXLSM();
                     if (ResLSMEntityList == null)
                     {
@@ -170,7 +170,7 @@ namespace UI.ResourceManager
                     FillData(resLSMResultList);
                     resultList = resLSMResultList;
                     break;
-                case DefineEnum.QuantityType.SingleFee:
+                case DefineEnum.QuantityType.SINGLEFEE:
                     List<ResSingleFeeEntity> resSingleFeeGroupList = ucResourceSelect.GetAllSingleFee();
                     if (resSingleFeeGroupList == null)
                     {
@@ -208,7 +208,7 @@ namespace UI.ResourceManager
                     FillData(resSingleFeeResultList);
                     resultList = resSingleFeeResultList;
                     break;
-                case DefineEnum.QuantityType.StandardDesign:
+                case DefineEnum.QuantityType.COMBINATION:
                     // Matching and the ten-item limit are left to the finder. The first argument
                     // selects the field: 0 for code, 1 for name.
                     List<ResStandardDesignEntity> standardResultList = new List<ResStandardDesignEntity>();
@@ -281,10 +281,10 @@ namespace UI.ResourceManager
         //部分汉字提取拼音码首位
         public string GetShortChar(string c)
         {
-            // Encoding.Default is the system ANSI code page, so the two-byte value, and therefore
-            // the initial, depends on the machine's locale setting.
+            // The ranges below are GB2312 code values, so the character is encoded as GB2312 (code
+            // page 936; not the system code page, which is UTF-8 under Mono).
             byte[] array = new byte[2];
-            array = System.Text.Encoding.Default.GetBytes(c);
+            array = System.Text.Encoding.GetEncoding(936).GetBytes(c);
             // Characters that encode to a single byte have no initial and are returned unchanged.
             if (array.Length < 2) return c;
             // Combines the two bytes into one big-endian value. For example, bytes 200 and 10 give
@@ -404,7 +404,7 @@ namespace UI.ResourceManager
 
             switch (quantityType)
             {
-                case DefineEnum.QuantityType.Ration:
+                case DefineEnum.QuantityType.RATION:
                     List<ResRationEntity> rationList = dataList as List<ResRationEntity>;
                     if (rationList == null)
                     {
@@ -414,8 +414,8 @@ namespace UI.ResourceManager
                     // earliest entry.
                     return rationList.Find(delegate (Model.ResourceModel.ResRationEntity p) { return p.StorageGuid == strGuid; });
 
-                case DefineEnum.QuantityType.Material:
-                case DefineEnum.QuantityType.Concrete:
+                case DefineEnum.QuantityType.MATERIAL:
+                case DefineEnum.QuantityType.EQUIPMENT:
                     List<ResMaterialEntity> materialList = dataList as List<ResMaterialEntity>;
                     if (materialList == null)
                     {
@@ -423,7 +423,7 @@ namespace UI.ResourceManager
                     }
                     return materialList.Find(delegate (Model.ResourceModel.ResMaterialEntity p) { return p.StorageGuid == strGuid; });
 
-                case DefineEnum.QuantityType.Mixture:
+                case DefineEnum.QuantityType.MIXTURERATIO:
                     List<ResLSMEntity> lsmList = dataList as List<ResLSMEntity>;
                     if (lsmList == null)
                     {
@@ -431,14 +431,14 @@ namespace UI.ResourceManager
                     }
                     return lsmList.Find(delegate (Model.ResourceModel.ResLSMEntity p) { return p.StorageGuid == strGuid; });
 
-                case DefineEnum.QuantityType.SingleFee:
+                case DefineEnum.QuantityType.SINGLEFEE:
                     List<ResSingleFeeEntity> singleFeeList = dataList as List<ResSingleFeeEntity>;
                     if (singleFeeList == null)
                     {
                         return null;
                     }
                     return singleFeeList.Find(delegate (Model.ResourceModel.ResSingleFeeEntity p) { return p.StorageGuid == strGuid; });
-                case DefineEnum.QuantityType.StandardDesign:
+                case DefineEnum.QuantityType.COMBINATION:
                     List<ResStandardDesignEntity> standardDesignList = dataList as List<ResStandardDesignEntity>;
                     if (standardDesignList == null)
                     {

@@ -320,16 +320,20 @@ namespace UI.ResourceManager
             // 
             // comboBoxDocument
             // 
+            // List-only from the start (c1Combo_TextChanged makes them so): Mono raises no TextChanged when a
+            // list-only combo's selection changes, so the selection event opens the chosen library or price.
+            this.comboBoxDocument.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.comboBoxDocument.FormattingEnabled = true;
             this.comboBoxDocument.Location = new System.Drawing.Point(765, 4);
             this.comboBoxDocument.Margin = new System.Windows.Forms.Padding(3, 4, 3, 3);
             this.comboBoxDocument.Name = "comboBoxDocument";
             this.comboBoxDocument.Size = new System.Drawing.Size(121, 20);
             this.comboBoxDocument.TabIndex = 3;
-            this.comboBoxDocument.TextChanged += new System.EventHandler(this.c1Combo_TextChanged);
+            this.comboBoxDocument.SelectedIndexChanged += new System.EventHandler(this.c1Combo_TextChanged);
             // 
             // comboBoxPrice
             // 
+            this.comboBoxPrice.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.comboBoxPrice.FormattingEnabled = true;
             this.comboBoxPrice.Location = new System.Drawing.Point(892, 4);
             this.comboBoxPrice.Margin = new System.Windows.Forms.Padding(3, 4, 3, 3);
@@ -337,7 +341,7 @@ namespace UI.ResourceManager
             this.comboBoxPrice.Size = new System.Drawing.Size(121, 20);
             this.comboBoxPrice.TabIndex = 4;
             this.comboBoxPrice.Visible = false;
-            this.comboBoxPrice.TextChanged += new System.EventHandler(this.c1Combo_TextChanged);
+            this.comboBoxPrice.SelectedIndexChanged += new System.EventHandler(this.c1Combo_TextChanged);
             this.comboBoxPrice.Click += new System.EventHandler(this.comboBoxPrice_Click);
             // 
             // textBoxFilter
@@ -456,6 +460,7 @@ namespace UI.ResourceManager
             this.flowLayoutPanel2.Controls.Add(this.checkBoxRule);
             this.flowLayoutPanel2.Controls.Add(this.checkBoxBillCollect);
             this.flowLayoutPanel2.Controls.Add(this.checkBoxTrenderFee);
+            this.flowLayoutPanel2.Controls.Add(this.checkBoxTypicalCollect);
             this.flowLayoutPanel2.Controls.Add(this.c1ButtonAddFee);
             this.flowLayoutPanel2.Controls.Add(this.toolStripMenuAdd);
             this.flowLayoutPanel2.Controls.Add(this.c1ButtonDelete);

@@ -16,7 +16,7 @@ using UI.Resource.MaterialLib;
 using UI.Resource.RationLib;
 using UI.Resource.StandardDesignLib;
 using System.IO;
-using Base.BaseData.DefineEnum;
+using static Base.BaseData.DefineEnum;
 using System.Linq;
 using IniClass;
 using ListItem = Base.BaseSetting.GlobalVariables.ListItem;
@@ -119,7 +119,7 @@ namespace UI.ResourceManager
 
         #region 构造函数
 
-        public UserControlResourceManager(SoftType softType = SoftType.XSPECGB, ProjectMode projectMode = default(ProjectMode))
+        public UserControlResourceManager(SoftType softType = SoftType.PROJECT_EDE, ProjectMode projectMode = default(ProjectMode))
         {
             this.sm_softType = softType;
             this.m_projectMode = projectMode;
@@ -139,7 +139,7 @@ namespace UI.ResourceManager
             //材料与定额库路径初始化
             m_curRationLibpath = GetRationLibFilePath();
             m_curMaterialLibpath = GetMaterialLibFilePath();
-            this.checkBoxLoadRation.Visible = this.m_projectMode == ProjectMode.EquipmentPrice;
+            this.checkBoxLoadRation.Visible = this.m_projectMode == ProjectMode.RATION;
         }
 
 
@@ -251,8 +251,8 @@ namespace UI.ResourceManager
                 this.checkBoxSelectAssistMaterial.Click -= new System.EventHandler(this.checkBoxSelectAssistMaterial_Click);
                 this.checkBoxSelectOnlyFee.Click -= new System.EventHandler(this.checkBoxSelectOnlyFee_Click);
                 this.checkBoxSelectMaterial.Click -= new System.EventHandler(this.checkBoxSelectMaterial_Click);
-                this.comboBoxDocument.TextChanged -= new System.EventHandler(c1Combo_TextChanged);
-                this.comboBoxPrice.TextChanged -= new System.EventHandler(c1Combo_TextChanged);
+                this.comboBoxDocument.SelectedIndexChanged -= new System.EventHandler(c1Combo_TextChanged);
+                this.comboBoxPrice.SelectedIndexChanged -= new System.EventHandler(c1Combo_TextChanged);
                 this.comboBoxPrice.Click -= new System.EventHandler(comboBoxPrice_Click);
                 this.c1ButtonFind.Click -= new System.EventHandler(this.c1ButtonFind_Click);
                 this.c1ButtonInsert.Click -= new System.EventHandler(this.c1ButtonInsert_Click);
@@ -1074,10 +1074,10 @@ namespace UI.ResourceManager
             checkBoxProjectContent.Visible = (null == workContentUserControl) ? false : true;
             checkBoxItemFeature.Visible = (null == characterItemUserControl) ? false : true;
             checkBoxRule.Visible = (null == calcRuleUserControl) ? false : true;
-            // The bill fee sheet is hidden when views are synchronized and the modular view is
+            // The bill fee sheet is hidden when views are synchronized and the tender bill view is
             // shown. The tender fee sheet below follows the same rule with the bill view.
-            checkBoxBillCollect.Visible = billCollect != null && (!SystemPathConfig.IsSynchronousView || SystemPathConfig.DisplayViewType != DisplayViewType.ModularView);
-            checkBoxTrenderFee.Visible = trenderFee != null && (!SystemPathConfig.IsSynchronousView || SystemPathConfig.DisplayViewType != DisplayViewType.BillView);
+            checkBoxBillCollect.Visible = billCollect != null && (!SystemPathConfig.IsSynchronousView || SystemPathConfig.DisplayViewType != DisplayViewType.DIST_BILL_TRENDER_VIEW);
+            checkBoxTrenderFee.Visible = trenderFee != null && (!SystemPathConfig.IsSynchronousView || SystemPathConfig.DisplayViewType != DisplayViewType.DIST_BILL_VIEW);
             checkBoxTypicalCollect.Visible = (null == typicalCollect) ? false : true;
             m_infoUserControl = infoUserControl;
 
@@ -1134,70 +1134,70 @@ namespace UI.ResourceManager
         private string GetMaterialLibFilePath()
         {
             string pricePath = "";
-            // For the XSGC software type, the GJ price library is preferred, with the default
+            // For the PROJECT_IMPMAIN software type, its material library is preferred, with the default
             // material library as fallback when that file is missing.
-            if (sm_softType == SoftType.XSGC)
+            if (sm_softType == SoftType.PROJECT_IMPMAIN)
             {
-                pricePath = SystemPathConfig.GetDefaultFilePath(DefaultFilePathEnum.GJPriceLib);
+                pricePath = SystemPathConfig.GetDefaultFilePath(DefaultFilePathEnum.RESOURCE_IMPMAIN_MATERIAL);
                 if (!File.Exists(pricePath))
                 {
-                    pricePath = SystemPathConfig.GetDefaultFilePath(DefaultFilePathEnum.DefaultMaterialLibPath);
+                    pricePath = SystemPathConfig.GetDefaultFilePath(DefaultFilePathEnum.RESOURCE_DISTRIBUTE_MATERIAL);
                 }
             }
             else
             {
-                pricePath = SystemPathConfig.GetDefaultFilePath(DefaultFilePathEnum.DefaultMaterialLibPath);
+                pricePath = SystemPathConfig.GetDefaultFilePath(DefaultFilePathEnum.RESOURCE_DISTRIBUTE_MATERIAL);
             }
             return pricePath;
         }
 
         private bool SetMaterialLibFilePath(string strPath)
         {
-            if (sm_softType == SoftType.XSGC)
+            if (sm_softType == SoftType.PROJECT_IMPMAIN)
             {
-                return SystemPathConfig.SetDefaultFilePath(DefaultFilePathEnum.GJPriceLib, strPath);
+                return SystemPathConfig.SetDefaultFilePath(DefaultFilePathEnum.RESOURCE_IMPMAIN_MATERIAL, strPath);
             }
             else
             {
-                return SystemPathConfig.SetDefaultFilePath(DefaultFilePathEnum.DefaultMaterialLibPath, strPath);
+                return SystemPathConfig.SetDefaultFilePath(DefaultFilePathEnum.RESOURCE_DISTRIBUTE_MATERIAL, strPath);
             }
         }
 
         private bool SetSingleLibFilePath(string strPath)
         {
-            if (sm_softType == SoftType.XSGC)
+            if (sm_softType == SoftType.PROJECT_IMPMAIN)
             {
-                return SystemPathConfig.SetDefaultFilePath(DefaultFilePathEnum.PoolGJDefaultSingleFeePriceLibPath, strPath);
+                return SystemPathConfig.SetDefaultFilePath(DefaultFilePathEnum.RESOURCE_IMPMAIN_SIGLEFEE, strPath);
             }
             else
             {
-                return SystemPathConfig.SetDefaultFilePath(DefaultFilePathEnum.DefaultSingleFeeLibPath, strPath);
+                return SystemPathConfig.SetDefaultFilePath(DefaultFilePathEnum.RESOURCE_DISTRIBUTE_SIGLEFEE, strPath);
             }
         }
 
         private string GetSingleLibFilePath()
         {
             string singlePath = "";
-            if (sm_softType == SoftType.XSGC)
+            if (sm_softType == SoftType.PROJECT_IMPMAIN)
             {
-                singlePath = SystemPathConfig.GetDefaultFilePath(DefaultFilePathEnum.PoolGJDefaultSingleFeePriceLibPath);
+                singlePath = SystemPathConfig.GetDefaultFilePath(DefaultFilePathEnum.RESOURCE_IMPMAIN_SIGLEFEE);
             }
             else
             {
-                singlePath = SystemPathConfig.GetDefaultFilePath(DefaultFilePathEnum.DefaultSingleFeeLibPath);
+                singlePath = SystemPathConfig.GetDefaultFilePath(DefaultFilePathEnum.RESOURCE_DISTRIBUTE_SIGLEFEE);
             }
             return singlePath;
         }
 
         private bool SetRationLibFilePath(string strPath)
         {
-            if (sm_softType == SoftType.XSGC)
+            if (sm_softType == SoftType.PROJECT_IMPMAIN)
             {
-                return SystemPathConfig.SetDefaultFilePath(DefaultFilePathEnum.GJDefaultRationLibPath, strPath);
+                return SystemPathConfig.SetDefaultFilePath(DefaultFilePathEnum.RESOURCE_IMPMAIN_RATION, strPath);
             }
             else
             {
-                return SystemPathConfig.SetDefaultFilePath(DefaultFilePathEnum.DefaultRationLibPath, strPath);
+                return SystemPathConfig.SetDefaultFilePath(DefaultFilePathEnum.RESOURCE_DISTRIBUTE_RATION, strPath);
             }
         }
 
@@ -1208,13 +1208,13 @@ namespace UI.ResourceManager
         public string GetRationLibFilePath()
         {
             string rationPath = "";
-            if (sm_softType == SoftType.XSGC)
+            if (sm_softType == SoftType.PROJECT_IMPMAIN)
             {
-                rationPath = SystemPathConfig.GetDefaultFilePath(DefaultFilePathEnum.GJDefaultRationLibPath);
+                rationPath = SystemPathConfig.GetDefaultFilePath(DefaultFilePathEnum.RESOURCE_IMPMAIN_RATION);
             }
             else
             {
-                rationPath = SystemPathConfig.GetDefaultFilePath(DefaultFilePathEnum.DefaultRationLibPath);
+                rationPath = SystemPathConfig.GetDefaultFilePath(DefaultFilePathEnum.RESOURCE_DISTRIBUTE_RATION);
             }
             return rationPath;
         }
@@ -1917,7 +1917,7 @@ namespace UI.ResourceManager
             // double-click inserts straight away with quantity 1.
             if (AddResourceDataEvent != null && bDoubleClick)
             {
-                AddResourceDataEvent(QuantityType.Ration, resourceData, "", 1, 0);
+                AddResourceDataEvent(QuantityType.RATION, resourceData, "", 1, 0);
             }
             if (!bDoubleClick)//定额选择
             {
@@ -1933,7 +1933,7 @@ namespace UI.ResourceManager
         {
             if (AddResourceDataEvent != null)
             {
-                AddResourceDataEvent(QuantityType.OnlyFee, resourceData, "", 1, 0);
+                AddResourceDataEvent(QuantityType.SINGLEFEE, resourceData, "", 1, 0);
             }
         }
         /// <summary>
@@ -1967,16 +1967,16 @@ namespace UI.ResourceManager
             {
                 ResLSMEntity lsmEntity = (ResLSMEntity)assistMaterial;
 
-                // Assist items that are machines are passed on unchanged. Every other kind is
+                // Assist items that are mix ratios are passed on unchanged. Every other kind is
                 // converted to a material entity first.
-                if (lsmEntity.LsmType == LsmType.Machines)
+                if (lsmEntity.LsmType == LsmType.MIXTURERATIO)
                 {
-                    AddResourceDataEvent(QuantityType.Machine, assistMaterial, "", 1, 0);
+                    AddResourceDataEvent(QuantityType.MIXTURERATIO, assistMaterial, "", 1, 0);
                 }
                 else
                 {
                     ResMaterialEntity materialEntity = ChangeLsmToMaterial(lsmEntity);
-                    AddResourceDataEvent(QuantityType.Meterial, materialEntity, "", 1, 0);
+                    AddResourceDataEvent(QuantityType.MATERIAL, materialEntity, "", 1, 0);
                 }
             }
         }
@@ -2052,18 +2052,18 @@ namespace UI.ResourceManager
             // types are ignored.
             switch (quantityType)
             {
-                case QuantityType.Ration:
-                    AddResourceDataEvent(QuantityType.Ration, selectedEntity, "", 1, 1);
+                case QuantityType.RATION:
+                    AddResourceDataEvent(QuantityType.RATION, selectedEntity, "", 1, 1);
                     break;
-                case QuantityType.Meterial:
-                case QuantityType.Equipment:
-                case QuantityType.Machine:
+                case QuantityType.MATERIAL:
+                case QuantityType.EQUIPMENT:
+                case QuantityType.MIXTURERATIO:
                     AddResourceDataEvent(quantityType, selectedEntity, "", 1, 1);
                     break;
-                case QuantityType.OnlyFee:
+                case QuantityType.SINGLEFEE:
                     AddResourceDataEvent(quantityType, selectedEntity, "", 1, 1);
                     break;
-                case QuantityType.StandardDesign:
+                case QuantityType.COMBINATION:
                     AddResourceDataEvent(quantityType, selectedEntity, "", 1, 1);
                     break;
                 default:
@@ -2142,11 +2142,12 @@ namespace UI.ResourceManager
 
                     if (StringExtend.IsBlank(m_curCombinaLibpath))
                     {
-                        m_curCombinaLibpath = SystemPathConfig.GetDefaultFilePath(DefaultFilePathEnum.DefaultCombinaLibPath);
+                        m_curCombinaLibpath = SystemPathConfig.GetDefaultFilePath(DefaultFilePathEnum.RESOURCE_DISTRIBUTE_COMBINATION);
                     }
                     if (null == ucCombinationDesignLib)
                     {
                         ucCombinationDesignLib = new UI.Resource.StandardDesignLib.UserControlStandardDesignSelectList();
+                        ucCombinationDesignLib.DoubleClickAddResourceDataEvent += DoubleClickAddResourceData;//双击事件
                         ucCombinationDesignLib.Dock = DockStyle.Fill;
                     }
                     InitComboBoxDocument(comboBoxDocument, m_curCombinaLibpath);
@@ -2179,7 +2180,7 @@ namespace UI.ResourceManager
 
                     if (StringExtend.IsBlank(m_curTypicalLibpath))
                     {
-                        m_curTypicalLibpath = SystemPathConfig.GetDefaultFilePath(DefaultFilePathEnum.DefaultCombinaLibPath);
+                        m_curTypicalLibpath = SystemPathConfig.GetDefaultFilePath(DefaultFilePathEnum.RESOURCE_DISTRIBUTE_COMBINATION);
                     }
                     if (null == ucTypicalStandarLib)
                     {
@@ -2221,7 +2222,7 @@ namespace UI.ResourceManager
 
                     if (StringExtend.IsBlank(m_curTypicalLibpath))
                     {
-                        m_curTypicalLibpath = SystemPathConfig.GetDefaultFilePath(DefaultFilePathEnum.DefaultStandDesignLibPath);
+                        m_curTypicalLibpath = SystemPathConfig.GetDefaultFilePath(DefaultFilePathEnum.RESOURCE_DISTRIBUTE_STANDDESIGN);
                     }
                     if (null == ucTypicalStandarLib)
                     {
@@ -2309,7 +2310,7 @@ namespace UI.ResourceManager
             c1ButtonFind.Visible = true;
             c1ButtonInsert.Visible = true;
             c1ButtonReset.Visible = true;
-            checkBoxLoadRation.Visible = (m_projectMode == ProjectMode.EquipmentPrice);
+            checkBoxLoadRation.Visible = (m_projectMode == ProjectMode.RATION);
             try
             {
                 UpdateResourceCheckBoxButton(checkBoxSelectMaterial);
@@ -2483,7 +2484,7 @@ namespace UI.ResourceManager
 
                     if (StringExtend.IsBlank(m_curStandardLibpath))
                     {
-                        m_curStandardLibpath = SystemPathConfig.GetDefaultFilePath(DefaultFilePathEnum.DefaultStandDesignLibPath);
+                        m_curStandardLibpath = SystemPathConfig.GetDefaultFilePath(DefaultFilePathEnum.RESOURCE_DISTRIBUTE_STANDDESIGN);
                     }
                     if (null == ucStandardDesignLib)
                     {
@@ -2635,7 +2636,7 @@ namespace UI.ResourceManager
 
                 try
                 {
-                    AddResourceDataEvent(QuantityType.Excel, quanityList, "", 1, 0);
+                    AddResourceDataEvent(QuantityType.QUANTITYLIST, quanityList, "", 1, 0);
                 }
                 catch (System.Exception ex)
                 {
@@ -2661,14 +2662,14 @@ namespace UI.ResourceManager
                 try
                 {
                     // A single selection is inserted as its own material type. Several selections
-                    // are sent as one Batch.
+                    // are sent as one MATERIALLIST.
                     if (selectMaterialList.Count == 1)
                     {
                         AddResourceDataEvent(selectMaterialList[0].MaterialType, selectMaterialList[0], "", 1, 0);
                     }
                     else
                     {
-                        AddResourceDataEvent(QuantityType.Batch, selectMaterialList, "", 1, 0);
+                        AddResourceDataEvent(QuantityType.MATERIALLIST, selectMaterialList, "", 1, 0);
                     }
                 }
                 catch (Exception ex)
@@ -2695,7 +2696,7 @@ namespace UI.ResourceManager
 
                 try
                 {
-                    AddResourceDataEvent(QuantityType.Bill, selectedBill, excelLib.GetBillRationPath(), 1, 0);
+                    AddResourceDataEvent(QuantityType.BILL, selectedBill, excelLib.GetBillRationPath(), 1, 0);
                 }
                 catch (Exception ex)
                 {
@@ -2724,7 +2725,7 @@ namespace UI.ResourceManager
                     // The quantity is read from the box text, so the value the user typed is used
                     // even before the control has validated it.
                     decimal quantity = numericUpDownQuantity.Text.ToDecimal();
-                    AddResourceDataEvent(QuantityType.StandardDesign, selectedBill, "", quantity, 0);
+                    AddResourceDataEvent(QuantityType.COMBINATION, selectedBill, "", quantity, 0);
                 }
                 catch (Exception ex)
                 {
@@ -2752,16 +2753,16 @@ namespace UI.ResourceManager
                 {
                     decimal quantity = numericUpDownQuantity.Text.ToDecimal();
                     ModuleCommonEntity tempEntity = selectedBill as ModuleCommonEntity;
-                    QuantityType quantityType = QuantityType.StandardDesign;
-                    // Only LibraryMode and Combination entries can be inserted. Any other catalog
+                    QuantityType quantityType = QuantityType.COMBINATION;
+                    // Only COMNATION and MOUDLE entries can be inserted. Any other catalog
                     // type is skipped silently.
-                    if (tempEntity.TypeID == ResCatalogType.LibraryMode)
+                    if (tempEntity.TypeID == ResCatalogType.COMNATION)
                     {
-                        quantityType = QuantityType.StandardDesign;
+                        quantityType = QuantityType.COMBINATION;
                     }
-                    else if (tempEntity.TypeID == ResCatalogType.Combination)
+                    else if (tempEntity.TypeID == ResCatalogType.MOUDLE)
                     {
-                        quantityType = QuantityType.Combination;
+                        quantityType = QuantityType.MODULE;
                     }
                     else
                     {
@@ -2796,7 +2797,7 @@ namespace UI.ResourceManager
             // subscribed.
             if (checkBoxSelectRation.Visible && checkBoxSelectRation.Checked && m_selectedRationEntity != null)
             {
-                AddResourceDataEvent(QuantityType.Ration, m_selectedRationEntity, "", 1, 0);
+                AddResourceDataEvent(QuantityType.RATION, m_selectedRationEntity, "", 1, 0);
             }
             if (checkBoxExcelLib.Visible && checkBoxExcelLib.Checked)
             {
@@ -2932,7 +2933,7 @@ namespace UI.ResourceManager
         {
             if (checkBoxSelectRation.Visible && checkBoxSelectRation.Checked && m_selectedRationEntity != null)//替换
             {
-                AddResourceDataEvent(QuantityType.Ration, m_selectedRationEntity, "", 1, 1);
+                AddResourceDataEvent(QuantityType.RATION, m_selectedRationEntity, "", 1, 1);
             }
             if (checkBoxSelectMaterial.Visible && checkBoxSelectMaterial.Checked)
             {

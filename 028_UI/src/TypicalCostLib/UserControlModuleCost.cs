@@ -134,29 +134,29 @@ namespace TypicalCostLib
 
             // fee and materialFee are reused for each terrain. CalcFee always overwrites both, so
             // no stale value reaches the next column.
-            CalcFee(DefineEnum.TerrainType.Flat, ref fee, ref materialFee);
+            CalcFee(DefineEnum.TerrainType.PLAIN, ref fee, ref materialFee);
 
             // Cells are addressed by column name, so the grid's ColumnInfo resource must define
             // columns P, Q, N, S and G in the same order as the terrain headers in row 1.
             c0FlexGridExtendTypicalTotalFee.Rows[titleRow]["P"] = fee;
             c0FlexGridExtendTypicalTotalFee.Rows[contentRow]["P"] = materialFee;
 
-            CalcFee(DefineEnum.TerrainType.Hilly, ref fee, ref materialFee);
+            CalcFee(DefineEnum.TerrainType.HILL, ref fee, ref materialFee);
 
             c0FlexGridExtendTypicalTotalFee.Rows[titleRow]["Q"] = fee;
             c0FlexGridExtendTypicalTotalFee.Rows[contentRow]["Q"] = materialFee;
 
-            CalcFee(DefineEnum.TerrainType.Mud, ref fee, ref materialFee);
+            CalcFee(DefineEnum.TerrainType.MARSH, ref fee, ref materialFee);
             
             c0FlexGridExtendTypicalTotalFee.Rows[titleRow]["N"] = fee;
             c0FlexGridExtendTypicalTotalFee.Rows[contentRow]["N"] = materialFee;
 
-            CalcFee(DefineEnum.TerrainType.mountain, ref fee, ref materialFee);
+            CalcFee(DefineEnum.TerrainType.HILLYAREA, ref fee, ref materialFee);
             
             c0FlexGridExtendTypicalTotalFee.Rows[titleRow]["S"] = fee;
             c0FlexGridExtendTypicalTotalFee.Rows[contentRow]["S"] = materialFee;
 
-            CalcFee(DefineEnum.TerrainType.highland, ref fee, ref materialFee);
+            CalcFee(DefineEnum.TerrainType.MOUNTAIN, ref fee, ref materialFee);
             
             c0FlexGridExtendTypicalTotalFee.Rows[titleRow]["G"] = fee;
             c0FlexGridExtendTypicalTotalFee.Rows[contentRow]["G"] = materialFee;
@@ -173,7 +173,7 @@ namespace TypicalCostLib
                 // that type or the loop throws InvalidCastException.
                 foreach (ResStandardDesignCatalogEntity catalog in m_moduleEntity.Children)
                 {
-                    if (catalog.TypeID != DefineEnum.ResCatalogType.SubModule)
+                    if (catalog.TypeID != DefineEnum.ResCatalogType.SUBMOUDLE)
                     {
                         continue;
                     }

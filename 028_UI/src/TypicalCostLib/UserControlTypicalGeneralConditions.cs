@@ -49,10 +49,10 @@ namespace TypicalCostLib
             // only its own terrain column.
             switch (((ResStandardDesignCatalogEntity)resModuleEntity).TypeID)
             {
-                case DefineEnum.ResCatalogType.Module:
+                case DefineEnum.ResCatalogType.MOUDLE:
                     LoadMoudleData(resModuleEntity);
                     break;
-                case DefineEnum.ResCatalogType.Submodule:
+                case DefineEnum.ResCatalogType.SUBMOUDLE:
                     LoadSubMoudleData(resModuleEntity);
                     break;
             }
@@ -778,7 +778,7 @@ namespace TypicalCostLib
             if (editRow.UserData == null)
                 return;
             ResSubModuleEntity resSubModuleEntity = null;
-            if (((ResStandardDesignCatalogEntity)m_resModuleEntity).TypeID == DefineEnum.ResCatalogType.Submodule)
+            if (((ResStandardDesignCatalogEntity)m_resModuleEntity).TypeID == DefineEnum.ResCatalogType.SUBMOUDLE)
             {
                 resSubModuleEntity = (ResSubModuleEntity)m_resModuleEntity;
             }

@@ -55,11 +55,11 @@ namespace TypicalCostLib
             // Type IDs other than Module and SubModule leave the grid as it was.
             switch (resModuleEntity.TypeID)
             {
-                case DefineEnum.ResCatalogType.Module:
+                case DefineEnum.ResCatalogType.MOUDLE:
                     //组成模块加载模块数据
                     LoadMoudleData(resModuleEntity);
                     break;
-                case DefineEnum.ResCatalogType.SubModule:
+                case DefineEnum.ResCatalogType.SUBMOUDLE:
                     //子模块添加子模块数据
                     LoadSubMoudleData(resModuleEntity);
                     break;
@@ -81,38 +81,38 @@ namespace TypicalCostLib
 
                 // All terrain columns are hidden first, so that only the sub-module's own terrain
                 // column is visible and editable, even when this control is reloaded.
-                c0FlexGridExtendLengthIndicator.Cols[DefineEnum.TerrainType.Plain.ToString()].Visible = false;
-                c0FlexGridExtendLengthIndicator.Cols[DefineEnum.TerrainType.Hill.ToString()].Visible = false;
-                c0FlexGridExtendLengthIndicator.Cols[DefineEnum.TerrainType.PlainRiver.ToString()].Visible = false;
-                c0FlexGridExtendLengthIndicator.Cols[DefineEnum.TerrainType.MountainRiver.ToString()].Visible = false;
-                c0FlexGridExtendLengthIndicator.Cols[DefineEnum.TerrainType.Foundation.ToString()].Visible = false;
-                c0FlexGridExtendLengthIndicator.Cols[DefineEnum.TerrainType.BesetWater.ToString()].Visible = false;
+                c0FlexGridExtendLengthIndicator.Cols[DefineEnum.TerrainType.PLAIN.ToString()].Visible = false;
+                c0FlexGridExtendLengthIndicator.Cols[DefineEnum.TerrainType.HILL.ToString()].Visible = false;
+                c0FlexGridExtendLengthIndicator.Cols[DefineEnum.TerrainType.HILLYAREA.ToString()].Visible = false;
+                c0FlexGridExtendLengthIndicator.Cols[DefineEnum.TerrainType.MARSH.ToString()].Visible = false;
+                c0FlexGridExtendLengthIndicator.Cols[DefineEnum.TerrainType.MOUNTAIN.ToString()].Visible = false;
+                c0FlexGridExtendLengthIndicator.Cols[DefineEnum.TerrainType.DESERT.ToString()].Visible = false;
 
                 switch (resSubModuleEntity.SubModuleType)
                 {
-                    case DefineEnum.TerrainType.Plain:
-                        c0FlexGridExtendLengthIndicator.Cols[DefineEnum.TerrainType.Plain.ToString()].Visible = true;
-                        c0FlexGridExtendLengthIndicator.Cols[DefineEnum.TerrainType.Plain.ToString()].AllowEditing = true;
+                    case DefineEnum.TerrainType.PLAIN:
+                        c0FlexGridExtendLengthIndicator.Cols[DefineEnum.TerrainType.PLAIN.ToString()].Visible = true;
+                        c0FlexGridExtendLengthIndicator.Cols[DefineEnum.TerrainType.PLAIN.ToString()].AllowEditing = true;
                         break;
-                    case DefineEnum.TerrainType.Hill:
-                        c0FlexGridExtendLengthIndicator.Cols[DefineEnum.TerrainType.Hill.ToString()].Visible = true;
-                        c0FlexGridExtendLengthIndicator.Cols[DefineEnum.TerrainType.Hill.ToString()].AllowEditing = true;
+                    case DefineEnum.TerrainType.HILL:
+                        c0FlexGridExtendLengthIndicator.Cols[DefineEnum.TerrainType.HILL.ToString()].Visible = true;
+                        c0FlexGridExtendLengthIndicator.Cols[DefineEnum.TerrainType.HILL.ToString()].AllowEditing = true;
                         break;
-                    case DefineEnum.TerrainType.PlainRiver:
-                        c0FlexGridExtendLengthIndicator.Cols[DefineEnum.TerrainType.PlainRiver.ToString()].Visible = true;
-                        c0FlexGridExtendLengthIndicator.Cols[DefineEnum.TerrainType.PlainRiver.ToString()].AllowEditing = true;
+                    case DefineEnum.TerrainType.HILLYAREA:
+                        c0FlexGridExtendLengthIndicator.Cols[DefineEnum.TerrainType.HILLYAREA.ToString()].Visible = true;
+                        c0FlexGridExtendLengthIndicator.Cols[DefineEnum.TerrainType.HILLYAREA.ToString()].AllowEditing = true;
                         break;
-                    case DefineEnum.TerrainType.MountainRiver:
-                        c0FlexGridExtendLengthIndicator.Cols[DefineEnum.TerrainType.MountainRiver.ToString()].Visible = true;
-                        c0FlexGridExtendLengthIndicator.Cols[DefineEnum.TerrainType.MountainRiver.ToString()].AllowEditing = true;
+                    case DefineEnum.TerrainType.MARSH:
+                        c0FlexGridExtendLengthIndicator.Cols[DefineEnum.TerrainType.MARSH.ToString()].Visible = true;
+                        c0FlexGridExtendLengthIndicator.Cols[DefineEnum.TerrainType.MARSH.ToString()].AllowEditing = true;
                         break;
-                    case DefineEnum.TerrainType.Foundation:
-                        c0FlexGridExtendLengthIndicator.Cols[DefineEnum.TerrainType.Foundation.ToString()].Visible = true;
-                        c0FlexGridExtendLengthIndicator.Cols[DefineEnum.TerrainType.Foundation.ToString()].AllowEditing = true;
+                    case DefineEnum.TerrainType.MOUNTAIN:
+                        c0FlexGridExtendLengthIndicator.Cols[DefineEnum.TerrainType.MOUNTAIN.ToString()].Visible = true;
+                        c0FlexGridExtendLengthIndicator.Cols[DefineEnum.TerrainType.MOUNTAIN.ToString()].AllowEditing = true;
                         break;
-                    case DefineEnum.TerrainType.BesetWater:
-                        c0FlexGridExtendLengthIndicator.Cols[DefineEnum.TerrainType.BesetWater.ToString()].Visible = true;
-                        c0FlexGridExtendLengthIndicator.Cols[DefineEnum.TerrainType.BesetWater.ToString()].AllowEditing = true;
+                    case DefineEnum.TerrainType.DESERT:
+                        c0FlexGridExtendLengthIndicator.Cols[DefineEnum.TerrainType.DESERT.ToString()].Visible = true;
+                        c0FlexGridExtendLengthIndicator.Cols[DefineEnum.TerrainType.DESERT.ToString()].AllowEditing = true;
                         break;
                 }
 
@@ -296,43 +296,43 @@ namespace TypicalCostLib
                     if (null == resEntity) continue;
                     switch (resEntity.SubModuleType)
                     {
-                        case DefineEnum.TerrainType.Plain:
+                        case DefineEnum.TerrainType.PLAIN:
                             resSubModuleEntityPlanting = resEntity;
                             break;
-                        case DefineEnum.TerrainType.Hill:
+                        case DefineEnum.TerrainType.HILL:
                             resSubModuleEntityMountain = resEntity;
                             break;
-                        case DefineEnum.TerrainType.PlainRiver:
+                        case DefineEnum.TerrainType.HILLYAREA:
                             resSubModuleEntityPlanitRiver = resEntity;
                             break;
-                        case DefineEnum.TerrainType.MountainRiver:
+                        case DefineEnum.TerrainType.MARSH:
                             resSubModuleEntityMountainRiver = resEntity;
                             break;
-                        case DefineEnum.TerrainType.Foundation:
+                        case DefineEnum.TerrainType.MOUNTAIN:
                             resSubModuleEntityFoundation = resEntity;
                             break;
-                        case DefineEnum.TerrainType.BesetWater:
+                        case DefineEnum.TerrainType.DESERT:
                             resSubModuleEntityBesetWater = resEntity;
                             break;
                     }
                 }
 
                 // A terrain column is shown only when the module has a child of that terrain.
-                c0FlexGridExtendLengthIndicator.Cols[DefineEnum.TerrainType.Plain.ToString()].Visible = resSubModuleEntityPlanting != null;
-                c0FlexGridExtendLengthIndicator.Cols[DefineEnum.TerrainType.Hill.ToString()].Visible = resSubModuleEntityMountain != null;
-                c0FlexGridExtendLengthIndicator.Cols[DefineEnum.TerrainType.PlainRiver.ToString()].Visible = resSubModuleEntityPlanitRiver != null;
-                c0FlexGridExtendLengthIndicator.Cols[DefineEnum.TerrainType.MountainRiver.ToString()].Visible = resSubModuleEntityMountainRiver != null;
-                c0FlexGridExtendLengthIndicator.Cols[DefineEnum.TerrainType.Foundation.ToString()].Visible = resSubModuleEntityFoundation != null;
-                c0FlexGridExtendLengthIndicator.Cols[DefineEnum.TerrainType.BesetWater.ToString()].Visible = resSubModuleEntityBesetWater != null;
+                c0FlexGridExtendLengthIndicator.Cols[DefineEnum.TerrainType.PLAIN.ToString()].Visible = resSubModuleEntityPlanting != null;
+                c0FlexGridExtendLengthIndicator.Cols[DefineEnum.TerrainType.HILL.ToString()].Visible = resSubModuleEntityMountain != null;
+                c0FlexGridExtendLengthIndicator.Cols[DefineEnum.TerrainType.HILLYAREA.ToString()].Visible = resSubModuleEntityPlanitRiver != null;
+                c0FlexGridExtendLengthIndicator.Cols[DefineEnum.TerrainType.MARSH.ToString()].Visible = resSubModuleEntityMountainRiver != null;
+                c0FlexGridExtendLengthIndicator.Cols[DefineEnum.TerrainType.MOUNTAIN.ToString()].Visible = resSubModuleEntityFoundation != null;
+                c0FlexGridExtendLengthIndicator.Cols[DefineEnum.TerrainType.DESERT.ToString()].Visible = resSubModuleEntityBesetWater != null;
 
                 // Module view is display-only. Values are edited on each sub-module, where the
                 // entity to store into is unambiguous.
-                c0FlexGridExtendLengthIndicator.Cols[DefineEnum.TerrainType.Plain.ToString()].AllowEditing = false;
-                c0FlexGridExtendLengthIndicator.Cols[DefineEnum.TerrainType.Hill.ToString()].AllowEditing = false;
-                c0FlexGridExtendLengthIndicator.Cols[DefineEnum.TerrainType.PlainRiver.ToString()].AllowEditing = false;
-                c0FlexGridExtendLengthIndicator.Cols[DefineEnum.TerrainType.MountainRiver.ToString()].AllowEditing = false;
-                c0FlexGridExtendLengthIndicator.Cols[DefineEnum.TerrainType.Foundation.ToString()].AllowEditing = false;
-                c0FlexGridExtendLengthIndicator.Cols[DefineEnum.TerrainType.BesetWater.ToString()].AllowEditing = false;
+                c0FlexGridExtendLengthIndicator.Cols[DefineEnum.TerrainType.PLAIN.ToString()].AllowEditing = false;
+                c0FlexGridExtendLengthIndicator.Cols[DefineEnum.TerrainType.HILL.ToString()].AllowEditing = false;
+                c0FlexGridExtendLengthIndicator.Cols[DefineEnum.TerrainType.HILLYAREA.ToString()].AllowEditing = false;
+                c0FlexGridExtendLengthIndicator.Cols[DefineEnum.TerrainType.MARSH.ToString()].AllowEditing = false;
+                c0FlexGridExtendLengthIndicator.Cols[DefineEnum.TerrainType.MOUNTAIN.ToString()].AllowEditing = false;
+                c0FlexGridExtendLengthIndicator.Cols[DefineEnum.TerrainType.DESERT.ToString()].AllowEditing = false;
 
                 //加载模块长度指标
                 LengthParameter lengthParameterPlanting = null == resSubModuleEntityPlanting ? null : resSubModuleEntityPlanting.LengthParameter;
@@ -357,46 +357,46 @@ namespace TypicalCostLib
                 Row row = c0FlexGridExtendLengthIndicator.Rows.Insert(c0FlexGridExtendLengthIndicator.Rows.Count);
                 row["Name"] = "导线";
                 row["Unit"] = "t/km";
-                if (lengthParameterPlanting !=null)  row[DefineEnum.TerrainType.Plain.ToString()] = lengthParameterPlanting.Wire;
-                if (lengthParameterMountain != null) row[DefineEnum.TerrainType.Hill.ToString()] = lengthParameterMountain.Wire;
-                if (lengthParameterPlanitRiver != null) row[DefineEnum.TerrainType.PlainRiver.ToString()] = lengthParameterPlanitRiver.Wire;
-                if (lengthParameterMountainRiver != null) row[DefineEnum.TerrainType.MountainRiver.ToString()] = lengthParameterMountainRiver.Wire;
-                if (lengthParameterFoundation != null) row[DefineEnum.TerrainType.Foundation.ToString()] = lengthParameterFoundation.Wire;
-                if (lengthParameterBesetWater != null) row[DefineEnum.TerrainType.BesetWater.ToString()] = lengthParameterBesetWater.Wire;
+                if (lengthParameterPlanting !=null)  row[DefineEnum.TerrainType.PLAIN.ToString()] = lengthParameterPlanting.Wire;
+                if (lengthParameterMountain != null) row[DefineEnum.TerrainType.HILL.ToString()] = lengthParameterMountain.Wire;
+                if (lengthParameterPlanitRiver != null) row[DefineEnum.TerrainType.HILLYAREA.ToString()] = lengthParameterPlanitRiver.Wire;
+                if (lengthParameterMountainRiver != null) row[DefineEnum.TerrainType.MARSH.ToString()] = lengthParameterMountainRiver.Wire;
+                if (lengthParameterFoundation != null) row[DefineEnum.TerrainType.MOUNTAIN.ToString()] = lengthParameterFoundation.Wire;
+                if (lengthParameterBesetWater != null) row[DefineEnum.TerrainType.DESERT.ToString()] = lengthParameterBesetWater.Wire;
                 row.UserData = "Wire";
 
                 //N6 20140607：处理拉线
                 row = c0FlexGridExtendLengthIndicator.Rows.Insert(c0FlexGridExtendLengthIndicator.Rows.Count);
                 row["Name"] = "拉线";
                 row["Unit"] = "t/km";
-                if (lengthParameterPlanting != null) row[DefineEnum.TerrainType.Plain.ToString()] = lengthParameterPlanting.PullWire;
-                if (lengthParameterMountain != null) row[DefineEnum.TerrainType.Hill.ToString()] = lengthParameterMountain.PullWire;
-                if (lengthParameterPlanitRiver != null) row[DefineEnum.TerrainType.PlainRiver.ToString()] = lengthParameterPlanitRiver.PullWire;
-                if (lengthParameterMountainRiver != null) row[DefineEnum.TerrainType.MountainRiver.ToString()] = lengthParameterMountainRiver.PullWire;
-                if (lengthParameterFoundation != null) row[DefineEnum.TerrainType.Foundation.ToString()] = lengthParameterFoundation.PullWire;
-                if (lengthParameterBesetWater != null) row[DefineEnum.TerrainType.BesetWater.ToString()] = lengthParameterBesetWater.PullWire;
+                if (lengthParameterPlanting != null) row[DefineEnum.TerrainType.PLAIN.ToString()] = lengthParameterPlanting.PullWire;
+                if (lengthParameterMountain != null) row[DefineEnum.TerrainType.HILL.ToString()] = lengthParameterMountain.PullWire;
+                if (lengthParameterPlanitRiver != null) row[DefineEnum.TerrainType.HILLYAREA.ToString()] = lengthParameterPlanitRiver.PullWire;
+                if (lengthParameterMountainRiver != null) row[DefineEnum.TerrainType.MARSH.ToString()] = lengthParameterMountainRiver.PullWire;
+                if (lengthParameterFoundation != null) row[DefineEnum.TerrainType.MOUNTAIN.ToString()] = lengthParameterFoundation.PullWire;
+                if (lengthParameterBesetWater != null) row[DefineEnum.TerrainType.DESERT.ToString()] = lengthParameterBesetWater.PullWire;
                 row.UserData = "PullWire";
 
                 row = c0FlexGridExtendLengthIndicator.Rows.Insert(c0FlexGridExtendLengthIndicator.Rows.Count);
                 row["Name"] = "砼杆";
                 row["Unit"] = "根/km";
-                if (lengthParameterPlanting != null) row[DefineEnum.TerrainType.Plain.ToString()] = lengthParameterPlanting.ConcretePole;
-                if (lengthParameterMountain != null) row[DefineEnum.TerrainType.Hill.ToString()] = lengthParameterMountain.ConcretePole;
-                if (lengthParameterPlanitRiver != null) row[DefineEnum.TerrainType.PlainRiver.ToString()] = lengthParameterPlanitRiver.ConcretePole;
-                if (lengthParameterMountainRiver != null) row[DefineEnum.TerrainType.MountainRiver.ToString()] = lengthParameterMountainRiver.ConcretePole;
-                if (lengthParameterFoundation != null) row[DefineEnum.TerrainType.Foundation.ToString()] = lengthParameterFoundation.ConcretePole;
-                if (lengthParameterBesetWater != null) row[DefineEnum.TerrainType.BesetWater.ToString()] = lengthParameterBesetWater.ConcretePole;
+                if (lengthParameterPlanting != null) row[DefineEnum.TerrainType.PLAIN.ToString()] = lengthParameterPlanting.ConcretePole;
+                if (lengthParameterMountain != null) row[DefineEnum.TerrainType.HILL.ToString()] = lengthParameterMountain.ConcretePole;
+                if (lengthParameterPlanitRiver != null) row[DefineEnum.TerrainType.HILLYAREA.ToString()] = lengthParameterPlanitRiver.ConcretePole;
+                if (lengthParameterMountainRiver != null) row[DefineEnum.TerrainType.MARSH.ToString()] = lengthParameterMountainRiver.ConcretePole;
+                if (lengthParameterFoundation != null) row[DefineEnum.TerrainType.MOUNTAIN.ToString()] = lengthParameterFoundation.ConcretePole;
+                if (lengthParameterBesetWater != null) row[DefineEnum.TerrainType.DESERT.ToString()] = lengthParameterBesetWater.ConcretePole;
                 row.UserData = "ConcretePole";
 
                 row = c0FlexGridExtendLengthIndicator.Rows.Insert(c0FlexGridExtendLengthIndicator.Rows.Count);
                 row["Name"] = "预应力砼杆";
                 row["Unit"] = "根/km";
-                if (lengthParameterPlanting != null) row[DefineEnum.TerrainType.Plain.ToString()] = lengthParameterPlanting.PrestressedConcretePole;
-                if (lengthParameterMountain != null) row[DefineEnum.TerrainType.Hill.ToString()] = lengthParameterMountain.PrestressedConcretePole;
-                if (lengthParameterPlanitRiver != null) row[DefineEnum.TerrainType.PlainRiver.ToString()] = lengthParameterPlanitRiver.PrestressedConcretePole;
-                if (lengthParameterMountainRiver != null) row[DefineEnum.TerrainType.MountainRiver.ToString()] = lengthParameterMountainRiver.PrestressedConcretePole;
-                if (lengthParameterFoundation != null) row[DefineEnum.TerrainType.Foundation.ToString()] = lengthParameterFoundation.PrestressedConcretePole;
-                if (lengthParameterBesetWater != null) row[DefineEnum.TerrainType.BesetWater.ToString()] = lengthParameterBesetWater.PrestressedConcretePole;
+                if (lengthParameterPlanting != null) row[DefineEnum.TerrainType.PLAIN.ToString()] = lengthParameterPlanting.PrestressedConcretePole;
+                if (lengthParameterMountain != null) row[DefineEnum.TerrainType.HILL.ToString()] = lengthParameterMountain.PrestressedConcretePole;
+                if (lengthParameterPlanitRiver != null) row[DefineEnum.TerrainType.HILLYAREA.ToString()] = lengthParameterPlanitRiver.PrestressedConcretePole;
+                if (lengthParameterMountainRiver != null) row[DefineEnum.TerrainType.MARSH.ToString()] = lengthParameterMountainRiver.PrestressedConcretePole;
+                if (lengthParameterFoundation != null) row[DefineEnum.TerrainType.MOUNTAIN.ToString()] = lengthParameterFoundation.PrestressedConcretePole;
+                if (lengthParameterBesetWater != null) row[DefineEnum.TerrainType.DESERT.ToString()] = lengthParameterBesetWater.PrestressedConcretePole;
                 // The prestressed pole row is hidden in module view but shown in sub-module view.
                 row.Visible = false;
                 row.UserData = "PrestressedConcretePole";
@@ -404,12 +404,12 @@ namespace TypicalCostLib
                 row = c0FlexGridExtendLengthIndicator.Rows.Insert(c0FlexGridExtendLengthIndicator.Rows.Count);
                 row["Name"] = "非预应力砼杆";
                 row["Unit"] = "根/km";
-                if (lengthParameterPlanting != null) row[DefineEnum.TerrainType.Plain.ToString()] = lengthParameterPlanting.NonPrestressedConcretePole;
-                if (lengthParameterMountain != null) row[DefineEnum.TerrainType.Hill.ToString()] = lengthParameterMountain.NonPrestressedConcretePole;
-                if (lengthParameterPlanitRiver != null) row[DefineEnum.TerrainType.PlainRiver.ToString()] = lengthParameterPlanitRiver.NonPrestressedConcretePole;
-                if (lengthParameterMountainRiver != null) row[DefineEnum.TerrainType.MountainRiver.ToString()] = lengthParameterMountainRiver.NonPrestressedConcretePole;
-                if (lengthParameterFoundation != null) row[DefineEnum.TerrainType.Foundation.ToString()] = lengthParameterFoundation.NonPrestressedConcretePole;
-                if (lengthParameterBesetWater != null) row[DefineEnum.TerrainType.BesetWater.ToString()] = lengthParameterBesetWater.NonPrestressedConcretePole;
+                if (lengthParameterPlanting != null) row[DefineEnum.TerrainType.PLAIN.ToString()] = lengthParameterPlanting.NonPrestressedConcretePole;
+                if (lengthParameterMountain != null) row[DefineEnum.TerrainType.HILL.ToString()] = lengthParameterMountain.NonPrestressedConcretePole;
+                if (lengthParameterPlanitRiver != null) row[DefineEnum.TerrainType.HILLYAREA.ToString()] = lengthParameterPlanitRiver.NonPrestressedConcretePole;
+                if (lengthParameterMountainRiver != null) row[DefineEnum.TerrainType.MARSH.ToString()] = lengthParameterMountainRiver.NonPrestressedConcretePole;
+                if (lengthParameterFoundation != null) row[DefineEnum.TerrainType.MOUNTAIN.ToString()] = lengthParameterFoundation.NonPrestressedConcretePole;
+                if (lengthParameterBesetWater != null) row[DefineEnum.TerrainType.DESERT.ToString()] = lengthParameterBesetWater.NonPrestressedConcretePole;
                 // The non-prestressed pole row is hidden in module view but shown in sub-module
                 // view.
                 row.Visible = false;
@@ -418,144 +418,144 @@ namespace TypicalCostLib
                 row = c0FlexGridExtendLengthIndicator.Rows.Insert(c0FlexGridExtendLengthIndicator.Rows.Count);
                 row["Name"] = "钢管杆";
                 row["Unit"] = "t/km";
-                if (lengthParameterPlanting != null) row[DefineEnum.TerrainType.Plain.ToString()] = lengthParameterPlanting.SteelPole;
-                if (lengthParameterMountain != null) row[DefineEnum.TerrainType.Hill.ToString()] = lengthParameterMountain.SteelPole;
-                if (lengthParameterPlanitRiver != null) row[DefineEnum.TerrainType.PlainRiver.ToString()] = lengthParameterPlanitRiver.SteelPole;
-                if (lengthParameterMountainRiver != null) row[DefineEnum.TerrainType.MountainRiver.ToString()] = lengthParameterMountainRiver.SteelPole;
-                if (lengthParameterFoundation != null) row[DefineEnum.TerrainType.Foundation.ToString()] = lengthParameterFoundation.SteelPole;
-                if (lengthParameterBesetWater != null) row[DefineEnum.TerrainType.BesetWater.ToString()] = lengthParameterBesetWater.SteelPole;
+                if (lengthParameterPlanting != null) row[DefineEnum.TerrainType.PLAIN.ToString()] = lengthParameterPlanting.SteelPole;
+                if (lengthParameterMountain != null) row[DefineEnum.TerrainType.HILL.ToString()] = lengthParameterMountain.SteelPole;
+                if (lengthParameterPlanitRiver != null) row[DefineEnum.TerrainType.HILLYAREA.ToString()] = lengthParameterPlanitRiver.SteelPole;
+                if (lengthParameterMountainRiver != null) row[DefineEnum.TerrainType.MARSH.ToString()] = lengthParameterMountainRiver.SteelPole;
+                if (lengthParameterFoundation != null) row[DefineEnum.TerrainType.MOUNTAIN.ToString()] = lengthParameterFoundation.SteelPole;
+                if (lengthParameterBesetWater != null) row[DefineEnum.TerrainType.DESERT.ToString()] = lengthParameterBesetWater.SteelPole;
                 row.UserData = "SteelPole";
 
                 row = c0FlexGridExtendLengthIndicator.Rows.Insert(c0FlexGridExtendLengthIndicator.Rows.Count);
                 row["Name"] = "塔材";
                 row["Unit"] = "t/km";
-                if (lengthParameterPlanting != null) row[DefineEnum.TerrainType.Plain.ToString()] = lengthParameterPlanting.SteelTower;
-                if (lengthParameterMountain != null) row[DefineEnum.TerrainType.Hill.ToString()] = lengthParameterMountain.SteelTower;
-                if (lengthParameterPlanitRiver != null) row[DefineEnum.TerrainType.PlainRiver.ToString()] = lengthParameterPlanitRiver.SteelTower;
-                if (lengthParameterMountainRiver != null) row[DefineEnum.TerrainType.MountainRiver.ToString()] = lengthParameterMountainRiver.SteelTower;
-                if (lengthParameterFoundation != null) row[DefineEnum.TerrainType.Foundation.ToString()] = lengthParameterFoundation.SteelTower;
-                if (lengthParameterBesetWater != null) row[DefineEnum.TerrainType.BesetWater.ToString()] = lengthParameterBesetWater.SteelTower;
+                if (lengthParameterPlanting != null) row[DefineEnum.TerrainType.PLAIN.ToString()] = lengthParameterPlanting.SteelTower;
+                if (lengthParameterMountain != null) row[DefineEnum.TerrainType.HILL.ToString()] = lengthParameterMountain.SteelTower;
+                if (lengthParameterPlanitRiver != null) row[DefineEnum.TerrainType.HILLYAREA.ToString()] = lengthParameterPlanitRiver.SteelTower;
+                if (lengthParameterMountainRiver != null) row[DefineEnum.TerrainType.MARSH.ToString()] = lengthParameterMountainRiver.SteelTower;
+                if (lengthParameterFoundation != null) row[DefineEnum.TerrainType.MOUNTAIN.ToString()] = lengthParameterFoundation.SteelTower;
+                if (lengthParameterBesetWater != null) row[DefineEnum.TerrainType.DESERT.ToString()] = lengthParameterBesetWater.SteelTower;
                 row.UserData = "SteelTower";
 
                 row = c0FlexGridExtendLengthIndicator.Rows.Insert(c0FlexGridExtendLengthIndicator.Rows.Count);
                 row["Name"] = "基础钢材";
                 row["Unit"] = "t/km";
-                if (lengthParameterPlanting != null) row[DefineEnum.TerrainType.Plain.ToString()] = lengthParameterPlanting.FoundationSteel;
-                if (lengthParameterMountain != null) row[DefineEnum.TerrainType.Hill.ToString()] = lengthParameterMountain.FoundationSteel;
-                if (lengthParameterPlanitRiver != null) row[DefineEnum.TerrainType.PlainRiver.ToString()] = lengthParameterPlanitRiver.FoundationSteel;
-                if (lengthParameterMountainRiver != null) row[DefineEnum.TerrainType.MountainRiver.ToString()] = lengthParameterMountainRiver.FoundationSteel;
-                if (lengthParameterFoundation != null) row[DefineEnum.TerrainType.Foundation.ToString()] = lengthParameterFoundation.FoundationSteel;
-                if (lengthParameterBesetWater != null) row[DefineEnum.TerrainType.BesetWater.ToString()] = lengthParameterBesetWater.FoundationSteel;
+                if (lengthParameterPlanting != null) row[DefineEnum.TerrainType.PLAIN.ToString()] = lengthParameterPlanting.FoundationSteel;
+                if (lengthParameterMountain != null) row[DefineEnum.TerrainType.HILL.ToString()] = lengthParameterMountain.FoundationSteel;
+                if (lengthParameterPlanitRiver != null) row[DefineEnum.TerrainType.HILLYAREA.ToString()] = lengthParameterPlanitRiver.FoundationSteel;
+                if (lengthParameterMountainRiver != null) row[DefineEnum.TerrainType.MARSH.ToString()] = lengthParameterMountainRiver.FoundationSteel;
+                if (lengthParameterFoundation != null) row[DefineEnum.TerrainType.MOUNTAIN.ToString()] = lengthParameterFoundation.FoundationSteel;
+                if (lengthParameterBesetWater != null) row[DefineEnum.TerrainType.DESERT.ToString()] = lengthParameterBesetWater.FoundationSteel;
                 row.UserData = "FoundationSteel";
 
                 row = c0FlexGridExtendLengthIndicator.Rows.Insert(c0FlexGridExtendLengthIndicator.Rows.Count);
                 row["Name"] = "接地钢材";
                 row["Unit"] = "t/km";
-                if (lengthParameterPlanting != null) row[DefineEnum.TerrainType.Plain.ToString()] = lengthParameterPlanting.LandingSteel;
-                if (lengthParameterMountain != null) row[DefineEnum.TerrainType.Hill.ToString()] = lengthParameterMountain.LandingSteel;
-                if (lengthParameterPlanitRiver != null) row[DefineEnum.TerrainType.PlainRiver.ToString()] = lengthParameterPlanitRiver.LandingSteel;
-                if (lengthParameterMountainRiver != null) row[DefineEnum.TerrainType.MountainRiver.ToString()] = lengthParameterMountainRiver.LandingSteel;
-                if (lengthParameterFoundation != null) row[DefineEnum.TerrainType.Foundation.ToString()] = lengthParameterFoundation.LandingSteel;
-                if (lengthParameterBesetWater != null) row[DefineEnum.TerrainType.BesetWater.ToString()] = lengthParameterBesetWater.LandingSteel;
+                if (lengthParameterPlanting != null) row[DefineEnum.TerrainType.PLAIN.ToString()] = lengthParameterPlanting.LandingSteel;
+                if (lengthParameterMountain != null) row[DefineEnum.TerrainType.HILL.ToString()] = lengthParameterMountain.LandingSteel;
+                if (lengthParameterPlanitRiver != null) row[DefineEnum.TerrainType.HILLYAREA.ToString()] = lengthParameterPlanitRiver.LandingSteel;
+                if (lengthParameterMountainRiver != null) row[DefineEnum.TerrainType.MARSH.ToString()] = lengthParameterMountainRiver.LandingSteel;
+                if (lengthParameterFoundation != null) row[DefineEnum.TerrainType.MOUNTAIN.ToString()] = lengthParameterFoundation.LandingSteel;
+                if (lengthParameterBesetWater != null) row[DefineEnum.TerrainType.DESERT.ToString()] = lengthParameterBesetWater.LandingSteel;
                 row.UserData = "LandingSteel";
 
                 row = c0FlexGridExtendLengthIndicator.Rows.Insert(c0FlexGridExtendLengthIndicator.Rows.Count);
                 row["Name"] = "铁附件";
                 row["Unit"] = "t/km";
-                if (lengthParameterPlanting != null) row[DefineEnum.TerrainType.Plain.ToString()] = lengthParameterPlanting.SteelAttachment;
-                if (lengthParameterMountain != null) row[DefineEnum.TerrainType.Hill.ToString()] = lengthParameterMountain.SteelAttachment;
-                if (lengthParameterPlanitRiver != null) row[DefineEnum.TerrainType.PlainRiver.ToString()] = lengthParameterPlanitRiver.SteelAttachment;
-                if (lengthParameterMountainRiver != null) row[DefineEnum.TerrainType.MountainRiver.ToString()] = lengthParameterMountainRiver.SteelAttachment;
-                if (lengthParameterFoundation != null) row[DefineEnum.TerrainType.Foundation.ToString()] = lengthParameterFoundation.SteelAttachment;
-                if (lengthParameterBesetWater != null) row[DefineEnum.TerrainType.BesetWater.ToString()] = lengthParameterBesetWater.SteelAttachment;
+                if (lengthParameterPlanting != null) row[DefineEnum.TerrainType.PLAIN.ToString()] = lengthParameterPlanting.SteelAttachment;
+                if (lengthParameterMountain != null) row[DefineEnum.TerrainType.HILL.ToString()] = lengthParameterMountain.SteelAttachment;
+                if (lengthParameterPlanitRiver != null) row[DefineEnum.TerrainType.HILLYAREA.ToString()] = lengthParameterPlanitRiver.SteelAttachment;
+                if (lengthParameterMountainRiver != null) row[DefineEnum.TerrainType.MARSH.ToString()] = lengthParameterMountainRiver.SteelAttachment;
+                if (lengthParameterFoundation != null) row[DefineEnum.TerrainType.MOUNTAIN.ToString()] = lengthParameterFoundation.SteelAttachment;
+                if (lengthParameterBesetWater != null) row[DefineEnum.TerrainType.DESERT.ToString()] = lengthParameterBesetWater.SteelAttachment;
                 row.UserData = "SteelAttachment";
 
                 row = c0FlexGridExtendLengthIndicator.Rows.Insert(c0FlexGridExtendLengthIndicator.Rows.Count);
                 row["Name"] = "地脚螺栓";
                 row["Unit"] = "t/km";
-                if (lengthParameterPlanting != null) row[DefineEnum.TerrainType.Plain.ToString()] = lengthParameterPlanting.FoundationBolt;
-                if (lengthParameterMountain != null) row[DefineEnum.TerrainType.Hill.ToString()] = lengthParameterMountain.FoundationBolt;
-                if (lengthParameterPlanitRiver != null) row[DefineEnum.TerrainType.PlainRiver.ToString()] = lengthParameterPlanitRiver.FoundationBolt;
-                if (lengthParameterMountainRiver != null) row[DefineEnum.TerrainType.MountainRiver.ToString()] = lengthParameterMountainRiver.FoundationBolt;
-                if (lengthParameterFoundation != null) row[DefineEnum.TerrainType.Foundation.ToString()] = lengthParameterFoundation.FoundationBolt;
-                if (lengthParameterBesetWater != null) row[DefineEnum.TerrainType.BesetWater.ToString()] = lengthParameterBesetWater.FoundationBolt;
+                if (lengthParameterPlanting != null) row[DefineEnum.TerrainType.PLAIN.ToString()] = lengthParameterPlanting.FoundationBolt;
+                if (lengthParameterMountain != null) row[DefineEnum.TerrainType.HILL.ToString()] = lengthParameterMountain.FoundationBolt;
+                if (lengthParameterPlanitRiver != null) row[DefineEnum.TerrainType.HILLYAREA.ToString()] = lengthParameterPlanitRiver.FoundationBolt;
+                if (lengthParameterMountainRiver != null) row[DefineEnum.TerrainType.MARSH.ToString()] = lengthParameterMountainRiver.FoundationBolt;
+                if (lengthParameterFoundation != null) row[DefineEnum.TerrainType.MOUNTAIN.ToString()] = lengthParameterFoundation.FoundationBolt;
+                if (lengthParameterBesetWater != null) row[DefineEnum.TerrainType.DESERT.ToString()] = lengthParameterBesetWater.FoundationBolt;
                 row.UserData = "FoundationBolt";
 
                 row = c0FlexGridExtendLengthIndicator.Rows.Insert(c0FlexGridExtendLengthIndicator.Rows.Count);
                 row["Name"] = "导线绝缘子（直线）";
                 row["Unit"] = "只/km";
-                if (lengthParameterPlanting != null) row[DefineEnum.TerrainType.Plain.ToString()] = lengthParameterPlanting.WireInsulatorStraight;
-                if (lengthParameterMountain != null) row[DefineEnum.TerrainType.Hill.ToString()] = lengthParameterMountain.WireInsulatorStraight;
-                if (lengthParameterPlanitRiver != null) row[DefineEnum.TerrainType.PlainRiver.ToString()] = lengthParameterPlanitRiver.WireInsulatorStraight;
-                if (lengthParameterMountainRiver != null) row[DefineEnum.TerrainType.MountainRiver.ToString()] = lengthParameterMountainRiver.WireInsulatorStraight;
-                if (lengthParameterFoundation != null) row[DefineEnum.TerrainType.Foundation.ToString()] = lengthParameterFoundation.WireInsulatorStraight;
-                if (lengthParameterBesetWater != null) row[DefineEnum.TerrainType.BesetWater.ToString()] = lengthParameterBesetWater.WireInsulatorStraight;
+                if (lengthParameterPlanting != null) row[DefineEnum.TerrainType.PLAIN.ToString()] = lengthParameterPlanting.WireInsulatorStraight;
+                if (lengthParameterMountain != null) row[DefineEnum.TerrainType.HILL.ToString()] = lengthParameterMountain.WireInsulatorStraight;
+                if (lengthParameterPlanitRiver != null) row[DefineEnum.TerrainType.HILLYAREA.ToString()] = lengthParameterPlanitRiver.WireInsulatorStraight;
+                if (lengthParameterMountainRiver != null) row[DefineEnum.TerrainType.MARSH.ToString()] = lengthParameterMountainRiver.WireInsulatorStraight;
+                if (lengthParameterFoundation != null) row[DefineEnum.TerrainType.MOUNTAIN.ToString()] = lengthParameterFoundation.WireInsulatorStraight;
+                if (lengthParameterBesetWater != null) row[DefineEnum.TerrainType.DESERT.ToString()] = lengthParameterBesetWater.WireInsulatorStraight;
                 row.UserData = "WireInsulatorStraight";
 
                 row = c0FlexGridExtendLengthIndicator.Rows.Insert(c0FlexGridExtendLengthIndicator.Rows.Count);
                 row["Name"] = "导线绝缘子（耐张）";
                 row["Unit"] = "片/km";
-                if (lengthParameterPlanting != null) row[DefineEnum.TerrainType.Plain.ToString()] = lengthParameterPlanting.WireInsulatorStrain;
-                if (lengthParameterMountain != null) row[DefineEnum.TerrainType.Hill.ToString()] = lengthParameterMountain.WireInsulatorStrain;
-                if (lengthParameterPlanitRiver != null) row[DefineEnum.TerrainType.PlainRiver.ToString()] = lengthParameterPlanitRiver.WireInsulatorStrain;
-                if (lengthParameterMountainRiver != null) row[DefineEnum.TerrainType.MountainRiver.ToString()] = lengthParameterMountainRiver.WireInsulatorStrain;
-                if (lengthParameterFoundation != null) row[DefineEnum.TerrainType.Foundation.ToString()] = lengthParameterFoundation.WireInsulatorStrain;
-                if (lengthParameterBesetWater != null) row[DefineEnum.TerrainType.BesetWater.ToString()] = lengthParameterBesetWater.WireInsulatorStrain;
+                if (lengthParameterPlanting != null) row[DefineEnum.TerrainType.PLAIN.ToString()] = lengthParameterPlanting.WireInsulatorStrain;
+                if (lengthParameterMountain != null) row[DefineEnum.TerrainType.HILL.ToString()] = lengthParameterMountain.WireInsulatorStrain;
+                if (lengthParameterPlanitRiver != null) row[DefineEnum.TerrainType.HILLYAREA.ToString()] = lengthParameterPlanitRiver.WireInsulatorStrain;
+                if (lengthParameterMountainRiver != null) row[DefineEnum.TerrainType.MARSH.ToString()] = lengthParameterMountainRiver.WireInsulatorStrain;
+                if (lengthParameterFoundation != null) row[DefineEnum.TerrainType.MOUNTAIN.ToString()] = lengthParameterFoundation.WireInsulatorStrain;
+                if (lengthParameterBesetWater != null) row[DefineEnum.TerrainType.DESERT.ToString()] = lengthParameterBesetWater.WireInsulatorStrain;
                 row.UserData = "WireInsulatorStrain";
 
                 row = c0FlexGridExtendLengthIndicator.Rows.Insert(c0FlexGridExtendLengthIndicator.Rows.Count);
                 row["Name"] = "底盘";
                 row["Unit"] = "块/km";
-                if (lengthParameterPlanting != null) row[DefineEnum.TerrainType.Plain.ToString()] = lengthParameterPlanting.BottomPlate;
-                if (lengthParameterMountain != null) row[DefineEnum.TerrainType.Hill.ToString()] = lengthParameterMountain.BottomPlate;
-                if (lengthParameterPlanitRiver != null) row[DefineEnum.TerrainType.PlainRiver.ToString()] = lengthParameterPlanitRiver.BottomPlate;
-                if (lengthParameterMountainRiver != null) row[DefineEnum.TerrainType.MountainRiver.ToString()] = lengthParameterMountainRiver.BottomPlate;
-                if (lengthParameterFoundation != null) row[DefineEnum.TerrainType.Foundation.ToString()] = lengthParameterFoundation.BottomPlate;
-                if (lengthParameterBesetWater != null) row[DefineEnum.TerrainType.BesetWater.ToString()] = lengthParameterBesetWater.BottomPlate;
+                if (lengthParameterPlanting != null) row[DefineEnum.TerrainType.PLAIN.ToString()] = lengthParameterPlanting.BottomPlate;
+                if (lengthParameterMountain != null) row[DefineEnum.TerrainType.HILL.ToString()] = lengthParameterMountain.BottomPlate;
+                if (lengthParameterPlanitRiver != null) row[DefineEnum.TerrainType.HILLYAREA.ToString()] = lengthParameterPlanitRiver.BottomPlate;
+                if (lengthParameterMountainRiver != null) row[DefineEnum.TerrainType.MARSH.ToString()] = lengthParameterMountainRiver.BottomPlate;
+                if (lengthParameterFoundation != null) row[DefineEnum.TerrainType.MOUNTAIN.ToString()] = lengthParameterFoundation.BottomPlate;
+                if (lengthParameterBesetWater != null) row[DefineEnum.TerrainType.DESERT.ToString()] = lengthParameterBesetWater.BottomPlate;
                 row.UserData = "BottomPlate";
 
                 row = c0FlexGridExtendLengthIndicator.Rows.Insert(c0FlexGridExtendLengthIndicator.Rows.Count);
                 row["Name"] = "拉盘";
                 row["Unit"] = "块/km";
-                if (lengthParameterPlanting != null) row[DefineEnum.TerrainType.Plain.ToString()] = lengthParameterPlanting.PullPlate;
-                if (lengthParameterMountain != null) row[DefineEnum.TerrainType.Hill.ToString()] = lengthParameterMountain.PullPlate;
-                if (lengthParameterPlanitRiver != null) row[DefineEnum.TerrainType.PlainRiver.ToString()] = lengthParameterPlanitRiver.PullPlate;
-                if (lengthParameterMountainRiver != null) row[DefineEnum.TerrainType.MountainRiver.ToString()] = lengthParameterMountainRiver.PullPlate;
-                if (lengthParameterFoundation != null) row[DefineEnum.TerrainType.Foundation.ToString()] = lengthParameterFoundation.PullPlate;
-                if (lengthParameterBesetWater != null) row[DefineEnum.TerrainType.BesetWater.ToString()] = lengthParameterBesetWater.PullPlate;
+                if (lengthParameterPlanting != null) row[DefineEnum.TerrainType.PLAIN.ToString()] = lengthParameterPlanting.PullPlate;
+                if (lengthParameterMountain != null) row[DefineEnum.TerrainType.HILL.ToString()] = lengthParameterMountain.PullPlate;
+                if (lengthParameterPlanitRiver != null) row[DefineEnum.TerrainType.HILLYAREA.ToString()] = lengthParameterPlanitRiver.PullPlate;
+                if (lengthParameterMountainRiver != null) row[DefineEnum.TerrainType.MARSH.ToString()] = lengthParameterMountainRiver.PullPlate;
+                if (lengthParameterFoundation != null) row[DefineEnum.TerrainType.MOUNTAIN.ToString()] = lengthParameterFoundation.PullPlate;
+                if (lengthParameterBesetWater != null) row[DefineEnum.TerrainType.DESERT.ToString()] = lengthParameterBesetWater.PullPlate;
                 row.UserData = "PullPlate";
 
                 row = c0FlexGridExtendLengthIndicator.Rows.Insert(c0FlexGridExtendLengthIndicator.Rows.Count);
                 row["Name"] = "卡盘";
                 row["Unit"] = "块/km";
-                if (lengthParameterPlanting != null) row[DefineEnum.TerrainType.Plain.ToString()] = lengthParameterPlanting.FastenPlate;
-                if (lengthParameterMountain != null) row[DefineEnum.TerrainType.Hill.ToString()] = lengthParameterMountain.FastenPlate;
-                if (lengthParameterPlanitRiver != null) row[DefineEnum.TerrainType.PlainRiver.ToString()] = lengthParameterPlanitRiver.FastenPlate;
-                if (lengthParameterMountainRiver != null) row[DefineEnum.TerrainType.MountainRiver.ToString()] = lengthParameterMountainRiver.FastenPlate;
-                if (lengthParameterFoundation != null) row[DefineEnum.TerrainType.Foundation.ToString()] = lengthParameterFoundation.FastenPlate;
-                if (lengthParameterBesetWater != null) row[DefineEnum.TerrainType.BesetWater.ToString()] = lengthParameterBesetWater.FastenPlate;
+                if (lengthParameterPlanting != null) row[DefineEnum.TerrainType.PLAIN.ToString()] = lengthParameterPlanting.FastenPlate;
+                if (lengthParameterMountain != null) row[DefineEnum.TerrainType.HILL.ToString()] = lengthParameterMountain.FastenPlate;
+                if (lengthParameterPlanitRiver != null) row[DefineEnum.TerrainType.HILLYAREA.ToString()] = lengthParameterPlanitRiver.FastenPlate;
+                if (lengthParameterMountainRiver != null) row[DefineEnum.TerrainType.MARSH.ToString()] = lengthParameterMountainRiver.FastenPlate;
+                if (lengthParameterFoundation != null) row[DefineEnum.TerrainType.MOUNTAIN.ToString()] = lengthParameterFoundation.FastenPlate;
+                if (lengthParameterBesetWater != null) row[DefineEnum.TerrainType.DESERT.ToString()] = lengthParameterBesetWater.FastenPlate;
                 row.UserData = "FastenPlate";
 
                 row = c0FlexGridExtendLengthIndicator.Rows.Insert(c0FlexGridExtendLengthIndicator.Rows.Count);
                 row["Name"] = "现浇混凝土";
                 row["Unit"] = "m³/km";
-                if (lengthParameterPlanting != null) row[DefineEnum.TerrainType.Plain.ToString()] = lengthParameterPlanting.CastInPlaceConcrete;
-                if (lengthParameterMountain != null) row[DefineEnum.TerrainType.Hill.ToString()] = lengthParameterMountain.CastInPlaceConcrete;
-                if (lengthParameterPlanitRiver != null) row[DefineEnum.TerrainType.PlainRiver.ToString()] = lengthParameterPlanitRiver.CastInPlaceConcrete;
-                if (lengthParameterMountainRiver != null) row[DefineEnum.TerrainType.MountainRiver.ToString()] = lengthParameterMountainRiver.CastInPlaceConcrete;
-                if (lengthParameterFoundation != null) row[DefineEnum.TerrainType.Foundation.ToString()] = lengthParameterFoundation.CastInPlaceConcrete;
-                if (lengthParameterBesetWater != null) row[DefineEnum.TerrainType.BesetWater.ToString()] = lengthParameterBesetWater.CastInPlaceConcrete;
+                if (lengthParameterPlanting != null) row[DefineEnum.TerrainType.PLAIN.ToString()] = lengthParameterPlanting.CastInPlaceConcrete;
+                if (lengthParameterMountain != null) row[DefineEnum.TerrainType.HILL.ToString()] = lengthParameterMountain.CastInPlaceConcrete;
+                if (lengthParameterPlanitRiver != null) row[DefineEnum.TerrainType.HILLYAREA.ToString()] = lengthParameterPlanitRiver.CastInPlaceConcrete;
+                if (lengthParameterMountainRiver != null) row[DefineEnum.TerrainType.MARSH.ToString()] = lengthParameterMountainRiver.CastInPlaceConcrete;
+                if (lengthParameterFoundation != null) row[DefineEnum.TerrainType.MOUNTAIN.ToString()] = lengthParameterFoundation.CastInPlaceConcrete;
+                if (lengthParameterBesetWater != null) row[DefineEnum.TerrainType.DESERT.ToString()] = lengthParameterBesetWater.CastInPlaceConcrete;
                 row.UserData = "CastInPlaceConcrete";
 
                 row = c0FlexGridExtendLengthIndicator.Rows.Insert(c0FlexGridExtendLengthIndicator.Rows.Count);
                 row["Name"] = "水泥";
                 row["Unit"] = "t/km";
-                if (lengthParameterPlanting != null) row[DefineEnum.TerrainType.Plain.ToString()] = lengthParameterPlanting.Concrete;
-                if (lengthParameterMountain != null) row[DefineEnum.TerrainType.Hill.ToString()] = lengthParameterMountain.Concrete;
-                if (lengthParameterPlanitRiver != null) row[DefineEnum.TerrainType.PlainRiver.ToString()] = lengthParameterPlanitRiver.Concrete;
-                if (lengthParameterMountainRiver != null) row[DefineEnum.TerrainType.MountainRiver.ToString()] = lengthParameterMountainRiver.Concrete;
-                if (lengthParameterFoundation != null) row[DefineEnum.TerrainType.Foundation.ToString()] = lengthParameterFoundation.Concrete;
-                if (lengthParameterBesetWater != null) row[DefineEnum.TerrainType.BesetWater.ToString()] = lengthParameterBesetWater.Concrete;
+                if (lengthParameterPlanting != null) row[DefineEnum.TerrainType.PLAIN.ToString()] = lengthParameterPlanting.Concrete;
+                if (lengthParameterMountain != null) row[DefineEnum.TerrainType.HILL.ToString()] = lengthParameterMountain.Concrete;
+                if (lengthParameterPlanitRiver != null) row[DefineEnum.TerrainType.HILLYAREA.ToString()] = lengthParameterPlanitRiver.Concrete;
+                if (lengthParameterMountainRiver != null) row[DefineEnum.TerrainType.MARSH.ToString()] = lengthParameterMountainRiver.Concrete;
+                if (lengthParameterFoundation != null) row[DefineEnum.TerrainType.MOUNTAIN.ToString()] = lengthParameterFoundation.Concrete;
+                if (lengthParameterBesetWater != null) row[DefineEnum.TerrainType.DESERT.ToString()] = lengthParameterBesetWater.Concrete;
                 row.UserData = "Concrete";
 
                 //N5-3" 20140617：铁塔的土石方应不能输入,铁塔的土石方由基面开方+基坑开方+接地开方之和
@@ -565,45 +565,45 @@ namespace TypicalCostLib
                 row.AllowEditing = false;
                 row["Name"] = "土石方";
                 row["Unit"] = "m³/km";
-                if (lengthParameterPlanting != null) row[DefineEnum.TerrainType.Plain.ToString()] = lengthParameterPlanting.EarthWork;
-                if (lengthParameterMountain != null) row[DefineEnum.TerrainType.Hill.ToString()] = lengthParameterMountain.EarthWork;
-                if (lengthParameterPlanitRiver != null) row[DefineEnum.TerrainType.PlainRiver.ToString()] = lengthParameterPlanitRiver.EarthWork;
-                if (lengthParameterMountainRiver != null) row[DefineEnum.TerrainType.MountainRiver.ToString()] = lengthParameterMountainRiver.EarthWork;
-                if (lengthParameterFoundation != null) row[DefineEnum.TerrainType.Foundation.ToString()] = lengthParameterFoundation.EarthWork;
-                if (lengthParameterBesetWater != null) row[DefineEnum.TerrainType.BesetWater.ToString()] = lengthParameterBesetWater.EarthWork;
+                if (lengthParameterPlanting != null) row[DefineEnum.TerrainType.PLAIN.ToString()] = lengthParameterPlanting.EarthWork;
+                if (lengthParameterMountain != null) row[DefineEnum.TerrainType.HILL.ToString()] = lengthParameterMountain.EarthWork;
+                if (lengthParameterPlanitRiver != null) row[DefineEnum.TerrainType.HILLYAREA.ToString()] = lengthParameterPlanitRiver.EarthWork;
+                if (lengthParameterMountainRiver != null) row[DefineEnum.TerrainType.MARSH.ToString()] = lengthParameterMountainRiver.EarthWork;
+                if (lengthParameterFoundation != null) row[DefineEnum.TerrainType.MOUNTAIN.ToString()] = lengthParameterFoundation.EarthWork;
+                if (lengthParameterBesetWater != null) row[DefineEnum.TerrainType.DESERT.ToString()] = lengthParameterBesetWater.EarthWork;
                 row.UserData = "EarthWork";
 
                 row = c0FlexGridExtendLengthIndicator.Rows.Insert(c0FlexGridExtendLengthIndicator.Rows.Count);
                 row["Name"] = "其中：基面开方";
                 row["Unit"] = "m³/km";
-                if (lengthParameterPlanting != null) row[DefineEnum.TerrainType.Plain.ToString()] = lengthParameterPlanting.SurfaceEarthWork;
-                if (lengthParameterMountain != null) row[DefineEnum.TerrainType.Hill.ToString()] = lengthParameterMountain.SurfaceEarthWork;
-                if (lengthParameterPlanitRiver != null) row[DefineEnum.TerrainType.PlainRiver.ToString()] = lengthParameterPlanitRiver.SurfaceEarthWork;
-                if (lengthParameterMountainRiver != null) row[DefineEnum.TerrainType.MountainRiver.ToString()] = lengthParameterMountainRiver.SurfaceEarthWork;
-                if (lengthParameterFoundation != null) row[DefineEnum.TerrainType.Foundation.ToString()] = lengthParameterFoundation.SurfaceEarthWork;
-                if (lengthParameterBesetWater != null) row[DefineEnum.TerrainType.BesetWater.ToString()] = lengthParameterBesetWater.SurfaceEarthWork;
+                if (lengthParameterPlanting != null) row[DefineEnum.TerrainType.PLAIN.ToString()] = lengthParameterPlanting.SurfaceEarthWork;
+                if (lengthParameterMountain != null) row[DefineEnum.TerrainType.HILL.ToString()] = lengthParameterMountain.SurfaceEarthWork;
+                if (lengthParameterPlanitRiver != null) row[DefineEnum.TerrainType.HILLYAREA.ToString()] = lengthParameterPlanitRiver.SurfaceEarthWork;
+                if (lengthParameterMountainRiver != null) row[DefineEnum.TerrainType.MARSH.ToString()] = lengthParameterMountainRiver.SurfaceEarthWork;
+                if (lengthParameterFoundation != null) row[DefineEnum.TerrainType.MOUNTAIN.ToString()] = lengthParameterFoundation.SurfaceEarthWork;
+                if (lengthParameterBesetWater != null) row[DefineEnum.TerrainType.DESERT.ToString()] = lengthParameterBesetWater.SurfaceEarthWork;
                 row.UserData = "SurfaceEarthWork";
 
                 row = c0FlexGridExtendLengthIndicator.Rows.Insert(c0FlexGridExtendLengthIndicator.Rows.Count);
                 row["Name"] = "     基坑开方";
                 row["Unit"] = "m³/km";
-                if (lengthParameterPlanting != null) row[DefineEnum.TerrainType.Plain.ToString()] = lengthParameterPlanting.HoleEarthWork;
-                if (lengthParameterMountain != null) row[DefineEnum.TerrainType.Hill.ToString()] = lengthParameterMountain.HoleEarthWork;
-                if (lengthParameterPlanitRiver != null) row[DefineEnum.TerrainType.PlainRiver.ToString()] = lengthParameterPlanitRiver.HoleEarthWork;
-                if (lengthParameterMountainRiver != null) row[DefineEnum.TerrainType.MountainRiver.ToString()] = lengthParameterMountainRiver.HoleEarthWork;
-                if (lengthParameterFoundation != null) row[DefineEnum.TerrainType.Foundation.ToString()] = lengthParameterFoundation.HoleEarthWork;
-                if (lengthParameterBesetWater != null) row[DefineEnum.TerrainType.BesetWater.ToString()] = lengthParameterBesetWater.HoleEarthWork;
+                if (lengthParameterPlanting != null) row[DefineEnum.TerrainType.PLAIN.ToString()] = lengthParameterPlanting.HoleEarthWork;
+                if (lengthParameterMountain != null) row[DefineEnum.TerrainType.HILL.ToString()] = lengthParameterMountain.HoleEarthWork;
+                if (lengthParameterPlanitRiver != null) row[DefineEnum.TerrainType.HILLYAREA.ToString()] = lengthParameterPlanitRiver.HoleEarthWork;
+                if (lengthParameterMountainRiver != null) row[DefineEnum.TerrainType.MARSH.ToString()] = lengthParameterMountainRiver.HoleEarthWork;
+                if (lengthParameterFoundation != null) row[DefineEnum.TerrainType.MOUNTAIN.ToString()] = lengthParameterFoundation.HoleEarthWork;
+                if (lengthParameterBesetWater != null) row[DefineEnum.TerrainType.DESERT.ToString()] = lengthParameterBesetWater.HoleEarthWork;
                 row.UserData = "HoleEarthWork";
 
                 row = c0FlexGridExtendLengthIndicator.Rows.Insert(c0FlexGridExtendLengthIndicator.Rows.Count);
                 row["Name"] = "     接地开方";
                 row["Unit"] = "m³/km";
-                if (lengthParameterPlanting != null) row[DefineEnum.TerrainType.Plain.ToString()] = lengthParameterPlanting.LandingEarthWork;
-                if (lengthParameterMountain != null) row[DefineEnum.TerrainType.Hill.ToString()] = lengthParameterMountain.LandingEarthWork;
-                if (lengthParameterPlanitRiver != null) row[DefineEnum.TerrainType.PlainRiver.ToString()] = lengthParameterPlanitRiver.LandingEarthWork;
-                if (lengthParameterMountainRiver != null) row[DefineEnum.TerrainType.MountainRiver.ToString()] = lengthParameterMountainRiver.LandingEarthWork;
-                if (lengthParameterFoundation != null) row[DefineEnum.TerrainType.Foundation.ToString()] = lengthParameterFoundation.LandingEarthWork;
-                if (lengthParameterBesetWater != null) row[DefineEnum.TerrainType.BesetWater.ToString()] = lengthParameterBesetWater.LandingEarthWork;
+                if (lengthParameterPlanting != null) row[DefineEnum.TerrainType.PLAIN.ToString()] = lengthParameterPlanting.LandingEarthWork;
+                if (lengthParameterMountain != null) row[DefineEnum.TerrainType.HILL.ToString()] = lengthParameterMountain.LandingEarthWork;
+                if (lengthParameterPlanitRiver != null) row[DefineEnum.TerrainType.HILLYAREA.ToString()] = lengthParameterPlanitRiver.LandingEarthWork;
+                if (lengthParameterMountainRiver != null) row[DefineEnum.TerrainType.MARSH.ToString()] = lengthParameterMountainRiver.LandingEarthWork;
+                if (lengthParameterFoundation != null) row[DefineEnum.TerrainType.MOUNTAIN.ToString()] = lengthParameterFoundation.LandingEarthWork;
+                if (lengthParameterBesetWater != null) row[DefineEnum.TerrainType.DESERT.ToString()] = lengthParameterBesetWater.LandingEarthWork;
                 row.UserData = "LandingEarthWork";
 
                 // Row 0 is the header and columns 0 to 2 are fixed, so only data cells are greyed.

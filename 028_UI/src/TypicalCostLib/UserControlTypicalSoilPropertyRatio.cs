@@ -77,19 +77,19 @@ namespace TypicalCostLib
                 // A terrain not listed here leaves the Terrain cell blank.
                 switch (terrainProperty.Terrain)
                 {
-                    case TerrainType.FLAT:
+                    case TerrainType.PLAIN:
                         currRow["Terrain"] = "平地";
                         break;
                     case TerrainType.HILL:
                         currRow["Terrain"] = "丘陵";
                         break;
-                    case TerrainType.MOUNT:
+                    case TerrainType.HILLYAREA:
                         currRow["Terrain"] = "山地";
                         break;
-                    case TerrainType.PUDDLE:
+                    case TerrainType.MARSH:
                         currRow["Terrain"] = "泥沼";
                         break;
-                    case TerrainType.MOUNTHIGH:
+                    case TerrainType.MOUNTAIN:
                         currRow["Terrain"] = "高山";
                         break;
                     case TerrainType.DESERT:

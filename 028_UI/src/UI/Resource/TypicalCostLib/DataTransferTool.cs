@@ -209,7 +209,7 @@ namespace UI.Resource.TypicalCostLib
 
             //取得组件库中设备本身的entity
             IEnumerable<ResStandardDesignEntity> tsdEntity =
-              manager.CatalogRoot.GetChildrenEnumerator().Where(p => p.TypeID == ResCatalogType.TypicalSingleWire).Select(p => p as ResStandardDesignEntity);
+              manager.CatalogRoot.GetChildrenEnumerator().Where(p => p.TypeID == ResCatalogType.COMNATION).Select(p => p as ResStandardDesignEntity);
             int i = 0;
             // The loop body only runs when nCount is at least 1, so the percent division never
             // divides by zero. With 4 components the bar shows 25, 50, 75, 100.
@@ -238,7 +238,7 @@ namespace UI.Resource.TypicalCostLib
             // Only the direct children of the given root are checked.
             foreach (ResQuantityBaseEntity quantityEntity in root.GetChildrenEnumerator())
             {
-                if (quantityEntity.GetQuantityType() == QuantityType.ResEquipmentQuantityEntity)
+                if (quantityEntity.GetQuantityType() == QuantityType.EQUIPMENT)
                 {
                     #region 设备材料刷新
                     ResEquipmentQuantityEntity resourceEntity = quantityEntity as ResEquipmentQuantityEntity;
@@ -314,7 +314,7 @@ namespace UI.Resource.TypicalCostLib
                     }
                     #endregion
                 }
-                else if (quantityEntity.GetQuantityType() == QuantityType.ResMaterialQuantityEntity)
+                else if (quantityEntity.GetQuantityType() == QuantityType.MATERIAL)
                 {
                     #region 材料刷新
                     ResMaterialQuantityEntity resourceEntity = (quantityEntity as ResMaterialQuantityEntity);
@@ -495,7 +495,7 @@ namespace UI.Resource.TypicalCostLib
 
             //取得组件库中设备本身的entity
             IEnumerable<ResStandardDesignEntity> tsdEntity =
-              manager.CatalogRoot.GetChildrenEnumerator().Where(p => p.TypeID == ResCatalogType.TypicalSingleWire).Select(p => p as ResStandardDesignEntity);
+              manager.CatalogRoot.GetChildrenEnumerator().Where(p => p.TypeID == ResCatalogType.COMNATION).Select(p => p as ResStandardDesignEntity);
             int i = 0;
             int nCount = tsdEntity.Count();
             foreach (ResStandardDesignEntity designEntity in tsdEntity)
@@ -522,7 +522,7 @@ namespace UI.Resource.TypicalCostLib
             string key = "";
             foreach (ResQuantityBaseEntity quantityEntity in root.GetChildrenEnumerator())
             {
-                if (quantityEntity.GetQuantityType() == QuantityType.ResEquipmentQuantityEntity)
+                if (quantityEntity.GetQuantityType() == QuantityType.EQUIPMENT)
                 {
                     #region 设备
                     ResEquipmentQuantityEntity resourceEntity = quantityEntity as ResEquipmentQuantityEntity;
@@ -551,7 +551,7 @@ namespace UI.Resource.TypicalCostLib
                     }
                     #endregion
                 }
-                else if (quantityEntity.GetQuantityType() == QuantityType.ResMaterialQuantityEntity)
+                else if (quantityEntity.GetQuantityType() == QuantityType.MATERIAL)
                 {
                     #region 材料
                     ResMaterialQuantityEntity resourceEntity = (quantityEntity as ResMaterialQuantityEntity);

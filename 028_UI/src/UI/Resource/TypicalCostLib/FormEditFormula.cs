@@ -19,12 +19,12 @@ namespace UI.Resource.TypicalCostLib
         private string m_formula;
         private FormulaType m_formulaType;
         private string m_tableName = "";
-        private DefineEnum.ProjectType m_projectType = DefineEnum.ProjectType.FXXM;
-        private DefineEnum.SoftType m_softType = DefineEnum.SoftType.KSFX;
+        private DefineEnum.ProjectType m_projectType = DefineEnum.ProjectType.UNKNOW_TYPE;
+        private DefineEnum.SoftType m_softType = DefineEnum.SoftType.UNKNOW_TYPE;
         private List<string> m_systemParameterList = new List<string>();
         private List<string> m_tableParameterList = new List<string>();
         private List<string> m_totalFeeColumnList = new List<string>();
-        private DefineEnum.SubProjectType m_subProjectType = DefineEnum.SubProjectType.JZGCLB;
+        private DefineEnum.SubProjectType m_subProjectType = DefineEnum.SubProjectType.UNKNOW_TYPE;
         private Label lbAccountDepict;
         private MenuStrip menuStripTool;
         private Panel panel1;

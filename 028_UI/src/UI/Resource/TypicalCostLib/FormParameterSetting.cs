@@ -356,7 +356,7 @@ namespace UI.Resource.TypicalCostLib
             ChangeUserControl(sender, false);
             // Pressed state is set only for this button; the other handlers rely on
             // ChangeUserControl's Focused flag alone.
-            glassButtonBasePara.State = GlassButtonState.Down;
+            glassButtonBasePara.State = GlassButtonState.Focused;
             glassButtonBasePara.Focused = true;
         }
 

@@ -94,37 +94,37 @@ namespace UI.Resource.TypicalCostLib
             c0FlexGridExtendTerainFactor.Rows[rowIndex]["ratio"] =   this.TerrainFactor.PlainRate;
             // UserData holds the terrain type so AfterEdit can map a row to its entity fields
             // without depending on row order.
-            c0FlexGridExtendTerainFactor.Rows[rowIndex].UserData = DefineEnum.TerrainType.平地;
+            c0FlexGridExtendTerainFactor.Rows[rowIndex].UserData = DefineEnum.TerrainType.PLAIN;
 
             rowIndex++;
             c0FlexGridExtendTerainFactor.Rows[rowIndex]["check"] = this.TerrainFactor.IsCheckedHillRate;
             c0FlexGridExtendTerainFactor.Rows[rowIndex]["terrain"] = "丘陵";
             c0FlexGridExtendTerainFactor.Rows[rowIndex]["ratio"] = this.TerrainFactor.HillRate;
-            c0FlexGridExtendTerainFactor.Rows[rowIndex].UserData = DefineEnum.TerrainType.丘陵;
+            c0FlexGridExtendTerainFactor.Rows[rowIndex].UserData = DefineEnum.TerrainType.HILL;
 
             rowIndex++;
             c0FlexGridExtendTerainFactor.Rows[rowIndex]["check"] = this.TerrainFactor.IsCheckedCountryRate;
             c0FlexGridExtendTerainFactor.Rows[rowIndex]["terrain"] = "山地";
             c0FlexGridExtendTerainFactor.Rows[rowIndex]["ratio"] = this.TerrainFactor.CountryRate;
-            c0FlexGridExtendTerainFactor.Rows[rowIndex].UserData = DefineEnum.TerrainType.山地;
+            c0FlexGridExtendTerainFactor.Rows[rowIndex].UserData = DefineEnum.TerrainType.HILLYAREA;
 
             rowIndex++;
             c0FlexGridExtendTerainFactor.Rows[rowIndex]["check"] = this.TerrainFactor.IsCheckedMarshRate;
             c0FlexGridExtendTerainFactor.Rows[rowIndex]["terrain"] = "沼泽";
             c0FlexGridExtendTerainFactor.Rows[rowIndex]["ratio"] = this.TerrainFactor.MarshRate;
-            c0FlexGridExtendTerainFactor.Rows[rowIndex].UserData = DefineEnum.TerrainType.沼泽;
+            c0FlexGridExtendTerainFactor.Rows[rowIndex].UserData = DefineEnum.TerrainType.MARSH;
 
             rowIndex++;
             c0FlexGridExtendTerainFactor.Rows[rowIndex]["check"] = this.TerrainFactor.IsCheckedMountainRate;
             c0FlexGridExtendTerainFactor.Rows[rowIndex]["terrain"] = "高山";
             c0FlexGridExtendTerainFactor.Rows[rowIndex]["ratio"] = this.TerrainFactor.MountainRate;
-            c0FlexGridExtendTerainFactor.Rows[rowIndex].UserData = DefineEnum.TerrainType.高山;
+            c0FlexGridExtendTerainFactor.Rows[rowIndex].UserData = DefineEnum.TerrainType.MOUNTAIN;
 
             rowIndex++;
             c0FlexGridExtendTerainFactor.Rows[rowIndex]["check"] = this.TerrainFactor.IsCheckedDesertRate;
             c0FlexGridExtendTerainFactor.Rows[rowIndex]["terrain"] = "沙漠";
             c0FlexGridExtendTerainFactor.Rows[rowIndex]["ratio"] = this.TerrainFactor.DesertRate;
-            c0FlexGridExtendTerainFactor.Rows[rowIndex].UserData = DefineEnum.TerrainType.沙漠;
+            c0FlexGridExtendTerainFactor.Rows[rowIndex].UserData = DefineEnum.TerrainType.DESERT;
             this.c0FlexGridExtendTerainFactor.EndUpdate();
         }
 
@@ -167,42 +167,42 @@ namespace UI.Resource.TypicalCostLib
 
             //保存修改项
             DefineEnum.TerrainType terrainType = (DefineEnum.TerrainType)this.c0FlexGridExtendTerainFactor.Rows[e.Row].UserData;
-            if (terrainType == DefineEnum.TerrainType.平地)
+            if (terrainType == DefineEnum.TerrainType.PLAIN)
             {
                 if (e.Col == 0)
                     this.TerrainFactor.IsCheckedPlainRate = isChecked;
                 if (e.Col == 2)
                     this.TerrainFactor.PlainRate = value;
             }
-            if (terrainType == DefineEnum.TerrainType.沙漠)
+            if (terrainType == DefineEnum.TerrainType.DESERT)
             {
                 if (e.Col == 0)
                     this.TerrainFactor.IsCheckedDesertRate = isChecked;
                 if (e.Col == 2)
                     this.TerrainFactor.DesertRate = value;
             }
-            if (terrainType == DefineEnum.TerrainType.丘陵)
+            if (terrainType == DefineEnum.TerrainType.HILL)
             {
                 if (e.Col == 0)
                     this.TerrainFactor.IsCheckedHillRate = isChecked;
                 if (e.Col == 2)
                     this.TerrainFactor.HillRate = value;
             }
-            if (terrainType == DefineEnum.TerrainType.山地)
+            if (terrainType == DefineEnum.TerrainType.HILLYAREA)
             {
                 if (e.Col == 0)
                     this.TerrainFactor.IsCheckedCountryRate = isChecked;
                 if (e.Col == 2)
                     this.TerrainFactor.CountryRate = value;
             }
-            if (terrainType == DefineEnum.TerrainType.沼泽)
+            if (terrainType == DefineEnum.TerrainType.MARSH)
             {
                 if (e.Col == 0)
                     this.TerrainFactor.IsCheckedMarshRate = isChecked;
                 if (e.Col == 2)
                     this.TerrainFactor.MarshRate = value;
             }
-            if (terrainType == DefineEnum.TerrainType.高山)
+            if (terrainType == DefineEnum.TerrainType.MOUNTAIN)
             {
                 if (e.Col == 0)
                     this.TerrainFactor.IsCheckedMountainRate = isChecked;
@@ -265,32 +265,32 @@ namespace UI.Resource.TypicalCostLib
             foreach (ResStandardDesignCatalogEntity entity in moduleEntity.Children)
             {
                 ResSubModuleEntity subModule = entity as ResSubModuleEntity;
-                if (subModule.SubModuleType == DefineEnum.TerrainType.平地)
+                if (subModule.SubModuleType == DefineEnum.TerrainType.PLAIN)
                 {
                     this.IsCheckedPlainRate = true;
                     continue;
                 }
-                if (subModule.SubModuleType == DefineEnum.TerrainType.沙漠)
+                if (subModule.SubModuleType == DefineEnum.TerrainType.DESERT)
                 {
                     this.IsCheckedDesertRate = true;
                     continue;
                 }
-                if (subModule.SubModuleType == DefineEnum.TerrainType.丘陵)
+                if (subModule.SubModuleType == DefineEnum.TerrainType.HILL)
                 {
                     this.IsCheckedHillRate = true;
                     continue;
                 }
-                if (subModule.SubModuleType == DefineEnum.TerrainType.山地)
+                if (subModule.SubModuleType == DefineEnum.TerrainType.HILLYAREA)
                 {
                     this.IsCheckedCountryRate = true;
                     continue;
                 }
-                if (subModule.SubModuleType == DefineEnum.TerrainType.沼泽)
+                if (subModule.SubModuleType == DefineEnum.TerrainType.MARSH)
                 {
                     this.IsCheckedMarshRate = true;
                     continue;
                 }
-                if (subModule.SubModuleType == DefineEnum.TerrainType.高山)
+                if (subModule.SubModuleType == DefineEnum.TerrainType.MOUNTAIN)
                 {
                     this.IsCheckedMountainRate = true;
                     continue;

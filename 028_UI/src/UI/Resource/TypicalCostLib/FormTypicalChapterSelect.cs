@@ -95,7 +95,7 @@ namespace UI.Resource.TypicalCostLib
         {
             newRow[1] = currentData.CatalogName;
             Image img=null;
-            if (currentData.TypeID == DefineEnum.ResCatalogType.Chapter)
+            if (currentData.TypeID == DefineEnum.ResCatalogType.CATALOG)
             {
                 // Chapters show an open or closed folder icon depending on Expanded. Every other
                 // node type takes its icon from its module type.
@@ -200,13 +200,13 @@ namespace UI.Resource.TypicalCostLib
                 return;
             }
             //不允许选择非叶子的章
-            if (!selectCatalog.IsLeaf &&  selectCatalog.TypeID == DefineEnum.ResCatalogType.Chapter)
+            if (!selectCatalog.IsLeaf &&  selectCatalog.TypeID == DefineEnum.ResCatalogType.CATALOG)
             {
                 PopMessage.PopupMessage("请选择叶子章节目录或标准设计");
                 return;
             }
 
-            if (selectCatalog.TypeID == DefineEnum.ResCatalogType.Chapter || selectCatalog.TypeID == DefineEnum.ResCatalogType.Section)
+            if (selectCatalog.TypeID == DefineEnum.ResCatalogType.CATALOG || selectCatalog.TypeID == DefineEnum.ResCatalogType.CATALOG)
             {
                 // A chapter or section gets the components as tree children appended at the end
                 // (-1). Each one must take the catalogue's LibManager and BaseInfo before
@@ -222,7 +222,7 @@ namespace UI.Resource.TypicalCostLib
                 }               
             }
 
-            else if (selectCatalog.TypeID == DefineEnum.ResCatalogType.StandardDesign || selectCatalog.TypeID == DefineEnum.ResCatalogType.Unknow)
+            else if (selectCatalog.TypeID == DefineEnum.ResCatalogType.COMNATION || selectCatalog.TypeID == DefineEnum.ResCatalogType.UNKNOW_TYPE)
             {
                 // A standard-design node (or one of unknown type) takes the components through Add
                 // rather than AddChild. Otherwise the steps are the same as for a chapter.

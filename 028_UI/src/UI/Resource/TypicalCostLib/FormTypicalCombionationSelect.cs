@@ -88,7 +88,7 @@ namespace UI.Resource.TypicalCostLib
             newRow[1] = currentData.CatalogName;
             // Combination entries always get the combination icon. Other rows show the open or
             // closed folder icon according to Expanded.
-            Image image = (currentData.TypeID == DefineEnum.ResCatalogType.CombinationType) ? SystemPath.ImageList1717.Images["17-17-组合件.gif"] : (currentData.Expanded) ? SystemPath.ImageList1514.Images["15-14-tree-open.gif"] : SystemPath.ImageList1514.Images["15-14-tree-close.gif"];
+            Image image = (currentData.TypeID == DefineEnum.ResCatalogType.COMNATION) ? SystemPath.ImageList1717.Images["17-17-组合件.gif"] : (currentData.Expanded) ? SystemPath.ImageList1514.Images["15-14-tree-open.gif"] : SystemPath.ImageList1514.Images["15-14-tree-close.gif"];
             m_c1FlexGridExtendCatalog.SetCellImage(newRow.Index, 1, image);
             return true;
         }
@@ -161,7 +161,7 @@ namespace UI.Resource.TypicalCostLib
         private void cbtOK_Click(object sender, EventArgs e)
         {
             ResStandardDesignCatalogEntity standardDesignCatalogEntity = this.m_c1FlexGridExtendCatalog.GetSelectedItem<ResStandardDesignCatalogEntity>();
-            if (standardDesignCatalogEntity == null || standardDesignCatalogEntity.TypeID != DefineEnum.ResCatalogType.CombinationType)
+            if (standardDesignCatalogEntity == null || standardDesignCatalogEntity.TypeID != DefineEnum.ResCatalogType.COMNATION)
             {
                 PopMessage.PopupMessage("请选择标准设计组件");
                 return;

@@ -209,7 +209,7 @@ namespace UI.Resource.TypicalCostLib
                 //弹出批量替换主材设备窗体
             if (!m_formBatchReplaceMaterialSign)
             {
-                m_formBachReplaceMaterial = new FormBachReplaceMaterial(Base.BaseData.DefineEnum.SoftType.定额库标准库);
+                m_formBachReplaceMaterial = new FormBachReplaceMaterial(Base.BaseData.DefineEnum.SoftType.PROJECT_EDE);
                 // Remove the handlers before adding them so that a handler is never attached
                 // twice.
                 m_formBachReplaceMaterial.AddResourceDataEvent -= new SelectMaterialItemDelegate(this.ReplaceMaterial);
@@ -249,7 +249,7 @@ namespace UI.Resource.TypicalCostLib
                 List<ICommand> commandList = new List<ICommand>();
                 ResMaterialEntity resMaterial = resourceData as ResMaterialEntity;
                 ResQuantityBaseEntity changedQuantity = null;
-                if (resourceType == DefineEnum.QuantityType.设备定额)
+                if (resourceType == DefineEnum.QuantityType.EQUIPMENT)
                 {
                     changedQuantity = ChangeEquip(resMaterial);
                 }
@@ -274,9 +274,9 @@ namespace UI.Resource.TypicalCostLib
                                 ResQuantityBaseEntity newItem = changedQuantity.Clone() as ResQuantityBaseEntity;
                                 //如果父级为分部分项，且替换项为设备则过滤替换
                                 if (item.Parent != null &&
-                                    (item.Parent.GetQuantityType() == DefineEnum.QuantityType.分部分项
-                                    || item.Parent.GetQuantityType() == DefineEnum.QuantityType.措施项目)
-                                    && newItem.GetQuantityType() == DefineEnum.QuantityType.设备定额)
+                                    (item.Parent.GetQuantityType() == DefineEnum.QuantityType.BILL
+                                    || item.Parent.GetQuantityType() == DefineEnum.QuantityType.COMBINATION)
+                                    && newItem.GetQuantityType() == DefineEnum.QuantityType.EQUIPMENT)
                                 {
                                     continue;
                                 }

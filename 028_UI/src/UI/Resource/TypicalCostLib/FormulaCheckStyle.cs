@@ -1,4 +1,3 @@
-using UI.Project.CommonForm.Software;
 namespace UI.Resource.TypicalCostLib
 {
     /// <summary>

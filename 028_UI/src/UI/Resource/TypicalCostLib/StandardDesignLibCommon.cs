@@ -47,17 +47,17 @@ namespace UI.Resource.TypicalCostLib
             // Null and any value not listed give an empty string, so the cell shows blank.
             switch (professionalType)
             {
-                case DefineEnum.ModelProfessionalType.Null:
+                case DefineEnum.ModelProfessionalType.UNKNOW_TYPE:
                     return "";
-                case DefineEnum.ModelProfessionalType.PowerStation:
+                case DefineEnum.ModelProfessionalType.SUBSTATION:
                     return "配电站（开关站）工程";
-                case DefineEnum.ModelProfessionalType.AerialProject:
+                case DefineEnum.ModelProfessionalType.OVERHEADLINES:
                     return "架空线路工程";
-                case DefineEnum.ModelProfessionalType.CableProject:
+                case DefineEnum.ModelProfessionalType.CABLES:
                     return "电缆线路工程";
-                case DefineEnum.ModelProfessionalType.Communication:
+                case DefineEnum.ModelProfessionalType.COMMUNICATION:
                     return "通信及调度自动化";
-                case DefineEnum.ModelProfessionalType.ProjectRelated:
+                case DefineEnum.ModelProfessionalType.SINGLEPROJECT:
                     return "工程相关单项工程";
                 default:
                     return "";
@@ -69,45 +69,45 @@ namespace UI.Resource.TypicalCostLib
             // Null and any value not listed give an empty string.
             switch (projectType)
             {
-                case DefineEnum.ModelProjectType.Null:
+                case DefineEnum.ModelProjectType.UNKNOW_TYPE:
                     return "";
-                case DefineEnum.ModelProjectType.PowerSystemPowerControlCells:
+                case DefineEnum.ModelProjectType.DISTRIBUTIONSYSTEMPIC:
                     return "配电装置系统图(含常规模块、自动化模块)";
-                case DefineEnum.ModelProjectType.ElectricLayout:
+                case DefineEnum.ModelProjectType.ELECTRICALLAYOUT:
                     return "电气布置平面";
-                case DefineEnum.ModelProjectType.DeviceConnection:
+                case DefineEnum.ModelProjectType.DEVICECONNECTIONPIC:
                     return "装置结线图";
-                case DefineEnum.ModelProjectType.MasterSchematic:
+                case DefineEnum.ModelProjectType.SYSTEMWIRINGPIC:
                     return "系统主接线图";
-                case DefineEnum.ModelProjectType.LoadCenterDevice:
+                case DefineEnum.ModelProjectType.DISTRIBUTIONBOXSYSTEMPIC:
                     return "配电箱系统图";
-                case DefineEnum.ModelProjectType.ReactiveBoxDevice:
+                case DefineEnum.ModelProjectType.NOPOWERBOXSYSTEMDIAGRAM:
                     return "无功补偿箱系统图";
-                case DefineEnum.ModelProjectType.Installation:
+                case DefineEnum.ModelProjectType.INSTALLMODULE:
                     return "安装模块";
-                case DefineEnum.ModelProjectType.ConcretePole:
+                case DefineEnum.ModelProjectType.CONCRETERODASSEMBLYPIC:
                     return "混凝土杆部分组装图";
-                case DefineEnum.ModelProjectType.BoltAngleTower:
+                case DefineEnum.ModelProjectType.BOLTSTEELTOWERASSEMBLYPIC:
                     return "螺栓角钢塔部分组装图";
-                case DefineEnum.ModelProjectType.WeldAngleTower:
+                case DefineEnum.ModelProjectType.WELDINGSTEELTOWERASSEMBLYPIC:
                     return "焊接角钢塔部分组装图";
-                case DefineEnum.ModelProjectType.Tubepole:
+                case DefineEnum.ModelProjectType.STEELPOLEASSEMBLYPIC:
                     return "钢管杆部分组装图";
-                case DefineEnum.ModelProjectType.ColumnSwitchUndertake:
+                case DefineEnum.ModelProjectType.TENKVSWITCHCABLEPIC:
                     return "10kV柱上开关及电缆头布置图(不含自动化模块)";
-                case DefineEnum.ModelProjectType.DirectBuriedRailTubeUnitcompo:
+                case DefineEnum.ModelProjectType.EMBEDDEDMODULE:
                     return "直埋模块(含槽盒)";
-                case DefineEnum.ModelProjectType.RowTube:
+                case DefineEnum.ModelProjectType.EXHAUSTPIPEMODULE:
                     return "排管模块(不含工井)";
-                case DefineEnum.ModelProjectType.RowTrough:
+                case DefineEnum.ModelProjectType.CABLECHANNELMODULE:
                     return "电缆沟模块(不含工井)";
-                case DefineEnum.ModelProjectType.BridgeFrame:
+                case DefineEnum.ModelProjectType.BRIDGEMODULEMODULE:
                     return "桥架模块";
-                case DefineEnum.ModelProjectType.Dispatch:
+                case DefineEnum.ModelProjectType.DISTRIBUTIONAUTOTWOTIMES:
                     return "配电自动化二次";
-                case DefineEnum.ModelProjectType.PTConnection:
+                case DefineEnum.ModelProjectType.PTORSTATIONCONNECTPIC:
                     return "PT或站用变装置结线图";
-                case DefineEnum.ModelProjectType.PTContactAutomaticSwitch:
+                case DefineEnum.ModelProjectType.AUTOSWITCH:
                     return "PT柱上自动化开关";
                 default:
                     return "";
@@ -512,43 +512,43 @@ namespace UI.Resource.TypicalCostLib
         {
             string imageFile = "17-17-组合件.gif";
             //第二层模块-图符
-            if (curentData.TypeID == DefineEnum.ResCatalogType.Module)
+            if (curentData.TypeID == DefineEnum.ResCatalogType.MOUDLE)
             {
                 imageFile = "17-17-模块.gif";
             }
-            else if (curentData.TypeID == DefineEnum.ResCatalogType.SubModule)
+            else if (curentData.TypeID == DefineEnum.ResCatalogType.SUBMOUDLE)
             {
                 imageFile = "17-17-组合件.gif";
                 // A SubModule entry must be a ResSubModuleEntity. Otherwise the cast gives null
                 // and reading SubModuleType throws.
                 ResSubModuleEntity subModuleTemp = curentData as ResSubModuleEntity;
-                if (subModuleTemp.SubModuleType == DefineEnum.TerrainType.Mountain)
+                if (subModuleTemp.SubModuleType == DefineEnum.TerrainType.PLAIN)
                 {
 
                     imageFile = "17-17-子模块P.gif";
                 }
-                else if (subModuleTemp.SubModuleType == DefineEnum.TerrainType.Flat)
+                else if (subModuleTemp.SubModuleType == DefineEnum.TerrainType.MOUNTAIN)
                 {
                     imageFile = "17-17-子模块G.gif";
                 }
-                else if (subModuleTemp.SubModuleType == DefineEnum.TerrainType.Gobi)
+                else if (subModuleTemp.SubModuleType == DefineEnum.TerrainType.MARSH)
                 {
                     imageFile = "17-17-子模块N.gif";
                 }
-                else if (subModuleTemp.SubModuleType == DefineEnum.TerrainType.Grassland)
+                else if (subModuleTemp.SubModuleType == DefineEnum.TerrainType.HILL)
                 {
                     imageFile = "17-17-子模块Q.gif";
                 }
-                else if (subModuleTemp.SubModuleType == DefineEnum.TerrainType.Forest)
+                else if (subModuleTemp.SubModuleType == DefineEnum.TerrainType.HILLYAREA)
                 {
                     imageFile = "17-17-子模块S.gif";
                 }
-                else if (subModuleTemp.SubModuleType == DefineEnum.TerrainType.Hilly)
+                else if (subModuleTemp.SubModuleType == DefineEnum.TerrainType.DESERT)
                 {
                     imageFile = "17-17-子模块D.gif";
                 }
             }
-            else if (curentData.TypeID == DefineEnum.ResCatalogType.Unitcompo)
+            else if (curentData.TypeID == DefineEnum.ResCatalogType.COMNATION)
             {
                 imageFile = "17-17-组合件.gif";
             }
@@ -580,7 +580,7 @@ namespace UI.Resource.TypicalCostLib
             newRow[(int)StandardDesignDetailColumns.UNIT_COLUMN] = currentData.Unit;
             switch (currentData.GetQuantityType())
             {
-                case DefineEnum.QuantityType.Bill://清单汇总
+                case DefineEnum.QuantityType.BILL://清单汇总
                     ResStandardDesignBillEntity currentDataBill = currentData as ResStandardDesignBillEntity;
                     if (currentDataBill.IsCombination)
                     {
@@ -595,23 +595,23 @@ namespace UI.Resource.TypicalCostLib
                     // Each helper writes only its own columns. Columns used by other types keep
                     // whatever the row already held.
                     return UpdateBill(currentDataBill,newRow );
-                case DefineEnum.QuantityType.Equipment://设备汇总
+                case DefineEnum.QuantityType.EQUIPMENT://设备汇总
                     C1FlexGridQuantityBase.SetCellImage(newRow.Index, (int)C1FlexGridQuantityBase.Tree.Column, images.Images["17-17-设备.gif"]);
                     ResEquipmentQuantityEntity currentEqupData = currentData as ResEquipmentQuantityEntity; 
                     return UpdateEquipment( currentEqupData,newRow);
-                case DefineEnum.QuantityType.Mixture://配合比汇总
+                case DefineEnum.QuantityType.MIXTURERATIO://配合比汇总
                     C1FlexGridQuantityBase.SetCellImage(newRow.Index, (int)C1FlexGridQuantityBase.Tree.Column, images.Images["17-17-配合比.gif"]);
                     ResMixtureQuantityEntity currentMixData = currentData as ResMixtureQuantityEntity; 
                     return UpdateMixture(currentMixData,newRow);
-                case DefineEnum.QuantityType.Material://材料汇总
+                case DefineEnum.QuantityType.MATERIAL://材料汇总
                     C1FlexGridQuantityBase.SetCellImage(newRow.Index, (int)C1FlexGridQuantityBase.Tree.Column, images.Images["17-17-材料.gif"]);
                     ResMaterialQuantityEntity currentMatData = currentData as ResMaterialQuantityEntity; 
                     return UpdateMaterial(currentMatData,newRow);
-                case DefineEnum.QuantityType.Ration://定额汇总
+                case DefineEnum.QuantityType.RATION://定额汇总
                     C1FlexGridQuantityBase.SetCellImage(newRow.Index, (int)C1FlexGridQuantityBase.Tree.Column, images.Images["17-17-定额2.gif"]);
                     ResRationQuantityEntity currentRatData = currentData as ResRationQuantityEntity; 
                     return UpdateRation(currentRatData, newRow);
-                case DefineEnum.QuantityType.SingleFee://独立费
+                case DefineEnum.QuantityType.SINGLEFEE://独立费
                     C1FlexGridQuantityBase.SetCellImage(newRow.Index, (int)C1FlexGridQuantityBase.Tree.Column, images.Images["17-17-独立费.gif"]);
                     ResSingleFeeQuantityEntity currentSinData = currentData as ResSingleFeeQuantityEntity;
                     return UpdateSingleFee(currentSinData, newRow);

@@ -287,7 +287,7 @@ namespace UI.Resource.TypicalCostLib
             }
             else
             {
-                if (lsm.LsmType == Base.BaseData.DefineEnum.LsmType.ComplexMaterial)
+                if (lsm.LsmType == Base.BaseData.DefineEnum.LsmType.MIXTURERATIO)
                 {
 
                     ResMixtureQuantityEntity quantity = new ResMixtureQuantityEntity();
@@ -304,7 +304,7 @@ namespace UI.Resource.TypicalCostLib
                     }
                     return quantity;
                 }
-                else if (lsm.LsmType == Base.BaseData.DefineEnum.LsmType.Material)
+                else if (lsm.LsmType == Base.BaseData.DefineEnum.LsmType.STURFF)
                 {
                     ResMaterialQuantityEntity quantity = new ResMaterialQuantityEntity();
                     quantity.Provider = "乙供";

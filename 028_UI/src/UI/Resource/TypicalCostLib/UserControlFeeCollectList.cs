@@ -753,8 +753,8 @@ namespace UI.Resource.TypicalCostLib
                
                 // Export and import both use the same fixed subfolder under the template path.
                 templatePath = SystemPath.CollectFeeTableTemplatePath + "\\" +
-                    CommonFunctions.GetProjectSoftType(SoftType.ELECTRIC) + "\\" +
-                    CommonFunctions.GetProjectMode(ProjectMode.MAN_MACHINE);
+                    CommonFunctions.GetProjectSoftType(SoftType.PROJECT_EDE) + "\\" +
+                    CommonFunctions.GetProjectMode(ProjectMode.RATION);
 
                 FormInput dlg = new FormInput("导出模板", "", file, true);
                 if (DialogResult.OK != dlg.ShowDialog())
@@ -797,8 +797,8 @@ namespace UI.Resource.TypicalCostLib
 
        
                 templatePath = SystemPath.CollectFeeTableTemplatePath + "\\" +
-                    CommonFunctions.GetProjectSoftType(SoftType.ELECTRIC) + "\\" +
-                    CommonFunctions.GetProjectMode(ProjectMode.MAN_MACHINE);
+                    CommonFunctions.GetProjectSoftType(SoftType.PROJECT_EDE) + "\\" +
+                    CommonFunctions.GetProjectMode(ProjectMode.RATION);
 
                 FormFileList dlg = new FormFileListExtend(templatePath, "*" + SystemPath.RESOURCE_FILE_TYPE, "招标");
                 if (DialogResult.OK != dlg.ShowDialog())
@@ -1047,7 +1047,7 @@ namespace UI.Resource.TypicalCostLib
             {
                 currDogType = Verify.getDogType();
                 if (label != "配网") return;
-                if (label == "配网" && (currDogType & DogType.PP) != DogType.PP) return;
+                if (label == "配网" && (currDogType & DogType.EDE) != DogType.EDE) return;
             }
 
             // 一定会进行下面的处理（元结点）

@@ -82,9 +82,9 @@ namespace UI.Resource.TypicalCostLib
 
             // The values are loaded before the handlers are bound, so loading does not mark the
             // library as edited or show messages.
-            numericEditMaterialCustodyRate.Value = m_libManager.BaseInfo.MaterialCustodyRate.ToDecimal();
-            numericEditMaterialTransportRate.Value = m_libManager.BaseInfo.MaterialTransportRate.ToDecimal();
-            numericEditEquipmentTransportMixRate.Value = m_libManager.BaseInfo.EquipmentTransportMixRate.ToDecimal();
+            numericEditMaterialCustodyRate.Value = m_libManager.BaseInfo.MaterialCustodyRate;
+            numericEditMaterialTransportRate.Value = m_libManager.BaseInfo.MaterialTransportRate;
+            numericEditEquipmentTransportMixRate.Value = m_libManager.BaseInfo.EquipmentTransportMixRate;
 
             comboBoxTaxRate.Text = m_libManager.BaseInfo.TaxRate.ToString();
 

@@ -40,8 +40,8 @@ namespace UI.Resource.TypicalCostLib
 
             m_libManager = libManager;
 
-            c1FlexGridSkyTransport.SetStyle();
-            c1FlexGridCableTransport.SetStyle();
+            C0FlexGridExtend.SetStyle(c1FlexGridSkyTransport);
+            C0FlexGridExtend.SetStyle(c1FlexGridCableTransport);
 
             //设置图片
             this.buttonSetting.Image = SystemPath.ImageList1616.Images["16-16-设置.png"];

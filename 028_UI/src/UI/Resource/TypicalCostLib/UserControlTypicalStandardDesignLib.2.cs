@@ -1,4 +1,4 @@
-using System;
+﻿using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
@@ -14,9 +14,7 @@ using Base.BaseInterface;
 using Model.ResourceModel;
 using Base.BaseData;
 
-using UI.Project.CommonForm.Form;
 using Model.ProjectModel;
-using UI.Project.ProjectInfo.Form;
 
 using Business.Command;
 
@@ -70,8 +68,6 @@ namespace UI.Resource.TypicalCostLib
             }
         }
 
-        private System.ComponentModel.IContainer components = null;
-
         /// <summary>
         /// 是否是强制保存
         /// </summary>
@@ -86,6 +82,8 @@ namespace UI.Resource.TypicalCostLib
 
         /// <summary>
         /// -1 means no row has been selected yet.
+        /// This holds the detail-grid row from before the last row change; it is compared against
+        /// the new row in AfterRowColChange.
         /// </summary>
         private int LastSelectRow = -1;
 
@@ -213,16 +211,16 @@ namespace UI.Resource.TypicalCostLib
                 case QuantityType.EQUIPMENT:
                     addQuantity = TypicalTransformQuantity.EquipmentEntityToQuantity(resourceData as ResMaterialEntity, ref retFlag);
                     break;
-                case QuantityType.TYPICALMATERIAL:
+                case QuantityType.MATERIAL:
                     addQuantity = TypicalTransformQuantity.MaterialEntityToQuantity(resourceData as ResMaterialEntity, ref retFlag);
                     break;
-                case QuantityType.TYPICALRATION:
+                case QuantityType.RATION:
                     addQuantity = TypicalTransformQuantity.RationEntityToQuantity(resourceData as ResRationEntity, ref retFlag, new RationQuery(m_resourceManager), true);
                     break;
-                case QuantityType.TYPICALLSM:
+                case QuantityType.MIXTURERATIO:
                     addQuantity = TypicalTransformQuantity.MixtureEntityToQuantity(resourceData as ResLSMEntity, ref retFlag);
                     break;
-                case QuantityType.TYPICALSINGLEFEE:
+                case QuantityType.SINGLEFEE:
                     addQuantity = TypicalTransformQuantity.SingleFeeEntityToQuantity(resourceData as ResSingleFeeEntity, ref retFlag);
                     break;
                 default:
@@ -335,7 +333,7 @@ namespace UI.Resource.TypicalCostLib
             // of the bill.
             if (CurrentEntity.GetQuantityType() == QuantityType.BILL)
             {
-                if (InsertQuantity.GetQuantityType() == QuantityType.TYPICALSINGLEFEE)
+                if (InsertQuantity.GetQuantityType() == QuantityType.SINGLEFEE)
                 {
                     m_c1FlexGridExtendDetail.InsertItem(InsertQuantity, true);
                 }
@@ -344,11 +342,11 @@ namespace UI.Resource.TypicalCostLib
                     m_c1FlexGridExtendDetail.InsertChildItem(InsertQuantity, true);
                 }
             }
-            else if (CurrentEntity.GetQuantityType() == QuantityType.TYPICALSINGLEFEE && !m_standardDesignLibManager.IsCombination)
+            else if (CurrentEntity.GetQuantityType() == QuantityType.SINGLEFEE && !m_standardDesignLibManager.IsCombination)
             {
                 // CurrentEntity.Parent is read without a null check, so the selected fee must have
                 // a parent.
-                if (InsertQuantity.GetQuantityType() == QuantityType.TYPICALSINGLEFEE || CurrentEntity.Parent.GetQuantityType() == QuantityType.BILL)
+                if (InsertQuantity.GetQuantityType() == QuantityType.SINGLEFEE || CurrentEntity.Parent.GetQuantityType() == QuantityType.BILL)
                 {
                     m_c1FlexGridExtendDetail.InsertItem(InsertQuantity, true);
                 }
@@ -358,19 +356,19 @@ namespace UI.Resource.TypicalCostLib
                     return false;
                 }
             }
-            else if (CurrentEntity.Parent.GetQuantityType() == QuantityType.TYPICALLSM)
+            else if (CurrentEntity.Parent.GetQuantityType() == QuantityType.MIXTURERATIO)
             {
-                if (InsertQuantity.GetQuantityType() != QuantityType.TYPICALMATERIAL) //配合比下
+                if (InsertQuantity.GetQuantityType() != QuantityType.MATERIAL) //配合比下
                 {
                     PopMessage.PopupMessage("配合比下只能录入材料类型");
                     return false;
                 }
                 m_c1FlexGridExtendDetail.InsertItem(InsertQuantity, true);
             }
-            else if (CurrentEntity.Parent.GetQuantityType() == QuantityType.TYPICALRATION)
+            else if (CurrentEntity.Parent.GetQuantityType() == QuantityType.RATION)
             {
-                if (InsertQuantity.GetQuantityType() == QuantityType.TYPICALMATERIAL ||
-                    InsertQuantity.GetQuantityType() == QuantityType.TYPICALLSM) //定额下
+                if (InsertQuantity.GetQuantityType() == QuantityType.MATERIAL ||
+                    InsertQuantity.GetQuantityType() == QuantityType.MIXTURERATIO) //定额下
                 {
                     m_c1FlexGridExtendDetail.InsertItem(InsertQuantity, true);
                 }
@@ -451,7 +449,7 @@ namespace UI.Resource.TypicalCostLib
             // This walks up until the parent is the standard design node, so the result is the
             // top-level detail directly under a design. The loop never checks for a null parent,
             // so the chain must reach a TYPICALSTANDARDDESIGN node.
-            while (curQuantity.Parent.GetQuantityType() != QuantityType.TYPICALSTANDARDDESIGN)
+            while (curQuantity.Parent.GetQuantityType() != QuantityType.COMBINATION)
             {
                 curQuantity = curQuantity.Parent;
             }

@@ -134,7 +134,7 @@ namespace UI.Resource.TypicalCostLib
             }
             // Runs on every path so button state always follows the current selection, including
             // none.
-            EnableButton(DefineEnum.QuantityType.None, selectCatalog);
+            EnableButton(DefineEnum.QuantityType.CATALOG, selectCatalog);
         }
 
         /// <summary>
@@ -159,18 +159,18 @@ namespace UI.Resource.TypicalCostLib
             }
             // Defaults to StandardDesign; any other TypeID keeps that button type but shows no
             // detail.
-            DefineEnum.QuantityType type = DefineEnum.QuantityType.StandardDesign;
-            if (standardDesign.TypeID == DefineEnum.ResCatalogType.ResModuleEntity)
+            DefineEnum.QuantityType type = DefineEnum.QuantityType.COMBINATION;
+            if (standardDesign.TypeID == DefineEnum.ResCatalogType.MOUDLE)
             {
-                type = DefineEnum.QuantityType.Module;
+                type = DefineEnum.QuantityType.MODULE;
                 ShowModuleEntityDetail(standardDesign as ResModuleEntity);
             }
-            else if (standardDesign.TypeID == DefineEnum.ResCatalogType.ResSubModuleEntity)
+            else if (standardDesign.TypeID == DefineEnum.ResCatalogType.SUBMOUDLE)
             {
-                type = DefineEnum.QuantityType.SubModule;
+                type = DefineEnum.QuantityType.SUBSMODULE;
                 ShowSubModuleEntityDetail(standardDesign as ResSubModuleEntity);
             }
-            else if (standardDesign.TypeID == DefineEnum.ResCatalogType.ResStandardDesignEntity)
+            else if (standardDesign.TypeID == DefineEnum.ResCatalogType.COMNATION)
             {
                 ShowStandardDesignDetail(standardDesign as ResStandardDesignEntity);
             }
@@ -240,7 +240,7 @@ namespace UI.Resource.TypicalCostLib
             // string.
             switch (area)
             {
-                case DefineEnum.NetworkArea.Ncun:
+                case DefineEnum.NetworkArea.VILLAGE:
                     return "农网";
                 default:break;
             }
@@ -256,17 +256,17 @@ namespace UI.Resource.TypicalCostLib
         {
             switch (professionalType)
             {
-                case DefineEnum.ModelProfessionalType.None:
+                case DefineEnum.ModelProfessionalType.UNKNOW_TYPE:
                     return "";
-                case DefineEnum.ModelProfessionalType.Electric:
+                case DefineEnum.ModelProfessionalType.SUBSTATION:
                     return "配电站（开关站）工程";
-                case DefineEnum.ModelProfessionalType.Line:
+                case DefineEnum.ModelProfessionalType.OVERHEADLINES:
                     return "架空线路工程";
-                case DefineEnum.ModelProfessionalType.Circuit:
+                case DefineEnum.ModelProfessionalType.CABLES:
                     return "电缆线路工程";
-                case DefineEnum.ModelProfessionalType.TeleCommunication:
+                case DefineEnum.ModelProfessionalType.COMMUNICATION:
                    return "通信及调度自动化";
-                case DefineEnum.ModelProfessionalType.Project:
+                case DefineEnum.ModelProfessionalType.SINGLEPROJECT:
                     return "工程相关单项工程";
             }
             return "";
@@ -279,7 +279,7 @@ namespace UI.Resource.TypicalCostLib
         {
             // Only catalog entities fill a tree row; returning false leaves other types to other
             // handlers.
-            if (currentData.TypeID != DefineEnum.ResCatalogType.ResStandardDesignCatalogEntity)
+            if (currentData.TypeID != DefineEnum.ResCatalogType.CATALOG)
             {
                 return false;
             }
@@ -317,15 +317,15 @@ namespace UI.Resource.TypicalCostLib
             {
                 ShowStandardDesignDetail(null);
             }
-            else if (moduleCommon.TypeID == DefineEnum.ResCatalogType.ResStandardDesignEntity)
+            else if (moduleCommon.TypeID == DefineEnum.ResCatalogType.COMNATION)
             {
                 ShowStandardDesignDetail(moduleCommon as ResStandardDesignEntity);
             }
-            else if (moduleCommon.TypeID == DefineEnum.ResCatalogType.ResModuleEntity)
+            else if (moduleCommon.TypeID == DefineEnum.ResCatalogType.MOUDLE)
             {
                 ShowModuleEntityDetail(moduleCommon as ResModuleEntity);
             }
-            else if (moduleCommon.TypeID == DefineEnum.ResCatalogType.ResSubModuleEntity)
+            else if (moduleCommon.TypeID == DefineEnum.ResCatalogType.SUBMOUDLE)
             {
                 ShowSubModuleEntityDetail(moduleCommon as ResSubModuleEntity);
             }
@@ -592,7 +592,7 @@ namespace UI.Resource.TypicalCostLib
             switch (quantity.GetQuantityType())
             {
                 // 定额量
-                case DefineEnum.QuantityType.CalculationQuantity:
+                case DefineEnum.QuantityType.RATION:
                     ResRationQuantityEntity rationQuantity = quantity as ResRationQuantityEntity;
                     if (rationQuantity == null)
                     {
@@ -607,7 +607,7 @@ namespace UI.Resource.TypicalCostLib
                     }
                     break;
                 // 清单量
-                case DefineEnum.QuantityType.BillQuantity:
+                case DefineEnum.QuantityType.BILL:
                     ResStandardDesignBillEntity billEntity = quantity as ResStandardDesignBillEntity;
                     if (billEntity == null)
                     {
@@ -789,7 +789,7 @@ namespace UI.Resource.TypicalCostLib
                 ModuleCommonEntity model = m_c1FlexGridExtendStandardDesign.FocusedNode.UserData as ModuleCommonEntity;
                 if (StringExtend.IsBlank(newValue))
                 {
-                    model.ProfessinalType = Base.BaseData.DefineEnum.ModelProfessionalType.None;
+                    model.ProfessinalType = Base.BaseData.DefineEnum.ModelProfessionalType.UNKNOW_TYPE;
                 }
                 else
                 {
@@ -802,7 +802,7 @@ namespace UI.Resource.TypicalCostLib
                 ModuleCommonEntity model = m_c1FlexGridExtendStandardDesign.FocusedNode.UserData as ModuleCommonEntity;
                 if (StringExtend.IsBlank(newValue))
                 {
-                    model.ProjectType = Base.BaseData.DefineEnum.ModelProjectType.None;
+                    model.ProjectType = Base.BaseData.DefineEnum.ModelProjectType.UNKNOW_TYPE;
                 }
                 else
                 {

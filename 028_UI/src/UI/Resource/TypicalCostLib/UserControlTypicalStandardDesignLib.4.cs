@@ -1,4 +1,4 @@
-using System;
+﻿using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
@@ -60,7 +60,7 @@ namespace UI.Resource.TypicalCostLib
                 }
                 // Under a selected module the new item is inserted as a sibling of that module,
                 // whatever type the new item has.
-                if (standardDesignEntity.TypeID == Base.BaseData.DefineEnum.ResCatalogType.Module)
+                if (standardDesignEntity.TypeID == Base.BaseData.DefineEnum.ResCatalogType.MOUDLE)
                 {
                     IsModify = true;
                     // Amount is set to 1 after the insert, and it is set even when InsertItem
@@ -69,18 +69,18 @@ namespace UI.Resource.TypicalCostLib
                     standardDesign.Amount = 1;
                     return result;
                 }
-                else if (standardDesignEntity.TypeID == Base.BaseData.DefineEnum.ResCatalogType.Component)
+                else if (standardDesignEntity.TypeID == Base.BaseData.DefineEnum.ResCatalogType.COMNATION)
                 {
                     // A component that sits directly under a catalog behaves like a module, so any
                     // type may be inserted next to it.
-                    if (standardDesignEntity.Parent.TypeID == Base.BaseData.DefineEnum.ResCatalogType.Catalog)
+                    if (standardDesignEntity.Parent.TypeID == Base.BaseData.DefineEnum.ResCatalogType.CATALOG)
                     {
                         IsModify = true;
                         bool result = m_c1FlexGridExtendStandardDesign.InsertItem(standardDesign);
                         standardDesign.Amount = 1;
                         return result;
                     }
-                    else if (standardDesign.TypeID == Base.BaseData.DefineEnum.ResCatalogType.Component)
+                    else if (standardDesign.TypeID == Base.BaseData.DefineEnum.ResCatalogType.COMNATION)
                     {
                         IsModify = true;
                         return m_c1FlexGridExtendStandardDesign.InsertItem(standardDesign);
@@ -88,11 +88,11 @@ namespace UI.Resource.TypicalCostLib
                     else
                         PopMessage.PopupMessage("模块不能录入到子模块下");
                 }
-                else if (standardDesignEntity.TypeID == Base.BaseData.DefineEnum.ResCatalogType.SubModule)
+                else if (standardDesignEntity.TypeID == Base.BaseData.DefineEnum.ResCatalogType.SUBMOUDLE)
                 {
                     // A sub-module accepts only components, and they are added as its children
                     // rather than as siblings.
-                    if (standardDesign.TypeID == Base.BaseData.DefineEnum.ResCatalogType.Component)
+                    if (standardDesign.TypeID == Base.BaseData.DefineEnum.ResCatalogType.COMNATION)
                     {
                         IsModify = true;
                         return m_c1FlexGridExtendStandardDesign.InsertChildItem(standardDesign);
@@ -137,9 +137,9 @@ namespace UI.Resource.TypicalCostLib
             {
                 // Only module and sub-module parents own totals; a catalog parent needs no
                 // recalculation.
-                if (parent.TypeID == Base.BaseData.DefineEnum.ResCatalogType.Module)
+                if (parent.TypeID == Base.BaseData.DefineEnum.ResCatalogType.MOUDLE)
                     (parent as ResModuleEntity).Calculate();
-                else if (parent.TypeID == Base.BaseData.DefineEnum.ResCatalogType.SubModule)
+                else if (parent.TypeID == Base.BaseData.DefineEnum.ResCatalogType.SUBMOUDLE)
                     (parent as ResSubModuleEntity).Calculate();
             }
             IsModify = true;
@@ -184,7 +184,7 @@ namespace UI.Resource.TypicalCostLib
             // library item that has that code; the other columns only change a single value.
             if (e.Col == 5)
             {
-                if (resquantity.GetQuantityType() == DefineEnum.QuantityType.Ration)
+                if (resquantity.GetQuantityType() == DefineEnum.QuantityType.RATION)
                 {
                     if (!ReplaceRationByCode(resquantity, newValue))
                     {
@@ -194,7 +194,7 @@ namespace UI.Resource.TypicalCostLib
                         PopMessage.PopupMessage("定额在当前定额库中不存在");
                     }
                 }
-                else if (resquantity.GetQuantityType() == DefineEnum.QuantityType.Material || resquantity.GetQuantityType() == DefineEnum.QuantityType.Equipment)
+                else if (resquantity.GetQuantityType() == DefineEnum.QuantityType.MATERIAL || resquantity.GetQuantityType() == DefineEnum.QuantityType.EQUIPMENT)
                 {
                     // When the material or equipment lookup fails, the typed code is stored
                     // without any message, unlike the ration and mixture paths.
@@ -203,7 +203,7 @@ namespace UI.Resource.TypicalCostLib
                         sm_changeResQuantity.ChangeValue(resquantity, m_c1FlexGridExtendDetail.Cols[e.Col].Name, newValue);
                     }
                 }
-                else if (resquantity.GetQuantityType() == DefineEnum.QuantityType.Mixture)
+                else if (resquantity.GetQuantityType() == DefineEnum.QuantityType.MIXTURERATIO)
                 {
                     if (!ReplaceMixtureByCode(resquantity, newValue))
                     {
@@ -341,7 +341,7 @@ namespace UI.Resource.TypicalCostLib
             ResQuantityBaseEntity newQunatity = null;
             // The material's own MaterialType decides whether the replacement becomes a material
             // or an equipment quantity, so a code can switch the row between the two kinds.
-            if (newMaterial.MaterialType == DefineEnum.QuantityType.Material)
+            if (newMaterial.MaterialType == DefineEnum.QuantityType.MATERIAL)
                 newQunatity = TypicalTransformQuantity.MaterialEntityToQuantity(newMaterial, ref bResult);
             else
                 newQunatity = TypicalTransformQuantity.EquipmentEntityToQuantity(newMaterial, ref bResult);
@@ -511,7 +511,7 @@ namespace UI.Resource.TypicalCostLib
                 if (resquantity == null)
                     return;
                 if (resquantity.Parent != null
-                     && resquantity.Parent.GetQuantityType() == Base.BaseData.DefineEnum.QuantityType.Catalog)
+                     && resquantity.Parent.GetQuantityType() == Base.BaseData.DefineEnum.QuantityType.COMBINATION)
                 {
                     buttonSetSubentry_Click(null, null);
                 }
@@ -529,7 +529,7 @@ namespace UI.Resource.TypicalCostLib
         {
             // Adding a sibling node applies only to the library catalog tree; for other selections
             // nothing happens.
-            if (m_LastSelectType == Base.BaseData.DefineEnum.QuantityType.LibCatalog)
+            if (m_LastSelectType == Base.BaseData.DefineEnum.QuantityType.CATALOG)
                 toolStripMenuItemCatalogAdd_Click(null, null);
         }
 
@@ -538,7 +538,7 @@ namespace UI.Resource.TypicalCostLib
         /// </summary>
         private void buttonAddChild_Click(object sender, EventArgs e)
         {
-            if (m_LastSelectType == Base.BaseData.DefineEnum.QuantityType.LibCatalog)
+            if (m_LastSelectType == Base.BaseData.DefineEnum.QuantityType.CATALOG)
                 toolStripMenuItemCatalogAddChild_Click(null, null);
         }
         /// <summary>
@@ -547,11 +547,11 @@ namespace UI.Resource.TypicalCostLib
         private void buttonMoveUp_Click(object sender, EventArgs e)
         {
             bool bResult = false;
-            if (m_LastSelectType == Base.BaseData.DefineEnum.QuantityType.LibCatalog)
+            if (m_LastSelectType == Base.BaseData.DefineEnum.QuantityType.CATALOG)
                 bResult = m_c1FlexGridExtendCatalog.MoveUp();
-            else if (m_LastSelectType == Base.BaseData.DefineEnum.QuantityType.Module
-                || m_LastSelectType == Base.BaseData.DefineEnum.QuantityType.Component
-                || m_LastSelectType == Base.BaseData.DefineEnum.QuantityType.SubModule)
+            else if (m_LastSelectType == Base.BaseData.DefineEnum.QuantityType.COMBINATION
+                || m_LastSelectType == Base.BaseData.DefineEnum.QuantityType.MODULE
+                || m_LastSelectType == Base.BaseData.DefineEnum.QuantityType.SUBSMODULE)
             {
                 bResult = m_c1FlexGridExtendStandardDesign.MoveUp();
                 // After moving up, the design click handler runs again to refresh the dependent
@@ -569,11 +569,11 @@ namespace UI.Resource.TypicalCostLib
         private void buttonMoveDown_Click(object sender, EventArgs e)
         {
             bool bResult = false;
-            if (m_LastSelectType == Base.BaseData.DefineEnum.QuantityType.LibCatalog)
+            if (m_LastSelectType == Base.BaseData.DefineEnum.QuantityType.CATALOG)
                 bResult = m_c1FlexGridExtendCatalog.MoveDown();
-            else if(m_LastSelectType == Base.BaseData.DefineEnum.QuantityType.Module
-                || m_LastSelectType == Base.BaseData.DefineEnum.QuantityType.Component
-                || m_LastSelectType == Base.BaseData.DefineEnum.QuantityType.SubModule)
+            else if(m_LastSelectType == Base.BaseData.DefineEnum.QuantityType.COMBINATION
+                || m_LastSelectType == Base.BaseData.DefineEnum.QuantityType.MODULE
+                || m_LastSelectType == Base.BaseData.DefineEnum.QuantityType.SUBSMODULE)
             {
                 bResult = m_c1FlexGridExtendStandardDesign.MoveDown();
             }
@@ -587,11 +587,11 @@ namespace UI.Resource.TypicalCostLib
         /// </summary>
         private void buttonDelete_Click(object sender, EventArgs e)
         {
-            if (m_LastSelectType == Base.BaseData.DefineEnum.QuantityType.LibCatalog)
+            if (m_LastSelectType == Base.BaseData.DefineEnum.QuantityType.CATALOG)
                 toolStripMenuItemCatalogRemove_Click(null, null);
-            else if (m_LastSelectType == Base.BaseData.DefineEnum.QuantityType.Module
-                || m_LastSelectType == Base.BaseData.DefineEnum.QuantityType.Component
-                || m_LastSelectType == Base.BaseData.DefineEnum.QuantityType.SubModule)
+            else if (m_LastSelectType == Base.BaseData.DefineEnum.QuantityType.COMBINATION
+                || m_LastSelectType == Base.BaseData.DefineEnum.QuantityType.MODULE
+                || m_LastSelectType == Base.BaseData.DefineEnum.QuantityType.SUBSMODULE)
                 toolStripMenuItemStandardDesignRemove_Click(null, null);
             else
                 menuItemDeleteDetail_Click(null, null);
@@ -607,7 +607,7 @@ namespace UI.Resource.TypicalCostLib
             ResQuantityBaseEntity resOfStandarDesign = GetSelectDetail();
             // The selected detail is used without a null check, so this handler expects a selected
             // quantity.
-            CommonForm.FormCatalogSelect catalogSelect = new CommonForm.FormCatalogSelect(resOfStandarDesign.BelongCatalog);
+            UI.Project.CommonForm.FormCatalogSelect catalogSelect = new UI.Project.CommonForm.FormCatalogSelect(resOfStandarDesign.BelongCatalog);
             catalogSelect.ShowDialog(this);
             if (catalogSelect.DialogResult == DialogResult.OK)
             {
@@ -623,16 +623,6 @@ namespace UI.Resource.TypicalCostLib
         #endregion
         #region 界面管理
         /// <summary>
-        /// 上一个选择了哪种节点
-        /// </summary>
-        Base.BaseData.DefineEnum.QuantityType m_LastSelectType = Base.BaseData.DefineEnum.QuantityType.Null;
-
-        /// <summary>
-        /// This holds the detail-grid row from before the last row change; it is compared against
-        /// the new row in AfterRowColChange.
-        /// </summary>
-        int LastSelectRow = 0;
-        /// <summary>
         /// 设置界面按钮/右键菜单的访问性
         /// </summary>
         /// <param name="quantityType">资源类型</param>
@@ -644,14 +634,14 @@ namespace UI.Resource.TypicalCostLib
             m_lastSelectObject = lastSelect;
             m_LastSelectType = quantityType;
 
-            bool lib = quantityType == Base.BaseData.DefineEnum.QuantityType.LibCatalog;
-            bool bill = Base.BaseData.DefineEnum.QuantityType.Bill == quantityType;
-            bool material = Base.BaseData.DefineEnum.QuantityType.Material == quantityType;
-            bool equipment = Base.BaseData.DefineEnum.QuantityType.Equipment == quantityType;
-            bool ration = Base.BaseData.DefineEnum.QuantityType.Ration == quantityType;
-            bool combination = Base.BaseData.DefineEnum.QuantityType.Module == quantityType;
-            bool collection = Base.BaseData.DefineEnum.QuantityType.Component == quantityType;
-            bool subCollection = Base.BaseData.DefineEnum.QuantityType.SubModule == quantityType;
+            bool lib = quantityType == Base.BaseData.DefineEnum.QuantityType.CATALOG;
+            bool bill = Base.BaseData.DefineEnum.QuantityType.BILL == quantityType;
+            bool material = Base.BaseData.DefineEnum.QuantityType.MATERIAL == quantityType;
+            bool equipment = Base.BaseData.DefineEnum.QuantityType.EQUIPMENT == quantityType;
+            bool ration = Base.BaseData.DefineEnum.QuantityType.RATION == quantityType;
+            bool combination = Base.BaseData.DefineEnum.QuantityType.COMBINATION == quantityType;
+            bool collection = Base.BaseData.DefineEnum.QuantityType.MODULE == quantityType;
+            bool subCollection = Base.BaseData.DefineEnum.QuantityType.SUBSMODULE == quantityType;
             //是否只读
             bool bReadOnly = m_standardDesignLibManager.ReadOnly;
             bool isCombination = m_standardDesignLibManager.IsCombination;
@@ -661,7 +651,7 @@ namespace UI.Resource.TypicalCostLib
             ResQuantityBaseEntity resQuantityBase = m_lastSelectObject as ResQuantityBaseEntity;
             // A module takes its read-only state from the lock of its parent catalog, which can
             // override the library's own ReadOnly flag.
-            if (m_lastSelectObject != null && quantityType == Base.BaseData.DefineEnum.QuantityType.Module)
+            if (m_lastSelectObject != null && quantityType == Base.BaseData.DefineEnum.QuantityType.COMBINATION)
             {
                 ResStandardDesignCatalogEntity standard = (m_lastSelectObject as ResStandardDesignEntity).Parent;
                 if (standard.LockStatus)
@@ -680,7 +670,7 @@ namespace UI.Resource.TypicalCostLib
                 }
                 // isParent holds only for items directly under a catalog; it enables the subentry
                 // button.
-                isParent = resQuantityBase.Parent != null && resQuantityBase.Parent.GetQuantityType() == Base.BaseData.DefineEnum.QuantityType.Catalog;
+                isParent = resQuantityBase.Parent != null && resQuantityBase.Parent.GetQuantityType() == Base.BaseData.DefineEnum.QuantityType.COMBINATION;
             }
 
             bool hasChild = false;
@@ -703,7 +693,7 @@ namespace UI.Resource.TypicalCostLib
             if (ModuleCommon != null)
             {
                 // Computed from the selection but not read again in this method.
-                isCombinationCalog = ModuleCommon.Parent.TypeID == Base.BaseData.DefineEnum.ResCatalogType.Catalog;
+                isCombinationCalog = ModuleCommon.Parent.TypeID == Base.BaseData.DefineEnum.ResCatalogType.CATALOG;
             }
 
             #region 设置按钮和Item访问性

@@ -10,7 +10,6 @@ using Base.BaseSetting;
 using Base.BaseInterface;
 using Base.BaseData;
 using System.Resources;
-using Business.Command.ProjectCommand;
 using Model.ProjectModel;
 using System.IO;
 namespace UI.Resource.TypicalCostLib
@@ -176,7 +175,7 @@ namespace UI.Resource.TypicalCostLib
             if (catalogSelectedRow != null)
             {
                 resStandardDesignCatalogEntity = catalogSelectedRow.UserData as ResStandardDesignCatalogEntity;
-                EnableButton(DefineEnum.QuantityType.StandardDesingCatalog, resStandardDesignCatalogEntity);
+                EnableButton(DefineEnum.QuantityType.CATALOG, resStandardDesignCatalogEntity);
             }
         }
 
@@ -210,17 +209,17 @@ namespace UI.Resource.TypicalCostLib
                     {
                         buttonDelete.Enabled = contextMenuStandardDesignList.Items["ToolStripMenuItemCopy"].Enabled = contextMenuStandardDesignList.Items["menuItemDelete"].Enabled = GetCanCopy(m_c1FlexGridExtendStandardDesign.VisableSelected);
                     }
-                    else if (resStandardDesignCatalogEntity.TypeID == DefineEnum.ResCatalogType.MODULE)//模块
+                    else if (resStandardDesignCatalogEntity.TypeID == DefineEnum.ResCatalogType.COMNATION)//模块
                     {
-                        EnableButton(DefineEnum.QuantityType.Module, resStandardDesignCatalogEntity);
+                        EnableButton(DefineEnum.QuantityType.COMBINATION, resStandardDesignCatalogEntity);
                     }
-                    else if (resStandardDesignCatalogEntity.TypeID == DefineEnum.ResCatalogType.INSTALL_ENGINR)
+                    else if (resStandardDesignCatalogEntity.TypeID == DefineEnum.ResCatalogType.MOUDLE)
                     {
-                        EnableButton(DefineEnum.QuantityType.InstallEngine, resStandardDesignCatalogEntity);
+                        EnableButton(DefineEnum.QuantityType.MODULE, resStandardDesignCatalogEntity);
                     }
-                    else if (resStandardDesignCatalogEntity.TypeID == DefineEnum.ResCatalogType.CONTRUCT_ENGINE)
+                    else if (resStandardDesignCatalogEntity.TypeID == DefineEnum.ResCatalogType.SUBMOUDLE)
                     {
-                        EnableButton(DefineEnum.QuantityType.ConstructEngine, resStandardDesignCatalogEntity);
+                        EnableButton(DefineEnum.QuantityType.SUBSMODULE, resStandardDesignCatalogEntity);
                     }
                 }
             }
@@ -551,7 +550,7 @@ namespace UI.Resource.TypicalCostLib
                 ResSubModuleEntity resSubModule = new ResSubModuleEntity();
                 resSubModule.Expanded = true;
                 resSubModule.LibManager = m_standardDesignLibManager;
-                resSubModule.SubModuleType = DefineEnum.TerrainType.COUNTRYSIDE;
+                resSubModule.SubModuleType = DefineEnum.TerrainType.HILLYAREA;
                 resSubModule.Amount = moduleEntity.CountryRate / 100;
                 resModule.AddChild(resSubModule, -1);
             }
@@ -569,7 +568,7 @@ namespace UI.Resource.TypicalCostLib
                 ResSubModuleEntity resSubModule = new ResSubModuleEntity();
                 resSubModule.Expanded = true;
                 resSubModule.LibManager = m_standardDesignLibManager;
-                resSubModule.SubModuleType = DefineEnum.TerrainType.SUBALPINE;
+                resSubModule.SubModuleType = DefineEnum.TerrainType.MOUNTAIN;
                 resSubModule.Amount = moduleEntity.MountainRate / 100;
                 resModule.AddChild(resSubModule, -1);
             }
@@ -578,7 +577,7 @@ namespace UI.Resource.TypicalCostLib
                 ResSubModuleEntity resSubModule = new ResSubModuleEntity();
                 resSubModule.Expanded = true;
                 resSubModule.LibManager = m_standardDesignLibManager;
-                resSubModule.SubModuleType = DefineEnum.TerrainType.DESRET;
+                resSubModule.SubModuleType = DefineEnum.TerrainType.DESERT;
                 resSubModule.Amount = moduleEntity.DesertRate / 100;
                 resModule.AddChild(resSubModule, -1);
             }

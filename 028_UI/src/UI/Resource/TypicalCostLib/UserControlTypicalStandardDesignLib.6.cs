@@ -36,13 +36,13 @@ namespace UI.Resource.TypicalCostLib
             ResSubModuleEntity subModule;
             if (moduleEntity.IsCheckedPlainRate)
             {
-                subModule = GetSubModule(resModule, DefineEnum.TerrainType.Plain);
+                subModule = GetSubModule(resModule, DefineEnum.TerrainType.PLAIN);
                 if (null == subModule)
                 {
                     subModule = new ResSubModuleEntity();
                     subModule.Expanded = true;
                     subModule.LibManager = m_standardDesignLibManager;
-                    subModule.SubModuleType = DefineEnum.TerrainType.Plain;
+                    subModule.SubModuleType = DefineEnum.TerrainType.PLAIN;
                     resModule.AddChild(subModule, index);
                 }
                 // The rate is a percentage and Amount is a fraction. For example, a rate of 35
@@ -55,7 +55,7 @@ namespace UI.Resource.TypicalCostLib
             }
             else
             {
-                subModule = GetSubModule(resModule, DefineEnum.TerrainType.Plain);
+                subModule = GetSubModule(resModule, DefineEnum.TerrainType.PLAIN);
                 if (null != subModule)
                 {
                     // An unchecked terrain loses its sub-module even when its rate is non-zero.
@@ -65,13 +65,13 @@ namespace UI.Resource.TypicalCostLib
             }
             if (moduleEntity.IsCheckedHillRate)
             {
-                subModule = GetSubModule(resModule, DefineEnum.TerrainType.Hill);
+                subModule = GetSubModule(resModule, DefineEnum.TerrainType.HILL);
                 if (null == subModule)
                 {
                     subModule = new ResSubModuleEntity();
                     subModule.Expanded = true;
                     subModule.LibManager = m_standardDesignLibManager;
-                    subModule.SubModuleType = DefineEnum.TerrainType.Hill;
+                    subModule.SubModuleType = DefineEnum.TerrainType.HILL;
                     resModule.AddChild(subModule, index);
                 }
                 subModule.Amount = moduleEntity.HillRate/100;
@@ -79,7 +79,7 @@ namespace UI.Resource.TypicalCostLib
             }
             else
             {
-                subModule = GetSubModule(resModule, DefineEnum.TerrainType.Hill);
+                subModule = GetSubModule(resModule, DefineEnum.TerrainType.HILL);
                 if (null != subModule)
                 {
                     subModule.Delete();
@@ -87,13 +87,13 @@ namespace UI.Resource.TypicalCostLib
             }
             if (moduleEntity.IsCheckedCountryRate)
             {
-                subModule = GetSubModule(resModule, DefineEnum.TerrainType.Country);
+                subModule = GetSubModule(resModule, DefineEnum.TerrainType.HILLYAREA);
                 if (null == subModule)
                 {
                     subModule = new ResSubModuleEntity();
                     subModule.Expanded = true;
                     subModule.LibManager = m_standardDesignLibManager;
-                    subModule.SubModuleType = DefineEnum.TerrainType.Country;
+                    subModule.SubModuleType = DefineEnum.TerrainType.HILLYAREA;
                     resModule.AddChild(subModule, index);
                 }
                 subModule.Amount = moduleEntity.CountryRate/100;
@@ -101,7 +101,7 @@ namespace UI.Resource.TypicalCostLib
             }
             else
             {
-                subModule = GetSubModule(resModule, DefineEnum.TerrainType.Country);
+                subModule = GetSubModule(resModule, DefineEnum.TerrainType.HILLYAREA);
                 if (null != subModule)
                 {
                     subModule.Delete();
@@ -109,13 +109,13 @@ namespace UI.Resource.TypicalCostLib
             }
             if (moduleEntity.IsCheckedMarshRate)
             {
-                subModule = GetSubModule(resModule, DefineEnum.TerrainType.Marsh);
+                subModule = GetSubModule(resModule, DefineEnum.TerrainType.MARSH);
                 if (null == subModule)
                 {
                     subModule = new ResSubModuleEntity();
                     subModule.Expanded = true;
                     subModule.LibManager = m_standardDesignLibManager;
-                    subModule.SubModuleType = DefineEnum.TerrainType.Marsh;
+                    subModule.SubModuleType = DefineEnum.TerrainType.MARSH;
                     resModule.AddChild(subModule, index);
                 }
                 subModule.Amount = moduleEntity.MarshRate/100;
@@ -123,7 +123,7 @@ namespace UI.Resource.TypicalCostLib
             }
             else
             {
-                subModule = GetSubModule(resModule, DefineEnum.TerrainType.Marsh);
+                subModule = GetSubModule(resModule, DefineEnum.TerrainType.MARSH);
                 if (null != subModule)
                 {
                     subModule.Delete();
@@ -131,13 +131,13 @@ namespace UI.Resource.TypicalCostLib
             }
             if (moduleEntity.IsCheckedMountainRate)
             {
-                subModule = GetSubModule(resModule, DefineEnum.TerrainType.Mountain);
+                subModule = GetSubModule(resModule, DefineEnum.TerrainType.MOUNTAIN);
                 if (null == subModule)
                 {
                     subModule = new ResSubModuleEntity();
                     subModule.Expanded = true;
                     subModule.LibManager = m_standardDesignLibManager;
-                    subModule.SubModuleType = DefineEnum.TerrainType.Mountain;
+                    subModule.SubModuleType = DefineEnum.TerrainType.MOUNTAIN;
                     resModule.AddChild(subModule, index);
                 }
                 subModule.Amount = moduleEntity.MountainRate/100;
@@ -145,7 +145,7 @@ namespace UI.Resource.TypicalCostLib
             }
             else
             {
-                subModule = GetSubModule(resModule, DefineEnum.TerrainType.Mountain);
+                subModule = GetSubModule(resModule, DefineEnum.TerrainType.MOUNTAIN);
                 if (null != subModule)
                 {
                     subModule.Delete();
@@ -153,13 +153,13 @@ namespace UI.Resource.TypicalCostLib
             }
             if (moduleEntity.IsCheckedDesertRate)
             {
-                subModule = GetSubModule(resModule, DefineEnum.TerrainType.Desert);
+                subModule = GetSubModule(resModule, DefineEnum.TerrainType.DESERT);
                 if (null == subModule)
                 {
                     subModule = new ResSubModuleEntity();
                     subModule.Expanded = true;
                     subModule.LibManager = m_standardDesignLibManager;
-                    subModule.SubModuleType = DefineEnum.TerrainType.Desert;
+                    subModule.SubModuleType = DefineEnum.TerrainType.DESERT;
                     resModule.AddChild(subModule, index);
                 }
                 subModule.Amount = moduleEntity.DesertRate/100;
@@ -167,7 +167,7 @@ namespace UI.Resource.TypicalCostLib
             }
             else
             {
-                subModule = GetSubModule(resModule, DefineEnum.TerrainType.Desert);
+                subModule = GetSubModule(resModule, DefineEnum.TerrainType.DESERT);
                 if (null != subModule)
                 {
                     subModule.Delete();
@@ -304,7 +304,7 @@ namespace UI.Resource.TypicalCostLib
                 PopMessage.PopupMessage("无法获取上一个兄弟节点！");
                 return;
             }
-            else if (brother.GetQuantityType() != DefineEnum.QuantityType.Quantity)
+            else if (brother.GetQuantityType() != DefineEnum.QuantityType.RATION)
             {
                 PopMessage.PopupMessage("上一个兄弟节点不是定额！");
                 return;
@@ -354,7 +354,7 @@ namespace UI.Resource.TypicalCostLib
             {
                 return false;
             }
-            else if (quantity.GetQuantityType()!=DefineEnum.QuantityType.Quantity)
+            else if (quantity.GetQuantityType()!=DefineEnum.QuantityType.RATION)
             {
                 return false;
             }
@@ -430,7 +430,7 @@ namespace UI.Resource.TypicalCostLib
             List<ResStandardDesignCatalogEntity> resEntities = resCatalog.GetEnumerator();
             for (int i = 0; i < resEntities.Count; i++)
             {
-                if (resEntities[i].TypeID != DefineEnum.ResCatalogType.TypicalModule)
+                if (resEntities[i].TypeID != DefineEnum.ResCatalogType.COMNATION)
                     continue;
                 ResStandardDesignEntity combination = resEntities[i] as ResStandardDesignEntity;
                 string strUnit = combination.Unit;

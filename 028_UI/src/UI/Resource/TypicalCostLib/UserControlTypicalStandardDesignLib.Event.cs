@@ -4,8 +4,6 @@ using System.Linq;
 using System.Windows.Forms;
 using C1.Win.C1FlexGrid;
 using Base.BaseSetting;
-using Base.CommandManager;
-using Base.UserControlSetting;
 using Model.ResourceModel;
 using UI.Project.CommonForm;
 using UI.Project.ProjectInfo;
@@ -417,12 +415,12 @@ namespace UI.Resource.TypicalCostLib
 
             // Library read-only mode overrides the parent lock.
             bool rdOnly = m_standardDesignLibManager.ReadOnly ? true : tag;
-            bool typicalWork = selectModule.TypeID == Base.BaseData.DefineEnum.ResCatalogType.TypicalWork;
-            bool installModule = selectModule.TypeID == Base.BaseData.DefineEnum.ResCatalogType.InstallModule;
-            bool buildModule = selectModule.TypeID == Base.BaseData.DefineEnum.ResCatalogType.BuildModule;
+            bool typicalWork = selectModule.TypeID == Base.BaseData.DefineEnum.ResCatalogType.MOUDLE;
+            bool installModule = selectModule.TypeID == Base.BaseData.DefineEnum.ResCatalogType.SUBMOUDLE;
+            bool buildModule = selectModule.TypeID == Base.BaseData.DefineEnum.ResCatalogType.COMNATION;
             // This line reads Parent without a null check, so the method requires a module that
             // has a parent.
-            bool isStandardItem = selectModule.Parent.TypeID == Base.BaseData.DefineEnum.ResCatalogType.StandardDesignCatalog;
+            bool isStandardItem = selectModule.Parent.TypeID == Base.BaseData.DefineEnum.ResCatalogType.CATALOG;
 
 
             this.m_c1FlexGridExtendStandardDesign.Cols["Code"].AllowEditing = !rdOnly;
@@ -458,14 +456,14 @@ namespace UI.Resource.TypicalCostLib
             }
             // GetQuantityType is called without a null check on quantity, so the method requires a
             // non-null row.
-            bool standarQuantity = Base.BaseData.DefineEnum.QuantityType.ModuleStandardQuantity == quantity.GetQuantityType();
+            bool standarQuantity = Base.BaseData.DefineEnum.QuantityType.BILL == quantity.GetQuantityType();
             //是否是标准定额
-            bool standarRation = Base.BaseData.DefineEnum.QuantityType.StandarRation == quantity.GetQuantityType();
-            bool auxMatRation = Base.BaseData.DefineEnum.QuantityType.AuxilaryMatRation == quantity.GetQuantityType();
+            bool standarRation = Base.BaseData.DefineEnum.QuantityType.MATERIAL == quantity.GetQuantityType();
+            bool auxMatRation = Base.BaseData.DefineEnum.QuantityType.EQUIPMENT == quantity.GetQuantityType();
             //是否是标准子目
-            bool standarCombination = Base.BaseData.DefineEnum.QuantityType.Combination == quantity.GetQuantityType();
-            bool userDefineQuantity = Base.BaseData.DefineEnum.QuantityType.UserDefineMatRation == quantity.GetQuantityType();
-            bool userDefineEquipment = Base.BaseData.DefineEnum.QuantityType.UserDefineEquipRation == quantity.GetQuantityType();
+            bool standarCombination = Base.BaseData.DefineEnum.QuantityType.RATION == quantity.GetQuantityType();
+            bool userDefineQuantity = Base.BaseData.DefineEnum.QuantityType.MIXTURERATIO == quantity.GetQuantityType();
+            bool userDefineEquipment = Base.BaseData.DefineEnum.QuantityType.SINGLEFEE == quantity.GetQuantityType();
             // Columns are addressed by index, so these assignments depend on the order of the
             // column list built in InitHeader.
             this.m_c1FlexGridExtendDetail.Cols[7].AllowEditing = false;

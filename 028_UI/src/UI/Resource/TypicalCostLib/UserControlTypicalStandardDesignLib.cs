@@ -4,62 +4,17 @@ using System.Windows.Forms;
 using C1.Win.C1FlexGrid;
 using C1.Win.C1Command;
 
-using Base;
-using Base.Command;
-using Base.Const;
-using Base.UI;
 using Base.BaseSetting;
-using Base.BaseControl;
 using Base.BaseData;
-using Base.DataAccess;
-using Base.DataAccess.Eap;
 
 using Base.BaseInterface;
 using Base.CustomControls;
-using Base.Resource;
-using Base.Resource.ProjectQuantity;
-using Base.PlatForm;
-using Base.Security;
-using Base.Transaction;
-using Base.Utility;
-using Base.WindowsEvent;
-
 
 using Model.CommonModel;
-using Model.CommonModel.Eap;
 using Model.ResourceModel;
-using Model.ResourceModel.Member;
-using Model.ResourceModel.Member.Measure;
-using Model.TenderModel;
 using Model.ProjectModel;
-using Model.ProjectModel.Member.Camp;
-using Model.ProjectModel.Member.Ecnomic;
-using Model.ResourceModel.Eap;
-
-using Business.Command.BaseData;
-using Business.BaseData.ResourceImplement.Project;
-using Business.BaseData.ResourceImplement.Member;
-using Business.BaseData.ResourceImplement.Member.Measure;
-using Business.BaseData.ResourceImplement.Command;
-using Business.BaseData.ResourceImplement;
-using Business.BaseData.ResourceImplement.Base;
-
-using Business.Project;
-using Business.Project.Member;
-
-using Business.Resource.Convert;
-using Business.Resource.StandardDesignConvert;
-using Business.Resource.TypicalConvert;
-using Business.Resource.StandardDesignImport;
-
-using Business.Command.Transaction;
-using Business.Command.Project;
-using Business.Command.Base;
-using Business.Command.BaseData.Member;
-using Business.Command.BaseData.Member.Measure;
 
 using TypicalCostLib;
-
 
 namespace UI.Resource.TypicalCostLib
 {

@@ -3,7 +3,7 @@ using System.Windows.Forms;
 using System.Drawing;
 using Model.ResourceModel;
 using Base.BaseData;
-using Base.BaseData.DefineEnum;
+using static Base.BaseData.DefineEnum;
 using System.Collections.Generic;
 using Base.BaseSetting;
 using System.Data;
@@ -526,7 +526,7 @@ namespace UI.Resource.TypicalCostLib
 			}
 			else
 			{
-				if ( standardDesign.TypeID == ResCatalogType.subModule || standardDesign.TypeID == ResCatalogType.module )
+				if ( standardDesign.TypeID == ResCatalogType.SUBMOUDLE || standardDesign.TypeID == ResCatalogType.MOUDLE )
 				{
 					ShowStandardDesign(standardDesign);
 				}
@@ -554,7 +554,7 @@ namespace UI.Resource.TypicalCostLib
             this.m_c1FlexGridExtendStandardDesign.Visible = true;
             this.m_c1FlexGridExtendDetail.Visible = false;
 
-			if ( catalog.TypeID == ResCatalogType.module )
+			if ( catalog.TypeID == ResCatalogType.MOUDLE )
 			{
 				ResModuleEntity module = catalog as ResModuleEntity;
 				if ( module != null )
@@ -624,7 +624,7 @@ namespace UI.Resource.TypicalCostLib
 				{
 					continue;
 				}
-				else if ( item.TypeID == ResCatalogType.standardDesign )
+				else if ( item.TypeID == ResCatalogType.COMNATION )
 				{
 					this.m_c1FlexGridExtendCatalog.Row = row.Index;
 					this.m_c1FlexGridExtendCatalog.ExpandControlNode(row.Node, true);
@@ -650,7 +650,7 @@ namespace UI.Resource.TypicalCostLib
 			string name = "17-17-组合件.gif";
 			// The search entry's design entity must not be null here, because its type selects the
 			// icon.
-			if( curentData.StandardDesignEntity.TypeID == ResCatalogType.module )
+			if( curentData.StandardDesignEntity.TypeID == ResCatalogType.MOUDLE )
 			{
 				name = "17-17-模块.gif";
 			}
@@ -687,7 +687,7 @@ namespace UI.Resource.TypicalCostLib
                 // InitialContent.
                 foreach (ResQuantityBaseEntity quantityBill in m_c1FlexGridExtendDetail.CustomSource.Children)
                 {
-                    if (quantityBill.GetQuantityType() == QuantityType.standardDesignBill)
+                    if (quantityBill.GetQuantityType() == QuantityType.BILL)
                     {
                         ResStandardDesignBillEntity bill = quantityBill as ResStandardDesignBillEntity;
                         bill.LoadChildrenAsyn();
@@ -711,7 +711,7 @@ namespace UI.Resource.TypicalCostLib
 		{
 			newRow[1] = currentData.CatalogName;
 			Image img = null;
-			if ( currentData.TypeID == ResCatalogType.catalog )
+			if ( currentData.TypeID == ResCatalogType.CATALOG )
 			{
 				img = currentData.Expanded ? SystemPath.ImageList1514.Images[ "15-14-tree-open.gif" ] : SystemPath.ImageList1514.Images[ "15-14-tree-close.gif" ];
 			}
@@ -731,36 +731,36 @@ namespace UI.Resource.TypicalCostLib
 		private string GetImageNameByCommonModule(ModuleCommonEntity currentData)
 		{
 			string imageName = "17-17-组合件.gif";//组合件
-			if( currentData.TypeID == ResCatalogType.module )//模块
+			if( currentData.TypeID == ResCatalogType.MOUDLE )//模块
 			{
 				imageName = "17-17-模块.gif";
 			}
-			else if( currentData.TypeID == ResCatalogType.subModule )//子模块
+			else if( currentData.TypeID == ResCatalogType.SUBMOUDLE )//子模块
 			{
 				// Sub-module icons depend on the terrain type. Any type not listed keeps the
 				// combination icon.
 				ResSubModuleEntity subModele = currentData as ResSubModuleEntity;
-				if( subModele.SubModuleType == TerrainType.Transport )
+				if( subModele.SubModuleType == TerrainType.PLAIN )
 				{
 					imageName = "17-17-子模块P.gif";
 				}
-				else if( subModele.SubModuleType == TerrainType.MiniCross )
+				else if( subModele.SubModuleType == TerrainType.MOUNTAIN )
 				{
 					imageName = "17-17-子模块G.gif";
 				}
-				else if( subModele.SubModuleType == TerrainType.RoadTurn )
+				else if( subModele.SubModuleType == TerrainType.MARSH )
 				{
 					imageName = "17-17-子模块N.gif";
 				}
-				else if( subModele.SubModuleType == TerrainType.SmallCross )
+				else if( subModele.SubModuleType == TerrainType.HILL )
 				{
 					imageName = "17-17-子模块Q.gif";
 				}
-				else if( subModele.SubModuleType == TerrainType.BigCross )
+				else if( subModele.SubModuleType == TerrainType.HILLYAREA )
 				{
 					imageName = "17-17-子模块S.gif";
 				}
-				else if( subModele.SubModuleType == TerrainType.Road )
+				else if( subModele.SubModuleType == TerrainType.DESERT )
 				{
 					imageName = "17-17-子模块D.gif";
 				}
@@ -773,7 +773,7 @@ namespace UI.Resource.TypicalCostLib
 		{
 			m_c1FlexGridExtendSearch.Styles.Focus.BackColor = Color.LightGray;
 			// The import menu is attached only for local builds.
-			if ( GlobalVariables.SoftWareAreaType == SoftAreaVersion.Local )
+			if ( GlobalVariables.SoftWareAreaType == SoftAreaVersion.STANDARD )
 			{
 				c1DockingTabExtendCatalog.ContextMenuStrip = contextMenuCatalog;
 			}
@@ -1025,7 +1025,7 @@ namespace UI.Resource.TypicalCostLib
 					
 					// Modules and sub-modules show their child list. Anything else is cast to a
 					// single design, and a null result clears the detail grid.
-					if ( null != selectValue.StandardDesignEntity && (selectValue.StandardDesignEntity.TypeID == ResCatalogType.module || selectValue.StandardDesignEntity.TypeID == ResCatalogType.subModule) )
+					if ( null != selectValue.StandardDesignEntity && (selectValue.StandardDesignEntity.TypeID == ResCatalogType.MOUDLE || selectValue.StandardDesignEntity.TypeID == ResCatalogType.SUBMOUDLE) )
 					{
 						this.ShowStandardDesign(selectValue.StandardDesignEntity);
 					}
@@ -1414,7 +1414,7 @@ namespace UI.Resource.TypicalCostLib
 				// Code.
 				if (isTenderBill)
 				{
-					if (curItem != null && curItem.TypeID == ResCatalogType.standardDesign && curItem.Parent.LockStatus && (curItem as ResStandardDesignEntity).Name == combinationCode)
+					if (curItem != null && curItem.TypeID == ResCatalogType.COMNATION && curItem.Parent.LockStatus && (curItem as ResStandardDesignEntity).Name == combinationCode)
 					{
 						isFind = true;
 						findNode = this.m_c1FlexGridExtendCatalog.Rows[i].Node;
@@ -1423,7 +1423,7 @@ namespace UI.Resource.TypicalCostLib
 				}
 				else
 				{
-					if (curItem != null && curItem.TypeID == ResCatalogType.standardDesign && (curItem as ResStandardDesignEntity).Code == combinationCode)
+					if (curItem != null && curItem.TypeID == ResCatalogType.COMNATION && (curItem as ResStandardDesignEntity).Code == combinationCode)
 					{
 						isFind = true;
 						findNode = this.m_c1FlexGridExtendCatalog.Rows[i].Node;
@@ -1439,7 +1439,7 @@ namespace UI.Resource.TypicalCostLib
 					ResStandardDesignCatalogEntity curItem = this.m_c1FlexGridExtendCatalog.Rows[i].UserData as ResStandardDesignCatalogEntity;
 					if (isTenderBill)
 					{
-						if (curItem != null && curItem.TypeID == ResCatalogType.standardDesign && curItem.Parent.LockStatus && (curItem as ResStandardDesignEntity).Name == combinationCode)
+						if (curItem != null && curItem.TypeID == ResCatalogType.COMNATION && curItem.Parent.LockStatus && (curItem as ResStandardDesignEntity).Name == combinationCode)
 						{
 							isFind = true;
 							findNode = this.m_c1FlexGridExtendCatalog.Rows[i].Node;
@@ -1448,7 +1448,7 @@ namespace UI.Resource.TypicalCostLib
 					}
 					else
 					{
-						if (curItem != null && curItem.TypeID == ResCatalogType.standardDesign && (curItem as ResStandardDesignEntity).Code == combinationCode)
+						if (curItem != null && curItem.TypeID == ResCatalogType.COMNATION && (curItem as ResStandardDesignEntity).Code == combinationCode)
 						{
 							isFind = true;
 							findNode = this.m_c1FlexGridExtendCatalog.Rows[i].Node;
@@ -1492,9 +1492,9 @@ namespace UI.Resource.TypicalCostLib
 			{
 				ResQuantityBaseEntity curItem = this.m_c1FlexGridExtendDetail.Rows[i].UserData as ResQuantityBaseEntity;
 				// A row matches on an exact code. Rows whose quantity type is not
-				// QuantityType.bill may also match on the 7-character prefix rule in
+				// QuantityType.BILL may also match on the 7-character prefix rule in
 				// CheckBillCode.
-				if ((curItem != null) && (curItem.Code == billCode || (curItem.GetQuantityType() != QuantityType.bill && CheckBillCode(curItem.Code, billCode))))	//和方案清单编码相同
+				if ((curItem != null) && (curItem.Code == billCode || (curItem.GetQuantityType() != QuantityType.BILL && CheckBillCode(curItem.Code, billCode))))	//和方案清单编码相同
 				{
 					isFind = true;
 					findNode = this.m_c1FlexGridExtendDetail.Rows[i].Node;
@@ -1507,7 +1507,7 @@ namespace UI.Resource.TypicalCostLib
 				for (int i = this.m_c1FlexGridExtendDetail.Rows.Fixed; i <= curRowIndex && i < this.m_c1FlexGridExtendDetail.Rows.Count; i++)
 				{
 					ResQuantityBaseEntity curItem = this.m_c1FlexGridExtendDetail.Rows[i].UserData as ResQuantityBaseEntity;
-					if ((curItem != null) && (curItem.Code == billCode || (curItem.GetQuantityType() != QuantityType.bill && CheckBillCode(curItem.Code, billCode))))	//和方案清单编码相同
+					if ((curItem != null) && (curItem.Code == billCode || (curItem.GetQuantityType() != QuantityType.BILL && CheckBillCode(curItem.Code, billCode))))	//和方案清单编码相同
 					{
 						isFind = true;
 						findNode = this.m_c1FlexGridExtendDetail.Rows[i].Node;

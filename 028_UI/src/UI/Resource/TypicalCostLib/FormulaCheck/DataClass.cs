@@ -16,19 +16,19 @@ namespace UI.Resource.TypicalCostLib.FormulaCheck
         /// <summary>
         /// 系统类型
         /// </summary>
-        public DefineEnum.SoftType TableSoftType = DefineEnum.SoftType.Undefine;
+        public DefineEnum.SoftType TableSoftType = DefineEnum.SoftType.UNKNOW_TYPE;
         /// <summary>
         /// 子项类型
         /// </summary>
-        public DefineEnum.SubProjectType TableSubProjectType = DefineEnum.SubProjectType.Undefine;
+        public DefineEnum.SubProjectType TableSubProjectType = DefineEnum.SubProjectType.UNKNOW_TYPE;
         /// <summary>
         /// 工程类型
         /// </summary>
-        public DefineEnum.ProjectType TableProjectType = DefineEnum.ProjectType.Undefine;
+        public DefineEnum.ProjectType TableProjectType = DefineEnum.ProjectType.UNKNOW_TYPE;
         /// <summary>
         /// 工程模式
         /// </summary>
-        public DefineEnum.ProjectMode TableProjectMode = DefineEnum.ProjectMode.Undefine;
+        public DefineEnum.ProjectMode TableProjectMode = DefineEnum.ProjectMode.UNKNOW_TYPE;
     }
     /// <summary>
     /// 公式信息的显示类

@@ -169,7 +169,7 @@ namespace UI.Resource.TypicalCostLib.FormulaCheck
                         string varName = Calculator.GetVariableName(iLast + 1);
                         Calculator.SetVariableValue(varName, 1);//设置变量为1
                     }
-                    if (!Calculator.Calculate(formulaInfo.Formula, ref calcResult, NetCalculator.KgCalcStyleEnum.FORMULA_ASSIGN))//如果计算失败
+                    if (!Calculator.Calculate(formulaInfo.Formula, ref calcResult, NetCalculator.KgCalcStyleEnum.eCalculateAnalyse))//如果计算失败
                     {
                         m_invalidFormulaList.Add(formulaInfo.FormulaName);
                     }

@@ -14,8 +14,8 @@ namespace UI.Resource.TypicalCostLib.FormulaCheck
             List<string> lstVariables = new List<string>();
             switch (subProjectType)
             {
-                case DefineEnum.SubProjectType.Substation: //变电站
-                case DefineEnum.SubProjectType.Line: //线路
+                case DefineEnum.SubProjectType.SUBSTATION: //变电站
+                case DefineEnum.SubProjectType.OVERHEADLINES: //线路
                     lstVariables.Add("建筑工程费");
                     lstVariables.Add("安装工程费");
                     lstVariables.Add("设备购置费");
@@ -23,8 +23,8 @@ namespace UI.Resource.TypicalCostLib.FormulaCheck
                     lstVariables.Add("甲供设备费");
                     break;
                 // These two categories share a list that lacks 建筑工程费.
-                case DefineEnum.SubProjectType.LoadCurve: //负荷曲线
-                case DefineEnum.SubProjectType.ExtendEngineering: //间隔扩建
+                case DefineEnum.SubProjectType.COMMUNICATION: //负荷曲线
+                case DefineEnum.SubProjectType.CABLES: //间隔扩建
                     lstVariables.Add("安装工程费");
                     lstVariables.Add("设备购置费");
                     lstVariables.Add("甲供材料费");
@@ -50,12 +50,12 @@ namespace UI.Resource.TypicalCostLib.FormulaCheck
             // names.
             switch (subProjectType)
             {
-                case DefineEnum.SubProjectType.Substation: //变电站
+                case DefineEnum.SubProjectType.SUBSTATION: //变电站
                     lstVariables.Add("建筑工程费");
                     lstVariables.Add("设备购置费");
                     break;
-                case DefineEnum.SubProjectType.ExtendEngineering: //间隔扩建
-                case DefineEnum.SubProjectType.Line: //线路
+                case DefineEnum.SubProjectType.CABLES: //间隔扩建
+                case DefineEnum.SubProjectType.OVERHEADLINES: //线路
                     lstVariables.Add("设备购置费");
                     break;
             }

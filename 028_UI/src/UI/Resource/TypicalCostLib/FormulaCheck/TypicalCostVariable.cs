@@ -27,10 +27,10 @@ namespace UI.Resource.TypicalCostLib.FormulaCheck
             ProjectInformation = new TableInfomation();
             // Fixed profile for the typical-cost library; the system parameter list is looked up
             // by TableSoftType and TableProjectType.
-            ProjectInformation.TableProjectMode = DefineEnum.ProjectMode.ProjetMode;
-            ProjectInformation.TableProjectType = DefineEnum.ProjectType.Ordinary;
-            ProjectInformation.TableSoftType = DefineEnum.SoftType.TypicalCostSoft;
-            ProjectInformation.TableSubProjectType = DefineEnum.SubProjectType.None;
+            ProjectInformation.TableProjectMode = DefineEnum.ProjectMode.UNKNOW_TYPE;
+            ProjectInformation.TableProjectType = DefineEnum.ProjectType.UNKNOW_TYPE;
+            ProjectInformation.TableSoftType = DefineEnum.SoftType.PROJECT_EDE;
+            ProjectInformation.TableSubProjectType = DefineEnum.SubProjectType.UNKNOW_TYPE;
         }
 
         protected override LibCollectFeeEntity GetCollectFeeEntity(string tableName)
