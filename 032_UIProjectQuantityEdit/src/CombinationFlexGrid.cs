@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using C1.Win.C1FlexGrid;
 using C1.Win.C1FlexGrid.Util;
 using Base.BaseData;
+using static Base.BaseData.DefineEnum;
 using Base.CustomControls;
 using Model.ProjectModel;
 using Business.CalculateQuantity;
@@ -178,7 +179,7 @@ namespace UI.Project.QuantityEdit
                 {
                     RefreshQuantityData(billEntity);
                 }
-                else if (quantity.TypeID == QuantityType.Cost)
+                else if (quantity.TypeID == QuantityType.SINGLEFEE)
                 {
                     RefreshQuantityData(quantity);
                 }
@@ -234,11 +235,11 @@ namespace UI.Project.QuantityEdit
             }
             else
             {
-                if (quantity.TypeID == QuantityType.Combination)
+                if (quantity.TypeID == QuantityType.COMBINATION)
                 {
                     RefreshCombinationData(quantity);
                 }
-                else if (quantity.TypeID == QuantityType.Bill || quantity.TypeID == QuantityType.Cost) //清单和独立费 //总概算
+                else if (quantity.TypeID == QuantityType.BILL || quantity.TypeID == QuantityType.SINGLEFEE) //清单和独立费 //总概算
                 {
                     RefreshBillOrSingleData(quantity);
                 }
@@ -300,7 +301,7 @@ namespace UI.Project.QuantityEdit
         /// </summary>
         private void RefreshCombinationData(QuantityBaseEntity quantity)
         {
-            QuantityBaseEntity preQuantity = quantity.GetNode(1);
+            QuantityBaseEntity preQuantity = quantity.GetNode(QuantityBaseEntity.NodeType.PreviousSibling);
 
             //只有项目特征时，而单价特征未生成时，基础单价插入父行后
             if (null == preQuantity) 

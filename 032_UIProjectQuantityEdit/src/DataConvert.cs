@@ -814,7 +814,7 @@ namespace UI.Project.QuantityEdit
                 // Unpriced ("未计价") LSM rows become child items rather than LSM entries. A mixture
                 // ratio row is expanded from the resource library by code, and its formula is the
                 // waste count, so a waste count of 1.02 gives the formula "1.02".
-                if (lsm.ComputeType == "未计价" && lsm.LsmType == DefineEnum.LsmType.CONFRATIO)
+                if (lsm.ComputeType == "未计价" && lsm.LsmType == DefineEnum.LsmType.MIXTURERATIO)
                 {
                     //这里找到对应的配合比LSM转换成配合比对象
                     ResLSMEntity temp = ucResource.GetLsmEntityByCode(lsm.Code);
@@ -829,7 +829,7 @@ namespace UI.Project.QuantityEdit
 
                 // Unpriced material rows become material children. Every other row stays in
                 // LsmList, linked back to this ration.
-                if (lsm.ComputeType == "未计价" && lsm.LsmType == DefineEnum.LsmType.MATERIAL)
+                if (lsm.ComputeType == "未计价" && lsm.LsmType == DefineEnum.LsmType.STURFF)
                 {
                     MaterialEntity material = ChangeRationMatetial(lsm, project);
                     ration.Children.Add(material);
@@ -883,7 +883,7 @@ namespace UI.Project.QuantityEdit
         /// </summary>
         /// <param name="resRation"></param>
         /// <returns></returns>
-        public static RationEntity ChangeBillRation(ResRationQuantityEntity resRation, ProjectEntity project, UserControlResourceManager ucResource, string specialType)
+        public static RationEntity ChangeBillRation(ResRationQuantityEntity resRation, ProjectEntity project, UserControlResourceManager ucResource, string specialType = "")
         {
             RationEntity ration = QuantityFactory.GetInstance(DefineEnum.QuantityType.RATION, project) as RationEntity;
             ration.Name = resRation.Name;
@@ -997,8 +997,8 @@ namespace UI.Project.QuantityEdit
             equipment.Provider = resEquipment.CostType.Contains("甲供") ? "甲供" : "乙供";
             equipment.Specification = resEquipment.ItemSpec;
             equipment.Unit = resEquipment.Unit;
-            bool haveSpec;
-            equipment.EquMarketPrice = resEquipment.GetSinglePrice(out haveSpec);
+            bool haveSpec = false;
+            equipment.EquMarketPrice = resEquipment.GetSinglePrice(ref haveSpec);
             if (project != null)
             {
                 equipment.HasParentAmount = project.BaseInfo.ProjectPropertyInfo.IsAddParentAmount;
@@ -1010,7 +1010,7 @@ namespace UI.Project.QuantityEdit
             equipment.MaterialType = "自录设备";
             // Earthwork is copied only when the earthwork-edit feature is enabled. The children of
             // a cloned root are used, so the library tree is not shared.
-            if (GlobalVariables.GetFeatures(DefineEnum.Features.QuantityEarthWorkEdit))
+            if (GlobalVariables.GetFeatures(DefineEnum.Features.EarthSelfProcess))
             {
                 equipment.EarthWorkList = (resEquipment.RelationEarthWorkRoot.Clone() as EarthWorkEntity).Children;
             }
@@ -1042,7 +1042,7 @@ namespace UI.Project.QuantityEdit
             // A library price replaces the stored equipment price only when the replace-price
             // setting is on and the project is of SoftType.Setup. Otherwise the price kept in the
             // standard design is used as is.
-            if (SystemPathConfig.IsReplaceCombinationMeterialPrice && project.BaseInfo.SoftType == DefineEnum.SoftType.Setup)
+            if (SystemPathConfig.IsReplaceCombinationMeterialPrice && project.BaseInfo.SoftType == DefineEnum.SoftType.PROJECT_EDE)
             {
                 List<ResMaterialEntity> tempList = ucResoure.GetMaterialEntityByCode(equipment.Code);
                 if (tempList != null)
@@ -1113,15 +1113,15 @@ namespace UI.Project.QuantityEdit
                 material.HasParentAmount = project.BaseInfo.ProjectPropertyInfo.IsAddParentAmount;
                 material.IsDivideUnit = project.BaseInfo.ProjectPropertyInfo.IsDivideUnit;                
             }
-            bool haveSpec;
+            bool haveSpec = false;
             // GetSinglePrice also reports through haveSpec, but that flag is not used here.
-            material.MatMarketPrice = resMaterial.GetSinglePrice(out haveSpec);
+            material.MatMarketPrice = resMaterial.GetSinglePrice(ref haveSpec);
             material.UllageRate = resMaterial.UllageRate;
             material.Remark = resMaterial.PriceName;
             material.CatalogName = resMaterial.CatalogInfo;
             material.MaterialType = "自录主材";
             material.Tenderlevel = resMaterial.Tenderlevel;
-            if (GlobalVariables.GetFeatures(DefineEnum.Features.QuantityEarthWorkEdit))
+            if (GlobalVariables.GetFeatures(DefineEnum.Features.EarthSelfProcess))
             {
                 material.EarthWorkList = (resMaterial.RelationEarthWorkRoot.Clone() as EarthWorkEntity).Children;
             }
@@ -1165,7 +1165,7 @@ namespace UI.Project.QuantityEdit
             // The price refresh here follows the same rules as for equipment: it needs the setting
             // on and a Setup project, the last matching entry with a nonzero price wins, and a
             // zero price keeps the stored value.
-            if (SystemPathConfig.IsReplaceCombinationMeterialPrice && project.BaseInfo.SoftType == DefineEnum.SoftType.Setup)
+            if (SystemPathConfig.IsReplaceCombinationMeterialPrice && project.BaseInfo.SoftType == DefineEnum.SoftType.PROJECT_EDE)
             {
                 List<ResMaterialEntity> tempList = ucResoure.GetMaterialEntityByCode(material.Code);
                 if (tempList != null)

@@ -68,7 +68,7 @@ namespace UI.Project.QuantityEdit
                 // The entity is kept on the row. Every setting method reads it back from UserData,
                 // so rows must not be created without it.
                 row.UserData = quantityBase;
-                if (quantityBase.TypeID == QuantityType.SingleFee)
+                if (quantityBase.TypeID == QuantityType.SINGLEFEE)
                 {
                     c0FlexGridBill.SetCellImage(row.Index, 3, imageList1717.Images["17-17-独立费.gif"]);
                 }
@@ -227,7 +227,7 @@ namespace UI.Project.QuantityEdit
                 if (CommonFunctions.ToBool(row["IsSelect"]))
                 {
                     QuantityBaseEntity quantityBase = row.UserData as QuantityBaseEntity;
-                    if (quantityBase.TypeID == QuantityType.SingleFee)
+                    if (quantityBase.TypeID == QuantityType.SINGLEFEE)
                     {
                         ((quantityBase as SingleFeeEntity).CharacterItemList as List<BillCharacterItemEntity>).Clear();
                     }
@@ -239,14 +239,14 @@ namespace UI.Project.QuantityEdit
                     {
                         // Children with zero amount are skipped. Each selected ration adds one
                         // characteristic named after it, with no value.
-                        if (child.TypeID == QuantityType.Rat && child.Amount != 0)
+                        if (child.TypeID == QuantityType.RATION && child.Amount != 0)
                         {
                             BillCharacterItemEntity newCharacterItem = new BillCharacterItemEntity();
                             newCharacterItem.CharacterName = child.Name;
                             // Any type that is not Bill is treated as a single fee item here. This
                             // must match the cast used for the clear above, or the cast returns
                             // null and the call throws.
-                            if (quantityBase.TypeID == QuantityType.Bill)
+                            if (quantityBase.TypeID == QuantityType.BILL)
                             {
                                 (quantityBase as BillEntity).CharacterItemList.Add(newCharacterItem);
                             }
@@ -270,7 +270,7 @@ namespace UI.Project.QuantityEdit
                 if (CommonFunctions.ToBool(row["IsSelect"]))
                 {
                     QuantityBaseEntity quantityBase = row.UserData as QuantityBaseEntity;
-                    if (quantityBase.TypeID == QuantityType.SingleFee)
+                    if (quantityBase.TypeID == QuantityType.SINGLEFEE)
                     {
                         ((quantityBase as SingleFeeEntity).CharacterItemList as List<BillCharacterItemEntity>).Clear();
                     }
@@ -280,11 +280,11 @@ namespace UI.Project.QuantityEdit
                     }
                     foreach (QuantityBaseEntity child in quantityBase.Children)
                     {
-                        if ((child.TypeID == QuantityType.Mat || child.TypeID == QuantityType.Equ) && child.Amount != 0)
+                        if ((child.TypeID == QuantityType.MATERIAL || child.TypeID == QuantityType.EQUIPMENT) && child.Amount != 0)
                         {
                             BillCharacterItemEntity newCharacterItem = new BillCharacterItemEntity();
                             newCharacterItem.CharacterName = child.Name;
-                            if (quantityBase.TypeID == QuantityType.Bill)
+                            if (quantityBase.TypeID == QuantityType.BILL)
                             {
                                 (quantityBase as BillEntity).CharacterItemList.Add(newCharacterItem);
                             }
@@ -308,7 +308,7 @@ namespace UI.Project.QuantityEdit
                 if (CommonFunctions.ToBool(row["IsSelect"]))
                 {
                     QuantityBaseEntity quantityBase = row.UserData as QuantityBaseEntity;
-                    if (quantityBase.TypeID == QuantityType.SingleFee)
+                    if (quantityBase.TypeID == QuantityType.SINGLEFEE)
                     {
                         ((quantityBase as SingleFeeEntity).CharacterItemList as List<BillCharacterItemEntity>).Clear();
                     }
@@ -320,11 +320,11 @@ namespace UI.Project.QuantityEdit
                     {
                         // Rations and materials or equipment are added in the order the children
                         // appear. They are not grouped by kind.
-                        if (child.TypeID == QuantityType.Rat && child.Amount != 0)
+                        if (child.TypeID == QuantityType.RATION && child.Amount != 0)
                         {
                             BillCharacterItemEntity newCharacterItem = new BillCharacterItemEntity();
                             newCharacterItem.CharacterName = child.Name;
-                            if (quantityBase.TypeID == QuantityType.Bill)
+                            if (quantityBase.TypeID == QuantityType.BILL)
                             {
                                 (quantityBase as BillEntity).CharacterItemList.Add(newCharacterItem);
                             }
@@ -333,11 +333,11 @@ namespace UI.Project.QuantityEdit
                                 (quantityBase as SingleFeeEntity).CharacterItemList.Add(newCharacterItem);
                             }
                         }
-                        else if ((child.TypeID == QuantityType.Mat || child.TypeID == QuantityType.Equ) && child.Amount != 0)
+                        else if ((child.TypeID == QuantityType.MATERIAL || child.TypeID == QuantityType.EQUIPMENT) && child.Amount != 0)
                         {
                             BillCharacterItemEntity newCharacterItem = new BillCharacterItemEntity();
                             newCharacterItem.CharacterName = child.Name;
-                            if (quantityBase.TypeID == QuantityType.Bill)
+                            if (quantityBase.TypeID == QuantityType.BILL)
                             {
                                 (quantityBase as BillEntity).CharacterItemList.Add(newCharacterItem);
                             }
@@ -360,7 +360,7 @@ namespace UI.Project.QuantityEdit
                 if (CommonFunctions.ToBool(row["IsSelect"]))
                 {
                     QuantityBaseEntity quantityBase = row.UserData as QuantityBaseEntity;
-                    if (quantityBase.TypeID == QuantityType.SingleFee)
+                    if (quantityBase.TypeID == QuantityType.SINGLEFEE)
                     {
                         ((quantityBase as SingleFeeEntity).CharacterItemList as List<BillCharacterItemEntity>).Clear();
                     }
@@ -370,7 +370,7 @@ namespace UI.Project.QuantityEdit
                     }
                     // Single fee items have no work content list, so they end up with no
                     // characteristics in this mode.
-                    if (quantityBase.TypeID == QuantityType.SingleFee)
+                    if (quantityBase.TypeID == QuantityType.SINGLEFEE)
                     {
                         continue;
                     }
@@ -396,7 +396,7 @@ namespace UI.Project.QuantityEdit
                 if (CommonFunctions.ToBool(row["IsSelect"]))
                 {
                     QuantityBaseEntity quantityBase = row.UserData as QuantityBaseEntity;
-                    if (quantityBase.TypeID == QuantityType.SingleFee)
+                    if (quantityBase.TypeID == QuantityType.SINGLEFEE)
                     {
                         ((quantityBase as SingleFeeEntity).CharacterItemList as List<BillCharacterItemEntity>).Clear();
                     }
@@ -406,7 +406,7 @@ namespace UI.Project.QuantityEdit
                     }
                     // Single fee items have no bill library entry, so after clearing they keep an
                     // empty characteristic list.
-                    if (quantityBase.TypeID == QuantityType.SingleFee)
+                    if (quantityBase.TypeID == QuantityType.SINGLEFEE)
                     {
                         continue;
                     }
@@ -450,7 +450,7 @@ namespace UI.Project.QuantityEdit
                     // with m_characterItemList or with each other.
                     if (!m_isBillCopy)
                     {
-                        if (quantityBase.TypeID == QuantityType.SingleFee)
+                        if (quantityBase.TypeID == QuantityType.SINGLEFEE)
                         {
                             ((quantityBase as SingleFeeEntity).CharacterItemList as List<BillCharacterItemEntity>).Clear();
                         }
@@ -465,7 +465,7 @@ namespace UI.Project.QuantityEdit
                     // throws, and the exception is logged by the handler in buttonOk_Click.
                     foreach (BillCharacterItemEntity characterItem in m_characterItemList)
                     {
-                        if (quantityBase.TypeID == QuantityType.SingleFee)
+                        if (quantityBase.TypeID == QuantityType.SINGLEFEE)
                         {
                             (quantityBase as SingleFeeEntity).CharacterItemList.Add(characterItem.Clone() as BillCharacterItemEntity);
                         }

@@ -5,6 +5,7 @@ using System.Windows.Forms;
 
 using Base.BaseInterface;
 using Base.BaseData;
+using static Base.BaseData.DefineEnum;
 using Base.BaseSetting;
 using Base.CustomControls;
 
@@ -57,11 +58,11 @@ namespace UI.Project.QuantityEdit
             {
                 // Catalog children of the RationEntity type are cast directly. The project branch
                 // checks the type first, because GetAllQuantity returns mixed kinds.
-                rations = m_catalog.GetChildrenByType(QuantityType.RationEntity).FindAll(p => (p as RationEntity).StatType == StatisticsType.LabourRationContract);
+                rations = m_catalog.GetChildrenByType(QuantityType.RATION).FindAll(p => (p as RationEntity).StatType == StatisticsType.UNKNOW_TYPE);
             }
             else
             {
-                rations = m_catalog.Project.GetAllQuantity().FindAll(p => p is RationEntity && (p as RationEntity).StatType == StatisticsType.LabourRationContract);
+                rations = m_catalog.Project.GetAllQuantity().FindAll(p => p is RationEntity && (p as RationEntity).StatType == StatisticsType.UNKNOW_TYPE);
             }
 
             this.c0FlexGridExtendRation.BeginUpdate();

@@ -70,7 +70,7 @@ namespace UI.Project.QuantityEdit
             checkBoxImportDetail.Checked = IsImportDetail;
             checkBoxImportDetail.Visible = isShowCheckBoxImportDetail;
             // The checkbox text changes when the list contains no Reference entry.
-            if (isShowCheckBoxImportDetail && qtyList != null && qtyList.Find(p => p.TypeID == DefineEnum.QuantityType.Reference) == null)
+            if (isShowCheckBoxImportDetail && qtyList != null && qtyList.Find(p => p.TypeID == DefineEnum.QuantityType.COMBINATION) == null)
             {
                 checkBoxImportDetail.Text = "录入清单明细";
             }
@@ -87,7 +87,7 @@ namespace UI.Project.QuantityEdit
             // whose entity is one of its children. Rows whose cell does not parse as a bool leave
             // the children unchanged.
             QuantityBaseEntity qty = m_c1FlexGridSelect.Rows[e.Row].UserData as QuantityBaseEntity;
-            if (qty != null && qty.TypeID == DefineEnum.QuantityType.Reference)
+            if (qty != null && qty.TypeID == DefineEnum.QuantityType.COMBINATION)
             {
                 Row row = m_c1FlexGridSelect.Rows[e.Row];
                 bool isChange = false;
@@ -143,7 +143,7 @@ namespace UI.Project.QuantityEdit
             QuantityBaseEntity qtyBase = row.UserData as QuantityBaseEntity;
             if (qtyBase != null)
             {
-                if (qtyBase.TypeID == DefineEnum.QuantityType.Reference)
+                if (qtyBase.TypeID == DefineEnum.QuantityType.COMBINATION)
                 {
                     // Reference rows become read-only once entered, so their own cells cannot be
                     // edited directly.
@@ -167,17 +167,17 @@ namespace UI.Project.QuantityEdit
                 QuantityBaseEntity quantity = row.UserData as QuantityBaseEntity;
                 // For a Reference row, the selector opens with an empty name and the chosen
                 // division is discarded. The grid is still repopulated afterwards.
-                if (quantity != null && quantity.TypeID != DefineEnum.QuantityType.Reference)
+                if (quantity != null && quantity.TypeID != DefineEnum.QuantityType.COMBINATION)
                 {
                     catalogName = quantity.CatalogName;
                 }
 
-                global::CommonForm.FormCatalogSelect formCatalogSelect = new global::CommonForm.FormCatalogSelect(catalogName, m_project);
+                UI.Project.CommonForm.FormCatalogSelect formCatalogSelect = new UI.Project.CommonForm.FormCatalogSelect(catalogName, m_project);
                 if (formCatalogSelect.ShowDialog() == DialogResult.OK)
                 {
                     catalogName = formCatalogSelect.CatalogName;
 
-                    if (quantity != null && quantity.TypeID != DefineEnum.QuantityType.Reference)
+                    if (quantity != null && quantity.TypeID != DefineEnum.QuantityType.COMBINATION)
                     {
                         quantity.CatalogName = catalogName.Trim();
                     }
@@ -206,9 +206,9 @@ namespace UI.Project.QuantityEdit
                 return false;
             if (m_showType == 0)
             {
-                if (curQty.TypeID == DefineEnum.QuantityType.Reference ||
-                    curQty.TypeID == DefineEnum.QuantityType.Bill ||
-                    curQty.TypeID == DefineEnum.QuantityType.RationMeasure)
+                if (curQty.TypeID == DefineEnum.QuantityType.COMBINATION ||
+                    curQty.TypeID == DefineEnum.QuantityType.BILL ||
+                    curQty.TypeID == DefineEnum.QuantityType.SINGLEFEE)
                 {
                     newRow["Code"] = curQty.Code;
                     newRow["Name"] = curQty.Name;
@@ -219,7 +219,7 @@ namespace UI.Project.QuantityEdit
                     // memory. If that fails, the row is coloured yellow and pre-selected, so a
                     // batch set reaches it directly. Reference rows are exempt because their
                     // divisions belong to their children.
-                    if (curQty.TypeID != DefineEnum.QuantityType.Reference && !m_project.CatalogNameDic.ContainsKey(curQty.CatalogName))
+                    if (curQty.TypeID != DefineEnum.QuantityType.COMBINATION && !m_project.CatalogNameDic.ContainsKey(curQty.CatalogName))
                     {
                         if (!LoadBelongCatalogMemory(newRow, curQty))
                         {
@@ -234,8 +234,8 @@ namespace UI.Project.QuantityEdit
             {
                 // In showType 1, items whose parent is Material, and Mechanical items that have a
                 // parent, get no row.
-                if (curQty.Parent != null && (curQty.Parent.TypeID == DefineEnum.QuantityType.Material ||
-                    curQty.TypeID == DefineEnum.QuantityType.Mechanical))//复合工料机是合价的子项，需要显示
+                if (curQty.Parent != null && (curQty.Parent.TypeID == DefineEnum.QuantityType.MATERIAL ||
+                    curQty.TypeID == DefineEnum.QuantityType.DEFINE))//复合工料机是合价的子项，需要显示
                     return false;
 
                 newRow["Code"] = curQty.Code;
@@ -243,7 +243,7 @@ namespace UI.Project.QuantityEdit
                 newRow["CatalogName"] = curQty.CatalogName;
                 newRow["IsSelect"] = false;
 
-                if (curQty.TypeID != DefineEnum.QuantityType.Reference && !m_project.CatalogNameDic.ContainsKey(curQty.CatalogName))
+                if (curQty.TypeID != DefineEnum.QuantityType.COMBINATION && !m_project.CatalogNameDic.ContainsKey(curQty.CatalogName))
                 {
                     if (!LoadBelongCatalogMemory(newRow, curQty))
                     {
@@ -253,7 +253,7 @@ namespace UI.Project.QuantityEdit
                 }
 
                 //清单如果其下所有的工料机都没有项目划分，那么这行清单被选中。
-                if (curQty.TypeID == DefineEnum.QuantityType.Reference)
+                if (curQty.TypeID == DefineEnum.QuantityType.COMBINATION)
                 {
                     int setCount = 0;
                     foreach (QuantityBaseEntity qty in curQty.Children)
@@ -329,7 +329,7 @@ namespace UI.Project.QuantityEdit
                 // items count themselves.
                 foreach (QuantityBaseEntity qty in m_qtyList)
                 {
-                    if (qty.TypeID == DefineEnum.QuantityType.Reference)
+                    if (qty.TypeID == DefineEnum.QuantityType.COMBINATION)
                     {
                         foreach (QuantityBaseEntity combineQty in qty.Children)
                         {
@@ -375,7 +375,7 @@ namespace UI.Project.QuantityEdit
             {
                 foreach (QuantityBaseEntity qty in m_qtyList)
                 {
-                    if (qty.TypeID == DefineEnum.QuantityType.Reference)
+                    if (qty.TypeID == DefineEnum.QuantityType.COMBINATION)
                     {
                         foreach (QuantityBaseEntity combineQty in qty.Children)
                         {
@@ -532,7 +532,7 @@ namespace UI.Project.QuantityEdit
         {
             string catalogName = "";
 
-            global::CommonForm.FormCatalogSelect formCatalogSelect = new global::CommonForm.FormCatalogSelect("", m_project);
+            UI.Project.CommonForm.FormCatalogSelect formCatalogSelect = new UI.Project.CommonForm.FormCatalogSelect("", m_project);
             if (formCatalogSelect.ShowDialog() == DialogResult.OK)
             {
                 catalogName = formCatalogSelect.CatalogName;
@@ -553,7 +553,7 @@ namespace UI.Project.QuantityEdit
                 QuantityBaseEntity quantity = rowCol.UserData as QuantityBaseEntity;
                 // The batch set skips Reference rows, which carry no division of their own. Values
                 // are trimmed the same way as in the single-row edit.
-                if (quantity != null && quantity.TypeID != DefineEnum.QuantityType.Reference)
+                if (quantity != null && quantity.TypeID != DefineEnum.QuantityType.COMBINATION)
                 {
                     quantity.CatalogName = catalogName.Trim();
                 }
@@ -587,7 +587,7 @@ namespace UI.Project.QuantityEdit
                 combinations.Add(m_combination as CombinationEntity);
             else
                 if (m_qtyList != null && m_qtyList.Count > 0)
-                    combinations.AddRange(m_qtyList.FindAll(p => p.TypeID == QuantityType.Reference).Select(p => p as CombinationEntity));
+                    combinations.AddRange(m_qtyList.FindAll(p => p.TypeID == QuantityType.COMBINATION).Select(p => p as CombinationEntity));
 
             bool isSaveBill = false;
             bool isSaveRation = false;
@@ -601,7 +601,7 @@ namespace UI.Project.QuantityEdit
             // key, which matches the fallback lookup key.
             if (combinations.Count == 0 && m_qtyList.Count > 0)
             {
-                SaveCombinationBelongCatalog(null, m_qtyList.FindAll(p => p.TypeID == QuantityType.Bill), ref isSaveBill, ref isSaveRation);
+                SaveCombinationBelongCatalog(null, m_qtyList.FindAll(p => p.TypeID == QuantityType.BILL), ref isSaveBill, ref isSaveRation);
             }
 
             // Each dictionary is written back only when at least one entry was added to it.
@@ -640,7 +640,7 @@ namespace UI.Project.QuantityEdit
                     qty.CatalogName.IsBlank())
                     continue;
 
-                if (qty.TypeID == QuantityType.Bill || qty.TypeID == QuantityType.RationMeasure)//清单记忆的值
+                if (qty.TypeID == QuantityType.BILL || qty.TypeID == QuantityType.SINGLEFEE)//清单记忆的值
                 {
                     // The bill key keeps only the first seven characters of the code, in upper
                     // case, so variants that share that prefix share one memory. The full key is
@@ -692,7 +692,7 @@ namespace UI.Project.QuantityEdit
 
             //目前记忆的只有清单和组价
             DictionaryExtend<string, string> belongCatalogMemoryDic = new DictionaryExtend<string, string>();
-            if (qty.TypeID == QuantityType.Bill || qty.TypeID == QuantityType.RationMeasure)
+            if (qty.TypeID == QuantityType.BILL || qty.TypeID == QuantityType.SINGLEFEE)
             {
                 belongCatalogMemoryDic = GlobalVariables.BillBelongCatalogMemoryDictionary;
             }
@@ -708,7 +708,7 @@ namespace UI.Project.QuantityEdit
             // combination.
             if (combination != null && (combination.Code + combination.Name).IsNotBlank() && (qty.Code + qty.Name).IsNotBlank())
             {
-                if (qty.TypeID == QuantityType.Bill || qty.TypeID == QuantityType.RationMeasure)
+                if (qty.TypeID == QuantityType.BILL || qty.TypeID == QuantityType.SINGLEFEE)
                 {
                     // This must match the key written in SaveCombinationBelongCatalog, including
                     // FormatBillCode for bills and ration measures. For example, combination
@@ -723,7 +723,7 @@ namespace UI.Project.QuantityEdit
             }
             else if ((qty.Code + qty.Name).IsNotBlank())
             {
-                if (qty.TypeID == QuantityType.Bill || qty.TypeID == QuantityType.RationMeasure)
+                if (qty.TypeID == QuantityType.BILL || qty.TypeID == QuantityType.SINGLEFEE)
                 {
                     // With no usable combination, the prefix is Chr(1)+Chr(2). That equals what
                     // SaveCombinationBelongCatalog writes when its combination is null: "" +

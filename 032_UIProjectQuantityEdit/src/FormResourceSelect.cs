@@ -136,7 +136,7 @@ namespace UI.Project.QuantityEdit
                 #region 匹配所有组合件
                 foreach (QuantityBaseEntity entity in m_quantityList)
                 {
-                    if (entity.TypeID != DefineEnum.QuantityType.CbsItemResource)
+                    if (entity.TypeID != DefineEnum.QuantityType.COMBINATION)
                         continue;
 
                     List<ResStandardDesignEntity> listResDesign = m_standardDesignLibManager.FindStandardDesignListByCode(
@@ -193,7 +193,7 @@ namespace UI.Project.QuantityEdit
             for (int row = 1; row < c0FlexGridExtendCombin.Rows.Count; row++)
             {
                 QuantityBaseEntity combinEntity = c0FlexGridExtendCombin.Rows[row].UserData as QuantityBaseEntity;
-                if (combinEntity == null || combinEntity.TypeID != DefineEnum.QuantityType.CbsItemResource)
+                if (combinEntity == null || combinEntity.TypeID != DefineEnum.QuantityType.COMBINATION)
                     continue;
                 if (!m_dic.Keys.Contains(combinEntity.StorageGuid))
                 {
@@ -214,11 +214,11 @@ namespace UI.Project.QuantityEdit
                 {
                     // Only bill nodes directly under the assembly whose code is at least seven
                     // characters long are replaced.
-                    if (bill.TypeID != DefineEnum.QuantityType.Bill || bill.Code.Length < 7)  //选择 组合件节点下的 清单 节点
+                    if (bill.TypeID != DefineEnum.QuantityType.BILL || bill.Code.Length < 7)  //选择 组合件节点下的 清单 节点
                         continue;
                     // Bills are paired by the first seven characters of their code, ignoring case;
                     // only the first such bill in the converted assembly is used.
-                    findEntity = change.Children.Find(p => p.TypeID == DefineEnum.QuantityType.Bill && p.Code.Length >= 7 && p.Code.Substring(0, 7).ToUpper() == bill.Code.Substring(0, 7).ToUpper());
+                    findEntity = change.Children.Find(p => p.TypeID == DefineEnum.QuantityType.BILL && p.Code.Length >= 7 && p.Code.Substring(0, 7).ToUpper() == bill.Code.Substring(0, 7).ToUpper());
                     if (findEntity == null || !(findEntity is BillEntity))   //没有找到 或者不是清单
                         continue;
                     //将找到的清单 的 子节点 加到 组合件的 相应分类下
@@ -300,7 +300,7 @@ namespace UI.Project.QuantityEdit
             // Keeps only the header row before rebuilding, so repeated searches do not duplicate
             // rows.
             c0FlexGridExtendCombin.Rows.Count = 1;
-            List<QuantityBaseEntity> list = m_quantityList.FindAll(p => p.TypeID == DefineEnum.QuantityType.CbsItemResource);
+            List<QuantityBaseEntity> list = m_quantityList.FindAll(p => p.TypeID == DefineEnum.QuantityType.COMBINATION);
             for (int i = 0; i < list.Count; i++)
             {
                 QuantityBaseEntity entity = list[i];
@@ -361,7 +361,7 @@ namespace UI.Project.QuantityEdit
         private ListDictionary GetResourceList()
         {
             ListDictionary dicList = new ListDictionary();
-            string resourcePath = Path.GetDirectoryName(SystemPathConfig.GetDefaultFilePath(DefineEnum.DefaultFilePathEnum.R0));
+            string resourcePath = Path.GetDirectoryName(SystemPathConfig.GetDefaultFilePath(DefineEnum.DefaultFilePathEnum.RESOURCE_DISTRIBUTE_STANDDESIGN));
             DirectoryInfo folder = new DirectoryInfo(resourcePath + "\\");
             FileInfo[] fileList = folder.GetFiles("*" + SystemPath.RESOURCE_FILE_TYPE);
             foreach (FileInfo file in fileList)
@@ -395,7 +395,7 @@ namespace UI.Project.QuantityEdit
         private ListDictionary GetResourceListSortByTime()
         {
             ListDictionary dicList = new ListDictionary();
-            string resourcePath = Path.GetDirectoryName(SystemPathConfig.GetDefaultFilePath(DefineEnum.DefaultFilePathEnum.R0));
+            string resourcePath = Path.GetDirectoryName(SystemPathConfig.GetDefaultFilePath(DefineEnum.DefaultFilePathEnum.RESOURCE_DISTRIBUTE_STANDDESIGN));
             DirectoryInfo folder = new DirectoryInfo(resourcePath + "\\");
             FileInfo[] fileList = folder.GetFiles("*" + SystemPath.RESOURCE_FILE_TYPE);
             FileComparer comparer = new FileComparer();

@@ -149,7 +149,7 @@ namespace UI.Project.QuantityEdit
             }
             m_curPackQty = curPackQty;
             InitRichTextEnable(curPackQty);
-            if (curPackQty.CurQty.TypeID==QuantityType.Combination)
+            if (curPackQty.CurQty.TypeID==QuantityType.COMBINATION)
             {
                 richTextBoxResult.Text = m_compareDetail.Manager.GetCombinaCompareResult(curPackQty.CurQty);
                 // Setting Text raises TextChanged, which writes the same reason back to the
@@ -166,17 +166,17 @@ namespace UI.Project.QuantityEdit
                 ResultParameter resultParameter = m_compareDetail.Manager.GetQuantityResultParameter(curPackQty.CurQty);
                 if (null == resultParameter) return;
                 string msg = "帮助：";                    //增加状态栏描述
-                if (resultParameter.TypeID == ActionType.New)
+                if (resultParameter.TypeID == ActionType.ADD_TYPE)
                 {
                     msg += "新增 ";
                     GetQtyMsg(curPackQty, ref msg);
                 }
-                else if (resultParameter.TypeID == ActionType.Del)
+                else if (resultParameter.TypeID == ActionType.DELETE_TYPE)
                 {
                     msg += "删除 ";
                     GetQtyMsg(curPackQty, ref msg);
                 }
-                else if (resultParameter.TypeID == ActionType.Change)
+                else if (resultParameter.TypeID == ActionType.UPDATE_TYPE)
                 {
                     msg += "修改 ";
                     GetQtyMsg(curPackQty, ref msg);
@@ -190,7 +190,7 @@ namespace UI.Project.QuantityEdit
         private void InitRichTextEnable(QuantityPackEntity packQty)
         {
             richTextBoxResult.ReadOnly = true;
-            if (null != packQty.CurQty && packQty.CurQty.TypeID==QuantityType.Combination)
+            if (null != packQty.CurQty && packQty.CurQty.TypeID==QuantityType.COMBINATION)
             {
                 // Only combinations carry a reason, and only when the form was opened with edit
                 // rights.
@@ -210,27 +210,27 @@ namespace UI.Project.QuantityEdit
             if (null == curPackQty.CurQty)
                 return;
             string qty = "";
-            if (curPackQty.CurQty.TypeID == QuantityType.Quota)
+            if (curPackQty.CurQty.TypeID == QuantityType.RATION)
             {
                 qty = curPackQty.CurQty.Code + "(定额)";
             }
-            else if (curPackQty.CurQty.TypeID == QuantityType.Material)
+            else if (curPackQty.CurQty.TypeID == QuantityType.MATERIAL)
             {
                 qty = curPackQty.CurQty.Code + "(材料)";
             }
-            else if (curPackQty.CurQty.TypeID == QuantityType.Device)
+            else if (curPackQty.CurQty.TypeID == QuantityType.EQUIPMENT)
             {
                 qty = curPackQty.CurQty.Code + "(设备)";
             }
-            else if (curPackQty.CurQty.TypeID == QuantityType.MixRatio)
+            else if (curPackQty.CurQty.TypeID == QuantityType.MIXTURERATIO)
             {
                 qty = curPackQty.CurQty.Code + "(配合比)";
             }
-            else if (curPackQty.CurQty.TypeID == QuantityType.BillQuantity)
+            else if (curPackQty.CurQty.TypeID == QuantityType.BILL)
             {
                 qty = curPackQty.CurQty.Code + "(清单)";
             }
-            else if (curPackQty.CurQty.TypeID == QuantityType.Combination)
+            else if (curPackQty.CurQty.TypeID == QuantityType.COMBINATION)
             {
                 qty = curPackQty.CurQty.Code + "(组件)";
             }
@@ -268,7 +268,7 @@ namespace UI.Project.QuantityEdit
             // Null until the first row selection, so edits made before then are ignored.
             if (null == m_curPackQty) 
                 return;
-            if (null != m_curPackQty.CurQty && m_curPackQty.CurQty.TypeID == QuantityType.Combination)
+            if (null != m_curPackQty.CurQty && m_curPackQty.CurQty.TypeID == QuantityType.COMBINATION)
             {
                 CombinationEntity combina = m_curPackQty.CurQty as CombinationEntity;
                 // The reason is written to the entity on every keystroke; there is no separate

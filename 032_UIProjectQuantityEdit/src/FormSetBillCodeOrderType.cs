@@ -21,9 +21,9 @@ namespace UI.Project.QuantityEdit
         {
             // Each button is checked only when CodeFillType matches its value, so a value outside
             // these three leaves all three unchecked and OK then falls through to NotAutoSort.
-            radioButtonQuantityEdit.Checked = m_project.CodeFillType == DefineEnum.BillCodeFillType.QuantityEditOrder ? true : false;
-            radioButtonCombin.Checked = m_project.CodeFillType == DefineEnum.BillCodeFillType.CombinaSort ? true : false;
-            radioButtonNotReFreshBillCode.Checked = m_project.CodeFillType == DefineEnum.BillCodeFillType.NotAutoSort ? true : false;
+            radioButtonQuantityEdit.Checked = m_project.CodeFillType == DefineEnum.BillCodeFillType.QuantityEdit ? true : false;
+            radioButtonCombin.Checked = m_project.CodeFillType == DefineEnum.BillCodeFillType.Combination ? true : false;
+            radioButtonNotReFreshBillCode.Checked = m_project.CodeFillType == DefineEnum.BillCodeFillType.UnFill ? true : false;
         }
 
         private void c1ButtonOK_Click(object sender, EventArgs e)
@@ -33,15 +33,15 @@ namespace UI.Project.QuantityEdit
             this.DialogResult = DialogResult.OK;
             if (radioButtonQuantityEdit.Checked)
             {
-                m_project.CodeFillType = DefineEnum.BillCodeFillType.QuantityEditOrder;
+                m_project.CodeFillType = DefineEnum.BillCodeFillType.QuantityEdit;
             }
             else if (radioButtonCombin.Checked)
             {
-                m_project.CodeFillType = DefineEnum.BillCodeFillType.CombinaSort;
+                m_project.CodeFillType = DefineEnum.BillCodeFillType.Combination;
             }
             else 
             {
-                m_project.CodeFillType = DefineEnum.BillCodeFillType.NotAutoSort;
+                m_project.CodeFillType = DefineEnum.BillCodeFillType.UnFill;
             }
             // IsEdit is set even when the chosen type equals the one loaded.
             m_project.IsEdit = true;

@@ -166,7 +166,7 @@ namespace UI.Project.QuantityEdit
             {
                 // Only items of relation type Compilation contribute materials; others are
                 // skipped.
-                if (item.RelationType != Base.BaseData.DefineEnum.RelationType.Compilation)
+                if (item.RelationType != Base.BaseData.DefineEnum.RelationType.COMBINATION)
                 {
                     continue;
                 }
@@ -710,8 +710,8 @@ namespace UI.Project.QuantityEdit
             {
                 // Construction and road projects use the template from the main template folder;
                 // all other project types use the other folder.
-                case Base.BaseData.DefineEnum.ProjectType.ConstructProject:
-                case Base.BaseData.DefineEnum.ProjectType.RoadProject:
+                case Base.BaseData.DefineEnum.ProjectType.IMP:
+                case Base.BaseData.DefineEnum.ProjectType.MAIN:
                     return SystemPath.MainImpExcelExportTemplatePath + "\\材料指标类别导出模板" + SystemPath.EXCEL_FILE_TYPE;
                 default:
                     return SystemPath.EDEExcelExportTemplatePath + "\\材料指标类别导出模板" + SystemPath.EXCEL_FILE_TYPE;

@@ -73,13 +73,13 @@ namespace UI.Project.QuantityEdit
                     continue;
                 switch (qty.TypeID)
                 {
-                    case DefineEnum.QuantityType.分部:
+                    case DefineEnum.QuantityType.CATALOG:
                         // Division rows can't be edited; they only group the rows beneath them.
                         m_c1FlexGridExtendItemList.Rows[i].AllowEditing = false;
                         break;
-                    case DefineEnum.QuantityType.项目汇总:
+                    case DefineEnum.QuantityType.COMBINATION:
                         break;
-                    case DefineEnum.QuantityType.普通清单:
+                    case DefineEnum.QuantityType.BILL:
                         Node node = m_c1FlexGridExtendItemList.Rows[i].Node;
                         Node childNode = node.FirstChild;
                         while (childNode != null)
@@ -93,7 +93,7 @@ namespace UI.Project.QuantityEdit
                             deleteNode.RemoveNode();
                         }
                         break;
-                    case DefineEnum.QuantityType.子目:
+                    case DefineEnum.QuantityType.RATION:
                         break;
                     default:
                         break;
@@ -118,11 +118,11 @@ namespace UI.Project.QuantityEdit
                     {
                         return;
                     }
-                    if (qty.TypeID == DefineEnum.QuantityType.普通清单)
+                    if (qty.TypeID == DefineEnum.QuantityType.BILL)
                     {
                         (qty as BillEntity).TypicalCatalogType = obj.ToString();
                     }
-                    else if (qty.TypeID == DefineEnum.QuantityType.项目汇总)
+                    else if (qty.TypeID == DefineEnum.QuantityType.COMBINATION)
                     {
                         (qty as CombinationEntity).TypicalCatalogType = obj.ToString();
                         //读取它的下一级定额或单价措施自动生成赋值

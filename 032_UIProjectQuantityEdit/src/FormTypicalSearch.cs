@@ -205,7 +205,7 @@ namespace UI.Project.QuantityEdit
             //组件图片
             string imgSearch_StandardDesignSame = "17-17-组合件.gif";
             // The default icon is the combination one. Only a Module gets the module icon.
-            if (curentData.StandardDesignEntity.TypeID == ResCatalogType.Module)
+            if (curentData.StandardDesignEntity.TypeID == ResCatalogType.MOUDLE)
             {
                 imgSearch_StandardDesignSame = "17-17-模块.gif";//模块图片
             }
@@ -234,7 +234,7 @@ namespace UI.Project.QuantityEdit
             Image img = null;
             // Catalog folders show an open or closed icon from Expanded. All other nodes are
             // treated as ModuleCommonEntity and get an icon by type.
-            if (currentData.TypeID == ResCatalogType.Catalog)
+            if (currentData.TypeID == ResCatalogType.CATALOG)
             {
                 img = currentData.Expanded ? SystemPath.ImageList1514.Images["15-14-tree-open.gif"] : SystemPath.ImageList1514.Images["15-14-tree-close.gif"];
             }
@@ -257,35 +257,35 @@ namespace UI.Project.QuantityEdit
 
             // Anything that is neither Module nor SubModulte keeps the combination icon. A
             // sub-module whose terrain matches none of the six cases also keeps it.
-            if (currentData.TypeID == ResCatalogType.Module)
+            if (currentData.TypeID == ResCatalogType.MOUDLE)
             {
                 //模块图片
                 imgSearch_StandardDesignSame = "17-17-模块.gif";
             }
-            else if (currentData.TypeID == ResCatalogType.SubModulte)
+            else if (currentData.TypeID == ResCatalogType.SUBMOUDLE)
             {
                 ResSubModuleEntity entity = currentData as ResSubModuleEntity;
-                if (entity.SubModuleType == TerrainType.Plain)
+                if (entity.SubModuleType == TerrainType.PLAIN)
                 {
                     imgSearch_StandardDesignSame = "17-17-子模块P.gif";
                 }
-                else if (entity.SubModuleType == TerrainType.Mountain)
+                else if (entity.SubModuleType == TerrainType.MOUNTAIN)
                 {
                     imgSearch_StandardDesignSame = "17-17-子模块G.gif";
                 }
-                else if (entity.SubModuleType == TerrainType.Desert)
+                else if (entity.SubModuleType == TerrainType.MARSH)
                 {
                     imgSearch_StandardDesignSame = "17-17-子模块N.gif";
                 }
-                else if (entity.SubModuleType == TerrainType.Hilly)
+                else if (entity.SubModuleType == TerrainType.HILL)
                 {
                     imgSearch_StandardDesignSame = "17-17-子模块Q.gif";
                 }
-                else if (entity.SubModuleType == TerrainType.Plateau)
+                else if (entity.SubModuleType == TerrainType.HILLYAREA)
                 {
                     imgSearch_StandardDesignSame = "17-17-子模块S.gif";
                 }
-                else if (entity.SubModuleType == TerrainType.Gorge)
+                else if (entity.SubModuleType == TerrainType.DESERT)
                 {
                     imgSearch_StandardDesignSame = "17-17-子模块D.gif";
                 }
@@ -590,7 +590,7 @@ namespace UI.Project.QuantityEdit
             ResStandardDesignCatalogEntity entity = C1FlexGridHelper.GetSelectedItem<ResStandardDesignCatalogEntity>(m_c1FlexGridExtendCatalog);
             if (null == entity)
                 return;
-            if (entity.TypeID == ResCatalogType.Module || entity.TypeID == ResCatalogType.Combination)
+            if (entity.TypeID == ResCatalogType.MOUDLE || entity.TypeID == ResCatalogType.COMNATION)
             {
                 m_parentUcTypicalAnalyze.UpdateRowData(entity as ModuleCommonEntity);
             }

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using Base.BaseData;
+using static Base.BaseData.DefineEnum;
 using Base.CustomControls;
 using Base.BaseSetting;
 using Model.ProjectModel;
@@ -276,7 +277,7 @@ namespace UI.Project.QuantityEdit
             if (null == quantity) return true;
             switch (quantity.TypeID)
             {
-                case QuantityType.Ration:
+                case QuantityType.RATION:
                     RationEntity ration = quantity as RationEntity;
                     newRow["RationFee"] = ration.RationFee;
                     newRow["LaborFee"] = ration.LaborFee;
@@ -286,13 +287,13 @@ namespace UI.Project.QuantityEdit
                     newRow["IsAdd"] = ration.IsAdd;
                     newRow["RationTag"] = ration.RationTag;
 
-                    if (project.BaseInfo.ProjectMode == ProjectMode.Catalog)
+                    if (project.BaseInfo.ProjectMode == ProjectMode.RATION)
                     {
                         newRow["CatalogName"] = ration.CatalogName;
                     }
                     break;
-                case QuantityType.Mix:
-                case QuantityType.Mat:
+                case QuantityType.MIXTURERATIO:
+                case QuantityType.MATERIAL:
                     MaterialEntity material = quantity as MaterialEntity;
                     newRow["Provider"] = material.Provider;
                     newRow["Specification"] = material.Specification;
@@ -302,14 +303,14 @@ namespace UI.Project.QuantityEdit
                     newRow["PackRate"] = material.PackRate;
                     newRow["TotalMarketPrice"] = material.TotalMarketPrice;
 
-                    if (quantity.TypeID == QuantityType.Mat)
+                    if (quantity.TypeID == QuantityType.MATERIAL)
                     {
                         newRow["MatMarketPrice"] = material.MatMarketPrice;
                         newRow["IsTranPort"] = material.IsTranPort;
                         newRow["IsCalculateCustodyFee"] = material.IsCalculateCustodyFee;
                     }
 
-                    if (project.BaseInfo.ProjectMode == ProjectMode.Catalog)
+                    if (project.BaseInfo.ProjectMode == ProjectMode.RATION)
                     {
                         newRow["CatalogName"] = material.CatalogName;
                     }
@@ -317,7 +318,7 @@ namespace UI.Project.QuantityEdit
                     newRow["IsTax"] = material.IsTax;
                     newRow["PictureID"] = material.PictureID;
                     break;
-                case QuantityType.Equipment:
+                case QuantityType.EQUIPMENT:
                     EquipmentEntity equipment = quantity as EquipmentEntity;
                     newRow["Provider"] = equipment.Provider;
                     newRow["Specification"] = equipment.Specification;
@@ -325,12 +326,12 @@ namespace UI.Project.QuantityEdit
                     newRow["EquipmentTransportMixRate"] = equipment.EquipmentTransportMixRate;
                     newRow["TotalMarketPrice"] = equipment.TotalMarketPrice;
 
-                    if (project.BaseInfo.ProjectMode == ProjectMode.Catalog)
+                    if (project.BaseInfo.ProjectMode == ProjectMode.RATION)
                     {
                         newRow["CatalogName"] = equipment.CatalogName;
                     }
                     break;
-                case QuantityType.Cost:
+                case QuantityType.SINGLEFEE:
                     SingleFeeEntity singleFee = quantity as SingleFeeEntity;
                     newRow["RationFee"] = singleFee.SingleFee;
                     newRow["TotalMarketPrice"] = singleFee.TotalSingleFee;
@@ -338,13 +339,13 @@ namespace UI.Project.QuantityEdit
 
                     // Catalog names are written only for standalone fees that do not sit under a
                     // bill.
-                    if (singleFee.Parent.TypeID != QuantityType.Bill)
+                    if (singleFee.Parent.TypeID != QuantityType.BILL)
                     {
                         newRow["CatalogName"] = singleFee.CatalogName;
                     }
 
                     break;
-                case QuantityType.Bill:
+                case QuantityType.BILL:
                     BillEntity bill = quantity as BillEntity;
                     // For bills and combinations, a zero amount is written as an empty string so
                     // that the cell shows blank, and other amounts are written as text.
@@ -358,7 +359,7 @@ namespace UI.Project.QuantityEdit
                     newRow["CatalogName"] = bill.CatalogName;
 
                     break;
-                case QuantityType.Combination:
+                case QuantityType.COMBINATION:
                     CombinationEntity combination = quantity as CombinationEntity;
                     newRow["TotalPrice"] = combination.TotalPrice == 0 ? "" : combination.TotalPrice.ToString();
                     newRow["TotalMarketPrice"] = combination.TotalMarketPrice == 0 ? "" : combination.TotalMarketPrice.ToString();
@@ -379,7 +380,7 @@ namespace UI.Project.QuantityEdit
             newRow["Formula"] = quantity.Formula;
 
             // Feature rows carry no amount, so their Amount cell stays empty.
-            if (quantity.TypeID != QuantityType.Feature)
+            if (quantity.TypeID != QuantityType.DEFINE)
             {
                 newRow["Amount"] = quantity.Amount;
             }
@@ -399,7 +400,7 @@ namespace UI.Project.QuantityEdit
 
             switch (curQty.TypeID)
             {
-                case QuantityType.Ration:
+                case QuantityType.RATION:
                     if (curQty.IsAuto)
                     {
                         c1Control.SetCellImage(newRow.Index, c1Control.Cols.IndexOf("Name"), imglist.Images["17-17-定额1.GIF"]);
@@ -409,27 +410,27 @@ namespace UI.Project.QuantityEdit
                         c1Control.SetCellImage(newRow.Index, c1Control.Cols.IndexOf("Name"), imglist.Images["17-17-定额2.gif"]);
                     }
                     break;
-                case QuantityType.Mat:
+                case QuantityType.MATERIAL:
                     c1Control.SetCellImage(newRow.Index, c1Control.Cols.IndexOf("Name"), imglist.Images["17-17-材料.gif"]);
                     break;
-                case QuantityType.Mix:
+                case QuantityType.MIXTURERATIO:
                     c1Control.SetCellImage(newRow.Index, c1Control.Cols.IndexOf("Name"), imglist.Images["17-17-配合比.gif"]);
                     break;
-                case QuantityType.Equipment:
+                case QuantityType.EQUIPMENT:
                     c1Control.SetCellImage(newRow.Index, c1Control.Cols.IndexOf("Name"), imglist.Images["17-17-设备.gif"]);
                     break;
-                case QuantityType.Consumption:
+                case QuantityType.DEFINE:
                     // The consumption icon is looked up by position in the image list rather than
                     // by key.
                     c1Control.SetCellImage(newRow.Index, c1Control.Cols.IndexOf("Name"), imglist.Images[4]);
                     break;
-                case QuantityType.Cost:
+                case QuantityType.SINGLEFEE:
                     c1Control.SetCellImage(newRow.Index, c1Control.Cols.IndexOf("Name"), imglist.Images["17-17-独立费.gif"]);
                     break;
-                case QuantityType.Bill:
+                case QuantityType.BILL:
                     c1Control.SetCellImage(newRow.Index, c1Control.Cols.IndexOf("Name"), imglist.Images["17-17-清单.gif"]);
                     break;
-                case QuantityType.Combination:
+                case QuantityType.COMBINATION:
                     c1Control.SetCellImage(newRow.Index, c1Control.Cols.IndexOf("Name"), imglist.Images["17-17-组合件.gif"]);
                     break;
                 default:

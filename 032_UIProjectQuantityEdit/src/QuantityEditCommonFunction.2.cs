@@ -3,6 +3,7 @@ using Model.CommonModel;
 using Base.BaseData;
 using Base.BaseInterface;
 using Base.BaseSetting;
+using UI.Project.CommonForm;
 using Base.CustomControls;
 using Business.CalculateFeeTable;
 using Business.CalculateQuantity;
@@ -67,18 +68,18 @@ namespace UI.Project.QuantityEdit
                 bool brtn = true;
                 switch (quantity.TypeID)
                 {
-                    case DefineEnum.QuantityType.定额:
+                    case DefineEnum.QuantityType.RATION:
                        brtn = m_ucResourceSelect.CheckAndOpenRationLib();
                         break;
-                    case DefineEnum.QuantityType.材料:
-                    case DefineEnum.QuantityType.设备:
-                    case DefineEnum.QuantityType.配合比:
+                    case DefineEnum.QuantityType.MATERIAL:
+                    case DefineEnum.QuantityType.EQUIPMENT:
+                    case DefineEnum.QuantityType.MIXTURERATIO:
                         brtn = m_ucResourceSelect.CheckAndOpenMaterialLib();
                         break;
-                    case DefineEnum.QuantityType.独立费:
+                    case DefineEnum.QuantityType.SINGLEFEE:
                         brtn = m_ucResourceSelect.CheckAndOpenSingleFeeLib();
                         break;
-                    case DefineEnum.QuantityType.组合设计:
+                    case DefineEnum.QuantityType.COMBINATION:
                         brtn = m_ucResourceSelect.CheckAndOpenCombinaDesignLib();
                         break;
                 }
@@ -191,16 +192,16 @@ namespace UI.Project.QuantityEdit
                 int iCol = m_c1FlexGrid.Col;
                 string sOldValue = m_c1FlexGrid.Cols[iCol].Name;
                 string newValue = m_tempValue;
-                if ((quantity.TypeID == DefineEnum.QuantityType.定额 ||
-                    quantity.TypeID == DefineEnum.QuantityType.材料 ||
-                    quantity.TypeID == DefineEnum.QuantityType.设备 ||
-                    quantity.TypeID == DefineEnum.QuantityType.配合比||
-                    quantity.TypeID == DefineEnum.QuantityType.独立费 ||
-                   quantity.TypeID == DefineEnum.QuantityType.组合设计) &&
+                if ((quantity.TypeID == DefineEnum.QuantityType.RATION ||
+                    quantity.TypeID == DefineEnum.QuantityType.MATERIAL ||
+                    quantity.TypeID == DefineEnum.QuantityType.EQUIPMENT ||
+                    quantity.TypeID == DefineEnum.QuantityType.MIXTURERATIO||
+                    quantity.TypeID == DefineEnum.QuantityType.SINGLEFEE ||
+                   quantity.TypeID == DefineEnum.QuantityType.COMBINATION) &&
                     (sOldValue == "Code" || sOldValue == "Name"))
                 {
                     string oldValue = m_c1FlexGrid.GetDataDisplay(m_c1FlexGrid.Row, m_c1FlexGrid.Col);
-                    InputType inputType = (sOldValue == "Code") ? InputType.输入编码 : InputType.输入名称;
+                    InputType inputType = (sOldValue == "Code") ? InputType.CODE : InputType.NAME;
                     FuzzyInput.Coordinates rect = m_fuzzyInput.GetCoordinatesFromFlexGrid(m_c1FlexGrid, iRow, iCol);
                     m_fuzzyInput.FuzzyInputOperate(oldValue, newValue, inputType, m_parentUI, rect, quantity.TypeID, m_ucResourceSelect);
                 }
@@ -258,7 +259,7 @@ namespace UI.Project.QuantityEdit
         public bool ReplaceQuantityByCode(QuantityBaseEntity curQty, string code)
         {
             QuantityBaseEntity newQty = null;
-            if (curQty.TypeID == DefineEnum.QuantityType.定额)
+            if (curQty.TypeID == DefineEnum.QuantityType.RATION)
             {
                 ResRationEntity resRation = m_ucResourceSelect.GetRationByCode(code) as ResRationEntity;
                 if (resRation == null)
@@ -284,18 +285,18 @@ namespace UI.Project.QuantityEdit
                 }
 
             }
-            else if (curQty.TypeID == DefineEnum.QuantityType.材料 || curQty.TypeID == DefineEnum.QuantityType.设备)
+            else if (curQty.TypeID == DefineEnum.QuantityType.MATERIAL || curQty.TypeID == DefineEnum.QuantityType.EQUIPMENT)
             {
                 List<object> list = m_ucResourceSelect.GetMaterialByCode(code);
                 if (null == list || list.Count == 0)
                 {
                     // When no library material matches the code, the current item's provider is
                     // set to 乙供 before failing.
-                    if (curQty.TypeID == DefineEnum.QuantityType.材料)
+                    if (curQty.TypeID == DefineEnum.QuantityType.MATERIAL)
                     {
                         (curQty as MaterialEntity).Provider = "乙供";
                     }
-                    if (curQty.TypeID == DefineEnum.QuantityType.设备)
+                    if (curQty.TypeID == DefineEnum.QuantityType.EQUIPMENT)
                     {
                         (curQty as EquipmentEntity).Provider = "乙供";
                     }
@@ -305,10 +306,10 @@ namespace UI.Project.QuantityEdit
                 ResMaterialEntity resMaterial = list[0] as ResMaterialEntity;
                 //判读是否要选择关联定额
                 if (m_ucResourceSelect.GetIsLoadRation()
-                    && m_project.BaseInfo.SoftType == DefineEnum.SoftType.水利工程
-                    && m_project.BaseInfo.ProjectMode == DefineEnum.ProjectMode.清单工程
+                    && m_project.BaseInfo.SoftType == DefineEnum.SoftType.PROJECT_EDE
+                    && m_project.BaseInfo.ProjectMode == DefineEnum.ProjectMode.RATION
                     && resMaterial.RelationRation.Children.Count > 0
-                    && (curQty.TypeID == DefineEnum.QuantityType.人材机 || curQty.Parent.TypeID == DefineEnum.QuantityType.人材机))
+                    && (curQty.TypeID == DefineEnum.QuantityType.CATALOG || curQty.Parent.TypeID == DefineEnum.QuantityType.CATALOG))
                 {
                     FormRelationRation form = new FormRelationRation(resMaterial.Clone() as ResMaterialEntity, m_ucResourceSelect);
                     if (form.ShowDialog() == DialogResult.OK)
@@ -327,13 +328,13 @@ namespace UI.Project.QuantityEdit
 
 
                 // Equipment may not be placed under a ration or mix ratio.
-                if (resMaterial.MaterialType == DefineEnum.QuantityType.设备 && (curQty.Parent.TypeID == DefineEnum.QuantityType.定额 || curQty.Parent.TypeID == DefineEnum.QuantityType.配合比))
+                if (resMaterial.MaterialType == DefineEnum.QuantityType.EQUIPMENT && (curQty.Parent.TypeID == DefineEnum.QuantityType.RATION || curQty.Parent.TypeID == DefineEnum.QuantityType.MIXTURERATIO))
                 {
                     PopMessage.PopupMessage("配合比下不能添加设备！");
                     return false;
                 }
 
-                if (resMaterial.MaterialType == DefineEnum.QuantityType.设备)
+                if (resMaterial.MaterialType == DefineEnum.QuantityType.EQUIPMENT)
                 {
                     newQty = DataConvert.ChangeEquipment(resMaterial, m_project);
          
@@ -344,7 +345,7 @@ namespace UI.Project.QuantityEdit
                 }
 
             }
-            else if (curQty.TypeID == DefineEnum.QuantityType.配合比)
+            else if (curQty.TypeID == DefineEnum.QuantityType.MIXTURERATIO)
             {
                 ResLSMEntity resLSM = m_ucResourceSelect.GetLsmEntityByCode(code);
                 if (resLSM == null)
@@ -354,7 +355,7 @@ namespace UI.Project.QuantityEdit
                 }
                 newQty = DataConvert.ChangeMixtureRatio(resLSM, m_project);
             }
-            else if (curQty.TypeID == DefineEnum.QuantityType.组合设计)
+            else if (curQty.TypeID == DefineEnum.QuantityType.COMBINATION)
             {
                 //修改为从组合设计库里面取当前组合设计的组成部分替换当前部分
                 ResStandardDesignEntity resComBina = m_ucResourceSelect.GetCombinaByCode(code)as ResStandardDesignEntity;
@@ -364,7 +365,7 @@ namespace UI.Project.QuantityEdit
 
             // In list projects the new item takes over the old one's position: parent, combination
             // link and catalog name.
-            if (m_project.BaseInfo.ProjectMode == DefineEnum.ProjectMode.清单工程)
+            if (m_project.BaseInfo.ProjectMode == DefineEnum.ProjectMode.RATION)
             {
                 newQty.Parent = curQty.Parent;
                 newQty.CombinationID = curQty.CombinationID;
@@ -383,7 +384,7 @@ namespace UI.Project.QuantityEdit
             newQty.HasParentAmount = curQty.HasParentAmount;
             newQty.IsDivideUnit = curQty.IsDivideUnit;
             
-            if (curQty.TypeID == DefineEnum.QuantityType.组合设计)
+            if (curQty.TypeID == DefineEnum.QuantityType.COMBINATION)
             {
                 ReplaceCombinaByCode(curQty, newQty);
             }
@@ -422,7 +423,7 @@ namespace UI.Project.QuantityEdit
                     return ;
                 }
                 item.Parent = getItem;
-                if (item.TypeID == DefineEnum.QuantityType.目录)
+                if (item.TypeID == DefineEnum.QuantityType.CATALOG)
                 {
                     (item as CatalogEntity).FeeTableID = (getItem as CatalogEntity).FeeTableID;
                 }
@@ -449,7 +450,7 @@ namespace UI.Project.QuantityEdit
             List<QuantityBaseEntity> quList = new List<QuantityBaseEntity>();
             List<ICommand> cmdList = new List<ICommand>();
             QuantityBaseEntity newQty;
-            if (resMaterial.MaterialType == DefineEnum.QuantityType.材料){
+            if (resMaterial.MaterialType == DefineEnum.QuantityType.MATERIAL){
                 newQty = DataConvert.ChangeMaterial(resMaterial, m_project, curQty.GetCatalogTypeName());
             }
             else{
@@ -504,7 +505,7 @@ namespace UI.Project.QuantityEdit
         public bool ReplaceQuantityByResQuantity(QuantityBaseEntity curQty, object resourceData)
         {
             QuantityBaseEntity newQty = null;
-            if (curQty.TypeID == DefineEnum.QuantityType.定额)
+            if (curQty.TypeID == DefineEnum.QuantityType.RATION)
             {
                 ResRationEntity resRation = resourceData as ResRationEntity;
                 if (resRation == null)
@@ -528,7 +529,7 @@ namespace UI.Project.QuantityEdit
                 }
 
             }
-            else if (curQty.TypeID == DefineEnum.QuantityType.材料 || curQty.TypeID == DefineEnum.QuantityType.设备)
+            else if (curQty.TypeID == DefineEnum.QuantityType.MATERIAL || curQty.TypeID == DefineEnum.QuantityType.EQUIPMENT)
             {
                 List<object> list = new List<object>();
                 list.Add(resourceData);
@@ -536,11 +537,11 @@ namespace UI.Project.QuantityEdit
                 // wrong type shows up as a null resMaterial instead.
                 if (null == list || list.Count == 0)
                 {
-                    if (curQty.TypeID == DefineEnum.QuantityType.材料)
+                    if (curQty.TypeID == DefineEnum.QuantityType.MATERIAL)
                     {
                         (curQty as MaterialEntity).Provider = "乙供";
                     }
-                    if (curQty.TypeID == DefineEnum.QuantityType.设备)
+                    if (curQty.TypeID == DefineEnum.QuantityType.EQUIPMENT)
                     {
                         (curQty as EquipmentEntity).Provider = "乙供";
                     }
@@ -548,13 +549,13 @@ namespace UI.Project.QuantityEdit
                     return false;
                 }
                 ResMaterialEntity resMaterial = list[0] as ResMaterialEntity;
-                if (resMaterial.MaterialType == DefineEnum.QuantityType.设备 && (curQty.Parent.TypeID == DefineEnum.QuantityType.定额 || curQty.Parent.TypeID == DefineEnum.QuantityType.配合比))
+                if (resMaterial.MaterialType == DefineEnum.QuantityType.EQUIPMENT && (curQty.Parent.TypeID == DefineEnum.QuantityType.RATION || curQty.Parent.TypeID == DefineEnum.QuantityType.MIXTURERATIO))
                 {
                     PopMessage.PopupMessage("配合比下不能添加设备！");
                     return false;
                 }
 
-                if (resMaterial.MaterialType == DefineEnum.QuantityType.设备)
+                if (resMaterial.MaterialType == DefineEnum.QuantityType.EQUIPMENT)
                 {
                     newQty = DataConvert.ChangeEquipment(resMaterial, m_project);
                 }
@@ -564,7 +565,7 @@ namespace UI.Project.QuantityEdit
                 }
 
             }
-            else if (curQty.TypeID == DefineEnum.QuantityType.配合比)
+            else if (curQty.TypeID == DefineEnum.QuantityType.MIXTURERATIO)
             {
                 ResLSMEntity resLSM = resourceData as ResLSMEntity;
                 if (resLSM == null)
@@ -574,7 +575,7 @@ namespace UI.Project.QuantityEdit
                 }
                 newQty = DataConvert.ChangeMixtureRatio(resLSM, m_project);
             }
-            else if (curQty.TypeID == DefineEnum.QuantityType.独立费)
+            else if (curQty.TypeID == DefineEnum.QuantityType.SINGLEFEE)
             {
                 ResSingleFeeEntity resSigle = resourceData as ResSingleFeeEntity;
                 if (null == resSigle)
@@ -591,9 +592,9 @@ namespace UI.Project.QuantityEdit
             }
 
             // Single fees already had their position set above, so only other types copy it here.
-            if (curQty.TypeID != DefineEnum.QuantityType.独立费)
+            if (curQty.TypeID != DefineEnum.QuantityType.SINGLEFEE)
             {
-                if (m_project.BaseInfo.ProjectMode == DefineEnum.ProjectMode.清单工程)
+                if (m_project.BaseInfo.ProjectMode == DefineEnum.ProjectMode.RATION)
                 {
                     newQty.Parent = curQty.Parent;
                     newQty.CombinationID = curQty.CombinationID;

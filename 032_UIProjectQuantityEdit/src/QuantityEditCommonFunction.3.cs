@@ -45,7 +45,7 @@ namespace UI.Project.QuantityEdit
             // through, so only the common fields below are written for it.
             switch (curQty.TypeID)
             {
-                case QuantityType.Ration:
+                case QuantityType.RATION:
                     // The cast with "as" assumes TypeID matches the concrete entity class. If it
                     // does not, the cast yields null and the first member access throws.
                     RationEntity ration = curQty as RationEntity;
@@ -57,7 +57,7 @@ namespace UI.Project.QuantityEdit
                     newRow["IsAdd"] = ration.IsAdd;
                     newRow["RationTag"] = ration.RationTag;
 
-                    if (isShowCatalogName && this.m_project.BaseInfo.ProjectMode == ProjectMode.normal)
+                    if (isShowCatalogName && this.m_project.BaseInfo.ProjectMode == ProjectMode.RATION)
                     {
                         newRow["CatalogName"] = ration.CatalogName;
                     }
@@ -66,12 +66,12 @@ namespace UI.Project.QuantityEdit
                         newRow["ListedAmount"] = ration.ListedAmount;
                     }
                     break;
-                case QuantityType.Asset:
-                case QuantityType.Material:
+                case QuantityType.MATERIAL:
+                case QuantityType.MIXTURERATIO:
                     MaterialEntity material = curQty as MaterialEntity;                    
                     newRow["Provider"] = material.Provider;                    
                     newRow["Specification"] = material.Specification;
-                    if (curQty.TypeID == QuantityType.Asset)
+                    if (curQty.TypeID == QuantityType.MATERIAL)
                     {
                         newRow["Weight"] = material.Weight;
                         newRow["TransportType"] = material.TransportType;
@@ -79,7 +79,7 @@ namespace UI.Project.QuantityEdit
 		                  newRow["PackRate"] = material.PackRate;
                     }                    
                     newRow["TotalMarketPrice"] = material.TotalMarketPrice;
-                    if (curQty.TypeID == QuantityType.Asset)
+                    if (curQty.TypeID == QuantityType.MATERIAL)
                     {
                         newRow["MatMarketPrice"] = material.MatMarketPrice;
                         newRow["IsTranPort"] = material.IsTranPort;
@@ -89,12 +89,12 @@ namespace UI.Project.QuantityEdit
                             newRow["IsSafeKeepingFee"] = material.IsSafeKeepingFee;
                         }
                     }
-                    if (isShowCatalogName && this.m_project.BaseInfo.ProjectMode == ProjectMode.normal)
+                    if (isShowCatalogName && this.m_project.BaseInfo.ProjectMode == ProjectMode.RATION)
                     {
                         // The catalog name of a material is shown only when its parent is neither
                         // a ration nor a material, that is when it is not a child line under
                         // another item.
-                        if (material.Parent.TypeID != QuantityType.Ration && material.Parent.TypeID != QuantityType.Material)
+                        if (material.Parent.TypeID != QuantityType.RATION && material.Parent.TypeID != QuantityType.MIXTURERATIO)
                         {
                             newRow["CatalogName"] = material.CatalogName;
                         }
@@ -111,7 +111,7 @@ namespace UI.Project.QuantityEdit
                     if(m_c1FlexGrid.Cols.Contains("Tenderlevel"))
                     newRow["Tenderlevel"] = material.Tenderlevel;
                     break;
-                case QuantityType.Equipment:
+                case QuantityType.EQUIPMENT:
                     EquipmentEntity equipment = curQty as EquipmentEntity;
                     newRow["Provider"] = equipment.Provider;                    
                     newRow["Specification"] = equipment.Specification;
@@ -123,7 +123,7 @@ namespace UI.Project.QuantityEdit
                     {
                         newRow["IsSafeKeepingFee"] = equipment.IsSafeKeepingFee;
                     }
-                    if (isShowCatalogName && this.m_project.BaseInfo.ProjectMode == ProjectMode.normal)
+                    if (isShowCatalogName && this.m_project.BaseInfo.ProjectMode == ProjectMode.RATION)
                     {
                         newRow["CatalogName"] = equipment.CatalogName;
                     }
@@ -134,15 +134,15 @@ namespace UI.Project.QuantityEdit
                     if (m_c1FlexGrid.Cols.Contains("Tenderlevel"))
                         newRow["Tenderlevel"] = equipment.Tenderlevel;
                     break;
-                case QuantityType.SingleFee:
+                case QuantityType.SINGLEFEE:
                     SingleFeeEntity singleFee = curQty as SingleFeeEntity;
                     newRow["RationFee"] = singleFee.SingleFee;
                     newRow["TotalMarketPrice"] = singleFee.TotalSingleFee;
-                    if (singleFee.Project.BaseInfo.ProjectMode == ProjectMode.always)
+                    if (singleFee.Project.BaseInfo.ProjectMode == ProjectMode.BILL)
                     {
                         // In always mode, a single fee that is not directly under a bill repeats
                         // its single fee and total in the unit and total price columns.
-                        if (!(singleFee.Parent.TypeID == QuantityType.Bill))
+                        if (!(singleFee.Parent.TypeID == QuantityType.BILL))
                         {
                             newRow["TotalPrice"] = singleFee.TotalSingleFee;
                             newRow["UnitComprehensivePrice"] = singleFee.SingleFee;
@@ -150,20 +150,20 @@ namespace UI.Project.QuantityEdit
                             newRow["ComprehensiveTotalPrice"] = singleFee.TotalSingleFee;
                         }                        
                     }
-                    if (isShowCatalogName && singleFee.Parent.TypeID != QuantityType.Bill)
+                    if (isShowCatalogName && singleFee.Parent.TypeID != QuantityType.BILL)
                     {
                         newRow["CatalogName"] = singleFee.GetCatalogName();
                     }
                     if (singleFee.Project.BaseInfo.IsSettlement)
                     {
                         newRow["ListedAmount"] = singleFee.ListedAmount;
-                        if (!(singleFee.Parent.TypeID == QuantityType.Bill))
+                        if (!(singleFee.Parent.TypeID == QuantityType.BILL))
                         {
                             newRow["DifferenceAmount"] = singleFee.DifferenceAmount;
                         }
                     }
                     break;
-                case QuantityType.Bill:
+                case QuantityType.BILL:
                     BillEntity bill = curQty as BillEntity;
                         // For bills, a zero value is written as an empty string so the cell shows
                         // blank rather than "0". The same rule holds for the combination and
@@ -189,14 +189,14 @@ namespace UI.Project.QuantityEdit
                     }
                     else
                     {
-                        if (bill.Project.BaseInfo.ProjectMode == ProjectMode.always)
+                        if (bill.Project.BaseInfo.ProjectMode == ProjectMode.BILL)
                         {
                             newRow["TotalPrice"] = bill.TotalPrice == 0 ? "" : bill.TotalPrice.ToString();
                             newRow["UnitPrice"] = bill.UnitPrice == 0 ? "" : bill.UnitPrice.ToString();
                         }
                     }
                     break;
-                case QuantityType.Combination:
+                case QuantityType.COMBINATION:
                     CombinationEntity combination = curQty as CombinationEntity;
                     newRow["TotalMarketPrice"] = combination.TotalMarketPrice == 0 ? "" : combination.TotalMarketPrice.ToString();
                     if (combination.Project.BaseInfo.IsSettlement)
@@ -207,14 +207,14 @@ namespace UI.Project.QuantityEdit
                     else
                     {
                         //将合价取出来                     
-                        if (combination.Project.BaseInfo.ProjectMode == ProjectMode.always)
+                        if (combination.Project.BaseInfo.ProjectMode == ProjectMode.BILL)
                         {
                             newRow["TotalPrice"] = combination.TotalPrice == 0 ? "" : combination.TotalPrice.ToString();                            
                             //单价需计算                            
                             newRow["UnitPrice"] = combination.Amount == 0 || combination.TotalPrice == 0 ? "" : NumberExtend.RoundAs(combination.TotalPrice / combination.Amount, ProjectExtend.GetUnitDigit(this.m_project)).ToString();
                         }
                     }
-                    if (combination.Project.BaseInfo.ProjectMode == ProjectMode.always)
+                    if (combination.Project.BaseInfo.ProjectMode == ProjectMode.BILL)
                     {
                         //综合单价需计算                        
                         newRow["UnitComprehensivePrice"] = combination.Amount == 0 || combination.ComprehensivePrice == 0 ? "" : NumberExtend.RoundAs(combination.ComprehensivePrice / combination.Amount, ProjectExtend.GetUnitDigit(this.m_project)).ToString();
@@ -227,17 +227,17 @@ namespace UI.Project.QuantityEdit
                     newRow["StuffFee"] = combination.StuffUnitPrice == 0 ? "" : combination.StuffUnitPrice.ToString();
                     newRow["MachineFee"] = combination.MachineUnitPrice == 0 ? "" : combination.MachineUnitPrice.ToString();
                     break;
-                case QuantityType.Catalog:
+                case QuantityType.CATALOG:
                     CatalogEntity catalog = curQty as CatalogEntity;
                     if (!catalog.Project.BaseInfo.IsSettlement)
                     {
-                        if (catalog.Project.BaseInfo.ProjectMode == ProjectMode.always)
+                        if (catalog.Project.BaseInfo.ProjectMode == ProjectMode.BILL)
                         {
                             newRow["TotalPrice"] = catalog.TotalPrice == 0 ? "" : catalog.TotalPrice.ToString();
                         }
                     }
                     newRow["TotalMarketPrice"] = catalog.TotalMarketPrice == 0 ? "" : catalog.TotalMarketPrice.ToString();
-                    if (catalog.Project.BaseInfo.ProjectMode == ProjectMode.always)
+                    if (catalog.Project.BaseInfo.ProjectMode == ProjectMode.BILL)
                     {
                         newRow["ComprehensiveTotalPrice"] = catalog.ComprehensivePrice == 0 ? "" : catalog.ComprehensivePrice.ToString();
                     }                    
@@ -253,7 +253,7 @@ namespace UI.Project.QuantityEdit
             {
                 newRow["OrderNumber"] = curQty.OrderNumber;
             }
-            if (curQty.TypeID == QuantityType.Ration)
+            if (curQty.TypeID == QuantityType.RATION)
             {
                 newRow["Name"] = SetRationName(curQty as RationEntity);
             }
@@ -266,7 +266,7 @@ namespace UI.Project.QuantityEdit
             newRow["Formula"] = curQty.Formula;
             // Catalogs carry no amount, so their Amount cell is left untouched. The project
             // setting decides whether trailing zeros are padded.
-            if (curQty.TypeID != QuantityType.Catalog)
+            if (curQty.TypeID != QuantityType.CATALOG)
             {
                 if (SystemPathConfig.IsProjectAmountFillZero)
                 {
@@ -319,89 +319,89 @@ namespace UI.Project.QuantityEdit
             // current AllowEditing value.
             switch (m_c1FlexGrid.Cols[m_c1FlexGrid.Col].Caption) {
                 case "供给方":
-                    allowEdit = isLock ? false : (quantity.TypeID == QuantityType.Equipment || quantity.TypeID == QuantityType.Asset);
+                    allowEdit = isLock ? false : (quantity.TypeID == QuantityType.EQUIPMENT || quantity.TypeID == QuantityType.MATERIAL);
                     break;
                 case "调增":
-                    allowEdit = isLock ? false : quantity.TypeID == QuantityType.Ration;
+                    allowEdit = isLock ? false : quantity.TypeID == QuantityType.RATION;
                     break;
                 case "单位":
-                    allowEdit = isLock ? false : quantity.TypeID != QuantityType.Catalog;
+                    allowEdit = isLock ? false : quantity.TypeID != QuantityType.CATALOG;
                     break;
                 case "工程量公式":
                     // Formula editing needs a non-catalog row that allows free formula edits.
                     // Bills, combinations and single fees ignore the lock here, so their formulas
                     // stay editable even when locked.
-                    allowEdit = quantity.TypeID != QuantityType.Catalog;
+                    allowEdit = quantity.TypeID != QuantityType.CATALOG;
                     if (!quantity.FreeEditFormula)
                         allowEdit = false;
-                    if(quantity.TypeID != QuantityType.Bill && quantity.TypeID != QuantityType.Combination && quantity.TypeID != QuantityType.SingleFee)
+                    if(quantity.TypeID != QuantityType.BILL && quantity.TypeID != QuantityType.COMBINATION && quantity.TypeID != QuantityType.SINGLEFEE)
                         allowEdit = allowEdit && !isLock;
                     break;
                 case "浮动系数":
-                    allowEdit = quantity.TypeID == QuantityType.Bill ? quantity.Project.BaseInfo.IsSettlement : false;
+                    allowEdit = quantity.TypeID == QuantityType.BILL ? quantity.Project.BaseInfo.IsSettlement : false;
                     break;
                 case "设备":
-                    allowEdit = quantity.TypeID == QuantityType.Equipment;
+                    allowEdit = quantity.TypeID == QuantityType.EQUIPMENT;
                     // An asset whose material market price is zero may have its equipment market
                     // price entered in its place. The rule in the next case mirrors this for
                     // equipment.
-                    if (quantity.TypeID == QuantityType.Asset && (quantity as MaterialEntity).MatMarketPrice == 0 && m_c1FlexGrid.Cols[m_c1FlexGrid.Col].Name == "EquMarketPrice")
+                    if (quantity.TypeID == QuantityType.MATERIAL && (quantity as MaterialEntity).MatMarketPrice == 0 && m_c1FlexGrid.Cols[m_c1FlexGrid.Col].Name == "EquMarketPrice")
                         allowEdit = true;
                     allowEdit = allowEdit && !isLock;
                     break;
                 case "主要材料":
-                    allowEdit = quantity.TypeID == QuantityType.Asset;
-                    if (quantity.TypeID == QuantityType.Equipment && (quantity as EquipmentEntity).EquMarketPrice == 0 && m_c1FlexGrid.Cols[m_c1FlexGrid.Col].Name == "MatMarketPrice")
+                    allowEdit = quantity.TypeID == QuantityType.MATERIAL;
+                    if (quantity.TypeID == QuantityType.EQUIPMENT && (quantity as EquipmentEntity).EquMarketPrice == 0 && m_c1FlexGrid.Cols[m_c1FlexGrid.Col].Name == "MatMarketPrice")
                         allowEdit = true;
                     allowEdit = allowEdit && !isLock;
                     break;
                 case "定额费":
-                    allowEdit = m_c1FlexGrid.Cols[m_c1FlexGrid.Col].Name == "RationFee" ? quantity.TypeID == QuantityType.SingleFee : false;
+                    allowEdit = m_c1FlexGrid.Cols[m_c1FlexGrid.Col].Name == "RationFee" ? quantity.TypeID == QuantityType.SINGLEFEE : false;
                     allowEdit = allowEdit && !isLock;
                     break;
                 case "合价":
                     allowEdit = false;
                     break;
                 case "项目编码":
-                    allowEdit = quantity.TypeID != QuantityType.Catalog;
+                    allowEdit = quantity.TypeID != QuantityType.CATALOG;
                     allowEdit = allowEdit && !isLock;
-                    if (quantity.TypeID == QuantityType.Combination && StringExtend.IsNotBlank(quantity.OrderID))
+                    if (quantity.TypeID == QuantityType.COMBINATION && StringExtend.IsNotBlank(quantity.OrderID))
                         allowEdit = false;
                     break;
                 case "项目名称":
-                    allowEdit = quantity.TypeID != QuantityType.Catalog;
+                    allowEdit = quantity.TypeID != QuantityType.CATALOG;
                     allowEdit = allowEdit && !isLock;
                     break;
                 case "规格及型号":
-                    allowEdit = quantity.TypeID == QuantityType.Equipment || quantity.TypeID==QuantityType.Asset;
+                    allowEdit = quantity.TypeID == QuantityType.EQUIPMENT || quantity.TypeID==QuantityType.MATERIAL;
                     allowEdit = allowEdit && !isLock;
                     break;
                 case "项目划分":
-                    if (quantity.Project.BaseInfo.ProjectMode == ProjectMode.normal)
+                    if (quantity.Project.BaseInfo.ProjectMode == ProjectMode.RATION)
                     {
-                        allowEdit = quantity.TypeID != QuantityType.Combination && quantity.TypeID != QuantityType.Catalog;
-                        allowEdit = allowEdit && (quantity.Parent.TypeID != QuantityType.Asset && quantity.Parent.TypeID != QuantityType.Material && quantity.Parent.TypeID != QuantityType.Ration);
+                        allowEdit = quantity.TypeID != QuantityType.COMBINATION && quantity.TypeID != QuantityType.CATALOG;
+                        allowEdit = allowEdit && (quantity.Parent.TypeID != QuantityType.MATERIAL && quantity.Parent.TypeID != QuantityType.MIXTURERATIO && quantity.Parent.TypeID != QuantityType.RATION);
                     }
                     else {
                         // Outside normal mode only bills, and single fees not directly under a
                         // bill, may change the division, because && binds tighter than || in this
                         // expression.
-                        allowEdit = quantity.TypeID == QuantityType.Bill || quantity.TypeID == QuantityType.SingleFee && quantity.Parent.TypeID != QuantityType.Bill;
+                        allowEdit = quantity.TypeID == QuantityType.BILL || quantity.TypeID == QuantityType.SINGLEFEE && quantity.Parent.TypeID != QuantityType.BILL;
                     }
                     allowEdit = allowEdit && !isLock;
                     break;
                 case "卸车保管费":
-                    allowEdit = quantity.TypeID == QuantityType.Equipment;
+                    allowEdit = quantity.TypeID == QuantityType.EQUIPMENT;
                     // Unloading and custody fee is editable for equipment and assets when the row
                     // is not locked, and never for other kinds.
-                    allowEdit = allowEdit ? !isLock : (quantity.TypeID == QuantityType.Asset ? !isLock : false);
+                    allowEdit = allowEdit ? !isLock : (quantity.TypeID == QuantityType.MATERIAL ? !isLock : false);
                     break;
                 case "招标级别":
                     // Tender level and remark do not take the lock into account.
-                    allowEdit = quantity.TypeID == QuantityType.Asset ? true : quantity.TypeID == QuantityType.Equipment ? true : false;
+                    allowEdit = quantity.TypeID == QuantityType.MATERIAL ? true : quantity.TypeID == QuantityType.EQUIPMENT ? true : false;
                     break;
                 case "备注":
-                    allowEdit = quantity.TypeID != QuantityType.Catalog;
+                    allowEdit = quantity.TypeID != QuantityType.CATALOG;
                     break;
             }
             // The result is written to the whole column, so this must run on every cell entry to
@@ -411,7 +411,7 @@ namespace UI.Project.QuantityEdit
 
         }
 
-        public void C1FlexGrid_AfterCollapse(C1FlexGridExtend<QuantityBaseEntity> c1FlexGrid, RowColEventArgs e, bool isQuantityEdit) {
+        public void C1FlexGrid_AfterCollapse(C1FlexGridExtend<QuantityBaseEntity> c1FlexGrid, RowColEventArgs e, bool isQuantityEdit = false) {
             // A negative row index means no specific row collapsed, so the icons are refreshed
             // only for a real row.
             if (e.Row >= 0)
@@ -455,7 +455,7 @@ namespace UI.Project.QuantityEdit
                 return;
             // Settlement-locked rows ignore the double click, except combinations and bills, whose
             // formulas stay editable.
-            if (quantity.IsSettlementLock && (quantity.TypeID != QuantityType.Combination && quantity.TypeID != QuantityType.Bill))
+            if (quantity.IsSettlementLock && (quantity.TypeID != QuantityType.COMBINATION && quantity.TypeID != QuantityType.BILL))
                 return;
             if (m_c1FlexGrid.Cols[m_c1FlexGrid.Col].Caption == "工程量公式")
             {

@@ -52,7 +52,7 @@ namespace UI.Project.QuantityEdit
             // colour below still applies.
             switch (newQuantity.TypeID)
             {                  
-                case DefineEnum.QuantityType.定额:                   
+                case DefineEnum.QuantityType.RATION:                   
                     if (newQuantity.IsAuto)
                     {
                         c1Control.SetCellImage(newRow.Index, c1Control.Cols.IndexOf("Name"), imagelist17.Images["17-17-定额1.GIF"]);
@@ -63,33 +63,33 @@ namespace UI.Project.QuantityEdit
                     }
                    SetBackColor(c1Control, newRow, csRation);
                     break;
-                case DefineEnum.QuantityType.材料:
+                case DefineEnum.QuantityType.MATERIAL:
                     c1Control.SetCellImage(newRow.Index, c1Control.Cols.IndexOf("Name"), imagelist17.Images["17-17-材料.gif"]);
                     SetBackColor(c1Control, newRow, csMaterial);        
                     break;
-                case DefineEnum.QuantityType.配合比:
+                case DefineEnum.QuantityType.MIXTURERATIO:
                     c1Control.SetCellImage(newRow.Index, c1Control.Cols.IndexOf("Name"), imagelist17.Images["17-17-配合比.gif"]);
                    SetBackColor(c1Control, newRow, csMix);        
                     break;
-                case DefineEnum.QuantityType.设备:
+                case DefineEnum.QuantityType.EQUIPMENT:
                     c1Control.SetCellImage(newRow.Index, c1Control.Cols.IndexOf("Name"), imagelist17.Images["17-17-设备.gif"]);
                     SetBackColor(c1Control, newRow, csEquipment);        
                     break;
-                case DefineEnum.QuantityType.注释:
+                case DefineEnum.QuantityType.DEFINE:
                   // The comment icon is taken by index rather than by key, so it depends on the
                   // image list order.
                   c1Control.SetCellImage(newRow.Index, c1Control.Cols.IndexOf("Name"), imagelist17.Images[4]);
                  SetBackColor(c1Control, newRow, csDefine);       
                     break;
-                case DefineEnum.QuantityType.独立费:
+                case DefineEnum.QuantityType.SINGLEFEE:
                     c1Control.SetCellImage(newRow.Index, c1Control.Cols.IndexOf("Name"), imagelist17.Images["17-17-独立费.gif"]);
                     SetBackColor(c1Control, newRow, csSingleFee);        
                     break;
-                case DefineEnum.QuantityType.清单:
+                case DefineEnum.QuantityType.BILL:
                    c1Control.SetCellImage(newRow.Index, c1Control.Cols.IndexOf("Name"), imagelist17.Images["17-17-清单.gif"]);
                    SetBackColor(c1Control, newRow, csBill);        
                     break;
-                case DefineEnum.QuantityType.组合件:
+                case DefineEnum.QuantityType.COMBINATION:
                     c1Control.SetCellImage(newRow.Index, c1Control.Cols.IndexOf("Name"), imagelist17.Images["17-17-组合件.gif"]);
                     SetBackColor(c1Control, newRow, csCombination);
                     break;
@@ -346,7 +346,7 @@ namespace UI.Project.QuantityEdit
                     LSMEntity curLSM = this.m_ucQuantityInfo.GetCurrentLSM();
                     var listCollection = ration.LsmList; //添加
                     var modifyCommand = new ListOperationCommand<LSMEntity>(
-                        (int)DefineEnum.ListOperation.ADD, listCollection,
+                        ListOperationCommand<LSMEntity>.OprrateType.ADD, listCollection,
                         curLSM, lsm, ration);
                     commands.Add(modifyCommand);
                 }
@@ -363,7 +363,7 @@ namespace UI.Project.QuantityEdit
                 LSMEntity curLSM = this.m_ucQuantityInfo.GetCurrentLSM();
                 var listCollection = ration.LsmList; //添加
                 var modifyCommand = new ListOperationCommand<LSMEntity>(
-                    (int)DefineEnum.ListOperation.ADD, listCollection,
+                    ListOperationCommand<LSMEntity>.OprrateType.ADD, listCollection,
                     curLSM, lsm, ration);
                 modifyCommand.RefreshData = ration;
                 this.m_commandManager.AddCommand(modifyCommand);
@@ -395,7 +395,7 @@ namespace UI.Project.QuantityEdit
             LSMEntity curLSM = this.m_ucQuantityInfo.GetCurrentLSM();
             var listCollection = ration.LsmList;
             var modifyCommand = new ListOperationCommand<LSMEntity>(
-                (int)DefineEnum.ListOperation.REPLACE, listCollection,
+                ListOperationCommand<LSMEntity>.OprrateType.REPLACE, listCollection,
                 curLSM, lsm, ration);
             modifyCommand.RefreshData = ration;
             this.m_commandManager.AddCommand(modifyCommand);
@@ -424,7 +424,7 @@ namespace UI.Project.QuantityEdit
                 return;
             var listCollection = ration.LsmList;
             var modifyCommand = new ListOperationCommand<LSMEntity>(
-                (int)DefineEnum.ListOperation.DELETE, listCollection,
+                ListOperationCommand<LSMEntity>.OprrateType.DELETE, listCollection,
                 curLSM, null, ration);
             modifyCommand.RefreshData = ration;
             this.m_commandManager.AddCommand(modifyCommand);
@@ -452,22 +452,22 @@ namespace UI.Project.QuantityEdit
             {
                 case UserControlBillWorkContent.BillOperation.ADD:
                     modifyCommand = new ListOperationCommand<BillWorkContentEntity>(
-                                (int)DefineEnum.ListOperation.ADD,
+                                ListOperationCommand<BillWorkContentEntity>.OprrateType.ADD,
                                 billEntity.WorkContentList, curWorkContent, newWorkContent, billEntity);
                     break;
                 case UserControlBillWorkContent.BillOperation.DELETE:
                     modifyCommand = new ListOperationCommand<BillWorkContentEntity>(
-                                (int)DefineEnum.ListOperation.DELETE,
+                                ListOperationCommand<BillWorkContentEntity>.OprrateType.DELETE,
                                 billEntity.WorkContentList, curWorkContent, null, billEntity);
                     break;
                 case UserControlBillWorkContent.BillOperation.MOVEUP:
                     modifyCommand = new ListOperationCommand<BillWorkContentEntity>(
-                                (int)DefineEnum.ListOperation.MOVEUP,
+                                ListOperationCommand<BillWorkContentEntity>.OprrateType.MOVEUP,
                                 billEntity.WorkContentList, curWorkContent, null, billEntity);
                     break;
                 case UserControlBillWorkContent.BillOperation.MOVEDOWN:
                     modifyCommand = new ListOperationCommand<BillWorkContentEntity>(
-                                (int)DefineEnum.ListOperation.MOVEDOWN,
+                                ListOperationCommand<BillWorkContentEntity>.OprrateType.MOVEDOWN,
                                 billEntity.WorkContentList, curWorkContent, null, billEntity);
                     break;
                 // Unlisted operations build no command but still mark the project as edited.
@@ -498,7 +498,7 @@ namespace UI.Project.QuantityEdit
             for (int i = 0; i < curWorkContents.Count; i++)
             {
                 modifyCommand = new ListOperationCommand<BillWorkContentEntity>(
-                            (int)DefineEnum.ListOperation.DELETE,
+                            ListOperationCommand<BillWorkContentEntity>.OprrateType.DELETE,
                             billEntity.WorkContentList, curWorkContents[i], null, billEntity);
 
                 if (modifyCommand != null)
@@ -523,7 +523,7 @@ namespace UI.Project.QuantityEdit
       CatalogEntity catalog)
         {
             List<QuantityBaseEntity> bills = catalog.GetEnumerator().FindAll(p =>
-                p.TypeID == DefineEnum.QuantityType.清单 && !p.IsAuto);
+                p.TypeID == DefineEnum.QuantityType.BILL && !p.IsAuto);
             if (bills == null || bills.Count == 0)
                 return;
             List<ICommand> commands = new List<ICommand>();
@@ -536,7 +536,7 @@ namespace UI.Project.QuantityEdit
                 for (int i = 0; i < billEntity.WorkContentList.Count; i++)
                 {
                     modifyCommand = new ListOperationCommand<BillWorkContentEntity>(
-                               (int)DefineEnum.ListOperation.DELETE,
+                               ListOperationCommand<BillWorkContentEntity>.OprrateType.DELETE,
                                billEntity.WorkContentList, billEntity.WorkContentList[i],
                                null, billEntity);
                     if (modifyCommand != null)
@@ -571,7 +571,7 @@ namespace UI.Project.QuantityEdit
             List<BillCharacterItemEntity> characterItem = null;
             // Any focused row that is not a bill is treated as a single fee; the character item
             // list comes from whichever of the two it is.
-            if (quantityEntity.TypeID == DefineEnum.QuantityType.清单)
+            if (quantityEntity.TypeID == DefineEnum.QuantityType.BILL)
             {
                 characterItem = (quantityEntity as BillEntity).CharacterItemList;
             }
@@ -585,22 +585,22 @@ namespace UI.Project.QuantityEdit
             {
                 case UserControlBillWorkContent.BillOperation.ADD:
                     modifyCommand = new ListOperationCommand<BillCharacterItemEntity>(
-                                (int)DefineEnum.ListOperation.ADD,
+                                ListOperationCommand<BillCharacterItemEntity>.OprrateType.ADD,
                                 characterItem, curCharacterItem, newCharacterItem, quantityEntity);
                     break;
                 case UserControlBillWorkContent.BillOperation.DELETE:
                     modifyCommand = new ListOperationCommand<BillCharacterItemEntity>(
-                                (int)DefineEnum.ListOperation.DELETE,
+                                ListOperationCommand<BillCharacterItemEntity>.OprrateType.DELETE,
                                 characterItem, curCharacterItem,null, quantityEntity);
                     break;
                 case UserControlBillWorkContent.BillOperation.MOVEUP:
                     modifyCommand = new ListOperationCommand<BillCharacterItemEntity>(
-                                (int)DefineEnum.ListOperation.MOVEUP,
+                                ListOperationCommand<BillCharacterItemEntity>.OprrateType.MOVEUP,
                                 characterItem, curCharacterItem, null, quantityEntity);
                     break;
                 case UserControlBillWorkContent.BillOperation.MOVEDOWN:
                     modifyCommand = new ListOperationCommand<BillCharacterItemEntity>(
-                                (int)DefineEnum.ListOperation.MOVEDOWN,
+                                ListOperationCommand<BillCharacterItemEntity>.OprrateType.MOVEDOWN,
                                 characterItem, curCharacterItem, null, quantityEntity);
                     break;
                 default:
@@ -624,7 +624,7 @@ namespace UI.Project.QuantityEdit
         {
             QuantityBaseEntity quantityEntity = m_c1FlexGrid.FocusedNode.UserData as QuantityBaseEntity;
             List<BillCharacterItemEntity> characterItem = null;
-            if (quantityEntity.TypeID == DefineEnum.QuantityType.清单)
+            if (quantityEntity.TypeID == DefineEnum.QuantityType.BILL)
             {
                 characterItem = (quantityEntity as BillEntity).CharacterItemList;
             }
@@ -639,7 +639,7 @@ namespace UI.Project.QuantityEdit
             for (int i = 0; i < curCharacterItems.Count; i++)
             {
                 modifyCommand = new ListOperationCommand<BillCharacterItemEntity>(
-                               (int)DefineEnum.ListOperation.DELETE,
+                               ListOperationCommand<BillCharacterItemEntity>.OprrateType.DELETE,
                                characterItem, curCharacterItems[i], null, quantityEntity);
                 if (modifyCommand != null)
                 {
@@ -661,7 +661,7 @@ namespace UI.Project.QuantityEdit
             // Both manual bills and manual single fees carry character items, so both are cleared
             // here.
             List<QuantityBaseEntity> bills = catalog.GetEnumerator().FindAll(p =>
-                (p.TypeID == DefineEnum.QuantityType.清单 || p.TypeID == DefineEnum.QuantityType.独立费) && !p.IsAuto);
+                (p.TypeID == DefineEnum.QuantityType.BILL || p.TypeID == DefineEnum.QuantityType.SINGLEFEE) && !p.IsAuto);
             if (bills == null || bills.Count == 0)
                 return;
             List<ICommand> commands = new List<ICommand>();
@@ -670,7 +670,7 @@ namespace UI.Project.QuantityEdit
             {
                 List<BillCharacterItemEntity> characterItem = null;
                 QuantityBaseEntity quantityEntity = bills[j];
-                if (quantityEntity.TypeID == DefineEnum.QuantityType.清单)
+                if (quantityEntity.TypeID == DefineEnum.QuantityType.BILL)
                 {
                     characterItem = (quantityEntity as BillEntity).CharacterItemList;
                 }
@@ -681,7 +681,7 @@ namespace UI.Project.QuantityEdit
                 for (int i = 0; i < characterItem.Count; i++)
                 {
                     modifyCommand = new ListOperationCommand<BillCharacterItemEntity>(
-                               (int)DefineEnum.ListOperation.DELETE,
+                               ListOperationCommand<BillCharacterItemEntity>.OprrateType.DELETE,
                                characterItem, characterItem[i],
                                null, quantityEntity);
                     if (modifyCommand != null)

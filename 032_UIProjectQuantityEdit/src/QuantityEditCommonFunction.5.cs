@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Base.BaseData;
+using static Base.BaseData.DefineEnum;
 using UI.ResourceManager;
 using Model.ProjectModel;
 using C1.Win.C1FlexGrid;
@@ -30,7 +31,7 @@ namespace UI.Project.QuantityEdit
                 return;
             // Anything that is not a bill is cast as a single fee. A focused row of another type
             // gives a null list.
-            if (curQty.TypeID == QuantityType.TYPE_BILL)
+            if (curQty.TypeID == QuantityType.BILL)
             {
                 listCharacter = (curQty as BillEntity).CharacterItemList;
             }
@@ -47,7 +48,7 @@ namespace UI.Project.QuantityEdit
             {
                 BillCharacterItemEntity pasteRation = qtyListOriginal[i];
                 listOpertionCommand = new ListOperationCommand<BillCharacterItemEntity>(
-                    (int)OperationNameType.OperationType_ListInsert, listCharacter, curCharacterItem, pasteRation, curQty);
+                    ListOperationCommand<BillCharacterItemEntity>.OprrateType.ADD, listCharacter, curCharacterItem, pasteRation, curQty);
                 listCommand.Add(listOpertionCommand);
             }
             BatchOperationCommand batchCommandAddEquip = new BatchOperationCommand(listCommand, true);
@@ -156,9 +157,9 @@ namespace UI.Project.QuantityEdit
             ration.IsDivideUnit = m_project.BaseInfo.ProjectPropertyInfo.IsDivideUnit;//s空 0 false 非空 1 true
             // Bills and catalogs receive the new item as a child. Any other row gets it through
             // AddCommand next to it in the tree.
-            if (curQty.TypeID == QuantityType.TYPE_BILL || curQty.TypeID == QuantityType.TYPE_CATALOG)
+            if (curQty.TypeID == QuantityType.BILL || curQty.TypeID == QuantityType.CATALOG)
             {
-                if (curQty.TypeID == QuantityType.TYPE_BILL && SystemPathConfig.IsReBuildBillCode)
+                if (curQty.TypeID == QuantityType.BILL && SystemPathConfig.IsReBuildBillCode)
                 {
                     (curQty as BillEntity).IsStandard = false;
                 }
@@ -200,9 +201,9 @@ namespace UI.Project.QuantityEdit
             //增加分摊项目
             material.IsDivideUnit = m_project.BaseInfo.ProjectPropertyInfo.IsDivideUnit;
             //添加时不会改变数据,故不会脏
-            if (curQty.TypeID == QuantityType.TYPE_BILL || curQty.TypeID == QuantityType.TYPE_CATALOG)
+            if (curQty.TypeID == QuantityType.BILL || curQty.TypeID == QuantityType.CATALOG)
             {
-                if (curQty.TypeID == QuantityType.TYPE_BILL && SystemPathConfig.IsReBuildBillCode)
+                if (curQty.TypeID == QuantityType.BILL && SystemPathConfig.IsReBuildBillCode)
                 {
                     (curQty as BillEntity).IsStandard = false;
                 }
@@ -242,9 +243,9 @@ namespace UI.Project.QuantityEdit
             equipment.IsDivideUnit = m_project.BaseInfo.ProjectPropertyInfo.IsDivideUnit;
             //设备安运费率
             (equipment as EquipmentEntity).EquipmentTransportMixRate = m_project.BaseInfo.EquipmentTransportMixRate;
-            if (curQty.TypeID == QuantityType.TYPE_BILL || curQty.TypeID == QuantityType.TYPE_CATALOG)
+            if (curQty.TypeID == QuantityType.BILL || curQty.TypeID == QuantityType.CATALOG)
             {
-                if (curQty.TypeID == QuantityType.TYPE_BILL && SystemPathConfig.IsReBuildBillCode)
+                if (curQty.TypeID == QuantityType.BILL && SystemPathConfig.IsReBuildBillCode)
                 {
                     (curQty as BillEntity).IsStandard = false;
                 }
@@ -410,12 +411,12 @@ namespace UI.Project.QuantityEdit
             {
                 QuantityBaseEntity curQty = m_c1FlexGrid.FocusedNode.UserData as QuantityBaseEntity;
 
-                if (curQty == null || curQty.TypeID != QuantityType.TYPE_FORMOLA_MATERIAL)
+                if (curQty == null || curQty.TypeID != QuantityType.MATERIAL)
                     return;
                 // The parent is read from the grid node rather than from the entity.
                 QuantityBaseEntity newParent = (m_c1FlexGrid.FocusedNode.Node.GetNode(NodeTypeEnum.Parent).Row.UserData as QuantityBaseEntity);
                 //父级不是定额时不应允许移动 不然会在底层插入一个多余的定额 同时和父级定额的另外一个子节点混淆
-                if (newParent == null || newParent.TypeID != QuantityType.TYPE_RATION)
+                if (newParent == null || newParent.TypeID != QuantityType.RATION)
                     return;
 
                 //批量操作
@@ -460,7 +461,7 @@ namespace UI.Project.QuantityEdit
                 foreach (QuantityBaseEntity qtyItem in qtyList)
                 {
                     qty = qtyItem;
-                    if (qty.TypeID == QuantityType.TYPE_EQUIPMENT)
+                    if (qty.TypeID == QuantityType.EQUIPMENT)
                     {
                         equipmentList.Add(qty);
                     }
@@ -468,7 +469,7 @@ namespace UI.Project.QuantityEdit
                     {
                         // An equipment entry may be collected more than once. Setting the same
                         // rate twice has no further effect.
-                        equipmentList.AddRange(qty.GetEnumerator().FindAll(p => p.TypeID == QuantityType.TYPE_EQUIPMENT));
+                        equipmentList.AddRange(qty.GetEnumerator().FindAll(p => p.TypeID == QuantityType.EQUIPMENT));
                     }
                 }
                 foreach (QuantityBaseEntity equipment in equipmentList)
@@ -489,7 +490,7 @@ namespace UI.Project.QuantityEdit
             bool bSpecialityType = true;
             switch (specialityType)
             {
-                case DefineEnum.SpecialityType.ConstructionEngineering:
+                case DefineEnum.SpecialityType.BUILD:
                     bSpecialityType = true;
                     break;
                 default:
@@ -504,7 +505,7 @@ namespace UI.Project.QuantityEdit
             singleFeeList = singleFeeList.FindAll(fz => 
                 (m_project.BaseInfo.IsSettlement&&fz.Code.StartsWith("FY")==false) ||
                 ((fz.Code.StartsWith("FY") == bSpecialityType) &&
-                ((int)fz.CatalogTypeId == (int)specialityType || (fz.CatalogTypeId == DefineEnum.SpecialityType.Other && specialityType == DefineEnum.SpecialityType.ConstructionEngineering))) //各类项目合并后，专业为其他，但也未备注说明，统一为建筑
+                ((int)fz.SpecialityType == (int)specialityType || (fz.SpecialityType == DefineEnum.SpecialityType.UNKNOW_TYPE && specialityType == DefineEnum.SpecialityType.BUILD))) //各类项目合并后，专业为其他，但也未备注说明，统一为建筑
             );
 
             //找一个最大值
@@ -521,7 +522,7 @@ namespace UI.Project.QuantityEdit
             }
             // Construction engineering gets the "PT" prefix and every other discipline gets "PA".
             // The serial is zero-padded to three digits, so values above 999 make the code longer.
-            string finString = (specialityType == DefineEnum.SpecialityType.ConstructionEngineering ? "PT" : "PA") + "00000";
+            string finString = (specialityType == DefineEnum.SpecialityType.BUILD ? "PT" : "PA") + "00000";
             return finString + (maxCode + 1).ToString().PadLeft(3, '0');
         }
 
@@ -530,9 +531,9 @@ namespace UI.Project.QuantityEdit
         /// 递归填充费用名称
         /// </summary>
         /// <returns></returns>
-        public void SetSingleFeeCodeInCombination(QuantityBaseEntity curQty, ref int iPTCount, ref int iPACount,DefineEnum.SpecialityType parentSpecialityType= DefineEnum.SpecialityType.None)
+        public void SetSingleFeeCodeInCombination(QuantityBaseEntity curQty, ref int iPTCount, ref int iPACount,DefineEnum.SpecialityType parentSpecialityType= DefineEnum.SpecialityType.UNKNOW_TYPE)
         {
-            List<SingleFeeEntity> singleFeeOfThis = curQty.GetEnumerator().FindAll(p => p.TypeID == QuantityType.TYPE_SINGLE).Select(p => p as SingleFeeEntity).ToList();
+            List<SingleFeeEntity> singleFeeOfThis = curQty.GetEnumerator().FindAll(p => p.TypeID == QuantityType.SINGLEFEE).Select(p => p as SingleFeeEntity).ToList();
 
             for (int i = 0; i < singleFeeOfThis.Count; i++)
             {
@@ -543,9 +544,9 @@ namespace UI.Project.QuantityEdit
                 }
 
                 //设置
-                DefineEnum.SpecialityType specialityType = DefineEnum.SpecialityType.None;
+                DefineEnum.SpecialityType specialityType = DefineEnum.SpecialityType.UNKNOW_TYPE;
                 // A discipline passed in from the caller overrides detection by name.
-                if (parentSpecialityType != DefineEnum.SpecialityType.None)
+                if (parentSpecialityType != DefineEnum.SpecialityType.UNKNOW_TYPE)
                     specialityType = parentSpecialityType;
                 else
                 {
@@ -554,18 +555,18 @@ namespace UI.Project.QuantityEdit
                     // demolition and another keyword counts as demolition.
                     if (strCatalogName.IndexOf("拆除") >= 0)
                     {
-                        specialityType = DefineEnum.SpecialityType.DisEngineering;
+                        specialityType = DefineEnum.SpecialityType.BACKOUT;
                     }
                     else if (strCatalogName.IndexOf("建筑工程项目") >= 0)
                     {
-                        specialityType = DefineEnum.SpecialityType.ConstructionEngineering;
+                        specialityType = DefineEnum.SpecialityType.BUILD;
                     }
                     else if (strCatalogName.IndexOf("安装工程项目") >= 0)
                     {
-                        specialityType = DefineEnum.SpecialityType.InstallEngineering;
+                        specialityType = DefineEnum.SpecialityType.INSTALL;
                     }
                     // A fee whose catalog name matches no discipline keeps its current code.
-                    if (specialityType == DefineEnum.SpecialityType.None) //如果说明未找到专业，应该终止，，，各专业直接添加【业主其他费用】时没有填写名称
+                    if (specialityType == DefineEnum.SpecialityType.UNKNOW_TYPE) //如果说明未找到专业，应该终止，，，各专业直接添加【业主其他费用】时没有填写名称
                     {
                         continue;
                     }
@@ -594,8 +595,8 @@ namespace UI.Project.QuantityEdit
                 {
                     // Only single-fee and engineering nodes are processed. Other top-level rows
                     // and their children are skipped.
-                    case QuantityType.TYPE_SINGLE:
-                    case QuantityType.TYPE_ENGINEERING:
+                    case QuantityType.SINGLEFEE:
+                    case QuantityType.COMBINATION:
                         //设置该组合费用节点以及下属所有费用的费用代号
                         SetSingleFeeCodeInCombination(qtyList[i], ref iPTCount, ref iPACount);
 
@@ -617,8 +618,8 @@ namespace UI.Project.QuantityEdit
             {
                 switch (qtyList[i].TypeID)
                 {
-                    case QuantityType.TYPE_SINGLE:
-                    case QuantityType.TYPE_ENGINEERING:
+                    case QuantityType.SINGLEFEE:
+                    case QuantityType.COMBINATION:
                         //设置该组合费用节点以及下属所有费用的费用代号
                         SetSingleFeeCodeInCombination(qtyList[i], ref iPTCount, ref iPACount ,specialityType);
 
@@ -644,15 +645,15 @@ namespace UI.Project.QuantityEdit
             //当前设置Columns的显示对应关系
             switch (displayView)
             {
-                case DefineEnum.DisplayViewType.Bidding:
+                case DefineEnum.DisplayViewType.DIST_BILL_TRENDER_VIEW:
                     switchdic["概预算"] = false;
                     switchdic["招投标"] = true;
                     break;
-                case DefineEnum.DisplayViewType.BudgetEstimate:
+                case DefineEnum.DisplayViewType.DIST_BILL_VIEW:
                     switchdic["概预算"] = true;
                     switchdic["招投标"] = false;
                     break;
-                case DefineEnum.DisplayViewType.Defalut:
+                case DefineEnum.DisplayViewType.DIST_BILL_ALL_VIEW:
                 default:
                     switchdic["概预算"] = true;
                     switchdic["招投标"] = true;

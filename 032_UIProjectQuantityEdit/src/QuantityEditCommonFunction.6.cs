@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using Base.CustomControls;
 using Model.ProjectModel;
 using Base.BaseData;
+using static Base.BaseData.DefineEnum;
 using Model.FeeTableModel;
 using Plugin.TypicalCostPlugin;
 using Tool.MetalConvertTool;
@@ -15,7 +16,6 @@ using System.Data;
 using C1.Win.C1FlexGrid;
 using Business.CalculateFeeTable;
 using TypicalCostLib;
-using CADAnalysisTool;
 using Tool.GraphicsCalculateTool;
 using UI.ResourceManager;
 using Business.CalculateQuantity;
@@ -39,7 +39,7 @@ namespace UI.Project.QuantityEdit
             ImageList imagelist = Base.BaseSetting.SystemPath.ImageList1514;
             switch (newQuantity.TypeID)
             {
-                case QuantityType.单位表:
+                case QuantityType.CATALOG:
                     if (newQuantity.HasChildData())
                     {
                         if (newQuantity.Expanded)
@@ -118,7 +118,7 @@ namespace UI.Project.QuantityEdit
 
             foreach (QuantityBaseEntity query in selectItems)
             {
-                if (query.TypeID == QuantityType.组合计价)
+                if (query.TypeID == QuantityType.COMBINATION)
                 {
                     // The type check guarantees this cast is non-null, since only
                     // combination-priced rows reach it.
@@ -144,7 +144,7 @@ namespace UI.Project.QuantityEdit
             ImageList imagelist = Base.BaseSetting.SystemPath.ImageList1514;
             switch (newQuantity.TypeID)
             {
-                case QuantityType.单位表:
+                case QuantityType.CATALOG:
                     if (newQuantity.HasChildData())
                     {
                         if (newQuantity.Expanded)
@@ -188,7 +188,7 @@ namespace UI.Project.QuantityEdit
 
             // Only resource rows (人材机) among the new item's entries are considered, and each one
             // is treated as a MaterialEntity.
-            var rowItems = ((System.Collections.IEnumerable)newQty.GetEnumerator()).Cast<QuantityBaseEntity>().Where(p => p.TypeID == QuantityType.人材机);
+            var rowItems = ((System.Collections.IEnumerable)newQty.GetEnumerator()).Cast<QuantityBaseEntity>().Where(p => p.TypeID == QuantityType.MATERIAL);
             foreach (QuantityBaseEntity quantity in rowItems)
             {
                 MaterialEntity tenMaterial = quantity as MaterialEntity;
@@ -282,17 +282,17 @@ namespace UI.Project.QuantityEdit
                 {
                     // Each sheet becomes its own project node and specialty type: building,
                     // installation or demolition.
-                    ImportCombTableThree(dt, "建筑工程项目", SpecialityType.建筑工程);
+                    ImportCombTableThree(dt, "建筑工程项目", SpecialityType.BUILD);
                     isDataRead = true;
                 }
                 else if (sheetName.Contains("安装工程单位汇总表"))
                 {
-                    ImportCombTableThree(dt, "安装工程项目", SpecialityType.安装工程);
+                    ImportCombTableThree(dt, "安装工程项目", SpecialityType.INSTALL);
                     isDataRead = true;
                 }
                 else if (sheetName.Contains("拆除工程单位汇总表"))
                 {
-                    ImportCombTableThree(dt, "拆除工程项目", SpecialityType.拆除工程);
+                    ImportCombTableThree(dt, "拆除工程项目", SpecialityType.BACKOUT);
                     isDataRead = true;
                 }
             }

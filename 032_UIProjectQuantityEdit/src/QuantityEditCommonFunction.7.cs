@@ -67,7 +67,7 @@ namespace UI.Project.QuantityEdit
                 // Column layout differs by speciality. For Build, column 9 is never read, so
                 // strValue9 stays empty. The other types swap columns 6/7 and 10/12 relative to
                 // Build.
-                if (type == DefineEnum.SpecialityType.Build)
+                if (type == DefineEnum.SpecialityType.BUILD)
                 {
                     strValue6 = dataTable.Rows[i][5].ToString();
                     strValue7 = dataTable.Rows[i][6].ToString();
@@ -76,7 +76,7 @@ namespace UI.Project.QuantityEdit
                     strValue11 = dataTable.Rows[i][11].ToString();
                     strValue12 = dataTable.Rows[i][12].ToString();
                 }
-                else if (type == DefineEnum.SpecialityType.Demolition)
+                else if (type == DefineEnum.SpecialityType.BACKOUT)
                 {
                     strValue6 = dataTable.Rows[i][5].ToString();
                     strValue7 = dataTable.Rows[i][7].ToString();
@@ -238,9 +238,9 @@ namespace UI.Project.QuantityEdit
                         }
                         // Bill rows are built only in Bill mode. In norm mode a "清单" row falls
                         // through to the other branches, or is ignored.
-                        if (strValue5 == "清单" && StringExtend.IsNotBlank(strValue1) && m_project.BaseInfo.ProjectMode == DefineEnum.ProjectMode.Bill)
+                        if (strValue5 == "清单" && StringExtend.IsNotBlank(strValue1) && m_project.BaseInfo.ProjectMode == DefineEnum.ProjectMode.BILL)
                         {
-                            bill = QuantityFactory.GetInstance(DefineEnum.QuantityType.Bill, m_project) as BillEntity;
+                            bill = QuantityFactory.GetInstance(DefineEnum.QuantityType.BILL, m_project) as BillEntity;
                             bill.IsDivideUnit = false;
                             bill.HasParentAmount = false;
                             bill.Code = strValue1;
@@ -377,12 +377,12 @@ namespace UI.Project.QuantityEdit
                                     // In norm mode the item hangs under the section. In Bill mode
                                     // it hangs under the last bill. With no bill yet it is created
                                     // but not attached.
-                                    if (m_project.BaseInfo.ProjectMode == DefineEnum.ProjectMode.DingE)
+                                    if (m_project.BaseInfo.ProjectMode == DefineEnum.ProjectMode.RATION)
                                     {
                                         ra.Parent = curParent;
                                         curParent.AddChild(ra);
                                     }
-                                    else if (m_project.BaseInfo.ProjectMode == DefineEnum.ProjectMode.Bill && bill != null)
+                                    else if (m_project.BaseInfo.ProjectMode == DefineEnum.ProjectMode.BILL && bill != null)
                                     {
                                         ra.Parent = bill;
                                         bill.AddChild(ra);
@@ -423,12 +423,12 @@ namespace UI.Project.QuantityEdit
                             if (mat != null)
                             {
                                 mat.IsDivideUnit = false;
-                                if (m_project.BaseInfo.ProjectMode == DefineEnum.ProjectMode.DingE)
+                                if (m_project.BaseInfo.ProjectMode == DefineEnum.ProjectMode.RATION)
                                 {
                                     mat.Parent = curParent;
                                     curParent.AddChild(mat);
                                 }
-                                else if (m_project.BaseInfo.ProjectMode == DefineEnum.ProjectMode.Bill && bill != null)
+                                else if (m_project.BaseInfo.ProjectMode == DefineEnum.ProjectMode.BILL && bill != null)
                                 {
                                     mat.Parent = bill;
                                     bill.AddChild(mat);
@@ -555,12 +555,12 @@ namespace UI.Project.QuantityEdit
                                     if (mat != null)
                                     {
                                         mat.IsDivideUnit = false;
-                                        if (m_project.BaseInfo.ProjectMode == DefineEnum.ProjectMode.DingE)
+                                        if (m_project.BaseInfo.ProjectMode == DefineEnum.ProjectMode.RATION)
                                         {
                                             mat.Parent = curParent;
                                             curParent.AddChild(mat);
                                         }
-                                        else if (m_project.BaseInfo.ProjectMode == DefineEnum.ProjectMode.Bill && bill != null)
+                                        else if (m_project.BaseInfo.ProjectMode == DefineEnum.ProjectMode.BILL && bill != null)
                                         {
                                             mat.Parent = bill;
                                             bill.AddChild(mat);
@@ -597,12 +597,12 @@ namespace UI.Project.QuantityEdit
                                 if (mat != null)
                                 {
                                     mat.IsDivideUnit = false;
-                                    if (m_project.BaseInfo.ProjectMode == DefineEnum.ProjectMode.DingE)
+                                    if (m_project.BaseInfo.ProjectMode == DefineEnum.ProjectMode.RATION)
                                     {
                                         mat.Parent = curParent;
                                         curParent.AddChild(mat);
                                     }
-                                    else if (m_project.BaseInfo.ProjectMode == DefineEnum.ProjectMode.Bill && bill != null)
+                                    else if (m_project.BaseInfo.ProjectMode == DefineEnum.ProjectMode.BILL && bill != null)
                                     {
                                         mat.Parent = bill;
                                         bill.AddChild(mat);

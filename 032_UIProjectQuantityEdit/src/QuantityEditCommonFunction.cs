@@ -14,7 +14,6 @@ using Tool.GraphicsCalculateTool;
 using Tool.EarthSetTool;
 using UI.ResourceManager;
 using Base.BaseSetting;
-using AutoCADAnalysis;
 using System.Threading;
 
 namespace UI.Project.QuantityEdit
@@ -235,7 +234,7 @@ namespace UI.Project.QuantityEdit
             item.DataType = typeof(decimal?);
             // The budget price pair is shown only outside settlement, and only in project mode E.
             // The tender price pair below is shown only in settlement.
-            item.Visable = (!m_project.BaseInfo.IsSettlement) && (m_project.BaseInfo.ProjectMode == DefineEnum.ProjectMode.E);
+            item.Visable = (!m_project.BaseInfo.IsSettlement) && (m_project.BaseInfo.ProjectMode == DefineEnum.ProjectMode.BILL);
             item.Editable = false;
             item.Width = 80;
             lstDefineColumn.Add(item);
@@ -245,7 +244,7 @@ namespace UI.Project.QuantityEdit
             item.Name = "TotalPrice";
             item.ParentName = "概预算";
             item.DataType = typeof(decimal?);
-            item.Visable = (!m_project.BaseInfo.IsSettlement) && (m_project.BaseInfo.ProjectMode == DefineEnum.ProjectMode.E);
+            item.Visable = (!m_project.BaseInfo.IsSettlement) && (m_project.BaseInfo.ProjectMode == DefineEnum.ProjectMode.BILL);
             item.Editable = false;
             item.Width = 80;
             lstDefineColumn.Add(item);
@@ -536,7 +535,7 @@ namespace UI.Project.QuantityEdit
             {
                 QuantityBaseEntity fee = row.UserData as QuantityBaseEntity;
 
-                if (fee.TypeID == DefineEnum.QuantityType.Combination)
+                if (fee.TypeID == DefineEnum.QuantityType.COMBINATION)
                 {
                     lstDeleteFees.AddRange(fee.Children);
                 }
@@ -584,7 +583,7 @@ namespace UI.Project.QuantityEdit
 
                 item.Storages.AddData(clone.StorageGuid, clone);
 
-                if (resource.TypeID == DefineEnum.QuantityType.Combination)
+                if (resource.TypeID == DefineEnum.QuantityType.COMBINATION)
                 {
                     lstDeleteQuantity.AddRange(resource.Children);
                 }
@@ -646,24 +645,24 @@ namespace UI.Project.QuantityEdit
             FormEarthWorkBill formEarthWork = null;
 
             DataList<EarthWorkEntity> backUpdata = null;
-            if (data.TypeID == DefineEnum.QuantityType.Bill)
+            if (data.TypeID == DefineEnum.QuantityType.BILL)
             {
                 formEarthWork = new FormEarthWorkBill(m_project, (data as BillEntity).EarthWorkList);
                 // The backup is taken from the same list the dialog was given. It serves as the
                 // undo value on OK and as the restore value on cancel.
                 backUpdata = (data as BillEntity).EarthWorkList.Clone();
             }
-            else if (data.TypeID == DefineEnum.QuantityType.Combination)
+            else if (data.TypeID == DefineEnum.QuantityType.COMBINATION)
             {
                 formEarthWork = new FormEarthWorkBill(m_project, (data as CombinationEntity).EarthWorkList);
                 backUpdata = (data as CombinationEntity).EarthWorkList.Clone();
             }
-            else if (data.TypeID == DefineEnum.QuantityType.Material)
+            else if (data.TypeID == DefineEnum.QuantityType.MATERIAL)
             {
                 formEarthWork = new FormEarthWorkBill(m_project, (data as MaterialEntity).EarthWorkList);
                 backUpdata = (data as MaterialEntity).EarthWorkList.Clone();
             }
-            else if (data.TypeID == DefineEnum.QuantityType.Equipment)
+            else if (data.TypeID == DefineEnum.QuantityType.EQUIPMENT)
             {
                 formEarthWork = new FormEarthWorkBill(m_project, (data as EquipmentEntity).EarthWorkList);
                 backUpdata = (data as EquipmentEntity).EarthWorkList.Clone();
@@ -692,19 +691,19 @@ namespace UI.Project.QuantityEdit
             {
                 // On cancel the backup is put back, which drops anything the dialog may have
                 // changed in the shared list.
-                if (data.TypeID == DefineEnum.QuantityType.Bill)
+                if (data.TypeID == DefineEnum.QuantityType.BILL)
                 {
                     (data as BillEntity).EarthWorkList = backUpdata;
                 }
-                else if (data.TypeID == DefineEnum.QuantityType.Combination)
+                else if (data.TypeID == DefineEnum.QuantityType.COMBINATION)
                 {
                     (data as CombinationEntity).EarthWorkList = backUpdata;
                 }
-                else if (data.TypeID == DefineEnum.QuantityType.Material)
+                else if (data.TypeID == DefineEnum.QuantityType.MATERIAL)
                 {
                     (data as MaterialEntity).EarthWorkList = backUpdata;
                 }
-                else if (data.TypeID == DefineEnum.QuantityType.Equipment)
+                else if (data.TypeID == DefineEnum.QuantityType.EQUIPMENT)
                 {
                     (data as EquipmentEntity).EarthWorkList = backUpdata;
                 }
@@ -722,7 +721,7 @@ namespace UI.Project.QuantityEdit
         /// it can be undone. oldValue is the value before the edit, and isShowBaseRoot is passed on
         /// to Populate.
         /// </summary>
-        public void C1FlexGrid_AfterEdit(RowColEventArgs e, object oldValue, bool isShowBaseRoot)
+        public void C1FlexGrid_AfterEdit(RowColEventArgs e, object oldValue, bool isShowBaseRoot = false)
         {
         
             #region 单元格编辑完成时，将智能模糊框隐藏
@@ -813,9 +812,9 @@ namespace UI.Project.QuantityEdit
 
                     #endregion
                 }
-                else if (fieldName == "Code" && (entity.TypeID == DefineEnum.QuantityType.Ration ||
-                    entity.TypeID == DefineEnum.QuantityType.Material || entity.TypeID == DefineEnum.QuantityType.Equipment ||
-                    entity.TypeID == DefineEnum.QuantityType.FeeProject || entity.TypeID == DefineEnum.QuantityType.Combination))
+                else if (fieldName == "Code" && (entity.TypeID == DefineEnum.QuantityType.RATION ||
+                    entity.TypeID == DefineEnum.QuantityType.MATERIAL || entity.TypeID == DefineEnum.QuantityType.EQUIPMENT ||
+                    entity.TypeID == DefineEnum.QuantityType.SINGLEFEE || entity.TypeID == DefineEnum.QuantityType.COMBINATION))
                 {
                     #region 检查是否为替换
                     // Only these row types may be replaced by typing a code. When no replacement
@@ -849,7 +848,7 @@ namespace UI.Project.QuantityEdit
                     m_commandManager.AddCommand(priceChangeCommand);
                     #endregion
                 }
-                else if(entity.TypeID == DefineEnum.QuantityType.Fee && fieldName == "RationFee")
+                else if(entity.TypeID == DefineEnum.QuantityType.SINGLEFEE && fieldName == "RationFee")
                 {
                     ChangeFormulaOperation operation = new ChangeFormulaOperation();
 

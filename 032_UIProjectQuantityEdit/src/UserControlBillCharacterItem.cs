@@ -157,12 +157,12 @@ namespace UI.Project.QuantityEdit
                 List<BillCharacterItemEntity> characterItem = null;
                 // Anything that is neither a bill nor a library item bill is read as a single fee
                 // item.
-                if (bill.TypeID == DefineEnum.QuantityType.QuantityBill) //清单特征
+                if (bill.TypeID == DefineEnum.QuantityType.BILL) //清单特征
                 {
                     characterItem = (bill as BillEntity).CharacterItemList;
                 }
                     //增加单价措施清单为创建清单的子级特征获取方式。
-                else if (bill.TypeID == DefineEnum.QuantityType.LibraryItemBill) //单价措施清单同清单特征
+                else if (bill.TypeID == DefineEnum.QuantityType.ITEMBILL) //单价措施清单同清单特征
                 {
                     characterItem = (bill as ItemBillEntity).CharacterItemList;
                 }
@@ -372,7 +372,7 @@ namespace UI.Project.QuantityEdit
             FocusedCharacterItem = newCharacterItem;
             // Library item bills change their own list and rebuild; every other type leaves the
             // change to the owner through the event.
-            if (m_currentBill.TypeID == DefineEnum.QuantityType.LibraryItemBill) //单价措施项目
+            if (m_currentBill.TypeID == DefineEnum.QuantityType.ITEMBILL) //单价措施项目
             {
                 ItemBillEntity itemBillObject = m_currentBill as ItemBillEntity;
                 int curIndex = 0;
@@ -428,7 +428,7 @@ namespace UI.Project.QuantityEdit
             // found again.
             FocusedCharacterItem = null;
 
-            if (m_currentBill.TypeID == DefineEnum.QuantityType.LibraryItemBill) //单价措施清单直接增删
+            if (m_currentBill.TypeID == DefineEnum.QuantityType.ITEMBILL) //单价措施清单直接增删
             {
                 ItemBillEntity itemBillObject = m_currentBill as ItemBillEntity;
                 for (int i = 0; i < curCharacterItems.Count; i++)
@@ -463,7 +463,7 @@ namespace UI.Project.QuantityEdit
                 C0FlexGridCharacterItem.Rows[C0FlexGridCharacterItem.Row].UserData as BillCharacterItemEntity;
             FocusedCharacterItem = curCharacterItem;
 
-            if (m_currentBill.TypeID == DefineEnum.QuantityType.LibraryItemBill)
+            if (m_currentBill.TypeID == DefineEnum.QuantityType.ITEMBILL)
             {
                 ItemBillEntity itemBillObject = m_currentBill as ItemBillEntity;
                 if (itemBillObject.CharacterItemList.Contains(curCharacterItem))
@@ -504,7 +504,7 @@ namespace UI.Project.QuantityEdit
                 C0FlexGridCharacterItem.Rows[C0FlexGridCharacterItem.Row].UserData as BillCharacterItemEntity;
             FocusedCharacterItem = curCharacterItem;
 
-            if (m_currentBill.TypeID == DefineEnum.QuantityType.LibraryItemBill)
+            if (m_currentBill.TypeID == DefineEnum.QuantityType.ITEMBILL)
             {
                 ItemBillEntity itemBillObject = m_currentBill as ItemBillEntity;
                 if (itemBillObject.CharacterItemList.Contains(curCharacterItem))
@@ -538,7 +538,7 @@ namespace UI.Project.QuantityEdit
             }
             List<QuantityBaseEntity> qtyListOriginal = null;
             List<BillCharacterItemEntity> characteritems = null;
-            if (m_currentBill.TypeID == DefineEnum.QuantityType.QuantityBill)
+            if (m_currentBill.TypeID == DefineEnum.QuantityType.BILL)
             {
                 // The characteristics are cloned so the batch dialog works on copies and does not
                 // share entities with this bill.
@@ -547,15 +547,15 @@ namespace UI.Project.QuantityEdit
                 // item bills only exchange among themselves.
                 qtyListOriginal = m_currentBill.Project.GetBillAndSingleFee();
             }
-            else if (m_currentBill.TypeID == DefineEnum.QuantityType.SingleFee)
+            else if (m_currentBill.TypeID == DefineEnum.QuantityType.SINGLEFEE)
             {
                 characteritems = (m_currentBill as SingleFeeEntity).CharacterItemList.Clone();
                 qtyListOriginal = m_currentBill.Project.GetBillAndSingleFee();
             }
-            else if (m_currentBill.TypeID == DefineEnum.QuantityType.LibraryItemBill)
+            else if (m_currentBill.TypeID == DefineEnum.QuantityType.ITEMBILL)
             {
                 characteritems = (m_currentBill as ItemBillEntity).CharacterItemList.Clone();
-                qtyListOriginal = m_currentBill.Project.ItemBillTable.GetChildrenByType(DefineEnum.QuantityType.LibraryItemBill);
+                qtyListOriginal = m_currentBill.Project.ItemBillTable.GetChildrenByType(DefineEnum.QuantityType.ITEMBILL);
             }
             // The source bill is removed so it is not offered as its own target.
             qtyListOriginal.Remove(m_currentBill);
@@ -606,7 +606,7 @@ namespace UI.Project.QuantityEdit
                 FocusedCharacterItem = curCharacterItem;
             }
 
-            if (m_currentBill.TypeID == DefineEnum.QuantityType.LibraryItemBill)//单价措施项目
+            if (m_currentBill.TypeID == DefineEnum.QuantityType.ITEMBILL)//单价措施项目
             {
                 ItemBillEntity itemBillObject = m_currentBill as ItemBillEntity;
                 DataList<BillCharacterItemEntity> characterItemList = itemBillObject.CharacterItemList;
@@ -696,7 +696,7 @@ namespace UI.Project.QuantityEdit
             // treated as the characteristic name.
             if (C0FlexGridCharacterItem.Cols[e.Col].Caption == "特征值")
             {
-                if (m_currentBill.TypeID == DefineEnum.QuantityType.LibraryItemBill)
+                if (m_currentBill.TypeID == DefineEnum.QuantityType.ITEMBILL)
                 {
                     // For library item bills the entity is updated in place and the grid rebuilt;
                     // there is no old-value event in this path.
@@ -714,7 +714,7 @@ namespace UI.Project.QuantityEdit
             }
             else
             {
-                if (m_currentBill.TypeID == DefineEnum.QuantityType.LibraryItemBill)
+                if (m_currentBill.TypeID == DefineEnum.QuantityType.ITEMBILL)
                 {
                     curCharacterItem.CharacterName = valueAfter;
                     InitControl(m_currentBill);
@@ -736,7 +736,7 @@ namespace UI.Project.QuantityEdit
         /// <param name="e"></param>
         private void ToolStripMenuItemClearAll_Click(object sender, EventArgs e)
         {
-            if (m_currentBill.TypeID == DefineEnum.QuantityType.LibraryItemBill)
+            if (m_currentBill.TypeID == DefineEnum.QuantityType.ITEMBILL)
             {
                 // This branch only clears library item bills under the project's item bill table,
                 // and the prompt warns that it cannot be undone.
@@ -746,7 +746,7 @@ namespace UI.Project.QuantityEdit
                     CatalogEntity tempentity = curProject.ItemBillTable;
                     // FindAll filters by type, so other kinds of nodes in that table are left
                     // untouched.
-                    List<QuantityBaseEntity> itemBillList = tempentity.GetEnumerator().FindAll(p => p.TypeID == DefineEnum.QuantityType.LibraryItemBill);
+                    List<QuantityBaseEntity> itemBillList = tempentity.GetEnumerator().FindAll(p => p.TypeID == DefineEnum.QuantityType.ITEMBILL);
                     if (itemBillList != null && itemBillList.Count > 0)
                     {
                         for (int i = 0; i < itemBillList.Count; i++)

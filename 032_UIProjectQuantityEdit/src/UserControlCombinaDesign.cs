@@ -230,15 +230,15 @@ namespace UI.Project.QuantityEdit
         private bool CheckLoadQtyData(QuantityPackEntity curPackQty)
         {
             // Automatic detail quantities are always skipped, even when CheckDifQty is off.
-            if (null != curPackQty.CurQty && curPackQty.CurQty.TypeID == DefineEnum.QuantityType.Detail && curPackQty.CurQty.IsAuto)
+            if (null != curPackQty.CurQty && curPackQty.CurQty.TypeID == DefineEnum.QuantityType.RATION && curPackQty.CurQty.IsAuto)
             {
                 return false;
             }
             if (!m_compareDetail.CheckDifQty) return true;
 
             //清单类型,子项节点，连接输入项目节点，连接输出项目节点，检验如果孩子节点计算规则变化
-            if (curPackQty.TypeID == DefineEnum.QuantityType.Project || curPackQty.TypeID == DefineEnum.QuantityType.Slice ||
-                curPackQty.TypeID == DefineEnum.QuantityType.Detail || curPackQty.TypeID == DefineEnum.QuantityType.SubItem)
+            if (curPackQty.TypeID == DefineEnum.QuantityType.BILL || curPackQty.TypeID == DefineEnum.QuantityType.COMBINATION ||
+                curPackQty.TypeID == DefineEnum.QuantityType.RATION || curPackQty.TypeID == DefineEnum.QuantityType.MIXTURERATIO)
             {
                 // For container types, one child that is not NoChange is enough to load this row.
                 // A container with no children returns false.
@@ -250,8 +250,8 @@ namespace UI.Project.QuantityEdit
             }
 
             //分部分项，子项节点，反查父节点，检验如果自身节点计算规则变化
-            if (curPackQty.TypeID == DefineEnum.QuantityType.Task || curPackQty.TypeID == DefineEnum.QuantityType.Slave ||
-                 curPackQty.TypeID == DefineEnum.QuantityType.FindParent)
+            if (curPackQty.TypeID == DefineEnum.QuantityType.MATERIAL || curPackQty.TypeID == DefineEnum.QuantityType.EQUIPMENT ||
+                 curPackQty.TypeID == DefineEnum.QuantityType.SINGLEFEE)
             {
                 if (CheckQtyChildState(curPackQty)) return true;
             }
@@ -271,7 +271,7 @@ namespace UI.Project.QuantityEdit
             {
                 if ((null != curPackQty.CurQty) && (null != curPackQty.RelationQty))
                 {
-                    if (resultParameter.TypeID == ActionType.NoChange) return false;
+                    if (resultParameter.TypeID == ActionType.UNKNOW_TYPE) return false;
                 }
             }
             return true;
@@ -289,7 +289,7 @@ namespace UI.Project.QuantityEdit
 
             int col = 0;
 
-            if (resultParameter.TypeID == ActionType.DataChange)
+            if (resultParameter.TypeID == ActionType.UPDATE_TYPE)
             {
                 foreach (string key in resultParameter.DiffColumnNameList)
                 {
@@ -303,7 +303,7 @@ namespace UI.Project.QuantityEdit
                 }
                 newRow.StyleNew.BackColor = m_cellStyle.ColorDetail.DiffRowBackColor;
             }
-            else if (resultParameter.TypeID == ActionType.FormulaChange || resultParameter.TypeID == ActionType.New)
+            else if (resultParameter.TypeID == ActionType.DELETE_TYPE || resultParameter.TypeID == ActionType.ADD_TYPE)
             {
                 // Starts at 1 so column 0 keeps its own style.
                 for (col = 1; col < m_c1FlexGridCombina.Cols.Count; col++)

@@ -8,10 +8,9 @@ using System.Windows.Forms;
 using Base.BaseSetting;
 using System.Linq.Expressions;
 using Base.BaseData;
-using Base.BaseData.DefineEnum;
+using static Base.BaseData.DefineEnum;
 using Base.CustomControls;
 using System.Reflection;
-using Base.BaseSetting.SharedCommand;
 using C1.Win.C1FlexGrid;
 using Business.CalculateQuantity;
 using Model.ProjectModel;
@@ -488,13 +487,13 @@ namespace UI.Project.QuantityEdit
             newRow[0] = m_c1FlexGridQuantity.Rows.Count - 1;
             switch (curQty.TypeID)
             {
-                case QuantityType.Catalog:
+                case QuantityType.CATALOG:
                     CatalogEntity curQuantity = curQty as CatalogEntity;
                     // Zero amounts are shown as empty cells rather than "0".
                     newRow["ComprehensivePrice"] = curQuantity.ComprehensivePrice == 0 ? "" : curQuantity.ComprehensivePrice.ToString();
                     break;
 
-                case QuantityType.BillItem:
+                case QuantityType.ITEMBILL:
                     ItemBillEntity curItemBill = curQty as ItemBillEntity;
                     newRow["Amount"] = curQty.Amount;
                     newRow["Price"] = curItemBill.Price == 0 ? "" : curItemBill.Price.ToString();
@@ -525,7 +524,7 @@ namespace UI.Project.QuantityEdit
             }
             // The left grid only lists catalogs. Returning false for other types keeps bill items
             // out of the section tree.
-            if (curQty.TypeID != QuantityType.Catalog)
+            if (curQty.TypeID != QuantityType.CATALOG)
             {
                 return false;
             }
@@ -579,16 +578,16 @@ namespace UI.Project.QuantityEdit
             switch (m_c1FlexGridQuantity.Cols[m_c1FlexGridQuantity.Col].Caption)
             {
                 case "名称":
-                    allowEdit = (currentQuantity.TypeID == QuantityType.BillItem);
+                    allowEdit = (currentQuantity.TypeID == QuantityType.ITEMBILL);
                     break;
                 case "单位":
-                    allowEdit = (currentQuantity.TypeID == QuantityType.BillItem);
+                    allowEdit = (currentQuantity.TypeID == QuantityType.ITEMBILL);
                     break;
                 case "计算式":
-                    allowEdit = (currentQuantity.TypeID == QuantityType.BillItem);
+                    allowEdit = (currentQuantity.TypeID == QuantityType.ITEMBILL);
                     break;
                 case "单价":
-                    allowEdit = (currentQuantity.TypeID == QuantityType.BillItem);
+                    allowEdit = (currentQuantity.TypeID == QuantityType.ITEMBILL);
                     break;
             }
             m_c1FlexGridQuantity.Cols[m_c1FlexGridQuantity.Col].AllowEditing = allowEdit;
@@ -950,7 +949,7 @@ namespace UI.Project.QuantityEdit
             ImageList image1514 = SystemPath.ImageList1514;
             switch (newQuantity.TypeID)
             {
-                case QuantityType.Catalog:
+                case QuantityType.CATALOG:
                     if (newQuantity.HasChildData())
                     {
 
@@ -1003,7 +1002,7 @@ namespace UI.Project.QuantityEdit
                         }
                     }
                     break;
-                case QuantityType.BillItem:
+                case QuantityType.ITEMBILL:
                     c1Control.SetCellImage((newRow as RowCol).Index, c1Control.Cols.IndexOf("Name"), image1717.Images["17-17-清单.gif"]);
                     break;
                 default:
@@ -1026,12 +1025,12 @@ namespace UI.Project.QuantityEdit
             
             switch (curQty.TypeID)
             {
-                case QuantityType.Root:
+                case QuantityType.TOP:
                     break;
-                case QuantityType.Catalog:
+                case QuantityType.CATALOG:
                     this.m_ucBillCharacterItem.InitControl(null);
                     break;
-                case QuantityType.BillItem:
+                case QuantityType.ITEMBILL:
                     //解决慢的问题，直接显示项目特征，在子级显示工料机
                     this.m_ucBillCharacterItem.InitControl(curQty);
                     break;
@@ -1073,20 +1072,20 @@ namespace UI.Project.QuantityEdit
             // The catalogs are only retagged when no top-level catalog is already 建筑. After that,
             // only catalogs named exactly "建筑工程" or "安装工程" are changed. Other names and nested
             // catalogs are left as they are.
-            if (catalogs.Count(p => p.SpecialityType == SpecialityType.建筑) == 0)
+            if (catalogs.Count(p => p.SpecialityType == SpecialityType.BUILD) == 0)
             {
                 List<QuantityBaseEntity> catalogList = catalogs.FindAll(p => p.Name == "建筑工程");
                 if (catalogList != null)
                     for (int i = 0; i < catalogList.Count; i++)
                     {
-                        catalogList[i].SpecialityType = SpecialityType.建筑;
+                        catalogList[i].SpecialityType = SpecialityType.BUILD;
                     }
 
                 catalogList = catalogs.FindAll(p => p.Name == "安装工程");
                 if (catalogList != null)
                     for (int i = 0; i < catalogList.Count; i++)
                     {
-                        catalogList[i].SpecialityType = SpecialityType.安装;
+                        catalogList[i].SpecialityType = SpecialityType.INSTALL;
                     }
             }
         }
@@ -1102,8 +1101,8 @@ namespace UI.Project.QuantityEdit
             // Items are numbered separately per speciality of their nearest catalog ancestor, in
             // the order returned by GetChildrenByType. The 建筑 items get the PT prefix and the 安装
             // items get the PA prefix. Items under any other speciality keep their old code.
-            List<QuantityBaseEntity> jzBillItems = m_project.ItemBillTable.GetChildrenByType(QuantityType.BillItem).FindAll(p => p.GetLastCatalogParent().SpecialityType == SpecialityType.建筑);
-            List<QuantityBaseEntity> azBillItems = m_project.ItemBillTable.GetChildrenByType(QuantityType.BillItem).FindAll(p => p.GetLastCatalogParent().SpecialityType == SpecialityType.安装);
+            List<QuantityBaseEntity> jzBillItems = m_project.ItemBillTable.GetChildrenByType(QuantityType.ITEMBILL).FindAll(p => p.GetLastCatalogParent().SpecialityType == SpecialityType.BUILD);
+            List<QuantityBaseEntity> azBillItems = m_project.ItemBillTable.GetChildrenByType(QuantityType.ITEMBILL).FindAll(p => p.GetLastCatalogParent().SpecialityType == SpecialityType.INSTALL);
             for (int i = 0; i < jzBillItems.Count; i++)
             {
                 QuantityBaseEntity item = jzBillItems[i];
@@ -1264,9 +1263,9 @@ namespace UI.Project.QuantityEdit
             QuantityBaseEntity focusCatalog = (m_c1FlexGridQuantity.FocusedNode as RowCol).UserData as QuantityBaseEntity;
             // A new bill item is appended as the last child of a catalog. Otherwise it is added
             // next to the focused bill item through Add.
-            QuantityBaseEntity newQuantity = QuantityFactory.GetInstance(QuantityType.BillItem, m_project);
+            QuantityBaseEntity newQuantity = QuantityFactory.GetInstance(QuantityType.ITEMBILL, m_project);
             newQuantity.IsDivideUnit = m_project.BaseInfo.ProjectPropertyInfo.IsDivideUnit;
-            if (focusCatalog.TypeID == QuantityType.Catalog)
+            if (focusCatalog.TypeID == QuantityType.CATALOG)
             {
                 focusCatalog.AddChild(newQuantity, -1);
             }
@@ -1296,7 +1295,7 @@ namespace UI.Project.QuantityEdit
         {
             
             QuantityBaseEntity focusCatalog = (m_c1FlexGridCatalog.FocusedNode as RowCol).UserData as QuantityBaseEntity;
-            QuantityBaseEntity newQuantity = QuantityFactory.GetInstance(QuantityType.Catalog, m_project);
+            QuantityBaseEntity newQuantity = QuantityFactory.GetInstance(QuantityType.CATALOG, m_project);
             // A new catalog inherits the speciality and type name of the focused catalog, so
             // renumbering groups its future items correctly.
             newQuantity.SpecialityType = focusCatalog.SpecialityType;
@@ -1317,7 +1316,7 @@ namespace UI.Project.QuantityEdit
         private void AddChildCatalog()
         {
             QuantityBaseEntity focusCatalog = (m_c1FlexGridCatalog.FocusedNode as RowCol).UserData as QuantityBaseEntity;
-            QuantityBaseEntity newQuantity = QuantityFactory.GetInstance(QuantityType.Catalog, m_project);
+            QuantityBaseEntity newQuantity = QuantityFactory.GetInstance(QuantityType.CATALOG, m_project);
             newQuantity.SpecialityType = focusCatalog.SpecialityType;
             (newQuantity as CatalogEntity).TypeName = (focusCatalog as CatalogEntity).TypeName;
             newQuantity.Name = "新建项目名称";
@@ -1496,7 +1495,7 @@ namespace UI.Project.QuantityEdit
             QuantityBaseEntity focusItemBill = (m_c1FlexGridQuantity.FocusedNode as RowCol).UserData as QuantityBaseEntity;
             DataStorageItem storage = DataStorageManage.GetDataStorage(10016);
             List<QuantityBaseEntity> items = QuantityEditCommon.GetQuantityFromStorage(storage);
-            if (focusItemBill.TypeID == QuantityType.Catalog)
+            if (focusItemBill.TypeID == QuantityType.CATALOG)
             {
                 foreach (QuantityBaseEntity item in items)
                 {
@@ -1602,7 +1601,7 @@ namespace UI.Project.QuantityEdit
                     return false;
                 QuantityBaseEntity focusQty = (m_c1FlexGridQuantity.FocusedNode as RowCol).UserData as QuantityBaseEntity;
                 ///在分项工程下添加清单和添加子分项
-                if (focusQty.TypeID == QuantityType.Catalog && focusQty.IsLastCatalog() || focusQty.TypeID == QuantityType.BillItem)
+                if (focusQty.TypeID == QuantityType.CATALOG && focusQty.IsLastCatalog() || focusQty.TypeID == QuantityType.ITEMBILL)
                 {
                     return true;
                 }
@@ -1615,7 +1614,7 @@ namespace UI.Project.QuantityEdit
                     return false;
                 QuantityBaseEntity focusCatalog = (m_c1FlexGridCatalog.FocusedNode as RowCol).UserData as QuantityBaseEntity;
                 ///在可编辑的分项工程下添加清单和添加子分项
-                if (focusCatalog.TypeID == QuantityType.Catalog && focusCatalog.Editable)
+                if (focusCatalog.TypeID == QuantityType.CATALOG && focusCatalog.Editable)
                 {
                     return true;
                 }
@@ -1641,11 +1640,11 @@ namespace UI.Project.QuantityEdit
                     return false;
                 QuantityBaseEntity focusCatalog = (m_c1FlexGridCatalog.FocusedNode as RowCol).UserData as QuantityBaseEntity;
                 ///在可编辑的分项工程下添加清单和添加子分项
-                if (focusCatalog.TypeID == QuantityType.Catalog && focusCatalog.IsChildCatalog())
+                if (focusCatalog.TypeID == QuantityType.CATALOG && focusCatalog.IsChildCatalog())
                 {
                     // A child catalog can be added under any catalog for which IsChildCatalog is
                     // true, except those of the 建筑面积 speciality.
-                    return focusCatalog.SpecialityType != SpecialityType.建筑面积;
+                    return focusCatalog.SpecialityType != SpecialityType.COMBINATION_OTHER;
                 }
                 return false;
             }
@@ -1663,14 +1662,14 @@ namespace UI.Project.QuantityEdit
                     return false;
                 // Deletion is refused as soon as any selected row is a catalog. Copy and cut use
                 // the same rule.
-                return null == m_c1FlexGridQuantity.VisableSelected.Find(p => ((p as RowCol).UserData as QuantityBaseEntity).TypeID == QuantityType.Catalog);
+                return null == m_c1FlexGridQuantity.VisableSelected.Find(p => ((p as RowCol).UserData as QuantityBaseEntity).TypeID == QuantityType.CATALOG);
             }
             else
             {
                 if (m_c1FlexGridCatalog.FocusedNode == null)
                     return false;
                 QuantityBaseEntity focusCatalog = (m_c1FlexGridCatalog.FocusedNode as RowCol).UserData as QuantityBaseEntity;
-                if (focusCatalog.TypeID == QuantityType.Catalog && focusCatalog.Editable)
+                if (focusCatalog.TypeID == QuantityType.CATALOG && focusCatalog.Editable)
                 {
                     return true;
                 }
@@ -1691,7 +1690,7 @@ namespace UI.Project.QuantityEdit
                     return false;
                 QuantityBaseEntity focusQuantity = (m_c1FlexGridQuantity.FocusedNode as RowCol).UserData as QuantityBaseEntity;
                 ///分部不可在右侧移动
-                if (focusQuantity.TypeID == QuantityType.Catalog)
+                if (focusQuantity.TypeID == QuantityType.CATALOG)
                 {
                     return false;
                 }
@@ -1703,7 +1702,7 @@ namespace UI.Project.QuantityEdit
                 if (m_c1FlexGridCatalog.FocusedNode == null)
                     return false;
                 QuantityBaseEntity focusCatalog = (m_c1FlexGridCatalog.FocusedNode as RowCol).UserData as QuantityBaseEntity;
-                if (focusCatalog.TypeID == QuantityType.Catalog && focusCatalog.Editable)
+                if (focusCatalog.TypeID == QuantityType.CATALOG && focusCatalog.Editable)
                 {
                     return focusCatalog.MoveUpEnable();
                 }
@@ -1724,7 +1723,7 @@ namespace UI.Project.QuantityEdit
                     return false;
                 QuantityBaseEntity focusQuantity = (m_c1FlexGridQuantity.FocusedNode as RowCol).UserData as QuantityBaseEntity;
                 ///分部不可在右侧移动
-                if (focusQuantity.TypeID == QuantityType.Catalog)
+                if (focusQuantity.TypeID == QuantityType.CATALOG)
                 {
                     return false;
                 }
@@ -1735,7 +1734,7 @@ namespace UI.Project.QuantityEdit
                 if (m_c1FlexGridCatalog.FocusedNode == null)
                     return false;
                 QuantityBaseEntity focusCatalog = (m_c1FlexGridCatalog.FocusedNode as RowCol).UserData as QuantityBaseEntity;
-                if (focusCatalog.TypeID == QuantityType.Catalog && focusCatalog.Editable)
+                if (focusCatalog.TypeID == QuantityType.CATALOG && focusCatalog.Editable)
                 {
                     return focusCatalog.MoveDownEnable();
                 }
@@ -1754,14 +1753,14 @@ namespace UI.Project.QuantityEdit
                 if (m_c1FlexGridQuantity.FocusedNode == null)
                     return false;
 
-                return null == m_c1FlexGridQuantity.VisableSelected.Find(p => ((p as RowCol).UserData as QuantityBaseEntity).TypeID == QuantityType.Catalog);
+                return null == m_c1FlexGridQuantity.VisableSelected.Find(p => ((p as RowCol).UserData as QuantityBaseEntity).TypeID == QuantityType.CATALOG);
             }
             else
             {
                 if (m_c1FlexGridCatalog.FocusedNode == null)
                     return false;
                 QuantityBaseEntity focusCatalog = (m_c1FlexGridCatalog.FocusedNode as RowCol).UserData as QuantityBaseEntity;
-                if (focusCatalog.TypeID == QuantityType.Catalog && focusCatalog.Editable)
+                if (focusCatalog.TypeID == QuantityType.CATALOG && focusCatalog.Editable)
                 {
                     return true;
                 }
@@ -1782,7 +1781,7 @@ namespace UI.Project.QuantityEdit
             {
                 if (m_c1FlexGridQuantity.FocusedNode == null)
                     return false;
-                return null == m_c1FlexGridQuantity.VisableSelected.Find(p => ((p as RowCol).UserData as QuantityBaseEntity).TypeID == QuantityType.Catalog);
+                return null == m_c1FlexGridQuantity.VisableSelected.Find(p => ((p as RowCol).UserData as QuantityBaseEntity).TypeID == QuantityType.CATALOG);
 
             }
             else
@@ -1790,7 +1789,7 @@ namespace UI.Project.QuantityEdit
                 if (m_c1FlexGridCatalog.FocusedNode == null)
                     return false;
                 QuantityBaseEntity focusCatalog = (m_c1FlexGridCatalog.FocusedNode as RowCol).UserData as QuantityBaseEntity;
-                if (focusCatalog.TypeID == QuantityType.Catalog && focusCatalog.Editable)
+                if (focusCatalog.TypeID == QuantityType.CATALOG && focusCatalog.Editable)
                 {
                     return true;
                 }
@@ -1811,7 +1810,7 @@ namespace UI.Project.QuantityEdit
                     return false;
                 QuantityBaseEntity focusItemBill = (m_c1FlexGridQuantity.FocusedNode as RowCol).UserData as QuantityBaseEntity;
                 // Bill items may only be pasted onto a bill item or a last-level catalog.
-                if (focusItemBill.TypeID == QuantityType.Catalog && !focusItemBill.IsLastCatalog())
+                if (focusItemBill.TypeID == QuantityType.CATALOG && !focusItemBill.IsLastCatalog())
                 {
                     return false;
                 }
@@ -1828,7 +1827,7 @@ namespace UI.Project.QuantityEdit
                 if (m_c1FlexGridCatalog.FocusedNode == null)
                     return false;
                 QuantityBaseEntity focusCatalog = (m_c1FlexGridCatalog.FocusedNode as RowCol).UserData as QuantityBaseEntity;
-                if (focusCatalog.TypeID == QuantityType.Catalog && focusCatalog.Editable)
+                if (focusCatalog.TypeID == QuantityType.CATALOG && focusCatalog.Editable)
                 {
                     DataStorageItem storage = DataStorageManage.GetDataStorage(10017);
                     List<QuantityBaseEntity> quantities = QuantityEditCommon.GetQuantityFromStorage(storage);

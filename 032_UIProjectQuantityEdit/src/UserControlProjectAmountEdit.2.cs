@@ -4,7 +4,7 @@ using System.Linq;
 using System.Windows.Forms;
 using UI.Project.CommonForm;
 using Base.BaseData;
-using Base.BaseData.DefineEnum;
+using static Base.BaseData.DefineEnum;
 using Model.ProjectModel;
 using Base.BaseSetting;
 using Model.ResourceModel;
@@ -59,7 +59,7 @@ namespace UI.Project.QuantityEdit
             //左侧目录树控件显示值
             m_c1FlexGridCatalog.CustomSource = m_project.BuildQuantityTable;
             //左侧目录树控件的列
-            m_c1FlexGridCatalog.ColumnList = InitialLeftColumn(SpecialityType.电气);
+            m_c1FlexGridCatalog.ColumnList = InitialLeftColumn(SpecialityType.BUILD);
 
             //左侧目录树控件初始化
             m_c1FlexGridCatalog.InitialControl(true);
@@ -249,21 +249,21 @@ namespace UI.Project.QuantityEdit
             // combination check and is the row focused after pasting.
             QuantityBaseEntity record = newList[0];
             //存储的为组合件不能粘贴到下方
-            if (record.TypeID == QuantityType.CombinationEntity)
+            if (record.TypeID == QuantityType.COMBINATION)
             {
                 PopMessage.PopupMessage("此处不能粘贴组合件！");
                 return;
             }
             // Under a catalog only bills or amount-calculated rows may be pasted, and the type of
             // the first row decides for the whole list.
-            if (dest.TypeID == QuantityType.CatalogEntity)
+            if (dest.TypeID == QuantityType.CATALOG)
             {
-                if (record.TypeID == QuantityType.BillEntity || record.TypeID == QuantityType.CalculatorByAmountEntity)
+                if (record.TypeID == QuantityType.BILL || record.TypeID == QuantityType.SINGLEFEE)
                 {
                     foreach (QuantityBaseEntity tempRecord in newList)
                     {
                         QuantityBaseEntity item = tempRecord;
-                        if (item.TypeID == QuantityType.BillEntity)
+                        if (item.TypeID == QuantityType.BILL)
                         {
                             (item as CatalogEntity).FeeTableID = (dest as CatalogEntity).FeeTableID;
                         }
@@ -277,17 +277,17 @@ namespace UI.Project.QuantityEdit
                     return;
                 }
             }
-            else if ((dest.TypeID == QuantityType.CalculatorByAmountEntity && dest.Parent.TypeID != QuantityType.BillEntity) ||  dest.TypeID == QuantityType.BillEntity)
+            else if ((dest.TypeID == QuantityType.SINGLEFEE && dest.Parent.TypeID != QuantityType.BILL) ||  dest.TypeID == QuantityType.BILL)
             {
                 // Only a list made entirely of bills and amount-calculated rows goes in as
                 // siblings; any other kind of row in the list is added as children of dest
                 // instead.
-                if (newList.Find(p => p.TypeID != QuantityType.BillEntity && p.TypeID != QuantityType.CalculatorByAmountEntity) == null)
+                if (newList.Find(p => p.TypeID != QuantityType.BILL && p.TypeID != QuantityType.SINGLEFEE) == null)
                 {
                     foreach (QuantityBaseEntity tempRecord in newList)
                     {
                         QuantityBaseEntity item = tempRecord;
-                        if (item.TypeID == QuantityType.BillEntity)
+                        if (item.TypeID == QuantityType.BILL)
                         {
                             (item as CatalogEntity).FeeTableID = (dest.Parent as CatalogEntity).FeeTableID;
                         }
@@ -319,7 +319,7 @@ namespace UI.Project.QuantityEdit
             }
             else
             {
-                if (newList.Find(p => p.TypeID == QuantityType.BillEntity) != null)
+                if (newList.Find(p => p.TypeID == QuantityType.BILL) != null)
                 {
                     PopMessage.PopupMessage("不能粘贴在此处！");
                     return;
@@ -403,7 +403,7 @@ namespace UI.Project.QuantityEdit
                 if (statisticsSelectForm.EarthWorkCheckBox.Checked)
                 {
                     //删除工程量表下的，统计报表中的土石方的统计定额
-                    cmdList = this.DeleteStatisticsRation(StatisticsType.工程量计算表中的土方工程, billList);
+                    cmdList = this.DeleteStatisticsRation(StatisticsType.EARTHWORK, billList);
                     foreach (BillEntity bill in billList)
                     {
                         if (bill.EarthWorkList.Count > 0)
@@ -421,7 +421,7 @@ namespace UI.Project.QuantityEdit
                             // Earthwork at project level has no bill, so a bill is created here
                             // for it; StatisticsEarthWork attaches that bill under the earthwork
                             // section.
-                            BillEntity earthWorkBill = QuantityFactory.GetInstance(QuantityType.BillEntity, m_project) as BillEntity;
+                            BillEntity earthWorkBill = QuantityFactory.GetInstance(QuantityType.BILL, m_project) as BillEntity;
                             earthWorkBill.Code = "PT20102";
                             earthWorkBill.Name = "挖填电杆坑、拉线坑、铁塔坑";
                             earthWorkBill.Unit = "m3";
@@ -434,7 +434,7 @@ namespace UI.Project.QuantityEdit
                 if (statisticsSelectForm.TransportCheckBox.Checked)
                 {
                     //删除工程量表下，统计报表中的运输的统计定额
-                    cmdList.AddRange(DeleteStatisticsRation(StatisticsType.Transport, billList));
+                    cmdList.AddRange(DeleteStatisticsRation(StatisticsType.TRANSPORT, billList));
                     TransportCalculate transport = new TransportCalculate(m_project);
                     foreach (BillEntity bill in billList)
                     {
@@ -450,7 +450,7 @@ namespace UI.Project.QuantityEdit
                 if (statisticsSelectForm.AreaSetCheckBox.Checked)
                 {
                     //删除工程量表下，统计报表中的地形统计定额
-                    cmdList.AddRange(DeleteStatisticsRation(StatisticsType.地形系数, billList));
+                    cmdList.AddRange(DeleteStatisticsRation(StatisticsType.AREASET, billList));
                     TerrainRateCalculate terrainRate = new TerrainRateCalculate(this.m_project);
                     terrainRate.Calculate();
                     IDictionary<CatalogEntity, RationEntity> terrainRationDic = terrainRate.TerrainRateRation;
@@ -474,7 +474,7 @@ namespace UI.Project.QuantityEdit
             {
                 QuantityBaseEntity parentRation = null;
 
-                foreach (QuantityBaseEntity quantity in m_project.BuildQuantityTable)
+                foreach (QuantityBaseEntity quantity in m_project.BuildQuantityTable.GetEnumerator())
                 {
                     if (quantity.Name == "土石方工程")
                     {
@@ -505,7 +505,7 @@ namespace UI.Project.QuantityEdit
                 // replace it.
                 ration.Formula = rationDic[key].ToString();
                 ration.IsAuto = true;
-                (ration as RationEntity).StatType = StatisticsType.工程量计算表中的土方工程;
+                (ration as RationEntity).StatType = StatisticsType.EARTHWORK;
 
                 //增加到土石方下
                 AddChildCommand<QuantityBaseEntity> command = new AddChildCommand<QuantityBaseEntity>(treeOpreater, bill, ration);
@@ -531,7 +531,7 @@ namespace UI.Project.QuantityEdit
                 QuantityBaseEntity ration = DataConvert.ChangeRation(tempRation, m_project, m_ucResourceSelect) as QuantityBaseEntity;
                 ration.Formula = rationDic[key].ToString();
                 ration.IsAuto = true;
-                (ration as RationEntity).StatType = StatisticsType.Transport;
+                (ration as RationEntity).StatType = StatisticsType.TRANSPORT;
                 //增加到相应的单位下
                 AddChildCommand<QuantityBaseEntity> command = new AddChildCommand<QuantityBaseEntity>(treeOpreater, bill, ration);
                 cmdList.Add(command);

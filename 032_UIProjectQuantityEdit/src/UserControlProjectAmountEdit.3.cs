@@ -7,15 +7,13 @@ using Model.ProjectModel;
 using UI.ResourceManager;
 using Base.BaseInterface;
 using Base.BaseSetting;
+using UI.Project.CommonForm;
 using Base.BaseData;
-using Base.BaseData.DefineEnum;
+using static Base.BaseData.DefineEnum;
 using Model.ResourceModel;
 using Business.CalculateQuantity;
 using Model.FeeTableModel;
-using Base.BaseInterface.IPlugin;
 using Plugin.TypicalCostPlugin;
-using CalculateFormulaCollect;
-using ResourceManagementTool;
 using Business.CalculateFeeTable;
 using C1.Win.C1FlexGrid;
 
@@ -260,7 +258,7 @@ namespace UI.Project.QuantityEdit
             if (curQty == null || newRow == null) { return false; }
             // Only project-construct rows are drawn in the catalog tree. Returning false leaves
             // other quantity types out of this grid.
-            if (curQty.TypeID != QuantityType.PrjConstruct) { return false; }
+            if (curQty.TypeID != QuantityType.CATALOG) { return false; }
             
             // The first column gets a running number. It is Rows.Count - 1 because the grid
             // carries one extra summary row; for example, with the header and that row present,
@@ -462,7 +460,7 @@ namespace UI.Project.QuantityEdit
                 // A row under settlement lock, or one with an order ID, accepts only unit works
                 // and bills. Every other resource type is refused.
                 if ((selectQuantity.IsSettlementLock || selectQuantity.OrderID.IsNotBlank())
-                    && (resourceType != QuantityType.SingleFee && resourceType != QuantityType.Bill))
+                    && (resourceType != QuantityType.SINGLEFEE && resourceType != QuantityType.BILL))
                 {
                     PopMessage.PopupMessage("此处不能添加工程量！");
                     return;
@@ -471,7 +469,7 @@ namespace UI.Project.QuantityEdit
                 switch (resourceType)
                 {
                     //定额
-                    case QuantityType.Ration:
+                    case QuantityType.RATION:
                         // An optType of 1 means replace the focused quantity instead of inserting.
                         // Replacing is allowed only when the resource type equals the focused
                         // quantity's type.
@@ -510,7 +508,7 @@ namespace UI.Project.QuantityEdit
                         }
                         break;
                     //材料
-                    case QuantityType.Material:
+                    case QuantityType.MATERIAL:
                         if (optType == 1)
                         {
                             if (resourceType == selectQuantity.TypeID)//类型一致
@@ -529,7 +527,7 @@ namespace UI.Project.QuantityEdit
                         }
                         break;
                     //机械
-                    case QuantityType.Plant:
+                    case QuantityType.EQUIPMENT:
                         if (optType == 1)
                         {
                             if (resourceType == selectQuantity.TypeID)//类型一致
@@ -548,7 +546,7 @@ namespace UI.Project.QuantityEdit
                         }
                         break;
                     //配比
-                    case QuantityType.Psm:
+                    case QuantityType.MIXTURERATIO:
                         if (optType == 1)
                         {
                             if (resourceType == selectQuantity.TypeID)//类型一致
@@ -568,11 +566,11 @@ namespace UI.Project.QuantityEdit
                         break;
 
                     //序列
-                    case QuantityType.Catalog:
+                    case QuantityType.CATALOG:
                         break;
 
                     //单位工程
-                    case QuantityType.SingleFee:
+                    case QuantityType.SINGLEFEE:
                         if (optType == 1)
                         {
                             if (resourceType == selectQuantity.TypeID)//类型一致
@@ -595,7 +593,7 @@ namespace UI.Project.QuantityEdit
                         }
                         break;
                     //定额库 子目      
-                    case QuantityType.Bill:
+                    case QuantityType.BILL:
                         // The norm library is reopened only when no library is open yet or when
                         // msg names a different library path, so repeated bill inserts reuse the
                         // open library.
@@ -633,7 +631,7 @@ namespace UI.Project.QuantityEdit
             // Unit works and bills take the fee table of the nearest last-level catalog above the
             // focus. They go in as a child of a project-construct row, or otherwise as a sibling
             // of the focused row.
-            if (newQty.TypeID == QuantityType.SingleFee || newQty.TypeID == QuantityType.Bill)
+            if (newQty.TypeID == QuantityType.SINGLEFEE || newQty.TypeID == QuantityType.BILL)
             {
                 QuantityBaseEntity catalog = focusQty.GetLastCatalogParent();
                 if (newQty is CatalogEntity)
@@ -641,7 +639,7 @@ namespace UI.Project.QuantityEdit
                     ((CatalogEntity)newQty).FeeTableID = ((CatalogEntity)catalog).FeeTableID;
                 }
                
-                if (focusQty.TypeID == QuantityType.PrjConstruct)
+                if (focusQty.TypeID == QuantityType.CATALOG)
                 {
                     QuantityTreeOperation<QuantityBaseEntity> oper = new QuantityTreeOperation<QuantityBaseEntity>();
                     AddChildCommand<QuantityBaseEntity> command = new AddChildCommand<QuantityBaseEntity>(oper, focusQty, newQty);
@@ -663,7 +661,7 @@ namespace UI.Project.QuantityEdit
             {
                 // Other resources go in as a child of a focused bill, or otherwise as a sibling. A
                 // sibling needs a parent, so a focused root row is refused.
-                if (focusQty.TypeID == QuantityType.Bill)//工程量是子目时
+                if (focusQty.TypeID == QuantityType.BILL)//工程量是子目时
                 {
                     QuantityTreeOperation<QuantityBaseEntity> oper = new QuantityTreeOperation<QuantityBaseEntity>();
                     AddChildCommand<QuantityBaseEntity> command = new AddChildCommand<QuantityBaseEntity>(oper, focusQty, newQty);

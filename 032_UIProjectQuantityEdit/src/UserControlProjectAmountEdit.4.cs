@@ -117,7 +117,7 @@ namespace UI.Project.QuantityEdit
         /// <summary>
         /// 土石方按钮
         /// </summary>
-        private GradientButton cbtEarthWork;
+        private GradientButton cbtEarthWork;//土石方量
 
         /// <summary>
         /// 金属换算菜单
@@ -138,36 +138,43 @@ namespace UI.Project.QuantityEdit
         #region 变量定义
         /// <summary>
         /// 工程
+        /// A single project is bound at a time; null means no project is loaded.
         /// </summary>
-        private ProjectEntity m_project = null;
+        private ProjectEntity m_project = null;     //当前工程项目
         /// <summary>
         /// 左侧工程量列表
+        /// The quantity grid and the catalog grid are typed on the same entity type, so rows of
+        /// either grid hold QuantityBaseEntity objects.
         /// </summary>
         private C1FlexGridExtend<QuantityBaseEntity> m_c1FlexGridQuantity = null;
         /// <summary>
         /// 左侧工程量结构
+        /// It starts as null, like the other grid, so code that reaches it before it is assigned
+        /// must check for null.
         /// </summary>
         private C1FlexGridExtend<QuantityBaseEntity> m_c1FlexGridCatalog = null;
         /// <summary>
         /// 右侧上面定额、主材、设备的基本信息栏
+        /// The four-level editing panels below start as null, so they are not built when the
+        /// control is constructed.
         /// </summary>
         private UserControlQuantityInfo m_ucQuantityInfo = null;
         /// <summary>
         /// 右侧上面清单计算规则界面
         /// </summary>
-        private UserControlBillCalcRule m_ucBillCalcRule = null;
+        private UserControlBillCalcRule m_ucBillCalcRule = null;//计算规则
         /// <summary>
         /// 右侧中间清单项目特征
         /// </summary>
-        private UserControlBillCharacterItem m_ucBillCharacterItem = null;
+        private UserControlBillCharacterItem m_ucBillCharacterItem = null;//特征项目
         /// <summary>
         /// 右侧下面清单工作内容界面
         /// </summary>
-        private UserControlBillWorkContent m_ucBillWorkContent = null;
+        private UserControlBillWorkContent m_ucBillWorkContent = null;//工程内容
         /// <summary>
         /// 右侧上面工程量结构基本信息界面
         /// </summary>
-        private UserControlQuantityDetail m_ucQuantityDetail = null;
+        private UserControlQuantityDetail m_ucQuantityDetail = null;//工程量明细
         /// <summary>
         /// 右侧下面资源选择界面
         /// </summary>
@@ -175,11 +182,11 @@ namespace UI.Project.QuantityEdit
         /// <summary>
         /// 右侧下面清单取费表
         /// </summary>
-        private UserControlBillCollectFeeTable m_ucBillCollectFee = null;
+        private UserControlBillCollectFeeTable m_ucBillCollectFee = null;//造价汇总表-建设期
         /// <summary>
         /// 右侧下面清单招标取费表
         /// </summary>
-        private UserControlBillCollectFeeTable m_ucBillTenderCollectFee = null;
+        private UserControlBillCollectFeeTable m_ucBillTenderCollectFee = null;//造价汇总表-招标期
         /// <summary>
         /// 是否选择工程量定额
         /// </summary>
@@ -192,10 +199,6 @@ namespace UI.Project.QuantityEdit
         /// 工程量编辑通用类
         /// </summary>
         private QuantityEditCommonFunction m_commonEdit = null;
-        /// <summary>
-        /// 界面使能
-        /// </summary>
-        private bool m_UIEnable = false;
         #endregion
 
         #region 方法
@@ -227,7 +230,7 @@ namespace UI.Project.QuantityEdit
             // Sub-records (catalog rows) are let through even when not editable, because new items
             // go inside them. Any other row must be editable, since new items are inserted next to
             // it.
-            if (quantity.TypeID != QuantityType.SubRecord && !quantity.Editable)
+            if (quantity.TypeID != QuantityType.CATALOG && !quantity.Editable)
             {
                 PopMessage.PopupMessage("此处不能添加工程量！");
                 return false;
@@ -238,124 +241,124 @@ namespace UI.Project.QuantityEdit
             {
                 // For rations and the types below, the new item becomes a sibling of the focused
                 // row, so the rules look at the focused row's parent, not the row itself.
-                case QuantityType.Ration://定额
+                case QuantityType.RATION://定额
                     // A ration is never put straight under a catalog row; it must sit among bill
                     // items.
-                    if (quantity.TypeID == QuantityType.SubRecord)
+                    if (quantity.TypeID == QuantityType.CATALOG)
                     {
                         PopMessage.PopupMessage("定额只能录在清单下！");
                         return false;
                     }
-                    else if (quantity.TypeID == QuantityType.IndependentFee
-                        && quantity.Parent.TypeID != QuantityType.Bill)
+                    else if (quantity.TypeID == QuantityType.SINGLEFEE
+                        && quantity.Parent.TypeID != QuantityType.BILL)
                     {
                         PopMessage.PopupMessage("定额只能录在清单下！");
                         return false;
                     }
-                    else if (quantity.Parent.TypeID == QuantityType.Proportion)
+                    else if (quantity.Parent.TypeID == QuantityType.MIXTURERATIO)
                     {
                         PopMessage.PopupMessage("定额不能录在配合比下！");
                         return false;
                     }
-                    else if (quantity.Parent.TypeID == QuantityType.Ration)
+                    else if (quantity.Parent.TypeID == QuantityType.RATION)
                     {
                         PopMessage.PopupMessage("定额不能录在定额下！");
                         return false;
                     }
                     return true;
-                case QuantityType.Material://主材
+                case QuantityType.MATERIAL://主材
                     // Main materials follow the same placement rules as rations, except that
                     // proportion and ration parents are allowed here.
-                    if (quantity.TypeID == QuantityType.SubRecord)
+                    if (quantity.TypeID == QuantityType.CATALOG)
                     {
                         PopMessage.PopupMessage("主材只能录在清单下！");
                         return false;
                     }
-                    else if (quantity.TypeID == QuantityType.IndependentFee
-                        && quantity.Parent.TypeID != QuantityType.Bill)
+                    else if (quantity.TypeID == QuantityType.SINGLEFEE
+                        && quantity.Parent.TypeID != QuantityType.BILL)
                     {
                         PopMessage.PopupMessage("主材只能录在清单下！");
                         return false;
                     }
                     return true;
-                case QuantityType.Equipment://设备
+                case QuantityType.EQUIPMENT://设备
                     // Equipment follows exactly the same rules and messages as rations.
-                    if (quantity.TypeID == QuantityType.SubRecord)
+                    if (quantity.TypeID == QuantityType.CATALOG)
                     {
                         PopMessage.PopupMessage("设备只能录在清单下！");
                         return false;
                     }
-                    else if (quantity.TypeID == QuantityType.IndependentFee
-                        && quantity.Parent.TypeID != QuantityType.Bill)
+                    else if (quantity.TypeID == QuantityType.SINGLEFEE
+                        && quantity.Parent.TypeID != QuantityType.BILL)
                     {
                         PopMessage.PopupMessage("设备只能录在清单下！");
                         return false;
                     }
-                    else if (quantity.Parent.TypeID == QuantityType.Proportion)
+                    else if (quantity.Parent.TypeID == QuantityType.MIXTURERATIO)
                     {
                         PopMessage.PopupMessage("设备不能录在配合比下！");
                         return false;
                     }
-                    else if (quantity.Parent.TypeID == QuantityType.Ration)
+                    else if (quantity.Parent.TypeID == QuantityType.RATION)
                     {
                         PopMessage.PopupMessage("设备不能录在定额下！");
                         return false;
                     }
                     return true;
-                case QuantityType.Proportion://配比
+                case QuantityType.MIXTURERATIO://配比
                     // A proportion may sit under a ration or a bill, but never inside another
                     // proportion.
-                    if (quantity.TypeID == QuantityType.SubRecord)
+                    if (quantity.TypeID == QuantityType.CATALOG)
                     {
                         PopMessage.PopupMessage("此处不能录入配合比！");
                         return false;
                     }
-                    else if (quantity.TypeID == QuantityType.IndependentFee
-                        && quantity.Parent.TypeID != QuantityType.Bill)
+                    else if (quantity.TypeID == QuantityType.SINGLEFEE
+                        && quantity.Parent.TypeID != QuantityType.BILL)
                     {
                         PopMessage.PopupMessage("此处不能录入配合比！");
                         return false;
                     }
-                    else if (quantity.Parent.TypeID == QuantityType.Proportion)
+                    else if (quantity.Parent.TypeID == QuantityType.MIXTURERATIO)
                     {
                         PopMessage.PopupMessage("不能在配合比中录入配合比！");
                         return false;
                     }
                     return true;
-                case QuantityType.Annotion://注解
+                case QuantityType.DEFINE://注解
                     // An annotation only needs to avoid catalog rows; it may go under any parent.
-                    if (quantity.TypeID == QuantityType.SubRecord)
+                    if (quantity.TypeID == QuantityType.CATALOG)
                     {
                         PopMessage.PopupMessage("此处不能添加注解！");
                         return false;
                     }
                     return true;
-                case QuantityType.IndependentFee://独立费
+                case QuantityType.SINGLEFEE://独立费
                     // On a catalog row an independent fee is only allowed at the last catalog
                     // level. The refusal is silent, with no prompt.
-                    if (quantity.TypeID == QuantityType.SubRecord)
+                    if (quantity.TypeID == QuantityType.CATALOG)
                     {
                         if (quantity.IsLastCatalog()) return true;
                         else return false;
                     }
-                    else if (quantity.Parent.TypeID == QuantityType.Proportion
-                        || quantity.Parent.TypeID == QuantityType.Ration)
+                    else if (quantity.Parent.TypeID == QuantityType.MIXTURERATIO
+                        || quantity.Parent.TypeID == QuantityType.RATION)
                     {
                         PopMessage.PopupMessage("此处不能添加独立费！");
                         return false;
                     }
                     return true;
-                case QuantityType.Bill://清单
+                case QuantityType.BILL://清单
                     // A bill may be added beside another bill, or beside an independent fee
                     // standing at catalog level (parent not a bill). An independent fee under a
                     // bill is refused, since the new bill would nest inside a bill.
-                    if (quantity.TypeID == QuantityType.Bill
-                        || (quantity.TypeID == QuantityType.IndependentFee
-                        && quantity.Parent.TypeID != QuantityType.Bill))
+                    if (quantity.TypeID == QuantityType.BILL
+                        || (quantity.TypeID == QuantityType.SINGLEFEE
+                        && quantity.Parent.TypeID != QuantityType.BILL))
                     {
                         return true;
                     }
-                    else if (quantity.TypeID == QuantityType.SubRecord)
+                    else if (quantity.TypeID == QuantityType.CATALOG)
                     {
                         // As with independent fees, a bill goes into a catalog row only at the
                         // last level, and the refusal there is silent.
@@ -391,7 +394,7 @@ namespace UI.Project.QuantityEdit
                 // The speciality of the entry's last catalog parent picks both the tab and the
                 // table. Civil uses tab 0, install uses tab 1, and everything else falls to the
                 // backout table on tab 2. Tab order and table must stay paired.
-                if (parentCatalog.SpecialityType == SpecialityType.Civil)
+                if (parentCatalog.SpecialityType == SpecialityType.BUILD)
                 {
                     this.C1TabControl.SelectedIndex = 0;
                     this.m_c1FlexGridQuantity.CustomSource = this.m_project.BuildQuantityTable;
@@ -399,7 +402,7 @@ namespace UI.Project.QuantityEdit
                     // below only sees entries of that speciality.
                     this.m_c1FlexGridQuantity.Populate(false, true);
                 }
-                else if (parentCatalog.SpecialityType == SpecialityType.Install)
+                else if (parentCatalog.SpecialityType == SpecialityType.INSTALL)
                 {
                     this.C1TabControl.SelectedIndex = 1;
                     this.m_c1FlexGridQuantity.CustomSource = this.m_project.InstallQuantityTable;
@@ -465,13 +468,13 @@ namespace UI.Project.QuantityEdit
         {
             switch (curQty.TypeID)
             {
-                case QuantityType.Project:
+                case QuantityType.TOP:
                     break;
-                case QuantityType.SubRecord:
+                case QuantityType.CATALOG:
                     m_ucQuantityDetail.InitControl(curQty);
                     m_ucResourceSelect.SetInfomationUserControl(m_ucQuantityDetail, null, null, null, false);
                     break;
-                case QuantityType.Ration:
+                case QuantityType.RATION:
                     m_ucQuantityInfo.InitControl(curQty as RationEntity, lsm);
                     // Only ration info can ever be editable. It needs an editable entry, an
                     // authorized project and no settlement lock; every other type passes false.
@@ -482,33 +485,33 @@ namespace UI.Project.QuantityEdit
                         m_ucResourceSelect.SelectRation((curQty as RationEntity).RationCode);
                     }
                     break;
-                case QuantityType.Material:
+                case QuantityType.MATERIAL:
                     m_ucQuantityDetail.InitControl(curQty);
                     m_ucResourceSelect.SetInfomationUserControl(m_ucQuantityDetail, null, null, null, false);
                     break;
-                case QuantityType.Equipment:
+                case QuantityType.EQUIPMENT:
                     m_ucQuantityDetail.InitControl(curQty);
                     m_ucResourceSelect.SetInfomationUserControl(m_ucQuantityDetail, null, null, null, false);
                     break;
-                case QuantityType.Proportion:
+                case QuantityType.MIXTURERATIO:
                     m_ucQuantityDetail.InitControl(curQty);
                     m_ucResourceSelect.SetInfomationUserControl(m_ucQuantityDetail, null, null, null, false);
                     break;
-                case QuantityType.Annotion:
+                case QuantityType.DEFINE:
                     break;
-                case QuantityType.IndependentFee:
+                case QuantityType.SINGLEFEE:
                     m_ucQuantityDetail.InitControl(curQty);
                     m_ucBillCharacterItem.InitControl(curQty);
                     m_ucResourceSelect.SetInfomationUserControl(m_ucQuantityDetail, null, m_ucBillCharacterItem, null, false);
                     break;
-                case QuantityType.Bill:
+                case QuantityType.BILL:
                     this.m_ucBillCalcRule.InitControl(curQty as BillEntity);
                     this.m_ucBillCharacterItem.InitControl(curQty as BillEntity);
                     this.m_ucBillWorkContent.InitControl(curQty as BillEntity);
                     this.m_ucQuantityDetail.InitControl(curQty);
                     // Backout bills get no fee tables at all, just detail, work content,
                     // characteristics and calc rule.
-                    if (curQty.Parent.SpecialityType == SpecialityType.Backout)
+                    if (curQty.Parent.SpecialityType == SpecialityType.BACKOUT)
                     {
                         m_ucResourceSelect.SetInfomationUserControl(m_ucQuantityDetail, m_ucBillWorkContent, m_ucBillCharacterItem, m_ucBillCalcRule, false);
                     }
@@ -557,9 +560,9 @@ namespace UI.Project.QuantityEdit
                         m_ucResourceSelect.SelectBillLibCode(curQty.Code);
                     }
                     break;
-                case QuantityType.Economic:
+                case QuantityType.COMBINATION:
                     break;
-                case QuantityType.Technique:
+                case QuantityType.ITEMBILL:
                     break;
             }
         }
@@ -574,7 +577,7 @@ namespace UI.Project.QuantityEdit
             if (project == null) return;
 
             // Anything other than Authorized, including unknown states, locks the whole panel.
-            m_UIEnable = project.Password.Authority == PasswordEntity.PassWordAuthorityType.Authorized;
+            m_UIEnable = project.Password.Authority == PasswordEntity.PassWordAuthorityType.READ_WRITE;
 
             //操作按钮
             this.cbtMoveUp.Enabled = this.m_UIEnable;
@@ -801,8 +804,8 @@ namespace UI.Project.QuantityEdit
             // The new bill inherits its fee table. On a catalog row it is added as a child and
             // takes that catalog's fee table; on any other row it is inserted as a sibling and
             // takes the parent's fee table.
-            QuantityBaseEntity item = QuantityFactory.GetInstance(QuantityType.Bill, this.m_project);
-            if (curQuantity.TypeID == QuantityType.SubRecord)
+            QuantityBaseEntity item = QuantityFactory.GetInstance(QuantityType.BILL, this.m_project);
+            if (curQuantity.TypeID == QuantityType.CATALOG)
             {
                 (item as CatalogEntity).FeeTableID = (curQuantity as CatalogEntity).FeeTableID;
                 QuantityTreeOperation<QuantityBaseEntity> oper =
@@ -840,7 +843,7 @@ namespace UI.Project.QuantityEdit
         private void MenuItemAddRation_Click(object sender, EventArgs e)
         {
             //预设工料机对象
-            QuantityBaseEntity item = QuantityFactory.GetInstance(QuantityType.Ration, this.m_project);
+            QuantityBaseEntity item = QuantityFactory.GetInstance(QuantityType.RATION, this.m_project);
             //添加定额
             m_commonEdit.MenuItemAddRation(item);
         }
@@ -853,7 +856,7 @@ namespace UI.Project.QuantityEdit
         private void MenuItemAddMaterial_Click(object sender, EventArgs e)
         {
             //预设工料机对象
-            QuantityBaseEntity item = QuantityFactory.GetInstance(QuantityType.Material, this.m_project);
+            QuantityBaseEntity item = QuantityFactory.GetInstance(QuantityType.MATERIAL, this.m_project);
             //添加主材
             m_commonEdit.MenuItemAddMaterial(item);
         }
@@ -866,7 +869,7 @@ namespace UI.Project.QuantityEdit
         private void MenuItemAddEquipment_Click(object sender, EventArgs e)
         {
             //预设工料机对象
-            QuantityBaseEntity item = QuantityFactory.GetInstance(QuantityType.Equipment, this.m_project);
+            QuantityBaseEntity item = QuantityFactory.GetInstance(QuantityType.EQUIPMENT, this.m_project);
             //添加设备
             m_commonEdit.MenuItemAddEquipment(item);
         }
@@ -882,14 +885,14 @@ namespace UI.Project.QuantityEdit
             QuantityBaseEntity curQuantity = ((RowCol)m_c1FlexGridQuantity.FocusedNode).UserData as QuantityBaseEntity;
             if (curQuantity == null) return;
 
-            QuantityBaseEntity item = QuantityFactory.GetInstance(QuantityType.IndependentFee, this.m_project);
+            QuantityBaseEntity item = QuantityFactory.GetInstance(QuantityType.SINGLEFEE, this.m_project);
             // The fee code is set from the speciality of the focused row's parent before the item
             // is inserted. For a catalog row, that parent sits one level above the node the fee is
             // added to.
             m_commonEdit.SetSingleFeeCode(item as SingleFeeEntity, curQuantity.Parent.SpecialityType);
             // Same placement as bills: a child of a catalog row, or a sibling of any other row,
             // but with no fee table inherited.
-            if (curQuantity.TypeID == QuantityType.SubRecord)
+            if (curQuantity.TypeID == QuantityType.CATALOG)
             {
                 QuantityTreeOperation<QuantityBaseEntity> oper =
                     new QuantityTreeOperation<QuantityBaseEntity>();

@@ -32,13 +32,13 @@ namespace UI.Project.QuantityEdit
             {
                 return;
             }
-            QuantityBaseEntity newQuantity = QuantityFactory.GetInstance(DefineEnum.QuantityType.SingleBill, m_project);
+            QuantityBaseEntity newQuantity = QuantityFactory.GetInstance(DefineEnum.QuantityType.SINGLEFEE, m_project);
             QuantityTreeOperation<QuantityBaseEntity> ko =
 
  new QuantityTreeOperation<QuantityBaseEntity>();
             // When the focused row is a fee item, the new bill becomes its child. In every other
             // case it is added next to the focused row as a sibling.
-            if (quantity.TypeID == DefineEnum.QuantityType.SingleFee)
+            if (quantity.TypeID == DefineEnum.QuantityType.BILL)
             {
                 // When bill codes are to be rebuilt, the bill that receives the new row is marked
                 // as non-standard.
@@ -377,7 +377,7 @@ namespace UI.Project.QuantityEdit
             CatalogEntity catalog = (m_c1FlexGridCatalog.FocusedNode as RowCol).UserData as CatalogEntity;
             // A top-level catalog has no parent, so no sibling can be inserted next to it.
             if (catalog.Parent == null) return;
-            CatalogEntity newCatalog = QuantityFactory.GetInstance(DefineEnum.QuantityType.Catalog, m_project) as CatalogEntity;
+            CatalogEntity newCatalog = QuantityFactory.GetInstance(DefineEnum.QuantityType.CATALOG, m_project) as CatalogEntity;
             newCatalog.Name = "";
             newCatalog.AllowAddChild = true;
             newCatalog.AllowEdit = true;
@@ -409,12 +409,12 @@ namespace UI.Project.QuantityEdit
             CatalogEntity catalog = (m_c1FlexGridCatalog.FocusedNode as RowCol).UserData as CatalogEntity;
             // A child division may only be added under a division whose direct children are all
             // divisions. If any child is a quantity row, the add is refused.
-            if (catalog.GetChildrenEnumerator().Find(p => p.TypeID != DefineEnum.QuantityType.Catalog) != null)
+            if (catalog.GetChildrenEnumerator().Find(p => p.TypeID != DefineEnum.QuantityType.CATALOG) != null)
             {
                 PopMessage.PopupMessage("该项目划分下存在工程量,不允许新增子级项目划分！", "提示");
                 return;
             }
-            CatalogEntity newCatalog = QuantityFactory.GetInstance(DefineEnum.QuantityType.Catalog, m_project) as CatalogEntity;
+            CatalogEntity newCatalog = QuantityFactory.GetInstance(DefineEnum.QuantityType.CATALOG, m_project) as CatalogEntity;
             newCatalog.Name = "";
             newCatalog.AllowAddChild = true;
             newCatalog.AllowEdit = true;
@@ -441,7 +441,7 @@ namespace UI.Project.QuantityEdit
             CatalogEntity catalog = (m_c1FlexGridCatalog.FocusedNode as RowCol).UserData as CatalogEntity;
             // A division can only be deleted when all of its direct children are divisions. Child
             // divisions are removed together with it.
-            if (catalog.GetChildrenEnumerator().Find(p => p.TypeID != DefineEnum.QuantityType.Catalog) != null)
+            if (catalog.GetChildrenEnumerator().Find(p => p.TypeID != DefineEnum.QuantityType.CATALOG) != null)
             {
                 PopMessage.PopupMessage("该项目划分下存在工程量,不允许删除！", "提示");
                 return;
@@ -515,12 +515,12 @@ namespace UI.Project.QuantityEdit
             // The metal conversion item follows the graphics calculator item, so it must be set
             // after that item.
             toolStripMenuItem_metal.Enabled = toolStripMenuItem_graphics.Enabled;
-            cbtEarthWork.Visible = GlobalVariables.SoftWareAreaType != DefineEnum.SoftAreaVersion.HB
+            cbtEarthWork.Visible = GlobalVariables.SoftWareAreaType != DefineEnum.SoftAreaVersion.STANDARD
 
  || !SystemPathConfig.IsHideEarth;
 
             // The catalog batch actions are enabled only when a division row has the focus.
-            CMenuItemAdjustLsmRate.Enabled = CMenuItemAdjust.Enabled = CMenuItemRestoreCharacterItem.Enabled = (((m_c1FlexGridQuantity.FocusedNode as RowCol).UserData as QuantityBaseEntity).TypeID == DefineEnum.QuantityType.Catalog);
+            CMenuItemAdjustLsmRate.Enabled = CMenuItemAdjust.Enabled = CMenuItemRestoreCharacterItem.Enabled = (((m_c1FlexGridQuantity.FocusedNode as RowCol).UserData as QuantityBaseEntity).TypeID == DefineEnum.QuantityType.CATALOG);
             c1ButtonPrevFlag.Enabled = m_commonEdit.FindPrevFlag(m_c1FlexGridQuantity.GetSelectItem()) != null;
             c1ButtonNextFlag.Enabled = m_commonEdit.FindNextFlag(m_c1FlexGridQuantity.GetSelectItem()) != null;
             // Rows created automatically (IsAuto) cannot be flagged.
@@ -536,11 +536,11 @@ namespace UI.Project.QuantityEdit
             if (m_c1FlexGridQuantity.FocusedNode == null)
                 return false;
             QuantityBaseEntity quantity = (m_c1FlexGridQuantity.FocusedNode as RowCol).UserData as QuantityBaseEntity;
-            if (quantity.TypeID != DefineEnum.QuantityType.Catalog && !quantity.Editable)
+            if (quantity.TypeID != DefineEnum.QuantityType.CATALOG && !quantity.Editable)
             {
                 return false;
             }
-            if (quantity.TypeID != DefineEnum.QuantityType.Catalog && (quantity.IsSettlementLock))
+            if (quantity.TypeID != DefineEnum.QuantityType.CATALOG && (quantity.IsSettlementLock))
             {
                 return false;
             }
@@ -556,7 +556,7 @@ namespace UI.Project.QuantityEdit
             }
             // Divisions are never moved from this grid. The checks above it only apply to rows
             // that are not divisions.
-            if (quantity.TypeID == DefineEnum.QuantityType.Catalog)
+            if (quantity.TypeID == DefineEnum.QuantityType.CATALOG)
             {
                 return false;
             }
@@ -572,15 +572,15 @@ namespace UI.Project.QuantityEdit
             if (m_c1FlexGridQuantity.FocusedNode == null)
                 return false;
             QuantityBaseEntity quantity = (m_c1FlexGridQuantity.FocusedNode as RowCol).UserData as QuantityBaseEntity;
-            if (quantity.TypeID != DefineEnum.QuantityType.Catalog && !quantity.Editable)
+            if (quantity.TypeID != DefineEnum.QuantityType.CATALOG && !quantity.Editable)
             {
                 return false;
             }
-            if (quantity.TypeID != DefineEnum.QuantityType.Catalog && (quantity.IsSettlementLock))
+            if (quantity.TypeID != DefineEnum.QuantityType.CATALOG && (quantity.IsSettlementLock))
             {
                 return false;
             }
-            if (quantity.TypeID == DefineEnum.QuantityType.Catalog)
+            if (quantity.TypeID == DefineEnum.QuantityType.CATALOG)
             {
                 return false;
             }
@@ -598,7 +598,7 @@ namespace UI.Project.QuantityEdit
             QuantityBaseEntity quantity = (m_c1FlexGridQuantity.FocusedNode as RowCol).UserData as QuantityBaseEntity;
             if (quantity.IsSettlementLock)
                 return false;
-            if (quantity.TypeID == DefineEnum.QuantityType.Catalog)
+            if (quantity.TypeID == DefineEnum.QuantityType.CATALOG)
             {
                 return false;
             }
@@ -629,7 +629,7 @@ namespace UI.Project.QuantityEdit
             if (m_c1FlexGridQuantity.FocusedNode == null)
                 return false;
             QuantityBaseEntity quantity = (m_c1FlexGridQuantity.FocusedNode as RowCol).UserData as QuantityBaseEntity;
-            if (quantity.TypeID == DefineEnum.QuantityType.Catalog)
+            if (quantity.TypeID == DefineEnum.QuantityType.CATALOG)
             {
                 return false;
             }
@@ -644,7 +644,7 @@ namespace UI.Project.QuantityEdit
             if (m_c1FlexGridQuantity.FocusedNode == null)
                 return false;
             QuantityBaseEntity quantity = (m_c1FlexGridQuantity.FocusedNode as RowCol).UserData as QuantityBaseEntity;
-            if (quantity.TypeID != DefineEnum.QuantityType.Catalog && !quantity.Editable)
+            if (quantity.TypeID != DefineEnum.QuantityType.CATALOG && !quantity.Editable)
             {
                 return false;
             }
@@ -652,9 +652,9 @@ namespace UI.Project.QuantityEdit
                 return false;
             // A bill can be added under a fee item, under the last-level division, or next to a
             // bill whose parent is not a fee item.
-            if (quantity.TypeID == DefineEnum.QuantityType.SingleFee ||
+            if (quantity.TypeID == DefineEnum.QuantityType.BILL ||
                     quantity.IsLastCatalog() ||
-                    quantity.TypeID == DefineEnum.QuantityType.SingleBill && quantity.Parent.TypeID != DefineEnum.QuantityType.SingleFee)
+                    quantity.TypeID == DefineEnum.QuantityType.SINGLEFEE && quantity.Parent.TypeID != DefineEnum.QuantityType.BILL)
             {
                 return true;
             }

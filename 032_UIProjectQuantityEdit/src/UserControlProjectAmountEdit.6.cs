@@ -43,7 +43,7 @@ namespace UI.Project.QuantityEdit
 
             // The 造价文件 root skips the Editable test; it is rejected by the type check further down
             // instead.
-            if (qty.TypeID != DefineEnum.QuantityType.造价文件 && !qty.Editable)
+            if (qty.TypeID != DefineEnum.QuantityType.CATALOG && !qty.Editable)
             {
                 return false;
             }              
@@ -52,15 +52,15 @@ namespace UI.Project.QuantityEdit
 
             // A 清单 directly under a 清单子目 may take child rations; any other 清单 and the 造价文件 root
             // may not.
-            if (qty.TypeID == DefineEnum.QuantityType.造价文件
-                || ((qty.TypeID == DefineEnum.QuantityType.清单 && qty.Parent.TypeID != DefineEnum.QuantityType.清单子目)))
+            if (qty.TypeID == DefineEnum.QuantityType.CATALOG
+                || ((qty.TypeID == DefineEnum.QuantityType.SINGLEFEE && qty.Parent.TypeID != DefineEnum.QuantityType.BILL)))
             {
                 return false;
             }
 
             // Rations cannot nest under a row whose parent is a 标准换算 or 定额, so those children are
             // excluded.
-            if (qty.Parent.TypeID == DefineEnum.QuantityType.标准换算 || qty.Parent.TypeID == DefineEnum.QuantityType.定额)
+            if (qty.Parent.TypeID == DefineEnum.QuantityType.MIXTURERATIO || qty.Parent.TypeID == DefineEnum.QuantityType.RATION)
             {
                 return false;
             }
@@ -73,7 +73,7 @@ namespace UI.Project.QuantityEdit
                 return false;
 
             QuantityBaseEntity qty = m_c1FlexGridQuantity.FocusedNode.UserData as QuantityBaseEntity;
-            if (qty.TypeID != DefineEnum.QuantityType.造价文件 && !qty.Editable)
+            if (qty.TypeID != DefineEnum.QuantityType.CATALOG && !qty.Editable)
             {
                 return false;
             }                
@@ -82,8 +82,8 @@ namespace UI.Project.QuantityEdit
 
             // Materials differ from rations and equipment only in that a parent of 标准换算 or 定额 does
             // not block them.
-            if (qty.TypeID == DefineEnum.QuantityType.造价文件
-                || ((qty.TypeID == DefineEnum.QuantityType.清单 && qty.Parent.TypeID != DefineEnum.QuantityType.清单子目)))
+            if (qty.TypeID == DefineEnum.QuantityType.CATALOG
+                || ((qty.TypeID == DefineEnum.QuantityType.SINGLEFEE && qty.Parent.TypeID != DefineEnum.QuantityType.BILL)))
             {
                 return false;
             }
@@ -96,21 +96,21 @@ namespace UI.Project.QuantityEdit
                 return false;
 
             QuantityBaseEntity qty = m_c1FlexGridQuantity.FocusedNode.UserData as QuantityBaseEntity;
-            if (qty.TypeID != DefineEnum.QuantityType.造价文件 && !qty.Editable)
+            if (qty.TypeID != DefineEnum.QuantityType.CATALOG && !qty.Editable)
             {
                 return false;
             }               
             if (qty.IsSettlementLock || qty.OrderID.IsNotBlank())
                 return false;
 
-            if (qty.TypeID == DefineEnum.QuantityType.造价文件
-                || (qty.TypeID == DefineEnum.QuantityType.清单 && qty.Parent.TypeID != DefineEnum.QuantityType.清单子目)
+            if (qty.TypeID == DefineEnum.QuantityType.CATALOG
+                || (qty.TypeID == DefineEnum.QuantityType.SINGLEFEE && qty.Parent.TypeID != DefineEnum.QuantityType.BILL)
                 )
             {
                 return false;
             }
 
-            if (qty.Parent.TypeID == DefineEnum.QuantityType.标准换算 || qty.Parent.TypeID == DefineEnum.QuantityType.定额)
+            if (qty.Parent.TypeID == DefineEnum.QuantityType.MIXTURERATIO || qty.Parent.TypeID == DefineEnum.QuantityType.RATION)
             {
                 return false;
             }
@@ -124,7 +124,7 @@ namespace UI.Project.QuantityEdit
                 return false;
 
             QuantityBaseEntity qty = m_c1FlexGridQuantity.FocusedNode.UserData as QuantityBaseEntity;
-            if (qty.TypeID != DefineEnum.QuantityType.造价文件 && !qty.Editable)
+            if (qty.TypeID != DefineEnum.QuantityType.CATALOG && !qty.Editable)
             {
                 return false;
             }               
@@ -134,8 +134,8 @@ namespace UI.Project.QuantityEdit
             // Unlike the other add actions, a single fee is allowed on an ordered row, since
             // OrderID is not checked; it needs a 清单子目, a last catalog, or a 清单 whose parent is not
             // a 清单子目.
-            if (qty.TypeID == DefineEnum.QuantityType.清单子目 || qty.IsLastCatalog() ||
-                (qty.TypeID == DefineEnum.QuantityType.清单 && qty.Parent != null && qty.Parent.TypeID != DefineEnum.QuantityType.清单子目)
+            if (qty.TypeID == DefineEnum.QuantityType.BILL || qty.IsLastCatalog() ||
+                (qty.TypeID == DefineEnum.QuantityType.SINGLEFEE && qty.Parent != null && qty.Parent.TypeID != DefineEnum.QuantityType.BILL)
                 )
             {
                 return true;
@@ -152,7 +152,7 @@ namespace UI.Project.QuantityEdit
                 return false;
 
             QuantityBaseEntity qty = m_c1FlexGridQuantity.FocusedNode.UserData as QuantityBaseEntity;
-            if (qty.TypeID != DefineEnum.QuantityType.造价文件 && !qty.Editable)
+            if (qty.TypeID != DefineEnum.QuantityType.CATALOG && !qty.Editable)
             {
                 return false;
             }                
@@ -160,14 +160,14 @@ namespace UI.Project.QuantityEdit
                 return false;
 
             // Same rules as adding a ration, with a null check on Parent before the 清单 test.
-            if (qty.TypeID == DefineEnum.QuantityType.造价文件
-                || ((qty.TypeID == DefineEnum.QuantityType.清单 && qty.Parent != null && qty.Parent.TypeID != DefineEnum.QuantityType.清单子目))
+            if (qty.TypeID == DefineEnum.QuantityType.CATALOG
+                || ((qty.TypeID == DefineEnum.QuantityType.SINGLEFEE && qty.Parent != null && qty.Parent.TypeID != DefineEnum.QuantityType.BILL))
                 )
             {
                 return false;
             }
 
-            if (qty.Parent.TypeID == DefineEnum.QuantityType.标准换算 || qty.Parent.TypeID == DefineEnum.QuantityType.定额)
+            if (qty.Parent.TypeID == DefineEnum.QuantityType.MIXTURERATIO || qty.Parent.TypeID == DefineEnum.QuantityType.RATION)
             {
                 return false;
             }
@@ -181,7 +181,7 @@ namespace UI.Project.QuantityEdit
                 return false;
 
             QuantityBaseEntity qty = m_c1FlexGridQuantity.FocusedNode.UserData as QuantityBaseEntity;
-            if (qty.TypeID != DefineEnum.QuantityType.造价文件 && !qty.Editable)
+            if (qty.TypeID != DefineEnum.QuantityType.CATALOG && !qty.Editable)
             {
                 return false;
             }               
@@ -189,7 +189,7 @@ namespace UI.Project.QuantityEdit
                 return false;
 
             // Only a 定额 row can be restored; every other type returns false.
-            if (qty.TypeID == DefineEnum.QuantityType.定额)
+            if (qty.TypeID == DefineEnum.QuantityType.RATION)
             {
                 return true;
             }
@@ -210,7 +210,7 @@ namespace UI.Project.QuantityEdit
 
             QuantityBaseEntity qty = m_c1FlexGridQuantity.FocusedNode.UserData as QuantityBaseEntity;
 
-            if (qty.TypeID == DefineEnum.QuantityType.造价文件)
+            if (qty.TypeID == DefineEnum.QuantityType.CATALOG)
             {
                 return false;
             }
@@ -260,14 +260,14 @@ namespace UI.Project.QuantityEdit
                 return false;
 
             QuantityBaseEntity qty = m_c1FlexGridQuantity.FocusedNode.UserData as QuantityBaseEntity;
-            if (qty.TypeID != DefineEnum.QuantityType.造价文件 && !qty.Editable)
+            if (qty.TypeID != DefineEnum.QuantityType.CATALOG && !qty.Editable)
             {
                 return false;
             }
 
             // The 造价文件 root bypasses the Editable check above, so it is limited here: it accepts
             // paste only when IsLastCatalog holds.
-            if (qty.TypeID == DefineEnum.QuantityType.造价文件 && !qty.IsLastCatalog())
+            if (qty.TypeID == DefineEnum.QuantityType.CATALOG && !qty.IsLastCatalog())
             {
                 return false;
             }
@@ -285,13 +285,13 @@ namespace UI.Project.QuantityEdit
             // locked or ordered case returns false.
             if (qty.IsSettlementLock || qty.OrderID.IsNotBlank())
             {
-                if (qty.TypeID == DefineEnum.QuantityType.清单子目 || qty.TypeID == DefineEnum.QuantityType.清单)
+                if (qty.TypeID == DefineEnum.QuantityType.BILL || qty.TypeID == DefineEnum.QuantityType.SINGLEFEE)
                 {
-                    if (qty.Parent != null && qty.Parent.TypeID == DefineEnum.QuantityType.清单子目)
+                    if (qty.Parent != null && qty.Parent.TypeID == DefineEnum.QuantityType.BILL)
                     {
                         return false;
                     }
-                    else if (qty.Parent.TypeID == DefineEnum.QuantityType.造价文件 && pasteList.Where(p => p.TypeID == DefineEnum.QuantityType.清单子目 || p.TypeID == DefineEnum.QuantityType.清单).Count() > 0)
+                    else if (qty.Parent.TypeID == DefineEnum.QuantityType.CATALOG && pasteList.Where(p => p.TypeID == DefineEnum.QuantityType.BILL || p.TypeID == DefineEnum.QuantityType.SINGLEFEE).Count() > 0)
                     {
                         return true;
                     }
@@ -301,15 +301,15 @@ namespace UI.Project.QuantityEdit
 
             // Under a 标准换算 parent only 工料机 rows may be pasted; a single item of any other type in
             // the clipboard list disables paste.
-            if (qty.Parent.TypeID == DefineEnum.QuantityType.标准换算 && pasteList.Where(p => p.TypeID != DefineEnum.QuantityType.工料机).Count() > 0)
+            if (qty.Parent.TypeID == DefineEnum.QuantityType.MIXTURERATIO && pasteList.Where(p => p.TypeID != DefineEnum.QuantityType.MATERIAL).Count() > 0)
             {
                 return false;
             }
-            else if (qty.Parent.TypeID == DefineEnum.QuantityType.定额 && pasteList.Where(p => p.TypeID == DefineEnum.QuantityType.标准换算 || p.TypeID == DefineEnum.QuantityType.工料机).Count() != pasteList.Count)
+            else if (qty.Parent.TypeID == DefineEnum.QuantityType.RATION && pasteList.Where(p => p.TypeID == DefineEnum.QuantityType.MIXTURERATIO || p.TypeID == DefineEnum.QuantityType.MATERIAL).Count() != pasteList.Count)
             {
                 return false;
             }
-            else if (qty.TypeID == DefineEnum.QuantityType.清单 && (pasteList[0].TypeID != DefineEnum.QuantityType.清单子目 && pasteList[0].TypeID != DefineEnum.QuantityType.清单))
+            else if (qty.TypeID == DefineEnum.QuantityType.SINGLEFEE && (pasteList[0].TypeID != DefineEnum.QuantityType.BILL && pasteList[0].TypeID != DefineEnum.QuantityType.SINGLEFEE))
             {
                 return false;
             }
@@ -356,7 +356,7 @@ namespace UI.Project.QuantityEdit
                 return false;
 
             // The 造价文件 root never qualifies, and any other row needs Editable.
-            if (qty.TypeID != DefineEnum.QuantityType.造价文件 && qty.Editable)
+            if (qty.TypeID != DefineEnum.QuantityType.CATALOG && qty.Editable)
             {
                 return true;
             }
@@ -378,7 +378,7 @@ namespace UI.Project.QuantityEdit
             if (qty.IsSettlementLock)
                 return false;
 
-            if (qty.TypeID != DefineEnum.QuantityType.造价文件 && qty.Editable)
+            if (qty.TypeID != DefineEnum.QuantityType.CATALOG && qty.Editable)
             {
                 return true;
             }
@@ -405,7 +405,7 @@ namespace UI.Project.QuantityEdit
                 return false;
             }
 
-            if (qty.TypeID == DefineEnum.QuantityType.清单子目)
+            if (qty.TypeID == DefineEnum.QuantityType.BILL)
             {
                 return true;
             }
@@ -440,7 +440,7 @@ namespace UI.Project.QuantityEdit
 
                 // A 工料机 can move into a ration only when its immediately preceding sibling is a
                 // 定额; the first child or a sibling of another type returns false.
-                if (qty == null || qty.TypeID != DefineEnum.QuantityType.工料机)
+                if (qty == null || qty.TypeID != DefineEnum.QuantityType.MATERIAL)
                     return false;
 
                 Node siblingNode = selfNode.GetNode(NodeTypeEnum.PreviousSibling);
@@ -450,7 +450,7 @@ namespace UI.Project.QuantityEdit
                 }
 
                 QuantityBaseEntity siblingQty = siblingNode.Row.UserData as QuantityBaseEntity;
-                if (siblingQty == null || siblingQty.TypeID != DefineEnum.QuantityType.定额)
+                if (siblingQty == null || siblingQty.TypeID != DefineEnum.QuantityType.RATION)
                     return false;
 
                 return true;
@@ -480,7 +480,7 @@ namespace UI.Project.QuantityEdit
             if (qty.IsSettlementLock)
                 return false;
 
-            if (qty.TypeID == DefineEnum.QuantityType.造价文件)
+            if (qty.TypeID == DefineEnum.QuantityType.CATALOG)
             {
                 return false;
             }
@@ -514,7 +514,7 @@ namespace UI.Project.QuantityEdit
             if (qty.IsSettlementLock)
                 return false;
 
-            if (qty.TypeID == DefineEnum.QuantityType.造价文件)
+            if (qty.TypeID == DefineEnum.QuantityType.CATALOG)
             {
                 return false;
             }

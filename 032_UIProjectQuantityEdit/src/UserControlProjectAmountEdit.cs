@@ -20,22 +20,15 @@ namespace UI.Project.QuantityEdit
         /// 初始化标识
         /// </summary>
         private bool m_isInit = false;
-        /// <summary>
-        /// 组件处理
-        /// </summary>
-        private IContainer components = null;
-        private bool m_isSelect = false;
         private int m_hideHeight = 0;
         private int m_rowIndex = 0;
         private Label m_pictureBoxHide = null;
         private bool m_bSelectedDisplayLevel = false;
-        private CommandManager m_commandManager = null;
 
         /// <summary>
         /// 定额库相关操作
         /// </summary>
         private RationLibManager m_rationLibManager = null;
-        private QuantityEditCommonFunction m_commonEdit = null;
         
         /// <summary>
         /// UI是否可用
@@ -125,7 +118,7 @@ namespace UI.Project.QuantityEdit
 
             // The catalog grid gets a context menu only when this feature is enabled. Without the
             // feature it has no right-click menu.
-            if (GlobalVariables.GetFeatures(DefineEnum.Features.hyyspbj))
+            if (GlobalVariables.GetFeatures(DefineEnum.Features.CatalogEdit))
             {
                 this.m_c1FlexGridCatalog.ContextMenuStrip = this.contextMenuStripCatalog;
             }
@@ -414,7 +407,7 @@ namespace UI.Project.QuantityEdit
 
             // The Back speciality shows a fee base and a fee rate in place of the unit and amount
             // columns.
-            if (specialityType == DefineEnum.SpecialityType.Back)
+            if (specialityType == DefineEnum.SpecialityType.BACKOUT)
             {
                 column = new DefineColumn();
                 column.Caption = "取费基数";

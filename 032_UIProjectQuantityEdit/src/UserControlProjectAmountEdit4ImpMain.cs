@@ -6,6 +6,7 @@ using System.Linq;
 using System.Windows.Forms;
 
 using Base.BaseSetting;
+using UI.Project.CommonForm;
 using Base.BaseData;
 using Base.BaseInterface;
 using Base.CustomControls;
@@ -367,13 +368,13 @@ namespace UI.Project.QuantityEdit
                 // gives Convert.ToInt32(490.0) = 490.
                 this.panelTop.Height = Convert.ToInt32(this.panelTop.Parent.Height * 0.7);
 
-                if (this.m_project.BaseInfo.ProjectPropertyInfo.ProjectType == DefineEnum.ProjectType.LineProject)
+                if (this.m_project.BaseInfo.ProjectPropertyInfo.ProjectType == DefineEnum.ProjectType.IMP)
                 {
-                    if (this.m_project.BaseInfo.ProjectPropertyInfo.SubProjectType == DefineEnum.SubProjectType.Cable)
+                    if (this.m_project.BaseInfo.ProjectPropertyInfo.SubProjectType == DefineEnum.SubProjectType.CABLES)
                     {
                         m_c1FlexGridCatalog.CustomSource = m_project.CablesQuantityTable;
                         m_c1FlexGridQuantity.CustomSource = m_project.CablesQuantityTable;
-                        m_c1FlexGridCatalog.ColumnList = InitialLeftColumn(DefineEnum.SpecialityType.Cables);
+                        m_c1FlexGridCatalog.ColumnList = InitialLeftColumn(DefineEnum.SpecialityType.CABLES);
                         C1TabControl.TabPages[0].Text = "电缆工程量";
                         // The page is detached and then renamed. The caption has to match the
                         // "拆除工程量" case in C1TabControl_SelectedIndexChanged if the page is ever
@@ -381,10 +382,10 @@ namespace UI.Project.QuantityEdit
                         C1TabControl.TabPages[1].Parent = null;
                         C1TabControl.TabPages[1].Text = "拆除工程量";
                     }
-                    else if (this.m_project.BaseInfo.ProjectPropertyInfo.SubProjectType == DefineEnum.SubProjectType.OverheadLines)
+                    else if (this.m_project.BaseInfo.ProjectPropertyInfo.SubProjectType == DefineEnum.SubProjectType.OVERHEADLINES)
                     {
                         m_c1FlexGridCatalog.CustomSource = m_project.OverheadLinesQuantityTable;
-                        m_c1FlexGridCatalog.ColumnList = InitialLeftColumn(DefineEnum.SpecialityType.OverheadLines);
+                        m_c1FlexGridCatalog.ColumnList = InitialLeftColumn(DefineEnum.SpecialityType.OVERHEADLINES);
                         m_c1FlexGridQuantity.CustomSource = m_project.OverheadLinesQuantityTable;
                         C1TabControl.TabPages[0].Text = "架空工程量";
                         C1TabControl.TabPages[1].Parent = null;
@@ -394,13 +395,13 @@ namespace UI.Project.QuantityEdit
                     {
                         m_c1FlexGridQuantity.CustomSource = m_project.BuildQuantityTable;
                         m_c1FlexGridCatalog.CustomSource = m_project.BuildQuantityTable;
-                        m_c1FlexGridCatalog.ColumnList = InitialLeftColumn(DefineEnum.SpecialityType.Build);
+                        m_c1FlexGridCatalog.ColumnList = InitialLeftColumn(DefineEnum.SpecialityType.BUILD);
                     }
                 }
                 else
                 {
                     m_c1FlexGridCatalog.CustomSource = m_project.MainQuantityTable;
-                    m_c1FlexGridCatalog.ColumnList = InitialLeftColumn(DefineEnum.SpecialityType.LSM);
+                    m_c1FlexGridCatalog.ColumnList = InitialLeftColumn(DefineEnum.SpecialityType.MAIN);
                     m_c1FlexGridQuantity.CustomSource = m_project.MainQuantityTable;
                     C1TabControl.TabPages[0].Text = "检修工程量";
                     C1TabControl.TabPages[1].Parent = null;
@@ -541,7 +542,7 @@ namespace UI.Project.QuantityEdit
 
         private void cbtCut_Click(object sender, EventArgs e)
         {
-            if (this.m_project.BaseInfo.ProjectPropertyInfo.ProjectType == DefineEnum.ProjectType.LineProject)
+            if (this.m_project.BaseInfo.ProjectPropertyInfo.ProjectType == DefineEnum.ProjectType.IMP)
             {
                 // Cut, copy, paste and GetPasteEnable must all use the same storage key for a
                 // project type. Line projects and other projects each keep their own clipboard.
@@ -555,7 +556,7 @@ namespace UI.Project.QuantityEdit
 
         private void cbtCopy_Click(object sender, EventArgs e)
         {
-            if (this.m_project.BaseInfo.ProjectPropertyInfo.ProjectType == DefineEnum.ProjectType.LineProject)
+            if (this.m_project.BaseInfo.ProjectPropertyInfo.ProjectType == DefineEnum.ProjectType.IMP)
             {
                 m_commonEdit.CopyQuantity(10010);
             }
@@ -571,7 +572,7 @@ namespace UI.Project.QuantityEdit
         { 
             DataStorageItem item = null;
 
-            if (this.m_project.BaseInfo.ProjectPropertyInfo.ProjectType == DefineEnum.ProjectType.LineProject)
+            if (this.m_project.BaseInfo.ProjectPropertyInfo.ProjectType == DefineEnum.ProjectType.IMP)
             {
                 item = DataStorageManage.GetDataStorage(10010);
             }
@@ -596,19 +597,19 @@ namespace UI.Project.QuantityEdit
 
             // The fee code comes from the target speciality: the row itself when it is a catalog,
             // otherwise its parent.
-            m_commonEdit.SetSingleFeeCodeInList4ImpMain(list, curRow.TypeID == DefineEnum.QuantityType.Catalog ? curRow.SpecialityType : curRow.Parent.SpecialityType);
+            m_commonEdit.SetSingleFeeCodeInList4ImpMain(list, curRow.TypeID == DefineEnum.QuantityType.CATALOG ? curRow.SpecialityType : curRow.Parent.SpecialityType);
             // The list is not empty here because the paste button is enabled only when
             // GetPasteEnable found stored items.
             QuantityBaseEntity firstQty = list[0]; 
 
             // The first pasted item's type decides whether the whole block is accepted.
-            if (firstQty.TypeID == DefineEnum.QuantityType.Qty || firstQty.TypeID == DefineEnum.QuantityType.Independent)
+            if (firstQty.TypeID == DefineEnum.QuantityType.BILL || firstQty.TypeID == DefineEnum.QuantityType.COMBINATION)
             {
                 PopMessage.PopupMessage("此处不能粘贴组合件或清单！");
             }
             else
             {
-                if (curRow.TypeID == DefineEnum.QuantityType.Catalog)
+                if (curRow.TypeID == DefineEnum.QuantityType.CATALOG)
                 {
                     if (curRow.IsLastCatalog())
                     {
@@ -626,9 +627,9 @@ namespace UI.Project.QuantityEdit
                 else
                 { 
                     // Under a mix, only a block that starts with a material may be pasted.
-                    if (curRow.Parent.TypeID == DefineEnum.QuantityType.Mix)
+                    if (curRow.Parent.TypeID == DefineEnum.QuantityType.MIXTURERATIO)
                     {
-                        if (firstQty.TypeID == DefineEnum.QuantityType.Mat)
+                        if (firstQty.TypeID == DefineEnum.QuantityType.MATERIAL)
                         {
                             BatchAddCommand<QuantityBaseEntity> cmd = new BatchAddCommand<QuantityBaseEntity>(list, curRow, false);
                             m_commandManager.AddCommand(cmd);
@@ -811,7 +812,7 @@ namespace UI.Project.QuantityEdit
             // type out.
             if (curQty == null || newRow == null) return false;
 
-            if (curQty.TypeID != DefineEnum.QuantityType.Catalog) return false;
+            if (curQty.TypeID != DefineEnum.QuantityType.CATALOG) return false;
 
             // Hidden column 0 gets a running number taken from the current row count.
             newRow[0] = m_c1FlexGridCatalog.Rows.Count - 1;
@@ -857,7 +858,7 @@ namespace UI.Project.QuantityEdit
                     m_c1FlexGridQuantity.CustomSource = m_project.BuildQuantityTable;
                     m_c1FlexGridQuantity.Populate(false, true);
 
-                    m_c1FlexGridCatalog.ColumnList = InitialLeftColumn(DefineEnum.SpecialityType.Build);
+                    m_c1FlexGridCatalog.ColumnList = InitialLeftColumn(DefineEnum.SpecialityType.BUILD);
                     m_c1FlexGridCatalog.CustomSource = m_project.BuildQuantityTable;
                     m_c1FlexGridCatalog.Populate(true, true);
                     // One catalog grid instance is shared by all tabs. It is reparented into
@@ -868,7 +869,7 @@ namespace UI.Project.QuantityEdit
                     m_c1FlexGridQuantity.CustomSource = m_project.InstallQuantityTable;
                     m_c1FlexGridQuantity.Populate(false, true);
 
-                    m_c1FlexGridCatalog.ColumnList = InitialLeftColumn(DefineEnum.SpecialityType.Install);
+                    m_c1FlexGridCatalog.ColumnList = InitialLeftColumn(DefineEnum.SpecialityType.INSTALL);
                     m_c1FlexGridCatalog.CustomSource = m_project.InstallQuantityTable;
                     m_c1FlexGridCatalog.Populate(true, true);
                     m_c1FlexGridCatalog.Parent = C1TabControlInstall;
@@ -878,7 +879,7 @@ namespace UI.Project.QuantityEdit
                     m_c1FlexGridQuantity.CustomSource = m_project.BackoutQuantityTable;
                     m_c1FlexGridQuantity.Populate(false, true);
 
-                    m_c1FlexGridCatalog.ColumnList = InitialLeftColumn(DefineEnum.SpecialityType.Back);
+                    m_c1FlexGridCatalog.ColumnList = InitialLeftColumn(DefineEnum.SpecialityType.BACKOUT);
                     m_c1FlexGridCatalog.CustomSource = m_project.BackoutQuantityTable;
                     m_c1FlexGridCatalog.Populate(true, true);
                     m_c1FlexGridCatalog.Parent = C1TabControlBackout;
@@ -887,7 +888,7 @@ namespace UI.Project.QuantityEdit
                     m_c1FlexGridQuantity.CustomSource = m_project.CablesQuantityTable;
                     m_c1FlexGridQuantity.Populate(false, true);
 
-                    m_c1FlexGridCatalog.ColumnList = InitialLeftColumn(DefineEnum.SpecialityType.Cables);
+                    m_c1FlexGridCatalog.ColumnList = InitialLeftColumn(DefineEnum.SpecialityType.CABLES);
                     m_c1FlexGridCatalog.CustomSource = m_project.CablesQuantityTable;
                     m_c1FlexGridCatalog.Populate(true, true);
                     m_c1FlexGridCatalog.Parent = C1TabControlBuild;
@@ -896,7 +897,7 @@ namespace UI.Project.QuantityEdit
                     m_c1FlexGridQuantity.CustomSource = m_project.OverheadLinesQuantityTable;
                     m_c1FlexGridQuantity.Populate(false, true);
 
-                    m_c1FlexGridCatalog.ColumnList = InitialLeftColumn(DefineEnum.SpecialityType.OverheadLines);
+                    m_c1FlexGridCatalog.ColumnList = InitialLeftColumn(DefineEnum.SpecialityType.OVERHEADLINES);
                     m_c1FlexGridCatalog.CustomSource = m_project.OverheadLinesQuantityTable;
                     m_c1FlexGridCatalog.Populate(true, true);
                     m_c1FlexGridCatalog.Parent = C1TabControlBuild;
@@ -997,7 +998,7 @@ namespace UI.Project.QuantityEdit
                  
                 switch (resourceType)
                 {
-                    case DefineEnum.QuantityType.Ration:
+                    case DefineEnum.QuantityType.RATION:
                         // An optType of 1 replaces the focused row. This is allowed only when its
                         // type matches the resource type. Any other value inserts a new row.
                         if (optType == 1)
@@ -1039,7 +1040,7 @@ namespace UI.Project.QuantityEdit
                         }
                         break;
 
-                    case DefineEnum.QuantityType.Mat:
+                    case DefineEnum.QuantityType.MATERIAL:
                         if (optType == 1)
                         {
                             if (resourceType == curQty.TypeID)
@@ -1058,7 +1059,7 @@ namespace UI.Project.QuantityEdit
                         }
                         break;
 
-                    case DefineEnum.QuantityType.Equ:
+                    case DefineEnum.QuantityType.EQUIPMENT:
                         if (optType == 1)
                         {
                             if (resourceType == curQty.TypeID)
@@ -1077,7 +1078,7 @@ namespace UI.Project.QuantityEdit
                         }
                         break;
 
-                    case DefineEnum.QuantityType.Mix:
+                    case DefineEnum.QuantityType.MIXTURERATIO:
                         if (optType == 1)
                         {
                             if (resourceType == curQty.TypeID)
@@ -1097,10 +1098,10 @@ namespace UI.Project.QuantityEdit
                         break;
 
                     // Library marks, independent items and Qty items are not inserted from here.
-                    case DefineEnum.QuantityType.Mark:
+                    case DefineEnum.QuantityType.DEFINE:
                         break;
 
-                    case DefineEnum.QuantityType.Single:
+                    case DefineEnum.QuantityType.SINGLEFEE:
                         if (optType == 1)
                         {
                             if (resourceType == curQty.TypeID)
@@ -1124,10 +1125,10 @@ namespace UI.Project.QuantityEdit
                         }
                         break;
 
-                    case DefineEnum.QuantityType.Independent:
+                    case DefineEnum.QuantityType.COMBINATION:
                         break;
 
-                    case DefineEnum.QuantityType.Qty:
+                    case DefineEnum.QuantityType.BILL:
                         break;
 
                     default:
@@ -1151,7 +1152,7 @@ namespace UI.Project.QuantityEdit
             QuantityTreeOperation<QuantityBaseEntity> opr;
             // On a catalog the new row becomes its child. On any other row it is added next to
             // that row through AddCommand.
-            if (curQty.TypeID == DefineEnum.QuantityType.Catalog)
+            if (curQty.TypeID == DefineEnum.QuantityType.CATALOG)
             {
                 opr = new QuantityTreeOperation<QuantityBaseEntity>();
                 AddChildCommand<QuantityBaseEntity> cmd = new AddChildCommand<QuantityBaseEntity>(opr, curQty, newQty);
@@ -1196,13 +1197,13 @@ namespace UI.Project.QuantityEdit
             }
 
             // Catalog rows skip the Editable check. Only their last-level status matters.
-            if (curQty.TypeID != DefineEnum.QuantityType.Catalog && !curQty.Editable)
+            if (curQty.TypeID != DefineEnum.QuantityType.CATALOG && !curQty.Editable)
             {
                 PopMessage.PopupMessage("此处不能添加工程量！");
                 return false;
             }
 
-            if (curQty.TypeID == DefineEnum.QuantityType.Catalog)
+            if (curQty.TypeID == DefineEnum.QuantityType.CATALOG)
             {
                 // Quantities may be entered only under the lowest level of the breakdown.
                 if (!curQty.IsLastCatalog())
@@ -1214,10 +1215,10 @@ namespace UI.Project.QuantityEdit
 
             switch (resourceType)
             {
-                case DefineEnum.QuantityType.Ration:
+                case DefineEnum.QuantityType.RATION:
                     // The rule looks at the focused row's parent. For a catalog that is the upper
                     // catalog; for a row inside a mix it is the mix itself.
-                    if (curQty.Parent.TypeID != DefineEnum.QuantityType.Mix)
+                    if (curQty.Parent.TypeID != DefineEnum.QuantityType.MIXTURERATIO)
                     {
                         return true;
                     }
@@ -1228,11 +1229,11 @@ namespace UI.Project.QuantityEdit
                     }
 
                 // Materials are allowed anywhere, including inside a mix.
-                case DefineEnum.QuantityType.Mat:
+                case DefineEnum.QuantityType.MATERIAL:
                     return true;
 
-                case DefineEnum.QuantityType.Equ:
-                    if (curQty.Parent.TypeID != DefineEnum.QuantityType.Mix)
+                case DefineEnum.QuantityType.EQUIPMENT:
+                    if (curQty.Parent.TypeID != DefineEnum.QuantityType.MIXTURERATIO)
                     {
                         return true;
                     }
@@ -1243,8 +1244,8 @@ namespace UI.Project.QuantityEdit
                     }
 
 
-                case DefineEnum.QuantityType.Mix:
-                    if (curQty.Parent.TypeID == DefineEnum.QuantityType.Mix)
+                case DefineEnum.QuantityType.MIXTURERATIO:
+                    if (curQty.Parent.TypeID == DefineEnum.QuantityType.MIXTURERATIO)
                     {
                         PopMessage.PopupMessage("不能在配合比中录入配合比！");
                         return false;
@@ -1254,8 +1255,8 @@ namespace UI.Project.QuantityEdit
 
                 // A mark is accepted only next to a non-catalog row. On a catalog it is refused
                 // and falls through to the final false.
-                case DefineEnum.QuantityType.Mark:
-                    if (curQty.TypeID != DefineEnum.QuantityType.Catalog)
+                case DefineEnum.QuantityType.DEFINE:
+                    if (curQty.TypeID != DefineEnum.QuantityType.CATALOG)
                     {
                         return true;
                     }
@@ -1265,8 +1266,8 @@ namespace UI.Project.QuantityEdit
                     }
                     break;
 
-                case DefineEnum.QuantityType.Single:
-                    if (curQty.Parent.TypeID != DefineEnum.QuantityType.Mix)
+                case DefineEnum.QuantityType.SINGLEFEE:
+                    if (curQty.Parent.TypeID != DefineEnum.QuantityType.MIXTURERATIO)
                     {
                         return true;
                     }
@@ -1297,26 +1298,26 @@ namespace UI.Project.QuantityEdit
                 // The tab is chosen from the speciality of the nearest last-level catalog above
                 // the row.
                 QuantityBaseEntity speTyeQty = curQty.GetLastCatalogParent();
-                if (m_project.BaseInfo.ProjectPropertyInfo.ProjectType == DefineEnum.ProjectType.LineProject)
+                if (m_project.BaseInfo.ProjectPropertyInfo.ProjectType == DefineEnum.ProjectType.IMP)
                 {
-                    if (m_project.BaseInfo.ProjectPropertyInfo.SubProjectType == DefineEnum.SubProjectType.Cable)
+                    if (m_project.BaseInfo.ProjectPropertyInfo.SubProjectType == DefineEnum.SubProjectType.CABLES)
                     {
-                        if (speTyeQty.SpecialityType == DefineEnum.SpecialityType.Cables)
+                        if (speTyeQty.SpecialityType == DefineEnum.SpecialityType.CABLES)
                         {
                             this.C1TabControl.SelectedIndex = 0;
                         }
-                        else if (speTyeQty.SpecialityType == DefineEnum.SpecialityType.Back)
+                        else if (speTyeQty.SpecialityType == DefineEnum.SpecialityType.BACKOUT)
                         {
                             this.C1TabControl.SelectedIndex = 1;
                         }
                     }
-                    else if (m_project.BaseInfo.ProjectPropertyInfo.SubProjectType == DefineEnum.SubProjectType.OverheadLines)
+                    else if (m_project.BaseInfo.ProjectPropertyInfo.SubProjectType == DefineEnum.SubProjectType.OVERHEADLINES)
                     {
-                        if (speTyeQty.SpecialityType == DefineEnum.SpecialityType.OverheadLines)
+                        if (speTyeQty.SpecialityType == DefineEnum.SpecialityType.OVERHEADLINES)
                         {
                             this.C1TabControl.SelectedIndex = 0;
                         }
-                        else if (speTyeQty.SpecialityType == DefineEnum.SpecialityType.Back)
+                        else if (speTyeQty.SpecialityType == DefineEnum.SpecialityType.BACKOUT)
                         {
                             this.C1TabControl.SelectedIndex = 1;
                         }
@@ -1324,11 +1325,11 @@ namespace UI.Project.QuantityEdit
                     else
                     {
                         this.m_c1FlexGridQuantity.CustomSource = m_project.BuildQuantityTable;
-                        if (speTyeQty.SpecialityType == DefineEnum.SpecialityType.Build)
+                        if (speTyeQty.SpecialityType == DefineEnum.SpecialityType.BUILD)
                         {
                             this.C1TabControl.SelectedIndex = 0;
                         }
-                        else if (speTyeQty.SpecialityType == DefineEnum.SpecialityType.Install)
+                        else if (speTyeQty.SpecialityType == DefineEnum.SpecialityType.INSTALL)
                         {
                             this.C1TabControl.SelectedIndex = 1;
                         }
@@ -1396,10 +1397,10 @@ namespace UI.Project.QuantityEdit
         {
             switch (curQty.TypeID)
             {
-                case DefineEnum.QuantityType.Catalog:
+                case DefineEnum.QuantityType.CATALOG:
                     break;
 
-                case DefineEnum.QuantityType.Ration:
+                case DefineEnum.QuantityType.RATION:
                     m_ucQuantityInfo.InitControl((curQty as RationEntity), null);
                     // The ration panel is editable only when the row is Editable and the project
                     // is unlocked. The other detail panels are always passed false and shown
@@ -1409,37 +1410,37 @@ namespace UI.Project.QuantityEdit
                     m_ucResourceSelect.SelectRation((curQty as RationEntity).RationCode);
                     break;
 
-                case DefineEnum.QuantityType.Mat:
+                case DefineEnum.QuantityType.MATERIAL:
                     m_ucQuantityDetail.InitControl(curQty);
                     m_ucResourceSelect.SetInfomationUserControl(m_ucQuantityDetail, null, null, null, false, null, null, null);
 
                     break;
 
-                case DefineEnum.QuantityType.Equ:
+                case DefineEnum.QuantityType.EQUIPMENT:
                     m_ucQuantityDetail.InitControl(curQty);
                     m_ucResourceSelect.SetInfomationUserControl(m_ucQuantityDetail, null, null, null, false, null, null, null);
 
                     break;
 
-                case DefineEnum.QuantityType.Mix:
+                case DefineEnum.QuantityType.MIXTURERATIO:
                     m_ucQuantityDetail.InitControl(curQty);
                     m_ucResourceSelect.SetInfomationUserControl(m_ucQuantityDetail, null, null, null, false, null, null, null);
 
                     break;
 
-                case DefineEnum.QuantityType.Mark:
+                case DefineEnum.QuantityType.DEFINE:
                     break;
                   
-                case DefineEnum.QuantityType.Single:
+                case DefineEnum.QuantityType.SINGLEFEE:
                     m_ucQuantityDetail.InitControl(curQty);
                     m_ucResourceSelect.SetInfomationUserControl(m_ucQuantityDetail, null, null, null, false, null, null, null);
                     
                     break;
 
-                case DefineEnum.QuantityType.Independent:
+                case DefineEnum.QuantityType.COMBINATION:
                     break;
 
-                case DefineEnum.QuantityType.Qty:
+                case DefineEnum.QuantityType.BILL:
                     break;
 
                 default:
@@ -1454,7 +1455,7 @@ namespace UI.Project.QuantityEdit
 
             // Only FullControl rights unlock editing. Every other authority level makes the screen
             // read-only.
-            this.m_UIEnable = project.Password.Authority == PasswordEntity.PassWordAuthorityType.FullControl;
+            this.m_UIEnable = project.Password.Authority == PasswordEntity.PassWordAuthorityType.READ_WRITE;
             
             this.cbtMoveUp.Enabled = this.m_UIEnable;
             this.cbtMoveDown.Enabled = this.m_UIEnable;
@@ -1515,7 +1516,7 @@ namespace UI.Project.QuantityEdit
         #region 添加定额
         private void MenuItemAddRation_Click(object sender, EventArgs e)
         {
-            QuantityBaseEntity curQty = QuantityFactory.GetInstance(DefineEnum.QuantityType.Ration, m_project);
+            QuantityBaseEntity curQty = QuantityFactory.GetInstance(DefineEnum.QuantityType.RATION, m_project);
             m_commonEdit.MenuItemAddRation(curQty);
             QuantityEditCommon.SetQuantityCatalogName(curQty);
         }
@@ -1524,7 +1525,7 @@ namespace UI.Project.QuantityEdit
         #region 添加材料
         private void MenuItemAddMaterial_Click(object sender, EventArgs e)
         {
-            QuantityBaseEntity curQty = QuantityFactory.GetInstance(DefineEnum.QuantityType.Mat, m_project);
+            QuantityBaseEntity curQty = QuantityFactory.GetInstance(DefineEnum.QuantityType.MATERIAL, m_project);
             m_commonEdit.MenuItemAddMaterial(curQty);
             QuantityEditCommon.SetQuantityCatalogName(curQty);
         }
@@ -1533,7 +1534,7 @@ namespace UI.Project.QuantityEdit
         #region 添加设备
         private void MenuItemAddEquipment_Click(object sender, EventArgs e)
         {
-            QuantityBaseEntity curQty = QuantityFactory.GetInstance(DefineEnum.QuantityType.Equ, m_project);
+            QuantityBaseEntity curQty = QuantityFactory.GetInstance(DefineEnum.QuantityType.EQUIPMENT, m_project);
             m_commonEdit.MenuItemAddEquipment(curQty);
             QuantityEditCommon.SetQuantityCatalogName(curQty);
         }
@@ -1546,11 +1547,11 @@ namespace UI.Project.QuantityEdit
             if (curAmount == null)
                 return;
 
-            QuantityBaseEntity curQty = QuantityFactory.GetInstance(DefineEnum.QuantityType.Single, m_project);
+            QuantityBaseEntity curQty = QuantityFactory.GetInstance(DefineEnum.QuantityType.SINGLEFEE, m_project);
             m_commonEdit.SetSingleFeeCode(curQty as SingleFeeEntity,curAmount.Parent.SpecialityType);
             // On a catalog the independent fee becomes its child; otherwise it is added next to
             // the focused row.
-            if (curAmount.TypeID == DefineEnum.QuantityType.Catalog)
+            if (curAmount.TypeID == DefineEnum.QuantityType.CATALOG)
             {
                 CommonTreeOperation<QuantityBaseEntity> opr = new CommonTreeOperation<QuantityBaseEntity>();
                 AddChildCommand<QuantityBaseEntity> cmd = new AddChildCommand<QuantityBaseEntity>(opr, curAmount, curQty);
@@ -1700,7 +1701,7 @@ namespace UI.Project.QuantityEdit
             QuantityBaseEntity focusedQty = m_c1FlexGridQuantity.FocusedNode != null ? m_c1FlexGridQuantity.FocusedNode.UserData as QuantityBaseEntity : null;
             // The batch ration settings are offered only on catalog rows. This check does not
             // depend on the lock.
-            this.CMenuItemAdjust.Enabled = this.CMenuItemAdjustLsmRate.Enabled = focusedQty != null && focusedQty.TypeID == DefineEnum.QuantityType.Catalog;
+            this.CMenuItemAdjust.Enabled = this.CMenuItemAdjustLsmRate.Enabled = focusedQty != null && focusedQty.TypeID == DefineEnum.QuantityType.CATALOG;
         }
 
         private bool GetMoveUpEnable()
@@ -1708,13 +1709,13 @@ namespace UI.Project.QuantityEdit
             if (this.m_c1FlexGridQuantity.FocusedNode == null) return false;
             QuantityBaseEntity curQty = this.m_c1FlexGridQuantity.FocusedNode.UserData as QuantityBaseEntity;
 
-            if (curQty.TypeID != DefineEnum.QuantityType.Catalog && !curQty.Editable)
+            if (curQty.TypeID != DefineEnum.QuantityType.CATALOG && !curQty.Editable)
             {
                 return false;
             }
 
             // Catalog and independent rows are never moved, whatever their position.
-            if (curQty.TypeID == DefineEnum.QuantityType.Catalog || curQty.TypeID == DefineEnum.QuantityType.Independent)
+            if (curQty.TypeID == DefineEnum.QuantityType.CATALOG || curQty.TypeID == DefineEnum.QuantityType.COMBINATION)
             {
                 return false;
             }
@@ -1727,12 +1728,12 @@ namespace UI.Project.QuantityEdit
             if (this.m_c1FlexGridQuantity.FocusedNode == null) return false;
             QuantityBaseEntity curQty = this.m_c1FlexGridQuantity.FocusedNode.UserData as QuantityBaseEntity;
 
-            if (curQty.TypeID != DefineEnum.QuantityType.Catalog && !curQty.Editable)
+            if (curQty.TypeID != DefineEnum.QuantityType.CATALOG && !curQty.Editable)
             {
                 return false;
             }
 
-            if (curQty.TypeID == DefineEnum.QuantityType.Catalog || curQty.TypeID == DefineEnum.QuantityType.Independent)
+            if (curQty.TypeID == DefineEnum.QuantityType.CATALOG || curQty.TypeID == DefineEnum.QuantityType.COMBINATION)
             {
                 return false;
             }
@@ -1745,7 +1746,7 @@ namespace UI.Project.QuantityEdit
             if (this.m_c1FlexGridQuantity.FocusedNode == null) return false;
             QuantityBaseEntity curQty = this.m_c1FlexGridQuantity.FocusedNode.UserData as QuantityBaseEntity;
 
-            if (curQty.TypeID == DefineEnum.QuantityType.Catalog)
+            if (curQty.TypeID == DefineEnum.QuantityType.CATALOG)
             {
                 return false;
             }
@@ -1775,17 +1776,17 @@ namespace UI.Project.QuantityEdit
             if (this.m_c1FlexGridQuantity.FocusedNode == null) return false;
             QuantityBaseEntity curQty = this.m_c1FlexGridQuantity.FocusedNode.UserData as QuantityBaseEntity;
 
-            if (curQty.TypeID != DefineEnum.QuantityType.Catalog && !curQty.Editable)
+            if (curQty.TypeID != DefineEnum.QuantityType.CATALOG && !curQty.Editable)
             {
                 return false;
             }
 
-            if (curQty.TypeID == DefineEnum.QuantityType.Catalog && !curQty.IsLastCatalog())
+            if (curQty.TypeID == DefineEnum.QuantityType.CATALOG && !curQty.IsLastCatalog())
             {
                 return false;
             }
 
-            if (curQty.Parent.TypeID == DefineEnum.QuantityType.Mix)
+            if (curQty.Parent.TypeID == DefineEnum.QuantityType.MIXTURERATIO)
             {
                 return false;
             }
@@ -1798,12 +1799,12 @@ namespace UI.Project.QuantityEdit
             if (this.m_c1FlexGridQuantity.FocusedNode == null) return false;
             QuantityBaseEntity curQty = this.m_c1FlexGridQuantity.FocusedNode.UserData as QuantityBaseEntity;
 
-            if (curQty.TypeID != DefineEnum.QuantityType.Catalog && !curQty.Editable)
+            if (curQty.TypeID != DefineEnum.QuantityType.CATALOG && !curQty.Editable)
             {
                 return false;
             }
 
-            if (curQty.TypeID == DefineEnum.QuantityType.Catalog && !curQty.IsLastCatalog())
+            if (curQty.TypeID == DefineEnum.QuantityType.CATALOG && !curQty.IsLastCatalog())
             {
                 return false;
             }
@@ -1816,17 +1817,17 @@ namespace UI.Project.QuantityEdit
             if (this.m_c1FlexGridQuantity.FocusedNode == null) return false;
             QuantityBaseEntity curQty = this.m_c1FlexGridQuantity.FocusedNode.UserData as QuantityBaseEntity;
 
-            if (curQty.TypeID != DefineEnum.QuantityType.Catalog && !curQty.Editable)
+            if (curQty.TypeID != DefineEnum.QuantityType.CATALOG && !curQty.Editable)
             {
                 return false;
             }
 
-            if (curQty.TypeID == DefineEnum.QuantityType.Catalog && !curQty.IsLastCatalog())
+            if (curQty.TypeID == DefineEnum.QuantityType.CATALOG && !curQty.IsLastCatalog())
             {
                 return false;
             }
 
-            if (curQty.Parent.TypeID == DefineEnum.QuantityType.Mix)
+            if (curQty.Parent.TypeID == DefineEnum.QuantityType.MIXTURERATIO)
             {
                 return false;
             }
@@ -1839,12 +1840,12 @@ namespace UI.Project.QuantityEdit
             if (this.m_c1FlexGridQuantity.FocusedNode == null) return false;
             QuantityBaseEntity curQty = this.m_c1FlexGridQuantity.FocusedNode.UserData as QuantityBaseEntity;
 
-            if (curQty.TypeID != DefineEnum.QuantityType.Catalog && !curQty.Editable)
+            if (curQty.TypeID != DefineEnum.QuantityType.CATALOG && !curQty.Editable)
             {
                 return false;
             }
 
-            if (curQty.TypeID == DefineEnum.QuantityType.Ration)
+            if (curQty.TypeID == DefineEnum.QuantityType.RATION)
             {
                 return true;
             }
@@ -1861,19 +1862,19 @@ namespace UI.Project.QuantityEdit
             if (this.m_c1FlexGridQuantity.FocusedNode == null) return false;
             QuantityBaseEntity curQty = this.m_c1FlexGridQuantity.FocusedNode.UserData as QuantityBaseEntity;
 
-            if (curQty.TypeID != DefineEnum.QuantityType.Catalog && !curQty.Editable)
+            if (curQty.TypeID != DefineEnum.QuantityType.CATALOG && !curQty.Editable)
             {
                 return false;
             }
 
-            if (curQty.TypeID == DefineEnum.QuantityType.Catalog && !curQty.IsLastCatalog())
+            if (curQty.TypeID == DefineEnum.QuantityType.CATALOG && !curQty.IsLastCatalog())
             {
                 return false;
             }
              
             DataStorageItem item = null;
 
-            if (this.m_project.BaseInfo.ProjectPropertyInfo.ProjectType == DefineEnum.ProjectType.LineProject)
+            if (this.m_project.BaseInfo.ProjectPropertyInfo.ProjectType == DefineEnum.ProjectType.IMP)
             {
                 item = DataStorageManage.GetDataStorage(10010);
             }
@@ -1891,16 +1892,16 @@ namespace UI.Project.QuantityEdit
 
             // Under a mix, only materials may be pasted. A single non-material item in storage
             // disables paste.
-            if (curQty.Parent.TypeID == DefineEnum.QuantityType.Mix && copyList.Where(p => p.TypeID != DefineEnum.QuantityType.Mat).Count() > 0)
+            if (curQty.Parent.TypeID == DefineEnum.QuantityType.MIXTURERATIO && copyList.Where(p => p.TypeID != DefineEnum.QuantityType.MATERIAL).Count() > 0)
             {
                 return false;
             }
 
             // Under a ration, only mixes and materials may be pasted. For example, stored items
             // [Mat, Equ] give a count of 1, not 2, so paste is disabled.
-            if (curQty.Parent.TypeID == DefineEnum.QuantityType.Ration)
+            if (curQty.Parent.TypeID == DefineEnum.QuantityType.RATION)
             {
-                if (copyList.Where(p => p.TypeID == DefineEnum.QuantityType.Mix || p.TypeID == DefineEnum.QuantityType.Mat).Count() != copyList.Count)
+                if (copyList.Where(p => p.TypeID == DefineEnum.QuantityType.MIXTURERATIO || p.TypeID == DefineEnum.QuantityType.MATERIAL).Count() != copyList.Count)
                 {
                     return false;
                 }
@@ -1921,7 +1922,7 @@ namespace UI.Project.QuantityEdit
             // Rows under settlement lock cannot change either the parent-amount setting or the
             // divide-unit setting.
             if (curQty.IsSettlementLock) return false;
-            if (curQty.TypeID != DefineEnum.QuantityType.Catalog && curQty.Editable)
+            if (curQty.TypeID != DefineEnum.QuantityType.CATALOG && curQty.Editable)
             {
                 return true;
             }
@@ -1934,7 +1935,7 @@ namespace UI.Project.QuantityEdit
             QuantityBaseEntity curQty = this.m_c1FlexGridQuantity.FocusedNode.UserData as QuantityBaseEntity;
             if (curQty.IsSettlementLock) return false;
 
-            if (curQty.TypeID != DefineEnum.QuantityType.Catalog && curQty.Editable)
+            if (curQty.TypeID != DefineEnum.QuantityType.CATALOG && curQty.Editable)
             {
                 return true;
             }
@@ -1946,12 +1947,12 @@ namespace UI.Project.QuantityEdit
             if (this.m_c1FlexGridQuantity.FocusedNode == null) return false;
             QuantityBaseEntity curQty = this.m_c1FlexGridQuantity.FocusedNode.UserData as QuantityBaseEntity;
 
-            if (curQty.TypeID != DefineEnum.QuantityType.Catalog && !curQty.Editable)
+            if (curQty.TypeID != DefineEnum.QuantityType.CATALOG && !curQty.Editable)
             {
                 return false;
             }
 
-            if (curQty.TypeID == DefineEnum.QuantityType.Independent)
+            if (curQty.TypeID == DefineEnum.QuantityType.COMBINATION)
             {
                 return true;
             }

@@ -10,6 +10,7 @@ using UI.Project.CommonForm;
 using Base.BaseInterface;
 using Base.BaseSetting;
 using Base.BaseData;
+using static Base.BaseData.DefineEnum;
 using Base.CustomControls;
 
 using Business.Command;
@@ -106,7 +107,7 @@ namespace UI.Project.QuantityEdit
                 return false;
             }
 
-            if (curQty.TypeID != QuantityType.Catalog)
+            if (curQty.TypeID != QuantityType.CATALOG)
             {
                 return false;
             }
@@ -119,7 +120,7 @@ namespace UI.Project.QuantityEdit
 
             // Demolition catalogs show a fee base and a fee rate, while building and installation
             // catalogs show a unit and an amount. Only the columns of the current kind are filled.
-            if (curQty.SpecialityType == SpecialityType.Backout)
+            if (curQty.SpecialityType == SpecialityType.BACKOUT)
             {
                 newRow["BackoutBaseFee"] = (curQty as CatalogEntity).BackoutBaseFee;
                 // A zero rate is shown as an empty cell rather than "0". Example: a rate of 0
@@ -185,7 +186,7 @@ namespace UI.Project.QuantityEdit
                     this.m_c1FlexGridQuantity.Populate();
                     // Columns must be set before CustomSource and Populate, because the demolition
                     // tab uses fee columns instead of unit and amount.
-                    this.m_c1FlexGridCatalog.ColumnList = this.InitialLeftColumn(SpecialityType.Build);
+                    this.m_c1FlexGridCatalog.ColumnList = this.InitialLeftColumn(SpecialityType.BUILD);
                     this.m_c1FlexGridCatalog.CustomSource = (QuantityBaseEntity)this.m_project.BuildQuantityTable;
                     this.m_c1FlexGridCatalog.Populate(true);
                     // One catalog grid instance is shared across the three tabs and moved into the
@@ -195,7 +196,7 @@ namespace UI.Project.QuantityEdit
                 case "安装":
                     this.m_c1FlexGridQuantity.CustomSource = (QuantityBaseEntity)this.m_project.InstallQuantityTable;
                     this.m_c1FlexGridQuantity.Populate();
-                    this.m_c1FlexGridCatalog.ColumnList = this.InitialLeftColumn(SpecialityType.Install);
+                    this.m_c1FlexGridCatalog.ColumnList = this.InitialLeftColumn(SpecialityType.INSTALL);
                     this.m_c1FlexGridCatalog.CustomSource = (QuantityBaseEntity)this.m_project.InstallQuantityTable;
                     this.m_c1FlexGridCatalog.Populate(true);
                     this.m_c1FlexGridCatalog.Parent = (Control)this.C1TabControlInstall;
@@ -203,7 +204,7 @@ namespace UI.Project.QuantityEdit
                 case "拆除":
                     this.m_c1FlexGridQuantity.CustomSource = (QuantityBaseEntity)this.m_project.BackoutQuantityTable;
                     this.m_c1FlexGridQuantity.Populate();
-                    this.m_c1FlexGridCatalog.ColumnList = this.InitialLeftColumn(SpecialityType.Backout);
+                    this.m_c1FlexGridCatalog.ColumnList = this.InitialLeftColumn(SpecialityType.BACKOUT);
                     this.m_c1FlexGridCatalog.CustomSource = (QuantityBaseEntity)this.m_project.BackoutQuantityTable;
                     this.m_c1FlexGridCatalog.Populate(true);
                     this.m_c1FlexGridCatalog.Parent = (Control)this.C1TabControlBackout;
@@ -387,7 +388,7 @@ namespace UI.Project.QuantityEdit
                 RationEntity ration;
                 switch (resourceType)
                 {
-                    case QuantityType.Ration:   // 定额
+                    case QuantityType.RATION:   // 定额
                         // Replacement is allowed only when the library item and the focused row
                         // are of the same quantity type. Otherwise the user is told, and nothing
                         // changes.
@@ -429,15 +430,15 @@ namespace UI.Project.QuantityEdit
                         }
                         break;
 
-                    case QuantityType.Material: // 材料
+                    case QuantityType.MATERIAL: // 材料
                         ResMaterialEntity resMaterial = resourceData as ResMaterialEntity;
                         // 判断对象是不是一级钢筋材料，如果是，进一步判断是否判断修改材料对应的DE混凝土工料机用量。
                         // 注意，一级钢筋材料的材料类型总是Material，而不是MaterialSteel
                         if (m_ucResourceSelect.GetIsLoadRation() &&
-                            m_project.BaseInfo.SoftType == SoftType.Soft_ConvertRation &&
-                            m_project.BaseInfo.ProjectMode == ProjectMode.Ration &&
+                            m_project.BaseInfo.SoftType == SoftType.PROJECT_EDE &&
+                            m_project.BaseInfo.ProjectMode == ProjectMode.RATION &&
                             resMaterial.RelationRation.Children.Count > 0 &&
-                            (curQty.TypeID == QuantityType.Catalog || curQty.Parent.TypeID == QuantityType.Catalog))
+                            (curQty.TypeID == QuantityType.CATALOG || curQty.Parent.TypeID == QuantityType.CATALOG))
                         {
                             // The dialog gets a clone, so choices made in it do not change the
                             // library material.
@@ -485,13 +486,13 @@ namespace UI.Project.QuantityEdit
                         }
                         break;
 
-                    case QuantityType.Equipment:    // 设备
+                    case QuantityType.EQUIPMENT:    // 设备
                         ResMaterialEntity resMaterial1 = resourceData as ResMaterialEntity;
                         if (m_ucResourceSelect.GetIsLoadRation() &&
-                            m_project.BaseInfo.SoftType == SoftType.Soft_ConvertRation &&
-                            m_project.BaseInfo.ProjectMode == ProjectMode.Ration &&
+                            m_project.BaseInfo.SoftType == SoftType.PROJECT_EDE &&
+                            m_project.BaseInfo.ProjectMode == ProjectMode.RATION &&
                             resMaterial1.RelationRation.Children.Count > 0 &&
-                            (curQty.TypeID == QuantityType.Catalog || curQty.Parent.TypeID == QuantityType.Catalog))
+                            (curQty.TypeID == QuantityType.CATALOG || curQty.Parent.TypeID == QuantityType.CATALOG))
                         {
                             FormRelationRation form = new FormRelationRation(resMaterial1.Clone() as ResMaterialEntity, m_ucResourceSelect);
                             if (form.ShowDialog() == DialogResult.OK)
@@ -536,7 +537,7 @@ namespace UI.Project.QuantityEdit
                         }
                         break;
 
-                    case QuantityType.MixtureRatio: // 配合比
+                    case QuantityType.MIXTURERATIO: // 配合比
                         if (optType == 1)
                         {
                             if (resourceType == curQty.TypeID)
@@ -557,10 +558,10 @@ namespace UI.Project.QuantityEdit
 
                     // Fee rate, blank and table resources are accepted here but have no effect in
                     // this view.
-                    case QuantityType.Feerate:  // 费率
+                    case QuantityType.BILL:  // 费率
                         break;
 
-                    case QuantityType.Single:   // 大类
+                    case QuantityType.SINGLEFEE:   // 大类
                         if (optType == 1)
                         {
                             if (resourceType == curQty.TypeID)
@@ -586,7 +587,7 @@ namespace UI.Project.QuantityEdit
                             InsertQuantity(single);
                         }
                         break;
-                    case QuantityType.QuantityFee:  // 工料机混合
+                    case QuantityType.QUANTITYLIST:  // 工料机混合
                         List<QuantityBaseEntity> qtyList = resourceData as List<QuantityBaseEntity>;
                         // Empty or missing lists return early, before anything is added to the
                         // undo history.
@@ -602,7 +603,7 @@ namespace UI.Project.QuantityEdit
                         }
                         InsertQtyList(qtyList);
                         break;
-                    case QuantityType.MaterialFee://材料机械建立混合体
+                    case QuantityType.MATERIALLIST://材料机械建立混合体
                         // The library materials are converted with the focused row's catalog type
                         // name, then inserted as one batch.
                         List<QuantityBaseEntity> qtyMatFeeList = DataConvert.ChangeMaterialList(resourceData as List<ResMaterialEntity>, m_project, curQty.GetCatalogTypeName());
@@ -612,10 +613,10 @@ namespace UI.Project.QuantityEdit
                         }
                         InsertQtyList(qtyMatFeeList);
                         break;
-                    case QuantityType.Blank:    // 空的
+                    case QuantityType.UNKNOW_TYPE:    // 空的
                         break;
 
-                    case QuantityType.Table:
+                    case QuantityType.COMBINATION:
                         break;
 
                     default:
@@ -644,12 +645,12 @@ namespace UI.Project.QuantityEdit
 
             // On a catalog row the items become its children. On any other row they are added next
             // to the focused row.
-            if (curQty.TypeID == QuantityType.Catalog)
+            if (curQty.TypeID == QuantityType.CATALOG)
             {
                 QuantityTreeOperation<QuantityBaseEntity> quantityTreeOper = new QuantityTreeOperation<QuantityBaseEntity>();
 
                 QuantityBaseEntity newQty;
-                if (resMaterial.MaterialType == QuantityType.Material)
+                if (resMaterial.MaterialType == QuantityType.MATERIAL)
                 {
                     newQty = DataConvert.ChangeMaterial(resMaterial, this.m_project, curQty.GetCatalogTypeName());
                 }
@@ -679,7 +680,7 @@ namespace UI.Project.QuantityEdit
                 QuantityTreeOperation<QuantityBaseEntity> quantityTreeOper = new QuantityTreeOperation<QuantityBaseEntity>();
 
                 QuantityBaseEntity newQty;
-                if (resMaterial.MaterialType == QuantityType.Material)
+                if (resMaterial.MaterialType == QuantityType.MATERIAL)
                 {
                     newQty = DataConvert.ChangeMaterial(resMaterial, this.m_project, curQty.GetCatalogTypeName());
                 }
@@ -726,7 +727,7 @@ namespace UI.Project.QuantityEdit
         private void InsertQuantity(QuantityBaseEntity newQty)
         {
             QuantityBaseEntity curQty = m_c1FlexGridQuantity.FocusedNode.UserData as QuantityBaseEntity;
-            if (curQty.TypeID == QuantityType.Catalog)
+            if (curQty.TypeID == QuantityType.CATALOG)
             {
                 QuantityTreeOperation<QuantityBaseEntity> quantityTreeOper = new QuantityTreeOperation<QuantityBaseEntity>();
                 AddChildCommand<QuantityBaseEntity> addCommand = new AddChildCommand<QuantityBaseEntity>(quantityTreeOper, curQty, newQty);
@@ -757,7 +758,7 @@ namespace UI.Project.QuantityEdit
 
             QuantityBaseEntity curQty = m_c1FlexGridQuantity.FocusedNode.UserData as QuantityBaseEntity;
             if (curQty == null) return;
-            if (curQty.TypeID == QuantityType.Catalog)
+            if (curQty.TypeID == QuantityType.CATALOG)
             {
                 List<ICommand> commandList = new List<ICommand>();
                 foreach (QuantityBaseEntity qty in qtyList)

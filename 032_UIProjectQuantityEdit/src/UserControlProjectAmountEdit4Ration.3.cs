@@ -23,7 +23,6 @@ using Model.FeeTableModel;
 using UI.ResourceManager;
 
 using Plugin.TypicalCostPlugin;
-using Plugin.TypicalCostPlugin.Enum;
 
 namespace UI.Project.QuantityEdit
 {
@@ -51,12 +50,12 @@ namespace UI.Project.QuantityEdit
                 PopMessage.PopupMessage("请选择录入工程量的位置");
                 return false;
             }
-            if (quantity.TypeID != DefineEnum.QuantityType.Catalog && !quantity.Editable)
+            if (quantity.TypeID != DefineEnum.QuantityType.CATALOG && !quantity.Editable)
             {
                 PopMessage.PopupMessage("此处不能添加工程量！");
                 return false;
             }
-            if (quantity.TypeID == DefineEnum.QuantityType.Catalog)
+            if (quantity.TypeID == DefineEnum.QuantityType.CATALOG)
             {
                 if (!quantity.IsLastCatalog())
                 {
@@ -70,8 +69,8 @@ namespace UI.Project.QuantityEdit
             {
                 // A norm item may not be placed inside a mix or another norm item; the focused
                 // node's parent decides where the new row would go.
-                case DefineEnum.QuantityType.Ration:
-                    if (quantity.Parent.TypeID != DefineEnum.QuantityType.Ratio && quantity.Parent.TypeID != DefineEnum.QuantityType.Ration)
+                case DefineEnum.QuantityType.RATION:
+                    if (quantity.Parent.TypeID != DefineEnum.QuantityType.MIXTURERATIO && quantity.Parent.TypeID != DefineEnum.QuantityType.RATION)
                         return true;
                     else
                     {
@@ -79,10 +78,10 @@ namespace UI.Project.QuantityEdit
                         return false;
                     }
                 // Materials are accepted under any parent, including inside a mix or a norm item.
-                case DefineEnum.QuantityType.Material:
+                case DefineEnum.QuantityType.MATERIAL:
                     return true;
-                case DefineEnum.QuantityType.Equipment:
-                    if (quantity.Parent.TypeID != DefineEnum.QuantityType.Ratio && quantity.Parent.TypeID != DefineEnum.QuantityType.Ration)
+                case DefineEnum.QuantityType.EQUIPMENT:
+                    if (quantity.Parent.TypeID != DefineEnum.QuantityType.MIXTURERATIO && quantity.Parent.TypeID != DefineEnum.QuantityType.RATION)
                         return true;
                     else
                     {
@@ -90,8 +89,8 @@ namespace UI.Project.QuantityEdit
                         return false;
                     }
                 // Mixes may sit under a norm item but never nested inside another mix.
-                case DefineEnum.QuantityType.Ratio:
-                    if (quantity.Parent.TypeID == DefineEnum.QuantityType.Ratio)
+                case DefineEnum.QuantityType.MIXTURERATIO:
+                    if (quantity.Parent.TypeID == DefineEnum.QuantityType.MIXTURERATIO)
                     {
                         PopMessage.PopupMessage("不能在配合比中录入配合比！");
                         return false;
@@ -99,16 +98,16 @@ namespace UI.Project.QuantityEdit
                     return true;
                 // A note attaches to an existing item row, so a catalog row is rejected here
                 // although it passed the leaf-catalog check above.
-                case DefineEnum.QuantityType.Note:
-                    if (quantity.TypeID != DefineEnum.QuantityType.Catalog)
+                case DefineEnum.QuantityType.DEFINE:
+                    if (quantity.TypeID != DefineEnum.QuantityType.CATALOG)
                         return true;
                     else
                     {
                         PopMessage.PopupMessage("此处不能添加注解！");
                         return false;
                     }
-                case DefineEnum.QuantityType.Independent:
-                    if (quantity.Parent.TypeID != DefineEnum.QuantityType.Ratio && quantity.Parent.TypeID != DefineEnum.QuantityType.Ration)
+                case DefineEnum.QuantityType.SINGLEFEE:
+                    if (quantity.Parent.TypeID != DefineEnum.QuantityType.MIXTURERATIO && quantity.Parent.TypeID != DefineEnum.QuantityType.RATION)
                         return true;
                     else
                     {
@@ -118,28 +117,28 @@ namespace UI.Project.QuantityEdit
                 // Batch insert: under a mix every entry must be a material; under a norm item
                 // every entry must be a mix or a material. These two cases return false without
                 // showing a message.
-                case DefineEnum.QuantityType.LSMList:
+                case DefineEnum.QuantityType.QUANTITYLIST:
                     // resourceData must be a List<QuantityBaseEntity> for this case; any other
                     // type leaves addLsmList null and the Where call throws.
                     List<QuantityBaseEntity> addLsmList = resourceData as List<QuantityBaseEntity>;
-                    if ((quantity.Parent.TypeID == DefineEnum.QuantityType.Ratio && addLsmList.Where(p => p.TypeID != DefineEnum.QuantityType.Material).Count() > 0))
+                    if ((quantity.Parent.TypeID == DefineEnum.QuantityType.MIXTURERATIO && addLsmList.Where(p => p.TypeID != DefineEnum.QuantityType.MATERIAL).Count() > 0))
                     {
                         return false;
                     }
-                    if ((quantity.Parent.TypeID == DefineEnum.QuantityType.Ration && addLsmList.Where(p => p.TypeID == DefineEnum.QuantityType.Ratio || p.TypeID == DefineEnum.QuantityType.Material).Count() != addLsmList.Count))
+                    if ((quantity.Parent.TypeID == DefineEnum.QuantityType.RATION && addLsmList.Where(p => p.TypeID == DefineEnum.QuantityType.MIXTURERATIO || p.TypeID == DefineEnum.QuantityType.MATERIAL).Count() != addLsmList.Count))
                     {
                         return false;
                     }
                     return true;
                 // Same rule for resource-library materials, but under a norm item every entry must
                 // have MaterialType Material, so mixes are rejected here unlike the case above.
-                case DefineEnum.QuantityType.ResourceMaterialList:
+                case DefineEnum.QuantityType.MATERIALLIST:
                     List<ResMaterialEntity> lsmList = resourceData as List<ResMaterialEntity>;
-                    if ((quantity.Parent.TypeID == DefineEnum.QuantityType.Ratio && lsmList.Where(p => p.MaterialType != DefineEnum.QuantityType.Material).Count() > 0))
+                    if ((quantity.Parent.TypeID == DefineEnum.QuantityType.MIXTURERATIO && lsmList.Where(p => p.MaterialType != DefineEnum.QuantityType.MATERIAL).Count() > 0))
                     {
                         return false;
                     }
-                    if ((quantity.Parent.TypeID == DefineEnum.QuantityType.Ration && lsmList.Where(p => p.MaterialType == DefineEnum.QuantityType.Material).Count() != lsmList.Count))
+                    if ((quantity.Parent.TypeID == DefineEnum.QuantityType.RATION && lsmList.Where(p => p.MaterialType == DefineEnum.QuantityType.MATERIAL).Count() != lsmList.Count))
                     {
                         return false;
                     }
@@ -165,7 +164,7 @@ namespace UI.Project.QuantityEdit
                 // The speciality of the nearest leaf catalog decides which tab and which table
                 // hold the item; anything neither build nor install is shown on the third tab.
                 QuantityBaseEntity parentProjectFeature = curQty.GetLastCatalogParent();
-                if (parentProjectFeature.SpecialityType == DefineEnum.SpecialityType.Build)
+                if (parentProjectFeature.SpecialityType == DefineEnum.SpecialityType.BUILD)
                 {
                     C1TabControl.SelectedIndex = 0;
                     m_c1FlexGridQuantity.CustomSource = m_project.BuildQuantityTable;
@@ -173,7 +172,7 @@ namespace UI.Project.QuantityEdit
                     // otherwise the rows still belong to the previously shown tab.
                     m_c1FlexGridQuantity.Populate(false, true);
                 }
-                else if (parentProjectFeature.SpecialityType == DefineEnum.SpecialityType.Install)
+                else if (parentProjectFeature.SpecialityType == DefineEnum.SpecialityType.INSTALL)
                 {
                     C1TabControl.SelectedIndex = 1;
                     m_c1FlexGridQuantity.CustomSource = m_project.InstallQuantityTable;
@@ -245,42 +244,42 @@ namespace UI.Project.QuantityEdit
             // leave the panel unchanged.
             switch (curQty.TypeID)
             {
-                case DefineEnum.QuantityType.Catalog:
+                case DefineEnum.QuantityType.CATALOG:
                     m_ucQuantityDetail.InitControl(curQty);
                     this.m_ucResourceSelect.SetInfomationUserControl(m_ucQuantityDetail);
                     break;
-                case DefineEnum.QuantityType.Ration:
+                case DefineEnum.QuantityType.RATION:
                     m_ucQuantityInfo.InitControl(curQty as RationEntity, null);
-                    this.m_ucResourceSelect.SetInfomationUserControl(m_ucQuantityInfo, isInfoControlEnable: curQty.Editable && m_UIEnable);
+                    this.m_ucResourceSelect.SetInfomationUserControl(m_ucQuantityInfo, rationLSMEditable: curQty.Editable && m_UIEnable);
                     // With isRedirect the resource browser also jumps to the norm item's code.
                     if (isRedirect)
                     {
                         this.m_ucResourceSelect.SelectRation(((RationEntity)curQty).RationCode);
                     }
                     break;
-                case DefineEnum.QuantityType.Material:
+                case DefineEnum.QuantityType.MATERIAL:
                     this.m_ucQuantityDetail.InitControl(curQty);
                     this.m_ucResourceSelect.SetInfomationUserControl(m_ucQuantityDetail);
                     break;
-                case DefineEnum.QuantityType.Equipment:
+                case DefineEnum.QuantityType.EQUIPMENT:
                     this.m_ucQuantityDetail.InitControl(curQty);
                     this.m_ucResourceSelect.SetInfomationUserControl(m_ucQuantityDetail);
                     break;
-                case DefineEnum.QuantityType.Ratio:
+                case DefineEnum.QuantityType.MIXTURERATIO:
                     this.m_ucQuantityDetail.InitControl(curQty);
                     this.m_ucResourceSelect.SetInfomationUserControl(m_ucQuantityDetail);
                     break;
-                case DefineEnum.QuantityType.Note:
+                case DefineEnum.QuantityType.DEFINE:
                     break;
-                case DefineEnum.QuantityType.Independent:
+                case DefineEnum.QuantityType.SINGLEFEE:
                     this.m_ucQuantityDetail.InitControl(curQty);
                     this.m_ucResourceSelect.SetInfomationUserControl(m_ucQuantityDetail);
                     break;
-                case DefineEnum.QuantityType.Plan:
+                case DefineEnum.QuantityType.TOP:
                     break;
-                case DefineEnum.QuantityType.Number:
+                case DefineEnum.QuantityType.COMBINATION:
                     break;
-                case DefineEnum.QuantityType.Scheme:
+                case DefineEnum.QuantityType.SCHEME:
                     break;
                 default:
                     break;
@@ -298,7 +297,7 @@ namespace UI.Project.QuantityEdit
             {
                 return;
             }
-            if (project.Password.Authority == PasswordEntity.PassWordAuthorityType.Operationable)
+            if (project.Password.Authority == PasswordEntity.PassWordAuthorityType.READ_WRITE)
             {
                 m_UIEnable = true;
             }
@@ -407,7 +406,7 @@ namespace UI.Project.QuantityEdit
         private void MenuItemAddRation_Click(object sender, EventArgs e)
         {
             //树表录入
-            QuantityBaseEntity quantityBase = QuantityFactory.GetInstance(DefineEnum.QuantityType.Ration, this.m_project);
+            QuantityBaseEntity quantityBase = QuantityFactory.GetInstance(DefineEnum.QuantityType.RATION, this.m_project);
             this.m_commonEdit.MenuItemAddRation(quantityBase);
             // The catalog name is set after the add, once the new item has been placed in the
             // tree.
@@ -417,7 +416,7 @@ namespace UI.Project.QuantityEdit
         //添加材料
         private void MenuItemAddMaterial_Click(object sender, EventArgs e)
         {
-            QuantityBaseEntity quantityBase = QuantityFactory.GetInstance(DefineEnum.QuantityType.Material, this.m_project);
+            QuantityBaseEntity quantityBase = QuantityFactory.GetInstance(DefineEnum.QuantityType.MATERIAL, this.m_project);
             this.m_commonEdit.MenuItemAddMaterial(quantityBase);
             QuantityEditCommon.SetQuantityCatalogName(quantityBase);
         }
@@ -425,7 +424,7 @@ namespace UI.Project.QuantityEdit
         //添加设备
         private void MenuItemAddEquipment_Click(object sender, EventArgs e)
         {
-            QuantityBaseEntity quantityBase = QuantityFactory.GetInstance(DefineEnum.QuantityType.Equipment, this.m_project);
+            QuantityBaseEntity quantityBase = QuantityFactory.GetInstance(DefineEnum.QuantityType.EQUIPMENT, this.m_project);
             this.m_commonEdit.MenuItemAddEquipment(quantityBase);
             QuantityEditCommon.SetQuantityCatalogName(quantityBase);
         }
@@ -442,13 +441,13 @@ namespace UI.Project.QuantityEdit
             if (node == null)
                 return;
 
-            QuantityBaseEntity child = QuantityFactory.GetInstance(DefineEnum.QuantityType.Independent, m_project);
+            QuantityBaseEntity child = QuantityFactory.GetInstance(DefineEnum.QuantityType.SINGLEFEE, m_project);
             // The fee code comes from the speciality of the focused node's parent.
             this.m_commonEdit.SetSingleFeeCode(child as SingleFeeEntity, node.Parent.SpecialityType);
 
             // On a catalog the fee becomes its child; on any other row it is added next to that
             // row. Either way it goes through the command manager so it can be undone.
-            if (node.TypeID == DefineEnum.QuantityType.Catalog)
+            if (node.TypeID == DefineEnum.QuantityType.CATALOG)
             {
                 QuantityTreeOperation<QuantityBaseEntity> operation = new QuantityTreeOperation<QuantityBaseEntity>();
                 AddChildCommand<QuantityBaseEntity> command = new AddChildCommand<QuantityBaseEntity>(operation, node, child);
@@ -625,7 +624,7 @@ namespace UI.Project.QuantityEdit
                 return;
             // The new sibling copies the fee table, fee and ratio flags, type and speciality of
             // the focused catalog so it is costed the same way.
-            CatalogEntity child = QuantityFactory.GetInstance(DefineEnum.QuantityType.Catalog, m_project) as CatalogEntity;
+            CatalogEntity child = QuantityFactory.GetInstance(DefineEnum.QuantityType.CATALOG, m_project) as CatalogEntity;
             child.Name = "";
             child.AllowAddChild = true;
             child.AllowEdit = true;
@@ -660,13 +659,13 @@ namespace UI.Project.QuantityEdit
             CatalogEntity curCatalog = m_c1FlexGridCatalog.FocusedNode.UserData as CatalogEntity;
             // A catalog that already holds any non-catalog item cannot gain sub-catalogs, keeping
             // quantities only under leaf catalogs.
-            if (curCatalog.GetChildrenEnumerator().Find(p => p.TypeID != DefineEnum.QuantityType.Catalog) != null)
+            if (curCatalog.GetChildrenEnumerator().Find(p => p.TypeID != DefineEnum.QuantityType.CATALOG) != null)
             {
                 PopMessage.PopupMessage("该项目划分下存在工程量,不允许新增子级项目划分！", "提示");
                 return;
             }
             // The child inherits the fee settings, type and speciality of its parent catalog.
-            CatalogEntity child = QuantityFactory.GetInstance(DefineEnum.QuantityType.Catalog, m_project) as CatalogEntity;
+            CatalogEntity child = QuantityFactory.GetInstance(DefineEnum.QuantityType.CATALOG, m_project) as CatalogEntity;
             child.Name = "";
             child.AllowAddChild = true;
             child.AllowEdit = true;

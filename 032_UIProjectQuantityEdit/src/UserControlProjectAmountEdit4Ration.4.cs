@@ -34,7 +34,7 @@ namespace UI.Project.QuantityEdit
 
             // Any direct child that is not itself a catalog means quantities sit under this
             // section, so deletion is refused. Only direct children are checked here.
-            if (catalogEntity.GetChildrenEnumerator().Find(p => p.TypeID != DefineEnum.QuantityType.Catalog) != null)
+            if (catalogEntity.GetChildrenEnumerator().Find(p => p.TypeID != DefineEnum.QuantityType.CATALOG) != null)
             {
                 PopMessage.PopupMessage("该项目划分下存在工程量,不允许删除！", "提示");
                 return;
@@ -157,7 +157,7 @@ namespace UI.Project.QuantityEdit
             toolStripMenuItem_metal.Enabled = toolStripMenuItem_graphics.Enabled;
             // This line reads FocusedNode.UserData without a null check and ignores m_UIEnable. It
             // relies on a quantity node being focused whenever this method runs.
-            CMenuItemAdjust.Enabled = CMenuItemAdjustLsmRate.Enabled = ((m_c1FlexGridQuantity.FocusedNode.UserData as QuantityBaseEntity).TypeID == DefineEnum.QuantityType.Catalog);
+            CMenuItemAdjust.Enabled = CMenuItemAdjustLsmRate.Enabled = ((m_c1FlexGridQuantity.FocusedNode.UserData as QuantityBaseEntity).TypeID == DefineEnum.QuantityType.CATALOG);
 
             // Bookmark navigation is enabled only when another bookmarked item exists in that
             // direction from the current selection.
@@ -178,11 +178,11 @@ namespace UI.Project.QuantityEdit
             QuantityBaseEntity temp = m_c1FlexGridQuantity.FocusedNode.UserData as QuantityBaseEntity;
             // A non-catalog item that is not editable cannot move. Catalog rows are rejected just
             // below regardless of this check.
-            if ((temp.TypeID != DefineEnum.QuantityType.Catalog) && !temp.Editable)
+            if ((temp.TypeID != DefineEnum.QuantityType.CATALOG) && !temp.Editable)
             {
                 return false;
             }
-            if (temp.TypeID == DefineEnum.QuantityType.Catalog)
+            if (temp.TypeID == DefineEnum.QuantityType.CATALOG)
             {
                 return false;
             }
@@ -200,11 +200,11 @@ namespace UI.Project.QuantityEdit
                 return false;
 
             QuantityBaseEntity temp = m_c1FlexGridQuantity.FocusedNode.UserData as QuantityBaseEntity;
-            if ((temp.TypeID != DefineEnum.QuantityType.Catalog) && !temp.Editable)
+            if ((temp.TypeID != DefineEnum.QuantityType.CATALOG) && !temp.Editable)
             {
                 return false;
             }
-            if (temp.TypeID == DefineEnum.QuantityType.Catalog)
+            if (temp.TypeID == DefineEnum.QuantityType.CATALOG)
             {
                 return false;
             }
@@ -223,7 +223,7 @@ namespace UI.Project.QuantityEdit
 
             QuantityBaseEntity temp = m_c1FlexGridQuantity.FocusedNode.UserData as QuantityBaseEntity;
 
-            if (temp.TypeID == DefineEnum.QuantityType.Catalog)
+            if (temp.TypeID == DefineEnum.QuantityType.CATALOG)
             {
                 return false;
             }
@@ -260,7 +260,7 @@ namespace UI.Project.QuantityEdit
                 return false;
 
             QuantityBaseEntity temp = m_c1FlexGridQuantity.FocusedNode.UserData as QuantityBaseEntity;
-            if (temp.TypeID == DefineEnum.QuantityType.Catalog)
+            if (temp.TypeID == DefineEnum.QuantityType.CATALOG)
             {
                 return false;
             }
@@ -277,21 +277,21 @@ namespace UI.Project.QuantityEdit
                 return false;
 
             QuantityBaseEntity temp = m_c1FlexGridQuantity.FocusedNode.UserData as QuantityBaseEntity;
-            if ((temp.TypeID != DefineEnum.QuantityType.Catalog) && !temp.Editable)
+            if ((temp.TypeID != DefineEnum.QuantityType.CATALOG) && !temp.Editable)
             {
                 return false;
             }
             // New rations can only go under a catalog section with no child sections, or beside an
             // existing item.
-            if (temp.TypeID == DefineEnum.QuantityType.Catalog && !temp.IsLastCatalog())
+            if (temp.TypeID == DefineEnum.QuantityType.CATALOG && !temp.IsLastCatalog())
             {
                 return false;
             }
 
             // Children of limit-material or limit-equipment items cannot take a ration as a
             // sibling. temp.Parent is assumed non-null here.
-            if (temp.Parent.TypeID == DefineEnum.QuantityType.QuantityItemLimitMaterial ||
-                temp.Parent.TypeID == DefineEnum.QuantityType.QuantityItemLimitEquipment
+            if (temp.Parent.TypeID == DefineEnum.QuantityType.MIXTURERATIO ||
+                temp.Parent.TypeID == DefineEnum.QuantityType.RATION
                 )
             {
                 return false;
@@ -310,11 +310,11 @@ namespace UI.Project.QuantityEdit
                 return false;
 
             QuantityBaseEntity temp = m_c1FlexGridQuantity.FocusedNode.UserData as QuantityBaseEntity;
-            if ((temp.TypeID != DefineEnum.QuantityType.Catalog) && !temp.Editable)
+            if ((temp.TypeID != DefineEnum.QuantityType.CATALOG) && !temp.Editable)
             {
                 return false;
             }
-            if (temp.TypeID == DefineEnum.QuantityType.Catalog && !temp.IsLastCatalog())
+            if (temp.TypeID == DefineEnum.QuantityType.CATALOG && !temp.IsLastCatalog())
             {
                 return false;
             }
@@ -333,13 +333,13 @@ namespace UI.Project.QuantityEdit
                 return false;
 
             QuantityBaseEntity temp = m_c1FlexGridQuantity.FocusedNode.UserData as QuantityBaseEntity;
-            if ((temp.TypeID != DefineEnum.QuantityType.Catalog) && !temp.Editable)
+            if ((temp.TypeID != DefineEnum.QuantityType.CATALOG) && !temp.Editable)
             {
                 return false;
             }
             // Restore applies only to limit-equipment items. The Editable check above still blocks
             // locked ones.
-            if (temp.TypeID == DefineEnum.QuantityType.QuantityItemLimitEquipment)
+            if (temp.TypeID == DefineEnum.QuantityType.RATION)
             {
                 return true;
             }
@@ -357,11 +357,11 @@ namespace UI.Project.QuantityEdit
                 return false;
 
             QuantityBaseEntity temp = m_c1FlexGridQuantity.FocusedNode.UserData as QuantityBaseEntity;
-            if ((temp.TypeID != DefineEnum.QuantityType.Catalog) && !temp.Editable)
+            if ((temp.TypeID != DefineEnum.QuantityType.CATALOG) && !temp.Editable)
             {
                 return false;
             }
-            if (temp.TypeID == DefineEnum.QuantityType.Catalog && !temp.IsLastCatalog())
+            if (temp.TypeID == DefineEnum.QuantityType.CATALOG && !temp.IsLastCatalog())
             {
                 return false;
             }
@@ -377,9 +377,9 @@ namespace UI.Project.QuantityEdit
             }
 
             //父级是计价材料，只能粘贴材料组成
-            if (temp.Parent.TypeID == DefineEnum.QuantityType.QuantityItemLimitMaterial)
+            if (temp.Parent.TypeID == DefineEnum.QuantityType.MIXTURERATIO)
             {
-                if (quantityTempList.Where(p => p.TypeID != DefineEnum.QuantityType.MaterialAssembly).Count() > 0)
+                if (quantityTempList.Where(p => p.TypeID != DefineEnum.QuantityType.MATERIAL).Count() > 0)
                 {
                     return false;
                 }
@@ -387,10 +387,10 @@ namespace UI.Project.QuantityEdit
 
             // Under limit equipment, every clipboard item must be either a limit material or a
             // material component.
-            if (temp.Parent.TypeID == DefineEnum.QuantityType.QuantityItemLimitEquipment)
+            if (temp.Parent.TypeID == DefineEnum.QuantityType.RATION)
             {
-                if (quantityTempList.Where(p => p.TypeID == DefineEnum.QuantityType.QuantityItemLimitMaterial ||
-                        p.TypeID == DefineEnum.QuantityType.MaterialAssembly).Count() != quantityTempList.Count)
+                if (quantityTempList.Where(p => p.TypeID == DefineEnum.QuantityType.MIXTURERATIO ||
+                        p.TypeID == DefineEnum.QuantityType.MATERIAL).Count() != quantityTempList.Count)
                 {
                     return false;
                 }
@@ -419,7 +419,7 @@ namespace UI.Project.QuantityEdit
             if (temp.IsSettlementLock)
                 return false;
 
-            if ((temp.TypeID != DefineEnum.QuantityType.Catalog) && temp.Editable)
+            if ((temp.TypeID != DefineEnum.QuantityType.CATALOG) && temp.Editable)
             {
                 return true;
             }
@@ -436,7 +436,7 @@ namespace UI.Project.QuantityEdit
             if (temp.IsSettlementLock)
                 return false;
 
-            if ((temp.TypeID != DefineEnum.QuantityType.Catalog) && temp.Editable)
+            if ((temp.TypeID != DefineEnum.QuantityType.CATALOG) && temp.Editable)
             {
                 return true;
             }
@@ -449,7 +449,7 @@ namespace UI.Project.QuantityEdit
                 return false;
 
             QuantityBaseEntity temp = m_c1FlexGridQuantity.FocusedNode.UserData as QuantityBaseEntity;
-            if ((temp.TypeID != DefineEnum.QuantityType.Catalog) && !temp.Editable)
+            if ((temp.TypeID != DefineEnum.QuantityType.CATALOG) && !temp.Editable)
             {
                 return false;
             }
@@ -457,10 +457,10 @@ namespace UI.Project.QuantityEdit
 
             // Earthwork calculation applies to quota items, and to material components placed
             // directly under a catalog section.
-            if (temp.TypeID == DefineEnum.QuantityType.MaterialAssembly &&
-                temp.Parent != null && temp.Parent.TypeID == DefineEnum.QuantityType.Catalog)
+            if (temp.TypeID == DefineEnum.QuantityType.MATERIAL &&
+                temp.Parent != null && temp.Parent.TypeID == DefineEnum.QuantityType.CATALOG)
                 return true;
-            if (temp.TypeID == DefineEnum.QuantityType.Quota)
+            if (temp.TypeID == DefineEnum.QuantityType.EQUIPMENT)
                 return true;
             return false;
         }
@@ -544,7 +544,7 @@ namespace UI.Project.QuantityEdit
 
             if (temp.IsSettlementLock)
                 return false;
-            if ((temp.TypeID == DefineEnum.QuantityType.Catalog))
+            if ((temp.TypeID == DefineEnum.QuantityType.CATALOG))
             {
                 return false;
             }
@@ -572,7 +572,7 @@ namespace UI.Project.QuantityEdit
             if (temp.IsSettlementLock)
                 return false;
 
-            if ((temp.TypeID == DefineEnum.QuantityType.Catalog))
+            if ((temp.TypeID == DefineEnum.QuantityType.CATALOG))
             {
                 return false;
             }

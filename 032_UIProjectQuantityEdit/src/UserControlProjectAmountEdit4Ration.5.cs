@@ -9,7 +9,6 @@ using Business.Command;
 using Model.ProjectModel;
 
 using UI.Project.CommonForm;
-using UI.ResourceManager.Custom;
 using System.IO.Compression;
 
 using C1.Win.C1Command;

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 using Base.BaseData;
+using static Base.BaseData.DefineEnum;
 using Base.BaseSetting;
 using Base.CustomControls;
 using Business.Command;
@@ -169,7 +170,7 @@ namespace UI.Project.QuantityEdit
             m_c1FlexGridQuantity.InitialControl(true);
 
             m_c1FlexGridCatalog.CustomSource = m_project.BuildQuantityTable as QuantityBaseEntity;
-            m_c1FlexGridCatalog.ColumnList = this.InitialLeftColumn(SpecialityType.SpecialityDecoration);
+            m_c1FlexGridCatalog.ColumnList = this.InitialLeftColumn(SpecialityType.BUILD);
             // A saved column layout, if the project has one, overrides the default quantity
             // columns. The tree column index is looked up afterward, so it follows any reordering.
             if (m_project.QuantityEditColumnFoumatList.Count != 0)
@@ -179,7 +180,7 @@ namespace UI.Project.QuantityEdit
             m_c1FlexGridQuantity.ShowTreeColIndex = m_commonEdit.GetNameColumnIndex(m_c1FlexGridQuantity.ColumnList, "Name");
             m_c1FlexGridCatalog.InitialControl(true);
 
-            if (!GlobalVariables.GetFeatures(Features.FEATURES_BACK_EARTH))
+            if (!GlobalVariables.GetFeatures(Features.EarthSelfProcess))
             {
                 this.cbtEarthWork.Visible = false;
             }
@@ -370,7 +371,7 @@ namespace UI.Project.QuantityEdit
 
             // Only the first item's type is tested, so a list that starts with a plain item goes
             // through even if a Rank or Catalog comes later in it.
-            if ((pastItem.TypeID == QuantityType.Rank) || (pastItem.TypeID == QuantityType.Catalog))
+            if ((pastItem.TypeID == QuantityType.COMBINATION) || (pastItem.TypeID == QuantityType.BILL))
             {
                 PopMessage.PopupMessage("此处不能粘贴组合件或清单！");
                 return;
@@ -380,7 +381,7 @@ namespace UI.Project.QuantityEdit
             // On a project-division row, pasting is allowed only on the lowest catalog level. The
             // true flag passed to the command differs from the one used for pastes onto ordinary
             // rows.
-            if (currentFocus.TypeID == QuantityType.BuildProject)
+            if (currentFocus.TypeID == QuantityType.CATALOG)
             {
                 if (currentFocus.IsLastCatalog())
                 {
@@ -396,9 +397,9 @@ namespace UI.Project.QuantityEdit
             else
             {
                 // Under a row whose parent is a Ration, only ProjectSection items may be pasted.
-                if (currentFocus.Parent.TypeID == QuantityType.Ration)
+                if (currentFocus.Parent.TypeID == QuantityType.MIXTURERATIO)
                 {
-                    if (pastItem.TypeID == QuantityType.ProjectSection)
+                    if (pastItem.TypeID == QuantityType.MATERIAL)
                     {
                         command = new BatchAddCommand<QuantityBaseEntity>(pastResultNew, currentFocus, false);
                         m_commandManager.AddCommand(command);
@@ -531,7 +532,7 @@ namespace UI.Project.QuantityEdit
             {
                 foreach (DefineColumn item in m_c1FlexGridQuantity.ColumnList)
                 {
-                    if (null == m_project.QuantityEditColumnFoumatList.Find(delegate(DefineColumn ditem) { return ditem.Code.Equals(item.Code); }))
+                    if (null == m_project.QuantityEditColumnFoumatList.Find(delegate(DefineColumn ditem) { return ditem.Name.Equals(item.Name); }))
                     {
                         m_project.QuantityEditColumnFoumatList.Add(item);
                     }

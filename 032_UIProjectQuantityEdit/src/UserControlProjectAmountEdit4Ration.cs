@@ -55,96 +55,6 @@ namespace UI.Project.QuantityEdit
 
         #endregion Variables
 
-        #region Controls
-
-        private System.ComponentModel.IContainer components = null;
-        private System.Windows.Forms.ContextMenuStrip contextMenuStrip;
-        private System.Windows.Forms.ToolStripSeparator toolStripSeparator5;
-        private System.Windows.Forms.ToolStripMenuItem CMenuItemRestore;
-        private System.Windows.Forms.ToolStripMenuItem CMenuItemMoveUp;
-        private System.Windows.Forms.ToolStripMenuItem CMenuItemMoveDown;
-        private System.Windows.Forms.ToolStripMenuItem CMenuItemDel;
-        private System.Windows.Forms.ToolStripMenuItem CMenuItemAdd;
-        private System.Windows.Forms.ToolStripMenuItem MenuItemAddRation;
-        private System.Windows.Forms.ToolStripMenuItem MenuItemAddMaterial;
-        private System.Windows.Forms.ToolStripMenuItem MenuItemAddEquipment;
-        private System.Windows.Forms.ToolStripMenuItem MenuItemAddIndependent;
-        private System.Windows.Forms.ToolStripButton toolStripButton10;
-        private System.Windows.Forms.ToolStripButton toolStripButton11;
-        private System.Windows.Forms.ToolStripSeparator toolStripSeparator6;
-        private System.Windows.Forms.ToolStripButton toolStripButton12;
-        private System.Windows.Forms.ToolStripButton toolStripButton13;
-        private System.Windows.Forms.ToolStripButton toolStripButton14;
-        private System.Windows.Forms.ToolStripSeparator toolStripSeparator7;
-        private System.Windows.Forms.ToolStripButton toolStripButton15;
-        private System.Windows.Forms.ToolStripButton toolStripButton16;
-        private System.Windows.Forms.ToolStripButton toolStripButton17;
-        private System.Windows.Forms.ToolStripButton toolStripButton18;
-        private System.Windows.Forms.ToolStripButton tsbtnCombKeyInsert;
-        private System.Windows.Forms.ToolStripButton toolStripButton19;
-        private System.Windows.Forms.ToolStripMenuItem CMenuItemCut;
-        private System.Windows.Forms.ToolStripMenuItem CMenuItemCopy;
-        private System.Windows.Forms.ToolStripMenuItem CMenuItemPaste;
-        private System.Windows.Forms.Panel panelTop;
-        private System.Windows.Forms.Splitter splitterDown;
-        private System.Windows.Forms.Panel panelBottom;
-        private System.Windows.Forms.Panel panelTopLeft;
-        private System.Windows.Forms.Splitter splitterLeft;
-        private System.Windows.Forms.Panel panelTopRight;
-        private System.Windows.Forms.FlowLayoutPanel flowLayoutPanel1;
-        private GradientButton cbtMoveUp;
-        private GradientButton cbtMoveDown;
-        private GradientButton cbtDelete;
-        private GradientButton cbtCut;
-        private GradientButton cbtCopy;
-        private GradientButton cbtPaste;
-        private GradientButton cbtRecover;
-        private GradientButton cbtLocation;
-        private System.Windows.Forms.ImageList imageListHide;
-        private System.Windows.Forms.Panel panelRightControl;
-        private C1DockingTabExtend C1TabControl;
-        private C1.Win.C1Command.C1DockingTabPage C1TabControlBuild;
-        private C1.Win.C1Command.C1DockingTabPage C1TabControlInstall;
-        private C1.Win.C1Command.C1DockingTabPage C1TabControlBackout;
-        private GradientButton c1ButtonUndo;
-        private GradientButton c1ButtonRedo;
-        private System.Windows.Forms.ToolStripMenuItem CMenuItemAddParentAmount;
-        private System.Windows.Forms.ToolStripSeparator toolStripSeparator2;
-        private System.Windows.Forms.ToolStripSeparator toolStripSeparator3;
-        private System.Windows.Forms.ToolStripMenuItem CMenuItemDivideUnit;
-        private System.Windows.Forms.ToolStripMenuItem CMenuItemAdjust;
-        private System.Windows.Forms.ToolStripMenuItem CMenuItemAdjustLsmRate;
-        private GradientButton cbtEarthWork;
-        private System.Windows.Forms.ToolStripSeparator toolStripSeparator4;
-        private System.Windows.Forms.ToolStripMenuItem toolStripMenuItem_metal;
-        private System.Windows.Forms.ToolStripMenuItem toolStripMenuItem_graphics;
-        private System.Windows.Forms.ContextMenuStrip contextMenuStripCatalog;
-        private System.Windows.Forms.ToolStripMenuItem menuItemInsert;
-        private System.Windows.Forms.ToolStripMenuItem menuItemInsertChild;
-        private System.Windows.Forms.ToolStripMenuItem menuItemDelete;
-        private System.Windows.Forms.ToolStrip toolStripSet;
-        private System.Windows.Forms.ToolStripDropDownButton toolStripDropDownButtonSet;
-        private System.Windows.Forms.ToolStripMenuItem toolItemSetColumn;
-        private System.Windows.Forms.ToolStripMenuItem ToolStripMenuItemSetQuantityPrecision;
-        private System.Windows.Forms.ToolStrip toolStripMenu;
-        private System.Windows.Forms.ToolStripDropDownButton dropDownButtonExpand;
-        private System.Windows.Forms.ToolStripMenuItem menuItemAll;
-        private System.Windows.Forms.ToolStripMenuItem menuItemOne;
-        private System.Windows.Forms.ToolStripMenuItem menuItemTwo;
-        private System.Windows.Forms.ToolStripMenuItem menuItemThree;
-        private System.Windows.Forms.ToolStripMenuItem menuItemFour;
-        private System.Windows.Forms.ToolStripMenuItem menuItemFive;
-        private System.Windows.Forms.ToolStripMenuItem menuItemSix;
-        private GradientButton btnImportTableThree;
-        private System.Windows.Forms.ToolStripMenuItem toolStripMenuItem_formula;
-        private System.Windows.Forms.ToolStripMenuItem toolStripMenuItem1;
-        private GradientButton c1ButtonFlag;
-        private GradientButton c1ButtonPrevFlag;
-        private GradientButton c1ButtonNextFlag;
-        private GradientButton c1ButtonDeleteFlag;
-
-        #endregion Controls
-
         #region 构造函数
         /// <summary>
         /// 构造函数
@@ -216,7 +126,7 @@ namespace UI.Project.QuantityEdit
             // The catalog context menu for inserting and deleting sections is attached only when
             // the ShowSectionInRation feature is on. Otherwise the catalog grid has no context
             // menu.
-            if (GlobalVariables.GetFeatures(DefineEnum.Features.ShowSectionInRation))
+            if (GlobalVariables.GetFeatures(DefineEnum.Features.CatalogEdit))
             {
                 m_c1FlexGridCatalog.ContextMenuStrip = contextMenuStripCatalog;
             }
@@ -293,7 +203,7 @@ namespace UI.Project.QuantityEdit
 
             // For Backout, the two editable columns are a fee base chosen from a value map and a
             // nullable rate. For every other type they are a unit and a nullable amount.
-            if (specialityType == DefineEnum.SpecialityType.Backout)
+            if (specialityType == DefineEnum.SpecialityType.BACKOUT)
             {
                 column = new DefineColumn();
                 column.Caption = "取费基数";

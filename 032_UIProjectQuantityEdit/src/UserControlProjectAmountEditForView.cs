@@ -16,15 +16,7 @@ namespace UI.Project.QuantityEdit
         #region UI菜单-ContextMenuStrip
         private ContextMenuStrip contextMenuStrip;
         private ToolStripSeparator toolStripSeparator5;//工程量右键菜单
-        private ToolStripMenuItem CMenuItemRestore;
-        private ToolStripMenuItem CMenuItemMoveUp;
-        private ToolStripMenuItem CMenuItemMoveDown;
-        private ToolStripMenuItem CMenuItemDel;
         private ToolStripMenuItem CMenuItemAdd;
-        private ToolStripMenuItem MenuItemAddRation;
-        private ToolStripMenuItem MenuItemAddMaterial;
-        private ToolStripMenuItem MenuItemAddEquipment;
-        private ToolStripMenuItem MenuItemAddIndependent;
         private ToolStripButton toolStripButton10;
         private ToolStripButton toolStripButton11;
         private ToolStripSeparator toolStripSeparator6;
@@ -38,9 +30,7 @@ namespace UI.Project.QuantityEdit
         private ToolStripButton toolStripButton18;
         private ToolStripButton tsbtnCombKeyInsert;
         private ToolStripButton toolStripButton19;
-        private ToolStripMenuItem CMenuItemCut;
         private ToolStripMenuItem CMenuItemCopy;
-        private ToolStripMenuItem CMenuItemPaste;
         #endregion
 
         private Panel panelTop;
@@ -50,33 +40,19 @@ namespace UI.Project.QuantityEdit
         private Splitter splitterLeft;
         private Panel panelTopRight;
         private FlowLayoutPanel flowLayoutPanel1;
-        private Base.CustomControls.GradientButton cbtMoveUp;
-        private Base.CustomControls.GradientButton cbtMoveDown;
-        private Base.CustomControls.GradientButton cbtDelete;
-        private Base.CustomControls.GradientButton cbtCut;
         private Base.CustomControls.GradientButton cbtCopy;
-        private Base.CustomControls.GradientButton cbtPaste;
-        private Base.CustomControls.GradientButton cbtRecover;
         private Base.CustomControls.GradientButton cbtLocation;
         private ImageList imageListHide;
         private Panel panelRightControl;
-        private Base.CustomControls.C1DockingTabExtend C1TabControl;
         private C1.Win.C1Command.C1DockingTabPage C1TabControlBuild;
         private C1.Win.C1Command.C1DockingTabPage C1TabControlInstall;
         private C1.Win.C1Command.C1DockingTabPage C1TabControlBackout;
         private Base.CustomControls.GradientButton c1ButtonUndo;
         private Base.CustomControls.GradientButton c1ButtonRedo;
-        private ToolStripMenuItem MenuItemAddBill;
-        private ToolStripMenuItem CMenuItemAddParentAmount;
 
         private ToolStripSeparator toolStripSeparator2;
-        private Base.CustomControls.GradientButton cbtEarthWork;//土石方量
         private ToolStripSeparator toolStripSeparator4;
-        private ToolStripMenuItem toolStripMenuItem_metal;
-        private ToolStripMenuItem toolStripMenuItem_graphics;
         private ToolStripSeparator toolStripSeparator8;
-        private ToolStripMenuItem toolStripMenuItem_formula;
-        private ToolStripMenuItem CMenuItemMoveInRation;
         private ToolStripMenuItem MenuItemAddIndependentBill;
         private ToolStripMenuItem CMenuItemDivideUnit;
         private ToolStripMenuItem CMenuItemAdjust;
@@ -118,11 +94,6 @@ namespace UI.Project.QuantityEdit
         private ToolStripMenuItem menuItemFive;
         private ToolStripMenuItem menuItemSix;
 
-        /// <summary>
-        /// A single project is bound at a time; null means no project is loaded.
-        /// </summary>
-        private ProjectEntity m_project = null;     //当前工程项目
-
         private object m_oldValue; //单改文本框时保留编辑前的值
         /// <summary>
         /// The catalog keeps its own pre-edit value, separate from the quantity grid's, so an edit
@@ -140,47 +111,8 @@ namespace UI.Project.QuantityEdit
         /// </summary>
         private UIEventCommand m_currentUICommand = null;
 
-        /// <summary>
-        /// The quantity grid and the catalog grid are typed on the same entity type, so rows of
-        /// either grid hold QuantityBaseEntity objects.
-        /// </summary>
-        private C1FlexGridExtend<QuantityBaseEntity> m_c1FlexGridQuantity = null;
-        /// <summary>
-        /// It starts as null, like the other grid, so code that reaches it before it is assigned
-        /// must check for null.
-        /// </summary>
-        private C1FlexGridExtend<QuantityBaseEntity> m_c1FlexGridCatalog = null;
-
-        #region 四级编辑
-
-        /// <summary>
-        /// The four-level editing panels below start as null, so they are not built when the
-        /// control is constructed.
-        /// </summary>
-        private UserControlQuantityInfo m_ucQuantityInfo = null;
-
-        private UserControlBillCalcRule m_ucBillCalcRule = null;//计算规则
-
-        private UserControlBillCharacterItem m_ucBillCharacterItem = null;//特征项目
-
-        private UserControlBillWorkContent m_ucBillWorkContent = null;//工程内容
-
-        private UserControlQuantityDetail m_ucQuantityDetail = null;//工程量明细 
-
-        private UI.ResourceManager.UserControlResourceManager m_ucResourceSelect = null;
-
-        //造价汇总表-建设期
-        private UserControlBillCollectFeeTable m_ucBillCollectFee = null;
-
-        //造价汇总表-招标期
-        private UserControlBillCollectFeeTable m_ucBillTenderCollectFee = null;
-
-        #endregion
-
         //查询符合条件的记录
         private FindQuantityRecordEventHandler m_findQuantityRecordEvent = null;
-
-        private System.ComponentModel.IContainer components = null;
 
         /// <summary>
         /// Dispose follows the standard Windows Forms pattern: components are released only on an

@@ -5,7 +5,7 @@ using System.Data;
 using System.Windows.Forms;
 using C1.Win.C1FlexGrid;
 using Base.BaseData;
-using Base.BaseData.DefineEnum;
+using static Base.BaseData.DefineEnum;
 using Base.BaseInterface;
 using Base.BaseSetting;
 using Base.CustomControls;
@@ -16,7 +16,6 @@ using Model.CommonModel;
 using Model.FeeTableModel;
 using Model.ProjectModel;
 using Model.ResourceModel;
-using Plugin.TypicalCost;
 using Tool.MetalConvertTool;
 
 namespace UI.Project.QuantityEdit
@@ -517,7 +516,7 @@ namespace UI.Project.QuantityEdit
             // The flag is true for an Item, or for a MaterialSubItem whose parent is not an Item.
             // The && binds tighter than ||, so the parent check applies only to MaterialSubItem,
             // and such a row needs a non-null Parent.
-            bool isClassicItemUp = (quantity.TypeID == QuantityType.Item || quantity.TypeID == QuantityType.MaterialSubItem && !(quantity.Parent.TypeID == QuantityType.Item));
+            bool isClassicItemUp = (quantity.TypeID == QuantityType.BILL || quantity.TypeID == QuantityType.SINGLEFEE && !(quantity.Parent.TypeID == QuantityType.BILL));
             m_commonEdit.MoveUp(isClassicItemUp);
         }
 
@@ -534,7 +533,7 @@ namespace UI.Project.QuantityEdit
                 return;
             }
             QuantityBaseEntity quantity = m_c1FlexGridCombination.FocusedNode.UserData as QuantityBaseEntity;
-            bool isClassicItemUp = (quantity.TypeID == QuantityType.Item || quantity.TypeID == QuantityType.MaterialSubItem && !(quantity.Parent.TypeID == QuantityType.Item));
+            bool isClassicItemUp = (quantity.TypeID == QuantityType.BILL || quantity.TypeID == QuantityType.SINGLEFEE && !(quantity.Parent.TypeID == QuantityType.BILL));
             m_commonEdit.MoveDown(isClassicItemUp);
         }
 
@@ -583,7 +582,7 @@ namespace UI.Project.QuantityEdit
             var quantity = m_c1FlexGridCombination.FocusedNode.UserData as QuantityBaseEntity;
             // Section and bill section rows are groupings without a single source record, so
             // locating them is refused.
-            if (quantity.TypeID == QuantityType.Section || quantity.TypeID == QuantityType.BillSection)
+            if (quantity.TypeID == QuantityType.CATALOG || quantity.TypeID == QuantityType.COMBINATION)
             {
                 PopMessage.PopupMessage("不能定位该工程量!");
                 return;

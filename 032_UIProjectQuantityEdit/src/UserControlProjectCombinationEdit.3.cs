@@ -6,7 +6,7 @@ using System.Windows.Forms;
 using Base.CustomControls;
 using Base.BaseSetting;
 using Base.BaseData;
-using Base.BaseData.DefineEnum;
+using static Base.BaseData.DefineEnum;
 using UI.ResourceManager;
 using Model.ProjectModel;
 using Model.ResourceModel;
@@ -14,14 +14,9 @@ using Business.CalculateQuantity;
 using Business.Command;
 using Base.BaseInterface;
 using Model.CommonModel;
-using Model.CommonModel.User;
-using Model.TypicalCostPlugin;
 using Plugin.TypicalCostPlugin;
 using Business.CalculateFeeTable;
-using Base.CustomControl;
 using Model.FeeTableModel;
-using Model.FeeTableModel.Bridge;
-using Base.CustomControl2;
 using Tool.EarthSetTool;
 using C1.Win.C1FlexGrid;
 
@@ -269,7 +264,7 @@ namespace UI.Project.QuantityEdit
                         itemCode = dr["费用编码"] == null ? "" : dr["费用编码"].ToString();
                     }
 
-                    BillEntity bill = QuantityFactory.GetInstance(QuantityType.Bill, m_project) as BillEntity;
+                    BillEntity bill = QuantityFactory.GetInstance(QuantityType.BILL, m_project) as BillEntity;
                     bill.Code = code;
                     bill.Name = name;
                     bill.Formula = formula;
@@ -489,7 +484,7 @@ namespace UI.Project.QuantityEdit
                     // bills.
                     if (dr["序号"] != null && dr["序号"].ToString().IsNumeric() && !dr["序号"].ToString().Contains(".") && isStandardDesign != true)
                     {
-                        CombinationEntity com = QuantityFactory.GetInstance(QuantityType.Combination, m_project) as CombinationEntity;
+                        CombinationEntity com = QuantityFactory.GetInstance(QuantityType.COMBINATION, m_project) as CombinationEntity;
                         com.Code = code;
                         com.Name = name;
                         com.Formula = formula;
@@ -502,7 +497,7 @@ namespace UI.Project.QuantityEdit
                     }
                     else if (dr["序号"] != null && dr["序号"].ToString().IsNumeric())
                     {
-                        BillEntity bill = QuantityFactory.GetInstance(QuantityType.Bill, m_project) as BillEntity;
+                        BillEntity bill = QuantityFactory.GetInstance(QuantityType.BILL, m_project) as BillEntity;
                         bill.Code = code;
                         bill.Name = name;
                         bill.Formula = formula;
@@ -530,7 +525,7 @@ namespace UI.Project.QuantityEdit
                 }
             }
             //导入组价文件后，检查是否有资源文件中的标准设计，让用户选择是否加入到项目
-            if (list.Find(p => p.TypeID == QuantityType.Combination) != null)
+            if (list.Find(p => p.TypeID == QuantityType.COMBINATION) != null)
             {
                 // Cancelling the standard-design selection abandons the whole import before
                 // anything is added to the project.
@@ -547,7 +542,7 @@ namespace UI.Project.QuantityEdit
 
                 foreach (QuantityBaseEntity item in list)
                 {
-                    if (item.TypeID == QuantityType.Combination)
+                    if (item.TypeID == QuantityType.COMBINATION)
                     {
                         // The loop runs backwards because bills without a usable catalog are
                         // removed with RemoveAt while iterating.

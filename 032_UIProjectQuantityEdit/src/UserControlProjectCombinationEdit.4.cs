@@ -7,6 +7,7 @@ using System.IO;
 
 using Base.BaseData;
 using Base.BaseSetting;
+using UI.Project.CommonForm;
 using Base.BaseInterface;
 using Base.CustomControls;
 using Model.ProjectModel;
@@ -282,10 +283,10 @@ namespace UI.Project.QuantityEdit
             QuantityBaseEntity qty = m_c1FlexGridCombination.FocusedNode.UserData as QuantityBaseEntity;
             // Only bill and single-fee rows may be moved to another project section; for every
             // other row type the button does nothing.
-            if (qty.TypeID != QuantityType.Bill && qty.TypeID != QuantityType.SingleFee) return;
+            if (qty.TypeID != QuantityType.BILL && qty.TypeID != QuantityType.SINGLEFEE) return;
             if (m_c1FlexGridCombination.Cols[m_c1FlexGridCombination.Col].Caption == "项目划分")
             {
-                global::CommonForm.FormCatalogSelect form = new global::CommonForm.FormCatalogSelect(qty.CatalogName, m_project);
+                UI.Project.CommonForm.FormCatalogSelect form = new UI.Project.CommonForm.FormCatalogSelect(qty.CatalogName, m_project);
                 if (form.ShowDialog() == DialogResult.OK)
                 {
 
@@ -388,9 +389,9 @@ namespace UI.Project.QuantityEdit
                 // This check is true when the insert must be refused; only bill, single-fee or
                 // standard-design resources under a top-level, non-standard-design row get
                 // through.
-                bool isLegal = resourceType != QuantityType.StandDesign
-                    && ((resourceType != QuantityType.SingleFee && resourceType != QuantityType.Bill)
-                        || curQty.CombinationParent != null || curQty.TypeID == QuantityType.StandDesign);
+                bool isLegal = resourceType != QuantityType.COMBINATION
+                    && ((resourceType != QuantityType.SINGLEFEE && resourceType != QuantityType.BILL)
+                        || curQty.CombinationParent != null || curQty.TypeID == QuantityType.COMBINATION);
                 if (isLegal)
                 {
                     PopMessage.PopupMessage("此处不能添加工程量！");
@@ -399,7 +400,7 @@ namespace UI.Project.QuantityEdit
             }
             switch (resourceType)
             {
-                case QuantityType.Ration:  //添加定额
+                case QuantityType.RATION:  //添加定额
                     // An optType of 1 means replace, and replacement requires the focused row to
                     // be of the same type as the resource.
                     if (optType == 1) //替换
@@ -432,7 +433,7 @@ namespace UI.Project.QuantityEdit
                     }
                     InsertQuantity(ration);
                     break;
-                case QuantityType.Material:  //材料
+                case QuantityType.MATERIAL:  //材料
                     if (optType == 1) //替换
                     {
                         if (resourceType == curQty.TypeID)
@@ -449,7 +450,7 @@ namespace UI.Project.QuantityEdit
                         resourceData as ResMaterialEntity, m_project, curQty.GetCatalogTypeName());
                     InsertQuantity(materail);
                     break;
-                case QuantityType.Machine:  //机械费
+                case QuantityType.EQUIPMENT:  //机械费
                     if (optType == 1) //替换
                     {
                         if (resourceType == curQty.TypeID)
@@ -466,7 +467,7 @@ namespace UI.Project.QuantityEdit
                         resourceData as ResMaterialEntity, m_project);
                     InsertQuantity(equipment);
                     break;
-                case QuantityType.MixtureRatio:  //配合比
+                case QuantityType.MIXTURERATIO:  //配合比
                     if (optType == 1) //替换
                     {
                         if (resourceType == curQty.TypeID)
@@ -483,9 +484,9 @@ namespace UI.Project.QuantityEdit
                         resourceData as ResLSMEntity, m_project);
                     InsertQuantity(lsm);
                     break;
-                case QuantityType.Design:  //设计工料机   
+                case QuantityType.DEFINE:  //设计工料机   
                     break;
-                case QuantityType.SingleFee:  //单价措施费
+                case QuantityType.SINGLEFEE:  //单价措施费
                     if (optType == 1) //替换
                     {
                         if (resourceType == curQty.TypeID)
@@ -503,7 +504,7 @@ namespace UI.Project.QuantityEdit
                         resourceData as ResSingleFeeEntity, m_project);
                     InsertQuantity(single);
                     break;
-                case QuantityType.Bill:  //清单模块
+                case QuantityType.BILL:  //清单模块
                     //先打开定额库
                     if (m_rationLibManager == null || !CommonFunctions.FilePathEquals(m_rationLibManager.RationLibPath, msg))
                     {
@@ -522,7 +523,7 @@ namespace UI.Project.QuantityEdit
                         InsertQuantity(bill);
                     }
                     break;
-                case QuantityType.StandDesign:  //标准设计
+                case QuantityType.COMBINATION:  //标准设计
                     if (optType == 1) //替换
                     {
                         if (resourceType == curQty.TypeID)
@@ -557,7 +558,7 @@ namespace UI.Project.QuantityEdit
             int num = 0, index = 0;
             // Single-fee codes are assigned before the section check and before the commands are
             // built.
-            m_commonEdit.SetSingleFeeCodeInCombination(newQty, ref num, ref index, DefineEnum.SpecialityType.Normal);
+            m_commonEdit.SetSingleFeeCodeInCombination(newQty, ref num, ref index, DefineEnum.SpecialityType.UNKNOW_TYPE);
             QuantityBaseEntity parent = m_c1FlexGridCombination.FocusedNode.UserData as QuantityBaseEntity;
             if (!m_commonEdit.CheckCatalogName(newQty))
             {
@@ -570,7 +571,7 @@ namespace UI.Project.QuantityEdit
             Business.Command.QuantityTreeOperation<QuantityBaseEntity> QTOperation = new Business.Command.QuantityTreeOperation<QuantityBaseEntity>();
             // Under a combination row the new item becomes a child; otherwise it is added next to
             // the focused row.
-            if (parent.TypeID == QuantityType.Combination)
+            if (parent.TypeID == QuantityType.COMBINATION)
             {
                 Business.Command.AddChildCommand<QuantityBaseEntity> AddCommand = new Business.Command.AddChildCommand<QuantityBaseEntity>(QTOperation, parent, newQty);
                 list.Add(AddCommand);
@@ -590,7 +591,7 @@ namespace UI.Project.QuantityEdit
                     // Returning here discards every command queued so far, so nothing is applied.
                     return;
                 }
-                if (catalog.TypeID == QuantityType.Bill)
+                if (catalog.TypeID == QuantityType.BILL)
                 {
                     (catalog as CatalogEntity).FeeTableID = (newCatalog as CatalogEntity).FeeTableID; //将工程量父项的费用表名称赋给清单
                 }

@@ -10,9 +10,8 @@ using Business.CalculateQuantity;
 using Business.Command;
 using C1.Win.C1FlexGrid;
 using C1.Win.C1Input;
-using CADAnalysisTool;
-using CommonForm;
-using FormulaCalculator;
+using UI.Project.CommonForm;
+using Tool.FormulaCalculator;
 using Model.FeeTableModel;
 using Model.ProjectModel;
 using Model.ResourceModel;
@@ -41,27 +40,27 @@ namespace UI.Project.QuantityEdit {
             }
             // The project root is let through even when not editable, since several kinds below
             // are allowed directly under a project node.
-            if (curQty.TypeID != DefineEnum.QuantityType.Project && !curQty.Editable) {
+            if (curQty.TypeID != DefineEnum.QuantityType.CATALOG && !curQty.Editable) {
                 PopMessage.PopupMessage("此处不能添加工程量！");
                 return false;
             }
             switch (resourceType) {
-            case DefineEnum.QuantityType.Ration:
+            case DefineEnum.QuantityType.RATION:
                // Ration, material, equipment and mix are refused on a Combination or Project row
                // and on a Fee row not under a Bill. The Parent checks assume every row other than
                // Project has a non-null Parent.
-               if (curQty.TypeID != DefineEnum.QuantityType.Combination && curQty.TypeID !=DefineEnum.QuantityType.Project) {
-                    if (curQty.TypeID == DefineEnum.QuantityType.Fee && curQty.Parent.TypeID!=DefineEnum.QuantityType.Bill) {
+               if (curQty.TypeID != DefineEnum.QuantityType.COMBINATION && curQty.TypeID !=DefineEnum.QuantityType.CATALOG) {
+                    if (curQty.TypeID == DefineEnum.QuantityType.SINGLEFEE && curQty.Parent.TypeID!=DefineEnum.QuantityType.BILL) {
                         PopMessage.PopupMessage("定额只能录在清单下！");
                         return false;
                     }
                     // A mix or ration parent means the focus is a child row inside a mix or a
                     // ration, where ration-level items may not nest.
-                    if(curQty.Parent.TypeID==DefineEnum.QuantityType.Mix){ 
+                    if(curQty.Parent.TypeID==DefineEnum.QuantityType.MIXTURERATIO){ 
                         PopMessage.PopupMessage("定额不能录在配合比下！");
                         return false;
                     }
-                    if (curQty.Parent.TypeID == DefineEnum.QuantityType.Ration) {
+                    if (curQty.Parent.TypeID == DefineEnum.QuantityType.RATION) {
                         PopMessage.PopupMessage("定额不能录在定额下！");
                         return false;
                     }
@@ -70,11 +69,11 @@ namespace UI.Project.QuantityEdit {
                     return false;
                 }
                 return true;
-            case DefineEnum.QuantityType.Material:
+            case DefineEnum.QuantityType.MATERIAL:
                 // Material only checks the fee-not-under-bill case, so unlike ration and equipment
                 // it may still sit under a mix or ration parent.
-                if (curQty.TypeID != DefineEnum.QuantityType.Combination && curQty.TypeID != DefineEnum.QuantityType.Project) {
-                    if (curQty.TypeID == DefineEnum.QuantityType.Fee && curQty.Parent.TypeID != DefineEnum.QuantityType.Bill) {
+                if (curQty.TypeID != DefineEnum.QuantityType.COMBINATION && curQty.TypeID != DefineEnum.QuantityType.CATALOG) {
+                    if (curQty.TypeID == DefineEnum.QuantityType.SINGLEFEE && curQty.Parent.TypeID != DefineEnum.QuantityType.BILL) {
                         PopMessage.PopupMessage("主材只能录在清单下！");
                         return false;
                     }
@@ -83,17 +82,17 @@ namespace UI.Project.QuantityEdit {
                     return false;
                 }
                 return true;
-            case DefineEnum.QuantityType.Equipment:
-                if (curQty.TypeID != DefineEnum.QuantityType.Combination && curQty.TypeID != DefineEnum.QuantityType.Project) {
-                    if (curQty.TypeID == DefineEnum.QuantityType.Fee && curQty.Parent.TypeID != DefineEnum.QuantityType.Bill) {
+            case DefineEnum.QuantityType.EQUIPMENT:
+                if (curQty.TypeID != DefineEnum.QuantityType.COMBINATION && curQty.TypeID != DefineEnum.QuantityType.CATALOG) {
+                    if (curQty.TypeID == DefineEnum.QuantityType.SINGLEFEE && curQty.Parent.TypeID != DefineEnum.QuantityType.BILL) {
                         PopMessage.PopupMessage("设备只能录在清单下！");
                         return false;
                     }
-                    if (curQty.Parent.TypeID == DefineEnum.QuantityType.Mix) {
+                    if (curQty.Parent.TypeID == DefineEnum.QuantityType.MIXTURERATIO) {
                         PopMessage.PopupMessage("设备不能录在配合比下！");
                         return false;
                     }
-                    if (curQty.Parent.TypeID == DefineEnum.QuantityType.Ration) {
+                    if (curQty.Parent.TypeID == DefineEnum.QuantityType.RATION) {
                         PopMessage.PopupMessage("设备不能录在定额下！");
                         return false;
                     }
@@ -102,14 +101,14 @@ namespace UI.Project.QuantityEdit {
                     return false;
                 }
                 return true;
-            case DefineEnum.QuantityType.Mix:
-                if (curQty.TypeID != DefineEnum.QuantityType.Combination && curQty.TypeID != DefineEnum.QuantityType.Project) {
-                    if (curQty.TypeID == DefineEnum.QuantityType.Fee && curQty.Parent.TypeID != DefineEnum.QuantityType.Bill) {
+            case DefineEnum.QuantityType.MIXTURERATIO:
+                if (curQty.TypeID != DefineEnum.QuantityType.COMBINATION && curQty.TypeID != DefineEnum.QuantityType.CATALOG) {
+                    if (curQty.TypeID == DefineEnum.QuantityType.SINGLEFEE && curQty.Parent.TypeID != DefineEnum.QuantityType.BILL) {
                         PopMessage.PopupMessage("此处不能录入配合比！");
                         return false;
                     }
                     // A mix may not be nested inside another mix, but may sit under a ration.
-                    if (curQty.Parent.TypeID == DefineEnum.QuantityType.Mix) {
+                    if (curQty.Parent.TypeID == DefineEnum.QuantityType.MIXTURERATIO) {
                         PopMessage.PopupMessage("不能在配合比中录入配合比！");
                         return false;
                     }
@@ -118,36 +117,36 @@ namespace UI.Project.QuantityEdit {
                     return false;
                 }
                 return true;
-            case DefineEnum.QuantityType.Note:
-                if (curQty.TypeID == DefineEnum.QuantityType.Project) {
+            case DefineEnum.QuantityType.DEFINE:
+                if (curQty.TypeID == DefineEnum.QuantityType.CATALOG) {
                     PopMessage.PopupMessage("此处不能添加注解！");
                     return false;
                 }
                 return true;
-            case DefineEnum.QuantityType.Fee:
+            case DefineEnum.QuantityType.SINGLEFEE:
                 // On a project node a fee is allowed only for the QTF speciality; other project
                 // nodes reject it.
-                if (curQty.TypeID == DefineEnum.QuantityType.Project) {
-                    if (curQty.SpecialityType == DefineEnum.SpecialityType.QTF) {
+                if (curQty.TypeID == DefineEnum.QuantityType.CATALOG) {
+                    if (curQty.SpecialityType == DefineEnum.SpecialityType.COMBINATION_OTHER) {
                         return true;
                     }
                     PopMessage.PopupMessage("此处不能添加独立费！");
                     return false;
                 }
-                if (curQty.Parent.TypeID == DefineEnum.QuantityType.Mix || curQty.Parent.TypeID == DefineEnum.QuantityType.Ration) {
+                if (curQty.Parent.TypeID == DefineEnum.QuantityType.MIXTURERATIO || curQty.Parent.TypeID == DefineEnum.QuantityType.RATION) {
                     PopMessage.PopupMessage("此处不能添加独立费！");
                     return false;
                 }
                 return true;
-            case DefineEnum.QuantityType.Bill:
+            case DefineEnum.QuantityType.BILL:
                 // By C# precedence this reads Bill || Combination || (Fee && parent not Bill); &&
                 // binds tighter than ||.
-                if (curQty.TypeID == DefineEnum.QuantityType.Bill || curQty.TypeID == DefineEnum.QuantityType.Combination || curQty.TypeID == DefineEnum.QuantityType.Fee && curQty.Parent.TypeID!=DefineEnum.QuantityType.Bill) {
+                if (curQty.TypeID == DefineEnum.QuantityType.BILL || curQty.TypeID == DefineEnum.QuantityType.COMBINATION || curQty.TypeID == DefineEnum.QuantityType.SINGLEFEE && curQty.Parent.TypeID!=DefineEnum.QuantityType.BILL) {
                     return true;
                 }
                 // The project node with this exact name accepts bills directly; the match is by
                 // display name, so renaming that node changes the rule.
-                if (curQty.TypeID == DefineEnum.QuantityType.Project && curQty.Name == "其他") {
+                if (curQty.TypeID == DefineEnum.QuantityType.CATALOG && curQty.Name == "其他") {
                     return true;
                 }
                 // Otherwise the focus moves to the bill that owns the current row, so the
@@ -158,17 +157,17 @@ namespace UI.Project.QuantityEdit {
                     FindQuantity(belongBill);
                     curQty = m_c1FlexGridCombination.FocusedNode.UserData as QuantityBaseEntity;
                 }
-                if (belongBill == null || belongBill.TypeID != DefineEnum.QuantityType.Bill) {
+                if (belongBill == null || belongBill.TypeID != DefineEnum.QuantityType.BILL) {
                     PopMessage.PopupMessage("此处不能添加清单！");
                     return false;
                 }
                 return true;
-            case DefineEnum.QuantityType.Combination:
-                if (curQty.TypeID == DefineEnum.QuantityType.Combination) {
+            case DefineEnum.QuantityType.COMBINATION:
+                if (curQty.TypeID == DefineEnum.QuantityType.COMBINATION) {
                     return true;
                 }
                 // As with bills, one named project node accepts standard designs directly.
-                if (curQty.TypeID == DefineEnum.QuantityType.Project && curQty.Name=="标准设计") {
+                if (curQty.TypeID == DefineEnum.QuantityType.CATALOG && curQty.Name=="标准设计") {
                     return true;
                 }
                 // Moves the focus up to the enclosing standard design if there is one. When there
@@ -179,7 +178,7 @@ namespace UI.Project.QuantityEdit {
                     FindQuantity(belongCombination);
                     curQty = m_c1FlexGridCombination.FocusedNode.UserData as QuantityBaseEntity;
                 }
-                if (curQty.TypeID != DefineEnum.QuantityType.Combination) {
+                if (curQty.TypeID != DefineEnum.QuantityType.COMBINATION) {
                     PopMessage.PopupMessage("此处不能添加标准设计！");
                     return false;
                 }
@@ -203,14 +202,14 @@ namespace UI.Project.QuantityEdit {
             }
             // Bills, and fees not under a bill, go through catalog selection and are parented to a
             // catalog node rather than to the focused row.
-            if (newQty.TypeID == DefineEnum.QuantityType.Bill || (newQty.TypeID == DefineEnum.QuantityType.Fee && curQty.Parent.TypeID!=DefineEnum.QuantityType.Bill)) {
+            if (newQty.TypeID == DefineEnum.QuantityType.BILL || (newQty.TypeID == DefineEnum.QuantityType.SINGLEFEE && curQty.Parent.TypeID!=DefineEnum.QuantityType.BILL)) {
                 AddChildQuantity(newQty, curQty);
             } else {
                 QuantityTreeOperation<QuantityBaseEntity> quantityTree;
                 // On a bill row the item becomes its child; on any other row it is added as a
                 // sibling after it. Both paths go through the command manager so the insert can be
                 // undone.
-                if (curQty.TypeID == DefineEnum.QuantityType.Bill) {
+                if (curQty.TypeID == DefineEnum.QuantityType.BILL) {
                     quantityTree = new QuantityTreeOperation<QuantityBaseEntity>();
                     AddChildCommand<QuantityBaseEntity> addCommand = new AddChildCommand<QuantityBaseEntity>(quantityTree, curQty, newQty);
                     addCommand.RefreshData = newQty;
@@ -250,7 +249,7 @@ namespace UI.Project.QuantityEdit {
                     PopMessage.PopupMessage("选择的项目划分不存在！");
                     return;
                 }
-                if (newQty.TypeID == DefineEnum.QuantityType.Fee) {
+                if (newQty.TypeID == DefineEnum.QuantityType.SINGLEFEE) {
                     if (newParent != null) {
                         // The fee code depends on the speciality of the chosen catalog, so it is
                         // set only after the catalog is known.
@@ -261,12 +260,12 @@ namespace UI.Project.QuantityEdit {
             }
             // Records which standard design owns the item: the focused combination itself, or the
             // focused row's owning combination. A project row leaves it null.
-            if (curQty.TypeID == DefineEnum.QuantityType.Combination) {
+            if (curQty.TypeID == DefineEnum.QuantityType.COMBINATION) {
                 newQty.CombinationParent = curQty;
                 // Children is changed directly, outside the undoable command, so an undo of the
                 // add below does not remove newQty from this list.
                 curQty.Children.Add(newQty);
-            } else if (curQty.TypeID != DefineEnum.QuantityType.Project) {
+            } else if (curQty.TypeID != DefineEnum.QuantityType.CATALOG) {
                 newQty.CombinationParent = curQty.CombinationParent;
                 if (curQty.CombinationParent != null) {
                     curQty.CombinationParent.Children.Add(newQty);
@@ -346,38 +345,38 @@ namespace UI.Project.QuantityEdit {
                 isRedirect=false;
             }
             switch (curQty.TypeID) {
-            case DefineEnum.QuantityType.CatalogQty:
+            case DefineEnum.QuantityType.TOP:
                 break;
-            case DefineEnum.QuantityType.Project:
+            case DefineEnum.QuantityType.CATALOG:
                 m_ucQuantityDetail.InitControl(curQty);
                 m_ucResourceSelect.SetInfomationUserControl(m_ucQuantityDetail);
                 break;
-            case DefineEnum.QuantityType.Ration:
+            case DefineEnum.QuantityType.RATION:
                 m_ucQuantityInfo.InitControl(curQty as RationEntity,lsm);
                 // Ration detail is editable only when the item is editable, the user has modify
                 // rights, and the item is not settlement-locked.
-                m_ucResourceSelect.SetInfomationUserControl(m_ucQuantityInfo,enabled:curQty.Editable && m_UIEnable && !curQty.IsSettlementLock);
+                m_ucResourceSelect.SetInfomationUserControl(m_ucQuantityInfo,rationLSMEditable:curQty.Editable && m_UIEnable && !curQty.IsSettlementLock);
                 if (isRedirect) {
                     m_ucResourceSelect.SelectRation((curQty as RationEntity).RationCode);
                 }
                 break;
-            case DefineEnum.QuantityType.Material:
+            case DefineEnum.QuantityType.MATERIAL:
                 m_ucQuantityDetail.InitControl(curQty);
                 m_ucResourceSelect.SetInfomationUserControl(m_ucQuantityDetail);
                 break;
-            case DefineEnum.QuantityType.Equipment:
+            case DefineEnum.QuantityType.EQUIPMENT:
                 m_ucQuantityDetail.InitControl(curQty);
                 m_ucResourceSelect.SetInfomationUserControl(m_ucQuantityDetail);
                 break;
-            case DefineEnum.QuantityType.Mix:
+            case DefineEnum.QuantityType.MIXTURERATIO:
                 break;
-            case DefineEnum.QuantityType.Note:
+            case DefineEnum.QuantityType.DEFINE:
                 break;
-            case DefineEnum.QuantityType.Fee:
+            case DefineEnum.QuantityType.SINGLEFEE:
                 m_ucQuantityDetail.InitControl(curQty);
                 m_ucBillCharacterItem.InitControl(curQty);
 
-                m_ucResourceSelect.SetInfomationUserControl(m_ucQuantityDetail,otherUserControl2:m_ucBillCharacterItem);
+                m_ucResourceSelect.SetInfomationUserControl(m_ucQuantityDetail,characterItemUserControl:m_ucBillCharacterItem);
                 if (curQty.CombinationParent != null&&isRedirect) {
                     // A non-blank OrderID means the combination is looked up by name with the true
                     // flag; otherwise it is looked up by code.
@@ -388,7 +387,7 @@ namespace UI.Project.QuantityEdit {
                     }
                 }
                 break;
-            case DefineEnum.QuantityType.Bill:
+            case DefineEnum.QuantityType.BILL:
                 m_ucBillCalcRule.InitControl(curQty as BillEntity);
 
                 m_ucBillCharacterItem.InitControl(curQty as BillEntity);
@@ -396,8 +395,8 @@ namespace UI.Project.QuantityEdit {
 
                 m_ucQuantityDetail.InitControl(curQty);
                 // Bills whose parent has the GLF speciality show no fee summary panels.
-                if (curQty.Parent.SpecialityType == DefineEnum.SpecialityType.GLF) {
-                    m_ucResourceSelect.SetInfomationUserControl(m_ucQuantityDetail,otherUserControl1:m_ucBillWorkContent,otherUserControl2:m_ucBillCharacterItem,otherUserControl3:m_ucBillCalcRule);
+                if (curQty.Parent.SpecialityType == DefineEnum.SpecialityType.BACKOUT) {
+                    m_ucResourceSelect.SetInfomationUserControl(m_ucQuantityDetail,workContentUserControl:m_ucBillWorkContent,characterItemUserControl:m_ucBillCharacterItem,calcRuleUserControl:m_ucBillCalcRule);
                 } else {
                     // In a settlement project only the tender fee summary is computed. It is
                     // hidden when the bill is settlement-locked, even though it is still
@@ -407,9 +406,9 @@ namespace UI.Project.QuantityEdit {
                         CollectFeeEntity curTenderFee = collectFeeCalculate.CalculateTenderFeeTable(curQty as CatalogEntity);
                         m_ucBillTenderCollectFee.Init(curTenderFee);
                         if (curQty.IsSettlementLock) {
-                            m_ucResourceSelect.SetInfomationUserControl(m_ucQuantityDetail,otherUserControl1:m_ucBillWorkContent,otherUserControl2:m_ucBillCharacterItem,otherUserControl3:m_ucBillCalcRule);
+                            m_ucResourceSelect.SetInfomationUserControl(m_ucQuantityDetail,workContentUserControl:m_ucBillWorkContent,characterItemUserControl:m_ucBillCharacterItem,calcRuleUserControl:m_ucBillCalcRule);
                         } else {
-                            m_ucResourceSelect.SetInfomationUserControl(m_ucQuantityDetail,otherUserControl1:m_ucBillWorkContent,otherUserControl2:m_ucBillCharacterItem,otherUserControl3:m_ucBillCalcRule,otherUserControl5:m_ucBillTenderCollectFee);
+                            m_ucResourceSelect.SetInfomationUserControl(m_ucQuantityDetail,workContentUserControl:m_ucBillWorkContent,characterItemUserControl:m_ucBillCharacterItem,calcRuleUserControl:m_ucBillCalcRule,trenderFee:m_ucBillTenderCollectFee);
                         }
                     } else {
                         CollectFeeCalculate collectFeeCalculate = new CollectFeeCalculate(m_project);
@@ -420,7 +419,7 @@ namespace UI.Project.QuantityEdit {
                         CollectFeeCalculate collectFeeCalculate2 = new CollectFeeCalculate(m_project);
                         CollectFeeEntity curTenderFee = collectFeeCalculate2.CalculateTenderFeeTable(curQty as CatalogEntity);
                         m_ucBillTenderCollectFee.Init(curTenderFee);
-                        m_ucResourceSelect.SetInfomationUserControl(m_ucQuantityDetail,otherUserControl1:m_ucBillWorkContent,otherUserControl2:m_ucBillCharacterItem,otherUserControl3:m_ucBillCalcRule,otherUserControl4:m_ucBillCollectFee,otherUserControl5:m_ucBillTenderCollectFee);
+                        m_ucResourceSelect.SetInfomationUserControl(m_ucQuantityDetail,workContentUserControl:m_ucBillWorkContent,characterItemUserControl:m_ucBillCharacterItem,calcRuleUserControl:m_ucBillCalcRule,billCollect:m_ucBillCollectFee,trenderFee:m_ucBillTenderCollectFee);
                     }
                 }
 
@@ -435,7 +434,7 @@ namespace UI.Project.QuantityEdit {
                     m_ucResourceSelect.SelectBillLibCode(curQty.Code);
                 }
                 break;
-            case DefineEnum.QuantityType.Combination:
+            case DefineEnum.QuantityType.COMBINATION:
                 m_ucQuantityDetail.InitControl(curQty);
                 m_ucResourceSelect.SetInfomationUserControl(m_ucQuantityDetail);
                 if (isRedirect) {
@@ -446,7 +445,7 @@ namespace UI.Project.QuantityEdit {
                     }
                 }
                 break;
-            case DefineEnum.QuantityType.Field:
+            case DefineEnum.QuantityType.UNKNOW_TYPE:
                 break;
             }
         }
@@ -459,7 +458,7 @@ namespace UI.Project.QuantityEdit {
             if (project == null) {
                 return;
             }
-            m_UIEnable = project.Password.Authority == PasswordEntity.PassWordAuthorityType.Modify;
+            m_UIEnable = project.Password.Authority == PasswordEntity.PassWordAuthorityType.READ_WRITE;
             cbtMoveUp.Enabled=m_UIEnable;
             cbtMoveDown.Enabled=m_UIEnable;
             cbtDelete.Enabled = m_UIEnable;
@@ -525,9 +524,9 @@ namespace UI.Project.QuantityEdit {
             if (curQty == null) {
                 return;
             }
-            QuantityBaseEntity newCombin = QuantityFactory.GetInstance(DefineEnum.QuantityType.Combination, m_project);
+            QuantityBaseEntity newCombin = QuantityFactory.GetInstance(DefineEnum.QuantityType.COMBINATION, m_project);
             QuantityTreeOperation<QuantityBaseEntity> quantityTree;
-            if (curQty.TypeID == DefineEnum.QuantityType.Project) {
+            if (curQty.TypeID == DefineEnum.QuantityType.CATALOG) {
                 quantityTree = new QuantityTreeOperation<QuantityBaseEntity>();
                 AddChildCommand<QuantityBaseEntity> addCommand = new AddChildCommand<QuantityBaseEntity>(quantityTree, curQty, newCombin);
                 addCommand.RefreshData = newCombin;

@@ -9,7 +9,7 @@ namespace UI.Project.QuantityEdit
     using Business.CalculateQuantity;
     using Business.Command;
     using C1.Win.C1FlexGrid;
-    using global::CommonForm;
+    using UI.Project.CommonForm;
     using Model.ProjectModel;
     using QuantityType = Base.BaseData.DefineEnum.QuantityType;
 
@@ -41,7 +41,7 @@ namespace UI.Project.QuantityEdit
             {
                 return;
             }
-            QuantityBaseEntity newQuantity = QuantityFactory.GetInstance(QuantityType.TypeBill, m_project);
+            QuantityBaseEntity newQuantity = QuantityFactory.GetInstance(QuantityType.BILL, m_project);
 
             newQuantity.HasParentAmount = m_project.BaseInfo.ProjectPropertyInfo.IsAddParentAmount;
             newQuantity.IsDivideUnit = m_project.BaseInfo.ProjectPropertyInfo.IsDivideUnit;
@@ -50,8 +50,8 @@ namespace UI.Project.QuantityEdit
             // A bill or fee item gets the new bill as a sibling directly after it, in both the
             // combination parent list and the catalog parent list. Any other node gets it as a
             // child.
-            if (quantity.TypeID == QuantityType.TypeBill
-                 || quantity.TypeID == QuantityType.TypeIndependentCharge)
+            if (quantity.TypeID == QuantityType.BILL
+                 || quantity.TypeID == QuantityType.SINGLEFEE)
             {
                 newQuantity.CombinationParent = quantity.CombinationParent;
                 newQuantity.CombinationCatalogParent = quantity.CombinationCatalogParent;
@@ -72,7 +72,7 @@ namespace UI.Project.QuantityEdit
             {
                 // The project node is not recorded as combination parent, so bills added directly
                 // under it have a null CombinationParent.
-                newQuantity.CombinationParent = quantity.TypeID == QuantityType.TypeProject ? null : quantity;
+                newQuantity.CombinationParent = quantity.TypeID == QuantityType.CATALOG ? null : quantity;
                 quantity.Children.Add(newQuantity);
             }
             (newQuantity as CatalogEntity).FeeTableID = (catalog as CatalogEntity).FeeTableID;
@@ -93,7 +93,7 @@ namespace UI.Project.QuantityEdit
         /// <param name="e">事件对象</param>
         private void MenuItemAddRation_Click(object sender, EventArgs e)
         {
-            QuantityBaseEntity quota = QuantityFactory.GetInstance(QuantityType.TypeRation, m_project);
+            QuantityBaseEntity quota = QuantityFactory.GetInstance(QuantityType.RATION, m_project);
             m_commonEdit.MenuItemAddRation(quota);
         }
 
@@ -104,7 +104,7 @@ namespace UI.Project.QuantityEdit
         /// <param name="e">事件对象</param>
         private void MenuItemAddMaterial_Click(object sender, EventArgs e)
         {
-            QuantityBaseEntity material = QuantityFactory.GetInstance(QuantityType.TypeMaterial, m_project);
+            QuantityBaseEntity material = QuantityFactory.GetInstance(QuantityType.MATERIAL, m_project);
             m_commonEdit.MenuItemAddMaterial(material);
         }
 
@@ -115,7 +115,7 @@ namespace UI.Project.QuantityEdit
         /// <param name="e">事件对象</param>
         private void MenuItemAddEquipment_Click(object sender, EventArgs e)
         {
-            QuantityBaseEntity material = QuantityFactory.GetInstance(QuantityType.TypeEquipment, m_project);
+            QuantityBaseEntity material = QuantityFactory.GetInstance(QuantityType.EQUIPMENT, m_project);
             m_commonEdit.MenuItemAddEquipment(material);
         }
 
@@ -131,7 +131,7 @@ namespace UI.Project.QuantityEdit
             {
                 return;
             }
-            QuantityBaseEntity newQuantity = QuantityFactory.GetInstance(QuantityType.TypeIndependentCharge, m_project);
+            QuantityBaseEntity newQuantity = QuantityFactory.GetInstance(QuantityType.SINGLEFEE, m_project);
 
             newQuantity.HasParentAmount = m_project.BaseInfo.ProjectPropertyInfo.IsAddParentAmount;
             newQuantity.IsDivideUnit = m_project.BaseInfo.ProjectPropertyInfo.IsDivideUnit;
@@ -151,8 +151,8 @@ namespace UI.Project.QuantityEdit
             newQuantity.CatalogName = catalog.CatalogName;
             m_commonEdit.SetSingleFeeCode(newQuantity as SingleFeeEntity, catalog.SpecialityType);
             int iIndex = 0;
-            if (quantity.TypeID == QuantityType.TypeBill
-                || quantity.TypeID == QuantityType.TypeIndependentCharge)
+            if (quantity.TypeID == QuantityType.BILL
+                || quantity.TypeID == QuantityType.SINGLEFEE)
             {
                 newQuantity.CombinationParent = quantity.CombinationParent;
                 newQuantity.CombinationCatalogParent = quantity.CombinationCatalogParent;
@@ -171,7 +171,7 @@ namespace UI.Project.QuantityEdit
             {
                 // Only an item node becomes the combination parent. Other non-bill nodes leave it
                 // null, but still receive the new entry as a child.
-                newQuantity.CombinationParent = quantity.TypeID == QuantityType.TypeItem ? quantity : null;
+                newQuantity.CombinationParent = quantity.TypeID == QuantityType.COMBINATION ? quantity : null;
                 newQuantity.CombinationCatalogParent = quantity.CombinationCatalogParent;
                 quantity.Children.Add(newQuantity);
             }
@@ -196,14 +196,14 @@ namespace UI.Project.QuantityEdit
                 return;
             }
 
-            QuantityBaseEntity newQuantity = QuantityFactory.GetInstance(QuantityType.TypeIndependentCharge, m_project);
+            QuantityBaseEntity newQuantity = QuantityFactory.GetInstance(QuantityType.SINGLEFEE, m_project);
 
             newQuantity.HasParentAmount = m_project.BaseInfo.ProjectPropertyInfo.IsAddParentAmount;
             newQuantity.IsDivideUnit = m_project.BaseInfo.ProjectPropertyInfo.IsDivideUnit;
 
             QuantityTreeOperation<QuantityBaseEntity> itree = new QuantityTreeOperation<QuantityBaseEntity>();
             //当当前节点为清单
-            if (quantity.TypeID == QuantityType.TypeBill)
+            if (quantity.TypeID == QuantityType.BILL)
             {
                 // When bill codes are rebuilt, a bill that gains a fee child is no longer
                 // standard.
@@ -312,11 +312,11 @@ namespace UI.Project.QuantityEdit
             BatchOperationCommand command = null;
             QuantityTreeOperation<QuantityBaseEntity> itree = new QuantityTreeOperation<QuantityBaseEntity>();
             //粘贴到标准分部下
-            if (curQuantity.TypeID == QuantityType.TypeProject)
+            if (curQuantity.TypeID == QuantityType.CATALOG)
             {
                 // Items may go only under the project node named "标准设计". Each item's children are
                 // re-attached under the catalog entry found by their catalog name.
-                if (pasteQ.TypeID == QuantityType.TypeItem && curQuantity.Name == "标准设计")
+                if (pasteQ.TypeID == QuantityType.COMBINATION && curQuantity.Name == "标准设计")
                 {
                     AddChildCommand<QuantityBaseEntity> iCommand = null;
                     foreach (QuantityBaseEntity item in q)
@@ -345,7 +345,7 @@ namespace UI.Project.QuantityEdit
                     m_commandManager.AddCommand(command);
 
                 }
-                else if ((pasteQ.TypeID == QuantityType.TypeBill || pasteQ.TypeID == QuantityType.TypeIndependentCharge) && curQuantity.Name == "其他")
+                else if ((pasteQ.TypeID == QuantityType.BILL || pasteQ.TypeID == QuantityType.SINGLEFEE) && curQuantity.Name == "其他")
                 {
                     foreach (QuantityBaseEntity item in q)
                     {
@@ -375,9 +375,9 @@ namespace UI.Project.QuantityEdit
                     return;
                 }
             }
-            else if (curQuantity.TypeID == QuantityType.TypeItem)
+            else if (curQuantity.TypeID == QuantityType.COMBINATION)
             {
-                if (pasteQ.TypeID == QuantityType.TypeBill || pasteQ.TypeID == QuantityType.TypeIndependentCharge)
+                if (pasteQ.TypeID == QuantityType.BILL || pasteQ.TypeID == QuantityType.SINGLEFEE)
                 {
                     foreach (QuantityBaseEntity item in q)
                     {
@@ -397,7 +397,7 @@ namespace UI.Project.QuantityEdit
                     command.RefreshData = q;
                     m_commandManager.AddCommand(command);
                 }
-                else if (pasteQ.TypeID == QuantityType.TypeItem)
+                else if (pasteQ.TypeID == QuantityType.COMBINATION)
                 {
                     AddChildCommand<QuantityBaseEntity> iCommand = null;
                     // Walk backwards because each AddCommand inserts right after the focused item.
@@ -435,11 +435,11 @@ namespace UI.Project.QuantityEdit
                     return;
                 }
             }
-            else if (curQuantity.TypeID == QuantityType.TypeIndependentCharge && curQuantity.Parent.TypeID != QuantityType.TypeBill
-                || curQuantity.TypeID == QuantityType.TypeBill)
+            else if (curQuantity.TypeID == QuantityType.SINGLEFEE && curQuantity.Parent.TypeID != QuantityType.BILL
+                || curQuantity.TypeID == QuantityType.BILL)
             {
                 //独立费-清单(含子清单)
-                if (q.Find(p => p.TypeID != QuantityType.TypeBill && p.TypeID != QuantityType.TypeIndependentCharge) == null)
+                if (q.Find(p => p.TypeID != QuantityType.BILL && p.TypeID != QuantityType.SINGLEFEE) == null)
                 {
                     for (int i = 0; i < q.Count; i++)
                     {
@@ -495,7 +495,7 @@ namespace UI.Project.QuantityEdit
                 else
                 {
                     //是项目就不能粘贴
-                    if (pasteQ.TypeID == QuantityType.TypeItem)
+                    if (pasteQ.TypeID == QuantityType.COMBINATION)
                     {
                         PopMessage.PopupMessage("不能粘贴在此处！");
                         return;
@@ -506,10 +506,10 @@ namespace UI.Project.QuantityEdit
                 }
 
             }
-            else if (curQuantity.TypeID == QuantityType.TypeIndependentCharge && curQuantity.Parent.TypeID == QuantityType.TypeBill)
+            else if (curQuantity.TypeID == QuantityType.SINGLEFEE && curQuantity.Parent.TypeID == QuantityType.BILL)
             {
                 //独立费的上级是清单
-                if (q.Find(p => p.TypeID == QuantityType.TypeBill) == null)
+                if (q.Find(p => p.TypeID == QuantityType.BILL) == null)
                 {
                     BatchAddCommand<QuantityBaseEntity> command1 = new BatchAddCommand<QuantityBaseEntity>(q, curQuantity, false);
                     command1.RefreshData = q;
@@ -526,7 +526,7 @@ namespace UI.Project.QuantityEdit
                 //目的地是工料机类型
                 //1：是项目不可以粘贴
                 //2：是清单不可以粘贴
-                if (pasteQ.TypeID == QuantityType.TypeBill || pasteQ.TypeID == QuantityType.TypeItem)
+                if (pasteQ.TypeID == QuantityType.BILL || pasteQ.TypeID == QuantityType.COMBINATION)
                 {
                     PopMessage.PopupMessage("不能粘贴在此处！");
                     return;
@@ -619,7 +619,7 @@ namespace UI.Project.QuantityEdit
                     m_project.CombinationColumnFoumatList.Add(item);
                 }
             }
-            UI.Project.CommonForm.FormSetColumn frmSetColumn = new UI.Project.CommonForm.FormSetColumn(m_project.CombinationColumnFoumatList.Clone() as DefineColumnFormat, this.m_c1FlexGridCombination.Cols.Frozen, this.InitialRightColumn());
+            UI.Project.CommonForm.FormSetColumn frmSetColumn = new UI.Project.CommonForm.FormSetColumn(m_project.CombinationColumnFoumatList.Clone(), this.m_c1FlexGridCombination.Cols.Frozen, this.InitialRightColumn());
 
             if (frmSetColumn.ShowDialog() == DialogResult.OK)
             {

@@ -72,7 +72,7 @@ namespace UI.Project.QuantityEdit
             this.c1ButtonDeleteFlag.Enabled = m_commonEdit.GetFlagQuantity(m_c1FlexGridCombination).Count > 0;
             // This only changes visibility. Enabled is still decided above, so a hidden button
             // keeps its computed state.
-            this.cbtEarthWork.Visible = GlobalVariables.SoftWareAreaType != DefineEnum.SoftAreaVersion.HeZi || !SystemPathConfig.IsHideEarth;
+            this.cbtEarthWork.Visible = GlobalVariables.SoftWareAreaType != DefineEnum.SoftAreaVersion.STANDARD || !SystemPathConfig.IsHideEarth;
         }
 
         /// <summary>
@@ -88,11 +88,11 @@ namespace UI.Project.QuantityEdit
             QuantityBaseEntity item = m_c1FlexGridCombination.FocusedNode.UserData as QuantityBaseEntity;
             // Root rows skip both the editable check and the lock check, but they are refused
             // further down anyway.
-            if (item.TypeID != DefineEnum.QuantityType.Root && !item.Editable)//不是汇总项或不可编辑的组合项不允许移动
+            if (item.TypeID != DefineEnum.QuantityType.CATALOG && !item.Editable)//不是汇总项或不可编辑的组合项不允许移动
             {
                 return false;
             }
-            if (item.TypeID != DefineEnum.QuantityType.Root && item.IsSettlementLock)//不是汇总项，结算项不允许移动
+            if (item.TypeID != DefineEnum.QuantityType.CATALOG && item.IsSettlementLock)//不是汇总项，结算项不允许移动
             {
                 return false;
             }
@@ -123,7 +123,7 @@ namespace UI.Project.QuantityEdit
                 }
             }
             //组合子项第一项存在综合单价和费用项
-            if (item.TypeID == DefineEnum.QuantityType.ComplexFirst && item.Parent.TypeID == DefineEnum.QuantityType.ComplexPrice)
+            if (item.TypeID == DefineEnum.QuantityType.SINGLEFEE && item.Parent.TypeID == DefineEnum.QuantityType.BILL)
             {
                 if (item.Parent.Children.Contains(item))
                 {
@@ -132,11 +132,11 @@ namespace UI.Project.QuantityEdit
             }
             // Root rows are refused only here, after the parent lookup, so the lookup above also
             // runs for Root items.
-            if (item.TypeID == DefineEnum.QuantityType.Root)
+            if (item.TypeID == DefineEnum.QuantityType.CATALOG)
             {
                 return false;
             }
-            else if (item.TypeID == DefineEnum.QuantityType.ComplexPrice || item.TypeID == DefineEnum.QuantityType.ComplexFirst)
+            else if (item.TypeID == DefineEnum.QuantityType.BILL || item.TypeID == DefineEnum.QuantityType.SINGLEFEE)
             {
                 if (item.CombinationParent != null)
                 {
@@ -170,29 +170,29 @@ namespace UI.Project.QuantityEdit
         {
             if (m_c1FlexGridCombination.FocusedNode == null) return false;
             QuantityBaseEntity item = m_c1FlexGridCombination.FocusedNode.UserData as QuantityBaseEntity;
-            if (item.TypeID != DefineEnum.QuantityType.Root && !item.Editable)//不是汇总项或不可编辑的组合项不允许移动
+            if (item.TypeID != DefineEnum.QuantityType.CATALOG && !item.Editable)//不是汇总项或不可编辑的组合项不允许移动
             {
                 return false;
             }
-            if (item.TypeID != DefineEnum.QuantityType.Root && item.IsSettlementLock)//不是汇总项，结算项不允许移动
+            if (item.TypeID != DefineEnum.QuantityType.CATALOG && item.IsSettlementLock)//不是汇总项，结算项不允许移动
             {
                 return false;
             }
             // Unlike GetMoveUpEnable, there is no locked-neighbour check here, so moving down past
             // a settlement-locked row is not blocked by this method.
-            if (item.TypeID == DefineEnum.QuantityType.Root)
+            if (item.TypeID == DefineEnum.QuantityType.CATALOG)
             {
                 return false;
             }
             //组合子项第一项存在综合单价和费用项
-            else if (item.TypeID == DefineEnum.QuantityType.ComplexFirst && item.Parent.TypeID == DefineEnum.QuantityType.ComplexPrice)
+            else if (item.TypeID == DefineEnum.QuantityType.SINGLEFEE && item.Parent.TypeID == DefineEnum.QuantityType.BILL)
             {
                 if (item.Parent.Children.Contains(item))
                 {
                     return item.Parent.Children.IndexOf(item) + 1 != item.Parent.Children.Count;
                 }
             }
-            if (item.TypeID == DefineEnum.QuantityType.ComplexPrice || item.TypeID == DefineEnum.QuantityType.ComplexFirst)
+            if (item.TypeID == DefineEnum.QuantityType.BILL || item.TypeID == DefineEnum.QuantityType.SINGLEFEE)
             {
                 if (item.CombinationParent != null)
                 {
@@ -228,7 +228,7 @@ namespace UI.Project.QuantityEdit
             // The lock is checked before the Root test, so it applies to every kind of row.
             if (item.IsSettlementLock) return false;
             //子项目不允许被删除
-            if (item.TypeID == DefineEnum.QuantityType.Root)
+            if (item.TypeID == DefineEnum.QuantityType.CATALOG)
             {
                 return false;
             }
@@ -266,12 +266,12 @@ namespace UI.Project.QuantityEdit
         {
             if (m_c1FlexGridCombination.FocusedNode == null) return false;
             QuantityBaseEntity item = m_c1FlexGridCombination.FocusedNode.UserData as QuantityBaseEntity;
-            if (item.TypeID != DefineEnum.QuantityType.Root && !item.Editable)
+            if (item.TypeID != DefineEnum.QuantityType.CATALOG && !item.Editable)
             {
                 return false;
             }
             // Only a combination unit can be saved as a combination.
-            if (item.TypeID != DefineEnum.QuantityType.CombinationUnit)
+            if (item.TypeID != DefineEnum.QuantityType.COMBINATION)
             {
                 return false;
             }
@@ -292,7 +292,7 @@ namespace UI.Project.QuantityEdit
             if (m_c1FlexGridCombination.FocusedNode == null) return false;
             QuantityBaseEntity item = m_c1FlexGridCombination.FocusedNode.UserData as QuantityBaseEntity;
             // Combination units and Root rows have nothing to locate.
-            if (item.TypeID == DefineEnum.QuantityType.CombinationUnit || item.TypeID == DefineEnum.QuantityType.Root)
+            if (item.TypeID == DefineEnum.QuantityType.COMBINATION || item.TypeID == DefineEnum.QuantityType.CATALOG)
             {
                 return false;
             }
@@ -305,15 +305,15 @@ namespace UI.Project.QuantityEdit
         {
             if (m_c1FlexGridCombination.FocusedNode == null) return false;
             QuantityBaseEntity item = m_c1FlexGridCombination.FocusedNode.UserData as QuantityBaseEntity;
-            if (item.TypeID != DefineEnum.QuantityType.Root && !item.Editable)
+            if (item.TypeID != DefineEnum.QuantityType.CATALOG && !item.Editable)
             {
                 return false;
             }
-            else if (item.TypeID == DefineEnum.QuantityType.CombinationUnit)
+            else if (item.TypeID == DefineEnum.QuantityType.COMBINATION)
             {
                 return true;
             }
-            else if (item.TypeID == DefineEnum.QuantityType.Root)
+            else if (item.TypeID == DefineEnum.QuantityType.CATALOG)
             {
                 // The Root row named "其他" takes bills and single-fee items, not combinations.
                 // GetAddBillEnable and GetAddSingleFeeEnable enable exactly this row, so the rules
@@ -334,7 +334,7 @@ namespace UI.Project.QuantityEdit
         {
             if (m_c1FlexGridCombination.FocusedNode == null) return false;
             QuantityBaseEntity item = m_c1FlexGridCombination.FocusedNode.UserData as QuantityBaseEntity;
-            if (item.TypeID != DefineEnum.QuantityType.Root && !item.Editable)
+            if (item.TypeID != DefineEnum.QuantityType.CATALOG && !item.Editable)
             {
                 return false;
             }
@@ -342,9 +342,9 @@ namespace UI.Project.QuantityEdit
             // IsBillRushRepair below can never return false on its own.
             if (item.IsSettlementLock || item.OrderID.IsNotBlank()) return false;
             //可以在汇总项下、组合下、清单下增加清单
-            if (item.TypeID == DefineEnum.QuantityType.CombinationUnit
-                || item.TypeID == DefineEnum.QuantityType.ComplexPrice
-                || item.TypeID == DefineEnum.QuantityType.ComplexFirst && item.Parent.TypeID != DefineEnum.QuantityType.ComplexPrice)
+            if (item.TypeID == DefineEnum.QuantityType.COMBINATION
+                || item.TypeID == DefineEnum.QuantityType.BILL
+                || item.TypeID == DefineEnum.QuantityType.SINGLEFEE && item.Parent.TypeID != DefineEnum.QuantityType.BILL)
             {
                 if (m_project.IsBillRushRepair())//支持清单补录的工程中录入有顺序号的清单下层不支持再增加子清单
                 {
@@ -355,7 +355,7 @@ namespace UI.Project.QuantityEdit
                 }
                 return true;
             }
-            else if (item.TypeID == DefineEnum.QuantityType.Root)
+            else if (item.TypeID == DefineEnum.QuantityType.CATALOG)
             {
                 if (item.Name == "其他")
                 {
@@ -373,7 +373,7 @@ namespace UI.Project.QuantityEdit
         {
             if (m_c1FlexGridCombination.FocusedNode == null) return false;
             QuantityBaseEntity item = m_c1FlexGridCombination.FocusedNode.UserData as QuantityBaseEntity;
-            if (item.TypeID != DefineEnum.QuantityType.Root && !item.Editable)
+            if (item.TypeID != DefineEnum.QuantityType.CATALOG && !item.Editable)
             {
                 return false;
             }
@@ -382,14 +382,14 @@ namespace UI.Project.QuantityEdit
             // Material/AbsorbCurrency parents.
             if (item.IsSettlementLock || item.OrderID.IsNotBlank()) return false;
             //可以在定额、人工、机械、材料下增加定额
-            if (item.TypeID == DefineEnum.QuantityType.CombinationUnit
-                || item.TypeID == DefineEnum.QuantityType.Root
-                || item.TypeID == DefineEnum.QuantityType.ComplexFirst && item.Parent.TypeID != DefineEnum.QuantityType.ComplexPrice)
+            if (item.TypeID == DefineEnum.QuantityType.COMBINATION
+                || item.TypeID == DefineEnum.QuantityType.CATALOG
+                || item.TypeID == DefineEnum.QuantityType.SINGLEFEE && item.Parent.TypeID != DefineEnum.QuantityType.BILL)
             {
                 return false;
             }
-            else if (item.Parent.TypeID == DefineEnum.QuantityType.Material
-                || item.Parent.TypeID == DefineEnum.QuantityType.AbsorbCurrency)
+            else if (item.Parent.TypeID == DefineEnum.QuantityType.MATERIAL
+                || item.Parent.TypeID == DefineEnum.QuantityType.RATION)
             {
                 return false;
             }
@@ -403,15 +403,15 @@ namespace UI.Project.QuantityEdit
         {
             if (m_c1FlexGridCombination.FocusedNode == null) return false;
             QuantityBaseEntity item = m_c1FlexGridCombination.FocusedNode.UserData as QuantityBaseEntity;
-            if (item.TypeID != DefineEnum.QuantityType.Root && !item.Editable)
+            if (item.TypeID != DefineEnum.QuantityType.CATALOG && !item.Editable)
             {
                 return false;
             }
             if (item.IsSettlementLock || item.OrderID.IsNotBlank()) return false;
             //可以在定额、人工、机械、材料下增加定额
-            if (item.TypeID == DefineEnum.QuantityType.CombinationUnit
-                || item.TypeID == DefineEnum.QuantityType.Root
-                || item.TypeID == DefineEnum.QuantityType.ComplexFirst && item.Parent.TypeID != DefineEnum.QuantityType.ComplexPrice)
+            if (item.TypeID == DefineEnum.QuantityType.COMBINATION
+                || item.TypeID == DefineEnum.QuantityType.CATALOG
+                || item.TypeID == DefineEnum.QuantityType.SINGLEFEE && item.Parent.TypeID != DefineEnum.QuantityType.BILL)
             {
                 return false;
             }
@@ -425,20 +425,20 @@ namespace UI.Project.QuantityEdit
         {
             if (m_c1FlexGridCombination.FocusedNode == null) return false;
             QuantityBaseEntity item = m_c1FlexGridCombination.FocusedNode.UserData as QuantityBaseEntity;
-            if (item.TypeID != DefineEnum.QuantityType.Root && !item.Editable)
+            if (item.TypeID != DefineEnum.QuantityType.CATALOG && !item.Editable)
             {
                 return false;
             }
             if (item.IsSettlementLock || item.OrderID.IsNotBlank()) return false;
             //可以在定额、人工、机械下增加设备
-            if (item.TypeID == DefineEnum.QuantityType.CombinationUnit
-                || item.TypeID == DefineEnum.QuantityType.Root
-                || item.TypeID == DefineEnum.QuantityType.ComplexFirst && item.Parent.TypeID != DefineEnum.QuantityType.ComplexPrice)
+            if (item.TypeID == DefineEnum.QuantityType.COMBINATION
+                || item.TypeID == DefineEnum.QuantityType.CATALOG
+                || item.TypeID == DefineEnum.QuantityType.SINGLEFEE && item.Parent.TypeID != DefineEnum.QuantityType.BILL)
             {
                 return false;
             }
-            else if (item.Parent.TypeID == DefineEnum.QuantityType.Material
-                || item.Parent.TypeID == DefineEnum.QuantityType.AbsorbCurrency)
+            else if (item.Parent.TypeID == DefineEnum.QuantityType.MATERIAL
+                || item.Parent.TypeID == DefineEnum.QuantityType.RATION)
             {
                 return false;
             }
@@ -451,15 +451,15 @@ namespace UI.Project.QuantityEdit
         {
             if (m_c1FlexGridCombination.FocusedNode == null) return false;
             QuantityBaseEntity item = m_c1FlexGridCombination.FocusedNode.UserData as QuantityBaseEntity;
-            if (item.TypeID != DefineEnum.QuantityType.Root && !item.Editable)
+            if (item.TypeID != DefineEnum.QuantityType.CATALOG && !item.Editable)
             {
                 return false;
             }
             if (item.IsSettlementLock || item.OrderID.IsNotBlank()) return false;
             //可以在汇总项下、组合下、清单下增加费用项
-            if (item.TypeID == DefineEnum.QuantityType.CombinationUnit
-                || item.TypeID == DefineEnum.QuantityType.ComplexPrice
-                || item.TypeID == DefineEnum.QuantityType.ComplexFirst && item.Parent != null && item.Parent.TypeID != DefineEnum.QuantityType.ComplexPrice)
+            if (item.TypeID == DefineEnum.QuantityType.COMBINATION
+                || item.TypeID == DefineEnum.QuantityType.BILL
+                || item.TypeID == DefineEnum.QuantityType.SINGLEFEE && item.Parent != null && item.Parent.TypeID != DefineEnum.QuantityType.BILL)
             {
                 if (m_project.IsBillRushRepair())//支持清单补录的工程中录入有顺序号的清单下层不支持再增加独立费用项
                 {
@@ -470,7 +470,7 @@ namespace UI.Project.QuantityEdit
                 }
                 return true;
             }
-            else if (item.TypeID == DefineEnum.QuantityType.Root && item.Name == "其他")
+            else if (item.TypeID == DefineEnum.QuantityType.CATALOG && item.Name == "其他")
             {
                 return true;
             }
@@ -483,20 +483,20 @@ namespace UI.Project.QuantityEdit
         {
             if (m_c1FlexGridCombination.FocusedNode == null) return false;
             QuantityBaseEntity item = m_c1FlexGridCombination.FocusedNode.UserData as QuantityBaseEntity;
-            if (item.TypeID != DefineEnum.QuantityType.Root && !item.Editable)
+            if (item.TypeID != DefineEnum.QuantityType.CATALOG && !item.Editable)
             {
                 return false;
             }
             if (item.IsSettlementLock || item.OrderID.IsNotBlank()) return false;
             //可以在定额、人工、机械、材料下增加清单
-            if (item.TypeID == DefineEnum.QuantityType.CombinationUnit
-                || item.TypeID == DefineEnum.QuantityType.Root
-                || (item.TypeID == DefineEnum.QuantityType.ComplexFirst && item.Parent.TypeID != DefineEnum.QuantityType.ComplexPrice))
+            if (item.TypeID == DefineEnum.QuantityType.COMBINATION
+                || item.TypeID == DefineEnum.QuantityType.CATALOG
+                || (item.TypeID == DefineEnum.QuantityType.SINGLEFEE && item.Parent.TypeID != DefineEnum.QuantityType.BILL))
             {
                 return false;
             }
-            else if (item.Parent.TypeID == DefineEnum.QuantityType.Material
-                || item.Parent.TypeID == DefineEnum.QuantityType.AbsorbCurrency)
+            else if (item.Parent.TypeID == DefineEnum.QuantityType.MATERIAL
+                || item.Parent.TypeID == DefineEnum.QuantityType.RATION)
             {
                 return false;
             }
@@ -510,13 +510,13 @@ namespace UI.Project.QuantityEdit
         {
             if (m_c1FlexGridCombination.FocusedNode == null) return false;
             QuantityBaseEntity item = m_c1FlexGridCombination.FocusedNode.UserData as QuantityBaseEntity;
-            if (item.TypeID != DefineEnum.QuantityType.Root && !item.Editable)
+            if (item.TypeID != DefineEnum.QuantityType.CATALOG && !item.Editable)
             {
                 return false;
             }
             if (item.IsSettlementLock) return false;
             //可以在人工、机械、材料下恢复
-            if (item.TypeID == DefineEnum.QuantityType.AbsorbCurrency)
+            if (item.TypeID == DefineEnum.QuantityType.RATION)
             {
                 return true;
             }
@@ -529,7 +529,7 @@ namespace UI.Project.QuantityEdit
             if (m_c1FlexGridCombination.FocusedNode == null) return false;
             QuantityBaseEntity item = m_c1FlexGridCombination.FocusedNode.UserData as QuantityBaseEntity;
             //子项目不允许被复制
-            if (item.TypeID == DefineEnum.QuantityType.Root)
+            if (item.TypeID == DefineEnum.QuantityType.CATALOG)
             {
                 return false;
             }

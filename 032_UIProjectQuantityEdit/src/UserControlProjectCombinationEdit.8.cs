@@ -24,13 +24,13 @@ namespace UI.Project.QuantityEdit
             QuantityBaseEntity selectedItem = ((C1.Win.C1FlexGrid.RowCol)m_c1FlexGridCombination.FocusedNode).UserData as QuantityBaseEntity;
             // Non-catalog rows need Editable set. Catalog rows skip this check and are judged by
             // the next one instead.
-            if(selectedItem.TypeID != DefineEnum.QuantityType.Catalog && selectedItem.Editable == false)
+            if(selectedItem.TypeID != DefineEnum.QuantityType.CATALOG && selectedItem.Editable == false)
             {
                 return false;
             }
             // Only the last catalog level can receive pasted entries. Higher catalog levels are
             // refused.
-            if (selectedItem.TypeID == DefineEnum.QuantityType.Catalog && !selectedItem.IsLastCatalog())
+            if (selectedItem.TypeID == DefineEnum.QuantityType.CATALOG && !selectedItem.IsLastCatalog())
             {
                 return false;
             }
@@ -44,26 +44,26 @@ namespace UI.Project.QuantityEdit
             //选中的节点结算送审锁定或有订单编号时，复制有订单编号的节点才能粘贴
             if (selectedItem.IsSettlementLock || selectedItem.OrderID.IsNotBlank())
             {
-                if (selectedItem.TypeID == DefineEnum.QuantityType.Catalog_Order)
+                if (selectedItem.TypeID == DefineEnum.QuantityType.COMBINATION)
                 {
                     // An order catalog accepts the paste only if the copied set holds at least one
                     // order catalog. The position of that entry in the set does not matter.
-                    return copyBackupItems.Count(p => p.TypeID == DefineEnum.QuantityType.Catalog_Order) > 0;
+                    return copyBackupItems.Count(p => p.TypeID == DefineEnum.QuantityType.COMBINATION) > 0;
                 }
                 else if (selectedItem.OrderID.IsNotBlank())
                 {
                     return false;
                 }
-                else if(selectedItem.TypeID == DefineEnum.QuantityType.Improved || selectedItem.TypeID == DefineEnum.QuantityType.Reduced)
+                else if(selectedItem.TypeID == DefineEnum.QuantityType.BILL || selectedItem.TypeID == DefineEnum.QuantityType.SINGLEFEE)
                 {
                     //当选中条目为增减项时，则选中条目的父条目不能为增减项
-                    if (selectedItem.Parent != null && selectedItem.Parent.TypeID == DefineEnum.QuantityType.Improved) return false;
+                    if (selectedItem.Parent != null && selectedItem.Parent.TypeID == DefineEnum.QuantityType.BILL) return false;
 
                     // An improved or reduced entry inside a combination cannot take a paste.
                     if (selectedItem.CombinationParent != null) return false;
                     // Otherwise the paste is allowed only if at least one copied entry is an
                     // improved or reduced item.
-                    return copyBackupItems.Count(p => p.TypeID == DefineEnum.QuantityType.Improved || p.TypeID == DefineEnum.QuantityType.Reduced) > 0;
+                    return copyBackupItems.Count(p => p.TypeID == DefineEnum.QuantityType.BILL || p.TypeID == DefineEnum.QuantityType.SINGLEFEE) > 0;
                 }
                 else
                 {
@@ -72,18 +72,18 @@ namespace UI.Project.QuantityEdit
             }
             // Only lock-free, order-free nodes reach here. Under a structure-measure parent, every
             // copied entry must be a plain quantity.
-            if(selectedItem.Parent.TypeID == DefineEnum.QuantityType.CatalogStructMeasure && copyBackupItems.Count(p => p.TypeID != DefineEnum.QuantityType.Quantity) > 0)
+            if(selectedItem.Parent.TypeID == DefineEnum.QuantityType.MIXTURERATIO && copyBackupItems.Count(p => p.TypeID != DefineEnum.QuantityType.MATERIAL) > 0)
             {
                 return false;
             }
             // Under a structure parent, every copied entry must be either a structure measure or a
             // quantity. A single entry of another type blocks the paste.
-            if (selectedItem.Parent.TypeID == DefineEnum.QuantityType.CatalogStruct && copyBackupItems.Count(p => p.TypeID == DefineEnum.QuantityType.CatalogStructMeasure || p.TypeID == DefineEnum.QuantityType.Quantity) != copyBackupItems.Count) 
+            if (selectedItem.Parent.TypeID == DefineEnum.QuantityType.RATION && copyBackupItems.Count(p => p.TypeID == DefineEnum.QuantityType.MIXTURERATIO || p.TypeID == DefineEnum.QuantityType.MATERIAL) != copyBackupItems.Count) 
             {
                 return false;
             }
             //选中条目为减项时，复制的首个条目必须为增项或减项
-            if (selectedItem.TypeID == DefineEnum.QuantityType.Reduced && (copyBackupItems[0].TypeID != DefineEnum.QuantityType.Improved && copyBackupItems[0].TypeID != DefineEnum.QuantityType.Reduced))
+            if (selectedItem.TypeID == DefineEnum.QuantityType.SINGLEFEE && (copyBackupItems[0].TypeID != DefineEnum.QuantityType.BILL && copyBackupItems[0].TypeID != DefineEnum.QuantityType.SINGLEFEE))
             {
                 return false;
             }
@@ -93,7 +93,7 @@ namespace UI.Project.QuantityEdit
             if (m_project.IsBillRushRepair())
             {
                 if (selectedItem.OrderID.IsNotBlank() && 
-                    (selectedItem.TypeID != DefineEnum.QuantityType.Catalog_Order || copyBackupItems[0].TypeID != DefineEnum.QuantityType.Catalog_Order))
+                    (selectedItem.TypeID != DefineEnum.QuantityType.COMBINATION || copyBackupItems[0].TypeID != DefineEnum.QuantityType.COMBINATION))
                 {
                     return false;
                 }
@@ -133,7 +133,7 @@ namespace UI.Project.QuantityEdit
             // Parallel entries and the divide-by-parent-factor action share one rule. The entry
             // must be unlocked, not a catalog, and editable.
             if (item.IsSettlementLock) return false;
-            if (item.TypeID != DefineEnum.QuantityType.Catalog && item.Editable)
+            if (item.TypeID != DefineEnum.QuantityType.CATALOG && item.Editable)
             {//不是目录且可编辑，则可以增加平行条目
                 return true;
             }
@@ -148,7 +148,7 @@ namespace UI.Project.QuantityEdit
             if (m_c1FlexGridCombination.FocusedNode == null) return false;
             QuantityBaseEntity item = ((C1.Win.C1FlexGrid.RowCol)m_c1FlexGridCombination.FocusedNode).UserData as QuantityBaseEntity;
             if (item.IsSettlementLock) return false;
-            if (item.TypeID != DefineEnum.QuantityType.Catalog && item.Editable)
+            if (item.TypeID != DefineEnum.QuantityType.CATALOG && item.Editable)
             {//不是目录且可编辑，则可以平行条目
                 return true;
             }
@@ -165,13 +165,13 @@ namespace UI.Project.QuantityEdit
             QuantityBaseEntity item = ((C1.Win.C1FlexGrid.RowCol)m_c1FlexGridCombination.FocusedNode).UserData as QuantityBaseEntity;
             // Catalog rows pass this check regardless of Editable. They are still rejected at the
             // end because only improved items qualify.
-            if (item.TypeID != DefineEnum.QuantityType.Catalog && item.Editable == false)
+            if (item.TypeID != DefineEnum.QuantityType.CATALOG && item.Editable == false)
             {
                 return false;
             }
             // Earthwork writes into the entry, so locked or order-bound entries are excluded.
             if (item.IsSettlementLock || item.OrderID.IsNotBlank()) return false;
-            if (item.TypeID == DefineEnum.QuantityType.Improved)
+            if (item.TypeID == DefineEnum.QuantityType.BILL)
             {
                 return true;
             }
@@ -195,7 +195,7 @@ namespace UI.Project.QuantityEdit
                     return false;
                 }
                 if (item.IsSettlementLock) return false;
-                if (item == null || item.TypeID != DefineEnum.QuantityType.Quantity) return false;
+                if (item == null || item.TypeID != DefineEnum.QuantityType.MATERIAL) return false;
                 // The dimension calculation applies only to a quantity whose direct parent row is
                 // a structure catalog.
                 Node quantityNode = node.GetNode(NodeTypeEnum.Parent);
@@ -204,7 +204,7 @@ namespace UI.Project.QuantityEdit
                     return false;
                 }
                 QuantityBaseEntity catalogStructItem = ((RowCol)quantityNode.Row).UserData as QuantityBaseEntity;
-                if (catalogStructItem == null || catalogStructItem.TypeID != DefineEnum.QuantityType.CatalogStruct) return false;
+                if (catalogStructItem == null || catalogStructItem.TypeID != DefineEnum.QuantityType.RATION) return false;
                 return true;
             }
             catch (Exception ex)
@@ -222,7 +222,7 @@ namespace UI.Project.QuantityEdit
             if (m_c1FlexGridCombination.FocusedNode == null) return false;
             QuantityBaseEntity item = ((C1.Win.C1FlexGrid.RowCol)m_c1FlexGridCombination.FocusedNode).UserData as QuantityBaseEntity;
             if (item.IsSettlementLock) return false;
-            if (item.TypeID == DefineEnum.QuantityType.Catalog)
+            if (item.TypeID == DefineEnum.QuantityType.CATALOG)
             {//目录不可编辑
                 return false;
             }
@@ -249,7 +249,7 @@ namespace UI.Project.QuantityEdit
             if (m_c1FlexGridCombination.FocusedNode == null) return false;
             QuantityBaseEntity item = ((C1.Win.C1FlexGrid.RowCol)m_c1FlexGridCombination.FocusedNode).UserData as QuantityBaseEntity;
             if (item.IsSettlementLock) return false;
-            if (item.TypeID == DefineEnum.QuantityType.Catalog)
+            if (item.TypeID == DefineEnum.QuantityType.CATALOG)
             {//目录不可编辑
                 return false;
             }

@@ -104,7 +104,7 @@ namespace UI.Project.QuantityEdit {
         /// <summary>
 		/// 获得资源数据
 		/// </summary>
-		public delegate void FindQuantityRecordEventHandler();
+		public delegate void FindQuantityRecordEventHandler(QuantityBaseEntity qty, string formCaption, LSMEntity lsm = null);
 
         private FindQuantityRecordEventHandler m_findQuantityRecordEvent;
 
@@ -154,94 +154,9 @@ namespace UI.Project.QuantityEdit {
         /// </summary>
         private QuantityEditCommonFunction m_commonEdit = null;
 
-        #region 右键菜单
-        private ContextMenuStrip contextMenuStrip;
-        private ToolStripSeparator toolStripSeparator5;
-        private ToolStripMenuItem CMenuItemRestore;
-        private ToolStripMenuItem CMenuItemMoveUp;
-        private ToolStripMenuItem CMenuItemMoveDown;
-        private ToolStripMenuItem CMenuItemDel;
-        private ToolStripMenuItem CMenuItemAdd;
-        private ToolStripMenuItem MenuItemAddCombKey;
-        private ToolStripMenuItem MenuItemAddRation;
-        private ToolStripMenuItem MenuItemAddMaterial;
-        private ToolStripMenuItem MenuItemAddEquipment;
-        private ToolStripMenuItem MenuItemAddIndependent;
-        private ToolStripButton toolStripButton10;
-        private ToolStripButton toolStripButton11;
-        private ToolStripSeparator toolStripSeparator6;
-        private ToolStripButton toolStripButton12;
-        private ToolStripButton toolStripButton13;
-        private ToolStripButton toolStripButton14;
-        private ToolStripSeparator toolStripSeparator7;
-        private ToolStripButton toolStripButton15;
-        private ToolStripButton toolStripButton16;
-        private ToolStripButton toolStripButton17;
-        private ToolStripButton toolStripButton18;
-        private ToolStripButton tsbtnCombKeyInsert;
-        private ToolStripButton toolStripButton19; 
-        #endregion
-
-        private ToolStripMenuItem CMenuItemCut;
-        private ToolStripMenuItem CMenuItemCopy;
-        private ToolStripMenuItem CMenuItemPaste;
         private bool m_UIEnable = true;
         private bool m_missRedirect = false;
-
-        #region 界面控件
-        private Panel panelTop;
-        private Panel panelMiddle;
-        private FlowLayoutPanel flowLayoutPanel1;
-        private GradientButton cbtMoveUp;
-        private GradientButton cbtMoveDown;
-        private GradientButton cbtDelete;
-        private GradientButton cbtCombinationSaveAs;
-        private GradientButton cbtLocation;
-        private ImageList imageListHide;
-        private Splitter splitterDown;
-        private Panel panelBottom;
-        private ToolStripMenuItem MenuItemBill;
-        private GradientButton c1ButtonUndo;
-        private GradientButton c1ButtonRedo;
-        private ToolStripMenuItem CMenuItemAddParentAmount;
-        private ToolStripSeparator toolStripSeparator1;
         private ToolStripSeparator toolStripSeparator8;
-        private GradientButton cbtEarthWork;
-        private GradientButton cbtSetBillCharacter;
-        private ToolStripSeparator toolStripSeparator3;
-        private ToolStripMenuItem CMenuItemMoveInRation;
-        private ToolStripSeparator toolStripSeparator4;
-        private ToolStripMenuItem toolStripMenuItem_metal;
-        private ToolStripMenuItem toolStripMenuItem_graphics;
-        private GradientButton c1ButtonImportCAD;
-        private ToolStripMenuItem MenuItemAddIndependentBill;
-        private ToolStripMenuItem CMenuItemDivideUnit;
-        private ToolStrip toolStrip1;
-        private ToolStripDropDownButton toolStripDropDownButtonImport;
-        private ToolStripMenuItem toolStripMenuItemImportBill;
-        private ToolStripMenuItem toolStripMenuItemImportCombinBill;
-        private ToolStrip toolStripSet;
-        private ToolStripDropDownButton toolStripDropDownButtonSet;
-        private ToolStripMenuItem toolItemSetColumn;
-        private ToolStripMenuItem ToolStripMenuItemSetBillCodeOrderType;
-        private ToolStripMenuItem ToolStripMenuItemSetQuantityPrecision;
-        private ToolStrip toolStripMenu;
-        private ToolStripDropDownButton dropDownButtonExpand;
-        private ToolStripMenuItem menuItemAll;
-        private ToolStripMenuItem menuItemOne;
-        private ToolStripMenuItem menuItemTwo;
-        private ToolStripMenuItem menuItemThree;
-        private ToolStripMenuItem menuItemFour;
-        private ToolStripMenuItem menuItemFive;
-        private ToolStripMenuItem menuItemSix;
-        private ToolStripMenuItem toolStripMenuItem_formula;
-        private GradientButton c1ButtonFlag;
-        private GradientButton c1ButtonPrevFlag;
-        private GradientButton c1ButtonNextFlag;
-        private GradientButton c1ButtonDeleteFlag;
-        private GradientButton c1ButtonCalc;
-        private IContainer components = null;
-        #endregion
 
         #region 初始化
 

@@ -16,7 +16,7 @@ using System.Drawing;
 using Tool.MetalConvertTool;
 using Tool.EarthSetTool;
 using Base.BaseData;
-using CommonForm;
+using UI.Project.CommonForm;
 
 namespace UI.Project.QuantityEdit
 {
@@ -375,7 +375,7 @@ namespace UI.Project.QuantityEdit
 
         private void cbtCombinationSaveAs_Click(object sender, EventArgs e)
         {
-            m_commonEdit.CombinationSava();
+            m_commonEdit.CombinationSava(true);
         }
 
         private void cbtLocation_Click(object sender, EventArgs e)
@@ -389,7 +389,7 @@ namespace UI.Project.QuantityEdit
 
             // Invalid quantities and ration-condition rows have no place elsewhere to locate, so
             // they are refused.
-            if (curQty.TypeID == DefineEnum.QuantityType.InvalidQuantity || curQty.TypeID == DefineEnum.QuantityType.RationCondition)
+            if (curQty.TypeID == DefineEnum.QuantityType.CATALOG || curQty.TypeID == DefineEnum.QuantityType.COMBINATION)
             {
                 PopMessage.PopupMessage("不能定位该工程量!");
                 return;

@@ -5,7 +5,6 @@ using Base.CustomControls;
 using Base.BaseData;
 using UI.Project.CommonForm;
 using UI.ResourceManager;
-using CommonForm;
 using Model.ProjectModel;
 using Model.ResourceModel;
 using Business.Command;
@@ -49,7 +48,7 @@ namespace UI.Project.QuantityEdit
             QuantityBaseEntity curQty = m_c1FlexGridCombination.FocusedNode.UserData as QuantityBaseEntity;
             switch (resourceType)
             {
-                case QuantityType.Ration:
+                case QuantityType.RATION:
                     if (optType == 1)
                     {
                         // Every replace path (optType 1) needs the focused row to be of the same
@@ -94,7 +93,7 @@ namespace UI.Project.QuantityEdit
                     }
 
                     break;
-                case QuantityType.Material:
+                case QuantityType.MATERIAL:
                     #region 材料录入
                     //材料的主材调整关系
                     ResMaterialEntity resMaterial = resourceData as ResMaterialEntity;
@@ -103,7 +102,7 @@ namespace UI.Project.QuantityEdit
                     // library material has relation rations. The focus must also be on a root row
                     // or on a direct child of a root. If any one fails, the plain material path
                     // below is used.
-                    if (m_ucResourceSelect.GetIsLoadRation() && m_project.BaseInfo.SoftType == DefineEnum.SoftType.SoftB && m_project.BaseInfo.ProjectMode == ProjectMode.Mode2 && resMaterial.RelationRation.Children.Count > 0 && (curQty.TypeID == QuantityType.Root || curQty.Parent.TypeID == QuantityType.Root))
+                    if (m_ucResourceSelect.GetIsLoadRation() && m_project.BaseInfo.SoftType == DefineEnum.SoftType.PROJECT_EDE && m_project.BaseInfo.ProjectMode == ProjectMode.RATION && resMaterial.RelationRation.Children.Count > 0 && (curQty.TypeID == QuantityType.CATALOG || curQty.Parent.TypeID == QuantityType.CATALOG))
                     {
                         // The dialog gets a clone, so edits made in it do not change the library
                         // entity that is passed to the replace or insert call below.
@@ -147,7 +146,7 @@ namespace UI.Project.QuantityEdit
                             // The catalog lookup runs only when the parent is not a ration, a mix
                             // ratio or a material. Under those three kinds the material goes in as
                             // a child line and keeps the focused row's catalog type.
-                            if (curQty.Parent.TypeID != QuantityType.Ration && curQty.Parent.TypeID != QuantityType.SingleComposeFee && curQty.Parent.TypeID != QuantityType.Material)
+                            if (curQty.Parent.TypeID != QuantityType.RATION && curQty.Parent.TypeID != QuantityType.MIXTURERATIO && curQty.Parent.TypeID != QuantityType.MATERIAL)
                             {
                                 //查找结构位置
                                 QuantityBaseEntity catalogQty = null;
@@ -155,7 +154,7 @@ namespace UI.Project.QuantityEdit
                                 // A focused row outside a combination takes its nearest catalog
                                 // ancestor. The root row named "其他" is excluded and falls through
                                 // to the library catalog name or a user pick.
-                                if (curQty.TypeID != QuantityType.Combination && curQty.GetLastCatalogParent() != null && !(curQty.TypeID == QuantityType.Root && curQty.Name == "其他"))
+                                if (curQty.TypeID != QuantityType.COMBINATION && curQty.GetLastCatalogParent() != null && !(curQty.TypeID == QuantityType.CATALOG && curQty.Name == "其他"))
                                 {
                                     catalogQty = curQty.GetLastCatalogParent();
                                 }
@@ -213,9 +212,9 @@ namespace UI.Project.QuantityEdit
                     #endregion
 
                     break;
-                case QuantityType.Equipment:
+                case QuantityType.EQUIPMENT:
                     ResMaterialEntity resEquipment = resourceData as ResMaterialEntity;
-                    if (m_ucResourceSelect.GetIsLoadRation() && m_project.BaseInfo.SoftType == DefineEnum.SoftType.SoftB && m_project.BaseInfo.ProjectMode == ProjectMode.Mode2 && resEquipment.RelationRation.Children.Count > 0 && (curQty.TypeID == QuantityType.Root || curQty.Parent.TypeID == QuantityType.Root))
+                    if (m_ucResourceSelect.GetIsLoadRation() && m_project.BaseInfo.SoftType == DefineEnum.SoftType.PROJECT_EDE && m_project.BaseInfo.ProjectMode == ProjectMode.RATION && resEquipment.RelationRation.Children.Count > 0 && (curQty.TypeID == QuantityType.CATALOG || curQty.Parent.TypeID == QuantityType.CATALOG))
                     {
                         FormRelationRation frrForm = new FormRelationRation(resEquipment.Clone() as ResMaterialEntity, m_ucResourceSelect);
                         if (frrForm.ShowDialog() == DialogResult.OK)
@@ -258,7 +257,7 @@ namespace UI.Project.QuantityEdit
                         }
                     }
                     break;
-                case QuantityType.SingleComposeFee:
+                case QuantityType.MIXTURERATIO:
                     if (optType == 1)
                     {
                         if (resourceType == curQty.TypeID)
@@ -277,9 +276,9 @@ namespace UI.Project.QuantityEdit
                     }
                     break;
                 // Annotations pass the checks for any non-root row, but nothing is inserted here.
-                case QuantityType.AuxiliaryMaterial:
+                case QuantityType.DEFINE:
                     break;
-                case QuantityType.SingleFee:
+                case QuantityType.SINGLEFEE:
                     if (optType == 1)
                     {
                         if (resourceType == curQty.TypeID)
@@ -305,9 +304,9 @@ namespace UI.Project.QuantityEdit
                         InsertQuantity(newSingleFee);
                     }
                     break;
-                case QuantityType.Junk:
+                case QuantityType.BILL:
                     break;
-                case QuantityType.Combination:
+                case QuantityType.COMBINATION:
                     if (optType == 1)
                     {
                         if (resourceType == curQty.TypeID)
@@ -330,7 +329,7 @@ namespace UI.Project.QuantityEdit
                         InsertComnation(newCombination);
                     }
                     break;
-                case QuantityType.RationList:
+                case QuantityType.QUANTITYLIST:
                     var rationList = resourceData as List<QuantityBaseEntity>;
                     // An empty list does nothing. No message is shown and no command is recorded.
                     if (rationList == null || rationList.Count == 0)
@@ -349,7 +348,7 @@ namespace UI.Project.QuantityEdit
                     InsertQtyList(rationList);
 
                     break;
-                case QuantityType.MaterialList:
+                case QuantityType.MATERIALLIST:
 
                     // Every converted material takes the catalog type of the focused row.
                     var materialList = DataConvert.ChangeMaterialList(resourceData as List<ResMaterialEntity>, m_project, curQty.GetCatalogTypeName());
@@ -403,7 +402,7 @@ namespace UI.Project.QuantityEdit
             QuantityTreeOperation<QuantityBaseEntity> treeOperation = new QuantityTreeOperation<QuantityBaseEntity>();
             // On a root row the combination becomes its child. On any other row it is added
             // relative to that row as a sibling operation.
-            if (curQty.TypeID == QuantityType.Root)
+            if (curQty.TypeID == QuantityType.CATALOG)
             {
                 AddChildCommand<QuantityBaseEntity> addChildCommand = new AddChildCommand<QuantityBaseEntity>(treeOperation, curQty, newQty);
                 commandList.Add(addChildCommand);
@@ -464,7 +463,7 @@ namespace UI.Project.QuantityEdit
             }
             // Root rows are always open to input at this point. Non-root rows must be marked
             // editable, and the switch below narrows further by kind.
-            if (curQty.TypeID != QuantityType.Root && !curQty.Editable)
+            if (curQty.TypeID != QuantityType.CATALOG && !curQty.Editable)
             {
                 PopMessage.PopupMessage("此处不能添加工程量！");
                 return false;
@@ -472,56 +471,56 @@ namespace UI.Project.QuantityEdit
             //不同工程量的判断
             switch (resourceType)
             {
-                case QuantityType.Ration:
+                case QuantityType.RATION:
                     // Of the root rows, only the one named "其他" takes rations, materials,
                     // equipment, mix ratios or single fees directly.
-                    if (curQty.TypeID == QuantityType.Root && curQty.Name != "其他")
+                    if (curQty.TypeID == QuantityType.CATALOG && curQty.Name != "其他")
                     {
                         PopMessage.PopupMessage("此处不能录入定额！");
                         return false;
                     }
                     // Rations cannot go under a mix ratio or under another ration. Materials skip
                     // this check and may go under either.
-                    if (curQty.Parent.TypeID == QuantityType.SingleComposeFee || curQty.Parent.TypeID == QuantityType.Ration)
+                    if (curQty.Parent.TypeID == QuantityType.MIXTURERATIO || curQty.Parent.TypeID == QuantityType.RATION)
                     {
                         PopMessage.PopupMessage("此处不能录入定额！");
                         return false;
                     }
                     return true;
-                case QuantityType.Material:
-                    if (curQty.TypeID == QuantityType.Root && curQty.Name != "其他")
+                case QuantityType.MATERIAL:
+                    if (curQty.TypeID == QuantityType.CATALOG && curQty.Name != "其他")
                     {
                         PopMessage.PopupMessage("此处不能录入主材！");
                         return false;
                     }
                     return true;
-                case QuantityType.Equipment:
-                    if (curQty.TypeID == QuantityType.Root && curQty.Name != "其他")
+                case QuantityType.EQUIPMENT:
+                    if (curQty.TypeID == QuantityType.CATALOG && curQty.Name != "其他")
                     {
                         PopMessage.PopupMessage("此处不能录入设备！");
                         return false;
                     }
-                    if (curQty.Parent.TypeID == QuantityType.SingleComposeFee || curQty.Parent.TypeID == QuantityType.Ration)
+                    if (curQty.Parent.TypeID == QuantityType.MIXTURERATIO || curQty.Parent.TypeID == QuantityType.RATION)
                     {
                         PopMessage.PopupMessage("此处不能录入设备！");
                         return false;
                     }
                     return true;
-                case QuantityType.SingleComposeFee:
-                    if (curQty.TypeID == QuantityType.Root && curQty.Name != "其他")
+                case QuantityType.MIXTURERATIO:
+                    if (curQty.TypeID == QuantityType.CATALOG && curQty.Name != "其他")
                     {
                         PopMessage.PopupMessage("此处不能录入配合比！");
                         return false;
                     }
                     // Mix ratios cannot nest. They may still go under a ration.
-                    if (curQty.Parent.TypeID == QuantityType.SingleComposeFee)
+                    if (curQty.Parent.TypeID == QuantityType.MIXTURERATIO)
                     {
                         PopMessage.PopupMessage("配合比下不能录入配合比！");
                         return false;
                     }
                     return true;
-                case QuantityType.AuxiliaryMaterial:
-                    if (curQty.TypeID != QuantityType.Root)
+                case QuantityType.DEFINE:
+                    if (curQty.TypeID != QuantityType.CATALOG)
                     {
                         return true;
                     }
@@ -529,24 +528,24 @@ namespace UI.Project.QuantityEdit
                     // For a root row this falls through to the final return false after the
                     // message.
                     break;
-                case QuantityType.SingleFee:
-                    if (curQty.TypeID == QuantityType.Root && curQty.Name != "其他")
+                case QuantityType.SINGLEFEE:
+                    if (curQty.TypeID == QuantityType.CATALOG && curQty.Name != "其他")
                     {
                         PopMessage.PopupMessage("此处不能录入独立费！");
                         return false;
                     }
-                    if (curQty.Parent.TypeID == QuantityType.SingleComposeFee || curQty.Parent.TypeID == QuantityType.Ration)
+                    if (curQty.Parent.TypeID == QuantityType.MIXTURERATIO || curQty.Parent.TypeID == QuantityType.RATION)
                     {
                         PopMessage.PopupMessage("此处不能录入独立费！");
                         return false;
                     }
                     return true;
-                case QuantityType.Combination:
-                    if (curQty.TypeID == QuantityType.Combination)
+                case QuantityType.COMBINATION:
+                    if (curQty.TypeID == QuantityType.COMBINATION)
                     {
                         return true;
                     }
-                    if (curQty.TypeID == QuantityType.Root && curQty.Name == "标准设计")
+                    if (curQty.TypeID == QuantityType.CATALOG && curQty.Name == "标准设计")
                     {
                         return true;
                     }
@@ -559,61 +558,61 @@ namespace UI.Project.QuantityEdit
                     }
                     // With no owning combination, curQty is still the original row, so a
                     // non-combination row is rejected here.
-                    if (curQty.TypeID != QuantityType.Combination)
+                    if (curQty.TypeID != QuantityType.COMBINATION)
                     {
                         PopMessage.PopupMessage("此处不能添加标准设计！");
                         return false;
                     }
                     return true;
-                case QuantityType.RationList:
+                case QuantityType.QUANTITYLIST:
                     var rationList = resourceData as List<QuantityBaseEntity>;
                     if (rationList == null)
                         return false;
-                    if (curQty.TypeID == QuantityType.Combination)
+                    if (curQty.TypeID == QuantityType.COMBINATION)
                     {
                         return true;
                     }
-                    if (curQty.TypeID == QuantityType.Root && curQty.Name == "标准设计")
+                    if (curQty.TypeID == QuantityType.CATALOG && curQty.Name == "标准设计")
                     {
                         PopMessage.PopupMessage("不能在此处添加工程量！");
                         return false;
                     }
                     // Under a mix ratio the list must be made up only of materials. Any other kind
                     // rejects the whole list.
-                    if (curQty.Parent.TypeID == QuantityType.SingleComposeFee && rationList.Count(p => p.TypeID != QuantityType.Material) > 0)
+                    if (curQty.Parent.TypeID == QuantityType.MIXTURERATIO && rationList.Count(p => p.TypeID != QuantityType.MATERIAL) > 0)
                     {
                         PopMessage.PopupMessage("配合比下只能录入材料类型！");
                         return false;
                     }
                     // Under a ration every item must be a material or a mix ratio. The count has
                     // to equal the list length, so a single item of another kind rejects the list.
-                    if (curQty.Parent.TypeID == QuantityType.Ration && rationList.Count(p => p.TypeID == QuantityType.SingleComposeFee || p.TypeID == QuantityType.Material) != rationList.Count)
+                    if (curQty.Parent.TypeID == QuantityType.RATION && rationList.Count(p => p.TypeID == QuantityType.MIXTURERATIO || p.TypeID == QuantityType.MATERIAL) != rationList.Count)
                     {
                         PopMessage.PopupMessage("定额下只能录入材料或配合比类型！");
                         return false;
                     }
                     return true;
-                case QuantityType.MaterialList:
+                case QuantityType.MATERIALLIST:
                     var materialList = resourceData as List<ResMaterialEntity>;
                     if (materialList == null)
                         return false;
-                    if (curQty.TypeID == QuantityType.Combination)
+                    if (curQty.TypeID == QuantityType.COMBINATION)
                     {
                         return true;
                     }
-                    if (curQty.TypeID == QuantityType.Root && curQty.Name == "标准设计")
+                    if (curQty.TypeID == QuantityType.CATALOG && curQty.Name == "标准设计")
                     {
                         PopMessage.PopupMessage("不能在此处添加工程量！");
                         return false;
                     }
-                    if (curQty.Parent.TypeID == QuantityType.SingleComposeFee && materialList.Count(p => p.MaterialType != QuantityType.Material) > 0)
+                    if (curQty.Parent.TypeID == QuantityType.MIXTURERATIO && materialList.Count(p => p.MaterialType != QuantityType.MATERIAL) > 0)
                     {
                         PopMessage.PopupMessage("配合比下只能录入材料类型！");
                         return false;
                     }
                     // Under a ration every library item's MaterialType must be Material. Despite
                     // the message, this path has no mix-ratio case.
-                    if (curQty.Parent.TypeID == QuantityType.Ration && materialList.Count(p => p.MaterialType == QuantityType.Material) != materialList.Count)
+                    if (curQty.Parent.TypeID == QuantityType.RATION && materialList.Count(p => p.MaterialType == QuantityType.MATERIAL) != materialList.Count)
                     {
                         PopMessage.PopupMessage("定额下只能录入材料或配合比类型！");
                         return false;

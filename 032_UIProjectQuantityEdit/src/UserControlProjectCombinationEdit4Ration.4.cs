@@ -14,15 +14,10 @@ using Model.FeeTableModel;
 using Model.ResourceModel;
 using Business.CalculateQuantity;
 using Business.CalculateFeeTable;
-using CommonForm;
+using UI.Project.CommonForm;
 using Model.CommonModel;
 using UI.ResourceManager;
 using C1.Win.C1FlexGrid;
-using Base.BaseData.Define;
-using Model.FeeTableModel.Entity;
-using Business.DealQuantityCommon;
-using Business.ProjectStructure;
-using Business.CalculateQuantity.Ration;
 using QuantityType = Base.BaseData.DefineEnum.QuantityType;
 
 
@@ -51,9 +46,9 @@ namespace UI.Project.QuantityEdit
             // sibling of the focused row and keeps the parent DataConvert gave it. Under any other
             // parent it must go under a cost catalog, chosen from the material's catalog info or
             // picked by the user.
-            if (curQty.Parent.TypeID != QuantityType.Ration
-                && curQty.Parent.TypeID != QuantityType.CollectionCatalog
-                && curQty.Parent.TypeID != QuantityType.Material)
+            if (curQty.Parent.TypeID != QuantityType.RATION
+                && curQty.Parent.TypeID != QuantityType.MIXTURERATIO
+                && curQty.Parent.TypeID != QuantityType.MATERIAL)
             {
                 QuantityBaseEntity newCatalog = null;
                 if (StringExtend.IsBlank(resMaterial.CatalogInfo))
@@ -97,7 +92,7 @@ namespace UI.Project.QuantityEdit
                 }
 
 
-                if (resMaterial.MaterialType == QuantityType.Material)
+                if (resMaterial.MaterialType == QuantityType.MATERIAL)
                 {
                     newQty = DataConvert.ChangeMaterial(resMaterial, m_project, newCatalog.GetCatalogTypeName());
                 }
@@ -111,7 +106,7 @@ namespace UI.Project.QuantityEdit
             }
             else
             {
-                if (resMaterial.MaterialType == QuantityType.Material)
+                if (resMaterial.MaterialType == QuantityType.MATERIAL)
                 {
                     newQty = DataConvert.ChangeMaterial(resMaterial, m_project, curQty.GetCatalogTypeName());
                 }
@@ -127,11 +122,11 @@ namespace UI.Project.QuantityEdit
             // A combination entry becomes the direct combination parent. Any other non-catalog row
             // passes on its own combination parent. A catalog row leaves CombinationParent as set
             // by the conversion.
-            if (curQty.TypeID == QuantityType.CombinationKey)
+            if (curQty.TypeID == QuantityType.COMBINATION)
             {
                 newQty.CombinationParent = curQty;
             }
-            else if (curQty.TypeID != QuantityType.Catalog)
+            else if (curQty.TypeID != QuantityType.CATALOG)
             {
                 newQty.CombinationParent = curQty.CombinationParent;
             }
@@ -204,7 +199,7 @@ namespace UI.Project.QuantityEdit
 
             // Under a rate or a collection catalog the new item is inserted as a sibling beside
             // the focused row. Otherwise it goes through catalog selection as a child.
-            if (curQty.Parent.TypeID == QuantityType.Ration || curQty.Parent.TypeID == QuantityType.CollectionCatalog)
+            if (curQty.Parent.TypeID == QuantityType.RATION || curQty.Parent.TypeID == QuantityType.MIXTURERATIO)
             {
                 QuantityTreeOperation<QuantityBaseEntity> treeOperation = new QuantityTreeOperation<QuantityBaseEntity>();
                 AddCommand<QuantityBaseEntity> command = new AddCommand<QuantityBaseEntity>(treeOperation, curQty, newQty);
@@ -236,8 +231,8 @@ namespace UI.Project.QuantityEdit
             // Rows directly under a combination entry or a catalog have their items placed by
             // catalog name, through BatchInsertQuantity. Deeper rows get the items inserted as
             // siblings of the focused row.
-            if (curQty.Parent.TypeID == QuantityType.CombinationKey
-                || curQty.Parent.TypeID == QuantityType.Catalog)
+            if (curQty.Parent.TypeID == QuantityType.COMBINATION
+                || curQty.Parent.TypeID == QuantityType.CATALOG)
             {//工程项目划分下
                 // The catalog form is shown only when some item has no catalog name or an unknown
                 // one, so every item can be mapped before m_catalogNameDic is indexed in
@@ -297,11 +292,11 @@ namespace UI.Project.QuantityEdit
                 item.Parent = m_catalogNameDic[item.CatalogName];
 
 
-                if (curQty.TypeID == QuantityType.CombinationKey)
+                if (curQty.TypeID == QuantityType.COMBINATION)
                 {
                     item.CombinationParent = curQty;
                 }
-                else if (curQty.TypeID == QuantityType.Catalog)
+                else if (curQty.TypeID == QuantityType.CATALOG)
                 {
                     // Items inserted under a plain catalog belong to no combination entry.
                     item.CombinationParent = null;
@@ -347,10 +342,10 @@ namespace UI.Project.QuantityEdit
             // When the focused row sits directly under its nearest catalog, and neither row is a
             // combination entry, the new item goes under that catalog with no prompt. The user is
             // asked only when the new item has no parent yet.
-            if (curQty.TypeID != QuantityType.CombinationKey
+            if (curQty.TypeID != QuantityType.COMBINATION
                 && curQty.GetLastCatalogParent() != null
                 && curQty.Parent == curQty.GetLastCatalogParent()
-                && newQty.TypeID != QuantityType.CombinationKey)
+                && newQty.TypeID != QuantityType.COMBINATION)
             {
                 newParentQty = curQty.GetLastCatalogParent();
             }
@@ -377,11 +372,11 @@ namespace UI.Project.QuantityEdit
 
 
             #region 如果是组合单价分析规则
-            if (curQty.TypeID == QuantityType.CombinationKey)
+            if (curQty.TypeID == QuantityType.COMBINATION)
             {
                 newQty.CombinationParent = curQty;
             }
-            else if (curQty.TypeID != QuantityType.Catalog)
+            else if (curQty.TypeID != QuantityType.CATALOG)
             {
                 newQty.CombinationParent = curQty.CombinationParent;
             }
@@ -472,13 +467,13 @@ namespace UI.Project.QuantityEdit
         {
             switch (curQty.TypeID)
             {
-                case Base.BaseData.DefineEnum.QuantityType.SubItem:
+                case Base.BaseData.DefineEnum.QuantityType.TOP:
                     break;
-                case Base.BaseData.DefineEnum.QuantityType.Catalog:
+                case Base.BaseData.DefineEnum.QuantityType.CATALOG:
                     m_ucQuantityDetail.InitControl(curQty);
                     m_ucResourceSelect.SetInfomationUserControl(m_ucQuantityDetail, null, null, null, false, null, null, null);
                     break;
-                case Base.BaseData.DefineEnum.QuantityType.Ration:
+                case Base.BaseData.DefineEnum.QuantityType.RATION:
                     m_ucQuantityInfo.InitControl(curQty as RationEntity, lsm);
 
                     // Rate details are editable only when the rate itself allows it and the
@@ -490,19 +485,19 @@ namespace UI.Project.QuantityEdit
                         m_ucResourceSelect.SelectRation((curQty as RationEntity).RationCode);
                     }
                     break;
-                case Base.BaseData.DefineEnum.QuantityType.Material:
+                case Base.BaseData.DefineEnum.QuantityType.MATERIAL:
                     m_ucQuantityDetail.InitControl(curQty);
                     m_ucResourceSelect.SetInfomationUserControl(m_ucQuantityDetail, null, null, null, false, null, null, null);
                     break;
-                case Base.BaseData.DefineEnum.QuantityType.Equipment:
+                case Base.BaseData.DefineEnum.QuantityType.EQUIPMENT:
                     m_ucQuantityDetail.InitControl(curQty);
                     m_ucResourceSelect.SetInfomationUserControl(m_ucQuantityDetail, null, null, null, false, null, null, null);
                     break;
-                case Base.BaseData.DefineEnum.QuantityType.BoQIndependentCost:
+                case Base.BaseData.DefineEnum.QuantityType.SINGLEFEE:
                     m_ucQuantityDetail.InitControl(curQty);
                     m_ucResourceSelect.SetInfomationUserControl(m_ucQuantityDetail, null, null, null, false, null, null, null);
                     break;
-                case Base.BaseData.DefineEnum.QuantityType.Bill:
+                case Base.BaseData.DefineEnum.QuantityType.BILL:
                     m_ucBillCalcRule.InitControl(curQty as BillEntity);
                     //特征及内容
                     m_ucBillCharacterItem.InitControl((curQty as BillEntity));
@@ -518,7 +513,7 @@ namespace UI.Project.QuantityEdit
                     m_ucBillCollectFee.Init(entity);
                     m_ucResourceSelect.SetInfomationUserControl(m_ucQuantityDetail, m_ucBillWorkContent, m_ucBillCharacterItem, m_ucBillCalcRule, false, m_ucBillCollectFee, null, null);
                     break;
-                case Base.BaseData.DefineEnum.QuantityType.CombinationKey:
+                case Base.BaseData.DefineEnum.QuantityType.COMBINATION:
                     m_ucQuantityDetail.InitControl(curQty);
                     m_ucResourceSelect.SetInfomationUserControl(m_ucQuantityDetail, null, null, null, false, null, null, null);
                     if (isRedirect)
@@ -526,7 +521,7 @@ namespace UI.Project.QuantityEdit
                         m_ucResourceSelect.SelectCombinationCode(curQty.Code);
                     }
                     break;
-                case QuantityType.CalCgeRation:
+                case QuantityType.DEFINE:
                     break;
             }
         }
@@ -546,7 +541,7 @@ namespace UI.Project.QuantityEdit
 
             // Only Edit authority unlocks the panel. Any other password authority makes every
             // control below read-only.
-            m_UIEnable = project.Password.Authority == Model.ProjectModel.PasswordEntity.PassWordAuthorityType.Edit;
+            m_UIEnable = project.Password.Authority == Model.ProjectModel.PasswordEntity.PassWordAuthorityType.READ_WRITE;
 
             #region 菜单项
 
@@ -631,13 +626,13 @@ namespace UI.Project.QuantityEdit
 
             // New entries take the project's default for adding the parent amount and for dividing
             // by unit.
-            QuantityBaseEntity combinationQuantity = QuantityFactory.GetInstance(QuantityType.CombinationKey, m_project);
+            QuantityBaseEntity combinationQuantity = QuantityFactory.GetInstance(QuantityType.COMBINATION, m_project);
             combinationQuantity.HasParentAmount = m_project.BaseInfo.ProjectPropertyInfo.IsAddParentAmount;
             combinationQuantity.IsDivideUnit = m_project.BaseInfo.ProjectPropertyInfo.IsDivideUnit;
 
             // On a catalog the combination entry becomes its child. On any other row it becomes a
             // sibling.
-            if (curQty.TypeID == QuantityType.Catalog)
+            if (curQty.TypeID == QuantityType.CATALOG)
             {
                 QuantityTreeOperation<QuantityBaseEntity> treeOperation = new QuantityTreeOperation<QuantityBaseEntity>();
                 AddChildCommand<QuantityBaseEntity> command = new AddChildCommand<QuantityBaseEntity>(treeOperation, curQty, combinationQuantity);
@@ -678,15 +673,15 @@ namespace UI.Project.QuantityEdit
             }
             #endregion
 
-            Model.ProjectModel.QuantityBaseEntity ration = Model.ProjectModel.QuantityFactory.GetInstance(QuantityType.Ration, m_project);
+            Model.ProjectModel.QuantityBaseEntity ration = Model.ProjectModel.QuantityFactory.GetInstance(QuantityType.RATION, m_project);
             ration.HasParentAmount = m_project.BaseInfo.ProjectPropertyInfo.IsAddParentAmount;
             ration.IsDivideUnit = m_project.BaseInfo.ProjectPropertyInfo.IsDivideUnit;
 
             // The new rate is also added to the Children of its combination parent, besides being
             // placed under the chosen catalog through the command. If a non-catalog row has no
             // combination parent, the rate belongs to no combination.
-            if (curQty.TypeID == QuantityType.CombinationKey
-                || curQty.TypeID == QuantityType.Catalog)
+            if (curQty.TypeID == QuantityType.COMBINATION
+                || curQty.TypeID == QuantityType.CATALOG)
             {
                 ration.CombinationParent = curQty;
                 curQty.Children.Add(ration);

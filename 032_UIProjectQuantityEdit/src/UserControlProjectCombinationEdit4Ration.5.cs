@@ -17,7 +17,6 @@ using Base.BaseInterface;
 using Business.CalculateQuantity;
 using UI.ResourceManager;
 using Model;
-using CommonForm;
 using QuantityType = Base.BaseData.DefineEnum.QuantityType;
 
 namespace UI.Project.QuantityEdit
@@ -28,13 +27,13 @@ namespace UI.Project.QuantityEdit
         {
             QuantityBaseEntity quantity = m_c1FlexGridCombination.FocusedNode.UserData as QuantityBaseEntity;
             if (quantity == null) return;
-            QuantityBaseEntity quantityChild = QuantityFactory.GetInstance(QuantityType.InputMaterial, m_project);
+            QuantityBaseEntity quantityChild = QuantityFactory.GetInstance(QuantityType.MATERIAL, m_project);
             quantityChild.HasParentAmount = m_project.BaseInfo.ProjectPropertyInfo.IsAddParentAmount;
             quantityChild.IsDivideUnit = m_project.BaseInfo.ProjectPropertyInfo.IsDivideUnit;
             // A material next to a material under a non-Custom parent is added as a sibling
             // through AddCommand. No catalog prompt is shown in that case.
-            if ((quantity.TypeID == QuantityType.InputMaterial || quantity.TypeID == QuantityType.ConsumedMaterial) &&
-                quantity.Parent.TypeID != QuantityType.Custom)
+            if ((quantity.TypeID == QuantityType.MATERIAL || quantity.TypeID == QuantityType.MIXTURERATIO) &&
+                quantity.Parent.TypeID != QuantityType.CATALOG)
             {
                 QuantityTreeOperation<QuantityBaseEntity> treeOperation = new QuantityTreeOperation<QuantityBaseEntity>();
                 AddCommand<QuantityBaseEntity> command = new AddCommand<QuantityBaseEntity>(treeOperation, quantity, quantityChild);
@@ -60,7 +59,7 @@ namespace UI.Project.QuantityEdit
                 // A CombinationComplex or Custom node becomes the parent. For any other row the
                 // new item joins the focused row's combination. When that combination is null, the
                 // item is linked only to the catalog.
-                if (quantity.TypeID == QuantityType.CombinationComplex || quantity.TypeID == QuantityType.Custom)
+                if (quantity.TypeID == QuantityType.COMBINATION || quantity.TypeID == QuantityType.CATALOG)
                 {
                     quantityChild.CombinationParent = quantity;
                     quantity.Children.Add(quantityChild);
@@ -106,11 +105,11 @@ namespace UI.Project.QuantityEdit
             }
             // The item is created only after the dialog is confirmed, so a cancel leaves nothing
             // behind.
-            QuantityBaseEntity quantityChild = QuantityFactory.GetInstance(QuantityType.Equipment, m_project);
+            QuantityBaseEntity quantityChild = QuantityFactory.GetInstance(QuantityType.EQUIPMENT, m_project);
             quantityChild.HasParentAmount = m_project.BaseInfo.ProjectPropertyInfo.IsAddParentAmount;
             quantityChild.IsDivideUnit = m_project.BaseInfo.ProjectPropertyInfo.IsDivideUnit;
             (quantityChild as EquipmentEntity).EquipmentTransportMixRate = m_project.BaseInfo.EquipmentTransportMixRate;
-            if (quantity.TypeID == QuantityType.CombinationComplex || quantity.TypeID == QuantityType.Custom)
+            if (quantity.TypeID == QuantityType.COMBINATION || quantity.TypeID == QuantityType.CATALOG)
             {
                 quantityChild.CombinationParent = quantity;
                 quantity.Children.Add(quantityChild);
@@ -149,17 +148,17 @@ namespace UI.Project.QuantityEdit
             {
                 return;
             }
-            QuantityBaseEntity quantityChild = QuantityFactory.GetInstance(QuantityType.IndependenceFee, m_project);
+            QuantityBaseEntity quantityChild = QuantityFactory.GetInstance(QuantityType.SINGLEFEE, m_project);
             quantityChild.HasParentAmount = m_project.BaseInfo.ProjectPropertyInfo.IsAddParentAmount;
             quantityChild.IsDivideUnit = m_project.BaseInfo.ProjectPropertyInfo.IsDivideUnit;
             // The fee code depends on the speciality of the chosen catalog, so it is set after the
             // dialog and before the item is linked.
             m_commonEdit.SetSingleFeeCode(quantityChild as SingleFeeEntity, custom.SpecialityType);
-            if (quantity.TypeID == QuantityType.CombinationComplex || quantity.TypeID == QuantityType.Custom)
+            if (quantity.TypeID == QuantityType.COMBINATION || quantity.TypeID == QuantityType.CATALOG)
             {
                 // Unlike materials and equipment, a single fee added under a Custom node gets a
                 // null CombinationParent. It is still added to that node's Children.
-                quantityChild.CombinationParent = quantity.TypeID == QuantityType.CombinationComplex ? quantity : null;
+                quantityChild.CombinationParent = quantity.TypeID == QuantityType.COMBINATION ? quantity : null;
                 quantity.Children.Add(quantityChild);
             }
             else
@@ -225,12 +224,12 @@ namespace UI.Project.QuantityEdit
             List<ICommand> command = new List<ICommand>();
             BatchOperationCommand batchCommand = null;
             QuantityTreeOperation<QuantityBaseEntity> treeOperation = new QuantityTreeOperation<QuantityBaseEntity>();//树操作
-            if (item0Data.TypeID == QuantityType.CombinationComplex)
+            if (item0Data.TypeID == QuantityType.COMBINATION)
             {
                 // A CombinationComplex clipboard goes only under a Custom node named "标准设计" or
                 // under another CombinationComplex. Every other target shows the message and
                 // returns before any command is queued.
-                if (quantity.TypeID == QuantityType.Custom && quantity.Name == "标准设计")//广州定额专用)
+                if (quantity.TypeID == QuantityType.CATALOG && quantity.Name == "标准设计")//广州定额专用)
                 {
                     AddChildCommand<QuantityBaseEntity> addChildCommand = null;
                     foreach (QuantityBaseEntity itemData in tempDataList)
@@ -253,7 +252,7 @@ namespace UI.Project.QuantityEdit
                     batchCommand = new BatchOperationCommand(command, true);
                     m_commandManager.AddCommand(batchCommand);
                 }
-                else if (quantity.TypeID == QuantityType.CombinationComplex)
+                else if (quantity.TypeID == QuantityType.COMBINATION)
                 {
                     AddChildCommand<QuantityBaseEntity> addChildCommand = null;
                     foreach (QuantityBaseEntity itemData in tempDataList)
@@ -279,7 +278,7 @@ namespace UI.Project.QuantityEdit
             }
             else
             {
-                if (quantity.TypeID == QuantityType.CombinationComplex)
+                if (quantity.TypeID == QuantityType.COMBINATION)
                 {
                     foreach (QuantityBaseEntity itemData in tempDataList)
                     {
@@ -310,7 +309,7 @@ namespace UI.Project.QuantityEdit
                     batchCommand = new BatchOperationCommand(command, true);
                     m_commandManager.AddCommand(batchCommand);
                 }
-                else if (quantity.TypeID == QuantityType.Custom && quantity.Name == "其他")//广州定额专用
+                else if (quantity.TypeID == QuantityType.CATALOG && quantity.Name == "其他")//广州定额专用
                 {
                     foreach (QuantityBaseEntity itemData in tempDataList)
                     {
@@ -332,12 +331,12 @@ namespace UI.Project.QuantityEdit
                     batchCommand = new BatchOperationCommand(command, true);
                     m_commandManager.AddCommand(batchCommand);
                 }
-                else if (quantity.TypeID != QuantityType.Custom)
+                else if (quantity.TypeID != QuantityType.CATALOG)
                 {
                     // isColumns is true when the target's parent is an Independent or
                     // ConsumedMaterial node. Then the pasted items keep their own
                     // CombinationParent, and the catalog-name pass after the branches is skipped.
-                    isColumns = quantity.Parent.TypeID == QuantityType.Independent || quantity.Parent.TypeID == QuantityType.ConsumedMaterial;
+                    isColumns = quantity.Parent.TypeID == QuantityType.RATION || quantity.Parent.TypeID == QuantityType.MIXTURERATIO;
 
                     foreach (QuantityBaseEntity itemData in tempDataList)
                     {
@@ -517,7 +516,7 @@ namespace UI.Project.QuantityEdit
             // The cast result is not null-checked here, so a focused row without
             // QuantityBaseEntity data throws on this line.
             if (quantity.IsSettlementLock) return false;
-            if (quantity.TypeID == QuantityType.Custom)
+            if (quantity.TypeID == QuantityType.CATALOG)
             {
                 return false;
             }
@@ -536,7 +535,7 @@ namespace UI.Project.QuantityEdit
             if (m_c1FlexGridCombination.FocusedNode == null) return false;
             QuantityBaseEntity quantity = m_c1FlexGridCombination.FocusedNode.UserData as QuantityBaseEntity;
             if (quantity.IsSettlementLock) return false;
-            if (quantity.TypeID == QuantityType.Custom)
+            if (quantity.TypeID == QuantityType.CATALOG)
             {
                 return false;
             }
@@ -556,11 +555,11 @@ namespace UI.Project.QuantityEdit
             QuantityBaseEntity quantity = m_c1FlexGridCombination.FocusedNode.UserData as QuantityBaseEntity;
             // Non-editable rows are blocked unless they are Custom. Only CombinationComplex nodes
             // can move at all, and they ask the entity whether a move is possible.
-            if (quantity != null && quantity.TypeID != QuantityType.Custom && !quantity.Editable)
+            if (quantity != null && quantity.TypeID != QuantityType.CATALOG && !quantity.Editable)
             {
                 return false;
             }
-            if (quantity.TypeID == QuantityType.CombinationComplex)//广州定额专用)
+            if (quantity.TypeID == QuantityType.COMBINATION)//广州定额专用)
             {
                 return quantity.MoveUpEnable();
             }
@@ -574,11 +573,11 @@ namespace UI.Project.QuantityEdit
         {
             if (m_c1FlexGridCombination.FocusedNode == null) return false;
             QuantityBaseEntity quantity = m_c1FlexGridCombination.FocusedNode.UserData as QuantityBaseEntity;
-            if (quantity.TypeID != QuantityType.Custom && !quantity.Editable)
+            if (quantity.TypeID != QuantityType.CATALOG && !quantity.Editable)
             {
                 return false;
             }
-            if (quantity.TypeID == QuantityType.CombinationComplex)//广州定额专用)
+            if (quantity.TypeID == QuantityType.COMBINATION)//广州定额专用)
             {
                 return quantity.MoveDownEnable();
             }
@@ -589,7 +588,7 @@ namespace UI.Project.QuantityEdit
         {
             if (m_c1FlexGridCombination.FocusedNode == null) return false;
             QuantityBaseEntity quantity = m_c1FlexGridCombination.FocusedNode.UserData as QuantityBaseEntity;
-            if (quantity.TypeID == QuantityType.Custom)//广州定额专用)
+            if (quantity.TypeID == QuantityType.CATALOG)//广州定额专用)
             {
                 return false;
             }
@@ -617,11 +616,11 @@ namespace UI.Project.QuantityEdit
             QuantityBaseEntity quantity = m_c1FlexGridCombination.FocusedNode.UserData as QuantityBaseEntity;
 
             // Save-as works only for an editable CombinationComplex row.
-            if (quantity.TypeID != QuantityType.Custom && !quantity.Editable)
+            if (quantity.TypeID != QuantityType.CATALOG && !quantity.Editable)
             {
                 return false;
             }
-            if (quantity.TypeID != QuantityType.CombinationComplex)//广州定额专用)
+            if (quantity.TypeID != QuantityType.COMBINATION)//广州定额专用)
             {
                 return false;
             }

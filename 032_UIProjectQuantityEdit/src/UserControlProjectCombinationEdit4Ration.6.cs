@@ -39,7 +39,7 @@ namespace UI.Project.QuantityEdit
 
             // Ration and Unit rows are never offered the locate action; every other type is.
             var item = ((RowCol)m_c1FlexGridCombination.FocusedNode).UserData as QuantityBaseEntity;
-            if (item.TypeID == QuantityType.Ration || item.TypeID == QuantityType.Unit)
+            if (item.TypeID == QuantityType.COMBINATION || item.TypeID == QuantityType.CATALOG)
             {
                 return false;
             }
@@ -57,16 +57,16 @@ namespace UI.Project.QuantityEdit
             var item = ((RowCol)m_c1FlexGridCombination.FocusedNode).UserData as QuantityBaseEntity;
             // A Unit row skips the Editable check, so catalog rows stay usable even when Editable
             // is false; any other type must be editable to go further.
-            if (item.TypeID != QuantityType.Unit && !item.Editable)
+            if (item.TypeID != QuantityType.CATALOG && !item.Editable)
             {
                 return false;
             }
 
-            if (item.TypeID == QuantityType.Ration)
+            if (item.TypeID == QuantityType.COMBINATION)
             {
                 return true;
             }
-            if (item.TypeID == QuantityType.Unit)
+            if (item.TypeID == QuantityType.CATALOG)
             {
                 // Among Unit rows, only the catalog named "其他" refuses a combination, and it is
                 // also the only Unit row that accepts rations, materials or equipment.
@@ -89,21 +89,21 @@ namespace UI.Project.QuantityEdit
             if (m_c1FlexGridCombination.FocusedNode == null) return false;
 
             var item = ((RowCol)m_c1FlexGridCombination.FocusedNode).UserData as QuantityBaseEntity;
-            if (item.TypeID != QuantityType.Unit && !item.Editable)
+            if (item.TypeID != QuantityType.CATALOG && !item.Editable)
             {
                 return false;
             }
 
             // A direct child of a Project or Quantity node cannot take a ration. Item.Parent is
             // read without a null check, so a top-level node here must still have a parent.
-            if (item.Parent.TypeID == QuantityType.Project || item.Parent.TypeID == QuantityType.Quantity)
+            if (item.Parent.TypeID == QuantityType.MIXTURERATIO || item.Parent.TypeID == QuantityType.RATION)
             {
                 return false;
             }
 
             // A Unit row other than "其他" cannot take a ration, but rows of any other type that
             // pass the checks above can.
-            if (item.TypeID == QuantityType.Unit && item.Name != "其他")
+            if (item.TypeID == QuantityType.CATALOG && item.Name != "其他")
             {
                 return false;
             }
@@ -120,17 +120,17 @@ namespace UI.Project.QuantityEdit
             if (m_c1FlexGridCombination.FocusedNode == null) return false;
 
             var item = ((RowCol)m_c1FlexGridCombination.FocusedNode).UserData as QuantityBaseEntity;
-            if (item.TypeID != QuantityType.Unit && !item.Editable)
+            if (item.TypeID != QuantityType.CATALOG && !item.Editable)
             {
                 return false;
             }
             // Rations take materials before the parent check, and unlike rations and equipment,
             // material adding has no parent-type rule at all.
-            if (item.TypeID == QuantityType.Ration)
+            if (item.TypeID == QuantityType.COMBINATION)
             {
                 return true;
             }
-            if (item.TypeID == QuantityType.Unit && item.Name != "其他")
+            if (item.TypeID == QuantityType.CATALOG && item.Name != "其他")
             {
                 return false;
             }
@@ -146,19 +146,19 @@ namespace UI.Project.QuantityEdit
             if (m_c1FlexGridCombination.FocusedNode == null) return false;
 
             var item = ((RowCol)m_c1FlexGridCombination.FocusedNode).UserData as QuantityBaseEntity;
-            if (item.TypeID != QuantityType.Unit && !item.Editable)
+            if (item.TypeID != QuantityType.CATALOG && !item.Editable)
             {
                 return false;
             }
 
             // This keeps the same rules as adding a ration: no Project or Quantity parent, and
             // "其他" as the only Unit row allowed.
-            if (item.Parent.TypeID == QuantityType.Project || item.Parent.TypeID == QuantityType.Quantity)
+            if (item.Parent.TypeID == QuantityType.MIXTURERATIO || item.Parent.TypeID == QuantityType.RATION)
             {
                 return false;
             }
 
-            if (item.TypeID == QuantityType.Unit && item.Name != "其他")
+            if (item.TypeID == QuantityType.CATALOG && item.Name != "其他")
             {
                 return false;
             }
@@ -174,13 +174,13 @@ namespace UI.Project.QuantityEdit
             if (m_c1FlexGridCombination.FocusedNode == null) return false;
 
             var item = ((RowCol)m_c1FlexGridCombination.FocusedNode).UserData as QuantityBaseEntity;
-            if (item.TypeID != QuantityType.Unit && !item.Editable)
+            if (item.TypeID != QuantityType.CATALOG && !item.Editable)
             {
                 return false;
             }
 
             // Only Quantity rows can be restored; every other type returns false here.
-            if (item.TypeID == QuantityType.Quantity)
+            if (item.TypeID == QuantityType.RATION)
             {
                 return true;
             }
@@ -207,13 +207,13 @@ namespace UI.Project.QuantityEdit
             if (m_c1FlexGridCombination.FocusedNode == null) return false;
 
             var item = ((RowCol)m_c1FlexGridCombination.FocusedNode).UserData as QuantityBaseEntity;
-            if (item.TypeID != QuantityType.Unit && !item.Editable)
+            if (item.TypeID != QuantityType.CATALOG && !item.Editable)
             {
                 return false;
             }
 
             // Pasting onto a catalog row is allowed only on the lowest catalog level.
-            if (item.TypeID == QuantityType.Unit && !item.IsLastCatalog())
+            if (item.TypeID == QuantityType.CATALOG && !item.IsLastCatalog())
             {
                 return false;
             }
@@ -225,7 +225,7 @@ namespace UI.Project.QuantityEdit
 
             // Under a Project parent, the clipboard may hold only Element items; one item of any
             // other type blocks the paste.
-            if (item.Parent.TypeID == QuantityType.Project && quantityList.Where(p => p.TypeID != QuantityType.Element).Count() > 0)
+            if (item.Parent.TypeID == QuantityType.MIXTURERATIO && quantityList.Where(p => p.TypeID != QuantityType.MATERIAL).Count() > 0)
             {
                 return false;
             }
@@ -233,7 +233,7 @@ namespace UI.Project.QuantityEdit
             // Under a Quantity parent, every clipboard item must be either a Project or an
             // Element. For example, 3 items with only 2 matching gives 2 != 3, which blocks the
             // paste.
-            if (item.Parent.TypeID == QuantityType.Quantity && quantityList.Where(p => p.TypeID == QuantityType.Project || p.TypeID == QuantityType.Element).Count() != quantityList.Count)
+            if (item.Parent.TypeID == QuantityType.RATION && quantityList.Where(p => p.TypeID == QuantityType.MIXTURERATIO || p.TypeID == QuantityType.MATERIAL).Count() != quantityList.Count)
             {
                 return false;
             }
@@ -259,14 +259,14 @@ namespace UI.Project.QuantityEdit
             if (m_c1FlexGridCombination.FocusedNode == null) return false;
 
             var item = ((RowCol)m_c1FlexGridCombination.FocusedNode).UserData as QuantityBaseEntity;
-            if (item.TypeID != QuantityType.Unit && !item.Editable)
+            if (item.TypeID != QuantityType.CATALOG && !item.Editable)
             {
                 return false;
             }
 
             // The guard above has already rejected non-Unit rows that are not editable, so this
             // reduces to any non-Unit row, and Unit rows always end up false.
-            if (item.TypeID != QuantityType.Unit && item.Editable)
+            if (item.TypeID != QuantityType.CATALOG && item.Editable)
             {
                 return true;
 
@@ -283,14 +283,14 @@ namespace UI.Project.QuantityEdit
             if (m_c1FlexGridCombination.FocusedNode == null) return false;
 
             var item = ((RowCol)m_c1FlexGridCombination.FocusedNode).UserData as QuantityBaseEntity;
-            if (item.TypeID != QuantityType.Unit && !item.Editable)
+            if (item.TypeID != QuantityType.CATALOG && !item.Editable)
             {
                 return false;
             }
 
             // This uses the same rule as the main-material total: every non-Unit row that passes
             // the guard is enabled.
-            if (item.TypeID != QuantityType.Unit && item.Editable)
+            if (item.TypeID != QuantityType.CATALOG && item.Editable)
             {
                 return true;
 
@@ -307,28 +307,28 @@ namespace UI.Project.QuantityEdit
             if (m_c1FlexGridCombination.FocusedNode == null) return false;
 
             var item = ((RowCol)m_c1FlexGridCombination.FocusedNode).UserData as QuantityBaseEntity;
-            if (item.TypeID != QuantityType.Unit && !item.Editable)
+            if (item.TypeID != QuantityType.CATALOG && !item.Editable)
             {
                 return false;
             }
             // Rations are enabled before the feature check, so they keep this menu even when the
             // earthwork calculation feature is off.
-            if (item.TypeID == QuantityType.Ration)
+            if (item.TypeID == QuantityType.COMBINATION)
             {
                 return true;
             }
 
             // Element and EarthWork rows need the EarthWorkCalc feature to be turned on.
-            if (!GlobalVariables.GetFeatures(Base.BaseData.DefineEnum.Features.EarthWorkCalc))
+            if (!GlobalVariables.GetFeatures(Base.BaseData.DefineEnum.Features.EarthSelfProcess))
             {
                 return false;
             }
             // An Element row qualifies only when it sits directly under a Unit catalog.
-            if (item.TypeID == QuantityType.Element && item.Parent != null && item.Parent.TypeID == QuantityType.Unit)
+            if (item.TypeID == QuantityType.MATERIAL && item.Parent != null && item.Parent.TypeID == QuantityType.CATALOG)
             {
                 return true;
             }
-            if (item.TypeID == QuantityType.EarthWork)
+            if (item.TypeID == QuantityType.EQUIPMENT)
             {
                 return true;
             }

@@ -78,7 +78,7 @@ namespace UI.Project.QuantityEdit
             newRow[0] = m_flexGridQuantityInfo.Rows.Count - 2;
             switch (curQty.TypeID)
             {
-                case DefineEnum.QuantityType.定额:
+                case DefineEnum.QuantityType.RATION:
                     // The cast relies on TypeID matching the runtime type. If it does not, "as"
                     // yields null and the next line throws, so TypeID and the entity class have to
                     // stay in step.
@@ -93,8 +93,8 @@ namespace UI.Project.QuantityEdit
                     break;
                 // Material and mix proportion share one branch, so a mix proportion entity must
                 // also be a MaterialEntity for the cast to succeed.
-                case DefineEnum.QuantityType.材料:
-                case DefineEnum.QuantityType.配合比:
+                case DefineEnum.QuantityType.MATERIAL:
+                case DefineEnum.QuantityType.MIXTURERATIO:
                     MaterialEntity material = curQty as MaterialEntity;
                     newRow["Provider"] = material.Provider;
                     newRow["Specification"] = material.Specification;
@@ -108,7 +108,7 @@ namespace UI.Project.QuantityEdit
                     newRow["IsCalculateCustodyFee"] = material.IsCalculateCustodyFee;
                     newRow["PictureID"] = material.PictureID;
                     break;
-                case DefineEnum.QuantityType.设备:
+                case DefineEnum.QuantityType.EQUIPMENT:
                     EquipmentEntity equipment = curQty as EquipmentEntity;
                     newRow["Provider"] = equipment.Provider;
                     newRow["Specification"] = equipment.Specification;
@@ -117,12 +117,12 @@ namespace UI.Project.QuantityEdit
                     newRow["TotalPrice"] = equipment.TotalMarketPrice;
                     newRow["IsNeedTransportMix"] = equipment.IsNeedTransportMix;
                     break;
-                case DefineEnum.QuantityType.独立费:
+                case DefineEnum.QuantityType.SINGLEFEE:
                     SingleFeeEntity singleFee = curQty as SingleFeeEntity;
                     newRow["RationFee"] = singleFee.SingleFee;
                     newRow["TotalPrice"] = singleFee.TotalSingleFee;
                     break;
-                case DefineEnum.QuantityType.清单:
+                case DefineEnum.QuantityType.BILL:
                     BillEntity bill = curQty as BillEntity;
                     newRow["TotalPrice"] = bill.TotalMarketPrice;
                     // For bills, a zero fee is written as an empty string rather than 0, so the
@@ -135,7 +135,7 @@ namespace UI.Project.QuantityEdit
                     newRow["StuffFee"] = bill.StuffUnitPrice == 0 ? "" : bill.StuffUnitPrice.ToString();
                     newRow["MachineFee"] = bill.MachineUnitPrice == 0 ? "" : bill.MachineUnitPrice.ToString();
                     break;
-                case DefineEnum.QuantityType.组合工料机:
+                case DefineEnum.QuantityType.COMBINATION:
                     CombinationEntity combination = curQty as CombinationEntity;
                     newRow["TotalPrice"] = combination.TotalMarketPrice;
                     // Combinations follow the same blank-for-zero rule as bills. Keep the two
@@ -152,7 +152,7 @@ namespace UI.Project.QuantityEdit
             // Code, name, unit and formula are written after the type switch for every type,
             // including types that have no case in the switch, such as machine shifts.
             newRow["Code"] = curQty.Code;
-            if (curQty.TypeID == DefineEnum.QuantityType.定额)
+            if (curQty.TypeID == DefineEnum.QuantityType.RATION)
             {
                 // Ration names carry their tag appended to the name text, and the tag also has its
                 // own RationTag column. Both are filled from the same value.
@@ -167,7 +167,7 @@ namespace UI.Project.QuantityEdit
             newRow["Formula"] = curQty.Formula;
             // Project division rows leave Amount unset and keep whatever the cell already holds.
             // Every other type writes its quantity.
-            if (curQty.TypeID != DefineEnum.QuantityType.项目划分)
+            if (curQty.TypeID != DefineEnum.QuantityType.CATALOG)
             {
                 newRow["Amount"] = curQty.Amount;
             }
@@ -510,10 +510,10 @@ namespace UI.Project.QuantityEdit
             ImageList imageList = SystemPath.ImageList1717;
             switch (newQuantity.TypeID)
             {
-                case DefineEnum.QuantityType.项目:
+                case DefineEnum.QuantityType.TOP:
                     c1Control.SetCellImage(newRow.Index, c1Control.Cols.IndexOf("Name"), imageList.Images["17-17-项目划分-无.gif"]);
                     break;
-                case DefineEnum.QuantityType.项目划分:
+                case DefineEnum.QuantityType.CATALOG:
                     // A project division shows a different icon depending on whether it has child
                     // data.
                     if (newQuantity.HasChildData())
@@ -525,30 +525,30 @@ namespace UI.Project.QuantityEdit
                         c1Control.SetCellImage(newRow.Index, c1Control.Cols.IndexOf("Name"), imageList.Images["17-17-项目划分-无.gif"]);
                     }
                     break;
-                case DefineEnum.QuantityType.定额:
+                case DefineEnum.QuantityType.RATION:
                     c1Control.SetCellImage(newRow.Index, c1Control.Cols.IndexOf("Name"), imageList.Images["17-17-定额2.gif"]);
                     break;
-                case DefineEnum.QuantityType.材料:
+                case DefineEnum.QuantityType.MATERIAL:
                     c1Control.SetCellImage(newRow.Index, c1Control.Cols.IndexOf("Name"), imageList.Images["17-17-材料.gif"]);
                     break;
-                case DefineEnum.QuantityType.配合比:
+                case DefineEnum.QuantityType.MIXTURERATIO:
                     c1Control.SetCellImage(newRow.Index, c1Control.Cols.IndexOf("Name"), imageList.Images["17-17-配合比.gif"]);
                     break;
-                case DefineEnum.QuantityType.设备:
+                case DefineEnum.QuantityType.EQUIPMENT:
                     c1Control.SetCellImage(newRow.Index, c1Control.Cols.IndexOf("Name"), imageList.Images["17-17-设备.gif"]);
                     break;
-                case DefineEnum.QuantityType.机械台班:
+                case DefineEnum.QuantityType.DEFINE:
                     // Machine shifts use a position in the image list rather than a key, so
                     // reordering the image list changes this icon.
                     c1Control.SetCellImage(newRow.Index, c1Control.Cols.IndexOf("Name"), imageList.Images[4]);
                     break;
-                case DefineEnum.QuantityType.独立费:
+                case DefineEnum.QuantityType.SINGLEFEE:
                     c1Control.SetCellImage(newRow.Index, c1Control.Cols.IndexOf("Name"), imageList.Images["17-17-独立费.gif"]);
                     break;
-                case DefineEnum.QuantityType.清单:
+                case DefineEnum.QuantityType.BILL:
                     c1Control.SetCellImage(newRow.Index, c1Control.Cols.IndexOf("Name"), imageList.Images["17-17-清单.gif"]);
                     break;
-                case DefineEnum.QuantityType.组合工料机:
+                case DefineEnum.QuantityType.COMBINATION:
                     c1Control.SetCellImage(newRow.Index, c1Control.Cols.IndexOf("Name"), imageList.Images["17-17-组合件.gif"]);
                     break;
             }

@@ -53,7 +53,7 @@ namespace UI.Project.QuantityEdit
             m_currentLSM = lsm;
 
             //创建界面右边的定额人材机信息
-            if (ration.Project.BaseInfo.ProjectPropertyInfo.ProjectType != DefineEnum.ProjectType.建设项目_临时)
+            if (ration.Project.BaseInfo.ProjectPropertyInfo.ProjectType != DefineEnum.ProjectType.UNKNOW_TYPE)
             {
                 C0FlexGridLSMInfo.Cols["Provider"].Visible = false;
             }
@@ -225,7 +225,7 @@ namespace UI.Project.QuantityEdit
             foreach (LSMEntity lsm in m_rationQuantity.LsmList)
             {
                 Row rowLSM = C0FlexGridLSMInfo.Rows.Insert(C0FlexGridLSMInfo.Rows.Count);
-                if (lsm.LsmType == DefineEnum.LsmType.材料)
+                if (lsm.LsmType == DefineEnum.LsmType.STURFF)
                 {
                     rowLSM["Provider"] = lsm.Provider;
                 }
@@ -413,16 +413,16 @@ namespace UI.Project.QuantityEdit
             string str = "";
             switch (lsmType)
             {
-                case DefineEnum.LsmType.人工:
+                case DefineEnum.LsmType.LABOR:
                     str = "人工";
                     break;
-                case DefineEnum.LsmType.配合比:
+                case DefineEnum.LsmType.MIXTURERATIO:
                     str = "配合比";
                     break;
-                case DefineEnum.LsmType.材料:
+                case DefineEnum.LsmType.STURFF:
                     str = "材料";
                     break;
-                case DefineEnum.LsmType.机械:
+                case DefineEnum.LsmType.MACHINE:
                     str = "机械";
                     break;
             }
@@ -646,7 +646,7 @@ namespace UI.Project.QuantityEdit
             {
                 case "供给方":
                     // Selects the supplier cell only when the row is a material.
-                    allowEditing = currentLSM.LsmType == DefineEnum.LsmType.材料;
+                    allowEditing = currentLSM.LsmType == DefineEnum.LsmType.STURFF;
                     break;
             }
 

@@ -47,11 +47,11 @@ namespace UI.Project.QuantityEdit
             get
             {
                 if (null == m_projectEntity) return "";//20160511 BUG249204
-                if (m_projectEntity.BaseInfo.ProjectMode == DefineEnum.ProjectMode.ECP_THREE_RECORD)
+                if (m_projectEntity.BaseInfo.ProjectMode == DefineEnum.ProjectMode.BILL)
                 {
                     return SystemPath.TypicalCostLib + "配网\\2012年南网典型造价库V1.0(清单版).binary";
                 }
-                else if (m_projectEntity.BaseInfo.ProjectMode == DefineEnum.ProjectMode.EPC_PROJECT)
+                else if (m_projectEntity.BaseInfo.ProjectMode == DefineEnum.ProjectMode.RATION)
                 {
                     return SystemPath.TypicalCostLib4Ration + "配网\\2012年南网典型造价库V1.0(定额版).binary";
                 }
@@ -165,7 +165,7 @@ namespace UI.Project.QuantityEdit
             {
                 pMapThird.Add(item, pMap[item]);
             }
-            if (GlobalVariables.GetFeatures(DefineEnum.Features.CALC_THREE_POWER))
+            if (GlobalVariables.GetFeatures(DefineEnum.Features.TypicalBlankEdit))
             {
                 c1FlexGridCombinationList.Cols["CombType"].DataMap = pMapThird;
             }
@@ -266,17 +266,17 @@ namespace UI.Project.QuantityEdit
         {
             switch (professionalType)
             {
-                case DefineEnum.ModelProfessionalType.Blank:
+                case DefineEnum.ModelProfessionalType.UNKNOW_TYPE:
                     return "";
-                case DefineEnum.ModelProfessionalType.SubStation:
+                case DefineEnum.ModelProfessionalType.SUBSTATION:
                     return "配电站（开关站）工程";
-                case DefineEnum.ModelProfessionalType.Aerial:
+                case DefineEnum.ModelProfessionalType.OVERHEADLINES:
                     return "架空线路工程";
-                case DefineEnum.ModelProfessionalType.Cable:
+                case DefineEnum.ModelProfessionalType.CABLES:
                     return "电缆线路工程";
-                case DefineEnum.ModelProfessionalType.Comm:
+                case DefineEnum.ModelProfessionalType.COMMUNICATION:
                     return "通信及调度自动化";
-                case DefineEnum.ModelProfessionalType.Others:
+                case DefineEnum.ModelProfessionalType.SINGLEPROJECT:
                     return "工程相关单项工程";
                 default:
                     return "";
@@ -320,7 +320,7 @@ namespace UI.Project.QuantityEdit
             {
                 if (null == combEnt) continue;
 
-                if (combEnt.ProfessinalType == DefineEnum.ModelProfessionalType.Others)
+                if (combEnt.ProfessinalType == DefineEnum.ModelProfessionalType.SINGLEPROJECT)
                 {
                     // Each warning is shown at most once per batch, however many selected
                     // components hit the same rule.
@@ -332,9 +332,9 @@ namespace UI.Project.QuantityEdit
                     continue;
                 }
                 //按照造价库中的架空线路关联规则
-                if (combEntity.TypeID == DefineEnum.ResCatalogType.Module)
+                if (combEntity.TypeID == DefineEnum.ResCatalogType.MOUDLE)
                 {
-                    if (combEnt.ProfessinalType != DefineEnum.ModelProfessionalType.Aerial && combEnt.ProfessinalType != DefineEnum.ModelProfessionalType.Blank)
+                    if (combEnt.ProfessinalType != DefineEnum.ModelProfessionalType.OVERHEADLINES && combEnt.ProfessinalType != DefineEnum.ModelProfessionalType.UNKNOW_TYPE)
                     {
                         // The confirmation is asked once per call and its answer applies to every
                         // selected component of another type. If the user accepts, each such
@@ -348,7 +348,7 @@ namespace UI.Project.QuantityEdit
 
                         if (replaceTip == DialogResult.OK || replaceTip == DialogResult.Yes)
                         {
-                            combEnt.ProfessinalType = DefineEnum.ModelProfessionalType.Aerial;
+                            combEnt.ProfessinalType = DefineEnum.ModelProfessionalType.OVERHEADLINES;
                         }
                         else
                         {
@@ -359,7 +359,7 @@ namespace UI.Project.QuantityEdit
                 }
                 else
                 {
-                    if (combEnt.ProfessinalType == DefineEnum.ModelProfessionalType.Aerial)
+                    if (combEnt.ProfessinalType == DefineEnum.ModelProfessionalType.OVERHEADLINES)
                     {
                         if (!showLineTip)
                         {
@@ -377,7 +377,7 @@ namespace UI.Project.QuantityEdit
                 {
                     combEnt.LibCombinaCode = combEntity.Code;
                     combEnt.LibCombinaName = combEntity.Name;
-                    combEnt.RelationType = (combEntity.TypeID == DefineEnum.ResCatalogType.Module) ? DefineEnum.RelationType.ArialModule : DefineEnum.RelationType.Module;//关联类型
+                    combEnt.RelationType = (combEntity.TypeID == DefineEnum.ResCatalogType.MOUDLE) ? DefineEnum.RelationType.COMBINATION : DefineEnum.RelationType.MODULE;//关联类型
                     combEnt.LibUnit = combEntity.Unit;
                     // A fresh link starts with the library amount equal to the component's own
                     // amount.
@@ -386,14 +386,14 @@ namespace UI.Project.QuantityEdit
                 m_projectEntity.IsEdit = true;
                 // A component with no project type takes the type of the library entry, so linking
                 // also fills in the required column.
-                if (combEnt.ProfessinalType == DefineEnum.ModelProfessionalType.Blank)
+                if (combEnt.ProfessinalType == DefineEnum.ModelProfessionalType.UNKNOW_TYPE)
                     combEnt.ProfessinalType = combEntity.ProfessinalType;
 
                 // Linking to a module creates a material index entry for that module and
                 // calculates its typical and actual indexes. The four named indexes then start
                 // with the actual value equal to the typical one. GetIndexEntityByName is expected
                 // to find all four names after CreateData.
-                if (combEntity.TypeID == DefineEnum.ResCatalogType.Module)
+                if (combEntity.TypeID == DefineEnum.ResCatalogType.MOUDLE)
                 {
                     //计算材料指标
                     MaterialIndexTypeEntity materialIndex = new MaterialIndexTypeEntity("", "");
@@ -534,7 +534,7 @@ namespace UI.Project.QuantityEdit
                 // length from the module's material index. Prices are shown only when that index
                 // exists with a length of zero or more. When no index exists, all three price
                 // cells are blanked.
-                if (combEntity.RelationType == DefineEnum.RelationType.ArialModule)
+                if (combEntity.RelationType == DefineEnum.RelationType.COMBINATION)
                 {
                     c1FlexGridCombinationList.Rows[dataRow]["LibUnit"] = "km";
 
@@ -559,7 +559,7 @@ namespace UI.Project.QuantityEdit
                     //对应需求UI-1-2-2-7
                     c1FlexGridCombinationList.Rows[dataRow]["DiffReason"] = "";
                 }
-                else if (combEntity.RelationType == DefineEnum.RelationType.Module)//关联到普通
+                else if (combEntity.RelationType == DefineEnum.RelationType.MODULE)//关联到普通
                 {
                     c1FlexGridCombinationList.Rows[dataRow]["LibUnit"] = combEntity.LibUnit;
                     if (combEntity.LibAmount >= 0)
@@ -596,7 +596,7 @@ namespace UI.Project.QuantityEdit
                     btnMatch.Click += new EventHandler(btnMatchOper_Click);
 
                     GradientButton btnDiff = new GradientButton(); ;
-                    if (combEntity.RelationType == DefineEnum.RelationType.ArialModule)
+                    if (combEntity.RelationType == DefineEnum.RelationType.COMBINATION)
                     {
                         btnDiff.Text = "计算架空指标";
                     }
@@ -621,7 +621,7 @@ namespace UI.Project.QuantityEdit
                     // compare button is index 5. This holds only while buttons are added in the
                     // order used above.
                     GradientButton btnDiff = (m_ctlArrayList[2 * (dataRow - 2) + 1] as FlexInnerControl).GetControl() as GradientButton;                    
-                    if (combEntity.RelationType == DefineEnum.RelationType.ArialModule)
+                    if (combEntity.RelationType == DefineEnum.RelationType.COMBINATION)
                     {
                         btnDiff.Text = "计算架空指标";
                     }
@@ -786,7 +786,7 @@ namespace UI.Project.QuantityEdit
 
             CombinationEntity selectedCombEntity = (c1FlexGridCombinationList.Rows[m_selectRowIndex].UserData) as CombinationEntity;
 
-            if (selectedCombEntity.RelationType == DefineEnum.RelationType.ArialModule)
+            if (selectedCombEntity.RelationType == DefineEnum.RelationType.COMBINATION)
             {
                 FormMaterialIndex frmMaterialIndex = new FormMaterialIndex(m_projectEntity, selectedCombEntity.LibCombinationID, m_UIEnable);
                 CommonFunctions.AnimateWindowCenter(frmMaterialIndex.Handle, 1000);
@@ -823,7 +823,7 @@ namespace UI.Project.QuantityEdit
         /// <param name="curCombina">当前选中组件</param>
         private bool CheckCombinaRelation(CombinationEntity curCombina)
         {
-            if (curCombina.RelationType == DefineEnum.RelationType.Module && StringExtend.IsNotBlank(curCombina.LibCombinationID))
+            if (curCombina.RelationType == DefineEnum.RelationType.MODULE && StringExtend.IsNotBlank(curCombina.LibCombinationID))
             {
                 return true;
             }
@@ -1005,7 +1005,7 @@ namespace UI.Project.QuantityEdit
                     C1FlexGridHelper.GetSelectedItem<CombinationEntity>(c1FlexGridCombinationList);
                 if (StringExtend.IsBlank(strNewValue))
                 {
-                    combinationEntity.ProfessinalType = DefineEnum.ModelProfessionalType.Blank;
+                    combinationEntity.ProfessinalType = DefineEnum.ModelProfessionalType.UNKNOW_TYPE;
                 }
                 else
                 {
@@ -1019,9 +1019,9 @@ namespace UI.Project.QuantityEdit
                     // old type's text before asking. If the user declines, the grid reloads and
                     // the type is left unchanged. If the user accepts, the link is removed and the
                     // new type is kept.
-                    if (combinationEntity.RelationType == DefineEnum.RelationType.ArialModule)//架空模块关联
+                    if (combinationEntity.RelationType == DefineEnum.RelationType.COMBINATION)//架空模块关联
                     {
-                        if (professionalType != DefineEnum.ModelProfessionalType.Aerial)
+                        if (professionalType != DefineEnum.ModelProfessionalType.OVERHEADLINES)
                         {
                             c1FlexGridCombinationList.Cols[e.Col][e.Row] = ChangeProfessinalType(professionalType);
 
@@ -1039,11 +1039,11 @@ namespace UI.Project.QuantityEdit
                             }
                         }
                     }
-                    else if (combinationEntity.RelationType == DefineEnum.RelationType.Module)//普通模块关联
+                    else if (combinationEntity.RelationType == DefineEnum.RelationType.MODULE)//普通模块关联
                     {
                         // A component linked to a non-module library entry cannot become Aerial,
                         // and the edit is discarded by reloading.
-                        if (professionalType == DefineEnum.ModelProfessionalType.Aerial)
+                        if (professionalType == DefineEnum.ModelProfessionalType.OVERHEADLINES)
                         {
                             PopMessage.PopupMessage("关联到典造非架空模块的组件不能属于架空线路工程");
                             LoadCombination();
@@ -1053,7 +1053,7 @@ namespace UI.Project.QuantityEdit
 
                     // Choosing Others always clears the library link, because Others components
                     // are never linked.
-                    if (professionalType == DefineEnum.ModelProfessionalType.Others)
+                    if (professionalType == DefineEnum.ModelProfessionalType.SINGLEPROJECT)
                     {
                         //取消关联：把所关联的典造设置为为空
                         Disconnection(combinationEntity);
@@ -1081,11 +1081,11 @@ namespace UI.Project.QuantityEdit
                 {
                     PopMessage.PopupMessage("数量不能小于0");
                 }
-                else if (combinationEntity.RelationType == DefineEnum.RelationType.Module)
+                else if (combinationEntity.RelationType == DefineEnum.RelationType.MODULE)
                 {
                     ChangeLibAmount(combinationEntity, strNewValue.ToDecimal());
                 }
-                else if (combinationEntity.RelationType == DefineEnum.RelationType.ArialModule)
+                else if (combinationEntity.RelationType == DefineEnum.RelationType.COMBINATION)
                 {
                     PopMessage.PopupMessage("线路总长度不能直接修改，请进入架空线路指标修改各段长度！");
                 }
@@ -1164,10 +1164,10 @@ namespace UI.Project.QuantityEdit
 
                 if (null != standardDesign)
                 {
-                    if (combEntity.ProfessinalType == DefineEnum.ModelProfessionalType.Others) continue;
-                    if (combEntity.ProfessinalType == DefineEnum.ModelProfessionalType.Aerial && standardDesign.TypeID != DefineEnum.ResCatalogType.Module) continue;
-                    if (combEntity.ProfessinalType != DefineEnum.ModelProfessionalType.Aerial && standardDesign.TypeID == DefineEnum.ResCatalogType.Module) continue;
-                    if (combEntity.ProfessinalType == DefineEnum.ModelProfessionalType.Blank)
+                    if (combEntity.ProfessinalType == DefineEnum.ModelProfessionalType.SINGLEPROJECT) continue;
+                    if (combEntity.ProfessinalType == DefineEnum.ModelProfessionalType.OVERHEADLINES && standardDesign.TypeID != DefineEnum.ResCatalogType.MOUDLE) continue;
+                    if (combEntity.ProfessinalType != DefineEnum.ModelProfessionalType.OVERHEADLINES && standardDesign.TypeID == DefineEnum.ResCatalogType.MOUDLE) continue;
+                    if (combEntity.ProfessinalType == DefineEnum.ModelProfessionalType.UNKNOW_TYPE)
                     {
                         combEntity.ProfessinalType = standardDesign.ProfessinalType;
                     }
@@ -1178,7 +1178,7 @@ namespace UI.Project.QuantityEdit
                         combEntity.LibCombinaName = standardDesign.Name;
                         combEntity.LibAmount = combEntity.Amount;
                         combEntity.LibUnit = standardDesign.Unit;
-                        combEntity.RelationType = standardDesign.TypeID == DefineEnum.ResCatalogType.Module ? DefineEnum.RelationType.ArialModule : DefineEnum.RelationType.Module;//关联类型
+                        combEntity.RelationType = standardDesign.TypeID == DefineEnum.ResCatalogType.MOUDLE ? DefineEnum.RelationType.COMBINATION : DefineEnum.RelationType.MODULE;//关联类型
 
                     }
                             
@@ -1317,12 +1317,12 @@ namespace UI.Project.QuantityEdit
                         // as is, so its amount and reason are kept.
                         if (comb.LibCombinaCode.Equals(libComb.Code) && comb.LibCombinaName.Equals(libComb.Name) && comb.LibCombinationID.Equals(libComb.StorageGuid)) continue;
 
-                        if (comb.ProfessinalType == DefineEnum.ModelProfessionalType.Others) continue;//对应bug255432 在造价编制模块下-典型造价关联关系中，取消选中工程相关单项工程类型的"关联关系"组件，然后关联关系的导入组件关联关系结果是没有变化的
+                        if (comb.ProfessinalType == DefineEnum.ModelProfessionalType.SINGLEPROJECT) continue;//对应bug255432 在造价编制模块下-典型造价关联关系中，取消选中工程相关单项工程类型的"关联关系"组件，然后关联关系的导入组件关联关系结果是没有变化的
                         //架空线路工程的组件只能关联模块，非架空线路工程的组件不能关联模块
-                        if (comb.ProfessinalType == DefineEnum.ModelProfessionalType.Aerial && libComb.TypeID != DefineEnum.ResCatalogType.Module) continue;
-                        if (comb.ProfessinalType != DefineEnum.ModelProfessionalType.Aerial && libComb.TypeID == DefineEnum.ResCatalogType.Module) continue;
+                        if (comb.ProfessinalType == DefineEnum.ModelProfessionalType.OVERHEADLINES && libComb.TypeID != DefineEnum.ResCatalogType.MOUDLE) continue;
+                        if (comb.ProfessinalType != DefineEnum.ModelProfessionalType.OVERHEADLINES && libComb.TypeID == DefineEnum.ResCatalogType.MOUDLE) continue;
 
-                        if (comb.ProfessinalType == DefineEnum.ModelProfessionalType.Blank)
+                        if (comb.ProfessinalType == DefineEnum.ModelProfessionalType.UNKNOW_TYPE)
                         {
                             comb.ProfessinalType = libComb.ProfessinalType;
                         }
@@ -1332,13 +1332,13 @@ namespace UI.Project.QuantityEdit
                         {
                             comb.LibCombinaCode = libComb.Code;
                             comb.LibCombinaName = libComb.Name;
-                            comb.RelationType = (libComb.TypeID == DefineEnum.ResCatalogType.Module) ? DefineEnum.RelationType.ArialModule : DefineEnum.RelationType.Module;//关联类型
+                            comb.RelationType = (libComb.TypeID == DefineEnum.ResCatalogType.MOUDLE) ? DefineEnum.RelationType.COMBINATION : DefineEnum.RelationType.MODULE;//关联类型
                             comb.LibUnit = libComb.Unit;
                             comb.LibAmount = comb.Amount;
                         }
                         // A module link also needs a material index entry for that module. Here,
                         // unlike manual linking, the indexes are not calculated.
-                        if (comb.RelationType == DefineEnum.RelationType.ArialModule)
+                        if (comb.RelationType == DefineEnum.RelationType.COMBINATION)
                         {
                             //计算材料指标
                             MaterialIndexTypeEntity materialIndex = new MaterialIndexTypeEntity("", "");
@@ -1447,8 +1447,8 @@ namespace UI.Project.QuantityEdit
         {
             switch (m_projectEntity.BaseInfo.ProjectPropertyInfo.ProjectType)
             {
-                case DefineEnum.ProjectType.MainBoiler:
-                case DefineEnum.ProjectType.NuclearPower://暂定
+                case DefineEnum.ProjectType.IMP:
+                case DefineEnum.ProjectType.MAIN://暂定
                     return SystemPath.MainImpExcelExportTemplatePath + "\\" + "组件关联关系导出模板" + SystemPath.EXCEL_FILE_TYPE;
                 default:
                     return SystemPath.EDEExcelExportTemplatePath + "\\" + "组件关联关系导出模板" + SystemPath.EXCEL_FILE_TYPE;
@@ -1577,7 +1577,7 @@ namespace UI.Project.QuantityEdit
             curCombinaQty.LibCombinaName = "";
             curCombinaQty.LibAmount = 0;
             curCombinaQty.LibUnit = "";
-            curCombinaQty.RelationType = DefineEnum.RelationType.None;//为空
+            curCombinaQty.RelationType = DefineEnum.RelationType.NULL;//为空
             curCombinaQty.LibCombinationID = "";
             curCombinaQty.TypicalTotalCost = 0;
             curCombinaQty.TypicalReason = "";
@@ -1617,7 +1617,7 @@ namespace UI.Project.QuantityEdit
         private void SetFormLock(ProjectEntity project)
         {
             if (null == project) return;
-            if (project.Password.Authority == PasswordEntity.PassWordAuthorityType.Public)
+            if (project.Password.Authority == PasswordEntity.PassWordAuthorityType.READ)
             {
                 m_UIEnable = false;
             }

@@ -138,7 +138,9 @@ namespace ZalsaZa.Tests
             Assert.True(total > 0);
 
             project.CollectFeeTable.Values.First(t => t.Type == SpecialityType.INSTALL).IsContainsDiff = true;
-            // as the project window saves: its combination view rebuilt, then the project written
+            // as the project window saves: quantities totalled (earthwork into the template's 土石方工程), its combination view rebuilt, then the project written
+            Assert.IsType<CatalogEntity>(QuantityEditCommon.GetEarthworkCatalog(project));
+            QuantityEditCommon.StatProjectQuantity(project);
             project.LoadCombinationQuantity(true);
             Assert.True(ProjectEntityManager.SaveProject(project, project.BaseInfo.FilePath, false));
             string expected = Saved(project);

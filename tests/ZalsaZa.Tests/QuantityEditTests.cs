@@ -1,0 +1,202 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Base.BaseSetting;
+using Base.CustomControls;
+using Business.CalculateQuantity;
+using C1.Win.C1FlexGrid;
+using Model.ProjectModel;
+using UI.Project.QuantityEdit;
+using UI.ProjectManager;
+using UI.ResourceManager;
+using Xunit;
+using static Base.BaseData.DefineEnum;
+
+namespace ZalsaZa.Tests
+{
+    /// <summary>
+    /// The quantity editors of a project made from the shipped template, shown as the project window shows them
+    /// (工程量编辑, 标准设计录入/组合件取用): rows added through their commands and the resource panel, totals, undo.
+    /// </summary>
+    [Collection("ProgramFolder")]
+    public class QuantityEditTests : IDisposable
+    {
+        private readonly string m_dir = Path.Combine(Path.GetTempPath(), "QuantityEditTests_" + Guid.NewGuid().ToString("N"));
+        private readonly List<string> m_shipped = new List<string>();
+        private readonly List<string> m_dialogs = new List<string>();
+        private readonly Timer m_guard = new Timer { Interval = 100 };
+        private Form m_form;
+
+        public QuantityEditTests()
+        {
+            Directory.CreateDirectory(m_dir);
+            foreach (string relative in new[] { Path.Combine("模板库", "工程模板"), Path.Combine("模板库", "报表模板"), "资源库", "Setting.binary", "system.ini" })
+                m_shipped.Add(UiDriver.ShipToProgramFolder(relative));
+            // a dialog the editor opens is noted and cancelled
+            m_guard.Tick += (s, e) =>
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal && f.Visible).ToList())
+                {
+                    m_dialogs.Add(f.GetType().Name + ":" + f.Text);
+                    f.DialogResult = DialogResult.Cancel;
+                }
+            };
+            m_guard.Start();
+        }
+
+        public void Dispose()
+        {
+            m_guard.Dispose();
+            m_form?.Dispose();
+            QuantityEditCommon.ResourceManage = null;
+            QuantityEditCommon.CalRationManager = null;
+            ProjectEntityManager.Clear();
+            ProjectEntityManager.ActiveProject = null;
+            m_shipped.ForEach(UiDriver.Remove);
+            Directory.Delete(m_dir, true);
+        }
+
+        private ProjectEntity Created(ProjectMode mode)
+        {
+            string name = mode == ProjectMode.BILL ? "清单计价" : "定额计价";
+            ProjectEntity project = new ProjectEntity(null);
+            project.BaseInfo.SoftType = SoftType.PROJECT_EDE;
+            project.BaseInfo.ProjectMode = mode;
+            project.BaseInfo.ProjectPropertyInfo.ProjectName = "工程";
+            project.BaseInfo.FilePath = Path.Combine(m_dir, "工程" + (mode == ProjectMode.BILL ? SystemPath.DISTRIBUTION_BILL_FILE_TYPE : SystemPath.DISTRIBUTION_RATION_FILE_TYPE));
+            project.BaseInfo.ProjectModelPath = Path.Combine(SystemPath.ProjectTemplatePath, "配网", name, name + ".cymerio");
+            ProjectEntityManager.CreateProject(project);
+            return project;
+        }
+
+        /// <summary>The editor in a shown window with the resource panel the project window gives it, made active as its tab is.</summary>
+        private T Shown<T>(Func<ProjectEntity, UserControlResourceManager, T> make, ProjectEntity project, out UserControlResourceManager res) where T : Control
+        {
+            res = new UserControlResourceManager(project.BaseInfo.SoftType, project.BaseInfo.ProjectMode);
+            QuantityEditCommon.ResourceManage = res;
+            T control = make(project, res);
+            control.Dock = DockStyle.Fill;
+            m_form = new BaseC1From { Size = new System.Drawing.Size(1600, 1200) };
+            m_form.Controls.Add(control);
+            m_form.Show();
+            ((UIEventCommand)control.GetType().GetProperty("CurrentUICommand").GetValue(control)).Execute(UIEventCommand.OnActive);
+            return control;
+        }
+
+        private static void Click(object owner, string item) => UiDriver.Call(owner, item + "_Click", null, EventArgs.Empty);
+
+        /// <summary>The user types text into the row's cell and the edit is committed.</summary>
+        private static void Type(C1FlexGrid grid, QuantityBaseEntity row, string col, string text) =>
+            UiDriver.Type(grid, RowOf(grid, row), grid.Cols[col].Index, text);
+
+        private static int RowOf(C1FlexGrid grid, object row) => Enumerable.Range(0, grid.Rows.Count).First(i => grid.Rows[i].UserData == row);
+
+        private static void Focus(C1FlexGrid grid, object row) => grid.Select(RowOf(grid, row), grid.Cols.Fixed);
+
+        /// <summary>The resource panel hands an item in as its insert button does.</summary>
+        private static void Insert(UserControlResourceManager res, QuantityType type, object item, decimal amount = 1, int optType = 0) =>
+            UiDriver.Field<AddResourceDataHandle>(res, "AddResourceDataEvent")(type, item, "", amount, optType);
+
+        private static CatalogEntity FirstLastCatalog(C1FlexGrid grid) =>
+            grid.Rows.Cast<Row>().Select(r => r.UserData).OfType<CatalogEntity>().First(c => c.IsLastCatalog());
+
+        [Fact]
+        public void BillsRationsAndMaterialsEnteredInTheQuantityEditorArePricedAndUndone()
+        {
+            ProjectEntity project = Created(ProjectMode.BILL);
+            UserControlProjectAmountEdit edit = Shown((p, r) => new UserControlProjectAmountEdit(p, r), project, out UserControlResourceManager res);
+            var grid = UiDriver.Field<C1FlexGridExtend<QuantityBaseEntity>>(edit, "m_c1FlexGridQuantity");
+            CatalogEntity chapter = FirstLastCatalog(grid);
+
+            Focus(grid, chapter);
+            Click(edit, "MenuItemAddBill");
+            BillEntity bill = (BillEntity)chapter.Children.Single();
+            Type(grid, bill, "Code", "030101001");
+            Type(grid, bill, "Formula", "2");
+            Insert(res, QuantityType.RATION, res.GetRationEntityByCode("PX1-1"));
+            RationEntity ration = (RationEntity)bill.Children.Single();
+            Click(edit, "MenuItemAddMaterial");
+            Type(grid, bill.Children.Last(), "Code", "500010501");
+            MaterialEntity material = (MaterialEntity)bill.Children.Last();
+            Type(grid, material, "Formula", "1");
+            // the ration and material priced from the shipped libraries; the bill's unit prices are per bill unit
+            Assert.Equal(new object[] { "030101001", 2m, "立混凝土杆 杆长10m以内", 212.5m, "锥形水泥杆", 1350m, 106.25m, 1562.5m },
+                new object[] { bill.Code, bill.Amount, ration.Name, ration.RationFee, material.Name, material.MatMarketPrice, bill.RationUnitPrice, bill.TotalPrice });
+            Assert.Empty(m_dialogs);
+
+            Focus(grid, material);
+            Click(edit, "cbtMoveUp");
+            Assert.Same(material, bill.Children[0]);
+            Click(edit, "cbtDelete");
+            Assert.Equal(new[] { ration }, bill.Children.ToArray());
+            Click(edit, "c1ButtonUndo");
+            Click(edit, "c1ButtonUndo");
+            Assert.Equal(new QuantityBaseEntity[] { ration, material }, bill.Children.ToArray());
+        }
+
+        [Fact]
+        public void ResourcesHandedInWhereTheBillModeCannotTakeThemAreRefused()
+        {
+            ProjectEntity project = Created(ProjectMode.BILL);
+            UserControlProjectAmountEdit edit = Shown((p, r) => new UserControlProjectAmountEdit(p, r), project, out UserControlResourceManager res);
+            var grid = UiDriver.Field<C1FlexGridExtend<QuantityBaseEntity>>(edit, "m_c1FlexGridQuantity");
+            CatalogEntity chapter = FirstLastCatalog(grid);
+            Focus(grid, chapter);
+            Insert(res, QuantityType.RATION, res.GetRationEntityByCode("PX1-1"));
+            Assert.Equal("定额只能录在清单下！", PopMessage.messageForm.ContentBox.Text);
+            Assert.Empty(chapter.Children);
+
+            Click(edit, "MenuItemAddBill");
+            Click(edit, "MenuItemAddMaterial");
+            QuantityBaseEntity material = chapter.Children[0].Children.Single();
+            Focus(grid, material);
+            // replacing (optType 1) needs the focused row of the same kind
+            Insert(res, QuantityType.RATION, res.GetRationEntityByCode("PX1-1"), 1, 1);
+            Assert.Equal("替换的工程量类型不一致，不能替换！", PopMessage.messageForm.ContentBox.Text);
+            Assert.Equal(new[] { material }, chapter.Children[0].Children.ToArray());
+        }
+
+        [Fact]
+        public void RationModeTotalsFollowTheAmountTypedAndUndo()
+        {
+            ProjectEntity project = Created(ProjectMode.RATION);
+            var edit = Shown((p, r) => new UserControlProjectAmountEdit4Ration(p, r), project, out UserControlResourceManager res);
+            var grid = UiDriver.Field<C1FlexGridExtend<QuantityBaseEntity>>(edit, "m_c1FlexGridQuantity");
+            CatalogEntity chapter = FirstLastCatalog(grid);
+            Focus(grid, chapter);
+            Insert(res, QuantityType.RATION, res.GetRationEntityByCode("PX1-1"));
+            RationEntity ration = (RationEntity)chapter.Children.Single();
+            Type(grid, ration, "Formula", "3");
+            Assert.Equal(new object[] { 3m, 637.5m, 637.5m, 637.5m }, new object[] { ration.Amount, ration.TotalRationFee, chapter.TotalPrice, project.BuildQuantityTable.TotalPrice });
+            Click(edit, "c1ButtonUndo");
+            Assert.Equal(1m, ration.Amount);
+            Click(edit, "c1ButtonUndo");
+            Assert.Empty(chapter.Children);
+        }
+
+        [Fact]
+        public void StandardDesignFromTheShippedLibraryIsEnteredAsACombinationWithItsBillsUnderTheirCatalogs()
+        {
+            ProjectEntity project = Created(ProjectMode.BILL);
+            var edit = Shown((p, r) => new UserControlProjectCombinationEdit(p, r), project, out UserControlResourceManager res);
+            var grid = UiDriver.Field<CombinationFlexGrid<QuantityBaseEntity>>(edit, "m_c1FlexGridCombination");
+            // the rate library the program keeps in Calration.binary: here the shipped ration library
+            QuantityEditCommon.CalRationManager = Model.ResourceModel.RationLibManager.Open(SystemPathConfig.GetDefaultFilePath(DefaultFilePathEnum.RESOURCE_DISTRIBUTE_RATION));
+            var design = Model.ResourceModel.StandardDesignLibManager.Open(SystemPathConfig.GetDefaultFilePath(DefaultFilePathEnum.RESOURCE_DISTRIBUTE_STANDDESIGN)).FindStandardDesignListByCode("PW-10-N12").Single();
+            QuantityBaseEntity designs = project.CombinationQuantityTable.Children[0];
+            Focus(grid, designs);
+            Insert(res, QuantityType.COMBINATION, design, 2);
+
+            // entered next to the focused 标准设计 row; its bills moved under the project's catalogs of their names
+            CombinationEntity combination = project.CombinationQuantityTable.Children.OfType<CombinationEntity>().Single();
+            Assert.Equal(new object[] { "10kV耐张杆 12m单回路", 2m, "PX1-2,500011432,PX1-12,500021517,500027411,500025908" },
+                new object[] { combination.Name, combination.Amount, string.Join(",", combination.Children.Select(c => c.Code)) });
+            CatalogEntity towers = (CatalogEntity)project.InstallQuantityTable.Children.Single(c => c.Name == "架空线路工程").Children.Single(c => c.Name == "杆塔工程");
+            Assert.Equal(new[] { "030101001 2.0000: PX1-2,500011432", "030101002 2.0000: PX1-12,500021517,500027411,500025908" },
+                towers.Children.Select(b => b.Code + " " + b.Amount + ": " + string.Join(",", b.Children.Select(c => c.Code))));
+            Assert.Empty(m_dialogs);
+        }
+    }
+}
