@@ -123,7 +123,11 @@ namespace Base.BaseData
             /// <summary>
             /// 检修
             /// </summary>
-            MAIN
+            MAIN,
+            /// <summary>
+            /// 市政道路工程、市政质量管理报验单（其他版本的工程类型，本版不生成）
+            /// </summary>
+            MUNICIPAL_ROAD, MUNICIPAL_QUALITY_FORM
         };
 
         /// <summary>

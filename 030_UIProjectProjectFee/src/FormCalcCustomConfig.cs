@@ -48,7 +48,7 @@ namespace UI.Project.ProjectFee
                 this.Text = "调整总价";
                 labelTitle.Text = "调整总价";
                 labelDescrib.Text = "设置工程总费用，程序反算出工程量的系数。使得计算结果接近设置的值。";
-                if (GlobalVariables.SoftWareAreaType == DefineEnum.SoftAreaVersion.GzServerVersion)
+                if (GlobalVariables.SoftWareAreaType == DefineEnum.SoftAreaVersion.GUANG_ZHOU)
                 {
                     labelwarning.Visible = true;
                 }

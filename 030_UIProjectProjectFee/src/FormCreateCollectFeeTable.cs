@@ -19,13 +19,13 @@ namespace UI.Project.ProjectFee
         {
             // 加载窗体控件
             InitializeComponent();
-            if (projectEntity.BaseInfo.SoftType == Base.BaseData.DefineEnum.SoftType.OilField)
+            if (projectEntity.BaseInfo.SoftType == Base.BaseData.DefineEnum.SoftType.PROJECT_EDE)
             {
                 comboBoxType.Items.Add("建筑");
                 comboBoxType.Items.Add("安装");
                 // The tender variants appear only for weight-calculated tender projects, and
                 // GetTenderType maps exactly these two captions back to WeightCaculate.
-                if (projectEntity.BaseInfo.TenderType == DefineEnum.TenderType.WeightCaculate)
+                if (projectEntity.BaseInfo.TenderType == DefineEnum.TenderType.TENDER_TYPE)
                 {
                     comboBoxType.Items.Add("建筑(招标)");
                     comboBoxType.Items.Add("安装(招标)");
@@ -35,21 +35,21 @@ namespace UI.Project.ProjectFee
             {
                 // A transmission project whose sub-type matches none of these cases adds no items,
                 // and setting SelectedIndex to 0 on an empty list throws.
-                if (projectEntity.BaseInfo.ProjectPropertyInfo.ProjectType == DefineEnum.ProjectType.Transmission)
+                if (projectEntity.BaseInfo.ProjectPropertyInfo.ProjectType == DefineEnum.ProjectType.IMP)
                 {
                     switch (projectEntity.BaseInfo.ProjectPropertyInfo.SubProjectType)
                     {
-                        case DefineEnum.SubProjectType.Circuit:
-                        case DefineEnum.SubProjectType.SubStation:
+                        case DefineEnum.SubProjectType.COMMUNICATION:
+                        case DefineEnum.SubProjectType.SUBSTATION:
                             comboBoxType.Items.Add("建筑");
                             comboBoxType.Items.Add("安装");
                             comboBoxType.Items.Add("拆除");
                             break;
-                        case DefineEnum.SubProjectType.Wire:
+                        case DefineEnum.SubProjectType.OVERHEADLINES:
                             comboBoxType.Items.Add("架空");
                             comboBoxType.Items.Add("拆除");
                             break;
-                        case DefineEnum.SubProjectType.Cable:
+                        case DefineEnum.SubProjectType.CABLES:
                             comboBoxType.Items.Add("电缆");
                             comboBoxType.Items.Add("拆除");
                             break;
@@ -99,7 +99,7 @@ namespace UI.Project.ProjectFee
         /// <summary>
         /// Maps the displayed caption back to a specialty type, so these strings must match the
         /// ones added in the constructor exactly. Any caption not listed returns
-        /// SpecialityType.Null. This hides the inherited object.GetType.
+        /// SpecialityType.UNKNOW_TYPE. This hides the inherited object.GetType.
         /// </summary>
         public DefineEnum.SpecialityType GetType()
         {
@@ -107,23 +107,23 @@ namespace UI.Project.ProjectFee
             {
                 case "建筑":
                 case "建筑(招标)":
-                    return DefineEnum.SpecialityType.Build;
+                    return DefineEnum.SpecialityType.BUILD;
                 case "安装":
                 case "安装(招标)":
-                    return DefineEnum.SpecialityType.Install;
+                    return DefineEnum.SpecialityType.INSTALL;
                 case "拆除":
-                    return DefineEnum.SpecialityType.Demolition;
+                    return DefineEnum.SpecialityType.BACKOUT;
                 case "架空":
-                    return DefineEnum.SpecialityType.Overhead;
+                    return DefineEnum.SpecialityType.OVERHEADLINES;
                 case "电缆":
-                    return DefineEnum.SpecialityType.Cable;
+                    return DefineEnum.SpecialityType.CABLES;
                 case "检修":
-                    return DefineEnum.SpecialityType.Maintenance;
+                    return DefineEnum.SpecialityType.MAIN;
                 default:
                     break;
             }
 
-            return DefineEnum.SpecialityType.Null;
+            return DefineEnum.SpecialityType.UNKNOW_TYPE;
         }
 
         /// <summary>
@@ -163,9 +163,9 @@ namespace UI.Project.ProjectFee
             {
                 case "建筑(招标)":
                 case "安装(招标)":
-                    return Base.BaseData.DefineEnum.TenderType.WeightCaculate;
+                    return Base.BaseData.DefineEnum.TenderType.TENDER_TYPE;
             }
-            return DefineEnum.TenderType.Normal;
+            return DefineEnum.TenderType.UNKNOW_TYPE;
         }
     }
 }

@@ -570,7 +570,7 @@ namespace UI.Project.ProjectFee
         {
             string comboList = "";
 
-            if (this.m_project.BaseInfo.SoftType != Base.BaseData.DefineEnum.SoftType.DESIGNFEE) return "";//只在独立装置编制设计费系统里面使用
+            if (this.m_project.BaseInfo.SoftType != Base.BaseData.DefineEnum.SoftType.PROJECT_IMPMAIN) return "";//只在独立装置编制设计费系统里面使用
 
             if (this.m_project.BaseInfo.ProjectPropertyInfo.ProjectType == Base.BaseData.DefineEnum.ProjectType.MAIN) return "";
 

@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using Base.BaseInterface;
 using Base.BaseSetting;
 using Base.BaseData;
-using UI.Project.ProjectFee.ComposePrice;
 using C1.Win.C1FlexGrid;
 using UI.Project.ProjectFee.FormulaCheck;
 

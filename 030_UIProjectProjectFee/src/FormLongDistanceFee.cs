@@ -246,7 +246,7 @@ namespace UI.Project.ProjectFee
                 return;
             }
             //qty是材料（并且没有组成物）
-            if (qtyBase.TypeID == DefineEnum.QuantityType.Material && qtyBase.Children.Count == 0)
+            if (qtyBase.TypeID == DefineEnum.QuantityType.MATERIAL && qtyBase.Children.Count == 0)
             {
                 var material = qtyBase as MaterialEntity;
                 this.InsertMaterial(lst, material);

@@ -4,6 +4,7 @@ using System.Windows.Forms;
 using Base.BaseSetting;
 using Base.CustomControls;
 using UI.Project.CommonForm;
+using ListItem = Base.BaseSetting.GlobalVariables.ListItem;
 
 namespace UI.Project.ProjectFee
 {

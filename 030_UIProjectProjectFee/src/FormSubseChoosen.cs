@@ -136,7 +136,7 @@ namespace UI.Project.ProjectFee
                 m_c1FlexGridExtendInstall.Cols["IsEquipmentCalculateRatio"].Visible = false;
                 m_c1FlexGridExtendInstall.Cols["IsDifferenceCalculateRatio"].Visible = false;
                 //绿色建筑的特别显示   ！！！！！
-                if (GlobalVariables.GetFeatures(DefineEnum.Features.GreenBuild))
+                if (GlobalVariables.GetFeatures(DefineEnum.Features.LockDesignFee))
                 {
                     // With the green-building feature on, the install equipment fee column stays
                     // visible but becomes read-only.
@@ -175,7 +175,7 @@ namespace UI.Project.ProjectFee
             // Rows that are not catalogs get no values here. Returning false leaves them without
             // the tick columns filled in.
             if (curQty == null || newRow == null) return false;
-            if (curQty.TypeID != DefineEnum.QuantityType.Catalog) return false;
+            if (curQty.TypeID != DefineEnum.QuantityType.CATALOG) return false;
             // TypeID Catalog is taken to mean the entity is a CatalogEntity, so the cast result is
             // used without a null check.
             CatalogEntity catalogEntity = curQty as CatalogEntity;

@@ -117,7 +117,7 @@ namespace UI.Project.ProjectFee
         /// </summary>
         /// <param name="batchProject"></param>
         /// <param name="type"></param>
-        public void Init(BatchProject batchProject, DefineEnum.SpecialityType type = DefineEnum.SpecialityType.Null)
+        public void Init(BatchProject batchProject, DefineEnum.SpecialityType type = DefineEnum.SpecialityType.UNKNOW_TYPE)
         {
             //调用构造方法
             TemplateVariable templateVariable = GetCommonVariableObject();
@@ -243,7 +243,7 @@ namespace UI.Project.ProjectFee
                     }
 
                     //3.4 检查公式的运算是否错误
-                    if (!Calculator.Calculate(item.Formula, ref value, NetCalculator.KgCalcStyleEnum.econv_divzero))
+                    if (!Calculator.Calculate(item.Formula, ref value, NetCalculator.KgCalcStyleEnum.eFullCalculate))
                     {
                         m_invalidFormulaList.Add(item.FormulaName);
                     }

@@ -143,11 +143,11 @@ namespace UI.Project.ProjectFee
             m_commandManager = new CommandManager(this.m_CommandObserver);
             m_changeValueOperation = new CommonChangeValueOperation();
             // 这一段代码是用来动态显示各个工程时过滤的界面的。
-            if (m_project.BaseInfo.SoftType == DefineEnum.SoftType.配网)
+            if (m_project.BaseInfo.SoftType == DefineEnum.SoftType.PROJECT_EDE)
             {
                 m_c1FlexGridExtendCatalog.CustomSource = (QuantityBaseEntity)m_project.BuildQuantityTable;
                 this.c1DockingTabLeft.TabPages.RemoveAt(2);
-                if (m_project.BaseInfo.ProjectMode == DefineEnum.ProjectMode.配网清单)
+                if (m_project.BaseInfo.ProjectMode == DefineEnum.ProjectMode.BILL)
                 {
                     this.c0FlexGridExtendBelow.Cols["ComBoInfo"].Visible = false;
                     this.c1ButtonLocationStandardDesign.Text = "定位到标准设计录入";
@@ -163,9 +163,9 @@ namespace UI.Project.ProjectFee
                 this.c0FlexGridExtendBelow.Cols["ComBoInfo"].Visible = false;
                 this.c0FlexGridExtendBelow.Cols["BillInfo"].Visible = false;
                 this.c1ButtonLocationStandardDesign.Visible = false;
-                if (m_project.BaseInfo.ProjectPropertyInfo.ProjectType == DefineEnum.ProjectType.技改)
+                if (m_project.BaseInfo.ProjectPropertyInfo.ProjectType == DefineEnum.ProjectType.IMP)
                 {
-                    if (m_project.BaseInfo.ProjectPropertyInfo.SubProjectType == DefineEnum.SubProjectType.电缆)
+                    if (m_project.BaseInfo.ProjectPropertyInfo.SubProjectType == DefineEnum.SubProjectType.CABLES)
                     {
                         m_c1FlexGridExtendCatalog.CustomSource = (QuantityBaseEntity)m_project.CablesQuantityTable;
                         // The tab captions set here are the exact strings the left tab handler
@@ -174,7 +174,7 @@ namespace UI.Project.ProjectFee
                         c1DockingTabLeft.TabPages[1].Text = "拆除工程量";
                         this.c1DockingTabLeft.TabPages.RemoveAt(2);
                     }
-                    else if (m_project.BaseInfo.ProjectPropertyInfo.SubProjectType == DefineEnum.SubProjectType.架空)
+                    else if (m_project.BaseInfo.ProjectPropertyInfo.SubProjectType == DefineEnum.SubProjectType.OVERHEADLINES)
                     {
                         m_c1FlexGridExtendCatalog.CustomSource = (QuantityBaseEntity)m_project.OverheadLinesQuantityTable;
                         c1DockingTabLeft.TabPages[0].Text = "架空工程量";
@@ -257,7 +257,7 @@ namespace UI.Project.ProjectFee
             {
                 return false;
             }
-            if (curQty.TypeID != Base.BaseData.DefineEnum.QuantityType.建安)
+            if (curQty.TypeID != Base.BaseData.DefineEnum.QuantityType.CATALOG)
             {
                 return false;
             }
@@ -420,53 +420,53 @@ namespace UI.Project.ProjectFee
             if (m_project == null)
                 return returnValue;
             
-            if (m_project.BaseInfo.SoftType == DefineEnum.SoftType.配网)
+            if (m_project.BaseInfo.SoftType == DefineEnum.SoftType.PROJECT_EDE)
             {
-                if (m_project.BaseInfo.ProjectMode == DefineEnum.ProjectMode.配网清单)
+                if (m_project.BaseInfo.ProjectMode == DefineEnum.ProjectMode.BILL)
                 {
                     returnValue = "配网清单";
                 }
-                else if (m_project.BaseInfo.ProjectMode == DefineEnum.ProjectMode.配网定额)
+                else if (m_project.BaseInfo.ProjectMode == DefineEnum.ProjectMode.RATION)
                 {
                     returnValue = "配网定额";
                 }
             }
-            if (m_project.BaseInfo.SoftType == DefineEnum.SoftType.技改检修)
+            if (m_project.BaseInfo.SoftType == DefineEnum.SoftType.PROJECT_IMPMAIN)
             {
-                if (m_project.BaseInfo.ProjectPropertyInfo.ProjectType == DefineEnum.ProjectType.技改)
+                if (m_project.BaseInfo.ProjectPropertyInfo.ProjectType == DefineEnum.ProjectType.IMP)
                 {
-                    if (m_project.BaseInfo.ProjectPropertyInfo.SubProjectType == DefineEnum.SubProjectType.变电)
+                    if (m_project.BaseInfo.ProjectPropertyInfo.SubProjectType == DefineEnum.SubProjectType.SUBSTATION)
                     {
                         returnValue = "技改变电";
                     }
-                    else if (m_project.BaseInfo.ProjectPropertyInfo.SubProjectType == DefineEnum.SubProjectType.电缆)
+                    else if (m_project.BaseInfo.ProjectPropertyInfo.SubProjectType == DefineEnum.SubProjectType.CABLES)
                     {
                         returnValue = "技改电缆";
                     }
-                    else if (m_project.BaseInfo.ProjectPropertyInfo.SubProjectType == DefineEnum.SubProjectType.架空)
+                    else if (m_project.BaseInfo.ProjectPropertyInfo.SubProjectType == DefineEnum.SubProjectType.OVERHEADLINES)
                     {
                         returnValue = "技改架空";
                     }
-                    else if (m_project.BaseInfo.ProjectPropertyInfo.SubProjectType == DefineEnum.SubProjectType.通信)
+                    else if (m_project.BaseInfo.ProjectPropertyInfo.SubProjectType == DefineEnum.SubProjectType.COMMUNICATION)
                     {
                         returnValue = "技改通信";
                     }
                 }
-                if (m_project.BaseInfo.ProjectPropertyInfo.ProjectType == DefineEnum.ProjectType.检修)
+                if (m_project.BaseInfo.ProjectPropertyInfo.ProjectType == DefineEnum.ProjectType.MAIN)
                 {
-                    if (m_project.BaseInfo.ProjectPropertyInfo.SubProjectType == DefineEnum.SubProjectType.变电)
+                    if (m_project.BaseInfo.ProjectPropertyInfo.SubProjectType == DefineEnum.SubProjectType.SUBSTATION)
                     {
                         returnValue = "检修变电";
                     }
-                    else if (m_project.BaseInfo.ProjectPropertyInfo.SubProjectType == DefineEnum.SubProjectType.电缆)
+                    else if (m_project.BaseInfo.ProjectPropertyInfo.SubProjectType == DefineEnum.SubProjectType.CABLES)
                     {
                         returnValue = "检修电缆";
                     }
-                    else if (m_project.BaseInfo.ProjectPropertyInfo.SubProjectType == DefineEnum.SubProjectType.架空)
+                    else if (m_project.BaseInfo.ProjectPropertyInfo.SubProjectType == DefineEnum.SubProjectType.OVERHEADLINES)
                     {
                         returnValue = "检修架空";
                     }
-                    else if (m_project.BaseInfo.ProjectPropertyInfo.SubProjectType == DefineEnum.SubProjectType.通信)
+                    else if (m_project.BaseInfo.ProjectPropertyInfo.SubProjectType == DefineEnum.SubProjectType.COMMUNICATION)
                     {
                         returnValue = "检修通信";
                     }
@@ -499,7 +499,7 @@ namespace UI.Project.ProjectFee
             // The library name is only read when the file exists; otherwise it stays empty.
             if (System.IO.File.Exists(m_ucResource.CurrentMaterialLibpath))
                     currentLibName = System.IO.Path.GetFileNameWithoutExtension(m_ucResource.CurrentMaterialLibpath);
-             global::CommonForm.FormBatchSetPrice formBatchSetPrice = new global::CommonForm.FormBatchSetPrice(modeCode,m_ucResource.CurrentMaterialLibpath, false);
+             UI.Project.CommonForm.FormBatchSetPrice formBatchSetPrice = new UI.Project.CommonForm.FormBatchSetPrice(modeCode,m_ucResource.CurrentMaterialLibpath, false);
             formBatchSetPrice.InitPrice(m_project.BaseInfo.PriceList);
             if (System.Windows.Forms.DialogResult.Yes == formBatchSetPrice.ShowDialog())
             {

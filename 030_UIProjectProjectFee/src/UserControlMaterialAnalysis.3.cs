@@ -251,12 +251,12 @@ namespace UI.Project.ProjectFee
             // inventory.
             switch (m_project.BaseInfo.ProjectPropertyInfo.ProjectType)
             {
-                case DefineEnum.ProjectType.市政道路工程:
-                case DefineEnum.ProjectType.市政质量管理报验单:
+                case DefineEnum.ProjectType.MUNICIPAL_ROAD:
+                case DefineEnum.ProjectType.MUNICIPAL_QUALITY_FORM:
                     bx = true;
                     break;
             }
-            if (GlobalVariables.GetFeatures(DefineEnum.Features.文综定制) || bx)
+            if (GlobalVariables.GetFeatures(DefineEnum.Features.MaterialListFormat) || bx)
             {
                 exportExcel();
             }
@@ -300,7 +300,7 @@ namespace UI.Project.ProjectFee
             if (m_formBatchReplaceMaterialSign == false)
             {
                 ///新建批量设置窗体
-                m_formBachReplaceMaterial = new FormBachReplaceMaterial(DefineEnum.SoftType.广联达计价软件);
+                m_formBachReplaceMaterial = new FormBachReplaceMaterial(DefineEnum.SoftType.UNKNOW_TYPE);
                 m_formBachReplaceMaterial.AddResourceDataEvent += ReplaceMaterial; //添加工料机
                 m_formBachReplaceMaterial.FormCloseEvent += LibFormClose;           //窗体关闭
                 m_formBachReplaceMaterial.Show(this);
@@ -334,7 +334,7 @@ namespace UI.Project.ProjectFee
                 List<ICommand> commands = new List<ICommand>();//命令列表
                 ResMaterialEntity materialInfo = resourceData as ResMaterialEntity;
                 QuantityBaseEntity newMaterial = null;
-                if (resourceType == DefineEnum.QuantityType.设备量)
+                if (resourceType == DefineEnum.QuantityType.EQUIPMENT)
                 {
                     newMaterial = DataConvert.ChangeEquipment(materialInfo, m_project);//设备
                 }
@@ -356,8 +356,8 @@ namespace UI.Project.ProjectFee
                                 // Equipment cannot replace a material that sits under management
                                 // fee or statutory fee quantities, so those entries are left
                                 // untouched.
-                                if ((oldMaterial.Parent.TypeID == DefineEnum.QuantityType.管理费量 || oldMaterial.Parent.TypeID == DefineEnum.QuantityType.规费量)
-                                     && tempQuantity.TypeID == DefineEnum.QuantityType.设备量)
+                                if ((oldMaterial.Parent.TypeID == DefineEnum.QuantityType.RATION || oldMaterial.Parent.TypeID == DefineEnum.QuantityType.MIXTURERATIO)
+                                     && tempQuantity.TypeID == DefineEnum.QuantityType.EQUIPMENT)
                                 {
                                     continue;
                                 }

@@ -297,7 +297,7 @@ private void menuItemBatchSplitMaterial_Click(object sender, EventArgs e)
             materialList = row.UserData as MaterialEntityLst;
             if (materialList == null) continue;
             if (materialList.IsSettlementLock) continue;
-            lsm = mixLsmList.Find(p => p.Code == materialList.MaterialCode);
+            lsm = mixLsmList.Find(p => p.Code == materialList.Code);
             if (lsm != null)
             {
                 mixLsm = DataConvert.ChangeMixtureRatio(lsm, m_project);
@@ -353,7 +353,7 @@ private DictionaryExtend<string, decimal> GetDefaultWasteRate()
 {
     var wasteRate = new DictionaryExtend<string, decimal>();
     TransportTypeEntity transportType;
-    if (m_project.BaseInfo.SoftType == Base.BaseData.DefineEnum.SoftType.安装软件)
+    if (m_project.BaseInfo.SoftType == Base.BaseData.DefineEnum.SoftType.PROJECT_EDE)
     {
         // A project with no transport types gets an empty dictionary rather than an exception.
         if (m_project.TransportTypeList == null) return wasteRate;
@@ -370,7 +370,7 @@ private DictionaryExtend<string, decimal> GetDefaultWasteRate()
             }
         }
     }
-    else if (m_project.BaseInfo.SoftType == Base.BaseData.DefineEnum.SoftType.线路软件)
+    else if (m_project.BaseInfo.SoftType == Base.BaseData.DefineEnum.SoftType.PROJECT_IMPMAIN)
     {
         if (m_project.TransportTypeList == null) return wasteRate;
         foreach (object obj in m_project.TransportTypeList)

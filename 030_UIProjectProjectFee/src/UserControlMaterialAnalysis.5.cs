@@ -186,9 +186,9 @@ namespace UI.Project.ProjectFee
                         // In a settlement project, only unlocked items are listed unless the user
                         // has chosen to show settlement data.
                         if (m_project.BaseInfo.IsSettlement && !m_ShowSettlementData)
-                            stuffList = CommonEditFunction.GetUnlockedStuffMachine(catalog, DefineEnum.LsmType.Stuff);
+                            stuffList = CommonEditFunction.GetUnlockedStuffMachine(catalog, DefineEnum.LsmType.STURFF);
                         else
-                            stuffList = CommonEditFunction.GetStuffMachine(catalog, DefineEnum.LsmType.Stuff);
+                            stuffList = CommonEditFunction.GetStuffMachine(catalog, DefineEnum.LsmType.STURFF);
 
                         string filter = comboBoxColumnFilter.Text;
                         // Only the two supplier values filter the list. Any other text in the
@@ -215,7 +215,7 @@ namespace UI.Project.ProjectFee
                         {
                             control.Enabled = false;
                         }
-                        if (m_project.BaseInfo.ProjectPropertyInfo.ProjectType == DefineEnum.ProjectType.Distribution)
+                        if (m_project.BaseInfo.ProjectPropertyInfo.ProjectType == DefineEnum.ProjectType.IMP)
                         {
                             comboBoxColumnFilter.Enabled = true;
                         }
@@ -233,9 +233,9 @@ namespace UI.Project.ProjectFee
                         c0FlexGridExtendRight = c0FlexGridExtendMachine;
                         List<LSMEntityLst> machineList;
                         if (m_project.BaseInfo.IsSettlement && !m_ShowSettlementData)
-                            machineList = CommonEditFunction.GetUnlockedStuffMachine(catalog, DefineEnum.LsmType.Machine);
+                            machineList = CommonEditFunction.GetUnlockedStuffMachine(catalog, DefineEnum.LsmType.MACHINE);
                         else
-                            machineList = CommonEditFunction.GetStuffMachine(catalog, DefineEnum.LsmType.Machine);
+                            machineList = CommonEditFunction.GetStuffMachine(catalog, DefineEnum.LsmType.MACHINE);
                         c0FlexGridExtendRight.Tag = machineList;
                         ShowLsmData(machineList);
                         c0FlexGridExtendRight.Cols["Provider"].Visible = false;

@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using Base.CustomControls;
 using Base.BaseInterface;
 using Base.BaseData;
+using static Base.BaseData.DefineEnum;
 using Base.BaseSetting;
 using Model.ProjectModel;
 using C1.Win.C1FlexGrid;
@@ -13,11 +14,9 @@ using Business.Command;
 using System.Collections.Specialized;
 using UI.Project.CommonForm;
 using ExportTool;
-using ExcelLib;
 using Business.CalculateFeeTable;
 using Business.CalculateQuantity;
 using Data.DataAccess;
-using Base.BaseSetting.Statistics_Report_Resource;
 using Model.FeeTableModel;
 using Model.ResourceModel;
 using UI.ProjectManager;
@@ -94,7 +93,7 @@ namespace UI.Project.ProjectFee
                 // cell stays empty, but price (0) and an empty priceName are still written back to
                 // the list item. This clears any old library price, and IsOutOfRange is then read
                 // against the new value.
-                if (GetPriceInLib((MaterialEntity)temp[0], GetCurrentPriceIDList(), out price, out priceName))
+                if (GetPriceInLib((MaterialEntity)temp[0], GetCurrentPriceIDList(), ref price, ref priceName))
                 {
                     row["MatMarketPriceInLib"] = price;
                 }
@@ -175,7 +174,7 @@ namespace UI.Project.ProjectFee
                 string priceName = "";
                 // The lookup again uses the first entity. A miss leaves the cell empty and sets
                 // MarketPriceInLib to 0 before the out-of-range check.
-                if (GetPriceInLib((EquipmentEntity)temp[0], GetCurrentPriceIDList(), out price, out priceName))
+                if (GetPriceInLib((EquipmentEntity)temp[0], GetCurrentPriceIDList(), ref price, ref priceName))
                 {
                     row["EquMarketPriceInLib"] = price;
                 }
@@ -241,16 +240,16 @@ namespace UI.Project.ProjectFee
                     decimal rate = 1;
                     switch (temp.LsmType)
                     {
-                        case LsmType.Labor:
+                        case LsmType.LABOR:
                             // The parent's rate is multiplied by the project-wide adjustment. For
                             // example, a parent LaborRate of 1.2 with LaborRateModify 1.1 gives
                             // 1.32.
                             rate = temp.RationParent.LaborRate * m_project.BaseInfo.LaborRateModify;
                             break;
-                        case LsmType.Stuff:
+                        case LsmType.STURFF:
                             rate = temp.RationParent.StuffRate * m_project.BaseInfo.StuffRateModify;
                             break;
-                        case LsmType.Device:
+                        case LsmType.MACHINE:
                             rate = temp.RationParent.MachineRate * m_project.BaseInfo.MachineRateModify;
                             break;
                     }
@@ -261,7 +260,7 @@ namespace UI.Project.ProjectFee
                     row["SubSeInfo"] = ((QuantityBaseEntity)(temp.RationParent)).GetCatalogName();
                     // In Standard mode the combination comes from the quota itself. In other modes
                     // it comes from the quota's parent bill, which also fills BillInfo.
-                    if (m_project.BaseInfo.ProjectMode == ProjectMode.Standard)
+                    if (m_project.BaseInfo.ProjectMode == ProjectMode.RATION)
                     {
                         if (temp.RationParent.CombinationParent != null)
                         {
@@ -301,14 +300,14 @@ namespace UI.Project.ProjectFee
                     // In Simple mode, the code walks up the parents to the nearest Code-type node
                     // for the bill name. It stops without a name when it reaches the Quantity
                     // root.
-                    if (m_project.BaseInfo.ProjectMode == ProjectMode.Simple)
+                    if (m_project.BaseInfo.ProjectMode == ProjectMode.BILL)
                     {
                         QuantityBaseEntity temp1 = temp.Parent;
                         // This loop assumes every parent chain ends at a Quantity node. Until
                         // then, each Parent must not be null.
-                        while (temp1.TypeID != QuantityType.Quantity)
+                        while (temp1.TypeID != QuantityType.TOP)
                         {
-                            if (temp1.TypeID == QuantityType.Code)
+                            if (temp1.TypeID == QuantityType.BILL)
                             {
                                 row["BillInfo"] = temp1.Name;
                                 break;
@@ -338,7 +337,7 @@ namespace UI.Project.ProjectFee
                     row["Amount"] = temp.Amount;
                     row["Price"] = temp.EquMarketPrice;
                     row["SubSeInfo"] = ((QuantityBaseEntity)temp).GetCatalogName();
-                    if (m_project.BaseInfo.ProjectMode == ProjectMode.Simple)
+                    if (m_project.BaseInfo.ProjectMode == ProjectMode.BILL)
                     {
                         row["BillInfo"] = temp.Parent.Name;
                     }
@@ -435,15 +434,15 @@ namespace UI.Project.ProjectFee
                 // Any supply text containing "甲供" is treated as 甲供; everything else becomes 乙供.
                 string strProvider = prdrString.IndexOf("甲供") >= 0 ? "甲供" : "乙供";
                 // Text containing "材料" means material; anything else is handled as equipment.
-                QuantityType QuantityTypeMat = prdrString.IndexOf("材料") >= 0 ? QuantityType.Material : QuantityType.Equipment;
+                QuantityType QuantityTypeMat = prdrString.IndexOf("材料") >= 0 ? QuantityType.MATERIAL : QuantityType.EQUIPMENT;
                 #region 材料
-                if (QuantityTypeMat == QuantityType.Material)
+                if (QuantityTypeMat == QuantityType.MATERIAL)
                 {
                     List<MaterialEntity> result = lstMaerial.FindAll(delegate(MaterialEntity mat)
                     {
                         // A row matches only when code, name, specification, unit and provider are
                         // all equal. Every duplicate that matches is updated.
-                        return mat.Code == strCode && mat.Name == strName && mat.Specification == strSpecification && mat.Unit == strUnit && mat.ProviderName == strProvider;
+                        return mat.Code == strCode && mat.Name == strName && mat.Specification == strSpecification && mat.Unit == strUnit && mat.Provider == strProvider;
                     });
                     foreach (MaterialEntity targetmat in result)
                     {
@@ -513,7 +512,7 @@ namespace UI.Project.ProjectFee
                 {
                     List<EquipmentEntity> result = lstEquipment.FindAll(delegate(EquipmentEntity mat)
                     {
-                        return mat.Code == strCode && mat.Name == strName && mat.Specification == strSpecification && mat.Unit == strUnit && mat.ProviderName == strProvider;
+                        return mat.Code == strCode && mat.Name == strName && mat.Specification == strSpecification && mat.Unit == strUnit && mat.Provider == strProvider;
                     });
                     foreach (EquipmentEntity targetequ in result)
                     {

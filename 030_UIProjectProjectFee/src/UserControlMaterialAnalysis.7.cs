@@ -16,9 +16,7 @@ using Model.ProjectModel;
 using Model.ResourceModel;
 using Business.CalculateQuantity;
 using UI.Project.QuantityEdit;
-using Excel = ExcelLib;
 using ExportTool;
-using UI.ProjectManager.MaterialLibManager;
 using Data.DataAccess;
 using UI.Project.CommonForm;
 
@@ -120,7 +118,7 @@ namespace UI.Project.ProjectFee
         {
             switch (quantity.TypeID)
             {
-                case Base.BaseData.DefineEnum.QuantityType.QuantityTypeMaterial:
+                case Base.BaseData.DefineEnum.QuantityType.MATERIAL:
                     // This lock check covers the root passed in directly, since the loop below
                     // only checks children.
                     if (quantity.IsSettlementLock)
@@ -129,7 +127,7 @@ namespace UI.Project.ProjectFee
                     }
                     materialList.Add(quantity as MaterialEntity);
                     break;
-                case Base.BaseData.DefineEnum.QuantityType.QuantityTypeMachinery:
+                case Base.BaseData.DefineEnum.QuantityType.EQUIPMENT:
                     if (quantity.IsSettlementLock)
                     {
                         return;
@@ -340,8 +338,8 @@ namespace UI.Project.ProjectFee
             // project type falls back to the general folder. The file name is the same in both.
             switch (m_project.BaseInfo.ProjectPropertyInfo.ProjectType)
             {
-                case Base.BaseData.DefineEnum.ProjectType.ProjectTypeMainCable:
-                case Base.BaseData.DefineEnum.ProjectType.ProjectTypeMainOverhead:
+                case Base.BaseData.DefineEnum.ProjectType.IMP:
+                case Base.BaseData.DefineEnum.ProjectType.MAIN:
                     return SystemPath.MainImpExcelExportTemplatePath + "\\材料清册导出模板.xls";
                 default:
                     return SystemPath.EDEExcelExportTemplatePath + "\\材料清册导出模板.xls";
@@ -393,7 +391,7 @@ namespace UI.Project.ProjectFee
             {
                 return;
             }
-            m_UIEnable = (project.Password.Authority == PasswordEntity.PassWordAuthorityType.Modify);
+            m_UIEnable = (project.Password.Authority == PasswordEntity.PassWordAuthorityType.READ_WRITE);
             // Only Modify authority enables editing; any other authority turns off every batch-set
             // menu item and the refresh button.
             foreach (ToolStripMenuItem menuItem in dropDownButtonBatchSet.DropDownItems)

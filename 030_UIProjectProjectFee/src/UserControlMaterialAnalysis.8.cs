@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Base.BaseSetting;
+using static Base.BaseData.DefineEnum;
 using C1.Win.C1FlexGrid;
 using Base.CustomControls;
 using System.Windows.Forms;
@@ -17,9 +18,7 @@ using UI.Project.CommonForm;
 using System.IO;
 using C1.Win.C1FlexGrid.Util;
 using System.Linq;
-using ExcelLib;
 using Business.CalculateQuantity;
-using Business.Resource;
 using Model.ResourceModel;
 
 namespace UI.Project.ProjectFee
@@ -47,8 +46,8 @@ namespace UI.Project.ProjectFee
             // ends the export before any file dialog appears.
             switch (m_project.BaseInfo.ProjectPropertyInfo.ProjectType)
             {
-                case ProjectType.配电:
-                case ProjectType.线路:
+                case ProjectType.IMP:
+                case ProjectType.MAIN:
                     break;
                 default:
                     DialogResult dialogResult =
@@ -88,10 +87,10 @@ namespace UI.Project.ProjectFee
             {
                 //导出
                 MaterialInventory materialInventory = new MaterialInventory(m_project);
-                QuantityType type = QuantityType.材料汇总;
+                QuantityType type = QuantityType.MATERIAL;
                 if (BMergeEquipmentAndMain)
                 {
-                    type = QuantityType.全部汇总;
+                    type = QuantityType.ALL;
                 }
                 else
                 {
@@ -101,7 +100,7 @@ namespace UI.Project.ProjectFee
                     switch (this.c1DockingTabRight.SelectedTab.Text)
                     {
                         case "设备列表":
-                            type = QuantityType.设备汇总;
+                            type = QuantityType.EQUIPMENT;
                             break;
                     }
                 }
@@ -120,7 +119,7 @@ namespace UI.Project.ProjectFee
                 // When this feature is on, the project-type branches below are bypassed and one
                 // fixed template under the application's template folder is always used, whatever
                 // the project type.
-                if (GlobalVariables.GetFeatures(Features.广西送电项目格式))
+                if (GlobalVariables.GetFeatures(Features.MaterialListFormat))
                 {
                     //使用广西基建一体化系统模版导出
                     ExcelFileInfo excelInfo = new ExcelFileInfo();
@@ -143,8 +142,8 @@ namespace UI.Project.ProjectFee
                     // names must match the sheets in the template returned by GetTemplateFilePath.
                     switch (m_project.BaseInfo.ProjectPropertyInfo.ProjectType)
                     {
-                        case ProjectType.配电:
-                        case ProjectType.线路:
+                        case ProjectType.IMP:
+                        case ProjectType.MAIN:
                             dataTbale = materialInventory.GetMaterialInventory4ImpMain(type, this.comboBoxColumnFilter.Text);
                             dicInfo[ExcelUtil.SHEET_NAME_KEY] = "设备材料列表";
                             dicInfo[ExcelUtil.BEGIN_ROW_KEY] = "2";
@@ -223,17 +222,17 @@ namespace UI.Project.ProjectFee
             exportAll = StringExtend.IsBlank(frmOption.QuantityType) || frmOption.QuantityType == "全部";
             //导出
             MaterialInventory materialInventory = new MaterialInventory(m_project);
-            QuantityType type = QuantityType.材料汇总;
+            QuantityType type = QuantityType.MATERIAL;
             if (exportAll)
             {
-                type = QuantityType.全部汇总;
+                type = QuantityType.ALL;
             }
             else
             {
                 switch (frmOption.QuantityType)
                 {
                     case "设备":
-                        type = QuantityType.设备汇总;
+                        type = QuantityType.EQUIPMENT;
                         break;
                 }
             }
@@ -302,8 +301,8 @@ namespace UI.Project.ProjectFee
 
             switch (m_project.BaseInfo.ProjectPropertyInfo.ProjectType)
             {
-                case ProjectType.配电:
-                case ProjectType.线路:
+                case ProjectType.IMP:
+                case ProjectType.MAIN:
                     break;
                 default:
                     DialogResult dialogResult =
@@ -338,17 +337,17 @@ namespace UI.Project.ProjectFee
             {
                 //导出
                 MaterialInventory materialInventory = new MaterialInventory(m_project);
-                QuantityType type = QuantityType.材料汇总;
+                QuantityType type = QuantityType.MATERIAL;
                 if (BMergeEquipmentAndMain)
                 {
-                    type = QuantityType.全部汇总;
+                    type = QuantityType.ALL;
                 }
                 else
                 {
                     switch (this.c1DockingTabRight.SelectedTab.Text)
                     {
                         case "设备列表":
-                            type = QuantityType.设备汇总;
+                            type = QuantityType.EQUIPMENT;
                             break;
                     }
                 }
@@ -367,8 +366,8 @@ namespace UI.Project.ProjectFee
                 DictionaryExtend<string, string> dicInfo = new DictionaryExtend<string, string>();
                 switch (m_project.BaseInfo.ProjectPropertyInfo.ProjectType)
                 {
-                    case ProjectType.配电:
-                    case ProjectType.线路:
+                    case ProjectType.IMP:
+                    case ProjectType.MAIN:
                         dataTbale = materialInventory.GetMaterialInventory4ImpMain(type, this.comboBoxColumnFilter.Text, true);
                         break;
                     default:

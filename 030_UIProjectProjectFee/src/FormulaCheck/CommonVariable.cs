@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Base.BaseData;
 using Base.BaseSetting;
 using Business.CalculateQuantity;
-using Business.CalculateQuantity.Total;
 using Model.ProjectModel;
 
 namespace UI.Project.ProjectFee.FormulaCheck {
@@ -333,13 +332,13 @@ namespace UI.Project.ProjectFee.FormulaCheck {
         /// </summary>
         /// <returns></returns>
         public List<string> GetCatalogVariableCodeList() {
-            if(VersionInformation.TableSoftType == DefineEnum.SoftType.EDE) {
+            if(VersionInformation.TableSoftType == DefineEnum.SoftType.PROJECT_EDE) {
                 return EDEConstantVariable.GetCatalogVariableCodeList();
             }
-            if(VersionInformation.TableProjectType == DefineEnum.ProjectType.Install) {
+            if(VersionInformation.TableProjectType == DefineEnum.ProjectType.MAIN) {
                 return MAINConstantVariable.GetCatalogVariableCodeList();
             }
-            if(VersionInformation.TableProjectType == DefineEnum.ProjectType.Build) {
+            if(VersionInformation.TableProjectType == DefineEnum.ProjectType.IMP) {
                 return IMPConstantVariable.GetCatalogVariableCodeList(VersionInformation.TableSubProjectType);
             }
             return null;
@@ -349,13 +348,13 @@ namespace UI.Project.ProjectFee.FormulaCheck {
         /// </summary>
         /// <returns></returns>
         public List<string> GetTotalFeeVariableList() {
-            if(VersionInformation.TableSoftType == DefineEnum.SoftType.EDE) {
+            if(VersionInformation.TableSoftType == DefineEnum.SoftType.PROJECT_EDE) {
                 return EDEConstantVariable.GetTotalFeeVariableList();
             } 
-            if(VersionInformation.TableProjectType == DefineEnum.ProjectType.Install) {
+            if(VersionInformation.TableProjectType == DefineEnum.ProjectType.MAIN) {
                 return MAINConstantVariable.GetTotalFeeVariableList();
             }
-            if(VersionInformation.TableProjectType == DefineEnum.ProjectType.Build) {
+            if(VersionInformation.TableProjectType == DefineEnum.ProjectType.IMP) {
                 return IMPConstantVariable.GetTotalFeeVariableList(VersionInformation.TableSubProjectType);
             }
             return null;
@@ -543,8 +542,8 @@ namespace UI.Project.ProjectFee.FormulaCheck {
         /// <returns></returns>
         public List<FormulaInfo> GetCollectTrenderCodeList() {
             List<FormulaInfo> formulaInfoList = new List<FormulaInfo>();
-            Model.FeeTableModel.CollectFeeEntity collectFeeIMPEntity = GetCollectFeeTenderEntity(DefineEnum.SpecialityType.IMP);
-            Model.FeeTableModel.CollectFeeEntity collectFeeMAINEntity = GetCollectFeeTenderEntity(DefineEnum.SpecialityType.MAIN);
+            Model.FeeTableModel.CollectFeeEntity collectFeeIMPEntity = GetCollectFeeTenderEntity(DefineEnum.SpecialityType.BUILD);
+            Model.FeeTableModel.CollectFeeEntity collectFeeMAINEntity = GetCollectFeeTenderEntity(DefineEnum.SpecialityType.INSTALL);
             if(collectFeeIMPEntity != null) {
                 foreach (Model.FeeTableModel.CollectFeeEntity childEntity in collectFeeIMPEntity.GetChildrenEnumerator()) {
                     if(childEntity.Name.IsBlank()) {

@@ -14,8 +14,8 @@ namespace UI.Project.ProjectFee.FormulaCheck
             List<string> retList = new List<string>();
             switch (subProjectType)
             {
-                case DefineEnum.SubProjectType.BuildProject:      //建筑工程
-                case DefineEnum.SubProjectType.StationWork:       //站内工程
+                case DefineEnum.SubProjectType.SUBSTATION:      //建筑工程
+                case DefineEnum.SubProjectType.COMMUNICATION:       //站内工程
                     retList.Add("建筑工程费");
                     retList.Add("安装工程费");
                     retList.Add("拆除工程费");
@@ -25,8 +25,8 @@ namespace UI.Project.ProjectFee.FormulaCheck
                     break;
                 // Line and cable work has no building fee, so "建筑工程费" is left out for these two
                 // types.
-                case DefineEnum.SubProjectType.AoverheadLine:    //架空线路
-                case DefineEnum.SubProjectType.Cable:            //电缆线路
+                case DefineEnum.SubProjectType.OVERHEADLINES:    //架空线路
+                case DefineEnum.SubProjectType.CABLES:            //电缆线路
                     retList.Add("安装工程费");
                     retList.Add("拆除工程费");
                     retList.Add("设备购置费");
@@ -58,13 +58,13 @@ namespace UI.Project.ProjectFee.FormulaCheck
             // accepted for building and station work.
             switch (subProjectType)
             {
-                case DefineEnum.SubProjectType.BuildProject:      //建筑工程
-                case DefineEnum.SubProjectType.StationWork:       //站内工程
+                case DefineEnum.SubProjectType.SUBSTATION:      //建筑工程
+                case DefineEnum.SubProjectType.COMMUNICATION:       //站内工程
                     retList.Add("建筑工程费");
                     retList.Add("设备购置费");
                     break;
-                case DefineEnum.SubProjectType.AoverheadLine:    //架空线路
-                case DefineEnum.SubProjectType.Cable:            //电缆线路
+                case DefineEnum.SubProjectType.OVERHEADLINES:    //架空线路
+                case DefineEnum.SubProjectType.CABLES:            //电缆线路
                     retList.Add("设备购置费");
                     break;
             }

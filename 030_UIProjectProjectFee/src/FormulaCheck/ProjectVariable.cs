@@ -55,7 +55,7 @@ namespace UI.Project.ProjectFee.FormulaCheck
             // is returned; null if none match.
             foreach (var item in m_projectEntity.CollectFeeTable.Keys)
             {
-                if (m_projectEntity.CollectFeeTable[item].Type == type && m_projectEntity.CollectFeeTable[item].TenderType == Base.BaseData.DefineEnum.TenderType.Tender)
+                if (m_projectEntity.CollectFeeTable[item].Type == type && m_projectEntity.CollectFeeTable[item].TenderType == Base.BaseData.DefineEnum.TenderType.TENDER_TYPE)
                 {
                     return m_projectEntity.CollectFeeTable[item].FeeEntity;
                 }
@@ -100,29 +100,29 @@ namespace UI.Project.ProjectFee.FormulaCheck
         {
             // The soft type is checked before the project type, so an EDE project always uses the
             // building quantity table whatever its project type.
-            if(ProjectInformation.TableSoftType == Base.BaseData.DefineEnum.SoftType.EDE)
+            if(ProjectInformation.TableSoftType == Base.BaseData.DefineEnum.SoftType.PROJECT_EDE)
             {
                 //EDE，获取的是建筑安装工程费
                 return m_projectEntity.BuildQuantityTable;
             }
-            else if (ProjectInformation.TableProjectType == Base.BaseData.DefineEnum.ProjectType.ElectricalEquip)
+            else if (ProjectInformation.TableProjectType == Base.BaseData.DefineEnum.ProjectType.MAIN)
             {
                 //IMP
                 return m_projectEntity.MainQuantityTable;
             }
-            else if (ProjectInformation.TableProjectType == Base.BaseData.DefineEnum.ProjectType.PublicProject)
+            else if (ProjectInformation.TableProjectType == Base.BaseData.DefineEnum.ProjectType.IMP)
             {
                 // Building and station work share the building quantity table, and lines and
                 // cables each have their own table.
                 switch (ProjectInformation.TableSubProjectType)
                 {
-                    case Base.BaseData.DefineEnum.SubProjectType.BuildProject:
+                    case Base.BaseData.DefineEnum.SubProjectType.SUBSTATION:
                         return m_projectEntity.BuildQuantityTable;
-                    case Base.BaseData.DefineEnum.SubProjectType.AoverheadLine:
+                    case Base.BaseData.DefineEnum.SubProjectType.OVERHEADLINES:
                         return m_projectEntity.OverheadLinesQuantityTable;
-                    case Base.BaseData.DefineEnum.SubProjectType.Cable:
+                    case Base.BaseData.DefineEnum.SubProjectType.CABLES:
                         return m_projectEntity.CablesQuantityTable;
-                    case Base.BaseData.DefineEnum.SubProjectType.StationWork:
+                    case Base.BaseData.DefineEnum.SubProjectType.COMMUNICATION:
                         return m_projectEntity.BuildQuantityTable;
                 }
             }

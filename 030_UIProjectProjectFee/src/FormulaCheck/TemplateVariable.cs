@@ -6,6 +6,7 @@ using Model.FeeTableModel;
 using Model.ProjectModel;
 using Model.ResourceModel;
 using Data.DataAccess;
+using Base.BaseSetting;
 
 namespace UI.Project.ProjectFee.FormulaCheck
 {
@@ -103,13 +104,13 @@ namespace UI.Project.ProjectFee.FormulaCheck
             //判断模板是属于哪个版本(标准、旧的...)
             if (path.Contains(@"\配网\定额计价"))
             {
-                TemplateInfomation.TableSoftType = DefineEnum.SoftType.Distribute;
-                TemplateInfomation.TableProjectMode = DefineEnum.ProjectMode.Ration;
+                TemplateInfomation.TableSoftType = DefineEnum.SoftType.PROJECT_EDE;
+                TemplateInfomation.TableProjectMode = DefineEnum.ProjectMode.RATION;
             }
             else if (path.Contains(@"\配网\清单计价"))
             {
-                TemplateInfomation.TableSoftType = DefineEnum.SoftType.Distribute;
-                TemplateInfomation.TableProjectMode = DefineEnum.ProjectMode.Bill;
+                TemplateInfomation.TableSoftType = DefineEnum.SoftType.PROJECT_EDE;
+                TemplateInfomation.TableProjectMode = DefineEnum.ProjectMode.BILL;
             }
         }
 
@@ -121,7 +122,7 @@ namespace UI.Project.ProjectFee.FormulaCheck
         protected string GetCatalogPath()
         {
             string CatalogPath = SystemPath.CatalogFilePath;
-            if (TemplateInfomation.TableSoftType == DefineEnum.SoftType.Distribute)
+            if (TemplateInfomation.TableSoftType == DefineEnum.SoftType.PROJECT_EDE)
             {
                 CatalogPath = CatalogPath + @"\配网\工程项目划分" + SystemPath.RESOURCE_FILE_TYPE;
                 return CatalogPath;
@@ -133,7 +134,7 @@ namespace UI.Project.ProjectFee.FormulaCheck
 
         #region public func
         
-        public virtual void Init(BatchProject batchProject, DefineEnum.SpecialityType type = DefineEnum.SpecialityType.None)
+        public virtual void Init(BatchProject batchProject, DefineEnum.SpecialityType type = DefineEnum.SpecialityType.UNKNOW_TYPE)
         {
 
         }
@@ -183,10 +184,10 @@ namespace UI.Project.ProjectFee.FormulaCheck
         /// Batch projects are always treated as distribution, ration-mode, before the settings
         /// lookup below uses these values.
         /// </summary>
-        public override void Init(BatchProject batchProject, DefineEnum.SpecialityType type = DefineEnum.SpecialityType.None)
+        public override void Init(BatchProject batchProject, DefineEnum.SpecialityType type = DefineEnum.SpecialityType.UNKNOW_TYPE)
         {
-            TemplateInfomation.TableSoftType = DefineEnum.SoftType.Distribute;
-            TemplateInfomation.TableProjectMode = DefineEnum.ProjectMode.Ration;
+            TemplateInfomation.TableSoftType = DefineEnum.SoftType.PROJECT_EDE;
+            TemplateInfomation.TableProjectMode = DefineEnum.ProjectMode.RATION;
 
             TotalFeeRoot = batchProject.TotalFeeTable.FeeEntity;
             TotalFeeRoot.Name = batchProject.TotalFeeTable.Name;
@@ -240,9 +241,9 @@ namespace UI.Project.ProjectFee.FormulaCheck
             XmlDocumentExtend docSetting = new XmlDocumentExtend();
             docSetting.Load(SystemPath.SettingFilePath, false);
             string tableType = "";
-            if (TemplateInfomation.TableSoftType == DefineEnum.SoftType.Distribute)
+            if (TemplateInfomation.TableSoftType == DefineEnum.SoftType.PROJECT_EDE)
             {
-                tableType = TemplateInfomation.TableProjectMode == DefineEnum.ProjectMode.Bill ? "Bill" : "Ration";
+                tableType = TemplateInfomation.TableProjectMode == DefineEnum.ProjectMode.BILL ? "Bill" : "Ration";
                 XmlNodeExtend xmlNode = docSetting.GetRootNode().GetFirstChildByName("TemplateLibFolder").GetFirstChildByName("Distribute").GetFirstChildByName(tableType).GetFirstChildrenByAttribute("Name", "其他费用表模板");
                 path = resLibFolder + xmlNode.GetAttribute("Path") + @"\" + xmlNode.GetAttribute("Default") + SystemPath.RESOURCE_FILE_TYPE;
                 return path;
@@ -251,35 +252,35 @@ namespace UI.Project.ProjectFee.FormulaCheck
             {
                 switch (TemplateInfomation.TableSubProjectType)
                 {
-                    case DefineEnum.SubProjectType.Substation:
+                    case DefineEnum.SubProjectType.SUBSTATION:
                         {
                             tableType = "Substation";
                             break;
                         }
-                    case DefineEnum.SubProjectType.OverheadLine:
+                    case DefineEnum.SubProjectType.OVERHEADLINES:
                         {
                             tableType = "OverheadLine";
                             break;
                         }
-                    case DefineEnum.SubProjectType.Cable:
+                    case DefineEnum.SubProjectType.CABLES:
                         {
                             tableType = "Cable";
                             break;
                         }
-                    case DefineEnum.SubProjectType.Communication:
+                    case DefineEnum.SubProjectType.COMMUNICATION:
                         {
                             tableType = "Communication";
                             break;
                         }
                     default: return "";
                 }
-                if (TemplateInfomation.TableProjectType == DefineEnum.ProjectType.TechImprove)
+                if (TemplateInfomation.TableProjectType == DefineEnum.ProjectType.IMP)
                 {
                     XmlNodeExtend xmlNode = docSetting.GetRootNode().GetFirstChildByName("TemplateLibFolder").GetFirstChildByName("TechImprovement").GetFirstChildByName(tableType).GetFirstChildrenByAttribute("Name", "其他费模板");
                     path = resLibFolder + xmlNode.GetAttribute("Path") + @"\" + xmlNode.GetAttribute("Default") + SystemPath.RESOURCE_FILE_TYPE;
                     return path;
                 }
-                else if (TemplateInfomation.TableProjectType == DefineEnum.ProjectType.Maintenance)
+                else if (TemplateInfomation.TableProjectType == DefineEnum.ProjectType.MAIN)
                 {
                     XmlNodeExtend xmlNode = docSetting.GetRootNode().GetFirstChildByName("TemplateLibFolder").GetFirstChildByName("Maintenance").GetFirstChildByName(tableType).GetFirstChildrenByAttribute("Name", "其他费模板");
                     path = resLibFolder + xmlNode.GetAttribute("Path") + @"\" + xmlNode.GetAttribute("Default") + SystemPath.RESOURCE_FILE_TYPE;
@@ -323,10 +324,10 @@ namespace UI.Project.ProjectFee.FormulaCheck
         /// Unlike Init(string), this does not look at a path; the batch project always counts as
         /// distribution, ration-mode.
         /// </summary>
-        public override void Init(BatchProject batchProject, DefineEnum.SpecialityType type = DefineEnum.SpecialityType.None)
+        public override void Init(BatchProject batchProject, DefineEnum.SpecialityType type = DefineEnum.SpecialityType.UNKNOW_TYPE)
         {
-            TemplateInfomation.TableSoftType = DefineEnum.SoftType.Distribute;
-            TemplateInfomation.TableProjectMode = DefineEnum.ProjectMode.Ration;
+            TemplateInfomation.TableSoftType = DefineEnum.SoftType.PROJECT_EDE;
+            TemplateInfomation.TableProjectMode = DefineEnum.ProjectMode.RATION;
 
             OtherFeeRoot = batchProject.OtherFeeTable.FeeEntity;
             OtherFeeRoot.Name = batchProject.OtherFeeTable.Name;
@@ -423,8 +424,8 @@ namespace UI.Project.ProjectFee.FormulaCheck
         /// </summary>
         public override void Init(BatchProject batchProject, DefineEnum.SpecialityType type)
         {
-            TemplateInfomation.TableSoftType = DefineEnum.SoftType.Distribute;
-            TemplateInfomation.TableProjectMode = DefineEnum.ProjectMode.Ration;
+            TemplateInfomation.TableSoftType = DefineEnum.SoftType.PROJECT_EDE;
+            TemplateInfomation.TableProjectMode = DefineEnum.ProjectMode.RATION;
 
             foreach (FeeTableTemplate<CollectFeeEntity> value in batchProject.CollectFeeTable.Values)
             {

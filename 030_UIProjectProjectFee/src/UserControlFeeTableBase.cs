@@ -1,0 +1,343 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Base.BaseData;
+using Base.BaseInterface;
+using Base.BaseSetting;
+using Base.CustomControls;
+using Business.Command;
+using C1.Win.C1FlexGrid;
+using Model.FeeTableModel;
+using Model.ProjectModel;
+
+namespace UI.Project.ProjectFee
+{
+    /// <summary>
+    /// 费用表界面（取费表、其他费用表、总算表、招投标总价表）的公共部分：左侧为费用表（模板文件）列表，
+    /// 右侧为费用表格，下方为当前单元格的计算公式。工程中编辑后重算工程；模板库中编辑模板文件，
+    /// 由主窗体关闭提示经 TransferEntity.postSaveEvent 按窗体标题（模板目录）保存。
+    /// </summary>
+    public class UserControlFeeTableBase<T> : BaseUserControl, INotify where T : DataTreeBase<T>
+    {
+        /// <summary>一张费用表：名称、根节点、公式检查器；模板文件另有路径与文件信息</summary>
+        protected class FeeTable
+        {
+            public string Key;
+            public string Name;
+            public T Root;
+            public FormulaChecker Checker;
+            public string FilePath;
+            public FeeEntityManager Manager;
+            public bool IsEdit;
+        }
+
+        protected ProjectEntity m_project;
+        protected List<FeeTable> m_tables = new List<FeeTable>();
+        protected FeeTable m_current;
+        protected string m_folder;
+        protected ListBox m_listTables = new ListBox();
+        protected C1FlexGridExtend<T> m_grid = new C1FlexGridExtend<T>(true, false, 1);
+        protected TextBox m_textFormula = new TextBox();
+        private CommandManager m_commandManager = new CommandManager(null);
+        private CommonChangeValueOperation m_changeValueOperation = new CommonChangeValueOperation();
+        private UIEventCommand m_currentUICommand = new UIEventCommand();
+        private object m_oldValue;
+
+        public UIEventCommand CurrentUICommand
+        {
+            get { return m_currentUICommand; }
+        }
+
+        public UserControlFeeTableBase()
+        {
+            SplitContainer split = new SplitContainer();
+            split.Dock = DockStyle.Fill;
+            split.SplitterDistance = 180;
+            m_listTables.Dock = DockStyle.Fill;
+            m_listTables.SelectedIndexChanged += new EventHandler(m_listTables_SelectedIndexChanged);
+            split.Panel1.Controls.Add(m_listTables);
+            m_grid.Dock = DockStyle.Fill;
+            m_grid.BeforeEdit += new RowColEventHandler(m_grid_BeforeEdit);
+            m_grid.AfterEdit += new RowColEventHandler(m_grid_AfterEdit);
+            m_grid.RowColChange += new EventHandler(m_grid_RowColChange);
+            m_textFormula.Dock = DockStyle.Bottom;
+            m_textFormula.Leave += new EventHandler(m_textFormula_Leave);
+            m_textFormula.KeyDown += new KeyEventHandler(m_textFormula_KeyDown);
+            split.Panel2.Controls.Add(m_grid);
+            split.Panel2.Controls.Add(m_textFormula);
+            Controls.Add(split);
+            m_currentUICommand.OnActiveEvent += new UIEventCommand.OnActivateEventHandler(m_currentUICommand_OnActiveEvent);
+        }
+
+        /// <summary>
+        /// 模板库：列出目录下（含子目录）所有该类型的模板文件，每个文件一张表
+        /// </summary>
+        protected void InitTemplates(string folder, string fileType)
+        {
+            m_folder = folder;
+            if (Directory.Exists(folder))
+            {
+                foreach (string path in Directory.GetFiles(folder, "*" + fileType + SystemPath.RESOURCE_FILE_TYPE, SearchOption.AllDirectories).OrderBy(p => p))
+                {
+                    FeeTable table = OpenTemplate(path);
+                    if (table != null) m_tables.Add(table);
+                }
+            }
+            TransferEntity.postSaveEvent += new PostSaveDelegate(Save);
+        }
+
+        /// <summary>
+        /// 打开一个模板文件：表格编辑的是公式检查器装载的根节点，检查时即含此前的修改
+        /// </summary>
+        protected FeeTable OpenTemplate(string path)
+        {
+            FeeEntityManager manager = new FeeEntityManager();
+            if (!manager.Open(path)) return null;
+            FormulaChecker checker = CreateChecker();
+            checker.Init(path);
+            FeeTable table = new FeeTable { FilePath = path, Manager = manager, Checker = checker, Name = manager.FeeTableName };
+            table.Root = GetTemplateRoot(checker);
+            table.Key = Path.GetFileName(path);
+            return table;
+        }
+
+        /// <summary>表格、公式检查器与表列表就绪后显示第一张表</summary>
+        protected void ShowTables()
+        {
+            m_grid.ColumnList = InitColumns();
+            m_grid.InitialControl(false);
+            m_listTables.Items.Clear();
+            foreach (FeeTable table in m_tables)
+            {
+                m_listTables.Items.Add(table.FilePath != null && m_folder != null ? table.FilePath.Substring(m_folder.Length).TrimStart('\\', '/') : table.Name);
+            }
+            if (m_tables.Count > 0) m_listTables.SelectedIndex = 0;
+        }
+
+        protected virtual FormulaChecker CreateChecker() { return null; }
+
+        protected virtual T GetTemplateRoot(FormulaChecker checker) { return null; }
+
+        protected virtual List<DefineColumn> InitColumns() { return new List<DefineColumn>(); }
+
+        /// <summary>列对应的公式成员（非公式列返回 null）</summary>
+        protected virtual string GetFormulaMember(string column) { return column == "Formula" ? "Formula" : null; }
+
+        /// <summary>检查一条新公式</summary>
+        protected virtual FormulaChecker.ErrorType CheckFormula(FeeTable table, T entity, string column, string formula) { return FormulaChecker.ErrorType.NoError; }
+
+        protected static DefineColumn Column(string caption, string name, Type type, bool editable, int width)
+        {
+            DefineColumn ct = new DefineColumn();
+            ct.Caption = caption;
+            ct.Name = name;
+            ct.DataType = type;
+            ct.Visable = true;
+            ct.Editable = editable;
+            ct.Width = width;
+            return ct;
+        }
+
+        /// <summary>当前显示的表</summary>
+        public string CurrentTableName
+        {
+            get { return m_current == null ? null : m_current.Name; }
+        }
+
+        private void m_listTables_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            if (m_listTables.SelectedIndex < 0) return;
+            m_current = m_tables[m_listTables.SelectedIndex];
+            OnTableSelected(m_current);
+            m_grid.CustomSource = m_current.Root;
+            RefreshGrid();
+        }
+
+        protected virtual void OnTableSelected(FeeTable table) { }
+
+        protected void RefreshGrid()
+        {
+            m_grid.Populate(false, false);
+            m_grid_RowColChange(null, null);
+        }
+
+        private void m_currentUICommand_OnActiveEvent()
+        {
+            Calculate();
+            RefreshGrid();
+        }
+
+        private void m_grid_BeforeEdit(object sender, RowColEventArgs e)
+        {
+            m_oldValue = m_grid.GetData(e.Row, e.Col);
+        }
+
+        private void m_grid_AfterEdit(object sender, RowColEventArgs e)
+        {
+            T entity = m_grid.Rows[e.Row].UserData as T;
+            object value = m_grid.GetData(e.Row, e.Col);
+            if (entity == null || Equals(value, m_oldValue)) return;
+            string column = m_grid.Cols[e.Col].Name;
+            ChangeValue(entity, column, column == "Formula" ? "Formula" : null, m_oldValue, value);
+        }
+
+        /// <summary>公式栏显示当前单元格的公式（没有公式的列不可编辑）</summary>
+        private void m_grid_RowColChange(object sender, EventArgs e)
+        {
+            T entity = m_grid.Row > 0 && m_grid.Row < m_grid.Rows.Count ? m_grid.Rows[m_grid.Row].UserData as T : null;
+            string member = entity == null || m_grid.Col < 0 ? null : GetFormulaMember(m_grid.Cols[m_grid.Col].Name);
+            m_textFormula.Enabled = member != null;
+            m_textFormula.Text = member == null ? "" : Convert.ToString(GetMember(entity, member));
+        }
+
+        private void m_textFormula_KeyDown(object sender, KeyEventArgs e)
+        {
+            if (e.KeyCode == Keys.Enter) m_textFormula_Leave(sender, e);
+        }
+
+        private void m_textFormula_Leave(object sender, EventArgs e)
+        {
+            T entity = m_grid.Row > 0 && m_grid.Row < m_grid.Rows.Count ? m_grid.Rows[m_grid.Row].UserData as T : null;
+            string column = entity == null ? null : m_grid.Cols[m_grid.Col].Name;
+            string member = column == null ? null : GetFormulaMember(column);
+            if (member == null) return;
+            object old = GetMember(entity, member);
+            if (Convert.ToString(old) != m_textFormula.Text) ChangeValue(entity, column, member, old, m_textFormula.Text);
+        }
+
+        /// <summary>
+        /// 修改一项：公式先经检查器检查，不通过则提示并还原；通过后记入撤销命令，工程标记已修改并重算
+        /// </summary>
+        public bool ChangeValue(T entity, string column, string formulaMember, object oldValue, object newValue)
+        {
+            try
+            {
+                if (formulaMember != null)
+                {
+                    FormulaChecker.ErrorType error = CheckFormula(m_current, entity, column, Convert.ToString(newValue));
+                    if (error != FormulaChecker.ErrorType.NoError)
+                    {
+                        PopMessage.PopupMessage(error == FormulaChecker.ErrorType.UnknownVar ? "公式中含有未知变量！"
+                            : error == FormulaChecker.ErrorType.LoopFormula ? "公式存在循环引用！" : "公式格式错误！");
+                        return false;
+                    }
+                }
+                if (!m_commandManager.AddCommand(new ChangeValueCommand(m_changeValueOperation, entity, formulaMember ?? column, oldValue, newValue)))
+                    return false;
+                m_current.IsEdit = true;
+                if (m_project != null) m_project.IsEdit = true;
+                Calculate();
+                return true;
+            }
+            catch (Exception ex)
+            {
+                PopMessage.PopupMessage(ex.Message);
+                PopMessage.WriteLog(ex);
+                return false;
+            }
+            finally
+            {
+                RefreshGrid();
+            }
+        }
+
+        private static object GetMember(object entity, string member)
+        {
+            return entity.GetType().InvokeMember(member, System.Reflection.BindingFlags.GetField | System.Reflection.BindingFlags.GetProperty, null, entity, null);
+        }
+
+        /// <summary>工程中的表：重算整个工程（费用表间互相引用）</summary>
+        protected void Calculate()
+        {
+            if (m_project == null) return;
+            try
+            {
+                m_project.CalculateProject();
+            }
+            catch (Exception ex)
+            {
+                PopMessage.PopupMessage(ex.Message);
+                PopMessage.WriteLog(ex);
+            }
+        }
+
+        public bool IsModified()
+        {
+            return m_tables.Any(t => t.IsEdit && t.FilePath != null);
+        }
+
+        /// <summary>
+        /// 主窗体保存通知：只有标题为该路径的窗体中的本控件保存其修改过的模板
+        /// </summary>
+        private void Save(string path)
+        {
+            if (Parent == null || path != Parent.Text) return;
+            foreach (FeeTable table in m_tables.Where(t => t.IsEdit && t.FilePath != null))
+            {
+                if (SaveTable(table, table.FilePath)) table.IsEdit = false;
+                else PopMessage.PopupMessage("保存模板" + table.FilePath + "失败！");
+            }
+        }
+
+        protected bool SaveTable(FeeTable table, string path)
+        {
+            table.Manager.FeeEntity = table.Root;
+            return table.Manager.Save(path);
+        }
+
+        /// <summary>用另一模板文件的内容替换当前表（根节点不变，检查器仍引用它）</summary>
+        public void ImportTemplateByPath(string path)
+        {
+            if (m_current == null) return;
+            FeeEntityManager manager = new FeeEntityManager();
+            T root = null;
+            try
+            {
+                root = manager.Open(path) ? manager.FeeEntity as T : null;
+            }
+            catch (Exception ex)
+            {
+                PopMessage.WriteLog(ex);
+            }
+            if (root == null)
+            {
+                PopMessage.PopupMessage("导入模板失败！");
+                return;
+            }
+            m_current.Root.Children.Clear();
+            foreach (T child in root.Children.ToList()) m_current.Root.AddChild(child);
+            m_current.IsEdit = true;
+            Calculate();
+            RefreshGrid();
+        }
+
+        public void btnImportTemplate_Click(object sender, EventArgs e)
+        {
+            using (OpenFileDialog dialog = new OpenFileDialog())
+            {
+                dialog.Filter = "模板文件|*" + SystemPath.RESOURCE_FILE_TYPE;
+                if (dialog.ShowDialog() == DialogResult.OK) ImportTemplateByPath(dialog.FileName);
+            }
+        }
+
+        public void btnExportTemplate_Click(object sender, EventArgs e)
+        {
+            if (m_current == null || m_current.Manager == null) return;
+            using (SaveFileDialog dialog = new SaveFileDialog())
+            {
+                dialog.Filter = "模板文件|*" + SystemPath.RESOURCE_FILE_TYPE;
+                dialog.FileName = Path.GetFileName(m_current.FilePath);
+                if (dialog.ShowDialog() == DialogResult.OK && !SaveTable(m_current, dialog.FileName))
+                    PopMessage.PopupMessage("导出模板失败！");
+            }
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing) TransferEntity.postSaveEvent -= new PostSaveDelegate(Save);
+            base.Dispose(disposing);
+        }
+    }
+}
