@@ -109,7 +109,7 @@ namespace ProjectReview
                         DefineEnum.DogType dogType = Verify.getDogType();
                         // Projects are added only when the FUXIN flag is present in the dog type;
                         // each file re-reads it.
-                        if ((dogType & DefineEnum.DogType.FUXIN) != DefineEnum.DogType.FUXIN)
+                        if ((dogType & DefineEnum.DogType.EDE) != DefineEnum.DogType.EDE)
                         {
                             continue;
                         }
@@ -176,7 +176,7 @@ namespace ProjectReview
                     {
                         //加载工程狗检查
                         DefineEnum.DogType dogType = Verify.getDogType();
-                        if ((dogType & DefineEnum.DogType.FUXIN) != DefineEnum.DogType.FUXIN)
+                        if ((dogType & DefineEnum.DogType.EDE) != DefineEnum.DogType.EDE)
                         {
                             continue;
                         }

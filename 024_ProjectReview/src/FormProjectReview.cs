@@ -87,7 +87,7 @@ namespace ProjectReview
             column.Name = "IsCheck";
             column.Width = 50;
             column.Editable = true;
-            column.TextAlign = Base.BaseData.TextAlign.CENTER;
+            column.TextAlign = Base.BaseData.TextAlign.Center;
             column.DataType = typeof(Boolean);
             columnList.Add(column);
 
@@ -253,9 +253,8 @@ namespace ProjectReview
 
                 if (string.IsNullOrEmpty(path))
                     return;
-                // Requires a drive colon after the first character, so paths without a drive
-                // letter, such as virtual tree nodes, start no search.
-                if (path.IndexOf(":", 1) <= 0)
+                // A node that is not an existing folder, such as a virtual tree node, starts no search.
+                if (!Directory.Exists(path))
                     return;
 
                 //从硬盘上搜索工程文件
@@ -449,7 +448,7 @@ namespace ProjectReview
                         Base.BaseData.DefineEnum.DogType dType = Base.BaseSetting.Verify.getDogType();
                         // Files are skipped unless the dongle type has the 投标宝 bit set; with that
                         // bit unset the loop lists nothing but still reports completion.
-                        if (((int)dType & (int)Base.BaseData.DefineEnum.DogType.投标宝) != (int)Base.BaseData.DefineEnum.DogType.投标宝)
+                        if (((int)dType & (int)Base.BaseData.DefineEnum.DogType.EDE) != (int)Base.BaseData.DefineEnum.DogType.EDE)
                         {
                             continue;
                         }
@@ -1052,7 +1051,9 @@ namespace ProjectReview
                     // Every project is given the same shared TotalFeeEntity before calculation, so
                     // all reports come from one template. A calculation failure is only logged,
                     // and the report is still built from whatever state remains.
+                    ProjectEntity activeProject = ProjectEntityManager.ActiveProject;
                     ProjectEntity p = ProjectEntityManager.OpenProject(fileName, reportHandle, false, false, true);
+                    ProjectEntityManager.ActiveProject = activeProject;
                     p.TotalFeeTable = new FeeTableTemplate<TotalFeeEntity>();
                     p.TotalFeeTable.FeeEntity = pubTotalFee;
                     try

@@ -7,6 +7,7 @@ using System.Linq;
 
 using Base.BaseData;
 using Base.BaseSetting;
+using Base.BaseInterface;
 
 using Model.ProjectModel;
 using Model.FeeTableModel;
@@ -150,7 +151,7 @@ namespace ProjectReview
         {
             CollectFeeEntity collectFee = null;
             
-            if (type == DefineEnum.SpecialityType.SPECIALITY_TYPE_INSTALL)
+            if (type == DefineEnum.SpecialityType.INSTALL)
             {
                 if (null == m_installCollectFee) return 0;
                 
@@ -160,7 +161,7 @@ namespace ProjectReview
                     return collectFee.Totalprice;
                 }
             }
-            else if (type == DefineEnum.SpecialityType.SPECIALITY_TYPE_BUILD)
+            else if (type == DefineEnum.SpecialityType.BUILD)
             {
                 if (null == m_buildCollectFee) return 0;
 
@@ -198,7 +199,7 @@ namespace ProjectReview
                 var table = item.Value;
                 // Only tables of the given specialty with no tender type qualify; the first match
                 // is returned.
-                if (table.Type != type || table.TenderType != DefineEnum.TenderType.TENDERTYPE_NONE) continue;
+                if (table.Type != type || table.TenderType != DefineEnum.TenderType.UNKNOW_TYPE) continue;
 
                 var feeEntity = table.FeeEntity;
                 return feeEntity;
@@ -284,11 +285,11 @@ namespace ProjectReview
                         {
                             if (feePropertyInfos[0].Equals("建筑"))
                             {
-                                val = GetCollectCodeFee(DefineEnum.SpecialityType.SPECIALITY_TYPE_BUILD, feePropertyInfos[1]).RoundAs(Point);
+                                val = GetCollectCodeFee(DefineEnum.SpecialityType.BUILD, feePropertyInfos[1]).RoundAs(Point);
                             }
                             else if (feePropertyInfos[0].Equals("安装"))
                             {
-                                val = GetCollectCodeFee(DefineEnum.SpecialityType.SPECIALITY_TYPE_INSTALL, feePropertyInfos[1]).RoundAs(Point);
+                                val = GetCollectCodeFee(DefineEnum.SpecialityType.INSTALL, feePropertyInfos[1]).RoundAs(Point);
                             }
                             else if (feePropertyInfos[0].Equals("其他费用"))
                             {
@@ -307,7 +308,7 @@ namespace ProjectReview
 
                     //计算结果
                     double result = 0;
-                    var isCaculateTrue = calc.Calculate(code, ref result, NetCalculator.KgCalcStyleEnum.KCS_NULL);
+                    var isCaculateTrue = calc.Calculate(code, ref result, NetCalculator.KgCalcStyleEnum.eCalculateAnalyse);
                     if (isCaculateTrue)
                     {
                         // On a failed evaluation the value stays as passed in, which is 0 from
@@ -337,7 +338,10 @@ namespace ProjectReview
             {
                 // The project is opened only once and reused on later runs until CloseProject
                 // clears it.
+                // Opened off the project list: the user's active project stays active.
+                ProjectEntity activeProject = ProjectEntityManager.ActiveProject;
                 Project = ProjectEntityManager.OpenProject(FilePath, reportHdl, false, false, true);
+                ProjectEntityManager.ActiveProject = activeProject;
             }
 
             //工程数据统计
@@ -350,8 +354,8 @@ namespace ProjectReview
                 Project.CalculateProject();
 
                 //获取汇总表
-                m_buildCollectFee = GetCollectFee(DefineEnum.SpecialityType.SPECIALITY_TYPE_BUILD);
-                m_installCollectFee = GetCollectFee(DefineEnum.SpecialityType.SPECIALITY_TYPE_INSTALL);
+                m_buildCollectFee = GetCollectFee(DefineEnum.SpecialityType.BUILD);
+                m_installCollectFee = GetCollectFee(DefineEnum.SpecialityType.INSTALL);
                 // Fee tables are refreshed only when a project is loaded; if opening fails, the
                 // earlier ones remain.
                 m_otherFee = null != Project ? Project.OtherFeeTable.FeeEntity : null;

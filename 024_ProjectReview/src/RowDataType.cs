@@ -3,7 +3,6 @@ namespace ProjectReview
     using Model.ProjectModel;
     using Model.ProjectReportModel;
     using Base.BaseSetting;
-    using ProjectFee;
     using Base.BaseData;
     using Data.DataAccess;
 

@@ -79,7 +79,7 @@ namespace ProjectReview
             m_commandObserver.OnExecuteComplete += m_CommandObserver_OnExecuteComplete;
             m_commandObserver.OnUndoComplete += m_CommandObserver_OnUndoComplete;
 
-            m_ucResource = new UserControlResourceManager(Base.BaseData.DefineEnum.SoftType.project, Base.BaseData.DefineEnum.ProjectMode.standar);
+            m_ucResource = new UserControlResourceManager(Base.BaseData.DefineEnum.SoftType.PROJECT_EDE, Base.BaseData.DefineEnum.ProjectMode.RATION);
             QuantityEditCommon.ResourceManage = m_ucResource;
         }
         /// <summary>
@@ -483,7 +483,7 @@ namespace ProjectReview
             defineColumn.Name = "IsCheck";
             defineColumn.Width = 50;
             defineColumn.Editable = true;
-            defineColumn.TextAlign = TextAlign.CenterCenter;
+            defineColumn.TextAlign = TextAlign.Center;
             defineColumn.DataType = typeof(Boolean);
             columnList.Add(defineColumn);
 

@@ -358,8 +358,8 @@ namespace Aspose.Cells
         public void PutValue(double doubleValue) { m_cell.SetCellValue(doubleValue); }
         public void PutValue(bool boolValue) { m_cell.SetCellValue(boolValue); }
 
-        /// <summary>A copy of the cell's style; changes take effect through SetStyle.</summary>
-        public Style GetStyle() { return new Style(m_ws.m_wb, m_cell.CellStyle); }
+        /// <summary>A copy of the cell's style; changes take effect through SetStyle. A cell past the format's last column reads unstyled.</summary>
+        public Style GetStyle() { return new Style(m_ws.m_wb, m_made == null && m_col > m_ws.m_wb.m_book.SpreadsheetVersion.LastColumnIndex ? null : m_cell.CellStyle); }
         public void SetStyle(Style style) { m_cell.CellStyle = m_ws.m_wb.GetCellStyle(style); }
     }
 
