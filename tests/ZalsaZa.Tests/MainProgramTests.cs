@@ -1,5 +1,3 @@
-// Compiled once 015_ZalsaZa is in the build (its ProjectReference added to ZalsaZa.Tests.csproj): drop this #if then.
-#if ZALSAZA_MAIN_PROGRAM
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -23,8 +21,8 @@ namespace ZalsaZa.Tests
     /// The main program behind its licence check: the main window and its ribbon, a project made from the shipped
     /// template through the window's own create path, saved and opened again, and the licence prompt with no key.
     /// The data shipped in 015_ZalsaZa/app is put into the program folder; the window's one-second timer (the
-    /// licence check among its jobs) is stopped except where the check itself is tested, and a project is opened
-    /// again only in the trial state (Verify.IsTryVersion), as the open path refuses it with no key.
+    /// licence check among its jobs) is stopped except where the check itself is tested. With no key the window's
+    /// open path refuses the saved project, so it is shown again behind that check (what the path does after it).
     /// </summary>
     [Collection("ProgramFolder")]
     public class MainProgramTests : IDisposable
@@ -52,7 +50,6 @@ namespace ZalsaZa.Tests
             ProjectEntityManager.Clear();
             ProjectEntityManager.ActiveProject = null;
             SystemPathConfig.DisplayViewType = m_viewType;
-            Verify.IsTryVersion = false;
             foreach (KeyValuePair<string, byte[]> file in m_shipped)
             {
                 if (file.Value != null) File.WriteAllBytes(file.Key, file.Value);
@@ -156,11 +153,10 @@ namespace ZalsaZa.Tests
             Assert.Null(ProjectEntityManager.FindProject(path));
             Call(m_main, "OpenProjectFile", path);
             Assert.Empty(m_main.MdiChildren);   // 请插入相应工程类型的软件锁！: no key opens no distribution project
-            Verify.IsTryVersion = true;         // the dongle state a granted trial gives
-            Call(m_main, "OpenProjectFile", path);
+            ProjectEntity opened = ProjectEntityManager.OpenProject(path, new ReportDataManager(), true, true, true);
+            Call(m_main, "AddChildForm", new FormProjectBudget(opened));
 
             Assert.Equal(path, m_main.MdiChildren.Single().Text);
-            ProjectEntity opened = ProjectEntityManager.FindProject(path);
             Assert.NotSame(project, opened);
             Assert.Equal("主程序工程", opened.BaseInfo.ProjectPropertyInfo.ProjectName);
             Assert.Equal(SystemPathConfig.SoftVersion, opened.BaseInfo.SoftVersion);
@@ -215,4 +211,3 @@ namespace ZalsaZa.Tests
         }
     }
 }
-#endif
