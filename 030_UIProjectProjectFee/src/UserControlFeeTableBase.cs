@@ -96,7 +96,7 @@ namespace UI.Project.ProjectFee
             FeeEntityManager manager = new FeeEntityManager();
             if (!manager.Open(path)) return null;
             FormulaChecker checker = CreateChecker();
-            checker.Init(path);
+            checker.Init(path.Replace('/', '\\'));   // 公式检查按 \配网\定额计价 等识别模板版本
             FeeTable table = new FeeTable { FilePath = path, Manager = manager, Checker = checker, Name = manager.FeeTableName };
             table.Root = GetTemplateRoot(checker);
             table.Key = Path.GetFileName(path);

@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using Aspose.Cells;
 using Base.BaseSetting;
 using C1.Win.C1Ribbon;
 using Data.DataAccess;
@@ -19,7 +20,8 @@ namespace ZalsaZa.Tests
 {
     /// <summary>
     /// The main program behind its licence check: the main window and its ribbon, a project made from the shipped
-    /// template through the window's own create path, saved and opened again, and the licence prompt with no key.
+    /// template through the window's own create path, saved and opened again, a batch of projects made from a sheet
+    /// through the batch wizard, and the licence prompt with no key.
     /// The data shipped in 015_ZalsaZa/app is put into the program folder; the window's one-second timer (the
     /// licence check among its jobs) is stopped except where the check itself is tested. With no key the window's
     /// open path refuses the saved project, so it is shown again behind that check (what the path does after it).
@@ -49,6 +51,7 @@ namespace ZalsaZa.Tests
             m_main.Dispose();
             ProjectEntityManager.Clear();
             ProjectEntityManager.ActiveProject = null;
+            BatchProjectManager.ActiveBatchProject = null;
             SystemPathConfig.DisplayViewType = m_viewType;
             foreach (KeyValuePair<string, byte[]> file in m_shipped)
             {
@@ -160,6 +163,37 @@ namespace ZalsaZa.Tests
             Assert.NotSame(project, opened);
             Assert.Equal("主程序工程", opened.BaseInfo.ProjectPropertyInfo.ProjectName);
             Assert.Equal(SystemPathConfig.SoftVersion, opened.BaseInfo.SoftVersion);
+        }
+
+        [Fact]
+        public void BatchNewProjectMakesAProjectFromTheShippedTemplateForEachRowOfTheSheets()
+        {
+            m_main.Show();
+            string excelDir = Path.Combine(m_dir, "Excel");
+            Directory.CreateDirectory(excelDir);
+            Workbook book = new Workbook();
+            Cells cells = book.Worksheets[0].Cells;
+            string[][] rows = { new[] { "序号", "工程名称", "工程编号" }, new[] { "1", "批量甲", "P01" }, new[] { "2", "批量乙", "P02" } };
+            for (int r = 0; r < rows.Length; r++)
+                for (int c = 0; c < 3; c++) cells[r, c].PutValue(rows[r][c]);
+            book.Save(Path.Combine(excelDir, "批量新建.xls"));
+
+            Answering(modal =>
+            {
+                if (!(modal is FormBatchNewProjectWizard)) return;
+                Field<TextBox>(modal, "textBoxExcelDir").Text = excelDir;
+                Field<TextBox>(modal, "textBoxName").Text = "批次";
+                Field<TextBox>(modal, "textBoxFolder").Text = m_dir;
+                Call(modal, "buttonOK_Click", null, EventArgs.Empty);
+            }, () => Call(m_main, "ribbonButtonBatchNewProject_Click", null, EventArgs.Empty));
+
+            BatchProject batch = BatchProjectManager.ActiveBatchProject;
+            Assert.Equal(Path.Combine(m_dir, "批次" + SystemPath.BATCH_PROJECT_FILE_TYPE), batch.CreateInfo.FilePath);
+            Assert.Equal(new[] { "批量甲", "批量乙" }, batch.ProjectList.Select(p => p.WeaveBaseInfo.ProjectName));
+            ProjectEntity made = ProjectEntityManager.OpenProject(Path.Combine(excelDir, "批量乙.ctpdrcprj"), new ReportDataManager(), true, false);
+            Assert.Equal("P02", made.BaseInfo.ProjectPropertyInfo.ProjectCode);
+            Assert.Equal(ProjectMode.RATION, made.BaseInfo.ProjectMode);
+            Assert.IsType<FormProjectBatchView>(m_main.MdiChildren.Single());
         }
 
         [Fact]

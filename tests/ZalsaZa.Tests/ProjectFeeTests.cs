@@ -206,5 +206,23 @@ namespace ZalsaZa.Tests
             Assert.False(control.CheckIsEdit());
             Assert.True(File.Exists(Path.Combine(m_dir, "保存.tfee.binary")));
         }
+
+        [Fact]
+        public void TotalTemplateFormulaEditIsCheckedAndKept()
+        {
+            // the formula check reads the 配网 project-division catalogue, which is not shipped: a one-item one stands in
+            string catalog = SystemPath.CatalogFilePath + @"\配网\工程项目划分" + SystemPath.RESOURCE_FILE_TYPE;
+            Directory.CreateDirectory(Path.GetDirectoryName(catalog));
+            m_shipped.Add(SystemPath.CatalogFilePath);
+            File.WriteAllText(catalog, "<ROOT 名称=\"工程项目划分\"><CATALOG_ITEM 名称=\"配网\"/></ROOT>");
+            UserControlTotalPriceMain control = Shown(new UserControlTotalPriceMain(), SystemPath.TotalFeeTableTemplatePath);
+            C1FlexGrid grid = Grid(control);
+            TextBox box = UiDriver.Field<TextBox>(control, "m_textFormula");
+            grid.Select(RowOf(grid, "Code", "合计"), grid.Cols["TotalPrice"].Index);
+            box.Text = "静态投资.合计+500";
+            typeof(UserControlFeeTableBase<TotalFeeEntity>).GetMethod("m_textFormula_KeyDown", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(control, new object[] { box, new KeyEventArgs(Keys.Enter) });
+            Assert.Equal("静态投资.合计+500", ((TotalFeeEntity)grid.Rows[grid.Row].UserData).TotalPriceFormula);
+            Assert.True(control.CheckIsEdit());
+        }
     }
 }
