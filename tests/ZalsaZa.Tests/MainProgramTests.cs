@@ -190,6 +190,7 @@ namespace ZalsaZa.Tests
             BatchProject batch = BatchProjectManager.ActiveBatchProject;
             Assert.Equal(Path.Combine(m_dir, "批次" + SystemPath.BATCH_PROJECT_FILE_TYPE), batch.CreateInfo.FilePath);
             Assert.Equal(new[] { "批量甲", "批量乙" }, batch.ProjectList.Select(p => p.WeaveBaseInfo.ProjectName));
+            Assert.Equal(new[] { "安装取费表", "建筑取费表", "其他费用表", "总算表" }, batch.CollectFeeTable.Values.Select(t => t.Name).OrderBy(n => n).Concat(new[] { batch.OtherFeeTable.Name, batch.TotalFeeTable.Name }));   // the batch template's fee tables
             ProjectEntity made = ProjectEntityManager.OpenProject(Path.Combine(excelDir, "批量乙.ctpdrcprj"), new ReportDataManager(), true, false);
             Assert.Equal("P02", made.BaseInfo.ProjectPropertyInfo.ProjectCode);
             Assert.Equal(ProjectMode.RATION, made.BaseInfo.ProjectMode);

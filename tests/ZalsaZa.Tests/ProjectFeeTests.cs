@@ -94,13 +94,13 @@ namespace ZalsaZa.Tests
             Assert.Equal(new[] { "建筑取费表", "安装取费表" }, tables.Items.Cast<string>().OrderByDescending(s => s.StartsWith("建筑")));
             tables.SelectedItem = "安装取费表";
             CollectFeeEntity install = project.CollectFeeTable.Values.Single(t => t.Name == "安装取费表").FeeEntity;
-            decimal direct = install["A"].Totalprice, total = project.TotalFeeTable.FeeEntity["2"].TotalPrice;
+            decimal direct = install["A"].Totalprice, total = project.TotalFeeTable.FeeEntity["安装工程费"].TotalPrice;
             Assert.True(direct > 0);
             C1FlexGrid grid = Grid(control);
             UiDriver.Type(grid, RowOf(grid, "Code", "B"), grid.Cols["RateFormula"].Index, "10");   // 税金: 工程税率 → 10%
             Assert.Equal(10, install["B"].Rate);
             Assert.Equal(direct * 1.1m, install["C"].Totalprice, 2);
-            Assert.True(project.TotalFeeTable.FeeEntity["2"].TotalPrice > total);
+            Assert.True(project.TotalFeeTable.FeeEntity["安装工程费"].TotalPrice > total);
             Assert.True(project.IsEdit);
             Assert.Equal(install["C"].Totalprice, Convert.ToDecimal(grid[RowOf(grid, "Code", "C"), "Totalprice"]));
         }
@@ -134,13 +134,14 @@ namespace ZalsaZa.Tests
                 UiDriver.Type(otherGrid, RowOf(otherGrid, "Code", "1.1"), otherGrid.Cols["Rate"].Index, "2");   // 项目建设管理费 2% of 建安工程费
                 decimal fee = project.OtherFeeTable.FeeEntity["1.1"].Totalprice;
                 Assert.True(fee > 0);
-                Assert.Equal(fee, project.TotalFeeTable.FeeEntity["3"].OtherFee);
+                Assert.Equal(fee, project.TotalFeeTable.FeeEntity["其他费用"].OtherFee);
+                Assert.Equal(fee, project.GetVariable("其他费用"));
                 total.CurrentUICommand.Execute(UIEventCommand.OnActive);   // the tab is selected again
                 Assert.Equal(project.TotalFeeTable.FeeEntity["静态投资"].TotalPrice, Convert.ToDecimal(totalGrid[RowOf(totalGrid, "Code", "静态投资"), "TotalPrice"]));
 
-                // the formula bar shows the 合计 formula of the cell on row 3
-                totalGrid.Select(RowOf(totalGrid, "Code", "3"), totalGrid.Cols["TotalPrice"].Index);
-                Assert.Equal("3.其他费用", UiDriver.Field<TextBox>(total, "m_textFormula").Text);
+                // the formula bar shows the 合计 formula of the 其他费用 row
+                totalGrid.Select(RowOf(totalGrid, "Code", "其他费用"), totalGrid.Cols["TotalPrice"].Index);
+                Assert.Equal("其他费用.其他费用", UiDriver.Field<TextBox>(total, "m_textFormula").Text);
             }
         }
 
@@ -210,18 +211,15 @@ namespace ZalsaZa.Tests
         [Fact]
         public void TotalTemplateFormulaEditIsCheckedAndKept()
         {
-            // the formula check reads the 配网 project-division catalogue, which is not shipped: a one-item one stands in
-            string catalog = SystemPath.CatalogFilePath + @"\配网\工程项目划分" + SystemPath.RESOURCE_FILE_TYPE;
-            Directory.CreateDirectory(Path.GetDirectoryName(catalog));
-            m_shipped.Add(SystemPath.CatalogFilePath);
-            File.WriteAllText(catalog, "<ROOT 名称=\"工程项目划分\"><CATALOG_ITEM 名称=\"配网\"/></ROOT>");
+            // the formula check reads the 配网 project-division catalogue
+            m_shipped.Add(UiDriver.ShipToProgramFolder(Path.Combine("模板库", "项目划分模板")));
             UserControlTotalPriceMain control = Shown(new UserControlTotalPriceMain(), SystemPath.TotalFeeTableTemplatePath);
             C1FlexGrid grid = Grid(control);
             TextBox box = UiDriver.Field<TextBox>(control, "m_textFormula");
-            grid.Select(RowOf(grid, "Code", "合计"), grid.Cols["TotalPrice"].Index);
-            box.Text = "静态投资.合计+500";
+            grid.Select(RowOf(grid, "Code", "静态投资"), grid.Cols["TotalPrice"].Index);
+            box.Text = "建筑工程费.合计+安装工程费.合计+其他费用.合计+500";   // the rows' codes as formulas name them
             typeof(UserControlFeeTableBase<TotalFeeEntity>).GetMethod("m_textFormula_KeyDown", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(control, new object[] { box, new KeyEventArgs(Keys.Enter) });
-            Assert.Equal("静态投资.合计+500", ((TotalFeeEntity)grid.Rows[grid.Row].UserData).TotalPriceFormula);
+            Assert.Equal("建筑工程费.合计+安装工程费.合计+其他费用.合计+500", ((TotalFeeEntity)grid.Rows[grid.Row].UserData).TotalPriceFormula);
             Assert.True(control.CheckIsEdit());
         }
     }
