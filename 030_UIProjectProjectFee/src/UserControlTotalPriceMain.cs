@@ -97,7 +97,8 @@ namespace UI.Project.ProjectFee
         {
             List<DefineColumn> columns = new List<DefineColumn>
             {
-                Column("序号", "Code", typeof(string), true, 60),
+                Column("序号", "OrderId", typeof(string), true, 40),
+                Column("代号", "Code", typeof(string), true, 80),
                 Column("工程或费用名称", "Name", typeof(string), true, 180),
                 Column("单位", "Unit", typeof(string), true, 50),
             };
