@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Threading;
 using System.Windows.Forms;
 
@@ -6,12 +7,14 @@ namespace Base.CustomControls
 {
     /// <summary>
     /// 在自己的线程和消息循环中运行的窗体(进度条、启动画面): 主界面线程忙时它照样刷新;
-    /// 其他线程通过Invoke操作它
+    /// 其他线程通过Invoke操作它(交给窗体线程执行, 不经消息循环)
     /// </summary>
     internal class FormThread
     {
         private Form m_form;
         private volatile bool m_isRunning = false;
+        private readonly Queue<Action> m_work = new Queue<Action>();
+        private readonly AutoResetEvent m_signal = new AutoResetEvent(false);
 
         /// <summary>
         /// 启动线程, 在线程中创建窗体; 窗体句柄建立后IsRunning为true
@@ -26,13 +29,16 @@ namespace Base.CustomControls
                 IntPtr handle = m_form.Handle;
                 if (show) m_form.Show();
                 m_isRunning = true;
-                // 处理本线程的消息直到Close; 不用Application.Run/ExitThread: Mono把ExitThread的退出消息
-                // 投递到第一个界面线程, 会结束主窗口的消息循环
+                // 执行交来的操作, 窗体显示时处理消息, 直到Close; 不用Application.Run/ExitThread: Mono把ExitThread的
+                // 退出消息投递到第一个界面线程, 会结束主窗口的消息循环. 隐藏时不处理消息: Mono下处理消息的线程读取
+                // 所有窗口的X事件, 与别的线程销毁窗口同时进行时进程崩溃
                 while (m_isRunning)
                 {
-                    Application.DoEvents();
-                    Thread.Sleep(10);
+                    RunWork();
+                    if (m_isRunning && m_form.Visible) Application.DoEvents();
+                    m_signal.WaitOne(10);
                 }
+                RunWork();
             });
             thread.IsBackground = true;
             thread.SetApartmentState(ApartmentState.STA);
@@ -54,16 +60,41 @@ namespace Base.CustomControls
         }
 
         /// <summary>
-        /// 在窗体的线程中执行(等待其完成); 窗体未运行时不执行
+        /// 在窗体的线程中执行(等待其完成); 窗体未运行(已关闭)时不执行
         /// </summary>
         public void Invoke(Action<Form> action)
         {
-            if (!m_isRunning) return;
-            try
+            Exception error = null;
+            using (ManualResetEvent done = new ManualResetEvent(false))
             {
-                m_form.Invoke(action, m_form);
+                lock (m_work)
+                {
+                    if (!m_isRunning) return;
+                    m_work.Enqueue(() =>
+                    {
+                        try { if (m_isRunning) action(m_form); }
+                        catch (Exception e) { error = e; }
+                        done.Set();
+                    });
+                }
+                m_signal.Set();
+                done.WaitOne();
             }
-            catch (InvalidOperationException) { }   // 窗体已关闭(ObjectDisposedException也在此)
+            if (error != null) throw error;
+        }
+
+        private void RunWork()
+        {
+            while (true)
+            {
+                Action work;
+                lock (m_work)
+                {
+                    if (m_work.Count == 0) return;
+                    work = m_work.Dequeue();
+                }
+                work();
+            }
         }
 
         /// <summary>
@@ -75,7 +106,7 @@ namespace Base.CustomControls
             {
                 form.Close();
                 form.Dispose();
-                m_isRunning = false;
+                lock (m_work) m_isRunning = false;
             });
         }
     }

@@ -115,8 +115,11 @@ namespace ZalsaZa.Tests
             Assert.Equal(40, (int)window.Invoke((Func<int>)(() => window.Controls.OfType<ProgressBar>().First().Value)));
             Assert.True((bool)window.Invoke((Func<bool>)(() => window.Visible && window.TopMost)));
 
+            // hidden, its thread pumps no messages (window.Invoke would wait), yet still takes the next status
             ProgressBarExtend.Hide();
-            Assert.False((bool)window.Invoke((Func<bool>)(() => window.Visible)));
+            Assert.False(window.Visible);
+            ProgressBarExtend.UpdateStatus(100, 60, "加载定额库", true);
+            Assert.Equal("加载定额库", window.Controls.OfType<Label>().First().Text);
 
             ProgressBarExtend.Close();
             Assert.False(ProgressBarExtend.IsRunning);
