@@ -9,7 +9,8 @@ namespace ZalsaZa.Tests
     /// <summary>
     /// The tests that use the program folder (SystemPath.ApplicationPath, the test host's folder) run one at a time.
     /// Before the first and after the last, what the program and the tests put there is removed: the names shipped
-    /// in 015_ZalsaZa/app and the log folder.
+    /// in 015_ZalsaZa/app, and what the program writes there: the log, the backups, the recovery list and the
+    /// default project folder.
     /// </summary>
     [CollectionDefinition("ProgramFolder")]
     public class ProgramFolderCollection : ICollectionFixture<ProgramFolder> { }
@@ -25,7 +26,7 @@ namespace ZalsaZa.Tests
             string dir = AppDomain.CurrentDomain.BaseDirectory;
             while (!Directory.Exists(Path.Combine(dir, "015_ZalsaZa"))) dir = Path.GetDirectoryName(dir.TrimEnd('/'));
             string shipped = Path.Combine(dir, "015_ZalsaZa", "app");
-            foreach (string name in Directory.GetFileSystemEntries(shipped).Select(Path.GetFileName).Concat(new[] { "log" }))
+            foreach (string name in Directory.GetFileSystemEntries(shipped).Select(Path.GetFileName).Concat(new[] { "log", "FileBackup", "ProjectRecover.binary", "用户工程" }))
             {
                 string target = Path.Combine(SystemPath.ApplicationPath, name);
                 if (File.Exists(target)) File.Delete(target);
