@@ -58,6 +58,31 @@ namespace ZalsaZa.Tests
             return timer;
         }
 
+        /// <summary>Copies the files of a file or folder shipped in 015_ZalsaZa/app into the program folder, noting each file's former content (null: none) for Restore.</summary>
+        internal static void ShipFiles(string relative, List<KeyValuePair<string, byte[]>> shipped)
+        {
+            string dir = AppDomain.CurrentDomain.BaseDirectory;
+            while (!Directory.Exists(Path.Combine(dir, "015_ZalsaZa"))) dir = Path.GetDirectoryName(dir.TrimEnd('/'));
+            string source = Path.Combine(dir, "015_ZalsaZa", "app", relative);
+            foreach (string file in File.Exists(source) ? new[] { source } : Directory.GetFiles(source, "*", SearchOption.AllDirectories))
+            {
+                string target = Path.Combine(SystemPath.ApplicationPath, relative) + file.Substring(source.Length);
+                Directory.CreateDirectory(Path.GetDirectoryName(target));
+                shipped.Add(new KeyValuePair<string, byte[]>(target, File.Exists(target) ? File.ReadAllBytes(target) : null));
+                File.Copy(file, target, true);
+            }
+        }
+
+        /// <summary>Puts back what ShipFiles replaced.</summary>
+        internal static void Restore(List<KeyValuePair<string, byte[]>> shipped)
+        {
+            foreach (KeyValuePair<string, byte[]> file in shipped)
+            {
+                if (file.Value != null) File.WriteAllBytes(file.Key, file.Value);
+                else File.Delete(file.Key);
+            }
+        }
+
         /// <summary>Copies a file or folder shipped in 015_ZalsaZa/app into the program folder; returns what to delete afterwards.</summary>
         internal static string ShipToProgramFolder(string relative)
         {

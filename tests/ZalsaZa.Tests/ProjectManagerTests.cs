@@ -32,9 +32,9 @@ namespace ZalsaZa.Tests
         public ProjectManagerTests()
         {
             Directory.CreateDirectory(m_dir);
-            Ship(Path.Combine("模板库", "工程模板", "配网"));
-            Ship(Path.Combine("模板库", "报表模板"));
-            Ship("Setting.binary");
+            UiDriver.ShipFiles(Path.Combine("模板库", "工程模板", "配网"), m_shipped);
+            UiDriver.ShipFiles(Path.Combine("模板库", "报表模板"), m_shipped);
+            UiDriver.ShipFiles("Setting.binary", m_shipped);
         }
 
         public void Dispose()
@@ -42,28 +42,10 @@ namespace ZalsaZa.Tests
             ProjectEntityManager.Clear();
             ProjectEntityManager.ActiveProject = null;
             if (m_form != null) m_form.Dispose();
-            foreach (KeyValuePair<string, byte[]> file in m_shipped)
-            {
-                if (file.Value != null) File.WriteAllBytes(file.Key, file.Value);
-                else File.Delete(file.Key);
-            }
+            UiDriver.Restore(m_shipped);
             Directory.Delete(m_dir, true);
         }
 
-        /// <summary>Copies the files of a file or folder shipped in 015_ZalsaZa/app into the program folder; Dispose puts back what was there.</summary>
-        private void Ship(string relative)
-        {
-            string dir = AppDomain.CurrentDomain.BaseDirectory;
-            while (!Directory.Exists(Path.Combine(dir, "015_ZalsaZa"))) dir = Path.GetDirectoryName(dir.TrimEnd('/'));
-            string source = Path.Combine(dir, "015_ZalsaZa", "app", relative);
-            foreach (string file in File.Exists(source) ? new[] { source } : Directory.GetFiles(source, "*", SearchOption.AllDirectories))
-            {
-                string target = Path.Combine(SystemPath.ApplicationPath, relative) + file.Substring(source.Length);
-                Directory.CreateDirectory(Path.GetDirectoryName(target));
-                m_shipped.Add(new KeyValuePair<string, byte[]>(target, File.Exists(target) ? File.ReadAllBytes(target) : null));
-                File.Copy(file, target, true);
-            }
-        }
 
         /// <summary>A distribution project of the mode, its information and file pages filled in as the wizard's are, then created.</summary>
         private ProjectEntity Create(ProjectMode mode, string name)
