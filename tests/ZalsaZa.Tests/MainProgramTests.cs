@@ -105,6 +105,27 @@ namespace ZalsaZa.Tests
         }
 
         [Fact]
+        public void AsShippedTheMainWindowOffersBatchCreateReviewAndTheViewTab()
+        {
+            // The features are read once a process: read the shipped system.ini now, and forget it again after.
+            IDictionary<string, bool> features = (IDictionary<string, bool>)typeof(GlobalVariables)
+                .GetField("dicFeatures", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
+            features.Clear();
+            try
+            {
+                using (FormMain main = new FormMain())
+                {
+                    Field<Timer>(main, "timerSystem").Enabled = false;
+                    main.Show();
+                    Assert.True(Field<RibbonButton>(main, "ribbonButtonBatchNewProject").Visible);
+                    Assert.True(Field<RibbonButton>(main, "ribbonButtonReview").Visible);
+                    Assert.True(Field<RibbonTab>(main, "ribbonTabView").Visible);
+                }
+            }
+            finally { features.Clear(); }
+        }
+
+        [Fact]
         public void NewProjectFromTheShippedTemplateIsSavedAndOpensAgain()
         {
             m_main.Show();
