@@ -146,11 +146,7 @@ namespace Base.BaseData
             /// <summary>
             /// 清单计价
             /// </summary>
-            BILL,
-            /// <summary>
-            /// 估算（快速估算、简易估算）
-            /// </summary>
-            ESTIMATE
+            BILL
         };
 
         /// <summary>

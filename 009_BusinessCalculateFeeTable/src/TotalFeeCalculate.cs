@@ -71,7 +71,7 @@ namespace Business.CalculateFeeTable
             }
             //特殊处理规划（可行性研究投资估算）利润率单项
             //调用费用计算时 会将规划（可行性研究投资估算）中的 静态投资和合计 的名称改为：工程静态投资和工程动态投资，为防止重复增加（利润率xx%），故增加此判断处理。
-            if ((m_project.BaseInfo.ProjectMode == ProjectMode.ESTIMATE || m_project.IsBillRushRepair())&&
+            if ((m_project.BaseInfo.ProjectMode == ProjectMode.RATION || m_project.IsBillRushRepair())&&
                 m_project.BaseInfo.SoftType == SoftType.PROJECT_EDE &&
                 GlobalVariables.GetFeatures(Features.PlanningTotalDiv))
             {

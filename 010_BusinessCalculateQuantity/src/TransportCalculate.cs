@@ -42,7 +42,7 @@ namespace Business.CalculateQuantity
 
             //非220：已建+地方管理费计算的结果，不再计算运输费
             if (catalog == null || (catalog.TypeID == DefineEnum.QuantityType.COMBINATION
-                && m_project.BaseInfo.ProjectMode == DefineEnum.ProjectMode.ESTIMATE))
+                && m_project.BaseInfo.ProjectMode == DefineEnum.ProjectMode.BILL))
             {
                 return transportRation;
             }

@@ -1010,14 +1010,15 @@ namespace Model.ProjectModel
                     quantity.Calculate(prj);
                 }
             }
-            // Roll-up path: a non-leaf catalog, any leaf catalog or component in quick-estimate
-            // mode, a professional-measure node, or a construction-measure node in quick-estimate
-            // mode takes its figures from child catalogs instead of from its own rations,
-            // materials and equipment. Because && binds tighter than ||, the quick-estimate test
-            // applies only to the leaf-catalog term, not to the whole condition.
-            if ((this.TypeID == DefineEnum.QuantityType.CATALOG && !this.IsLastCatalog()) || this.IsLastCatalog() && prj.BaseInfo.ProjectMode == DefineEnum.ProjectMode.ESTIMATE
-                || (this.TypeID == DefineEnum.QuantityType.COMBINATION && prj.BaseInfo.ProjectMode == DefineEnum.ProjectMode.ESTIMATE) ||
-                this.SpecialityType == DefineEnum.SpecialityType.COMBINATION || (this.SpecialityType == DefineEnum.SpecialityType.COMBINATION_OTHER && prj.BaseInfo.ProjectMode == DefineEnum.ProjectMode.ESTIMATE))
+            // Roll-up path: a non-leaf catalog, any leaf catalog or component in a bill project
+            // (whose bills are its child catalogs), a professional-measure node, or a
+            // construction-measure node in a bill project takes its figures from child catalogs
+            // instead of from its own rations, materials and equipment. Because && binds tighter
+            // than ||, the bill-mode test applies only to the leaf-catalog term, not to the whole
+            // condition.
+            if ((this.TypeID == DefineEnum.QuantityType.CATALOG && !this.IsLastCatalog()) || this.IsLastCatalog() && prj.BaseInfo.ProjectMode == DefineEnum.ProjectMode.BILL
+                || (this.TypeID == DefineEnum.QuantityType.COMBINATION && prj.BaseInfo.ProjectMode == DefineEnum.ProjectMode.BILL) ||
+                this.SpecialityType == DefineEnum.SpecialityType.COMBINATION || (this.SpecialityType == DefineEnum.SpecialityType.COMBINATION_OTHER && prj.BaseInfo.ProjectMode == DefineEnum.ProjectMode.BILL))
             {
                 this.CalculateRollUp(prj);
             }
@@ -1156,9 +1157,9 @@ namespace Model.ProjectModel
         /// <param name="prj"></param>
         public void CalculateSum(ProjectEntity prj)
         {
-            // In simple-estimate mode a component keeps its current figures and is not recomputed
-            // from its children.
-            if (prj.BaseInfo.ProjectMode == DefineEnum.ProjectMode.ESTIMATE && this.TypeID == DefineEnum.QuantityType.COMBINATION) { return; }
+            // In a bill project a component keeps its current figures (its bills roll up into it)
+            // and is not recomputed from rations.
+            if (prj.BaseInfo.ProjectMode == DefineEnum.ProjectMode.BILL && this.TypeID == DefineEnum.QuantityType.COMBINATION) { return; }
             this.LaborFee = this.Children.Where(p => p is RationEntity).Sum(p => (p as RationEntity).TotalLaborFee);
             this.StuffFee = this.Children.Where(p => p is RationEntity).Sum(p => (p as RationEntity).TotalStuffFee);
             this.MachineFee = this.Children.Where(p => p is RationEntity).Sum(p => (p as RationEntity).TotalMachineFee);

@@ -722,9 +722,9 @@ namespace Model.ProjectModel
             QuantityBaseEntity q = obj as QuantityBaseEntity;
             if (q == null) return -1;
 
-            // Project must be non-null here. In Simple mode every comparison returns -1, so
-            // sorting imposes no meaningful order.
-            if (Project.BaseInfo.ProjectMode == ProjectMode.ESTIMATE) return -1;
+            // Project must be non-null here. With no pricing mode set every comparison returns -1,
+            // so sorting imposes no meaningful order.
+            if (Project.BaseInfo.ProjectMode == ProjectMode.UNKNOW_TYPE) return -1;
 
             // Settlement-locked items sort ahead of unlocked ones, and SortIndex decides within
             // each group.

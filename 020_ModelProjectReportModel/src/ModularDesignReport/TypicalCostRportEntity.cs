@@ -114,9 +114,9 @@ namespace Model.ProjectReportModel.ModularDesignReport
                     }
                     else if (dataList[i].TypeID == DefineEnum.QuantityType.SINGLEFEE)
                     {
-                        // In quick-estimate mode, single fees are left out here; the estimate-mode
-                        // cost is added from the catalog below.
-                        if (m_project.BaseInfo.ProjectMode == DefineEnum.ProjectMode.ESTIMATE)   //快评时 只统计工程相关费用里面的暂估价
+                        // In a ration project single fees are left out here; their cost is added
+                        // from the catalog below, which prices only ration projects.
+                        if (m_project.BaseInfo.ProjectMode == DefineEnum.ProjectMode.RATION)   //快评时 只统计工程相关费用里面的暂估价
                         {
                             continue;
                         }
@@ -124,7 +124,7 @@ namespace Model.ProjectReportModel.ModularDesignReport
                     }
                 }
 
-                if (m_project.BaseInfo.ProjectMode == DefineEnum.ProjectMode.ESTIMATE)
+                if (m_project.BaseInfo.ProjectMode == DefineEnum.ProjectMode.RATION)
                 {
                     // This takes the second top-level child as the catalog, so the child order of
                     // the quantity table matters; if that child is not a CatalogEntity, nothing is
