@@ -94,6 +94,10 @@ namespace ZalsaZa
         public FormMain()
         {
             InitializeComponent();
+            // The designer's AutoSize is turned off: under Mono a form with AutoSize lays out none of its docked
+            // controls, so the MDI area stayed 1×1 (no child window could be seen) and the ribbon and status bar
+            // kept their designer width.
+            this.AutoSize = false;
             SetDoubleBuffered();
 
             Splasher.Status = "正在初始化窗体...";

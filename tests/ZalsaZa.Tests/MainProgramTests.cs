@@ -130,6 +130,8 @@ namespace ZalsaZa.Tests
             Form window = m_main.MdiChildren.Single();
             Assert.IsType<FormProjectBudget>(window);
             Assert.Equal(path, window.Text);
+            MdiClient mdi = m_main.Controls.OfType<MdiClient>().Single();   // the MDI area fills the window between ribbon and status bar
+            Assert.Equal(new System.Drawing.Size(m_main.ClientSize.Width, m_main.ClientSize.Height - Field<C1Ribbon>(m_main, "c1RibbonTool").Height - Field<C1StatusBar>(m_main, "c1StatusBar").Height), mdi.Size);
             Call(m_main, "ribbonButtonSaveProject_Click", null, EventArgs.Empty);
             Assert.True(File.Exists(path));
 

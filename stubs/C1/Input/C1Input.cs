@@ -1,4 +1,4 @@
-// Stand-in for ComponentOne's C1Input controls, written from the program's callers: plain TextBox, Button and CheckBox with a typed Value.
+// Stand-in for ComponentOne's C1Input controls, written from the program's callers: plain TextBox, Button (painting its own caption) and CheckBox with a typed Value.
 using System;
 using System.ComponentModel;
 using System.Drawing;
@@ -9,10 +9,33 @@ namespace C1.Win.C1Input
 {
     public enum VisualStyle { Custom, Flat, Office2003, Office2007Blue, Office2010Blue, Office2016DarkGray, OfficeXP }
 
+    /// <summary>
+    /// A push button that paints its caption itself, at TextAlign over the whole face: Mono's own button leaves
+    /// out a caption taller than the face less its margins (宋体 9pt on a button 21 or 23 pixels high).
+    /// </summary>
     public class C1Button : Button
     {
+        private bool m_paintingFace;
+
         public VisualStyle VisualStyle { get; set; }
         public VisualStyle VisualStyleBaseStyle { get; set; }
+
+        /// <summary>Empty while the base paints the face and image, so the caption is drawn once.</summary>
+        public override string Text { get { return m_paintingFace ? string.Empty : base.Text; } set { base.Text = value; } }
+
+        protected override void OnPaint(PaintEventArgs e)
+        {
+            m_paintingFace = true;
+            try { base.OnPaint(e); }
+            finally { m_paintingFace = false; }
+            int align = (int)TextAlign;
+            TextFormatFlags flags = TextFormatFlags.SingleLine
+                | ((align & 0x444) != 0 ? TextFormatFlags.Right : (align & 0x222) != 0 ? TextFormatFlags.HorizontalCenter : TextFormatFlags.Left)
+                | ((align & 0x700) != 0 ? TextFormatFlags.Bottom : (align & 0x070) != 0 ? TextFormatFlags.VerticalCenter : TextFormatFlags.Top);
+            Rectangle bounds = ClientRectangle;
+            bounds.Inflate(-3, -1);
+            TextRenderer.DrawText(e.Graphics, Text, Font, bounds, Enabled ? ForeColor : SystemColors.GrayText, flags);
+        }
     }
 
     /// <summary>A check box whose Value is its Checked state.</summary>
