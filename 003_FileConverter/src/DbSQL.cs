@@ -1,4 +1,5 @@
 using System.Data;
+using System.IO;
 using Microsoft.Data.Sqlite;
 
 namespace FileConverter
@@ -29,7 +30,9 @@ namespace FileConverter
             Close();
             // No pooling: the file is free again once closed, so the caller can rename it.
             SqliteConnectionStringBuilder builder = new SqliteConnectionStringBuilder();
-            builder.DataSource = dbFilePath;
+            // Native SQLite opens the path itself, out of MONO_IOMAP's reach: the program's "\\" are
+            // handed on as this system's separator.
+            builder.DataSource = dbFilePath.Replace('\\', Path.DirectorySeparatorChar);
             builder.Mode = SqliteOpenMode.ReadOnly;
             builder.Pooling = false;
             m_connection = new SqliteConnection(builder.ToString());

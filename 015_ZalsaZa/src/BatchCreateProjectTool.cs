@@ -126,9 +126,30 @@ namespace ZalsaZa
             project.BaseInfo.ProjectMode = DefineEnum.ProjectMode.RATION;
             project.BaseInfo.ProjectPropertyInfo.ProjectName = name;
             project.BaseInfo.ProjectPropertyInfo.ProjectCode = row.WeaveBasicInfoDict["工程编号"];
+            // 新建工程时保留的基本信息（同新建工程向导），税率取下拉项“3.41(城镇)”括号前的数
+            DictionaryExtend<string, string> dict = row.WeaveBasicInfoDict;
+            project.BaseInfo.ProjectPropertyInfo.ProjectAttribute = dict["工程属性"];
+            project.BaseInfo.ProjectPropertyInfo.VoltageLevel = dict["电压等级"];
+            project.BaseInfo.ProjectPropertyInfo.ProjectCategory = dict["工程类别"];
+            project.BaseInfo.BudgetType = dict["预算类型"];
+            project.BaseInfo.ConstructionType = dict["建设性质"];
+            if (dict["工程税率"].IsNotBlank()) project.BaseInfo.TaxRate = dict["工程税率"].Split('(')[0].ToDecimal();
             project.BaseInfo.FilePath = CommonFunctions.FormatPath(filePath);
             project.BaseInfo.ProjectModelPath = templatePath;
             ProjectEntityManager.CreateProject(project);
+            // 配网工程统计字段：模板加载之后填入
+            project.BaseInfo.CurrentUnitNumber = dict["本期台数"].ToDecimal();
+            project.BaseInfo.SingleCapacity = dict["单台容量"].ToDecimal();
+            project.BaseInfo.TenkVSkyLineLength = dict["10kV线路长度"].ToDecimal();
+            project.BaseInfo.OnekVSkyLineLength = dict["1kV线路长度"].ToDecimal();
+            project.BaseInfo.FourVSkyLineLength = dict["400V线路长度"].ToDecimal();
+            project.BaseInfo.TwoTwoVSkyLineLength = dict["220V线路长度"].ToDecimal();
+            project.BaseInfo.UserLineLength = dict["下户线路长度"].ToDecimal();
+            project.BaseInfo.UserCount = dict["户数"].ToDecimal();
+            project.BaseInfo.TableCount = dict["表数"].ToDecimal();
+            project.BaseInfo.TenKVCableLineLength = dict["10kV高压电缆长度"].ToDecimal();
+            project.BaseInfo.OneLowKVCableLineLength = dict["1kV低压电缆长度"].ToDecimal();
+            project.BaseInfo.CableLineLength = dict["电缆长度"].ToDecimal();
             bool saved = ProjectEntityManager.SaveProject(project, project.BaseInfo.FilePath, false);
             ProjectEntityManager.RemoveProject(project);
             return saved ? project : null;

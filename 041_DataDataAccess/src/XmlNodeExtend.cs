@@ -102,12 +102,12 @@ namespace Data.DataAccess
                     cnodeE.Element = ce;
                     cnodeE.Parent = this;
                     cnodeE.Text = GetInnerText(ce);
-                    cnodeE.Name = ce.Name;
+                    cnodeE.Name = XmlConvert.DecodeName(ce.Name);
 
                     cnodeE.Attributes = new List<KeyValue>();
                     foreach (XmlAttribute cattr in ce.Attributes)
                     {
-                        cnodeE.Attributes.Add(new KeyValue { key = cattr.Name, value = cattr.Value });
+                        cnodeE.Attributes.Add(new KeyValue { key = XmlConvert.DecodeName(cattr.Name), value = cattr.Value });
                     }
 
                     m_children.Add(cnodeE);

@@ -115,13 +115,13 @@ namespace Data.DataAccess
                 ZipEntry theEntry;
                 while ((theEntry = s.GetNextEntry()) != null)
                 {
-                    // Folder parts of entry names are dropped, so everything lands directly in
-                    // dirPath and same-named entries overwrite each other.
                     string fileName = Path.GetFileName(theEntry.Name);
                     // Directory entries have an empty file name and are skipped.
                     if (fileName != String.Empty)
                     {
-                        fileName = dirPath + "\\" + fileName;
+                        // Entries keep their folders under dirPath, which is made as needed.
+                        fileName = dirPath + "\\" + theEntry.Name;
+                        Directory.CreateDirectory(Path.GetDirectoryName(fileName));
                         // Clears read-only and similar attributes so that File.Create can
                         // overwrite the file.
                         if (File.Exists(fileName))
