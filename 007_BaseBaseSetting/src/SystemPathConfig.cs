@@ -381,6 +381,13 @@ namespace Base.BaseSetting
                 PopMessage.PopupMessage("系统配置文件保存失败！");
             }
         }
+        /// <summary>
+        /// 内存中的配置文件对象: the document LoadXml last read, not read again; null before that or after a failed load.
+        /// </summary>
+        public static XmlDocumentExtend ConfigDocument
+        {
+            get { return m_xmlDocumentExtend; }
+        }
         public static void SaveXmlNoLoad()
         {
             if (null == m_xmlDocumentExtend)

@@ -308,7 +308,9 @@ namespace ZalsaZa
         private void FormMain_FormClosing(object sender, FormClosingEventArgs e)
         {
             // Closes every child in turn. A child that refuses to close sets closeFlag to -1,
-            // which cancels the whole shutdown. Children already closed stay closed.
+            // which cancels the whole shutdown. Children already closed stay closed. The flag
+            // starts clear, so a shutdown cancelled before does not stop this one.
+            closeFlag = 0;
             bool bGoHead = true;
             foreach (Form childForm in MdiChildren)
             {
@@ -2392,7 +2394,11 @@ namespace ZalsaZa
                         if (DialogResult.Yes == result)
                         {
                             AutoSaveProject();
+                            // A disabled form ignores Close under Mono: it is enabled for the
+                            // close alone, and disabled again if a window refuses to close.
+                            this.Enabled = true;
                             this.Close();
+                            if (!IsDisposed) this.Enabled = false;
                         }
                         else if (DialogResult.No == result)
                         {

@@ -29,7 +29,7 @@ namespace ZalsaZa
         [DllImport("User32.dll ")]
         static extern bool SetForegroundWindow(IntPtr hWnd);
         [DllImport("User32.dll ")]
-        static extern int SendMessage(IntPtr hWnd, uint Msg, int wParam, int lParam);
+        static extern int SendMessage(IntPtr hWnd, uint Msg, int wParam, IntPtr lParam);
 
         /// <summary>
         /// 应用程序的主入口点。
@@ -220,7 +220,7 @@ namespace ZalsaZa
 
                     //发送打开工程消息
                     SendMessage(mainWindowHandle, WM_COPYDATA,
-                        -1, (Int32)ptrCopyData2);
+                        -1, ptrCopyData2);
 
                     openFile = true;
                 }
@@ -244,7 +244,7 @@ namespace ZalsaZa
 
                     //发送打开工程消息
                     SendMessage(mainWindowHandle, WM_COPYDATA,
-                        -1, (Int32)ptrCopyData2);
+                        -1, ptrCopyData2);
 
                     openFile = true;
                 }
@@ -261,7 +261,7 @@ namespace ZalsaZa
                     string fullPathFileName = System.IO.Path.GetFullPath(fileName);
                     PopMessage.WriteLog("2. turn to fullpath: :" + fullPathFileName);
                 }
-                SendMessage(mainWindowHandle, WM_USER_PROJLIST, -1, 0);
+                SendMessage(mainWindowHandle, WM_USER_PROJLIST, -1, IntPtr.Zero);
             }
 
         }

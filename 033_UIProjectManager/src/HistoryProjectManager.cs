@@ -94,6 +94,9 @@ public static void AddHistoryProject(string projectFilePath)
                 && !projectFilePath.EndsWith(SystemPath.BATCH_PROJECT_FILE_TYPE))
                 return;
 
+            // LoadXml replaces the settings document each time a settings dialog opens, so the node
+            // is taken from the document held now.
+            m_historyNode = SystemPathConfig.ConfigDocument?.GetRootNode()?.GetFirstChildByName("UserProjectHistory") ?? m_historyNode;
             int index = HistoryProjectList.IndexOf(projectFilePath);
             // The path is already the most recent entry, so nothing changes and nothing is saved.
             if (0 == index)
@@ -145,6 +148,9 @@ public static void RemoveHistoryProject(string projectFilePath)
             if (!HistoryProjectList.Exists(p => p.Equals(projectFilePath)))
                 return;
 
+            // LoadXml replaces the settings document each time a settings dialog opens, so the node
+            // is taken from the document held now.
+            m_historyNode = SystemPathConfig.ConfigDocument?.GetRootNode()?.GetFirstChildByName("UserProjectHistory") ?? m_historyNode;
             HistoryProjectList.Remove(projectFilePath);
             List<XmlNodeExtend> childList = m_historyNode.GetChildren();
             XmlNodeExtend chilNode = childList.Find(p => p.GetAttribute("Path").Equals(projectFilePath));
