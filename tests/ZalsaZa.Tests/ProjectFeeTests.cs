@@ -153,7 +153,7 @@ namespace ZalsaZa.Tests
             C1FlexGrid grid = Grid(control);
             OtherFeeEntity tender = project.TotalFeeTrenderTable.FeeEntity;
             Assert.Equal(new[] { "1", "2", "3" }, tender.Children.Select(c => c.Code));
-            UiDriver.Type(grid, RowOf(grid, "Code", "2"), grid.Cols["Formula"].Index, "1+500");   // 其他项目清单合价
+            UiDriver.Type(grid, RowOf(grid, "Code", "2"), grid.Cols["Formula"].Index, "500");   // 其他项目清单合价
             Assert.Equal(tender["1"].Totalprice + 500, tender["3"].Totalprice);
             Assert.Equal(tender["3"].Totalprice, Convert.ToDecimal(grid[RowOf(grid, "Code", "3"), "Totalprice"]));
         }

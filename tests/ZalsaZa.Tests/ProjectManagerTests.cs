@@ -98,7 +98,8 @@ namespace ZalsaZa.Tests
             ProjectEntity project = Create(mode, "10kV线路");
             Assert.Equal(Path.Combine(m_dir, "10kV线路" + extension), project.BaseInfo.FilePath.Replace('\\', '/'));
             Assert.EndsWith(template + ".cymerio", project.BaseInfo.ProjectModelPath);
-            Assert.Equal(new object[] { "10kV线路", "GC-01", mode, "建筑工程项目", "安装工程项目", 2, PasswordEntity.PassWordAuthorityType.READ_WRITE },
+            // the bill template adds a tender (综合单价) table to each of its fee tables
+            Assert.Equal(new object[] { "10kV线路", "GC-01", mode, "建筑工程项目", "安装工程项目", mode == ProjectMode.BILL ? 4 : 2, PasswordEntity.PassWordAuthorityType.READ_WRITE },
                 new object[] { project.BaseInfo.ProjectPropertyInfo.ProjectName, project.BaseInfo.ProjectPropertyInfo.ProjectCode, project.BaseInfo.ProjectMode,
                     project.BuildQuantityTable.Name, project.InstallQuantityTable.Name, project.CollectFeeTable.Count, project.Password.Authority });
             Assert.Contains(project, ProjectEntityManager.ProjectList);
@@ -107,6 +108,7 @@ namespace ZalsaZa.Tests
             CatalogEntity towers = project.InstallQuantityTable.Children[0].Children[0] as CatalogEntity;
             CatalogEntity catalog = Add<CatalogEntity>(towers, QuantityType.CATALOG, "混凝土杆", "");
             catalog.TypeName = towers.TypeName;
+            catalog.SpecialityType = towers.SpecialityType;
             catalog.FeeTableID = towers.FeeTableID;
             BillEntity bill = Add<BillEntity>(catalog, QuantityType.BILL, "030101001", "4");
             QuantityEditCommon.SetBillFeeTableID(bill, catalog);
@@ -135,7 +137,7 @@ namespace ZalsaZa.Tests
             Assert.Equal(new object[] { "混凝土杆", SpecialityType.INSTALL, "030101001", "PX1-2 CL0101", total },
                 new object[] { reopened.Name, reopened.SpecialityType, reopened.Children[0].Code, string.Join(" ", reopened.Children[0].Children.Select(q => q.Code)), ((BillEntity)reopened.Children[0]).TotalPrice + ((CatalogEntity)reopened).TotalPrice });
             Assert.Equal(expected, Saved(opened));
-            Assert.True(opened.CollectFeeTable.Values.Single(t => t.Type == SpecialityType.INSTALL).IsContainsDiff);
+            Assert.True(opened.CollectFeeTable.Values.Single(t => t.Type == SpecialityType.INSTALL && t.TenderType != TenderType.TENDER_TYPE).IsContainsDiff);
         }
 
         [Fact]
