@@ -35,6 +35,10 @@ namespace UI.Project.ProjectFee
             ShowTables();
         }
 
+        protected override string RateMember { get { return "RateFormula"; } }
+
+        protected override string OrderMember { get { return "OrderID"; } }
+
         protected override FormulaChecker CreateChecker()
         {
             return new CollectFeeFormulaChecker();

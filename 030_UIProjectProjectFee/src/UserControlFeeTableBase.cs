@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -18,8 +19,9 @@ namespace UI.Project.ProjectFee
     /// 费用表界面（取费表、其他费用表、总算表、招投标总价表）的公共部分：左侧为费用表（模板文件）列表，
     /// 右侧为费用表格，下方为当前单元格的计算公式。工程中编辑后重算工程；模板库中编辑模板文件，
     /// 由主窗体关闭提示经 TransferEntity.postSaveEvent 按窗体标题（模板目录）保存。
+    /// 表格的右键菜单新增、新增子级、上移、下移、删除费用项，并撤销、重做（同 028 取费标准的右键菜单）。
     /// </summary>
-    public class UserControlFeeTableBase<T> : BaseUserControl, INotify where T : DataTreeBase<T>
+    public class UserControlFeeTableBase<T> : BaseUserControl, INotify where T : DataTreeBase<T>, new()
     {
         /// <summary>一张费用表：名称、根节点、公式检查器；模板文件另有路径与文件信息</summary>
         protected class FeeTable
@@ -42,6 +44,8 @@ namespace UI.Project.ProjectFee
         protected TextBox m_textFormula = new TextBox();
         private CommandManager m_commandManager = new CommandManager(null);
         private CommonChangeValueOperation m_changeValueOperation = new CommonChangeValueOperation();
+        private CommonTreeOperation<T> m_treeOperation = new CommonTreeOperation<T>();
+        private ContextMenuStrip m_menuRows = new ContextMenuStrip();
         private UIEventCommand m_currentUICommand = new UIEventCommand();
         private object m_oldValue;
 
@@ -65,6 +69,15 @@ namespace UI.Project.ProjectFee
             m_textFormula.Dock = DockStyle.Bottom;
             m_textFormula.Leave += new EventHandler(m_textFormula_Leave);
             m_textFormula.KeyDown += new KeyEventHandler(m_textFormula_KeyDown);
+            m_menuRows.Items.Add("新 增", null, new EventHandler(insertToolStripMenuItem_Click));
+            m_menuRows.Items.Add("新增子级", null, new EventHandler(insertSonToolStripMenuItem_Click));
+            m_menuRows.Items.Add("上 移", null, new EventHandler(moveUpToolStripMenuItem_Click));
+            m_menuRows.Items.Add("下 移", null, new EventHandler(moveDownToolStripMenuItem_Click));
+            m_menuRows.Items.Add("删 除", null, new EventHandler(deleteToolStripMenuItem_Click));
+            m_menuRows.Items.Add("撤 销", null, new EventHandler(undoToolStripMenuItem_Click));
+            m_menuRows.Items.Add("重 做", null, new EventHandler(redoToolStripMenuItem_Click));
+            m_menuRows.Opening += new CancelEventHandler(m_menuRows_Opening);
+            m_grid.ContextMenuStrip = m_menuRows;
             split.Panel2.Controls.Add(m_grid);
             split.Panel2.Controls.Add(m_textFormula);
             Controls.Add(split);
@@ -125,6 +138,12 @@ namespace UI.Project.ProjectFee
         /// <summary>列对应的公式成员（非公式列返回 null）</summary>
         protected virtual string GetFormulaMember(string column) { return column == "Formula" ? "Formula" : null; }
 
+        /// <summary>新增项的费率成员（取费表为费率公式），新增时为 100；null 为没有费率</summary>
+        protected virtual string RateMember { get { return null; } }
+
+        /// <summary>按树重排的序号成员（取费表的 OrderID）；null 为序号由用户填写</summary>
+        protected virtual string OrderMember { get { return null; } }
+
         /// <summary>检查一条新公式</summary>
         protected virtual FormulaChecker.ErrorType CheckFormula(FeeTable table, T entity, string column, string formula) { return FormulaChecker.ErrorType.NoError; }
 
@@ -150,6 +169,8 @@ namespace UI.Project.ProjectFee
         {
             if (m_listTables.SelectedIndex < 0) return;
             m_current = m_tables[m_listTables.SelectedIndex];
+            // 撤销记录只属于一张表，切换时清空
+            m_commandManager.ClearCommand();
             OnTableSelected(m_current);
             m_grid.CustomSource = m_current.Root;
             RefreshGrid();
@@ -240,6 +261,123 @@ namespace UI.Project.ProjectFee
             finally
             {
                 RefreshGrid();
+            }
+        }
+
+        /// <summary>当前行的费用项</summary>
+        private T FocusedEntity
+        {
+            get { return m_grid.FocusedNode == null ? null : m_grid.FocusedNode.UserData as T; }
+        }
+
+        /// <summary>右键菜单打开：按当前行启用各项</summary>
+        private void m_menuRows_Opening(object sender, CancelEventArgs e)
+        {
+            T focus = FocusedEntity;
+            m_menuRows.Items[0].Enabled = m_current != null;
+            m_menuRows.Items[1].Enabled = m_menuRows.Items[4].Enabled = focus != null;
+            m_menuRows.Items[2].Enabled = focus != null && focus.MoveUpEnable();
+            m_menuRows.Items[3].Enabled = focus != null && focus.MoveDownEnable();
+            m_menuRows.Items[5].Enabled = m_commandManager.UndoCount > 0;
+            m_menuRows.Items[6].Enabled = m_commandManager.RedoCount > 0;
+        }
+
+        /// <summary>新增：当前项之后加同级项；没有当前项时加在表末</summary>
+        private void insertToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            if (m_current == null) return;
+            T focus = FocusedEntity, entity = NewEntity();
+            AddRowCommand(focus == null ? (ICommand)new AddChildCommand<T>(m_treeOperation, m_current.Root, entity)
+                : new AddCommand<T>(m_treeOperation, focus, entity), entity);
+        }
+
+        /// <summary>新增子级：加在当前项的子项之末</summary>
+        private void insertSonToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            T focus = FocusedEntity, entity = focus == null ? null : NewEntity();
+            if (focus != null) AddRowCommand(new AddChildCommand<T>(m_treeOperation, focus, entity), entity);
+        }
+
+        private void moveUpToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            T focus = FocusedEntity;
+            if (focus != null && focus.MoveUpEnable()) AddRowCommand(new MoveUpCommand<T>(m_treeOperation, focus), focus);
+        }
+
+        private void moveDownToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            T focus = FocusedEntity;
+            if (focus != null && focus.MoveDownEnable()) AddRowCommand(new MoveDownCommand<T>(m_treeOperation, focus), focus);
+        }
+
+        /// <summary>删除当前项（连同子项）；撤销时插回原位置</summary>
+        private void deleteToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            T focus = FocusedEntity;
+            if (focus != null) AddRowCommand(new RemoveCommand<T>(m_treeOperation, focus.Parent, focus, focus.Parent.Children.IndexOf(focus)), focus.Parent);
+        }
+
+        private void undoToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            RowCommand(() => { m_commandManager.Undo(1); return true; }, FocusedEntity);
+        }
+
+        private void redoToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            RowCommand(() => { m_commandManager.Redo(1); return true; }, FocusedEntity);
+        }
+
+        /// <summary>
+        /// 新增的费用项：代号取表中未用的最小“N”号，费率 100（同 028 取费标准的新增）
+        /// </summary>
+        private T NewEntity()
+        {
+            List<string> codes = m_current.Root.GetEnumerator().Select(p => Convert.ToString(GetMember(p, "Code"))).ToList();
+            int index = 1;
+            while (codes.Contains("N" + index)) index++;
+            T entity = new T();
+            m_changeValueOperation.ChangeValue(entity, "Code", "N" + index);
+            if (RateMember != null) m_changeValueOperation.ChangeValue(entity, RateMember, "100");
+            return entity;
+        }
+
+        private void AddRowCommand(ICommand command, T focus)
+        {
+            RowCommand(() => m_commandManager.AddCommand(command), focus);
+        }
+
+        /// <summary>
+        /// 执行一条行命令（或撤销、重做），重排序号，表与工程标记已修改并重算，再选中 focus 所在行
+        /// </summary>
+        private void RowCommand(Func<bool> execute, T focus)
+        {
+            try
+            {
+                if (!execute()) return;
+                if (OrderMember != null) BuildOrderID(m_current.Root, "");
+                m_current.IsEdit = true;
+                if (m_project != null) m_project.IsEdit = true;
+                Calculate();
+            }
+            catch (Exception ex)
+            {
+                PopMessage.PopupMessage(ex.Message);
+                PopMessage.WriteLog(ex);
+            }
+            finally
+            {
+                RefreshGrid();
+                if (focus != null) m_grid.FindRowByUserData(focus);
+            }
+        }
+
+        /// <summary>重排序号：根的子项为 1、2…，其下为 1.1、1.2…</summary>
+        private void BuildOrderID(T entity, string prefix)
+        {
+            for (int i = 0; i < entity.Children.Count; i++)
+            {
+                m_changeValueOperation.ChangeValue(entity.Children[i], OrderMember, prefix + (i + 1));
+                BuildOrderID(entity.Children[i], prefix + (i + 1) + ".");
             }
         }
 

@@ -29,6 +29,8 @@ namespace UI.Project.ProjectFee
             ShowTables();
         }
 
+        protected override string RateMember { get { return "Rate"; } }
+
         protected override FormulaChecker CreateChecker()
         {
             return new OtherFeeFormulaChecker();

@@ -20,6 +20,8 @@ namespace UI.Project.ProjectFee
             ShowTables();
         }
 
+        protected override string RateMember { get { return "Rate"; } }
+
         protected override FormulaChecker.ErrorType CheckFormula(FeeTable table, OtherFeeEntity entity, string column, string formula)
         {
             return ((OtherFeeFormulaChecker)table.Checker).Check(entity, formula);

@@ -158,6 +158,66 @@ namespace ZalsaZa.Tests
             Assert.Equal(tender["3"].Totalprice, Convert.ToDecimal(grid[RowOf(grid, "Code", "3"), "Totalprice"]));
         }
 
+        /// <summary>Clicks an item of the grid's context menu as the user does after a right click on the current row.</summary>
+        private static void Menu(Control control, string item)
+        {
+            ContextMenuStrip menu = Grid(control).ContextMenuStrip;
+            typeof(ToolStripDropDown).GetMethod("OnOpening", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(menu, new object[] { new System.ComponentModel.CancelEventArgs() });
+            ToolStripItem found = menu.Items.Cast<ToolStripItem>().Single(i => i.Text == item);
+            Assert.True(found.Enabled, item);
+            found.PerformClick();
+        }
+
+        [Fact]
+        public void ProjectFeeRowsAreAddedMovedAndUndoneWithTheTablesRenumberedAndRecalculated()
+        {
+            ProjectEntity project = Project(ProjectMode.RATION);
+            UserControlFeeCollectList control = Shown(new UserControlFeeCollectList(project, TenderType.UNKNOW_TYPE));
+            UiDriver.Field<ListBox>(control, "m_listTables").SelectedItem = "安装取费表";
+            CollectFeeEntity install = project.CollectFeeTable.Values.Single(t => t.Name == "安装取费表").FeeEntity;
+            C1FlexGrid grid = Grid(control);
+            grid.Select(RowOf(grid, "Code", "A"), grid.Cols["Name"].Index);
+            Menu(control, "新 增");
+            CollectFeeEntity added = install.Children[1];
+            Assert.Equal(new[] { "A", "N1", "B", "C" }, install.Children.Select(c => c.Code));
+            Assert.Equal(new[] { "1", "2", "3", "4" }, install.Children.Select(c => c.OrderID));
+            Assert.Same(added, grid.Rows[grid.Row].UserData);
+            UiDriver.Type(grid, grid.Row, grid.Cols["Formula"].Index, "A");
+            Assert.Equal(install["A"].Totalprice, added.Totalprice);   // rate 100%
+            Menu(control, "新增子级");
+            Assert.Equal("N2", added.Children.Single().Code);
+            Assert.Equal("2.1", added.Children.Single().OrderID);
+            grid.Select(RowOf(grid, "Code", "N1"), 1);
+            Menu(control, "下 移");
+            Assert.Equal(new[] { "A", "B", "N1", "C" }, install.Children.Select(c => c.Code));
+            Assert.Equal("3.1", added.Children.Single().OrderID);
+            Menu(control, "删 除");
+            Assert.Equal(new[] { "A", "B", "C" }, install.Children.Select(c => c.Code));
+            Menu(control, "撤 销");
+            Assert.Equal(new[] { "A", "B", "N1", "C" }, install.Children.Select(c => c.Code));
+            Assert.True(project.IsEdit);
+        }
+
+        [Fact]
+        public void TotalTemplateGetsANewRowWithARemarkAndLosesAnotherOnSave()
+        {
+            UserControlTotalPriceMain control = Shown(new UserControlTotalPriceMain(), SystemPath.TotalFeeTableTemplatePath);
+            string path = Directory.GetFiles(SystemPath.TotalFeeTableTemplatePath, "*.tfee.binary", SearchOption.AllDirectories).OrderBy(p => p).First();
+            C1FlexGrid grid = Grid(control);
+            grid.Select(RowOf(grid, "Code", "其他费用"), grid.Cols["Name"].Index);
+            Menu(control, "新 增");
+            UiDriver.Type(grid, RowOf(grid, "Code", "N1"), grid.Cols["Remark"].Index, "新增的费用");
+            grid.Select(RowOf(grid, "Code", "安装工程费"), grid.Cols["Name"].Index);
+            Menu(control, "删 除");
+            Assert.True(control.IsModified());
+            TransferEntity.PostSaveEvent(m_form.Text);
+            FeeEntityManager saved = new FeeEntityManager();
+            saved.Open(path);
+            TotalFeeEntity root = (TotalFeeEntity)saved.FeeEntity;
+            Assert.Equal(new[] { "建筑工程费", "其他费用", "N1", "静态投资", "合计" }, root.Children.Select(c => c.Code));
+            Assert.Equal("新增的费用", root["N1"].Remark);
+        }
+
         [Fact]
         public void FeeTemplatesAreEditedAndSavedOnTheClosePrompt()
         {

@@ -129,6 +129,7 @@ namespace Model.FeeTableModel
                 itemEntity.MainProjectFee = StringExtend.ToDecimal(extend.GetAttribute("检修工程费"));
                 itemEntity.FittingsFee = StringExtend.ToDecimal(extend.GetAttribute("配件购置费"));
                 itemEntity.BackOutFee = StringExtend.ToDecimal(extend.GetAttribute("拆除工程费"));
+                itemEntity.Remark = extend.GetAttribute("备注");
                 // When the visibility attribute is absent or blank, the row keeps its default of
                 // visible, so files written before this column existed still show every row.
                 if (!extend.GetAttribute("是否显示").IsBlank())
@@ -186,6 +187,7 @@ namespace Model.FeeTableModel
                 extend.SetAttribute("检修工程费", entity.MainProjectFee.ToString());
                 extend.SetAttribute("配件购置费", entity.FittingsFee.ToString());
                 extend.SetAttribute("拆除工程费", entity.BackOutFee.ToString());
+                extend.SetAttribute("备注", entity.Remark);
                 // Written with bool.ToString, as "True" or "False", which the load path reads back
                 // through ToBool.
                 extend.SetAttribute("是否显示", entity.IsRowVisble.ToString());
