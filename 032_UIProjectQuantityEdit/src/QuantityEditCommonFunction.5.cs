@@ -326,18 +326,26 @@ namespace UI.Project.QuantityEdit
                 // A blank formula is ignored and leaves the quantity untouched.
                 if (!formFormulaEdit.SumFormula.Trim().IsBlank())
                 {
-                    m_c1FlexGrid.GetSelectItem().Formula = formFormulaEdit.SumFormula.Trim();
-
                     //若按公式计算界面的计算结果赋值,会导致计算底稿保存的值与计算过程页的值不统一
-                    QuantityEditCommon.CalcQuantityFormula(m_c1FlexGrid.GetSelectItem());
-                    m_c1FlexGrid.GetSelectItem().CalcAmount();
-                    m_c1FlexGrid.Update(false);
-                    m_project.IsEdit = true;
+                    SetFormula(formFormulaEdit.SumFormula.Trim());
 
                     //计算过程页
                     C1FlexGrid_EnterCell();
                 }
             }
+        }
+
+        /// <summary>
+        /// 计算工具（编辑公式、五金工具、图形算量、计算器）得出的计算式：同在当前行的计算式单元格中录入，
+        /// 经 C1FlexGrid_AfterEdit 检查并以命令（可撤销）修改，计算工程量、重算工程
+        /// </summary>
+        public void SetFormula(string formula)
+        {
+            if (m_c1FlexGrid.FocusedNode == null) return;
+            int col = m_c1FlexGrid.Cols["Formula"].Index;
+            object oldValue = m_c1FlexGrid[m_c1FlexGrid.Row, col];
+            m_c1FlexGrid[m_c1FlexGrid.Row, col] = formula;
+            C1FlexGrid_AfterEdit(new RowColEventArgs(m_c1FlexGrid.Row, col), oldValue, true);
         }
 
         //显示层级展开

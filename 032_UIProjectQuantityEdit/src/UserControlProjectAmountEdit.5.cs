@@ -199,13 +199,7 @@ namespace UI.Project.QuantityEdit
                 // graphics calculator and the formula calculator below.
                 if (!frm.GetFormula().IsBlank())
                 {
-                    QuantityBaseEntity quantity = m_c1FlexGridQuantity.GetSelectItem();
-                    quantity.Formula = frm.GetFormula();
-                    // The formula has to be evaluated before CalcAmount, because the amount
-                    // depends on the quantity the formula produces.
-                    QuantityEditCommon.CalcQuantityFormula(quantity);
-                    quantity.CalcAmount();
-                    m_c1FlexGridQuantity.Update(false);
+                    m_commonEdit.SetFormula(frm.GetFormula());
                 }
             }
         }
@@ -221,11 +215,7 @@ namespace UI.Project.QuantityEdit
             {
                 if (!frm.GetFormula().IsBlank())
                 {
-                    QuantityBaseEntity quantity = m_c1FlexGridQuantity.GetSelectItem();
-                    quantity.Formula = frm.GetFormula();
-                    QuantityEditCommon.CalcQuantityFormula(quantity);
-                    quantity.CalcAmount();
-                    m_c1FlexGridQuantity.Update(false);
+                    m_commonEdit.SetFormula(frm.GetFormula());
                 }
             }
         }
@@ -241,11 +231,7 @@ namespace UI.Project.QuantityEdit
             {
                 if (!frm.GetFormula().IsBlank())
                 {
-                    QuantityBaseEntity quantity = m_c1FlexGridQuantity.GetSelectItem();
-                    quantity.Formula = frm.GetFormula();
-                    QuantityEditCommon.CalcQuantityFormula(quantity);
-                    quantity.CalcAmount();
-                    m_c1FlexGridQuantity.Update(false);
+                    m_commonEdit.SetFormula(frm.GetFormula());
                 }
             }
         }

@@ -602,12 +602,7 @@ namespace UI.Project.QuantityEdit
                 // A blank result or a cancelled dialog leaves the current formula unchanged.
                 if (!convert.GetFormula().IsBlank())
                 {
-                    m_c1FlexGridQuantity.GetSelectItem().Formula = convert.GetFormula();
-                    // Order matters: the formula is evaluated into the quantity first, then the
-                    // amount is recalculated from it, and only then is the grid redrawn.
-                    QuantityEditCommon.CalcQuantityFormula(m_c1FlexGridQuantity.GetSelectItem());
-                    m_c1FlexGridQuantity.GetSelectItem().CalcAmount();
-                    m_c1FlexGridQuantity.Update(false);
+                    m_commonEdit.SetFormula(convert.GetFormula());
                 }
             }
         }
@@ -620,10 +615,7 @@ namespace UI.Project.QuantityEdit
             {
                 if (!graphics.GetFormula().IsBlank())
                 {
-                    m_c1FlexGridQuantity.GetSelectItem().Formula = graphics.GetFormula();
-                    QuantityEditCommon.CalcQuantityFormula(m_c1FlexGridQuantity.GetSelectItem());
-                    m_c1FlexGridQuantity.GetSelectItem().CalcAmount();
-                    m_c1FlexGridQuantity.Update(false);
+                    m_commonEdit.SetFormula(graphics.GetFormula());
                 }
             }
         }
@@ -636,10 +628,7 @@ namespace UI.Project.QuantityEdit
             {
                 if (!calculator.GetFormula().IsBlank())
                 {
-                    m_c1FlexGridQuantity.GetSelectItem().Formula = calculator.GetFormula();
-                    QuantityEditCommon.CalcQuantityFormula(m_c1FlexGridQuantity.GetSelectItem());
-                    m_c1FlexGridQuantity.GetSelectItem().CalcAmount();
-                    m_c1FlexGridQuantity.Update(false);
+                    m_commonEdit.SetFormula(calculator.GetFormula());
                 }
             }
         }

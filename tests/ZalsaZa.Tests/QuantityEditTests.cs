@@ -177,6 +177,28 @@ namespace ZalsaZa.Tests
         }
 
         [Fact]
+        public void AFormulaFromTheFormulaEditorIsPricedAsATypedOneIs()
+        {
+            ProjectEntity project = Created(ProjectMode.RATION);
+            var edit = Shown((p, r) => new UserControlProjectAmountEdit4Ration(p, r), project, out UserControlResourceManager res);
+            var grid = UiDriver.Field<C1FlexGridExtend<QuantityBaseEntity>>(edit, "m_c1FlexGridQuantity");
+            CatalogEntity chapter = FirstLastCatalog(grid);
+            Focus(grid, chapter);
+            Insert(res, QuantityType.RATION, res.GetRationEntityByCode("PX1-1"));
+            RationEntity ration = (RationEntity)chapter.Children.Single();
+            Focus(grid, ration);
+            m_guard.Stop();
+            using (UiDriver.DriveDialog<FormFormulaEdit>("buttonOk", f => f.Controls.Find("textBoxFormula", true)[0].Text = "2*3\r\n4"))
+                Click(edit, "toolStripMenuItem_formula");
+            m_guard.Start();
+            Assert.Equal(new object[] { "(2*3)+(4)", 10m, 2125m, 2125m, 2125m },
+                new object[] { ration.Formula, ration.Amount, ration.TotalRationFee, chapter.TotalPrice, project.BuildQuantityTable.TotalPrice });
+            Assert.Equal(2125m, Convert.ToDecimal(grid[RowOf(grid, ration), "TotalMarketPrice"]));
+            Click(edit, "c1ButtonUndo");
+            Assert.Equal(212.5m, chapter.TotalPrice);
+        }
+
+        [Fact]
         public void StandardDesignFromTheShippedLibraryIsEnteredAsACombinationWithItsBillsUnderTheirCatalogs()
         {
             ProjectEntity project = Created(ProjectMode.BILL);
