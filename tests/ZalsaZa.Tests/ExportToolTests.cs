@@ -87,6 +87,32 @@ namespace ZalsaZa.Tests
         }
 
         [Fact]
+        public void TheInventoryOfTheExportButtonIsTheSheetTheWorkbookOpensOn()
+        {
+            string app = AppDomain.CurrentDomain.BaseDirectory;
+            while (!Directory.Exists(Path.Combine(app, "015_ZalsaZa"))) app = Path.GetDirectoryName(app.TrimEnd('/'));
+            string output = Path.Combine(m_dir, "材料清册.xls");
+            MaterialInventory inventory = new MaterialInventory(MaterialProject());
+            // As UserControlMaterialAnalysis.exportMaterialInventory (主辅分析 ▸ 导出) writes it.
+            DictionaryExtend<string, string> write = new DictionaryExtend<string, string>();
+            write[ExcelUtil.SHEET_NAME_KEY] = "材料清册";
+            write[ExcelUtil.BEGIN_ROW_KEY] = "3";
+            write[ExcelUtil.SOURCE_FILE_KEY] = Path.Combine(app, "015_ZalsaZa", "app", "模板库", "Excel导出模板", "配网", "材料清册导出模板.xls");
+            write[ExcelUtil.TITLE_NAME_KEY] = "10kV线路_材料清册";
+            write[ExcelUtil.DESTINATION_FILE_KEY] = output;
+            write[ExcelUtil.BEGIN_COL_KEY] = "0";
+            write[ExcelUtil.SET_STYLE_KEY] = true.ToString();
+            Assert.True(ExcelUtil.FillDataTableToExcel(inventory.DecorateMaterialInventory(inventory.GetMaterialInventory(QuantityType.MATERIAL, "全部")), write));
+
+            using (FileStream file = File.OpenRead(output))
+            {
+                NPOI.SS.UserModel.ISheet shown = new NPOI.HSSF.UserModel.HSSFWorkbook(file).GetSheetAt(0);
+                Assert.True(shown.IsSelected);
+                Assert.Equal(new[] { "材料清册", "CL001" }, new[] { shown.SheetName, shown.GetRow(3).GetCell(2).StringCellValue });
+            }
+        }
+
+        [Fact]
         public void InventoryFiltersBySupplierAndMarksSupplyAInTheProviderField()
         {
             MaterialInventory inventory = new MaterialInventory(MaterialProject());
