@@ -105,6 +105,27 @@ namespace ZalsaZa.Tests
         }
 
         [Fact]
+        public void AsShippedTheMainWindowOffersBatchCreateReviewAndTheViewTab()
+        {
+            // The features are read once a process: read the shipped system.ini now, and forget it again after.
+            IDictionary<string, bool> features = (IDictionary<string, bool>)typeof(GlobalVariables)
+                .GetField("dicFeatures", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
+            features.Clear();
+            try
+            {
+                using (FormMain main = new FormMain())
+                {
+                    Field<Timer>(main, "timerSystem").Enabled = false;
+                    main.Show();
+                    Assert.True(Field<RibbonButton>(main, "ribbonButtonBatchNewProject").Visible);
+                    Assert.True(Field<RibbonButton>(main, "ribbonButtonReview").Visible);
+                    Assert.True(Field<RibbonTab>(main, "ribbonTabView").Visible);
+                }
+            }
+            finally { features.Clear(); }
+        }
+
+        [Fact]
         public void NewProjectFromTheShippedTemplateIsSavedAndOpensAgain()
         {
             m_main.Show();
@@ -130,6 +151,8 @@ namespace ZalsaZa.Tests
             Form window = m_main.MdiChildren.Single();
             Assert.IsType<FormProjectBudget>(window);
             Assert.Equal(path, window.Text);
+            MdiClient mdi = m_main.Controls.OfType<MdiClient>().Single();   // the MDI area fills the window between ribbon and status bar
+            Assert.Equal(new System.Drawing.Size(m_main.ClientSize.Width, m_main.ClientSize.Height - Field<C1Ribbon>(m_main, "c1RibbonTool").Height - Field<C1StatusBar>(m_main, "c1StatusBar").Height), mdi.Size);
             Call(m_main, "ribbonButtonSaveProject_Click", null, EventArgs.Empty);
             Assert.True(File.Exists(path));
 
