@@ -199,6 +199,28 @@ namespace ZalsaZa.Tests
         }
 
         [Fact]
+        public void ItemBillsEnteredIn其他项目清单SumIntoTheTableAndItsVariable()
+        {
+            ProjectEntity project = Created(ProjectMode.BILL);
+            var edit = Shown((p, r) => new UserControlItemBillList(p), project, out UserControlResourceManager res);
+            var grid = UiDriver.Field<C1FlexGridExtend<QuantityBaseEntity>>(edit, "m_c1FlexGridQuantity");
+            QuantityBaseEntity build = project.ItemBillTable.GetEnumerator().Single(q => q.Name == "建筑工程");
+            foreach (string[] item in new[] { new[] { "暂列金额", "2", "1000" }, new[] { "计日工", "3", "50" } })
+            {
+                Focus(grid, build);
+                UiDriver.Call(edit, "m_c1FlexGridQuantity_BeforeMouseDown", grid, null);   // the right-hand list has the focus
+                Click(edit, "CMenuItemAdd");
+                QuantityBaseEntity bill = build.Children.Last();
+                Type(grid, bill, "Name", item[0]);
+                Type(grid, bill, "Formula", item[1]);
+                Type(grid, bill, "Price", item[2]);
+            }
+            Assert.Equal(new object[] { 2000m, 150m, 2150m, 2150m }, new object[] { ((CatalogEntity)build.Children[0]).ComprehensivePrice,
+                ((CatalogEntity)build.Children[1]).ComprehensivePrice, project.ItemBillTable.ComprehensivePrice, project.GetVariable("其他项目清单合价") });
+            Assert.Equal(2150m, Convert.ToDecimal(grid[RowOf(grid, project.ItemBillTable), "ComprehensivePrice"]));
+        }
+
+        [Fact]
         public void StandardDesignFromTheShippedLibraryIsEnteredAsACombinationWithItsBillsUnderTheirCatalogs()
         {
             ProjectEntity project = Created(ProjectMode.BILL);
