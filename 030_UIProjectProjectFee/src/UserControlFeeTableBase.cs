@@ -58,6 +58,7 @@ namespace UI.Project.ProjectFee
         {
             SplitContainer split = new SplitContainer();
             split.Dock = DockStyle.Fill;
+            split.FixedPanel = FixedPanel.Panel1;   // 表列表宽度不随窗体缩放
             split.SplitterDistance = 180;
             m_listTables.Dock = DockStyle.Fill;
             m_listTables.SelectedIndexChanged += new EventHandler(m_listTables_SelectedIndexChanged);
