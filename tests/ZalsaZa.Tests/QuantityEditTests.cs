@@ -177,6 +177,50 @@ namespace ZalsaZa.Tests
         }
 
         [Fact]
+        public void AFormulaFromTheFormulaEditorIsPricedAsATypedOneIs()
+        {
+            ProjectEntity project = Created(ProjectMode.RATION);
+            var edit = Shown((p, r) => new UserControlProjectAmountEdit4Ration(p, r), project, out UserControlResourceManager res);
+            var grid = UiDriver.Field<C1FlexGridExtend<QuantityBaseEntity>>(edit, "m_c1FlexGridQuantity");
+            CatalogEntity chapter = FirstLastCatalog(grid);
+            Focus(grid, chapter);
+            Insert(res, QuantityType.RATION, res.GetRationEntityByCode("PX1-1"));
+            RationEntity ration = (RationEntity)chapter.Children.Single();
+            Focus(grid, ration);
+            m_guard.Stop();
+            using (UiDriver.DriveDialog<FormFormulaEdit>("buttonOk", f => f.Controls.Find("textBoxFormula", true)[0].Text = "2*3\r\n4"))
+                Click(edit, "toolStripMenuItem_formula");
+            m_guard.Start();
+            Assert.Equal(new object[] { "(2*3)+(4)", 10m, 2125m, 2125m, 2125m },
+                new object[] { ration.Formula, ration.Amount, ration.TotalRationFee, chapter.TotalPrice, project.BuildQuantityTable.TotalPrice });
+            Assert.Equal(2125m, Convert.ToDecimal(grid[RowOf(grid, ration), "TotalMarketPrice"]));
+            Click(edit, "c1ButtonUndo");
+            Assert.Equal(212.5m, chapter.TotalPrice);
+        }
+
+        [Fact]
+        public void ItemBillsEnteredIn其他项目清单SumIntoTheTableAndItsVariable()
+        {
+            ProjectEntity project = Created(ProjectMode.BILL);
+            var edit = Shown((p, r) => new UserControlItemBillList(p), project, out UserControlResourceManager res);
+            var grid = UiDriver.Field<C1FlexGridExtend<QuantityBaseEntity>>(edit, "m_c1FlexGridQuantity");
+            QuantityBaseEntity build = project.ItemBillTable.GetEnumerator().Single(q => q.Name == "建筑工程");
+            foreach (string[] item in new[] { new[] { "暂列金额", "2", "1000" }, new[] { "计日工", "3", "50" } })
+            {
+                Focus(grid, build);
+                UiDriver.Call(edit, "m_c1FlexGridQuantity_BeforeMouseDown", grid, null);   // the right-hand list has the focus
+                Click(edit, "CMenuItemAdd");
+                QuantityBaseEntity bill = build.Children.Last();
+                Type(grid, bill, "Name", item[0]);
+                Type(grid, bill, "Formula", item[1]);
+                Type(grid, bill, "Price", item[2]);
+            }
+            Assert.Equal(new object[] { 2000m, 150m, 2150m, 2150m }, new object[] { ((CatalogEntity)build.Children[0]).ComprehensivePrice,
+                ((CatalogEntity)build.Children[1]).ComprehensivePrice, project.ItemBillTable.ComprehensivePrice, project.GetVariable("其他项目清单合价") });
+            Assert.Equal(2150m, Convert.ToDecimal(grid[RowOf(grid, project.ItemBillTable), "ComprehensivePrice"]));
+        }
+
+        [Fact]
         public void StandardDesignFromTheShippedLibraryIsEnteredAsACombinationWithItsBillsUnderTheirCatalogs()
         {
             ProjectEntity project = Created(ProjectMode.BILL);
