@@ -1841,8 +1841,9 @@ namespace UI.ResourceManager
         {
             if (inputPanel.Items.Count == 0)
                 return;
-            // Collapses doubled backslashes so that the path can equal an item key. If there is no
-            // match, the first item is selected.
+            // Collapses doubled backslashes, then compares the resolved paths, so that the path can
+            // equal an item key whatever separators it is written with. If there is no match, the
+            // first item is selected.
             if (isSelectedItem.Contains("\\\\"))
             {
                 isSelectedItem = isSelectedItem.Replace("\\\\", "\\");
@@ -1850,7 +1851,7 @@ namespace UI.ResourceManager
             foreach (ListItem items in inputPanel.Items)
             {
 
-                if (isSelectedItem.Equals(items.Key))
+                if (CommonFunctions.FilePathEquals(isSelectedItem, items.Key))
                 {
                     inputPanel.SelectedItem = items;
                     return;

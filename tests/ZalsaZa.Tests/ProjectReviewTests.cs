@@ -156,9 +156,9 @@ namespace ZalsaZa.Tests
                 UiDriver.Call(form, "c1ButtonOK_Click", null, EventArgs.Empty);
                 Assert.Equal("请选择你需要导出的工程审核报表", PopMessage.messageForm.ContentBox.Text);
                 Assert.Empty(form.FilePathList);
-                UiDriver.Call(form, "cbtUnSelectAll_Click", null, EventArgs.Empty);   // 反选: the one template checked
+                UiDriver.Call(form, "cbtUnSelectAll_Click", null, EventArgs.Empty);   // 反选: both templates checked
                 UiDriver.Call(form, "c1ButtonOK_Click", null, EventArgs.Empty);
-                Assert.Equal(new[] { Path.Combine(m_templates, "审核表.xls") }, form.FilePathList.Select(Path.GetFullPath));
+                Assert.Equal(new[] { "审核表.xls", "总算表.xls" }.Select(t => Path.Combine(m_templates, t)), form.FilePathList.Select(Path.GetFullPath).OrderBy(t => t));
                 Assert.Equal(DialogResult.OK, form.DialogResult);
             }
         }
