@@ -6,7 +6,7 @@ using System.Windows.Forms;
 namespace Base.CustomControls
 {
     /// <summary>
-    /// 在自己的线程和消息循环中运行的窗体(进度条、启动画面): 主界面线程忙时它照样刷新;
+    /// 在自己的线程中运行的窗体(进度条、启动画面): 主界面线程忙时, 每次交来的操作后刷新;
     /// 其他线程通过Invoke操作它(交给窗体线程执行, 不经消息循环)
     /// </summary>
     internal class FormThread
@@ -27,15 +27,14 @@ namespace Base.CustomControls
             {
                 m_form = createForm();
                 IntPtr handle = m_form.Handle;
-                if (show) m_form.Show();
+                if (show) { m_form.Show(); Application.DoEvents(); }
                 m_isRunning = true;
-                // 执行交来的操作, 窗体显示时处理消息, 直到Close; 不用Application.Run/ExitThread: Mono把ExitThread的
-                // 退出消息投递到第一个界面线程, 会结束主窗口的消息循环. 隐藏时不处理消息: Mono下处理消息的线程读取
-                // 所有窗口的X事件, 与别的线程销毁窗口同时进行时进程崩溃
+                // 执行交来的操作, 直到Close; 不用Application.Run/ExitThread: Mono把ExitThread的退出消息投递到
+                // 第一个界面线程, 会结束主窗口的消息循环. 只在交来的操作中(调用线程等待时)处理消息: Mono下各界面
+                // 线程共用X连接和绘图库, 两个线程同时处理消息或绘制会损坏其状态, 主窗口线程随后卡死
                 while (m_isRunning)
                 {
                     RunWork();
-                    if (m_isRunning && m_form.Visible) Application.DoEvents();
                     m_signal.WaitOne(10);
                 }
                 RunWork();
@@ -60,7 +59,7 @@ namespace Base.CustomControls
         }
 
         /// <summary>
-        /// 在窗体的线程中执行(等待其完成); 窗体未运行(已关闭)时不执行
+        /// 在窗体的线程中执行, 窗体显示时随后处理其消息(等待其完成); 窗体未运行(已关闭)时不执行
         /// </summary>
         public void Invoke(Action<Form> action)
         {
@@ -72,7 +71,7 @@ namespace Base.CustomControls
                     if (!m_isRunning) return;
                     m_work.Enqueue(() =>
                     {
-                        try { if (m_isRunning) action(m_form); }
+                        try { if (m_isRunning) { action(m_form); if (m_isRunning && m_form.Visible) Application.DoEvents(); } }
                         catch (Exception e) { error = e; }
                         done.Set();
                     });

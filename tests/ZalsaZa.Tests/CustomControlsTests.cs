@@ -40,7 +40,7 @@ namespace ZalsaZa.Tests
 
         private static string TextOf(Form form)
         {
-            return (string)form.Invoke((Func<string>)(() => string.Join("|", form.Controls.Cast<Control>().Select(c => c.Text))));
+            return string.Join("|", form.Controls.Cast<Control>().Select(c => c.Text));
         }
 
         [Theory]
@@ -112,10 +112,10 @@ namespace ZalsaZa.Tests
             Assert.NotNull(window);
             // the calling thread pumps no messages here, yet the window has taken the text and value
             Assert.Contains("初始化工程实体", TextOf(window));
-            Assert.Equal(40, (int)window.Invoke((Func<int>)(() => window.Controls.OfType<ProgressBar>().First().Value)));
-            Assert.True((bool)window.Invoke((Func<bool>)(() => window.Visible && window.TopMost)));
+            Assert.Equal(40, window.Controls.OfType<ProgressBar>().First().Value);
+            Assert.True(window.Visible && window.TopMost);
 
-            // hidden, its thread pumps no messages (window.Invoke would wait), yet still takes the next status
+            // hidden, it still takes the next status
             ProgressBarExtend.Hide();
             Assert.False(window.Visible);
             ProgressBarExtend.UpdateStatus(100, 60, "加载定额库", true);
@@ -128,13 +128,29 @@ namespace ZalsaZa.Tests
         }
 
         [Fact]
+        public void ShownProgressWindowHandlesItsMessagesOnlyWhileACallerWaits()
+        {
+            ProgressBarExtend.Show(true);
+            Form window = OpenForm("FormProgressBar");
+            // under Mono two threads handling messages at once corrupt the shared display state: while the calling
+            // thread works on, a message posted to the shown window waits for the next call
+            IAsyncResult posted = window.BeginInvoke((Action)(() => { }));
+            Thread.Sleep(300);
+            Assert.False(posted.IsCompleted);
+            ProgressBarExtend.UpdateStatus(100, 50, "加载设备材料库", true);
+            Assert.True(posted.IsCompleted);
+
+            ProgressBarExtend.Close();
+        }
+
+        [Fact]
         public void SplashShowsStatusAndCloses()
         {
             Splasher.Show(typeof(FormSplashScreen));
             Splasher.Status = "正在初始化窗体...";
             Form splash = OpenForm("FormSplashScreen");
             Assert.NotNull(splash);
-            Assert.True((bool)splash.Invoke((Func<bool>)(() => splash.Visible)));
+            Assert.True(splash.Visible);
             Assert.Contains("正在初始化窗体...", TextOf(splash));
 
             Splasher.Close();
