@@ -754,6 +754,9 @@ namespace ZalsaZa
 
             form.Height = 768;
             form.Width = 1024;
+            // Under Mono the MDI area lays out a docked child, which then resizes it against its maximized
+            // bounds without end (the resource manager's library windows come docked Fill): it is maximized only.
+            form.Dock = DockStyle.None;
             form.MdiParent = this;
             form.Show();
             form.WindowState = FormWindowState.Maximized;

@@ -67,6 +67,7 @@ namespace ZalsaZa.Tests
                 timer.Start();
                 UiDriver.Call(m_main, "ribbonButtonResourceLib_Click", null, EventArgs.Empty);
             }
+            Application.DoEvents();   // the main window's loop takes the window system's answers to the new window
             Assert.NotNull(opened);
             Form library = m_main.MdiChildren.Single();
             Assert.Equal("FormMaterialMain", library.Name);
