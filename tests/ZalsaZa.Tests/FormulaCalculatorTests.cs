@@ -4,6 +4,7 @@ using System.Windows.Forms;
 using Base.BaseSetting;
 using Tool.FormulaCalculator;
 using Xunit;
+using static ZalsaZa.Tests.UiDriver;
 
 namespace ZalsaZa.Tests
 {
@@ -14,11 +15,6 @@ namespace ZalsaZa.Tests
     [Collection("ProgramFolder")]
     public class FormulaCalculatorTests
     {
-        private static T Field<T>(object owner, string name)
-        {
-            return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
-        }
-
         [Fact]
         public void TypedFormulaIsComputedAndHandedBackInBrackets()
         {

@@ -15,6 +15,7 @@ using UI.Project.ProjectInfo;
 using UI.ProjectManager;
 using Xunit;
 using static Base.BaseData.DefineEnum;
+using static ZalsaZa.Tests.UiDriver;
 
 namespace ZalsaZa.Tests
 {
@@ -27,61 +28,11 @@ namespace ZalsaZa.Tests
     /// open path refuses the saved project, so it is shown again behind that check (what the path does after it).
     /// </summary>
     [Collection("ProgramFolder")]
-    public class MainProgramTests : IDisposable
+    public class MainProgramTests : MainWindowTests
     {
-        private readonly string m_dir = Path.Combine(Path.GetTempPath(), "MainProgramTests_" + Guid.NewGuid().ToString("N"));
-        private readonly List<KeyValuePair<string, byte[]>> m_shipped = new List<KeyValuePair<string, byte[]>>();
-        private readonly DisplayViewType m_viewType = SystemPathConfig.DisplayViewType;
-        private FormMain m_main;
-
         public MainProgramTests()
+            : base(false, Templates)
         {
-            Directory.CreateDirectory(m_dir);
-            UiDriver.ShipFiles("Setting.binary", m_shipped);
-            UiDriver.ShipFiles("system.ini", m_shipped);
-            UiDriver.ShipFiles(Path.Combine("模板库", "工程模板", "配网"), m_shipped);
-            UiDriver.ShipFiles(Path.Combine("模板库", "报表模板"), m_shipped);
-            m_main = new FormMain();
-            Field<Timer>(m_main, "timerSystem").Enabled = false;
-        }
-
-        public void Dispose()
-        {
-            foreach (Form child in m_main.MdiChildren) child.Dispose();
-            m_main.Dispose();
-            ProjectEntityManager.Clear();
-            ProjectEntityManager.ActiveProject = null;
-            BatchProjectManager.ActiveBatchProject = null;
-            SystemPathConfig.DisplayViewType = m_viewType;
-            UiDriver.Restore(m_shipped);
-            Directory.Delete(m_dir, true);
-        }
-
-
-        private static T Field<T>(object owner, string name)
-        {
-            return (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(owner);
-        }
-
-        private static object Call(object owner, string name, params object[] args)
-        {
-            Type type = owner as Type ?? owner.GetType();
-            return type.GetMethod(name, BindingFlags.Instance | BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public)
-                .Invoke(owner is Type ? null : owner, args);
-        }
-
-        /// <summary>Runs the action; while it waits on a modal window, the answer is called with that window.</summary>
-        private static void Answering(Action<Form> answer, Action action)
-        {
-            Timer timer = new Timer { Interval = 100 };
-            timer.Tick += delegate
-            {
-                Form modal = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible && f.Modal);
-                if (modal != null) answer(modal);
-            };
-            timer.Start();
-            try { action(); }
-            finally { timer.Dispose(); }
         }
 
         /// <summary>Runs the main window's licence check with the dongle state read now.</summary>
@@ -129,25 +80,8 @@ namespace ZalsaZa.Tests
         public void NewProjectFromTheShippedTemplateIsSavedAndOpensAgain()
         {
             m_main.Show();
-            ProjectEntity project = new ProjectEntity(new ReportDataManager());
-            project.BaseInfo.SoftType = SoftType.PROJECT_EDE;
-            project.BaseInfo.ProjectMode = ProjectMode.RATION;
-            using (Form wizard = new BaseC1From())
-            {
-                ProjectInfo info = new ProjectInfo(project);
-                BaseInfo file = new BaseInfo(project, m_dir);
-                wizard.Controls.Add(info);
-                wizard.Controls.Add(file);
-                wizard.Show();
-                info.Reset();
-                Assert.Equal(string.Empty, info.CheckInputError());
-                file.Reset();
-                file.Controls.Find("textBoxProjectName", true)[0].Text = "主程序工程";
-                Assert.Equal(string.Empty, file.CheckInputError());
-            }
+            ProjectEntity project = NewProject(ProjectMode.RATION, "主程序工程");
             string path = project.BaseInfo.FilePath;
-
-            Call(m_main, "CreateProject", project);
             Form window = m_main.MdiChildren.Single();
             Assert.IsType<FormProjectBudget>(window);
             Assert.Equal(path, window.Text);

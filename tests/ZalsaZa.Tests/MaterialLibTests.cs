@@ -11,6 +11,7 @@ using C1.Win.C1FlexGrid;
 using Model.ResourceModel;
 using UI.Resource.MaterialLib;
 using Xunit;
+using static ZalsaZa.Tests.UiDriver;
 
 namespace ZalsaZa.Tests
 {
@@ -48,21 +49,6 @@ namespace ZalsaZa.Tests
             m_form.Controls.Add(control);
             m_form.Show();
             return control;
-        }
-
-        private static T Field<T>(object owner, string name)
-        {
-            for (Type type = owner.GetType(); type != null; type = type.BaseType)
-            {
-                FieldInfo field = type.GetField(name, BindingFlags.NonPublic | BindingFlags.Instance);
-                if (field != null) return (T)field.GetValue(owner);
-            }
-            throw new MissingFieldException(name);
-        }
-
-        private static void Raise(Control control, string method, EventArgs e)
-        {
-            typeof(Control).GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { e });
         }
 
         private static void Type(C1FlexGrid grid, int row, int col, string text)

@@ -12,6 +12,7 @@ using UI.Resource.LabourStuffMachineLib;
 using UI.Resource.RationLib;
 using UI.Resource.SingleFeeLib;
 using Xunit;
+using static ZalsaZa.Tests.UiDriver;
 
 namespace ZalsaZa.Tests
 {
@@ -52,16 +53,6 @@ namespace ZalsaZa.Tests
             m_form.Controls.Add(control);
             m_form.Show();
             return control;
-        }
-
-        private static T Field<T>(object owner, string name)
-        {
-            return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
-        }
-
-        private static void Raise(Control control, string method, EventArgs e)
-        {
-            typeof(Control).GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { e });
         }
 
         /// <summary>The user types text into the cell, then leaves it for the cell on its left.</summary>

@@ -22,6 +22,7 @@ using UI.Project.QuantityEdit;
 using UI.ProjectManager;
 using Xunit;
 using static Base.BaseData.DefineEnum;
+using static ZalsaZa.Tests.UiDriver;
 
 namespace ZalsaZa.Tests
 {
@@ -33,47 +34,25 @@ namespace ZalsaZa.Tests
     /// with the project and read back. Features a screen needs are turned on as a user's system.ini does.
     /// </summary>
     [Collection("ProgramFolder")]
-    public class SampleDataTests : IDisposable
+    public class SampleDataTests : MainWindowTests
     {
-        private readonly string m_dir = Path.Combine(Path.GetTempPath(), "SampleDataTests_" + Guid.NewGuid().ToString("N"));
-        private readonly List<KeyValuePair<string, byte[]>> m_shipped = new List<KeyValuePair<string, byte[]>>();
-        private readonly FormMain m_main;
         private readonly List<string> m_features = new List<string>();
         private readonly bool m_typicalView = SystemPathConfig.IsDisplayTypicalView;
 
         public SampleDataTests()
+            : base(true, "Setting.binary", "system.ini", "Calration.binary", "基本参数.binary", "模板库", "资源库", Path.Combine("Images", "EarthWork"))
         {
-            Directory.CreateDirectory(m_dir);
-            foreach (string relative in new[] { "Setting.binary", "system.ini", "Calration.binary", "基本参数.binary", "模板库", "资源库", Path.Combine("Images", "EarthWork") })
-                UiDriver.ShipFiles(relative, m_shipped);
             QuantityEditCommon.CalRationManager = null;
-            PostedFormsReachOnlyThisWindow();
-            m_main = new FormMain();
-            UiDriver.Field<Timer>(m_main, "timerSystem").Enabled = false;
-            m_main.Show();
         }
 
-        public void Dispose()
+        public override void Dispose()
         {
-            foreach (Form child in m_main.MdiChildren) child.Dispose();
-            m_main.Dispose();
-            PostedFormsReachOnlyThisWindow();
             QuantityEditCommon.CalRationManager = null;
             var features = (IDictionary<string, bool>)typeof(GlobalVariables).GetField("dicFeatures", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
             m_features.ForEach(f => features.Remove(f));
             SystemPathConfig.IsDisplayTypicalView = m_typicalView;
-            ProjectEntityManager.Clear();
-            ProjectEntityManager.ActiveProject = null;
-            UiDriver.Restore(m_shipped);
-            Directory.Delete(m_dir, true);
+            base.Dispose();
         }
-
-        /// <summary>Each main window made in this process listens for the forms the library dialog posts: the earlier, closed ones are let go.</summary>
-        private static void PostedFormsReachOnlyThisWindow() =>
-            typeof(TransferForm).GetField("postFormEvent", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
-
-        private static object Call(object owner, string name, params object[] args) =>
-            owner.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(owner, args);
 
         /// <summary>
         /// Runs the action; while it waits on a modal window, the answer is called with the topmost one. The answer is
@@ -99,24 +78,9 @@ namespace ZalsaZa.Tests
         private static void Click(Form form, string button) => ((Button)form.Controls.Find(button, true)[0]).PerformClick();
 
         /// <summary>A project made from the shipped template through the wizard's pages and the main window's create path; its window.</summary>
-        private FormProjectBudget NewProject(ProjectMode mode, string name)
+        private FormProjectBudget NewProjectWindow(ProjectMode mode, string name)
         {
-            ProjectEntity project = new ProjectEntity(new ReportDataManager());
-            project.BaseInfo.SoftType = SoftType.PROJECT_EDE;   // as the key-gated first page sets it
-            project.BaseInfo.ProjectMode = mode;
-            using (Form wizard = new BaseC1From())
-            {
-                ProjectInfo info = new ProjectInfo(project);
-                BaseInfo file = new BaseInfo(project, m_dir);
-                wizard.Controls.Add(info);
-                wizard.Controls.Add(file);
-                wizard.Show();
-                info.Reset();
-                file.Reset();
-                file.Controls.Find("textBoxProjectName", true)[0].Text = name;
-                Assert.Equal(string.Empty, info.CheckInputError() + file.CheckInputError());
-            }
-            Call(m_main, "CreateProject", project);
+            ProjectEntity project = NewProject(mode, name);
             return (FormProjectBudget)m_main.MdiChildren.Single(f => f.Text == project.BaseInfo.FilePath);
         }
 
@@ -147,7 +111,7 @@ namespace ZalsaZa.Tests
         /// <summary>A ration project with the ration PX1-2 and one 锥形水泥杆 (1350), handed in by the resource panel.</summary>
         private FormProjectBudget ProjectWithAPole(string name)
         {
-            FormProjectBudget window = NewProject(ProjectMode.RATION, name);
+            FormProjectBudget window = NewProjectWindow(ProjectMode.RATION, name);
             var edit = Tab<UserControlProjectAmountEdit4Ration>(window, "工程量编辑", "m_ucAmountEdit");
             var grid = UiDriver.Field<C1FlexGridExtend<QuantityBaseEntity>>(edit, "m_c1FlexGridQuantity");
             CatalogEntity chapter = grid.Rows.Cast<Row>().Select(r => r.UserData).OfType<CatalogEntity>().First(c => c.IsLastCatalog());
@@ -211,7 +175,7 @@ namespace ZalsaZa.Tests
         [Fact]
         public void EarthworkOfABillAddsTheEarthworkRationsOfTheCalculationLibrary()
         {
-            FormProjectBudget window = NewProject(ProjectMode.BILL, "土石方");
+            FormProjectBudget window = NewProjectWindow(ProjectMode.BILL, "土石方");
             var edit = Tab<UserControlProjectAmountEdit>(window, "工程量编辑", "m_ucAmountEdit");
             var grid = UiDriver.Field<C1FlexGridExtend<QuantityBaseEntity>>(edit, "m_c1FlexGridQuantity");
             CatalogEntity chapter = grid.Rows.Cast<Row>().Select(r => r.UserData).OfType<CatalogEntity>().First(c => c.IsLastCatalog());
@@ -339,7 +303,7 @@ namespace ZalsaZa.Tests
         public void AutoLinkJoinsTheProjectsCombinationsToTheTypicalLibrary()
         {
             Feature(Features.WelnoNorworkProtocol);   // the 南网典造 group of the ribbon
-            FormProjectBudget window = NewProject(ProjectMode.RATION, "典造");
+            FormProjectBudget window = NewProjectWindow(ProjectMode.RATION, "典造");
             ProjectEntity project = Project(window);
             RibbonCheckBox typicalView = UiDriver.Field<RibbonCheckBox>(m_main, "ribbonCheckBoxTypicalView");
             typeof(RibbonItem).GetMethod("PerformClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(typicalView, null);   // 显示“典造分析”视图

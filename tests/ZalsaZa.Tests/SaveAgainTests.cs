@@ -19,57 +19,17 @@ namespace ZalsaZa.Tests
     /// 保存, and a batch made from a sheet, saved from its window and opened again.
     /// </summary>
     [Collection("ProgramFolder")]
-    public class SaveAgainTests : IDisposable
+    public class SaveAgainTests : MainWindowTests
     {
-        private readonly string m_dir = Path.Combine(Path.GetTempPath(), "SaveAgainTests_" + Guid.NewGuid().ToString("N"));
-        private readonly List<KeyValuePair<string, byte[]>> m_shipped = new List<KeyValuePair<string, byte[]>>();
-        private FormMain m_main;
-
         public SaveAgainTests()
+            : base(true, Templates)
         {
-            Directory.CreateDirectory(m_dir);
-            UiDriver.ShipFiles("Setting.binary", m_shipped);
-            UiDriver.ShipFiles("system.ini", m_shipped);
-            UiDriver.ShipFiles(Path.Combine("模板库", "工程模板", "配网"), m_shipped);
-            UiDriver.ShipFiles(Path.Combine("模板库", "报表模板"), m_shipped);
-            m_main = new FormMain();
-            UiDriver.Field<Timer>(m_main, "timerSystem").Enabled = false;
-            m_main.Show();
-        }
-
-        public void Dispose()
-        {
-            foreach (Form child in m_main.MdiChildren) child.Dispose();
-            m_main.Dispose();
-            ProjectEntityManager.Clear();
-            ProjectEntityManager.ActiveProject = null;
-            BatchProjectManager.Clear();
-            BatchProjectManager.ActiveBatchProject = null;
-            UiDriver.Restore(m_shipped);
-            Directory.Delete(m_dir, true);
         }
 
         [Fact]
         public void AProjectSavedChangedAndSavedAgainHoldsTheChange()
         {
-            ProjectEntity project = new ProjectEntity(new ReportDataManager());
-            project.BaseInfo.SoftType = SoftType.PROJECT_EDE;
-            project.BaseInfo.ProjectMode = ProjectMode.RATION;
-            using (Form wizard = new BaseC1From())
-            {
-                ProjectInfo info = new ProjectInfo(project);
-                BaseInfo file = new BaseInfo(project, m_dir);
-                wizard.Controls.Add(info);
-                wizard.Controls.Add(file);
-                wizard.Show();
-                info.Reset();
-                file.Reset();
-                file.Controls.Find("textBoxProjectName", true)[0].Text = "再存工程";
-                file.Controls.Find("textBoxProjectCode", true)[0].Text = "GC-01";
-                Assert.Equal(string.Empty, info.CheckInputError());
-                Assert.Equal(string.Empty, file.CheckInputError());
-            }
-            UiDriver.Call(m_main, "CreateProject", project);
+            ProjectEntity project = NewProject(ProjectMode.RATION, "再存工程", "GC-01");
             UiDriver.Call(m_main, "ribbonButtonSaveProject_Click", null, EventArgs.Empty);
 
             project.BaseInfo.ProjectPropertyInfo.ProjectCode = "GC-02";

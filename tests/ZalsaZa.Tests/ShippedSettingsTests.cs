@@ -23,37 +23,19 @@ namespace ZalsaZa.Tests
     /// 封面 (the entries of the template's 工程基本信息, the default view of system.ini). Each edit is saved and read back.
     /// </summary>
     [Collection("ProgramFolder")]
-    public class ShippedSettingsTests : IDisposable
+    public class ShippedSettingsTests : MainWindowTests
     {
-        private readonly string m_dir = Path.Combine(Path.GetTempPath(), "ShippedSettingsTests_" + Guid.NewGuid().ToString("N"));
-        private readonly List<KeyValuePair<string, byte[]>> m_shipped = new List<KeyValuePair<string, byte[]>>();
-        private readonly DisplayViewType m_viewType = SystemPathConfig.DisplayViewType;
         private readonly bool m_autoSave = SystemPathConfig.IsAutoSave;
-        private readonly FormMain m_main;
 
         public ShippedSettingsTests()
+            : base(true, Templates.Concat(new[] { Path.Combine("模板库", "调整系数模板") }).ToArray())
         {
-            Directory.CreateDirectory(m_dir);
-            UiDriver.ShipFiles("Setting.binary", m_shipped);
-            UiDriver.ShipFiles("system.ini", m_shipped);
-            UiDriver.ShipFiles(Path.Combine("模板库", "工程模板", "配网"), m_shipped);
-            UiDriver.ShipFiles(Path.Combine("模板库", "报表模板"), m_shipped);
-            UiDriver.ShipFiles(Path.Combine("模板库", "调整系数模板"), m_shipped);
-            m_main = new FormMain();
-            UiDriver.Field<Timer>(m_main, "timerSystem").Enabled = false;
-            m_main.Show();
         }
 
-        public void Dispose()
+        public override void Dispose()
         {
-            foreach (Form child in m_main.MdiChildren) child.Dispose();
-            m_main.Dispose();
-            ProjectEntityManager.Clear();
-            ProjectEntityManager.ActiveProject = null;
-            SystemPathConfig.DisplayViewType = m_viewType;
             SystemPathConfig.IsAutoSave = m_autoSave;
-            UiDriver.Restore(m_shipped);
-            Directory.Delete(m_dir, true);
+            base.Dispose();
         }
 
         private static T Find<T>(Control owner, string name) where T : Control
@@ -69,22 +51,7 @@ namespace ZalsaZa.Tests
         /// <summary>A distribution bill project made from the shipped template through the main window, as the wizard leaves it.</summary>
         private ProjectEntity NewBillProject(out UserControlBasicInformation basic)
         {
-            ProjectEntity project = new ProjectEntity(new ReportDataManager());
-            project.BaseInfo.SoftType = SoftType.PROJECT_EDE;
-            project.BaseInfo.ProjectMode = ProjectMode.BILL;
-            using (Form wizard = new BaseC1From())
-            {
-                ProjectInfo info = new ProjectInfo(project);
-                BaseInfo file = new BaseInfo(project, m_dir);
-                wizard.Controls.Add(info);
-                wizard.Controls.Add(file);
-                wizard.Show();
-                info.Reset();
-                file.Reset();
-                file.Controls.Find("textBoxProjectName", true)[0].Text = "基本信息工程";
-                Assert.Equal(string.Empty, file.CheckInputError());
-            }
-            typeof(FormMain).GetMethod("CreateProject", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(m_main, new object[] { project });
+            ProjectEntity project = NewProject(ProjectMode.BILL, "基本信息工程");
             basic = UiDriver.Field<UserControlBasicInformation>(m_main.MdiChildren.Single(), "m_ucBaseInfo");
             return project;
         }

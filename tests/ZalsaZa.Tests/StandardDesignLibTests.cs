@@ -9,6 +9,7 @@ using C1.Win.C1FlexGrid;
 using Model.ResourceModel;
 using UI.Resource.StandardDesignLib;
 using Xunit;
+using static ZalsaZa.Tests.UiDriver;
 
 namespace ZalsaZa.Tests
 {
@@ -48,16 +49,6 @@ namespace ZalsaZa.Tests
             m_form.Show();
             list.Show(path);
             return list;
-        }
-
-        private static T Field<T>(object owner, string name)
-        {
-            return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
-        }
-
-        private static void Call(object owner, string method, params object[] args)
-        {
-            owner.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(owner, args);
         }
 
         private static string[] Column(C1FlexGrid grid, int col)

@@ -14,6 +14,7 @@ using UI.Project.ProjectInfo;
 using UI.ProjectManager;
 using Xunit;
 using static Base.BaseData.DefineEnum;
+using static ZalsaZa.Tests.UiDriver;
 
 namespace ZalsaZa.Tests
 {
@@ -24,76 +25,18 @@ namespace ZalsaZa.Tests
     /// stopped; where a test needs a tick, it runs the tick itself.
     /// </summary>
     [Collection("ProgramFolder")]
-    public class StartAndCloseTests : IDisposable
+    public class StartAndCloseTests : MainWindowTests
     {
-        private readonly string m_dir = Path.Combine(Path.GetTempPath(), "StartAndCloseTests_" + Guid.NewGuid().ToString("N"));
-        private readonly List<KeyValuePair<string, byte[]>> m_shipped = new List<KeyValuePair<string, byte[]>>();
-        private FormMain m_main;
-
         public StartAndCloseTests()
+            : base(false, Templates)
         {
-            Directory.CreateDirectory(m_dir);
-            UiDriver.ShipFiles("Setting.binary", m_shipped);
-            UiDriver.ShipFiles("system.ini", m_shipped);
-            UiDriver.ShipFiles(Path.Combine("模板库", "工程模板", "配网"), m_shipped);
-            UiDriver.ShipFiles(Path.Combine("模板库", "报表模板"), m_shipped);
-            m_main = new FormMain();
-            UiDriver.Field<Timer>(m_main, "timerSystem").Enabled = false;
-        }
-
-        public void Dispose()
-        {
-            foreach (Form child in m_main.MdiChildren) child.Dispose();
-            m_main.Dispose();
-            ProjectEntityManager.Clear();
-            ProjectEntityManager.ActiveProject = null;
-            BatchProjectManager.ActiveBatchProject = null;
-            UiDriver.Restore(m_shipped);
-            Directory.Delete(m_dir, true);
-        }
-
-        private static object Call(object owner, string name, params object[] args)
-        {
-            Type type = owner as Type ?? owner.GetType();
-            return type.GetMethod(name, BindingFlags.Instance | BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public)
-                .Invoke(owner is Type ? null : owner, args);
-        }
-
-        /// <summary>Runs the action; while it waits on a modal window, the answer is called with that window.</summary>
-        private static void Answering(Action<Form> answer, Action action)
-        {
-            Timer timer = new Timer { Interval = 100 };
-            timer.Tick += delegate
-            {
-                Form modal = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible && f.Modal);
-                if (modal != null) answer(modal);
-            };
-            timer.Start();
-            try { action(); }
-            finally { timer.Dispose(); }
         }
 
         /// <summary>A project made in the main window as 新建工程 makes it, edited and not saved yet.</summary>
         private string OpenNewProject()
         {
             m_main.Show();
-            ProjectEntity project = new ProjectEntity(new ReportDataManager());
-            project.BaseInfo.SoftType = SoftType.PROJECT_EDE;
-            project.BaseInfo.ProjectMode = ProjectMode.RATION;
-            using (Form wizard = new BaseC1From())
-            {
-                ProjectInfo info = new ProjectInfo(project);
-                BaseInfo file = new BaseInfo(project, m_dir);
-                wizard.Controls.Add(info);
-                wizard.Controls.Add(file);
-                wizard.Show();
-                info.Reset();
-                file.Reset();
-                file.Controls.Find("textBoxProjectName", true)[0].Text = "关闭工程";
-                Assert.Equal(string.Empty, info.CheckInputError() + file.CheckInputError());
-            }
-            Call(m_main, "CreateProject", project);
-            return project.BaseInfo.FilePath;
+            return NewProject(ProjectMode.RATION, "关闭工程").BaseInfo.FilePath;
         }
 
         [Fact]

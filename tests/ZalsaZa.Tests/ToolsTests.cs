@@ -14,6 +14,7 @@ using Tool.GraphicsCalculateTool;
 using Tool.MetalConvertTool;
 using UI.Resource.ExcelLib;
 using Xunit;
+using static ZalsaZa.Tests.UiDriver;
 
 namespace ZalsaZa.Tests
 {
@@ -49,16 +50,6 @@ namespace ZalsaZa.Tests
         {
             Directory.Delete(m_dir, true);
             if (m_copied) Directory.Delete(m_tools, true);
-        }
-
-        private static T Field<T>(object owner, string name)
-        {
-            return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
-        }
-
-        private static void Raise(Control control, string method, EventArgs e)
-        {
-            typeof(Control).GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { e });
         }
 
         /// <summary>The user types text into the cell, then leaves it for the cell on its left.</summary>

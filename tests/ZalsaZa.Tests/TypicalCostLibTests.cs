@@ -12,6 +12,7 @@ using UI.Resource.TypicalCostLib;
 using UI.Resource.TypicalCostLib.FormulaCheck;
 using static Base.BaseData.DefineEnum;
 using Xunit;
+using static ZalsaZa.Tests.UiDriver;
 
 namespace ZalsaZa.Tests
 {
@@ -52,16 +53,6 @@ namespace ZalsaZa.Tests
         {
             foreach (Control control in m_shown) control.Dispose();
             foreach (string file in m_files) UiDriver.Remove(file);
-        }
-
-        private static T Field<T>(object owner, string name)
-        {
-            return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
-        }
-
-        private static void Call(object owner, string method, params object[] args)
-        {
-            owner.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(owner, args);
         }
 
         private static string[] Column(C1FlexGrid grid, string col)
