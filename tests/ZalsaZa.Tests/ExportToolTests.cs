@@ -54,8 +54,6 @@ namespace ZalsaZa.Tests
         [Fact]
         public void MaterialInventoryWrittenThroughTheShippedTemplateReadsBack()
         {
-            string app = AppDomain.CurrentDomain.BaseDirectory;
-            while (!Directory.Exists(Path.Combine(app, "015_ZalsaZa"))) app = Path.GetDirectoryName(app.TrimEnd('/'));
             string output = Path.Combine(m_dir, "材料清册.xls");
             DataTable table = new MaterialInventory(MaterialProject()).GetMaterialInventory(QuantityType.ALL, "全部");
 
@@ -63,7 +61,7 @@ namespace ZalsaZa.Tests
             DictionaryExtend<string, string> write = new DictionaryExtend<string, string>();
             write[ExcelUtil.SHEET_NAME_KEY] = "材料清册导入模板";
             write[ExcelUtil.BEGIN_ROW_KEY] = "3";
-            write[ExcelUtil.SOURCE_FILE_KEY] = Path.Combine(app, "015_ZalsaZa", "app", "模板库", "Excel导出模板", "配网", "材料清册导出模板.xls");
+            write[ExcelUtil.SOURCE_FILE_KEY] = UiDriver.Shipped("模板库", "Excel导出模板", "配网", "材料清册导出模板.xls");
             write[ExcelUtil.TITLE_NAME_KEY] = "10kV线路_材料清册";
             write[ExcelUtil.DESTINATION_FILE_KEY] = output;
             write[ExcelUtil.BEGIN_COL_KEY] = "0";
@@ -89,15 +87,13 @@ namespace ZalsaZa.Tests
         [Fact]
         public void TheInventoryOfTheExportButtonIsTheSheetTheWorkbookOpensOn()
         {
-            string app = AppDomain.CurrentDomain.BaseDirectory;
-            while (!Directory.Exists(Path.Combine(app, "015_ZalsaZa"))) app = Path.GetDirectoryName(app.TrimEnd('/'));
             string output = Path.Combine(m_dir, "材料清册.xls");
             MaterialInventory inventory = new MaterialInventory(MaterialProject());
             // As UserControlMaterialAnalysis.exportMaterialInventory (主辅分析 ▸ 导出) writes it.
             DictionaryExtend<string, string> write = new DictionaryExtend<string, string>();
             write[ExcelUtil.SHEET_NAME_KEY] = "材料清册";
             write[ExcelUtil.BEGIN_ROW_KEY] = "3";
-            write[ExcelUtil.SOURCE_FILE_KEY] = Path.Combine(app, "015_ZalsaZa", "app", "模板库", "Excel导出模板", "配网", "材料清册导出模板.xls");
+            write[ExcelUtil.SOURCE_FILE_KEY] = UiDriver.Shipped("模板库", "Excel导出模板", "配网", "材料清册导出模板.xls");
             write[ExcelUtil.TITLE_NAME_KEY] = "10kV线路_材料清册";
             write[ExcelUtil.DESTINATION_FILE_KEY] = output;
             write[ExcelUtil.BEGIN_COL_KEY] = "0";

@@ -35,10 +35,8 @@ namespace ZalsaZa.Tests
 
         private string Shipped()
         {
-            string dir = AppDomain.CurrentDomain.BaseDirectory;
-            while (!Directory.Exists(Path.Combine(dir, "015_ZalsaZa"))) dir = Path.GetDirectoryName(dir.TrimEnd('/'));
             string target = Path.Combine(m_dir, "示例材料库.binary");
-            File.Copy(Path.Combine(dir, "015_ZalsaZa", "app", "资源库", "设备材料库", "示例材料库.binary"), target, true);
+            File.Copy(UiDriver.Shipped("资源库", "设备材料库", "示例材料库.binary"), target, true);
             return target;
         }
 

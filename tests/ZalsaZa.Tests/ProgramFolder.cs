@@ -23,9 +23,7 @@ namespace ZalsaZa.Tests
 
         private static void Clean()
         {
-            string dir = AppDomain.CurrentDomain.BaseDirectory;
-            while (!Directory.Exists(Path.Combine(dir, "015_ZalsaZa"))) dir = Path.GetDirectoryName(dir.TrimEnd('/'));
-            string shipped = Path.Combine(dir, "015_ZalsaZa", "app");
+            string shipped = UiDriver.Shipped();
             foreach (string name in Directory.GetFileSystemEntries(shipped).Select(Path.GetFileName).Concat(new[] { "log", "FileBackup", "ProjectRecover.binary", "用户工程" }))
             {
                 string target = Path.Combine(SystemPath.ApplicationPath, name);

@@ -30,9 +30,7 @@ namespace ZalsaZa.Tests
         public ReportModelTests()
         {
             Directory.CreateDirectory(m_dir);
-            string dir = AppDomain.CurrentDomain.BaseDirectory;
-            while (!Directory.Exists(Path.Combine(dir, "015_ZalsaZa"))) dir = Path.GetDirectoryName(dir.TrimEnd('/'));
-            string source = Path.Combine(dir, "015_ZalsaZa", "app", "模板库", "报表模板");
+            string source = UiDriver.Shipped("模板库", "报表模板");
             foreach (string file in Directory.GetFiles(source, "*", SearchOption.AllDirectories))
             {
                 string target = SystemPath.ReportTemplatePath.Replace('\\', '/') + file.Substring(source.Length);

@@ -38,10 +38,8 @@ namespace ZalsaZa.Tests
         /// <summary>A copy of a shipped library (path under app/资源库), so saving leaves the shipped file alone.</summary>
         private string Shipped(string folder, string name)
         {
-            string dir = AppDomain.CurrentDomain.BaseDirectory;
-            while (!Directory.Exists(Path.Combine(dir, "015_ZalsaZa"))) dir = Path.GetDirectoryName(dir.TrimEnd('/'));
             string target = Path.Combine(m_dir, name);
-            File.Copy(Path.Combine(dir, "015_ZalsaZa", "app", "资源库", folder, name), target, true);
+            File.Copy(UiDriver.Shipped("资源库", folder, name), target, true);
             return target;
         }
 

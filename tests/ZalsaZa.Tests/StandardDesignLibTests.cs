@@ -33,10 +33,8 @@ namespace ZalsaZa.Tests
         /// <summary>A copy of a shipped library in the program's own library folder (the manager opens no other).</summary>
         private string Shipped(string kind, string name, string libFolder)
         {
-            string dir = AppDomain.CurrentDomain.BaseDirectory;
-            while (!Directory.Exists(Path.Combine(dir, "015_ZalsaZa"))) dir = Path.GetDirectoryName(dir.TrimEnd('/'));
             m_path = libFolder + m_name;
-            File.Copy(Path.Combine(dir, "015_ZalsaZa", "app", "资源库", kind, "配网", name), m_path, true);
+            File.Copy(UiDriver.Shipped("资源库", kind, "配网", name), m_path, true);
             return m_path;
         }
 

@@ -34,9 +34,7 @@ namespace ZalsaZa.Tests
         {
             Directory.CreateDirectory(m_dir);
             if (Directory.Exists(m_tools)) return;
-            string dir = AppDomain.CurrentDomain.BaseDirectory;
-            while (!Directory.Exists(Path.Combine(dir, "015_ZalsaZa"))) dir = Path.GetDirectoryName(dir.TrimEnd('/'));
-            string source = Path.Combine(dir, "015_ZalsaZa", "app", "工具图元");
+            string source = UiDriver.Shipped("工具图元");
             foreach (string file in Directory.GetFiles(source, "*", SearchOption.AllDirectories))
             {
                 string target = m_tools + file.Substring(source.Length);

@@ -81,9 +81,7 @@ namespace ZalsaZa.Tests
         /// <summary>A sample library shipped in 015_ZalsaZa/app/资源库.</summary>
         private static string Shipped(string kind, string name)
         {
-            string dir = AppDomain.CurrentDomain.BaseDirectory;
-            while (!Directory.Exists(Path.Combine(dir, "015_ZalsaZa"))) dir = Path.GetDirectoryName(dir.TrimEnd('/'));
-            return Path.Combine(dir, "015_ZalsaZa", "app", "资源库", kind, "配网", name);
+            return UiDriver.Shipped("资源库", kind, "配网", name);
         }
 
         /// <summary>A copy of the shipped sample standard-design library in the program's library folder.</summary>

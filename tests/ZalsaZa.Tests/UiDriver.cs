@@ -75,12 +75,18 @@ namespace ZalsaZa.Tests
             finally { timer.Dispose(); }
         }
 
-        /// <summary>Copies the files of a file or folder shipped in 015_ZalsaZa/app into the program folder, noting each file's former content (null: none) for Restore.</summary>
-        internal static void ShipFiles(string relative, List<KeyValuePair<string, byte[]>> shipped)
+        /// <summary>The path of a file or folder shipped in 015_ZalsaZa/app (the repository is found above the tests' folder).</summary>
+        internal static string Shipped(params string[] relative)
         {
             string dir = AppDomain.CurrentDomain.BaseDirectory;
             while (!Directory.Exists(Path.Combine(dir, "015_ZalsaZa"))) dir = Path.GetDirectoryName(dir.TrimEnd('/'));
-            string source = Path.Combine(dir, "015_ZalsaZa", "app", relative);
+            return Path.Combine(new[] { dir, "015_ZalsaZa", "app" }.Concat(relative).ToArray());
+        }
+
+        /// <summary>Copies the files of a file or folder shipped in 015_ZalsaZa/app into the program folder, noting each file's former content (null: none) for Restore.</summary>
+        internal static void ShipFiles(string relative, List<KeyValuePair<string, byte[]>> shipped)
+        {
+            string source = Shipped(relative);
             foreach (string file in File.Exists(source) ? new[] { source } : Directory.GetFiles(source, "*", SearchOption.AllDirectories))
             {
                 string target = Path.Combine(SystemPath.ApplicationPath, relative) + file.Substring(source.Length);
@@ -103,9 +109,7 @@ namespace ZalsaZa.Tests
         /// <summary>Copies a file or folder shipped in 015_ZalsaZa/app into the program folder; returns what to delete afterwards.</summary>
         internal static string ShipToProgramFolder(string relative)
         {
-            string dir = AppDomain.CurrentDomain.BaseDirectory;
-            while (!Directory.Exists(Path.Combine(dir, "015_ZalsaZa"))) dir = Path.GetDirectoryName(dir.TrimEnd('/'));
-            string source = Path.Combine(dir, "015_ZalsaZa", "app", relative), target = Path.Combine(SystemPath.ApplicationPath, relative);
+            string source = Shipped(relative), target = Path.Combine(SystemPath.ApplicationPath, relative);
             // a folder left empty by another test's removal is filled
             if (File.Exists(target) || Directory.Exists(target) && Directory.GetFiles(target, "*", SearchOption.AllDirectories).Length > 0) return null;
             if (File.Exists(source))
