@@ -81,6 +81,15 @@ public static void SaveHistoryProject()
             }
         }
 
+        /// <summary>
+        /// LoadXml replaces the settings document each time a settings dialog opens, so the node is taken from the
+        /// document held now (the one held before stays where there is none).
+        /// </summary>
+        private static void TakeHistoryNodeOfCurrentDocument()
+        {
+            m_historyNode = SystemPathConfig.ConfigDocument?.GetRootNode()?.GetFirstChildByName("UserProjectHistory") ?? m_historyNode;
+        }
+
 //添加历史项目
 public static void AddHistoryProject(string projectFilePath)
         {
@@ -94,9 +103,7 @@ public static void AddHistoryProject(string projectFilePath)
                 && !projectFilePath.EndsWith(SystemPath.BATCH_PROJECT_FILE_TYPE))
                 return;
 
-            // LoadXml replaces the settings document each time a settings dialog opens, so the node
-            // is taken from the document held now.
-            m_historyNode = SystemPathConfig.ConfigDocument?.GetRootNode()?.GetFirstChildByName("UserProjectHistory") ?? m_historyNode;
+            TakeHistoryNodeOfCurrentDocument();
             int index = HistoryProjectList.IndexOf(projectFilePath);
             // The path is already the most recent entry, so nothing changes and nothing is saved.
             if (0 == index)
@@ -148,9 +155,7 @@ public static void RemoveHistoryProject(string projectFilePath)
             if (!HistoryProjectList.Exists(p => p.Equals(projectFilePath)))
                 return;
 
-            // LoadXml replaces the settings document each time a settings dialog opens, so the node
-            // is taken from the document held now.
-            m_historyNode = SystemPathConfig.ConfigDocument?.GetRootNode()?.GetFirstChildByName("UserProjectHistory") ?? m_historyNode;
+            TakeHistoryNodeOfCurrentDocument();
             HistoryProjectList.Remove(projectFilePath);
             List<XmlNodeExtend> childList = m_historyNode.GetChildren();
             XmlNodeExtend chilNode = childList.Find(p => p.GetAttribute("Path").Equals(projectFilePath));
