@@ -97,16 +97,18 @@ namespace Base.CustomControls
         }
 
         /// <summary>
-        /// 关闭窗体并结束其消息循环
+        /// 关闭窗体并结束其消息循环, 不等待其完成: Mono的Application.Exit(未处理的异常也调用它)持有窗体列表的锁
+        /// 关闭各窗体, 窗体线程关闭窗体也要这个锁, 在其中等待会使程序卡死
         /// </summary>
         public void Close()
         {
-            Invoke(form =>
+            lock (m_work)
             {
-                form.Close();
-                form.Dispose();
-                lock (m_work) m_isRunning = false;
-            });
+                if (!m_isRunning) return;
+                m_work.Enqueue(() => { m_form.Close(); m_form.Dispose(); });
+                m_isRunning = false;
+            }
+            m_signal.Set();
         }
     }
 }
