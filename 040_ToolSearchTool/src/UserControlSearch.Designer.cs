@@ -297,7 +297,7 @@ namespace Tool.SearchTool
             this.comboBoxCatalogPath.Name = "comboBoxCatalogPath";
             this.comboBoxCatalogPath.Size = new System.Drawing.Size(144, 20);
             this.comboBoxCatalogPath.TabIndex = 56;
-            this.comboBoxCatalogPath.TextChanged += new System.EventHandler(this.c1Combo_TextChanged);
+            this.comboBoxCatalogPath.SelectedIndexChanged += new System.EventHandler(this.c1Combo_TextChanged);
             // 
             // comboBoxQuantity
             // 
@@ -307,7 +307,7 @@ namespace Tool.SearchTool
             this.comboBoxQuantity.Name = "comboBoxQuantity";
             this.comboBoxQuantity.Size = new System.Drawing.Size(144, 20);
             this.comboBoxQuantity.TabIndex = 56;
-            this.comboBoxQuantity.TextChanged += new System.EventHandler(this.c1Combo_TextChanged);
+            this.comboBoxQuantity.SelectedIndexChanged += new System.EventHandler(this.c1Combo_TextChanged);
             // 
             // comboBoxProjectType
             // 
@@ -317,7 +317,7 @@ namespace Tool.SearchTool
             this.comboBoxProjectType.Name = "comboBoxProjectType";
             this.comboBoxProjectType.Size = new System.Drawing.Size(144, 20);
             this.comboBoxProjectType.TabIndex = 57;
-            this.comboBoxProjectType.TextChanged += new System.EventHandler(this.c1Combo_TextChanged);
+            this.comboBoxProjectType.SelectedIndexChanged += new System.EventHandler(this.c1Combo_TextChanged);
             // 
             // label3
             // 

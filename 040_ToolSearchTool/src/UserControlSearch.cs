@@ -155,9 +155,9 @@ namespace Tool.SearchTool
                 m_c1FlexGridSearchDetail.AfterEdit -= new RowColEventHandler(m_c1FlexGridSearchDetail_AfterEdit);
                 m_c1FlexGridSearchDetail.EnterCell -= new EventHandler(m_c1FlexGridSearchDetail_EnterCell);
 
-                this.comboBoxProjectType.TextChanged -= new EventHandler(c1Combo_TextChanged);
-                this.comboBoxQuantity.TextChanged -= new EventHandler(c1Combo_TextChanged);
-                this.comboBoxCatalogPath.TextChanged -= new EventHandler(c1Combo_TextChanged);
+                this.comboBoxProjectType.SelectedIndexChanged -= new EventHandler(c1Combo_TextChanged);
+                this.comboBoxQuantity.SelectedIndexChanged -= new EventHandler(c1Combo_TextChanged);
+                this.comboBoxCatalogPath.SelectedIndexChanged -= new EventHandler(c1Combo_TextChanged);
                 this.buttonSearch.Click -= new EventHandler(buttonSearch_Click);
 
                 this.c1ButtonLocationQuantity.Click -= new EventHandler(c1ButtonLocationQuantity_Click);
@@ -254,7 +254,7 @@ namespace Tool.SearchTool
             ComboBox c1Combo = sender as ComboBox;
             if (null == c1Combo || CommonFunctions.IsBlank(c1Combo.Name)) return;
 
-            // Combos are switched to list-only whenever their text changes, so values can only be
+            // Combos are switched to list-only whenever an item is chosen, so values can only be
             // picked from the list.
             c1Combo.DropDownStyle = ComboBoxStyle.DropDownList;
 

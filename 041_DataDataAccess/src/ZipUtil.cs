@@ -207,8 +207,10 @@ namespace Data.DataAccess
         /// <returns></returns>
         public static MemoryStream ReadMemoryStream(string compressFileName, string sourceFileName, string password)
         {
-            // Stays null when no entry matches, so callers must check for null.
+            // Stays null when the file isn't there or no entry matches, so callers must check for null.
             MemoryStream memStream = null;
+            if (!File.Exists(compressFileName))
+                return memStream;
 
             ZipInputStream s = new ZipInputStream(File.OpenRead(compressFileName));
             s.Password = password;
