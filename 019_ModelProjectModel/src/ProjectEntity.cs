@@ -739,7 +739,7 @@ namespace Model.ProjectModel
 
             foreach (QuantityBaseEntity item in root.GetEnumerator())
             {
-                if (item.TypeID == QuantityType.ITEMBILL)
+                if (item.TypeID == QuantityType.BILL)
                 {
                     billList.Add(item as BillEntity);
                 }
@@ -765,9 +765,9 @@ namespace Model.ProjectModel
 
             foreach (QuantityBaseEntity item in root.GetEnumerator())
             {
-                // && binds before ||, so this means ItemBill, or a SingleFee whose parent exists
-                // and is not an ItemBill.
-                if (item.TypeID == QuantityType.ITEMBILL || item.TypeID == QuantityType.SINGLEFEE && item.Parent != null && item.Parent.TypeID != QuantityType.ITEMBILL)
+                // && binds before ||, so this means a bill, or a SingleFee whose parent exists
+                // and is not a bill.
+                if (item.TypeID == QuantityType.BILL || item.TypeID == QuantityType.SINGLEFEE && item.Parent != null && item.Parent.TypeID != QuantityType.BILL)
                 {
                     quantityList.Add(item);
                 }
@@ -943,7 +943,7 @@ namespace Model.ProjectModel
         {
             List<QuantityBaseEntity> combinationList = combinationRoot.GetEnumerator().FindAll(
                                                           p => p.TypeID == QuantityType.COMBINATION
-                                                        || p.TypeID == QuantityType.ITEMBILL
+                                                        || p.TypeID == QuantityType.BILL
                                                         || (p.TypeID == QuantityType.SINGLEFEE && p.Parent != null && p.Parent.TypeID == QuantityType.CATALOG));
             for (int i = 0; i < combinationList.Count; i++)
             {
@@ -965,7 +965,7 @@ namespace Model.ProjectModel
                     }
                 }
                 // 工程量 单项其他费用
-                else if (item.TypeID == QuantityType.ITEMBILL || item.TypeID == QuantityType.SINGLEFEE)
+                else if (item.TypeID == QuantityType.BILL || item.TypeID == QuantityType.SINGLEFEE)
                 {
                     if (item.Amount != 0)
                     {
@@ -985,14 +985,14 @@ namespace Model.ProjectModel
         private static void SetBillOrderNumber(QuantityBaseEntity billRoot, ref int iBigNum)
         {
             List<QuantityBaseEntity> combinationList = billRoot.GetEnumerator().FindAll(
-                                                         p => p.TypeID == QuantityType.ITEMBILL
+                                                         p => p.TypeID == QuantityType.BILL
                                                         || (p.TypeID == QuantityType.SINGLEFEE && p.Parent != null && p.Parent.TypeID == QuantityType.CATALOG));
 
             for (int i = 0; i < combinationList.Count; i++)
             {
                 QuantityBaseEntity item = combinationList[i];
                 // 工程量
-                if (item.TypeID == QuantityType.ITEMBILL || item.TypeID == QuantityType.SINGLEFEE)
+                if (item.TypeID == QuantityType.BILL || item.TypeID == QuantityType.SINGLEFEE)
                 {
                     if (item.Amount != 0)
                     {

@@ -122,7 +122,7 @@ namespace ZalsaZa.Tests
             MaterialEntity material = (MaterialEntity)bill.Children.Last();
             Type(grid, material, "Formula", "1");
             // the ration and material priced from the shipped libraries; the bill's unit prices are per bill unit
-            Assert.Equal(new object[] { "030101001", 2m, "立混凝土杆 杆长10m以内", 212.5m, "锥形水泥杆", 1350m, 106.25m, 1562.5m },
+            Assert.Equal(new object[] { "0301010001", 2m, "立混凝土杆 杆长10m以内", 212.5m, "锥形水泥杆", 1350m, 106.25m, 1562.5m },
                 new object[] { bill.Code, bill.Amount, ration.Name, ration.RationFee, material.Name, material.MatMarketPrice, bill.RationUnitPrice, bill.TotalPrice });
             Assert.Empty(m_dialogs);
 
@@ -238,7 +238,7 @@ namespace ZalsaZa.Tests
             Assert.Equal(new object[] { "10kV耐张杆 12m单回路", 2m, "PX1-2,500011432,PX1-12,500021517,500027411,500025908" },
                 new object[] { combination.Name, combination.Amount, string.Join(",", combination.Children.Select(c => c.Code)) });
             CatalogEntity towers = (CatalogEntity)project.InstallQuantityTable.Children.Single(c => c.Name == "架空线路工程").Children.Single(c => c.Name == "杆塔工程");
-            Assert.Equal(new[] { "030101001 2.0000: PX1-2,500011432", "030101002 2.0000: PX1-12,500021517,500027411,500025908" },
+            Assert.Equal(new[] { "0301010001 2.0000: PX1-2,500011432", "0301010002 2.0000: PX1-12,500021517,500027411,500025908" },
                 towers.Children.Select(b => b.Code + " " + b.Amount + ": " + string.Join(",", b.Children.Select(c => c.Code))));
             Assert.Empty(m_dialogs);
         }

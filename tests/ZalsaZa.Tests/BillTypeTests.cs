@@ -1,0 +1,135 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Base.BaseSetting;
+using Base.CustomControls;
+using C1.Win.C1FlexGrid;
+using Model.ProjectModel;
+using NPOI.HSSF.UserModel;
+using NPOI.SS.UserModel;
+using UI.Project.CommonForm;
+using UI.Project.QuantityEdit;
+using UI.ProjectManager;
+using Xunit;
+using static Base.BaseData.DefineEnum;
+
+namespace ZalsaZa.Tests
+{
+    /// <summary>
+    /// The ordinary bills of a bill project (配网清单计价) as the project's bill lists find them, behind the main window's
+    /// licence check: bills imported in 标准设计录入 get their characteristics from 设置清单特征.
+    /// </summary>
+    [Collection("ProgramFolder")]
+    public class BillTypeTests : MainWindowTests
+    {
+        private const string Earthwork = "建筑工程项目.架空线路工程.土石方工程";
+
+        public BillTypeTests() : base(true, "Setting.binary", "system.ini", "模板库", "资源库") { }
+
+        /// <summary>Runs the action; while it waits on a modal window, the answer is called with the topmost one (posted, so a window it opens is answered too).</summary>
+        private static void Answering(Action<Form> answer, Action action)
+        {
+            bool posted = false;
+            using (Timer timer = new Timer { Interval = 100 })
+            {
+                timer.Tick += delegate
+                {
+                    Form modal = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible && f.Modal);
+                    if (modal == null || posted) return;
+                    posted = true;
+                    modal.BeginInvoke((Action)(() => { posted = false; answer(modal); }));
+                };
+                timer.Start();
+                action();
+            }
+        }
+
+        private static void Click(Form form, string button) => ((Button)form.Controls.Find(button, true)[0]).PerformClick();
+
+        private static int RowOf(C1FlexGridBase grid, object data) => Enumerable.Range(0, grid.Rows.Count).First(i => grid.Rows[i].UserData == data);
+
+        /// <summary>A new bill project's window showing its 标准设计录入 tab; the editor.</summary>
+        private Control BillEditor(string name, out FormProjectBudget window, out ProjectEntity project)
+        {
+            project = NewProject(ProjectMode.BILL, name);
+            string path = project.BaseInfo.FilePath;
+            window = (FormProjectBudget)m_main.MdiChildren.Single(f => f.Text == path);
+            var tabs = UiDriver.Field<C1.Win.C1Command.C1DockingTab>(window, "c1DockingTabBudget");
+            tabs.SelectedTab = tabs.TabPages.Cast<C1.Win.C1Command.C1DockingTabPage>().Single(p => p.Text == "标准设计录入");
+            return UiDriver.Field<Control>(window, "m_ucCombinationEdit");
+        }
+
+        /// <summary>导入清单 of a sheet with PA0101001 混凝土杆 ×4 and PT0201002 架空导线 ×1.2, put under 土石方工程 with 全选 and 批量设置项目划分.</summary>
+        private void ImportBills(Control editor)
+        {
+            string sheet = Path.Combine(m_dir, "清单.xls");
+            HSSFWorkbook book = new HSSFWorkbook();
+            ISheet rows = book.CreateSheet("清单");
+            string[][] cells = { new[] { "清单编码", "名称及说明", "项目特征", "单位", "工程量" }, new[] { "PA0101001", "混凝土杆", "", "根", "4" }, new[] { "PT0201002", "架空导线", "", "km", "1.2" } };
+            for (int r = 0; r < cells.Length; r++) for (int c = 0; c < cells[r].Length; c++) (rows.GetRow(r) ?? rows.CreateRow(r)).CreateCell(c).SetCellValue(cells[r][c]);
+            using (FileStream file = File.Create(sheet)) book.Write(file);
+            Answering(modal =>
+            {
+                if (modal is FormFileOpen)
+                {
+                    UiDriver.Field<TextBox>(modal, "m_textBoxFile").Text = sheet;
+                    modal.DialogResult = DialogResult.OK;
+                }
+                else if (modal is FormCombinationSelectCatalog)
+                {
+                    foreach (string button in new[] { "c1ButtonSelect", "c1ButtonBatchSet", "buttonOk" }) Click(modal, button);
+                }
+                else if (modal is FormCatalogSelect)
+                {
+                    TreeNode Find(TreeNodeCollection nodes) => nodes.Cast<TreeNode>().Select(n => Earthwork.Equals(n.Tag) ? n : Find(n.Nodes)).FirstOrDefault(n => n != null);
+                    TreeView tree = (TreeView)modal.Controls.Find("treeViewCatalog", true)[0];
+                    tree.SelectedNode = Find(tree.Nodes);
+                    UiDriver.Call(modal, "buttonOk_Click", null, EventArgs.Empty);
+                }
+                else modal.Close();
+            }, () => UiDriver.Call(editor, "toolStripMenuItemImportBill_Click", null, EventArgs.Empty));
+        }
+
+        [Fact]
+        public void CharacteristicsSetFor设置清单特征ReachTheImportedBills()
+        {
+            Control editor = BillEditor("清单特征", out FormProjectBudget window, out ProjectEntity project);
+            ImportBills(editor);
+            BillEntity[] bills = project.CatalogNameDic[Earthwork].Children.Cast<BillEntity>().ToArray();
+            var grid = UiDriver.Field<C1FlexGridBase>(editor, "m_c1FlexGridCombination");
+            grid.Select(RowOf(grid, project.CombinationQuantityTable.Children[1]), grid.Cols.Fixed);   // the 其他 row
+
+            // 设置清单特征: every bill listed and ticked; 自定义清单项目特征 电压等级=10kV, 杆型=直线杆; 确定, 是
+            string[] listed = null;
+            Answering(modal =>
+            {
+                if (modal is FormBatchSetBillCharacter && listed == null)
+                {
+                    C1FlexGridBase list = UiDriver.Field<C1FlexGridBase>(modal, "c0FlexGridBill");
+                    listed = Enumerable.Range(list.Rows.Fixed, list.Rows.Count - list.Rows.Fixed).Select(r => list[r, "Code"].ToString()).ToArray();
+                    UiDriver.Field<ToolStripMenuItem>(modal, "menuItemUserDifine").PerformClick();
+                    Click(modal, "buttonOk");
+                }
+                else if (modal is FormSetCharacterItem)
+                {
+                    C1FlexGridBase items = UiDriver.Field<C1FlexGridBase>(modal, "c0FlexGridCharacter");
+                    foreach (string[] item in new[] { new[] { "电压等级", "10kV" }, new[] { "杆型", "直线杆" } })
+                    {
+                        UiDriver.Call(modal, "tsMenuItemAdd_Click", null, EventArgs.Empty);
+                        int row = items.Rows.Count - 1;
+                        UiDriver.Type(items, row, 1, item[0]);
+                        UiDriver.Type(items, row, 2, item[1]);
+                    }
+                    Click(modal, "buttonOk");
+                }
+                else if (modal is FormMessageBox) modal.DialogResult = DialogResult.Yes;   // 是否批量设置项目特征？
+                else modal.Close();
+            }, () => UiDriver.Call(editor, "cbtSetBillCharacter_Click", null, EventArgs.Empty));
+
+            Assert.Equal(bills.Select(b => b.Code), listed);
+            Assert.All(bills, b => Assert.Equal(new[] { "电压等级=10kV", "杆型=直线杆" }, b.CharacterItemList.Select(c => c.CharacterName + "=" + c.CharacterValue)));
+            Assert.Equal("批量设置清单项目特征成功！", PopMessage.messageForm.ContentBox.Text);
+        }
+    }
+}
