@@ -643,7 +643,7 @@ namespace Model.ProjectModel
         /// <param name="combination"></param>
         private void TranCombinationQuantity(QuantityBaseEntity qty, QuantityBaseEntity combination)
         {
-            if (qty.TypeID != QuantityType.CATALOG && qty.TypeID != QuantityType.BILL)
+            if (qty.TypeID != QuantityType.CATALOG)
             {
                 if (qty.CombinationParent == null)
                 {
@@ -657,8 +657,8 @@ namespace Model.ProjectModel
             } 
             else
             {
-                // Catalog and bill nodes are not moved; the walk goes down into their children so
-                // that only leaf quantities are moved.
+                // Catalog nodes are not moved; the walk goes down into their children. A bill is
+                // moved whole, with its own children, as the combination's rows.
                 foreach (QuantityBaseEntity qtyItem in qty.Children)
                 {
                     TranCombinationQuantity(qtyItem, combination);

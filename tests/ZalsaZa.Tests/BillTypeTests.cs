@@ -4,8 +4,11 @@ using System.Linq;
 using System.Windows.Forms;
 using Base.BaseSetting;
 using Base.CustomControls;
+using Business.CalculateQuantity;
 using C1.Win.C1FlexGrid;
 using Model.ProjectModel;
+using Model.ProjectReportModel;
+using Model.ResourceModel;
 using NPOI.HSSF.UserModel;
 using NPOI.SS.UserModel;
 using UI.Project.CommonForm;
@@ -18,7 +21,8 @@ namespace ZalsaZa.Tests
 {
     /// <summary>
     /// The ordinary bills of a bill project (配网清单计价) as the project's bill lists find them, behind the main window's
-    /// licence check: bills imported in 标准设计录入 get their characteristics from 设置清单特征.
+    /// licence check: bills imported in 标准设计录入 get their characteristics from 设置清单特征, the bills of a standard
+    /// design and the other bills are numbered (1, 1.1 …), and a standard design costs what its bills cost.
     /// </summary>
     [Collection("ProgramFolder")]
     public class BillTypeTests : MainWindowTests
@@ -26,6 +30,12 @@ namespace ZalsaZa.Tests
         private const string Earthwork = "建筑工程项目.架空线路工程.土石方工程";
 
         public BillTypeTests() : base(true, "Setting.binary", "system.ini", "模板库", "资源库") { }
+
+        public override void Dispose()
+        {
+            QuantityEditCommon.CalRationManager = null;
+            base.Dispose();
+        }
 
         /// <summary>Runs the action; while it waits on a modal window, the answer is called with the topmost one (posted, so a window it opens is answered too).</summary>
         private static void Answering(Action<Form> answer, Action action)
@@ -91,10 +101,20 @@ namespace ZalsaZa.Tests
             }, () => UiDriver.Call(editor, "toolStripMenuItemImportBill_Click", null, EventArgs.Empty));
         }
 
+        /// <summary>The design of the library handed in by the resource panel with the focus on the 标准设计 row.</summary>
+        private static void EnterDesign(FormProjectBudget window, Control editor, ProjectEntity project, string library, string code, decimal amount)
+        {
+            QuantityEditCommon.CalRationManager = RationLibManager.Open(SystemPathConfig.GetDefaultFilePath(DefaultFilePathEnum.RESOURCE_DISTRIBUTE_RATION));
+            var design = StandardDesignLibManager.Open(library).FindStandardDesignListByCode(code).Single();
+            var grid = UiDriver.Field<C1FlexGridBase>(editor, "m_c1FlexGridCombination");
+            grid.Select(RowOf(grid, project.CombinationQuantityTable.Children[0]), grid.Cols.Fixed);
+            Answering(modal => modal.Close(), () => UiDriver.Field<AddResourceDataHandle>(window.m_ucResource, "AddResourceDataEvent")(QuantityType.COMBINATION, design, "", amount, 0));
+        }
+
         [Fact]
         public void CharacteristicsSetFor设置清单特征ReachTheImportedBills()
         {
-            Control editor = BillEditor("清单特征", out FormProjectBudget window, out ProjectEntity project);
+            Control editor = BillEditor("清单特征", out _, out ProjectEntity project);
             ImportBills(editor);
             BillEntity[] bills = project.CatalogNameDic[Earthwork].Children.Cast<BillEntity>().ToArray();
             var grid = UiDriver.Field<C1FlexGridBase>(editor, "m_c1FlexGridCombination");
@@ -130,6 +150,35 @@ namespace ZalsaZa.Tests
             Assert.Equal(bills.Select(b => b.Code), listed);
             Assert.All(bills, b => Assert.Equal(new[] { "电压等级=10kV", "杆型=直线杆" }, b.CharacterItemList.Select(c => c.CharacterName + "=" + c.CharacterValue)));
             Assert.Equal("批量设置清单项目特征成功！", PopMessage.messageForm.ContentBox.Text);
+        }
+
+        [Fact]
+        public void StandardDesignsAndTheOtherBillsAreNumberedAsTheProjectOpens()
+        {
+            Control editor = BillEditor("序号", out FormProjectBudget window, out ProjectEntity project);
+            ImportBills(editor);
+            EnterDesign(window, editor, project, SystemPathConfig.GetDefaultFilePath(DefaultFilePathEnum.RESOURCE_DISTRIBUTE_STANDDESIGN), "PW-10-N12", 2);
+
+            // saved through 保存, then opened: 标准设计 一, the design 1 and its bills 1.1, 1.2; 其他 二, its bills 1, 2
+            string path = project.BaseInfo.FilePath;
+            UiDriver.Call(m_main, "ribbonButtonSaveProject_Click", null, EventArgs.Empty);
+            Answering(modal => modal.DialogResult = DialogResult.No, window.Close);   // 是否保存工程…？ 否: it is saved
+            ProjectEntity opened = ProjectEntityManager.OpenProject(path, new ReportDataManager(), true, false, true);
+            Assert.Equal(new[] { "标准设计 一", "10kV耐张杆 12m单回路 1", "混凝土杆组立 1.1", "横担安装 1.2", "其他 二", "混凝土杆 1", "架空导线 2" },
+                opened.CombinationQuantityTable.Children.SelectMany(c => c.GetEnumerator()).OfType<CatalogEntity>().Select(q => q.Name + " " + q.OrderNumber));
+        }
+
+        [Fact]
+        public void AStandardDesignCostsWhatItsBillsAndTheirEquipmentCost()
+        {
+            Control editor = BillEditor("组件造价", out FormProjectBudget window, out ProjectEntity project);
+            EnterDesign(window, editor, project, Path.Combine(SystemPath.TypicalCostLib, "配网", "2012年南网典型造价库V1.0(清单版).binary"), "DZ-PD-01", 1);
+
+            // the editor's own recalculation after the entry: the design's rows are its bills, its 实际 cost their total and the transformer
+            CombinationEntity design = project.GetAllCombination().Single();
+            BillEntity[] bills = design.Children.Cast<BillEntity>().ToArray();
+            Assert.Equal(new[] { "混凝土杆组立", "横担安装", "配电变压器安装" }, bills.Select(b => b.Name));
+            Assert.Equal(new[] { 4453.81m, 62000m, 66453.81m }, new[] { bills.Sum(b => b.TotalPrice), bills.Sum(b => b.EquipmentFee), design.ActualModuleCost });
         }
     }
 }

@@ -99,7 +99,7 @@ namespace ZalsaZa.Tests
                 Assert.Empty(ProjectEntityManager.ProjectList);
                 ProjectCompareManager manager = UiDriver.Field<ProjectCompareDetail>(form, "m_compareDetail").Manager;
                 List<QuantityPackEntity> packs = manager.QuantityPackRoot.GetEnumerator();
-                Assert.Equal(new[] { "PX1-2 UNKNOW_TYPE ", "CL0101 UPDATE_TYPE MatMarketPrice", "CL0909 ADD_TYPE " },
+                Assert.Equal(new[] { "030101001 UNKNOW_TYPE ", "PX1-2 UNKNOW_TYPE ", "CL0101 UPDATE_TYPE MatMarketPrice", "CL0909 ADD_TYPE " },
                     packs.Where(p => p.TypeID != QuantityType.CATALOG && p.TypeID != QuantityType.UNKNOW_TYPE)
                         .Select(p => p.CurQty.Code + " " + p.resultParameter.TypeID + " " + string.Join(",", p.resultParameter.DiffColumnNameList)));
                 FeePackEntity otherFee = manager.OtherFeePackRoot.Children[0];

@@ -235,7 +235,7 @@ namespace ZalsaZa.Tests
 
             // entered next to the focused 标准设计 row; its bills moved under the project's catalogs of their names
             CombinationEntity combination = project.CombinationQuantityTable.Children.OfType<CombinationEntity>().Single();
-            Assert.Equal(new object[] { "10kV耐张杆 12m单回路", 2m, "PX1-2,500011432,PX1-12,500021517,500027411,500025908" },
+            Assert.Equal(new object[] { "10kV耐张杆 12m单回路", 2m, "0301010001,0301010002" },
                 new object[] { combination.Name, combination.Amount, string.Join(",", combination.Children.Select(c => c.Code)) });
             CatalogEntity towers = (CatalogEntity)project.InstallQuantityTable.Children.Single(c => c.Name == "架空线路工程").Children.Single(c => c.Name == "杆塔工程");
             Assert.Equal(new[] { "0301010001 2.0000: PX1-2,500011432", "0301010002 2.0000: PX1-12,500021517,500027411,500025908" },
