@@ -569,9 +569,9 @@ namespace UI.Project.QuantityEdit
             }
             List<ICommand> list = new List<ICommand>();
             Business.Command.QuantityTreeOperation<QuantityBaseEntity> QTOperation = new Business.Command.QuantityTreeOperation<QuantityBaseEntity>();
-            // Under a combination row the new item becomes a child; otherwise it is added next to
+            // Under a catalog row the new item becomes a child; otherwise it is added next to
             // the focused row.
-            if (parent.TypeID == QuantityType.COMBINATION)
+            if (parent.TypeID == QuantityType.CATALOG)
             {
                 Business.Command.AddChildCommand<QuantityBaseEntity> AddCommand = new Business.Command.AddChildCommand<QuantityBaseEntity>(QTOperation, parent, newQty);
                 list.Add(AddCommand);

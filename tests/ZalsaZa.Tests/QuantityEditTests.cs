@@ -18,7 +18,8 @@ namespace ZalsaZa.Tests
 {
     /// <summary>
     /// The quantity editors of a project made from the shipped template, shown as the project window shows them
-    /// (工程量编辑, 标准设计录入/组合件取用): rows added through their commands and the resource panel, totals, undo.
+    /// (工程量编辑, 标准设计录入/组合件取用): rows added through their commands and the resource panel, totals, undo, and
+    /// 典造分析 of the designs entered.
     /// </summary>
     [Collection("ProgramFolder")]
     public class QuantityEditTests : IDisposable
@@ -233,14 +234,40 @@ namespace ZalsaZa.Tests
             Focus(grid, designs);
             Insert(res, QuantityType.COMBINATION, design, 2);
 
-            // entered next to the focused 标准设计 row; its bills moved under the project's catalogs of their names
-            CombinationEntity combination = project.CombinationQuantityTable.Children.OfType<CombinationEntity>().Single();
-            Assert.Equal(new object[] { "10kV耐张杆 12m单回路", 2m, "PX1-2,500011432,PX1-12,500021517,500027411,500025908" },
-                new object[] { combination.Name, combination.Amount, string.Join(",", combination.Children.Select(c => c.Code)) });
+            // entered under the focused 标准设计 row with its own code; its bills moved under the project's catalogs of their names
+            CombinationEntity combination = (CombinationEntity)designs.Children.Single();
+            Assert.Equal(new object[] { "PW-10-N12", "10kV耐张杆 12m单回路", 2m }, new object[] { combination.Code, combination.Name, combination.Amount });
             CatalogEntity towers = (CatalogEntity)project.InstallQuantityTable.Children.Single(c => c.Name == "架空线路工程").Children.Single(c => c.Name == "杆塔工程");
             Assert.Equal(new[] { "030101001 2.0000: PX1-2,500011432", "030101002 2.0000: PX1-12,500021517,500027411,500025908" },
                 towers.Children.Select(b => b.Code + " " + b.Amount + ": " + string.Join(",", b.Children.Select(c => c.Code))));
+            Assert.All(towers.Children, b => Assert.Same(combination, b.CombinationParent));
             Assert.Empty(m_dialogs);
+        }
+
+        [Fact]
+        public void TypicalAnalysisOfABillProjectLinksTheDesignsEnteredUnder标准设计()
+        {
+            ProjectEntity project = Created(ProjectMode.BILL);
+            var edit = Shown((p, r) => new UserControlProjectCombinationEdit(p, r), project, out UserControlResourceManager res);
+            var grid = UiDriver.Field<CombinationFlexGrid<QuantityBaseEntity>>(edit, "m_c1FlexGridCombination");
+            QuantityEditCommon.CalRationManager = Model.ResourceModel.RationLibManager.Open(SystemPathConfig.GetDefaultFilePath(DefaultFilePathEnum.RESOURCE_DISTRIBUTE_RATION));
+            var library = Model.ResourceModel.StandardDesignLibManager.Open(Path.Combine(SystemPath.TypicalCostLib, "配网", "2012年南网典型造价库V1.0(清单版).binary"));
+            QuantityBaseEntity designs = project.CombinationQuantityTable.Children[0];
+            Focus(grid, designs);
+            Insert(res, QuantityType.COMBINATION, library.FindStandardDesignListByCode("DZ-PD-01").Single());
+            Focus(grid, designs);
+            Insert(res, QuantityType.COMBINATION, library.FindStandardDesignListByCode("DZ-PD-02").Single(), 2);
+
+            // 典造分析 ▸ 自动关联, then 组件对比 on the linked rows
+            var analyze = new UserControlTypicalAnalyze(project) { Dock = DockStyle.Fill };
+            m_form.Controls.Add(analyze);
+            analyze.BringToFront();
+            ((Button)analyze.Controls.Find("gradientButtonAutoJoin", true)[0]).PerformClick();
+            var list = UiDriver.Field<C0FlexGridExtend>(analyze, "c1FlexGridCombinationList");
+            Assert.Equal(new[] { "DZ-PD-01 DZ-PD-01 68500.00", "DZ-PD-02 DZ-PD-02 203600.00" },
+                designs.Children.Cast<CombinationEntity>().Select(c => c.Code + " " + list[RowOf(list, c), "LibCombCode"] + " " + c.TypicalTotalCost));
+            ((Button)analyze.Controls.Find("gradientButtonCompare", true)[0]).PerformClick();
+            Assert.Equal(new[] { "FormSchemeCompare:所有组件比较" }, m_dialogs);
         }
     }
 }
