@@ -948,6 +948,7 @@ namespace UI.ProjectManager
             {
                 project.SporadicItemTable = new FeeTableTemplate<SporadicItemEntity>();
                 project.SporadicItemTable.FeeEntity = new SporadicItemEntity();
+                project.SporadicItemTable.FeeEntity.Amount = 1;
                 SporadicItemEntity items = new SporadicItemEntity();
                 items.Name = "零星工作项目";
                 items.Amount = 1;

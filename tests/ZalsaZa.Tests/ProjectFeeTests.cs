@@ -283,4 +283,56 @@ namespace ZalsaZa.Tests
             Assert.True(control.CheckIsEdit());
         }
     }
+
+    /// <summary>
+    /// The 零星项目 tab of a ration project made through the main window behind its licence check (shown as the shipped
+    /// system.ini's [Features] SporadicItem=1 says), and the project variable 零星项目费 it gives the 其他费用 formulas.
+    /// </summary>
+    [Collection("ProgramFolder")]
+    public class SporadicItemTests : MainWindowTests
+    {
+        public SporadicItemTests() : base(true, Templates.Concat(new[] { "Parameter.binary" }).ToArray()) => Features().Remove("SporadicItem");
+
+        /// <summary>The features read once a process: this one is read from the shipped system.ini, and forgotten again after.</summary>
+        private static IDictionary<string, bool> Features() =>
+            (IDictionary<string, bool>)typeof(GlobalVariables).GetField("dicFeatures", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).GetValue(null);
+
+        public override void Dispose()
+        {
+            Features().Remove("SporadicItem");
+            base.Dispose();
+        }
+
+        /// <summary>The user picks the window's tab of that caption; returns the control it shows.</summary>
+        private static T Tab<T>(Form window, string caption, string control) where T : Control
+        {
+            var tabs = UiDriver.Field<C1.Win.C1Command.C1DockingTab>(window, "c1DockingTabBudget");
+            tabs.SelectedTab = tabs.TabPages.Cast<C1.Win.C1Command.C1DockingTabPage>().Single(p => p.Text == caption);
+            return UiDriver.Field<T>(window, control);
+        }
+
+        [Fact]
+        public void SporadicItemsOfANewRationProjectGiveTheVariableAnOtherFeeFormulaNames()
+        {
+            ProjectEntity project = NewProject(ProjectMode.RATION, "零星");
+            Form window = m_main.MdiChildren.Single(f => f.Text == project.BaseInfo.FilePath);
+            UserControlSporadicItem sporadic = Tab<UserControlSporadicItem>(window, "零星项目", "m_ucSporadicItem");
+            C1FlexGridBase grid = UiDriver.Field<C1FlexGridBase>(sporadic, "m_c1FlexGridExtendItemList");
+            grid.Select(1, grid.Cols["Name"].Index);   // 零星工作项目
+            string[] columns = { "Name", "Unit", "Amount", "UnitPrice" };
+            foreach (string[] item in new[] { new[] { "c1ButtonAddChild", "人工", "工日", "3", "100" }, new[] { "c1ButtonAddSibling", "机械台班", "台班", "2", "250.5" } })
+            {
+                UiDriver.Field<Button>(sporadic, item[0]).PerformClick();   // 新增子级, then 新增 beside it
+                for (int i = 0; i < columns.Length; i++) UiDriver.Type(grid, grid.Row, grid.Cols[columns[i]].Index, item[i + 1]);
+            }
+            Assert.Equal(889.11m, Convert.ToDecimal(grid[1, "TotalPrice"]));   // 333 + 556.11 with the project's 11% tax
+            Assert.Equal(889.11m, project.GetProjectPara("零星项目费"));
+
+            C1FlexGrid other = UiDriver.Field<C1FlexGrid>(Tab<UserControlOtherFeeList>(window, "其他费用", "m_ucOtherFee"), "m_grid");
+            int row = other.Rows.Cast<Row>().First(r => Convert.ToString(r["Code"]) == "1.1").Index;
+            UiDriver.Type(other, row, other.Cols["Formula"].Index, "零星项目费");
+            UiDriver.Type(other, row, other.Cols["Rate"].Index, "100");
+            Assert.Equal(889.11m, project.OtherFeeTable.FeeEntity["1.1"].Totalprice);
+        }
+    }
 }
