@@ -37,37 +37,13 @@ namespace ZalsaZa.Tests
             base.Dispose();
         }
 
-        /// <summary>Runs the action; while it waits on a modal window, the answer is called with the topmost one (posted, so a window it opens is answered too).</summary>
-        private static void Answering(Action<Form> answer, Action action)
-        {
-            bool posted = false;
-            using (Timer timer = new Timer { Interval = 100 })
-            {
-                timer.Tick += delegate
-                {
-                    Form modal = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible && f.Modal);
-                    if (modal == null || posted) return;
-                    posted = true;
-                    modal.BeginInvoke((Action)(() => { posted = false; answer(modal); }));
-                };
-                timer.Start();
-                action();
-            }
-        }
-
-        private static void Click(Form form, string button) => ((Button)form.Controls.Find(button, true)[0]).PerformClick();
-
-        private static int RowOf(C1FlexGridBase grid, object data) => Enumerable.Range(0, grid.Rows.Count).First(i => grid.Rows[i].UserData == data);
-
         /// <summary>A new bill project's window showing its 标准设计录入 tab; the editor.</summary>
         private Control BillEditor(string name, out FormProjectBudget window, out ProjectEntity project)
         {
             project = NewProject(ProjectMode.BILL, name);
             string path = project.BaseInfo.FilePath;
             window = (FormProjectBudget)m_main.MdiChildren.Single(f => f.Text == path);
-            var tabs = UiDriver.Field<C1.Win.C1Command.C1DockingTab>(window, "c1DockingTabBudget");
-            tabs.SelectedTab = tabs.TabPages.Cast<C1.Win.C1Command.C1DockingTabPage>().Single(p => p.Text == "标准设计录入");
-            return UiDriver.Field<Control>(window, "m_ucCombinationEdit");
+            return Tab<Control>(window, "标准设计录入", "m_ucCombinationEdit");
         }
 
         /// <summary>导入清单 of a sheet with PA0101001 混凝土杆 ×4 and PT0201002 架空导线 ×1.2, put under 土石方工程 with 全选 and 批量设置项目划分.</summary>
@@ -79,7 +55,7 @@ namespace ZalsaZa.Tests
             string[][] cells = { new[] { "清单编码", "名称及说明", "项目特征", "单位", "工程量" }, new[] { "PA0101001", "混凝土杆", "", "根", "4" }, new[] { "PT0201002", "架空导线", "", "km", "1.2" } };
             for (int r = 0; r < cells.Length; r++) for (int c = 0; c < cells[r].Length; c++) (rows.GetRow(r) ?? rows.CreateRow(r)).CreateCell(c).SetCellValue(cells[r][c]);
             using (FileStream file = File.Create(sheet)) book.Write(file);
-            Answering(modal =>
+            UiDriver.AnsweringPosted(modal =>
             {
                 if (modal is FormFileOpen)
                 {
@@ -88,7 +64,7 @@ namespace ZalsaZa.Tests
                 }
                 else if (modal is FormCombinationSelectCatalog)
                 {
-                    foreach (string button in new[] { "c1ButtonSelect", "c1ButtonBatchSet", "buttonOk" }) Click(modal, button);
+                    foreach (string button in new[] { "c1ButtonSelect", "c1ButtonBatchSet", "buttonOk" }) UiDriver.Click(modal, button);
                 }
                 else if (modal is FormCatalogSelect)
                 {
@@ -107,8 +83,8 @@ namespace ZalsaZa.Tests
             QuantityEditCommon.CalRationManager = RationLibManager.Open(SystemPathConfig.GetDefaultFilePath(DefaultFilePathEnum.RESOURCE_DISTRIBUTE_RATION));
             var design = StandardDesignLibManager.Open(library).FindStandardDesignListByCode(code).Single();
             var grid = UiDriver.Field<C1FlexGridBase>(editor, "m_c1FlexGridCombination");
-            grid.Select(RowOf(grid, project.CombinationQuantityTable.Children[0]), grid.Cols.Fixed);
-            Answering(modal => modal.Close(), () => UiDriver.Field<AddResourceDataHandle>(window.m_ucResource, "AddResourceDataEvent")(QuantityType.COMBINATION, design, "", amount, 0));
+            grid.Select(UiDriver.RowOf(grid, project.CombinationQuantityTable.Children[0]), grid.Cols.Fixed);
+            UiDriver.AnsweringPosted(modal => modal.Close(), () => UiDriver.Field<AddResourceDataHandle>(window.m_ucResource, "AddResourceDataEvent")(QuantityType.COMBINATION, design, "", amount, 0));
         }
 
         [Fact]
@@ -118,18 +94,18 @@ namespace ZalsaZa.Tests
             ImportBills(editor);
             BillEntity[] bills = project.CatalogNameDic[Earthwork].Children.Cast<BillEntity>().ToArray();
             var grid = UiDriver.Field<C1FlexGridBase>(editor, "m_c1FlexGridCombination");
-            grid.Select(RowOf(grid, project.CombinationQuantityTable.Children[1]), grid.Cols.Fixed);   // the 其他 row
+            grid.Select(UiDriver.RowOf(grid, project.CombinationQuantityTable.Children[1]), grid.Cols.Fixed);   // the 其他 row
 
             // 设置清单特征: every bill listed and ticked; 自定义清单项目特征 电压等级=10kV, 杆型=直线杆; 确定, 是
             string[] listed = null;
-            Answering(modal =>
+            UiDriver.AnsweringPosted(modal =>
             {
                 if (modal is FormBatchSetBillCharacter && listed == null)
                 {
                     C1FlexGridBase list = UiDriver.Field<C1FlexGridBase>(modal, "c0FlexGridBill");
                     listed = Enumerable.Range(list.Rows.Fixed, list.Rows.Count - list.Rows.Fixed).Select(r => list[r, "Code"].ToString()).ToArray();
                     UiDriver.Field<ToolStripMenuItem>(modal, "menuItemUserDifine").PerformClick();
-                    Click(modal, "buttonOk");
+                    UiDriver.Click(modal, "buttonOk");
                 }
                 else if (modal is FormSetCharacterItem)
                 {
@@ -141,7 +117,7 @@ namespace ZalsaZa.Tests
                         UiDriver.Type(items, row, 1, item[0]);
                         UiDriver.Type(items, row, 2, item[1]);
                     }
-                    Click(modal, "buttonOk");
+                    UiDriver.Click(modal, "buttonOk");
                 }
                 else if (modal is FormMessageBox) modal.DialogResult = DialogResult.Yes;   // 是否批量设置项目特征？
                 else modal.Close();
@@ -162,7 +138,7 @@ namespace ZalsaZa.Tests
             // saved through 保存, then opened: 标准设计 一, the design 1 and its bills 1.1, 1.2; 其他 二, its bills 1, 2
             string path = project.BaseInfo.FilePath;
             UiDriver.Call(m_main, "ribbonButtonSaveProject_Click", null, EventArgs.Empty);
-            Answering(modal => modal.DialogResult = DialogResult.No, window.Close);   // 是否保存工程…？ 否: it is saved
+            UiDriver.AnsweringPosted(modal => modal.DialogResult = DialogResult.No, window.Close);   // 是否保存工程…？ 否: it is saved
             ProjectEntity opened = ProjectEntityManager.OpenProject(path, new ReportDataManager(), true, false, true);
             Assert.Equal(new[] { "标准设计 一", "10kV耐张杆 12m单回路 1", "混凝土杆组立 1.1", "横担安装 1.2", "其他 二", "混凝土杆 1", "架空导线 2" },
                 opened.CombinationQuantityTable.Children.SelectMany(c => c.GetEnumerator()).OfType<CatalogEntity>().Select(q => q.Name + " " + q.OrderNumber));

@@ -59,8 +59,7 @@ namespace ZalsaZa.Tests
         public void AsShippedTheMainWindowOffersBatchCreateReviewAndTheViewTab()
         {
             // The features are read once a process: read the shipped system.ini now, and forget it again after.
-            IDictionary<string, bool> features = (IDictionary<string, bool>)typeof(GlobalVariables)
-                .GetField("dicFeatures", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
+            IDictionary<string, bool> features = UiDriver.FeatureCache();
             features.Clear();
             try
             {

@@ -291,24 +291,13 @@ namespace ZalsaZa.Tests
     [Collection("ProgramFolder")]
     public class SporadicItemTests : MainWindowTests
     {
-        public SporadicItemTests() : base(true, Templates.Concat(new[] { "Parameter.binary" }).ToArray()) => Features().Remove("SporadicItem");
-
-        /// <summary>The features read once a process: this one is read from the shipped system.ini, and forgotten again after.</summary>
-        private static IDictionary<string, bool> Features() =>
-            (IDictionary<string, bool>)typeof(GlobalVariables).GetField("dicFeatures", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).GetValue(null);
+        /// <summary>The features are read once a process: this one is read from the shipped system.ini, and forgotten again after.</summary>
+        public SporadicItemTests() : base(true, Templates.Concat(new[] { "Parameter.binary" }).ToArray()) => UiDriver.FeatureCache().Remove("SporadicItem");
 
         public override void Dispose()
         {
-            Features().Remove("SporadicItem");
+            UiDriver.FeatureCache().Remove("SporadicItem");
             base.Dispose();
-        }
-
-        /// <summary>The user picks the window's tab of that caption; returns the control it shows.</summary>
-        private static T Tab<T>(Form window, string caption, string control) where T : Control
-        {
-            var tabs = UiDriver.Field<C1.Win.C1Command.C1DockingTab>(window, "c1DockingTabBudget");
-            tabs.SelectedTab = tabs.TabPages.Cast<C1.Win.C1Command.C1DockingTabPage>().Single(p => p.Text == caption);
-            return UiDriver.Field<T>(window, control);
         }
 
         [Fact]

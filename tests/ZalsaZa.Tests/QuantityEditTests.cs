@@ -90,11 +90,10 @@ namespace ZalsaZa.Tests
 
         /// <summary>The user types text into the row's cell and the edit is committed.</summary>
         private static void Type(C1FlexGrid grid, QuantityBaseEntity row, string col, string text) =>
-            UiDriver.Type(grid, RowOf(grid, row), grid.Cols[col].Index, text);
+            UiDriver.Type(grid, UiDriver.RowOf(grid, row), grid.Cols[col].Index, text);
 
-        private static int RowOf(C1FlexGrid grid, object row) => Enumerable.Range(0, grid.Rows.Count).First(i => grid.Rows[i].UserData == row);
 
-        private static void Focus(C1FlexGrid grid, object row) => grid.Select(RowOf(grid, row), grid.Cols.Fixed);
+        private static void Focus(C1FlexGrid grid, object row) => grid.Select(UiDriver.RowOf(grid, row), grid.Cols.Fixed);
 
         /// <summary>The resource panel hands an item in as its insert button does.</summary>
         private static void Insert(UserControlResourceManager res, QuantityType type, object item, decimal amount = 1, int optType = 0) =>
@@ -194,7 +193,7 @@ namespace ZalsaZa.Tests
             m_guard.Start();
             Assert.Equal(new object[] { "(2*3)+(4)", 10m, 2125m, 2125m, 2125m },
                 new object[] { ration.Formula, ration.Amount, ration.TotalRationFee, chapter.TotalPrice, project.BuildQuantityTable.TotalPrice });
-            Assert.Equal(2125m, Convert.ToDecimal(grid[RowOf(grid, ration), "TotalMarketPrice"]));
+            Assert.Equal(2125m, Convert.ToDecimal(grid[UiDriver.RowOf(grid, ration), "TotalMarketPrice"]));
             Click(edit, "c1ButtonUndo");
             Assert.Equal(212.5m, chapter.TotalPrice);
         }
@@ -218,7 +217,7 @@ namespace ZalsaZa.Tests
             }
             Assert.Equal(new object[] { 2000m, 150m, 2150m, 2150m }, new object[] { ((CatalogEntity)build.Children[0]).ComprehensivePrice,
                 ((CatalogEntity)build.Children[1]).ComprehensivePrice, project.ItemBillTable.ComprehensivePrice, project.GetVariable("其他项目清单合价") });
-            Assert.Equal(2150m, Convert.ToDecimal(grid[RowOf(grid, project.ItemBillTable), "ComprehensivePrice"]));
+            Assert.Equal(2150m, Convert.ToDecimal(grid[UiDriver.RowOf(grid, project.ItemBillTable), "ComprehensivePrice"]));
         }
 
         [Fact]
@@ -267,8 +266,8 @@ namespace ZalsaZa.Tests
             var list = UiDriver.Field<C0FlexGridExtend>(analyze, "c1FlexGridCombinationList");
             // 典型 from the library, 实际 the design's bills and their equipment
             Assert.Equal(new[] { "DZ-PD-01 DZ-PD-01 68500.00 66012.44", "DZ-PD-02 DZ-PD-02 203600.00 198024.88" },
-                designs.Children.Cast<CombinationEntity>().Select(c => c.Code + " " + list[RowOf(list, c), "LibCombCode"] + " " + c.TypicalTotalCost + " " + list[RowOf(list, c), "RealTotalPrice"]));
-            Assert.All(designs.Children.Cast<CombinationEntity>(), c => Assert.Equal(c.Children.Cast<BillEntity>().Sum(b => b.TotalPrice + b.EquipmentFee), Convert.ToDecimal(list[RowOf(list, c), "RealTotalPrice"]), 2));
+                designs.Children.Cast<CombinationEntity>().Select(c => c.Code + " " + list[UiDriver.RowOf(list, c), "LibCombCode"] + " " + c.TypicalTotalCost + " " + list[UiDriver.RowOf(list, c), "RealTotalPrice"]));
+            Assert.All(designs.Children.Cast<CombinationEntity>(), c => Assert.Equal(c.Children.Cast<BillEntity>().Sum(b => b.TotalPrice + b.EquipmentFee), Convert.ToDecimal(list[UiDriver.RowOf(list, c), "RealTotalPrice"]), 2));
             ((Button)analyze.Controls.Find("gradientButtonCompare", true)[0]).PerformClick();
             Assert.Equal(new[] { "FormSchemeCompare:所有组件比较" }, m_dialogs);
         }

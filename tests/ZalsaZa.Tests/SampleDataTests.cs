@@ -49,34 +49,11 @@ namespace ZalsaZa.Tests
         public override void Dispose()
         {
             QuantityEditCommon.CalRationManager = null;
-            var features = (IDictionary<string, bool>)typeof(GlobalVariables).GetField("dicFeatures", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
+            var features = UiDriver.FeatureCache();
             m_features.ForEach(f => features.Remove(f));
             SystemPathConfig.IsDisplayTypicalView = m_typicalView;
             base.Dispose();
         }
-
-        /// <summary>
-        /// Runs the action; while it waits on a modal window, the answer is called with the topmost one. The answer is
-        /// posted, so a window it opens in turn is answered too.
-        /// </summary>
-        private static void Answering(Action<Form> answer, Action action)
-        {
-            bool posted = false;
-            using (Timer timer = new Timer { Interval = 100 })
-            {
-                timer.Tick += delegate
-                {
-                    Form modal = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible && f.Modal);
-                    if (modal == null || posted) return;
-                    posted = true;
-                    modal.BeginInvoke((Action)(() => { posted = false; answer(modal); }));
-                };
-                timer.Start();
-                action();
-            }
-        }
-
-        private static void Click(Form form, string button) => ((Button)form.Controls.Find(button, true)[0]).PerformClick();
 
         /// <summary>A project made from the shipped template through the wizard's pages and the main window's create path; its window.</summary>
         private FormProjectBudget NewProjectWindow(ProjectMode mode, string name)
@@ -87,20 +64,12 @@ namespace ZalsaZa.Tests
 
         private static ProjectEntity Project(FormProjectBudget window) => UiDriver.Field<ProjectEntity>(window, "m_projectEntity");
 
-        /// <summary>The user picks the window's tab of that caption; returns the control it shows.</summary>
-        private static T Tab<T>(FormProjectBudget window, string caption, string control) where T : Control
-        {
-            var tabs = UiDriver.Field<C1.Win.C1Command.C1DockingTab>(window, "c1DockingTabBudget");
-            tabs.SelectedTab = tabs.TabPages.Cast<C1.Win.C1Command.C1DockingTabPage>().Single(p => p.Text == caption);
-            return UiDriver.Field<T>(window, control);
-        }
-
         /// <summary>Saves the project through the main window's 保存 and closes its window; returns its file.</summary>
         private string Saved(FormProjectBudget window)
         {
             string path = Project(window).BaseInfo.FilePath;
             Call(m_main, "ribbonButtonSaveProject_Click", null, EventArgs.Empty);
-            Answering(modal => modal.DialogResult = DialogResult.No, window.Close);   // 是否保存工程…？ 否: it is saved
+            UiDriver.AnsweringPosted(modal => modal.DialogResult = DialogResult.No, window.Close);   // 是否保存工程…？ 否: it is saved
             Assert.Null(ProjectEntityManager.FindProject(path));
             return path;
         }
@@ -116,10 +85,10 @@ namespace ZalsaZa.Tests
             var edit = Tab<UserControlProjectAmountEdit4Ration>(window, "工程量编辑", "m_ucAmountEdit");
             var grid = UiDriver.Field<C1FlexGridExtend<QuantityBaseEntity>>(edit, "m_c1FlexGridQuantity");
             CatalogEntity chapter = grid.Rows.Cast<Row>().Select(r => r.UserData).OfType<CatalogEntity>().First(c => c.IsLastCatalog());
-            grid.Select(RowOf(grid, chapter), grid.Cols.Fixed);
+            grid.Select(UiDriver.RowOf(grid, chapter), grid.Cols.Fixed);
             var res = window.m_ucResource;
             UiDriver.Field<AddResourceDataHandle>(res, "AddResourceDataEvent")(QuantityType.RATION, res.GetRationEntityByCode("PX1-2"), "", 1, 0);
-            grid.Select(RowOf(grid, chapter), grid.Cols.Fixed);
+            grid.Select(UiDriver.RowOf(grid, chapter), grid.Cols.Fixed);
             UiDriver.Field<AddResourceDataHandle>(res, "AddResourceDataEvent")(QuantityType.MATERIAL, res.GetMaterialEntityByCode("500010501")[0], "", 1, 0);
             return window;
         }
@@ -127,12 +96,10 @@ namespace ZalsaZa.Tests
         /// <summary>Turns a feature of system.ini's [Features] on for this run, as a user's configuration does; Dispose puts it back.</summary>
         private void Feature(Features feature)
         {
-            var features = (IDictionary<string, bool>)typeof(GlobalVariables).GetField("dicFeatures", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
+            var features = UiDriver.FeatureCache();
             features[feature.ToString()] = true;
             m_features.Add(feature.ToString());
         }
-
-        private static int RowOf(C1FlexGridBase grid, object data) => Enumerable.Range(0, grid.Rows.Count).First(i => grid.Rows[i].UserData == data);
 
         /// <summary>The one row of the build table's 土石方工程, where the editor puts a bill added first.</summary>
         private static QuantityBaseEntity GetEarthworkCatalogChild(ProjectEntity project) => QuantityEditCommon.GetEarthworkCatalog(project).Children.Single();
@@ -147,19 +114,19 @@ namespace ZalsaZa.Tests
 
             UserControlBasicInformation basic = Tab<UserControlBasicInformation>(window, "基本信息", "m_ucBaseInfo");
             List<string> listed = new List<string>();
-            Answering(modal =>
+            UiDriver.AnsweringPosted(modal =>
             {
                 if (modal is FormBatchSetPrice)
                 {
                     C1FlexGridBase prices = (C1FlexGridBase)modal.Controls.Find("c0FlexGridPrice", true)[0];
                     listed.AddRange(Enumerable.Range(prices.Rows.Fixed, prices.Rows.Count - prices.Rows.Fixed).Select(r => prices[r, "PriceName"].ToString()));
                     prices[prices.Rows.Count - 1, "Select"] = true;   // the second bid only
-                    Click(modal, "buttonOk");
+                    UiDriver.Click(modal, "buttonOk");
                 }
                 else if (modal is FormOption)
                 {
                     ((CheckBox)modal.Controls.Find("checkBoxFlushLaborPrice", true)[0]).Checked = false;   // this project has no 零星项目
-                    Click(modal, "buttonOk");
+                    UiDriver.Click(modal, "buttonOk");
                 }
                 else modal.Close();
             }, () => ((Button)basic.Controls.Find("c1ButtonMaterialLibSet", true)[0]).PerformClick());
@@ -180,14 +147,14 @@ namespace ZalsaZa.Tests
             var edit = Tab<UserControlProjectAmountEdit>(window, "工程量编辑", "m_ucAmountEdit");
             var grid = UiDriver.Field<C1FlexGridExtend<QuantityBaseEntity>>(edit, "m_c1FlexGridQuantity");
             CatalogEntity chapter = grid.Rows.Cast<Row>().Select(r => r.UserData).OfType<CatalogEntity>().First(c => c.IsLastCatalog());
-            grid.Select(RowOf(grid, chapter), grid.Cols.Fixed);
+            grid.Select(UiDriver.RowOf(grid, chapter), grid.Cols.Fixed);
             UiDriver.Call(edit, "MenuItemAddBill_Click", null, EventArgs.Empty);
             BillEntity bill = (BillEntity)chapter.Children.Single();
-            UiDriver.Type(grid, RowOf(grid, bill), grid.Cols["Code"].Index, "030101001");
-            grid.Select(RowOf(grid, bill), grid.Cols.Fixed);
+            UiDriver.Type(grid, UiDriver.RowOf(grid, bill), grid.Cols["Code"].Index, "030101001");
+            grid.Select(UiDriver.RowOf(grid, bill), grid.Cols.Fixed);
 
             // 土石方: a square pit 1 m wide, 1.5 m deep, 60% 普通土 and 40% 坚土
-            Answering(modal =>
+            UiDriver.AnsweringPosted(modal =>
             {
                 if (modal is FormEarthWorkListEdit)
                 {
@@ -198,7 +165,7 @@ namespace ZalsaZa.Tests
                     UiDriver.Type(variables, 1, 2, "1");
                     UiDriver.Type(variables, 2, 2, "1.5");
                     UiDriver.Type((C1FlexGrid)modal.Controls.Find("c1FlexGridRate", true)[0], 2, 2, "40");
-                    Click(modal, "c1ButtonCalculate");
+                    UiDriver.Click(modal, "c1ButtonCalculate");
                 }
                 else if (modal is FormEarthWorkBill)
                 {
@@ -228,12 +195,12 @@ namespace ZalsaZa.Tests
             m_shipped.Add(new KeyValuePair<string, byte[]>(path, null));   // removed again afterwards
             List<string> listed = new List<string>();
             bool created = false;
-            Answering(modal =>
+            UiDriver.AnsweringPosted(modal =>
             {
                 if (modal is FormInput)
                 {
                     modal.Controls.OfType<TextBox>().Single().Text = "新组合件库";
-                    Click(modal, "buttonOk");
+                    UiDriver.Click(modal, "buttonOk");
                 }
                 else if (modal is FromResourceManager && !created)
                 {
@@ -276,7 +243,7 @@ namespace ZalsaZa.Tests
             // 导出审核报表: the template 总算表 checked; its link opens the statistics template; the folder taken
             List<string> templates = new List<string>(), dialogs = new List<string>();
             bool chosen = false;
-            Answering(modal =>
+            UiDriver.AnsweringPosted(modal =>
             {
                 dialogs.Add(modal.GetType().Name);
                 if (modal is FormExportExcel && !chosen)
@@ -286,7 +253,7 @@ namespace ZalsaZa.Tests
                     templates.AddRange(Enumerable.Range(1, list.Rows.Count - 1).Select(r => list[r, "Caption"].ToString()));
                     UiDriver.Call(modal, "btnEdit_Click", null, EventArgs.Empty);
                     list[1 + templates.IndexOf("总算表"), "IsSelect"] = true;
-                    Click(modal, "c1ButtonOK");
+                    UiDriver.Click(modal, "c1ButtonOK");
                 }
                 else if (modal is UI.Project.ProjectFee.FormTotalBudgetTable) modal.Close();
                 else if (!(modal is FormExportExcel)) modal.DialogResult = modal is FormMessageBox ? DialogResult.No : DialogResult.OK;   // 是否要打开导出的文件？ 否
@@ -313,7 +280,7 @@ namespace ZalsaZa.Tests
             var edit = Tab<UserControlProjectCombinationEdit4Ration>(window, "组合件取用", "m_ucCombinationEdit");
             var grid = UiDriver.Field<C1FlexGridExtend<QuantityBaseEntity>>(edit, "m_c1FlexGridCombination");
             QuantityBaseEntity combinations = project.CombinationQuantityTable.Children[0];
-            grid.Select(RowOf(grid, combinations), grid.Cols.Fixed);
+            grid.Select(UiDriver.RowOf(grid, combinations), grid.Cols.Fixed);
             string library = Path.Combine(SystemPath.TypicalCostLib4Ration, "配网", "2012年南网典型造价库V1.0(定额版).binary");
             var design = StandardDesignLibManager.Open(library).FindStandardDesignListByCode("DZ-PD-01").Single();
             UiDriver.Field<AddResourceDataHandle>(window.m_ucResource, "AddResourceDataEvent")(QuantityType.COMBINATION, design, "", 1, 0);
@@ -343,7 +310,7 @@ namespace ZalsaZa.Tests
             {
                 if (modal is FormCombinationSelectCatalog)
                 {
-                    foreach (string button in new[] { "c1ButtonSelect", "c1ButtonBatchSet", "buttonOk" }) Click(modal, button);
+                    foreach (string button in new[] { "c1ButtonSelect", "c1ButtonBatchSet", "buttonOk" }) UiDriver.Click(modal, button);
                 }
                 else if (modal is FormCatalogSelect)
                 {
@@ -361,11 +328,11 @@ namespace ZalsaZa.Tests
             ProjectEntity project = Project(window);
             var edit = Tab<UserControlProjectCombinationEdit4Ration>(window, "组合件取用", "m_ucCombinationEdit");
             var grid = UiDriver.Field<C1FlexGridExtend<QuantityBaseEntity>>(edit, "m_c1FlexGridCombination");
-            grid.Select(RowOf(grid, project.CombinationQuantityTable.Children[0]), grid.Cols.Fixed);
+            grid.Select(UiDriver.RowOf(grid, project.CombinationQuantityTable.Children[0]), grid.Cols.Fixed);
             string library = Path.Combine(SystemPath.CombinationLib, "配网", "示例组合件库.binary");
             m_shipped.Add(new KeyValuePair<string, byte[]>(library + ".bk", null));   // the plain library opened is kept as .bk beside its zipped form
             var design = StandardDesignLibManager.Open(library).FindStandardDesignByCode("ZH-01");
-            Answering(allToEarthwork, () => UiDriver.Field<AddResourceDataHandle>(window.m_ucResource, "AddResourceDataEvent")(QuantityType.COMBINATION, design, "", 1, 0));
+            UiDriver.AnsweringPosted(allToEarthwork, () => UiDriver.Field<AddResourceDataHandle>(window.m_ucResource, "AddResourceDataEvent")(QuantityType.COMBINATION, design, "", 1, 0));
             Assert.Single(project.CombinationQuantityTable.Children[0].Children);
             Assert.Equal(new[] { "PX1-2", "PX1-11" }, project.CatalogNameDic[earthwork].Children.Where(q => q.TypeID == QuantityType.RATION).Select(q => q.Code));
 
@@ -379,7 +346,7 @@ namespace ZalsaZa.Tests
             window = NewProjectWindow(ProjectMode.BILL, "导入清单");
             project = Project(window);
             Control billEdit = Tab<Control>(window, "标准设计录入", "m_ucCombinationEdit");
-            Answering(modal => { if (modal is FormFileOpen) UiDriver.Field<TextBox>(modal, "m_textBoxFile").Text = sheet; allToEarthwork(modal); },
+            UiDriver.AnsweringPosted(modal => { if (modal is FormFileOpen) UiDriver.Field<TextBox>(modal, "m_textBoxFile").Text = sheet; allToEarthwork(modal); },
                 () => UiDriver.Call(billEdit, "toolStripMenuItemImportBill_Click", null, EventArgs.Empty));
             Assert.Equal(new[] { "PA0101", "PA0102" }, project.CatalogNameDic[earthwork].Children.Select(q => q.Code));
         }

@@ -187,7 +187,7 @@ namespace ZalsaZa.Tests
         [Fact]
         public void RationTemplateBasicInformationLoadsWithLineCrossingsOn()
         {
-            IDictionary<string, bool> features = (IDictionary<string, bool>)typeof(GlobalVariables).GetField("dicFeatures", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+            IDictionary<string, bool> features = UiDriver.FeatureCache();
             bool had = features.ContainsKey("LineAccross");
             bool was = had && features["LineAccross"];
             features["LineAccross"] = true;   // [Features] LineAccross=1: ration projects keep their line crossings

@@ -75,6 +75,36 @@ namespace ZalsaZa.Tests
             finally { timer.Dispose(); }
         }
 
+        /// <summary>
+        /// Runs the action; while it waits on a modal window, the answer is called with the topmost one. The answer is
+        /// posted, so a window it opens in turn is answered too.
+        /// </summary>
+        internal static void AnsweringPosted(Action<Form> answer, Action action)
+        {
+            bool posted = false;
+            using (Timer timer = new Timer { Interval = 100 })
+            {
+                timer.Tick += delegate
+                {
+                    Form modal = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Visible && f.Modal);
+                    if (modal == null || posted) return;
+                    posted = true;
+                    modal.BeginInvoke((Action)(() => { posted = false; answer(modal); }));
+                };
+                timer.Start();
+                action();
+            }
+        }
+
+        internal static void Click(Form form, string button) => ((Button)form.Controls.Find(button, true)[0]).PerformClick();
+
+        /// <summary>The grid row that shows the entity.</summary>
+        internal static int RowOf(C1FlexGridBase grid, object data) => Enumerable.Range(0, grid.Rows.Count).First(i => grid.Rows[i].UserData == data);
+
+        /// <summary>system.ini's [Features], read once a process and kept by GlobalVariables.</summary>
+        internal static IDictionary<string, bool> FeatureCache() =>
+            (IDictionary<string, bool>)typeof(GlobalVariables).GetField("dicFeatures", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
+
         /// <summary>The path of a file or folder shipped in 015_ZalsaZa/app (the repository is found above the tests' folder).</summary>
         internal static string Shipped(params string[] relative)
         {
