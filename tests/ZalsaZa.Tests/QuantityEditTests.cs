@@ -158,16 +158,22 @@ namespace ZalsaZa.Tests
             Assert.Equal(new[] { material }, chapter.Children[0].Children.ToArray());
         }
 
+        /// <summary>A ration project's quantity editor with PX1-1 put into the first chapter; the ration.</summary>
+        private RationEntity RationInFirstChapter(out ProjectEntity project, out UserControlProjectAmountEdit4Ration edit, out C1FlexGridExtend<QuantityBaseEntity> grid, out CatalogEntity chapter)
+        {
+            project = Created(ProjectMode.RATION);
+            edit = Shown((p, r) => new UserControlProjectAmountEdit4Ration(p, r), project, out UserControlResourceManager res);
+            grid = UiDriver.Field<C1FlexGridExtend<QuantityBaseEntity>>(edit, "m_c1FlexGridQuantity");
+            chapter = FirstLastCatalog(grid);
+            Focus(grid, chapter);
+            Insert(res, QuantityType.RATION, res.GetRationEntityByCode("PX1-1"));
+            return (RationEntity)chapter.Children.Single();
+        }
+
         [Fact]
         public void RationModeTotalsFollowTheAmountTypedAndUndo()
         {
-            ProjectEntity project = Created(ProjectMode.RATION);
-            var edit = Shown((p, r) => new UserControlProjectAmountEdit4Ration(p, r), project, out UserControlResourceManager res);
-            var grid = UiDriver.Field<C1FlexGridExtend<QuantityBaseEntity>>(edit, "m_c1FlexGridQuantity");
-            CatalogEntity chapter = FirstLastCatalog(grid);
-            Focus(grid, chapter);
-            Insert(res, QuantityType.RATION, res.GetRationEntityByCode("PX1-1"));
-            RationEntity ration = (RationEntity)chapter.Children.Single();
+            RationEntity ration = RationInFirstChapter(out ProjectEntity project, out UserControlProjectAmountEdit4Ration edit, out var grid, out CatalogEntity chapter);
             Type(grid, ration, "Formula", "3");
             Assert.Equal(new object[] { 3m, 637.5m, 637.5m, 637.5m }, new object[] { ration.Amount, ration.TotalRationFee, chapter.TotalPrice, project.BuildQuantityTable.TotalPrice });
             Click(edit, "c1ButtonUndo");
@@ -179,13 +185,7 @@ namespace ZalsaZa.Tests
         [Fact]
         public void AFormulaFromTheFormulaEditorIsPricedAsATypedOneIs()
         {
-            ProjectEntity project = Created(ProjectMode.RATION);
-            var edit = Shown((p, r) => new UserControlProjectAmountEdit4Ration(p, r), project, out UserControlResourceManager res);
-            var grid = UiDriver.Field<C1FlexGridExtend<QuantityBaseEntity>>(edit, "m_c1FlexGridQuantity");
-            CatalogEntity chapter = FirstLastCatalog(grid);
-            Focus(grid, chapter);
-            Insert(res, QuantityType.RATION, res.GetRationEntityByCode("PX1-1"));
-            RationEntity ration = (RationEntity)chapter.Children.Single();
+            RationEntity ration = RationInFirstChapter(out ProjectEntity project, out UserControlProjectAmountEdit4Ration edit, out var grid, out CatalogEntity chapter);
             Focus(grid, ration);
             m_guard.Stop();
             using (UiDriver.DriveDialog<FormFormulaEdit>("buttonOk", f => f.Controls.Find("textBoxFormula", true)[0].Text = "2*3\r\n4"))
