@@ -149,7 +149,7 @@ namespace Business.UpdateProject
                 {
                     continue;
                 }
-                if (lsm.ComputeType == "未计价" && lsm.LsmType == Base.BaseData.DefineEnum.LsmType.STURFF)
+                if (lsm.ComputeType == "未计价" && lsm.LsmType == Base.BaseData.DefineEnum.LsmType.MIXTURERATIO)
                 {
                     continue;
                 }

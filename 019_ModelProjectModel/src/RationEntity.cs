@@ -387,19 +387,19 @@ namespace Model.ProjectModel
             // adjustment factor and rounding to UnitDigit.
             LaborFee = (LaborRate * dtLaborBasePrice * (1 + dtLaborBasePriceR / 100) * dtLaborRateModify).RoundAs(this.UnitDigit);
             //辅材
-            dtLaborBasePrice = LsmList.Where(p => p.IsCalculated && (p.LsmType == DefineEnum.LsmType.STURFF || p.LsmType == DefineEnum.LsmType.STURFF) && p.Unit != "%").Sum(p => p.Amount * p.MarketPrice);
-            dtLaborBasePriceR = LsmList.Where(p => p.IsCalculated && (p.LsmType == DefineEnum.LsmType.STURFF || p.LsmType == DefineEnum.LsmType.STURFF) && p.Unit == "%").Sum(p => p.Amount * p.MarketPrice);
+            dtLaborBasePrice = LsmList.Where(p => p.IsCalculated && (p.LsmType == DefineEnum.LsmType.STURFF || p.LsmType == DefineEnum.LsmType.MIXTURERATIO) && p.Unit != "%").Sum(p => p.Amount * p.MarketPrice);
+            dtLaborBasePriceR = LsmList.Where(p => p.IsCalculated && (p.LsmType == DefineEnum.LsmType.STURFF || p.LsmType == DefineEnum.LsmType.MIXTURERATIO) && p.Unit == "%").Sum(p => p.Amount * p.MarketPrice);
             StuffFee = (StuffRate * dtLaborBasePrice * (1 + dtLaborBasePriceR / 100) * dtStuffRateModify * dtStuffVatCoff).RoundAs(this.UnitDigit);
 
             // StuffFeeA covers only stuff and material lines whose Provider equals this literal.
             // It reuses the percentage sum left over from the full stuff pass above, so that pass
             // must run first.
-            dtLaborBasePrice = LsmList.Where(p => p.IsCalculated && (p.LsmType == DefineEnum.LsmType.STURFF || p.LsmType == DefineEnum.LsmType.STURFF) && p.Unit != "%" && p.Provider == "甲供").Sum(p => p.Amount * p.MarketPrice);
+            dtLaborBasePrice = LsmList.Where(p => p.IsCalculated && (p.LsmType == DefineEnum.LsmType.STURFF || p.LsmType == DefineEnum.LsmType.MIXTURERATIO) && p.Unit != "%" && p.Provider == "甲供").Sum(p => p.Amount * p.MarketPrice);
             StuffFeeA = (StuffRate * dtLaborBasePrice * (1 + dtLaborBasePriceR / 100) * dtStuffRateModify * dtStuffVatCoff).RoundAs(this.UnitDigit);
 
             // StuffFeeB is the complement of StuffFeeA, covering lines whose Provider differs from
             // the literal. With no "%" lines, A plus B equals StuffFee before rounding.
-            dtLaborBasePrice = LsmList.Where(p => p.IsCalculated && (p.LsmType == DefineEnum.LsmType.STURFF || p.LsmType == DefineEnum.LsmType.STURFF) && p.Unit != "%" && p.Provider != "甲供").Sum(p => p.Amount * p.MarketPrice);
+            dtLaborBasePrice = LsmList.Where(p => p.IsCalculated && (p.LsmType == DefineEnum.LsmType.STURFF || p.LsmType == DefineEnum.LsmType.MIXTURERATIO) && p.Unit != "%" && p.Provider != "甲供").Sum(p => p.Amount * p.MarketPrice);
             StuffFeeB = (StuffRate * dtLaborBasePrice * (1 + dtLaborBasePriceR / 100) * dtStuffRateModify * dtStuffVatCoff).RoundAs(this.UnitDigit);
 
             //机械

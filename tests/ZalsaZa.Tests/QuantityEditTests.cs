@@ -89,17 +89,17 @@ namespace ZalsaZa.Tests
         private static void Click(object owner, string item) => UiDriver.Call(owner, item + "_Click", null, EventArgs.Empty);
 
         /// <summary>The user types text into the row's cell and the edit is committed.</summary>
-        private static void Type(C1FlexGrid grid, QuantityBaseEntity row, string col, string text) =>
+        internal static void Type(C1FlexGrid grid, QuantityBaseEntity row, string col, string text) =>
             UiDriver.Type(grid, UiDriver.RowOf(grid, row), grid.Cols[col].Index, text);
 
 
-        private static void Focus(C1FlexGrid grid, object row) => grid.Select(UiDriver.RowOf(grid, row), grid.Cols.Fixed);
+        internal static void Focus(C1FlexGrid grid, object row) => grid.Select(UiDriver.RowOf(grid, row), grid.Cols.Fixed);
 
         /// <summary>The resource panel hands an item in as its insert button does.</summary>
-        private static void Insert(UserControlResourceManager res, QuantityType type, object item, decimal amount = 1, int optType = 0) =>
+        internal static void Insert(UserControlResourceManager res, QuantityType type, object item, decimal amount = 1, int optType = 0) =>
             UiDriver.Field<AddResourceDataHandle>(res, "AddResourceDataEvent")(type, item, "", amount, optType);
 
-        private static CatalogEntity FirstLastCatalog(C1FlexGrid grid) =>
+        internal static CatalogEntity FirstLastCatalog(C1FlexGrid grid) =>
             grid.Rows.Cast<Row>().Select(r => r.UserData).OfType<CatalogEntity>().First(c => c.IsLastCatalog());
 
         [Fact]
@@ -270,6 +270,43 @@ namespace ZalsaZa.Tests
             Assert.All(designs.Children.Cast<CombinationEntity>(), c => Assert.Equal(c.Children.Cast<BillEntity>().Sum(b => b.TotalPrice + b.EquipmentFee), Convert.ToDecimal(list[UiDriver.RowOf(list, c), "RealTotalPrice"]), 2));
             ((Button)analyze.Controls.Find("gradientButtonCompare", true)[0]).PerformClick();
             Assert.Equal(new[] { "FormSchemeCompare:所有组件比较" }, m_dialogs);
+        }
+    }
+
+    /// <summary>
+    /// 工程量编辑 ▸ 安装 of a ration project made through the main window behind its licence check: rations of the shipped
+    /// 示例定额库 handed in by the resource panel, priced, and carried into 取费汇总 and 总算表.
+    /// </summary>
+    [Collection("ProgramFolder")]
+    public class RationPricingTests : MainWindowTests
+    {
+        public RationPricingTests() : base(true, Templates.Concat(new[] { "资源库" }).ToArray()) { }
+
+        [Fact]
+        public void APricedMixtureRatioOfALibraryRationCountsInItsMaterialFeeAndTheInstallTables()
+        {
+            ProjectEntity project = NewProject(ProjectMode.RATION, "配合比");
+            var window = (FormProjectBudget)m_main.MdiChildren.Single(f => f.Text == project.BaseInfo.FilePath);
+            var edit = Tab<UserControlProjectAmountEdit4Ration>(window, "工程量编辑", "m_ucAmountEdit");
+            UiDriver.Field<C1.Win.C1Command.C1DockingTab>(edit, "C1TabControl").SelectedTab = UiDriver.Field<C1.Win.C1Command.C1DockingTabPage>(edit, "C1TabControlInstall");
+            var grid = UiDriver.Field<C1FlexGridExtend<QuantityBaseEntity>>(edit, "m_c1FlexGridQuantity");
+            CatalogEntity chapter = QuantityEditTests.FirstLastCatalog(grid);
+            foreach (string code in new[] { "PX1-1", "PX3-1" })
+            {
+                QuantityEditTests.Focus(grid, chapter);
+                QuantityEditTests.Insert(window.m_ucResource, QuantityType.RATION, window.m_ucResource.GetRationEntityByCode(code));
+                QuantityEditTests.Type(grid, chapter.Children.Last(), "Formula", "2");
+            }
+            // PX3-1's 现浇混凝土 配合比 is priced (计价): 1.015 * 262.66 counts in its 材料费 as the library's 266.6
+            Assert.Equal(new[] { "PX1-1 3.10 212.50 425.00", "PX3-1 266.60 502.10 1004.20" },
+                chapter.Children.Select(r => string.Join(" ", new[] { "Code", "StuffFee", "RationFee", "TotalMarketPrice" }.Select(c => grid[UiDriver.RowOf(grid, r), c]))));
+
+            var fees = Tab<UI.Project.ProjectFee.UserControlFeeCollectList>(window, "取费汇总", "m_ucFeeCollect");
+            UiDriver.Field<ListBox>(fees, "m_listTables").SelectedItem = "安装取费表";
+            var feeGrid = UiDriver.Field<C1FlexGrid>(fees, "m_grid");
+            Assert.Equal(1429.2m, Convert.ToDecimal(feeGrid[UiDriver.RowOf(feeGrid, project.CollectFeeTable.Values.Single(t => t.Name == "安装取费表").FeeEntity["A"]), "Totalprice"]));   // 直接费
+            var total = UiDriver.Field<C1FlexGrid>(Tab<UI.Project.ProjectFee.UserControlTotalPriceMain>(window, "总算表", "m_ucTotalPrice"), "m_grid");
+            Assert.Equal(1586.41m, Convert.ToDecimal(total[UiDriver.RowOf(total, project.TotalFeeTable.FeeEntity["安装工程费"]), "TotalPrice"]));   // 1429.2 with the project's 11% tax
         }
     }
 }
