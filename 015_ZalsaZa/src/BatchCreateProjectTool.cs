@@ -134,6 +134,8 @@ namespace ZalsaZa
             project.BaseInfo.BudgetType = dict["预算类型"];
             project.BaseInfo.ConstructionType = dict["建设性质"];
             if (dict["工程税率"].IsNotBlank()) project.BaseInfo.TaxRate = dict["工程税率"].Split('(')[0].ToDecimal();
+            project.BaseInfo.IsNoTaxIncludeTransport = true;
+            project.BaseInfo.SetDefaultReason = true;
             project.BaseInfo.FilePath = CommonFunctions.FormatPath(filePath);
             project.BaseInfo.ProjectModelPath = templatePath;
             ProjectEntityManager.CreateProject(project);

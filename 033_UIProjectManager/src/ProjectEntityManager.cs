@@ -625,6 +625,10 @@ namespace UI.ProjectManager
                 project.BaseInfo.ConstructionType = oldProject.ConstructionType;
                 project.BaseInfo.TaxRate = oldProject.TaxRate;
                 GlobalVariables.TaxRate = oldProject.TaxRate;
+                project.BaseInfo.IsSettlement = oldProject.IsSettlement;
+                project.BaseInfo.IsNewSettlementProject = oldProject.IsNewSettlementProject;
+                project.BaseInfo.IsNoTaxIncludeTransport = oldProject.IsNoTaxIncludeTransport;
+                project.BaseInfo.SetDefaultReason = oldProject.SetDefaultReason;
 
                 project.BaseInfo.IsCollectFeeContainsDiff = SystemPathConfig.IsCollectFeeContainsDiff;//取费表“备注”中是否含有机械安拆费用。
             }
