@@ -144,9 +144,10 @@ namespace Model.ResourceModel
                 {
                     m_node = newNode;
                 }
-                // Only the quantity children are dropped. EarthWorkList is not cleared, so
-                // reloading from the saved node appends the earthwork items a second time.
+                // The earthwork is dropped with the quantity children: reloading from the saved
+                // node rebuilds both.
                 m_quantityRoot.Children.Clear();
+                EarthWorkList.Clear();
                 loadChild = false;
             }
         }

@@ -479,10 +479,10 @@ namespace UI.Project.QuantityEdit
                         itemCode = dr["费用编码"] == null ? "" : dr["费用编码"].ToString();
                     }
                     // A row becomes a combination only if its sequence number is an integer, such
-                    // as "3", and it is not in the standard-design section. Decimal numbers such
-                    // as "3.1", and every numbered row inside the standard-design section, become
+                    // as "3", and it is in the standard-design section. Decimal numbers such as
+                    // "3.1", and every numbered row outside the standard-design section, become
                     // bills.
-                    if (dr["序号"] != null && dr["序号"].ToString().IsNumeric() && !dr["序号"].ToString().Contains(".") && isStandardDesign != true)
+                    if (dr["序号"] != null && dr["序号"].ToString().IsNumeric() && !dr["序号"].ToString().Contains(".") && isStandardDesign == true)
                     {
                         CombinationEntity com = QuantityFactory.GetInstance(QuantityType.COMBINATION, m_project) as CombinationEntity;
                         com.Code = code;

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -14,6 +15,7 @@ using NPOI.SS.UserModel;
 using UI.Project.CommonForm;
 using UI.Project.QuantityEdit;
 using UI.ProjectManager;
+using UI.Resource.TypicalCostLib;
 using Xunit;
 using static Base.BaseData.DefineEnum;
 
@@ -46,13 +48,13 @@ namespace ZalsaZa.Tests
             return Tab<Control>(window, "标准设计录入", "m_ucCombinationEdit");
         }
 
-        /// <summary>导入清单 of a sheet with PA0101001 混凝土杆 ×4 and PT0201002 架空导线 ×1.2, put under 土石方工程 with 全选 and 批量设置项目划分.</summary>
-        private void ImportBills(Control editor)
+        /// <summary>导入清单 ▸ the handler's item on a sheet of these rows, the first its header (none: PA0101001 混凝土杆 ×4 and PT0201002 架空导线 ×1.2), put under 土石方工程 with 全选 and 批量设置项目划分.</summary>
+        private void ImportBills(Control editor, string handler = "toolStripMenuItemImportBill_Click", params string[][] cells)
         {
             string sheet = Path.Combine(m_dir, "清单.xls");
             HSSFWorkbook book = new HSSFWorkbook();
             ISheet rows = book.CreateSheet("清单");
-            string[][] cells = { new[] { "清单编码", "名称及说明", "项目特征", "单位", "工程量" }, new[] { "PA0101001", "混凝土杆", "", "根", "4" }, new[] { "PT0201002", "架空导线", "", "km", "1.2" } };
+            if (cells.Length == 0) cells = new[] { new[] { "清单编码", "名称及说明", "项目特征", "单位", "工程量" }, new[] { "PA0101001", "混凝土杆", "", "根", "4" }, new[] { "PT0201002", "架空导线", "", "km", "1.2" } };
             for (int r = 0; r < cells.Length; r++) for (int c = 0; c < cells[r].Length; c++) (rows.GetRow(r) ?? rows.CreateRow(r)).CreateCell(c).SetCellValue(cells[r][c]);
             using (FileStream file = File.Create(sheet)) book.Write(file);
             UiDriver.AnsweringPosted(modal =>
@@ -62,6 +64,7 @@ namespace ZalsaZa.Tests
                     UiDriver.Field<TextBox>(modal, "m_textBoxFile").Text = sheet;
                     modal.DialogResult = DialogResult.OK;
                 }
+                else if (modal is FormResourceSelect) UiDriver.Click(modal, "c1ButtonExtendOK");   // 匹配组合件
                 else if (modal is FormCombinationSelectCatalog)
                 {
                     foreach (string button in new[] { "c1ButtonSelect", "c1ButtonBatchSet", "buttonOk" }) UiDriver.Click(modal, button);
@@ -74,7 +77,7 @@ namespace ZalsaZa.Tests
                     UiDriver.Call(modal, "buttonOk_Click", null, EventArgs.Empty);
                 }
                 else modal.Close();
-            }, () => UiDriver.Call(editor, "toolStripMenuItemImportBill_Click", null, EventArgs.Empty));
+            }, () => UiDriver.Call(editor, handler, null, EventArgs.Empty));
         }
 
         /// <summary>The design of the library handed in by the resource panel with the focus on the 标准设计 row.</summary>
@@ -126,6 +129,54 @@ namespace ZalsaZa.Tests
             Assert.Equal(bills.Select(b => b.Code), listed);
             Assert.All(bills, b => Assert.Equal(new[] { "电压等级=10kV", "杆型=直线杆" }, b.CharacterItemList.Select(c => c.CharacterName + "=" + c.CharacterValue)));
             Assert.Equal("批量设置清单项目特征成功！", PopMessage.messageForm.ContentBox.Text);
+        }
+
+        [Fact]
+        public void ASheetByStandardDesignAddsTheDesignsWithTheirBillsAndTheOtherBills()
+        {
+            Control editor = BillEditor("按标准设计", out _, out ProjectEntity project);
+            string[] Row(string no, string code, string name, string unit = "", string amount = "") => new[] { no, code, name, "", unit, amount, "" };
+            ImportBills(editor, "toolStripMenuItemImportCombinBill_Click", new[] { "序号", "清单编码", "名称及说明", "项目特征", "单位", "工程量", "费用编码" },
+                Row("", "", "标准设计及清单"), Row("1", "SJ-01", "试验标准设计甲", "基", "2"), Row("1.1", "PA0101001", "混凝土杆", "根", "3"), Row("1.2", "PT0201002", "架空导线", "km", "0.5"),
+                Row("2", "SJ-02", "试验标准设计乙", "基", "1"), Row("2.1", "PA0101002", "钢管杆", "根", "1"),
+                Row("", "", "其他工程量清单"), Row("1", "PA0201001", "挖坑", "m3", "10"), Row("2", "PA0201002", "回填", "m3", "6"));
+
+            // 标准设计: the designs, each with its bills; 其他: the loose bills; every bill under 土石方工程
+            string Amounts(IEnumerable<QuantityBaseEntity> items) => string.Join(" ", items.Select(q => q.Name + "×" + q.Amount.ToString("0.####") + (q is CombinationEntity ? "(" + Amounts(q.Children) + ")" : "")));
+            Assert.Equal("试验标准设计甲×2(混凝土杆×3 架空导线×0.5) 试验标准设计乙×1(钢管杆×1)", Amounts(project.CombinationQuantityTable.Children[0].Children));
+            Assert.Equal("挖坑×10 回填×6", Amounts(project.CombinationQuantityTable.Children[1].Children));
+            Assert.Equal(5, project.CatalogNameDic[Earthwork].Children.Count);
+        }
+
+        [Fact]
+        public void A组合件另存DesignHoldsItsEarthworkOnceWhenTheLibraryIsOpenedAgain()
+        {
+            Control editor = BillEditor("组合件另存", out FormProjectBudget window, out ProjectEntity project);
+            string library = SystemPathConfig.GetDefaultFilePath(DefaultFilePathEnum.RESOURCE_DISTRIBUTE_STANDDESIGN);
+            EnterDesign(window, editor, project, library, "PW-10-N12", 1);
+            CombinationEntity design = project.GetAllCombination().Single();
+            foreach (string pit in new[] { "试坑甲", "试坑乙" }) design.EarthWorkList.Add(new EarthWorkEntity { Name = pit });
+            var grid = UiDriver.Field<C1FlexGridBase>(editor, "m_c1FlexGridCombination");
+            grid.Select(UiDriver.RowOf(grid, design), grid.Cols.Fixed);
+
+            // 组合件另存 into 示例标准设计库 ▸ 10kV架空线路 ▸ 混凝土杆, 确定
+            UiDriver.AnsweringPosted(modal =>
+            {
+                if (modal is FormTypicalChapterSelect)
+                {
+                    ComboBox libraries = UiDriver.Field<ComboBox>(modal, "comboBoxDocument");
+                    libraries.SelectedIndex = libraries.Items.Cast<object>().Select(i => i.ToString()).ToList().IndexOf("示例标准设计库");
+                    var chapters = UiDriver.Field<C1FlexGridBase>(modal, "m_c1FlexGridExtendCatalog");
+                    chapters.Row = Enumerable.Range(0, chapters.Rows.Count).First(r => (chapters.Rows[r].UserData as ResStandardDesignCatalogEntity)?.CatalogName == "混凝土杆");
+                    UiDriver.Click(modal, "c1ButtonOK");
+                }
+                else modal.Close();
+            }, () => UiDriver.Call(editor, "cbtCombinationSaveAs_Click", null, EventArgs.Empty));
+
+            Assert.StartsWith("组件保存成功", PopMessage.messageForm.ContentBox.Text);
+            ResStandardDesignEntity saved = StandardDesignLibManager.Open(library).FindStandardDesignListByCode("PW-10-N12").Last();
+            Assert.Equal(new[] { "混凝土杆组立", "横担安装" }, saved.QuantityRoot.Children.Select(b => b.Name));   // reading its bills loads the earthwork too
+            Assert.Equal(new[] { "试坑甲", "试坑乙" }, saved.EarthWorkList.Select(e => e.Name));
         }
 
         [Fact]
