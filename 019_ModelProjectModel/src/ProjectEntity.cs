@@ -1433,11 +1433,11 @@ namespace Model.ProjectModel
             allQuantityList.AddRange(m_combinationQuantityTable.GetEnumerator().Where(p => p.TypeID == QuantityType.COMBINATION));
             return allQuantityList.FindAll(p =>
             {
-                // This excludes structure nodes such as None, Catalog and Bill, so that only
-                // actual quantities are returned.
+                // This excludes structure nodes such as None, Catalog and ItemBill, so that only
+                // actual quantities, bills among them, are returned.
                 return p.TypeID != QuantityType.UNKNOW_TYPE
                     && p.TypeID != QuantityType.CATALOG
-                    && p.TypeID != QuantityType.BILL;
+                    && p.TypeID != QuantityType.ITEMBILL;
             });
         }
 
@@ -1462,7 +1462,7 @@ namespace Model.ProjectModel
             {
                 // Unlike GetAllQuantity, this keeps catalog nodes.
                 return p.TypeID != QuantityType.UNKNOW_TYPE
-                    && p.TypeID != QuantityType.BILL;
+                    && p.TypeID != QuantityType.ITEMBILL;
             });
         }
 

@@ -102,6 +102,7 @@ namespace UI.Project.ProjectInfo
                 this.comboBoxBillInstall.TextChanged -= comboBox_TextChanged;
                 this.comboBoxBillOtherFee.TextChanged -= comboBox_TextChanged;
                 this.comboBoxBillTotalFee.TextChanged -= comboBox_TextChanged;
+                this.comboBoxBillTenderTotalFee.TextChanged -= comboBox_TextChanged;
                 this.comboBoxRation.TextChanged -= comboBox_TextChanged;
                 this.comboBoxStandardDesign.TextChanged -= comboBox_TextChanged;
                 this.comboBoxCombination.TextChanged -= comboBox_TextChanged;
@@ -509,6 +510,7 @@ namespace UI.Project.ProjectInfo
             this.comboBoxBillInstall.TextChanged += comboBox_TextChanged;
             this.comboBoxBillOtherFee.TextChanged += comboBox_TextChanged;
             this.comboBoxBillTotalFee.TextChanged += comboBox_TextChanged;
+            this.comboBoxBillTenderTotalFee.TextChanged += comboBox_TextChanged;
             this.comboBoxRation.TextChanged += comboBox_TextChanged;
             this.comboBoxStandardDesign.TextChanged += comboBox_TextChanged;
             this.comboBoxCombination.TextChanged += comboBox_TextChanged;

@@ -25,68 +25,8 @@ namespace ZalsaZa.Tests
     /// design and the other bills are numbered (1, 1.1 …), and a standard design costs what its bills cost.
     /// </summary>
     [Collection("ProgramFolder")]
-    public class BillTypeTests : MainWindowTests
+    public class BillTypeTests : BillProjectTests
     {
-        private const string Earthwork = "建筑工程项目.架空线路工程.土石方工程";
-
-        public BillTypeTests() : base(true, "Setting.binary", "system.ini", "模板库", "资源库") { }
-
-        public override void Dispose()
-        {
-            QuantityEditCommon.CalRationManager = null;
-            base.Dispose();
-        }
-
-        /// <summary>A new bill project's window showing its 标准设计录入 tab; the editor.</summary>
-        private Control BillEditor(string name, out FormProjectBudget window, out ProjectEntity project)
-        {
-            project = NewProject(ProjectMode.BILL, name);
-            string path = project.BaseInfo.FilePath;
-            window = (FormProjectBudget)m_main.MdiChildren.Single(f => f.Text == path);
-            return Tab<Control>(window, "标准设计录入", "m_ucCombinationEdit");
-        }
-
-        /// <summary>导入清单 of a sheet with PA0101001 混凝土杆 ×4 and PT0201002 架空导线 ×1.2, put under 土石方工程 with 全选 and 批量设置项目划分.</summary>
-        private void ImportBills(Control editor)
-        {
-            string sheet = Path.Combine(m_dir, "清单.xls");
-            HSSFWorkbook book = new HSSFWorkbook();
-            ISheet rows = book.CreateSheet("清单");
-            string[][] cells = { new[] { "清单编码", "名称及说明", "项目特征", "单位", "工程量" }, new[] { "PA0101001", "混凝土杆", "", "根", "4" }, new[] { "PT0201002", "架空导线", "", "km", "1.2" } };
-            for (int r = 0; r < cells.Length; r++) for (int c = 0; c < cells[r].Length; c++) (rows.GetRow(r) ?? rows.CreateRow(r)).CreateCell(c).SetCellValue(cells[r][c]);
-            using (FileStream file = File.Create(sheet)) book.Write(file);
-            UiDriver.AnsweringPosted(modal =>
-            {
-                if (modal is FormFileOpen)
-                {
-                    UiDriver.Field<TextBox>(modal, "m_textBoxFile").Text = sheet;
-                    modal.DialogResult = DialogResult.OK;
-                }
-                else if (modal is FormCombinationSelectCatalog)
-                {
-                    foreach (string button in new[] { "c1ButtonSelect", "c1ButtonBatchSet", "buttonOk" }) UiDriver.Click(modal, button);
-                }
-                else if (modal is FormCatalogSelect)
-                {
-                    TreeNode Find(TreeNodeCollection nodes) => nodes.Cast<TreeNode>().Select(n => Earthwork.Equals(n.Tag) ? n : Find(n.Nodes)).FirstOrDefault(n => n != null);
-                    TreeView tree = (TreeView)modal.Controls.Find("treeViewCatalog", true)[0];
-                    tree.SelectedNode = Find(tree.Nodes);
-                    UiDriver.Call(modal, "buttonOk_Click", null, EventArgs.Empty);
-                }
-                else modal.Close();
-            }, () => UiDriver.Call(editor, "toolStripMenuItemImportBill_Click", null, EventArgs.Empty));
-        }
-
-        /// <summary>The design of the library handed in by the resource panel with the focus on the 标准设计 row.</summary>
-        private static void EnterDesign(FormProjectBudget window, Control editor, ProjectEntity project, string library, string code, decimal amount)
-        {
-            QuantityEditCommon.CalRationManager = RationLibManager.Open(SystemPathConfig.GetDefaultFilePath(DefaultFilePathEnum.RESOURCE_DISTRIBUTE_RATION));
-            var design = StandardDesignLibManager.Open(library).FindStandardDesignListByCode(code).Single();
-            var grid = UiDriver.Field<C1FlexGridBase>(editor, "m_c1FlexGridCombination");
-            grid.Select(UiDriver.RowOf(grid, project.CombinationQuantityTable.Children[0]), grid.Cols.Fixed);
-            UiDriver.AnsweringPosted(modal => modal.Close(), () => UiDriver.Field<AddResourceDataHandle>(window.m_ucResource, "AddResourceDataEvent")(QuantityType.COMBINATION, design, "", amount, 0));
-        }
-
         [Fact]
         public void CharacteristicsSetFor设置清单特征ReachTheImportedBills()
         {

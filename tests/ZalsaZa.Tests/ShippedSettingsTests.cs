@@ -6,6 +6,7 @@ using System.Reflection;
 using System.Windows.Forms;
 using Base.BaseSetting;
 using C1.Win.C1FlexGrid;
+using C1.Win.C1InputPanel;
 using Data.DataAccess;
 using Model.ProjectModel;
 using Model.ProjectReportModel;
@@ -18,9 +19,10 @@ namespace ZalsaZa.Tests
 {
     /// <summary>
     /// The settings and basic-information screens, opened from the main window behind its licence check, on the
-    /// data shipped in 015_ZalsaZa/app: 参数设置 (the colours and the automatic backup of Setting.binary), 编制年价差
-    /// (the coefficient templates), and a project made from a shipped template with its 价差调整, 运输参数, 编制说明 and
-    /// 封面 (the entries of the template's 工程基本信息, the default view of system.ini). Each edit is saved and read back.
+    /// data shipped in 015_ZalsaZa/app: 参数设置 (the colours and the automatic backup of Setting.binary), 配网设置 (the
+    /// 招投标总算表 template picked), 编制年价差 (the coefficient templates), and a project made from a shipped template
+    /// with its 价差调整, 运输参数, 编制说明 and 封面 (the entries of the template's 工程基本信息, the default view of
+    /// system.ini). Each edit is saved and read back.
     /// </summary>
     [Collection("ProgramFolder")]
     public class ShippedSettingsTests : MainWindowTests
@@ -89,6 +91,34 @@ namespace ZalsaZa.Tests
                 UiDriver.Call(m_main, "ribbonButtonCustom_Click", null, EventArgs.Empty);
             }
             Assert.True(shown);
+        }
+
+        [Fact]
+        public void DistributionSettingsKeepThePickedTenderTotalTemplate()
+        {
+            // a second 招投标总算表 template beside the shipped one
+            UiDriver.ShipFiles(Path.Combine("模板库", "招投标总算模板"), m_shipped);
+            string folder = Path.Combine(SystemPath.ApplicationPath, "模板库", "招投标总算模板", "配网", "清单计价");
+            string second = Path.Combine(folder, "招投标总算表(试).ttfee.binary");
+            m_shipped.Add(new KeyValuePair<string, byte[]>(second, null));
+            File.Copy(Path.Combine(folder, "招投标总算表模板.ttfee.binary"), second);
+
+            // 文件 ▸ 默认设置 ▸ 配网设置: 招投标总算表模板 picked, 确定; opened again
+            using (UiDriver.DriveDialog<FormSystemConfig>("buttonOk", form => UiDriver.Field<InputComboBox>(form, "comboBoxBillTenderTotalFee").Text = "招投标总算表(试)"))
+            {
+                UiDriver.Call(m_main, "ribbonButtonDistribute_Click", null, EventArgs.Empty);
+            }
+            string shown = null;
+            using (UiDriver.DriveDialog<FormSystemConfig>("buttonCancel", form => shown = UiDriver.Field<InputComboBox>(form, "comboBoxBillTenderTotalFee").Text))
+            {
+                UiDriver.Call(m_main, "ribbonButtonDistribute_Click", null, EventArgs.Empty);
+            }
+
+            XmlDocumentExtend saved = new XmlDocumentExtend();
+            Assert.True(saved.Load(SystemPath.SettingFilePath, false));
+            XmlNodeExtend bill = saved.GetRootNode().GetFirstChildByName("TemplateLibFolder").GetFirstChildByName("Distribute").GetFirstChildByName("Bill");
+            Assert.Equal("招投标总算表(试).ttfee", bill.GetChildrenByName("Item").Single(i => i.GetAttribute("Name") == "招投标总算表模板").GetAttribute("Default"));
+            Assert.Equal("招投标总算表(试)", shown);
         }
 
         [Fact]
