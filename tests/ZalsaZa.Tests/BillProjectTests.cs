@@ -24,7 +24,7 @@ namespace ZalsaZa.Tests
     /// </summary>
     public abstract class BillProjectTests : MainWindowTests
     {
-        protected const string Earthwork = "建筑工程项目.架空线路工程.土石方工程";
+        internal const string Earthwork = "建筑工程项目.架空线路工程.土石方工程";
 
         protected BillProjectTests() : base(true, "Setting.binary", "system.ini", "模板库", "资源库") { }
 
@@ -43,10 +43,28 @@ namespace ZalsaZa.Tests
             return Tab<Control>(window, "标准设计录入", "m_ucCombinationEdit");
         }
 
-        /// <summary>导入清单 ▸ the handler's item on a sheet of these rows, the first its header (none: PA0101001 混凝土杆 ×4 and PT0201002 架空导线 ×1.2), put under 土石方工程 with 全选 and 批量设置项目划分.</summary>
-        protected void ImportBills(Control editor, string handler = "toolStripMenuItemImportBill_Click", params string[][] cells)
+        /// <summary>设置项目划分 as a user answers it: 全选, 批量设置项目划分 to the leaf 土石方工程, 确定; false for another dialog.</summary>
+        internal static bool AllUnderEarthwork(Form modal)
         {
-            string sheet = Path.Combine(m_dir, "清单.xls");
+            if (modal is FormCombinationSelectCatalog)
+            {
+                foreach (string button in new[] { "c1ButtonSelect", "c1ButtonBatchSet", "buttonOk" }) UiDriver.Click(modal, button);
+            }
+            else if (modal is FormCatalogSelect)
+            {
+                TreeNode Find(TreeNodeCollection nodes) => nodes.Cast<TreeNode>().Select(n => Earthwork.Equals(n.Tag) ? n : Find(n.Nodes)).FirstOrDefault(n => n != null);
+                TreeView tree = (TreeView)modal.Controls.Find("treeViewCatalog", true)[0];
+                tree.SelectedNode = Find(tree.Nodes);
+                UiDriver.Call(modal, "buttonOk_Click", null, EventArgs.Empty);
+            }
+            else return false;
+            return true;
+        }
+
+        /// <summary>导入清单 ▸ the handler's item on a sheet of these rows written into the folder, the first its header (none: PA0101001 混凝土杆 ×4 and PT0201002 架空导线 ×1.2), put under 土石方工程 with 全选 and 批量设置项目划分.</summary>
+        internal static void ImportBills(Control editor, string folder, string handler = "toolStripMenuItemImportBill_Click", params string[][] cells)
+        {
+            string sheet = Path.Combine(folder, "清单.xls");
             HSSFWorkbook book = new HSSFWorkbook();
             ISheet rows = book.CreateSheet("清单");
             if (cells.Length == 0) cells = new[] { new[] { "清单编码", "名称及说明", "项目特征", "单位", "工程量" }, new[] { "PA0101001", "混凝土杆", "", "根", "4" }, new[] { "PT0201002", "架空导线", "", "km", "1.2" } };
@@ -60,18 +78,7 @@ namespace ZalsaZa.Tests
                     modal.DialogResult = DialogResult.OK;
                 }
                 else if (modal is FormResourceSelect) UiDriver.Click(modal, "c1ButtonExtendOK");   // 匹配组合件
-                else if (modal is FormCombinationSelectCatalog)
-                {
-                    foreach (string button in new[] { "c1ButtonSelect", "c1ButtonBatchSet", "buttonOk" }) UiDriver.Click(modal, button);
-                }
-                else if (modal is FormCatalogSelect)
-                {
-                    TreeNode Find(TreeNodeCollection nodes) => nodes.Cast<TreeNode>().Select(n => Earthwork.Equals(n.Tag) ? n : Find(n.Nodes)).FirstOrDefault(n => n != null);
-                    TreeView tree = (TreeView)modal.Controls.Find("treeViewCatalog", true)[0];
-                    tree.SelectedNode = Find(tree.Nodes);
-                    UiDriver.Call(modal, "buttonOk_Click", null, EventArgs.Empty);
-                }
-                else modal.Close();
+                else if (!AllUnderEarthwork(modal)) modal.Close();
             }, () => UiDriver.Call(editor, handler, null, EventArgs.Empty));
         }
 

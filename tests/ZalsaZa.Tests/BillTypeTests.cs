@@ -10,8 +10,6 @@ using C1.Win.C1FlexGrid;
 using Model.ProjectModel;
 using Model.ProjectReportModel;
 using Model.ResourceModel;
-using NPOI.HSSF.UserModel;
-using NPOI.SS.UserModel;
 using UI.Project.CommonForm;
 using UI.Project.QuantityEdit;
 using UI.ProjectManager;
@@ -33,7 +31,7 @@ namespace ZalsaZa.Tests
         public void CharacteristicsSetFor设置清单特征ReachTheImportedBills()
         {
             Control editor = BillEditor("清单特征", out _, out ProjectEntity project);
-            ImportBills(editor);
+            ImportBills(editor, m_dir);
             BillEntity[] bills = project.CatalogNameDic[Earthwork].Children.Cast<BillEntity>().ToArray();
             var grid = UiDriver.Field<C1FlexGridBase>(editor, "m_c1FlexGridCombination");
             grid.Select(UiDriver.RowOf(grid, project.CombinationQuantityTable.Children[1]), grid.Cols.Fixed);   // the 其他 row
@@ -75,7 +73,7 @@ namespace ZalsaZa.Tests
         {
             Control editor = BillEditor("按标准设计", out _, out ProjectEntity project);
             string[] Row(string no, string code, string name, string unit = "", string amount = "") => new[] { no, code, name, "", unit, amount, "" };
-            ImportBills(editor, "toolStripMenuItemImportCombinBill_Click", new[] { "序号", "清单编码", "名称及说明", "项目特征", "单位", "工程量", "费用编码" },
+            ImportBills(editor, m_dir, "toolStripMenuItemImportCombinBill_Click", new[] { "序号", "清单编码", "名称及说明", "项目特征", "单位", "工程量", "费用编码" },
                 Row("", "", "标准设计及清单"), Row("1", "SJ-01", "试验标准设计甲", "基", "2"), Row("1.1", "PA0101001", "混凝土杆", "根", "3"), Row("1.2", "PT0201002", "架空导线", "km", "0.5"),
                 Row("2", "SJ-02", "试验标准设计乙", "基", "1"), Row("2.1", "PA0101002", "钢管杆", "根", "1"),
                 Row("", "", "其他工程量清单"), Row("1", "PA0201001", "挖坑", "m3", "10"), Row("2", "PA0201002", "回填", "m3", "6"));
@@ -122,7 +120,7 @@ namespace ZalsaZa.Tests
         public void StandardDesignsAndTheOtherBillsAreNumberedAsTheProjectOpens()
         {
             Control editor = BillEditor("序号", out FormProjectBudget window, out ProjectEntity project);
-            ImportBills(editor);
+            ImportBills(editor, m_dir);
             EnterDesign(window, editor, project, SystemPathConfig.GetDefaultFilePath(DefaultFilePathEnum.RESOURCE_DISTRIBUTE_STANDDESIGN), "PW-10-N12", 2);
 
             // saved through 保存, then opened: 标准设计 一, the design 1 and its bills 1.1, 1.2; 其他 二, its bills 1, 2

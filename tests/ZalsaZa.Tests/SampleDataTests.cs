@@ -304,25 +304,6 @@ namespace ZalsaZa.Tests
         [Fact]
         public void CombinationsAndImportedBillsWithoutACatalogGoUnderTheCatalogSetForAllOfThem()
         {
-            const string earthwork = "建筑工程项目.架空线路工程.土石方工程";
-            // 设置项目划分 as a user answers it: 全选, 批量设置项目划分 to the leaf 土石方工程, 确定
-            Action<Form> allToEarthwork = modal =>
-            {
-                if (modal is FormCombinationSelectCatalog)
-                {
-                    foreach (string button in new[] { "c1ButtonSelect", "c1ButtonBatchSet", "buttonOk" }) UiDriver.Click(modal, button);
-                }
-                else if (modal is FormCatalogSelect)
-                {
-                    TreeNode Find(TreeNodeCollection nodes) => nodes.Cast<TreeNode>().Select(n => earthwork.Equals(n.Tag) ? n : Find(n.Nodes)).FirstOrDefault(n => n != null);
-                    TreeView tree = (TreeView)modal.Controls.Find("treeViewCatalog", true)[0];
-                    tree.SelectedNode = Find(tree.Nodes);
-                    UiDriver.Call(modal, "buttonOk_Click", null, EventArgs.Empty);
-                }
-                else if (modal is FormFileOpen) modal.DialogResult = DialogResult.OK;
-                else modal.Close();   // a message
-            };
-
             // 组合件取用 (ration project): the sample library's ZH-01, whose rations and materials have no catalog
             FormProjectBudget window = NewProjectWindow(ProjectMode.RATION, "组合件");
             ProjectEntity project = Project(window);
@@ -332,23 +313,16 @@ namespace ZalsaZa.Tests
             string library = Path.Combine(SystemPath.CombinationLib, "配网", "示例组合件库.binary");
             m_shipped.Add(new KeyValuePair<string, byte[]>(library + ".bk", null));   // the plain library opened is kept as .bk beside its zipped form
             var design = StandardDesignLibManager.Open(library).FindStandardDesignByCode("ZH-01");
-            UiDriver.AnsweringPosted(allToEarthwork, () => UiDriver.Field<AddResourceDataHandle>(window.m_ucResource, "AddResourceDataEvent")(QuantityType.COMBINATION, design, "", 1, 0));
+            UiDriver.AnsweringPosted(modal => { if (!BillProjectTests.AllUnderEarthwork(modal)) modal.Close(); }, () => UiDriver.Field<AddResourceDataHandle>(window.m_ucResource, "AddResourceDataEvent")(QuantityType.COMBINATION, design, "", 1, 0));
             Assert.Single(project.CombinationQuantityTable.Children[0].Children);
-            Assert.Equal(new[] { "PX1-2", "PX1-11" }, project.CatalogNameDic[earthwork].Children.Where(q => q.TypeID == QuantityType.RATION).Select(q => q.Code));
+            Assert.Equal(new[] { "PX1-2", "PX1-11" }, project.CatalogNameDic[BillProjectTests.Earthwork].Children.Where(q => q.TypeID == QuantityType.RATION).Select(q => q.Code));
 
             // 标准设计录入 ▸ 导入清单 (bill project): a sheet of two bills with no fee code
-            string sheet = Path.Combine(m_dir, "清单.xls");
-            HSSFWorkbook book = new HSSFWorkbook();
-            ISheet rows = book.CreateSheet("清单");
-            string[][] cells = { new[] { "清单编码", "名称及说明", "项目特征", "单位", "工程量" }, new[] { "PA0101", "挖土", "", "m3", "2" }, new[] { "PA0102", "回填", "", "m3", "3" } };
-            for (int r = 0; r < cells.Length; r++) for (int c = 0; c < cells[r].Length; c++) (rows.GetRow(r) ?? rows.CreateRow(r)).CreateCell(c).SetCellValue(cells[r][c]);
-            using (FileStream file = File.Create(sheet)) book.Write(file);
             window = NewProjectWindow(ProjectMode.BILL, "导入清单");
             project = Project(window);
-            Control billEdit = Tab<Control>(window, "标准设计录入", "m_ucCombinationEdit");
-            UiDriver.AnsweringPosted(modal => { if (modal is FormFileOpen) UiDriver.Field<TextBox>(modal, "m_textBoxFile").Text = sheet; allToEarthwork(modal); },
-                () => UiDriver.Call(billEdit, "toolStripMenuItemImportBill_Click", null, EventArgs.Empty));
-            Assert.Equal(new[] { "PA0101", "PA0102" }, project.CatalogNameDic[earthwork].Children.Select(q => q.Code));
+            BillProjectTests.ImportBills(Tab<Control>(window, "标准设计录入", "m_ucCombinationEdit"), m_dir, "toolStripMenuItemImportBill_Click",
+                new[] { "清单编码", "名称及说明", "项目特征", "单位", "工程量" }, new[] { "PA0101", "挖土", "", "m3", "2" }, new[] { "PA0102", "回填", "", "m3", "3" });
+            Assert.Equal(new[] { "PA0101", "PA0102" }, project.CatalogNameDic[BillProjectTests.Earthwork].Children.Select(q => q.Code));
         }
     }
 }

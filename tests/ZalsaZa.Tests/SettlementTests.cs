@@ -20,7 +20,7 @@ namespace ZalsaZa.Tests
         public void 转为结算工程LocksEveryBillAtItsTenderedPrice()
         {
             Control editor = BillEditor("清单工程A", out FormProjectBudget window, out ProjectEntity project);
-            ImportBills(editor);
+            ImportBills(editor, m_dir);
             EnterDesign(window, editor, project, SystemPathConfig.GetDefaultFilePath(DefaultFilePathEnum.RESOURCE_DISTRIBUTE_STANDDESIGN), "PW-10-N12", 2);
             BillEntity[] bills = project.GetAllBill().ToArray();
             foreach (BillEntity bill in bills) bill.BillFloatRate = 1.1m;   // a rate the budget's editors show read-only
