@@ -10,6 +10,7 @@ namespace UI.Project.ProjectInfo
     /// <summary>
     /// 新建工程向导第一页：选择工程类型（配网清单计价、配网定额计价、技改检修工程）。
     /// 只有软件锁上有相应版本的类型可选；一种都不可选时本页禁用，向导不能往下走。
+    /// 打开时选中工程已有的类型（可选时），否则选中第一个可选的。
     /// 选中即写入工程的软件类型和计价模式，后面的页据此初始化（技改或检修在下一页按软件锁选）。
     /// </summary>
     public class ProjectType : UserControl, IProjectInfo
@@ -30,10 +31,15 @@ namespace UI.Project.ProjectInfo
             radioButtonDistributeRation.Enabled = distribute;
             radioButtonImpMain.Enabled = (dogType & (DefineEnum.DogType.IMP | DefineEnum.DogType.MAIN)) != DefineEnum.DogType.NULL;
 
+            // 工程已有的类型（如文件管理按所选工程类型新建时）可选则选它，否则选第一个可选的
+            BaseInfoEntity baseInfo = m_projectEntity.BaseInfo;
+            RadioButton held = baseInfo.SoftType == DefineEnum.SoftType.PROJECT_IMPMAIN ? radioButtonImpMain
+                : baseInfo.SoftType != DefineEnum.SoftType.PROJECT_EDE ? null
+                : baseInfo.ProjectMode == DefineEnum.ProjectMode.RATION ? radioButtonDistributeRation : radioButtonDistributeBill;
             foreach (RadioButton radio in new RadioButton[] { radioButtonDistributeBill, radioButtonDistributeRation, radioButtonImpMain })
             {
                 radio.CheckedChanged += new EventHandler(radioButton_CheckedChanged);
-                if (radio.Enabled && SelectedRadio() == null)
+                if (radio.Enabled && SelectedRadio() == null && (held == null || !held.Enabled || radio == held))
                 {
                     radio.Checked = true;
                 }

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
 using System.Windows.Forms;
 using Base.BaseData;
@@ -7,12 +8,19 @@ using Base.BaseSetting;
 namespace UI.Project.CommonForm
 {
     /// <summary>
-    /// 勾选数据表的列. 确定返回 OK, ColumnList 依表中顺序列出每一列, 勾选的 Visable 为 true
+    /// 勾选数据表的列. 确定返回 OK, ColumnList 依表中顺序列出每一列, 勾选的 Visable 为 true.
+    /// 刷新时据以匹配的列 (MatchColumns) 不由用户取舍: 不列出, 其 Visable 总为 true
     /// </summary>
     public class FormSelectColumn : BaseC1From
     {
         private CheckedListBox m_list = new CheckedListBox { Name = "checkedListBoxColumn", Dock = DockStyle.Fill, CheckOnClick = true };
         private DataTable m_table;
+        private List<DataColumn> m_offered = new List<DataColumn>();
+
+        /// <summary>
+        /// 据以匹配材料、设备的列
+        /// </summary>
+        private static readonly string[] MatchColumns = { "编码", "名称", "补充规格", "单位", "供应类型" };
 
         /// <summary>
         /// 列及其勾选状态
@@ -33,6 +41,8 @@ namespace UI.Project.CommonForm
             DialogHelper.AddButtonBar(this, buttonOk_Click);
             foreach (DataColumn column in table.Columns)
             {
+                if (Array.IndexOf(MatchColumns, column.ColumnName) >= 0) continue;
+                m_offered.Add(column);
                 m_list.Items.Add(column.Caption, isSelectAll);
             }
         }
@@ -43,7 +53,7 @@ namespace UI.Project.CommonForm
             for (int i = 0; i < m_table.Columns.Count; i++)
             {
                 DataColumn column = m_table.Columns[i];
-                ColumnList.Add(new DefineColumn { Name = column.ColumnName, Caption = column.Caption, DataType = column.DataType, Visable = m_list.GetItemChecked(i) });
+                ColumnList.Add(new DefineColumn { Name = column.ColumnName, Caption = column.Caption, DataType = column.DataType, Visable = !m_offered.Contains(column) || m_list.GetItemChecked(m_offered.IndexOf(column)) });
             }
             this.DialogResult = DialogResult.OK;
         }
