@@ -136,9 +136,15 @@ namespace ZalsaZa
             if (dict["工程税率"].IsNotBlank()) project.BaseInfo.TaxRate = dict["工程税率"].Split('(')[0].ToDecimal();
             project.BaseInfo.IsNoTaxIncludeTransport = true;
             project.BaseInfo.SetDefaultReason = true;
+            // 结算（非抢修）为新建结算工程，同新建工程向导
+            if (project.BaseInfo.BudgetType == "结算" && !project.IsRushRepair())
+                project.BaseInfo.IsSettlement = project.BaseInfo.IsNewSettlementProject = true;
             project.BaseInfo.FilePath = CommonFunctions.FormatPath(filePath);
             project.BaseInfo.ProjectModelPath = templatePath;
             ProjectEntityManager.CreateProject(project);
+            // 同主窗口新建工程：按预算类型刷新基本预备费，按工程类别刷新临时设施费
+            project.UpdateOtherFeeTableBasicReserveRate();
+            project.UpdateFacilityFeeRate();
             // 配网工程统计字段：模板加载之后填入
             project.BaseInfo.CurrentUnitNumber = dict["本期台数"].ToDecimal();
             project.BaseInfo.SingleCapacity = dict["单台容量"].ToDecimal();
