@@ -7,9 +7,9 @@ namespace Base.CustomControls
     {
         /// <param name="dirPath">路径</param>
         /// <param name="searchOption">搜索格式</param>
-        /// <param name="filter">只列出路径中包含filter的文件</param>
+        /// <param name="filter">不列出路径中包含filter的文件</param>
         public FormFileListExtend(string dirPath, string searchOption, string filter)
-            : base(dirPath, searchOption, filter)
+            : base(dirPath, searchOption, filter, false)
         {
         }
     }

@@ -13,7 +13,7 @@ namespace UI.Project.CommonForm
         private TextBox m_path = new TextBox { Name = "textBoxPath" };
         private ComboBox m_quantityType = Combo("comboBoxQuantityType", "全部", "材料", "设备");
         private ComboBox m_provider = Combo("comboBoxProvider", "全部", "甲供", "乙供");
-        private ComboBox m_providerField = Combo("comboBoxProviderField", "不标注", "编码", "名称", "补充规格", "备注");
+        private ComboBox m_providerField = Combo("comboBoxProviderField", "不标注", "物资编码", "物资名称", "规格型号", "备注");
         private CheckBox m_groupbyRemark = new CheckBox { Name = "checkBoxGroupbyRemark", Text = "按备注分列", AutoSize = true };
 
         /// <summary>
@@ -49,7 +49,7 @@ namespace UI.Project.CommonForm
         public string Provider { get { return m_provider.Text; } }
 
         /// <summary>
-        /// 标注“(甲)”的列名, 不标注时为空
+        /// 标注“(甲)”的列名(MaterialInventory.CreateDataTable 的列), 不标注时为空
         /// </summary>
         public string ProviderField { get { return m_providerField.SelectedIndex == 0 ? "" : m_providerField.Text; } }
 
