@@ -2,7 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Base.BaseData;
+using Base.BaseInterface;
 using Base.BaseSetting;
+using Business.Command;
 using Model.FeeTableModel;
 using Model.ProjectModel;
 using UI.Project.ProjectFee.FormulaCheck;
@@ -38,6 +40,10 @@ namespace UI.Project.ProjectFee
         protected override string RateMember { get { return "RateFormula"; } }
 
         protected override string OrderMember { get { return "OrderID"; } }
+
+        protected override IChangeValueOperation CodeOperation { get { return new ChangeCollectFeeCommand(); } }
+
+        protected override FormEditFormula.FormulaType FormulaType { get { return FormEditFormula.FormulaType.COLLECT_FEE; } }
 
         protected override FormulaChecker CreateChecker()
         {

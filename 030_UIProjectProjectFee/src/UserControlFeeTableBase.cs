@@ -20,6 +20,8 @@ namespace UI.Project.ProjectFee
     /// 右侧为费用表格，下方为当前单元格的计算公式。工程中编辑后重算工程；模板库中编辑模板文件，
     /// 由主窗体关闭提示经 TransferEntity.postSaveEvent 按窗体标题（模板目录）保存。
     /// 表格的右键菜单新增、新增子级、上移、下移、删除费用项，并撤销、重做（同 028 取费标准的右键菜单）。
+    /// 代号经本表的改名命令修改（同时改写引用它的公式），公式列的“...”按钮打开编辑计算式，
+    /// 有误的公式按检查器的结果着色（同 028 取费标准）。
     /// </summary>
     public class UserControlFeeTableBase<T> : BaseUserControl, INotify where T : DataTreeBase<T>, new()
     {
@@ -47,6 +49,7 @@ namespace UI.Project.ProjectFee
         private CommonTreeOperation<T> m_treeOperation = new CommonTreeOperation<T>();
         private ContextMenuStrip m_menuRows = new ContextMenuStrip();
         private UIEventCommand m_currentUICommand = new UIEventCommand();
+        private FormulaCheckStyle m_checkErrorStyle = new FormulaCheckStyle();
         private object m_oldValue;
 
         public UIEventCommand CurrentUICommand
@@ -67,6 +70,7 @@ namespace UI.Project.ProjectFee
             m_grid.BeforeEdit += new RowColEventHandler(m_grid_BeforeEdit);
             m_grid.AfterEdit += new RowColEventHandler(m_grid_AfterEdit);
             m_grid.RowColChange += new EventHandler(m_grid_RowColChange);
+            m_grid.CellButtonClick += new RowColEventHandler(m_grid_CellButtonClick);
             m_textFormula.Dock = DockStyle.Bottom;
             m_textFormula.Leave += new EventHandler(m_textFormula_Leave);
             m_textFormula.KeyDown += new KeyEventHandler(m_textFormula_KeyDown);
@@ -120,7 +124,14 @@ namespace UI.Project.ProjectFee
         /// <summary>表格、公式检查器与表列表就绪后显示第一张表</summary>
         protected void ShowTables()
         {
-            m_grid.ColumnList = InitColumns();
+            List<DefineColumn> columns = InitColumns();
+            // 公式列带“...”按钮（可录入的列仍可直接录入；总算表的金额列仍右对齐）
+            foreach (DefineColumn column in columns.Where(c => GetFormulaMember(c.Name) != null))
+            {
+                column.ComboListValue = column.Editable ? "|..." : "...";
+                if (column.DataType == typeof(decimal)) column.TextAlign = TextAlign.Right;
+            }
+            m_grid.ColumnList = columns;
             m_grid.InitialControl(false);
             m_listTables.Items.Clear();
             foreach (FeeTable table in m_tables)
@@ -147,6 +158,21 @@ namespace UI.Project.ProjectFee
 
         /// <summary>检查一条新公式</summary>
         protected virtual FormulaChecker.ErrorType CheckFormula(FeeTable table, T entity, string column, string formula) { return FormulaChecker.ErrorType.NoError; }
+
+        /// <summary>代号的改名命令（011：改代号并改写本表引用它的公式）；null 为代号同其他列直接修改</summary>
+        protected virtual IChangeValueOperation CodeOperation { get { return null; } }
+
+        /// <summary>代号可为数字（其他费用表的代号即序号 1、1.1…，计算时先按代号取值）</summary>
+        protected virtual bool NumericCode { get { return false; } }
+
+        /// <summary>编辑计算式中列出的变量类型</summary>
+        protected virtual FormEditFormula.FormulaType FormulaType { get { return FormEditFormula.FormulaType.OTHER_FEE; } }
+
+        /// <summary>检查器中的公式名对应的代号与列名（总算表的公式名为“代号.费用项”）</summary>
+        protected virtual string[] FormulaCell(string formulaName) { return new string[] { formulaName, "Formula" }; }
+
+        /// <summary>单元格的公式在检查器中的公式名</summary>
+        protected virtual string FormulaName(string code, string column) { return code; }
 
         protected static DefineColumn Column(string caption, string name, Type type, bool editable, int width)
         {
@@ -185,6 +211,31 @@ namespace UI.Project.ProjectFee
             m_grid_RowColChange(null, null);
         }
 
+        /// <summary>
+        /// 公式列的“...”按钮：打开编辑计算式，确定的公式同录入的公式一样检查后记入
+        /// </summary>
+        private void m_grid_CellButtonClick(object sender, RowColEventArgs e)
+        {
+            try
+            {
+                T entity = m_grid.Rows[e.Row].UserData as T;
+                string column = m_grid.Cols[e.Col].Name;
+                string member = entity == null ? null : GetFormulaMember(column);
+                if (member == null) return;
+                object formula = GetMember(entity, member);
+                using (FormEditFormula dlg = new FormEditFormula(m_current.Checker.CommonVar, FormulaType, Convert.ToString(formula), m_current.Key ?? ""))
+                {
+                    dlg.ShowDialog();
+                    if (dlg.IsSaved && dlg.Formula != Convert.ToString(formula)) ChangeValue(entity, column, member, formula, dlg.Formula);
+                }
+            }
+            catch (Exception ex)
+            {
+                PopMessage.PopupMessage(ex.Message);
+                PopMessage.WriteLog(ex);
+            }
+        }
+
         private void m_currentUICommand_OnActiveEvent()
         {
             Calculate();
@@ -212,6 +263,59 @@ namespace UI.Project.ProjectFee
             string member = entity == null || m_grid.Col < 0 ? null : GetFormulaMember(m_grid.Cols[m_grid.Col].Name);
             m_textFormula.Enabled = member != null;
             m_textFormula.Text = member == null ? "" : Convert.ToString(GetMember(entity, member));
+            ReSetTableStyle();
+        }
+
+        /// <summary>
+        /// 重置表格样式：检查器重新检查后，给无效、含未知变量、循环引用的公式着色；
+        /// 选中循环引用的公式时，循环中的其他公式另着色
+        /// </summary>
+        private void ReSetTableStyle()
+        {
+            if (m_current == null) return;
+            try
+            {
+                m_current.Checker.Check();
+                m_checkErrorStyle.InitStyle(m_grid);
+                for (int row = m_grid.Rows.Fixed; row < m_grid.Rows.Count; row++)
+                {
+                    foreach (Column col in m_grid.Cols)
+                    {
+                        if (GetFormulaMember(col.Name) != null) m_grid.SetCellStyle(row, col.Index, null);
+                    }
+                }
+                foreach (string item in m_current.Checker.InvalidFormulaList) SetCellStyle(item, m_checkErrorStyle.InvalidFormulaColorStyle);
+                foreach (string item in m_current.Checker.UnknowVariableList) SetCellStyle(item, m_checkErrorStyle.UnknownVarColorStyle);
+                foreach (string item in m_current.Checker.LoopDictionary.Keys) SetCellStyle(item, m_checkErrorStyle.LoopColorStyle);
+                T entity = m_grid.Row > 0 && m_grid.Row < m_grid.Rows.Count ? m_grid.Rows[m_grid.Row].UserData as T : null;
+                string column = entity == null || m_grid.Col < 0 ? null : m_grid.Cols[m_grid.Col].Name;
+                List<string> loop;
+                if (column != null && GetFormulaMember(column) != null
+                    && m_current.Checker.LoopDictionary.TryGetValue(FormulaName(Convert.ToString(GetMember(entity, "Code")), column), out loop))
+                {
+                    foreach (string item in loop) SetCellStyle(item, m_checkErrorStyle.LoopSelectColorStyle);
+                }
+            }
+            catch (Exception ex)
+            {
+                PopMessage.WriteLog(ex);
+            }
+        }
+
+        /// <summary>给检查器中该公式名的单元格设置格式</summary>
+        private void SetCellStyle(string formulaName, CellStyle style)
+        {
+            string[] cell = FormulaCell(formulaName);
+            if (cell[1] == null || !m_grid.Cols.Contains(cell[1])) return;
+            for (int row = m_grid.Rows.Fixed; row < m_grid.Rows.Count; row++)
+            {
+                T entity = m_grid.Rows[row].UserData as T;
+                if (entity != null && Convert.ToString(GetMember(entity, "Code")) == cell[0])
+                {
+                    m_grid.SetCellStyle(row, m_grid.Cols[cell[1]].Index, style);
+                    return;
+                }
+            }
         }
 
         private void m_textFormula_KeyDown(object sender, KeyEventArgs e)
@@ -236,6 +340,19 @@ namespace UI.Project.ProjectFee
         {
             try
             {
+                if (column == "Code" && CodeOperation != null)
+                {
+                    string code = Convert.ToString(newValue);
+                    string error = code.Trim() == "" ? "代号不允许为空！"
+                        : !NumericCode && code.IsNumeric() ? "代号不允许为数字！"
+                        : m_current.Root.GetEnumerator().Any(p => Convert.ToString(GetMember(p, "Code")) == code) ? "代号不允许与现有代号重复！"
+                        : code.IndexOfAny("+-*/()".ToCharArray()) >= 0 ? "代号不允许包含计算符号和括号！" : null;
+                    if (error != null)
+                    {
+                        PopMessage.PopupMessage(error);
+                        return false;
+                    }
+                }
                 if (formulaMember != null)
                 {
                     FormulaChecker.ErrorType error = CheckFormula(m_current, entity, column, Convert.ToString(newValue));
@@ -246,7 +363,8 @@ namespace UI.Project.ProjectFee
                         return false;
                     }
                 }
-                if (!m_commandManager.AddCommand(new ChangeValueCommand(m_changeValueOperation, entity, formulaMember ?? column, oldValue, newValue)))
+                IChangeValueOperation operation = column == "Code" && CodeOperation != null ? CodeOperation : m_changeValueOperation;
+                if (!m_commandManager.AddCommand(new ChangeValueCommand(operation, entity, formulaMember ?? column, oldValue, newValue)))
                     return false;
                 m_current.IsEdit = true;
                 if (m_project != null) m_project.IsEdit = true;

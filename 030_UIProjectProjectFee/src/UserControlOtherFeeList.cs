@@ -1,6 +1,8 @@
 using System.Collections.Generic;
 using Base.BaseData;
+using Base.BaseInterface;
 using Base.BaseSetting;
+using Business.Command;
 using Model.FeeTableModel;
 using Model.ProjectModel;
 using UI.Project.ProjectFee.FormulaCheck;
@@ -30,6 +32,10 @@ namespace UI.Project.ProjectFee
         }
 
         protected override string RateMember { get { return "Rate"; } }
+
+        protected override IChangeValueOperation CodeOperation { get { return new ChangeOtherFeeCodeCommand(); } }
+
+        protected override bool NumericCode { get { return true; } }
 
         protected override FormulaChecker CreateChecker()
         {

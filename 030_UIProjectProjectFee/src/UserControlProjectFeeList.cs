@@ -1,5 +1,7 @@
 using System.Collections.Generic;
 using Base.BaseData;
+using Base.BaseInterface;
+using Business.Command;
 using Model.FeeTableModel;
 using Model.ProjectModel;
 using UI.Project.ProjectFee.FormulaCheck;
@@ -21,6 +23,12 @@ namespace UI.Project.ProjectFee
         }
 
         protected override string RateMember { get { return "Rate"; } }
+
+        protected override IChangeValueOperation CodeOperation { get { return new ChangeOtherFeeCodeCommand(); } }
+
+        protected override bool NumericCode { get { return true; } }
+
+        protected override FormEditFormula.FormulaType FormulaType { get { return FormEditFormula.FormulaType.PROJECT_FEE; } }
 
         protected override FormulaChecker.ErrorType CheckFormula(FeeTable table, OtherFeeEntity entity, string column, string formula)
         {

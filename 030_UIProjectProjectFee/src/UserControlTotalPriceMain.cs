@@ -2,7 +2,9 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using Base.BaseData;
+using Base.BaseInterface;
 using Base.BaseSetting;
+using Business.Command;
 using Model.FeeTableModel;
 using Model.ProjectModel;
 
@@ -62,6 +64,30 @@ namespace UI.Project.ProjectFee
             if (m_current == null || m_current.Manager == null) return;
             if (SaveTable(m_current, path)) m_current.IsEdit = false;
             else PopMessage.PopupMessage("保存模板失败！");
+        }
+
+        protected override IChangeValueOperation CodeOperation { get { return new ChangeTotalFeeCommand(); } }
+
+        protected override FormEditFormula.FormulaType FormulaType { get { return FormEditFormula.FormulaType.TOTAL_FEE; } }
+
+        /// <summary>公式名“代号.费用项”对应的代号与金额列</summary>
+        protected override string[] FormulaCell(string formulaName)
+        {
+            int dot = formulaName.LastIndexOf('.');
+            for (int i = 0; i < FeeColumns.GetLength(0); i++)
+            {
+                if (dot > 0 && FeeColumns[i, 1] == formulaName.Substring(dot + 1)) return new string[] { formulaName.Substring(0, dot), FeeColumns[i, 0] };
+            }
+            return new string[] { formulaName, null };
+        }
+
+        protected override string FormulaName(string code, string column)
+        {
+            for (int i = 0; i < FeeColumns.GetLength(0); i++)
+            {
+                if (FeeColumns[i, 0] == column) return code + "." + FeeColumns[i, 1];
+            }
+            return code;
         }
 
         protected override FormulaChecker CreateChecker()
