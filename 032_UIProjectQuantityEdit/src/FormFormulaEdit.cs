@@ -13,7 +13,7 @@ namespace UI.Project.QuantityEdit
     /// </summary>
     public class FormFormulaEdit : BaseC1From
     {
-        private TextBox m_textBoxFormula = new TextBox { Name = "textBoxFormula", Multiline = true, ScrollBars = ScrollBars.Vertical, Dock = DockStyle.Fill };
+        private TextBox m_textBoxFormula = new TextBox { Name = "textBoxFormula", Multiline = true, AcceptsReturn = true, ScrollBars = ScrollBars.Vertical, Dock = DockStyle.Fill };
         private Label m_labelSum = new Label { Name = "labelSum", Dock = DockStyle.Bottom, Height = 24, TextAlign = System.Drawing.ContentAlignment.MiddleLeft };
         private int m_decimals = 4;
 

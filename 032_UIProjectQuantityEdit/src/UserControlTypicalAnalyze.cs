@@ -491,8 +491,8 @@ namespace UI.Project.QuantityEdit
             tempRow.beginRow = tempRow.endRow = -1;
             // Each data row owns exactly two embedded buttons, the link button and then the
             // compare button, so m_ctlArrayList holds 2 × row count entries. When the count
-            // already matches, the buttons are reused and only the compare button's caption is
-            // refreshed. Any other count, such as after a component is added or removed elsewhere,
+            // already matches, the buttons are reused on the new rows and only the compare button's
+            // caption is refreshed. Any other count, such as after a component is added or removed elsewhere,
             // disposes every button and rebuilds them all.
             bool bNeedUpdate = (m_ctlArrayList.Count == combList.Count * 2);//对应BUG 259382 在造价编制模块下-典型造价关联关系，关联一次组件后，其他组件无法关联
             if (!bNeedUpdate)
@@ -621,6 +621,9 @@ namespace UI.Project.QuantityEdit
                     // compare button is index 5. This holds only while buttons are added in the
                     // order used above.
                     GradientButton btnDiff = (m_ctlArrayList[2 * (dataRow - 2) + 1] as FlexInnerControl).GetControl() as GradientButton;                    
+                    // 沿用的按钮仍挂在上次加载的行上(已从表格移除, 行号为-1), 点击时找不到所在行: 改挂到本次加载的行
+                    for (int i = 0; i < 2; i++)
+                        m_ctlArrayList[2 * (dataRow - 2) + i] = new FlexInnerControl(c1FlexGridCombinationList, (m_ctlArrayList[2 * (dataRow - 2) + i] as FlexInnerControl).GetControl(), dataRow, i == 0 ? matchCol : diffCol);
                     if (combEntity.RelationType == DefineEnum.RelationType.COMBINATION)
                     {
                         btnDiff.Text = "计算架空指标";
@@ -790,7 +793,9 @@ namespace UI.Project.QuantityEdit
             {
                 FormMaterialIndex frmMaterialIndex = new FormMaterialIndex(m_projectEntity, selectedCombEntity.LibCombinationID, m_UIEnable);
                 CommonFunctions.AnimateWindowCenter(frmMaterialIndex.Handle, 1000);
-                frmMaterialIndex.ShowDialog(this);
+                // 确定后按新的线路长度重算该模块的实际指标
+                if (frmMaterialIndex.ShowDialog(this) == DialogResult.OK)
+                    new MaterialIndexCalculate(m_projectEntity).CalcModuleMaterialIndex(selectedCombEntity.LibCombinationID);
                 TypicalCalculate.CalcAllTypicalCost();
                 LoadCombination();
             }
