@@ -205,7 +205,10 @@ namespace ExportTool
                     listMaterial = CommonEditFunction.GetMaterial(m_project.BuildQuantityTable);
                 FillMaterialList(table, listMaterial, "建筑工程费");
                 // 安装
-                listMaterial = CommonEditFunction.GetMaterial(m_project.InstallQuantityTable);
+                if (m_project.BaseInfo.IsSettlement)
+                    listMaterial = CommonEditFunction.GetUnlockedMaterial(m_project.InstallQuantityTable);
+                else
+                    listMaterial = CommonEditFunction.GetMaterial(m_project.InstallQuantityTable);
                 FillMaterialList(table, listMaterial, "安装工程费");
             }
 
