@@ -206,7 +206,7 @@ namespace FileConverter
             DataRowCollection rows = feeTable.Rows;
             if (rows.Count == 0) return;
             // Every attribute comes from the first row only. Any further rows are ignored.
-            feeNode.SetAttribute("工程本体计费额", rows[0]["NOUMENO_RATIO_FUND"].ToString());
+            feeNode.SetAttribute("工程本体计费额", rows[0]["NOUMENO_PLAN_FUND"].ToString());
             feeNode.SetAttribute("增加或扣除计费额", rows[0]["USER_DEFINED_PLAN_FUND"].ToString());
             feeNode.SetAttribute("计费额合计", rows[0]["TOTAL_PLAN_FUND"].ToString());
             feeNode.SetAttribute("设计费费率计费总额", rows[0]["NOUMENO_RATIO_FUND"].ToString());
