@@ -59,11 +59,11 @@ namespace Data.DataAccess
                     zipentry.DateTime = DateTime.Now;
                     // Declaring the size before PutNextEntry lets the entry header carry it.
                     zipentry.Size = FileStream.Length;
+                    // The password is set per entry, before it starts; a null or empty value
+                    // leaves that entry unencrypted.
+                    zipoutputstream.Password = password;
                     zipoutputstream.PutNextEntry(zipentry);
                     zipoutputstream.SetLevel(CompressionLevel);
-                    // The password is set per entry; a null or empty value leaves that entry
-                    // unencrypted.
-                    zipoutputstream.Password = password;
                     byte[] buffer = new byte[blockSize];
                     int size = FileStream.Read(buffer, 0, buffer.Length);
 
@@ -232,9 +232,14 @@ namespace Data.DataAccess
 
                         byte[] data = new byte[(int)theEntry.Size];
 
-                        // A single Read may return fewer bytes than the entry holds, so the stream
-                        // can come back short.
-                        int size = s.Read(data, 0, (int)theEntry.Size);
+                        // Reads repeat until the entry is filled or the stream ends, since a single
+                        // Read may return fewer bytes than the entry holds.
+                        int size = 0;
+                        int sizeRead;
+                        while (size < data.Length && (sizeRead = s.Read(data, size, data.Length - size)) > 0)
+                        {
+                            size += sizeRead;
+                        }
                         memStream.Write(data, 0, size);
                         memStream.Flush();
                         // Rewound so readers start at the first byte.
