@@ -278,9 +278,16 @@ namespace AutoUpdater
             foreach (Process p in allProcess)
             {
                 //检测是否是同一路径
-                if (p.MainModule.FileName == appPath)
+                try
                 {
-                    result.Add(p);
+                    if (p.MainModule.FileName == appPath)
+                    {
+                        result.Add(p);
+                    }
+                }
+                catch (Exception)
+                {
+                    //无法读取该进程的主模块，跳过
                 }
             }
             return result;
