@@ -114,7 +114,8 @@ namespace AutoUpdater
                 UpdateInfo updateData = updateData2;
                 if (updateData.Operation == OperationType.Update &&
                     updateData.Code != AutoUpdateGlobalVariables.MainApplicationCode &&
-                    updateData.Code != AutoUpdateGlobalVariables.AutoUpdateApplicationCode )
+                    updateData.Code != AutoUpdateGlobalVariables.AutoUpdateApplicationCode &&
+                    !this.ErrorInfoList.Contains(updateData.Code))
 
                 {
 
