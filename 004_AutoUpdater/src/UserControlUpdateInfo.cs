@@ -238,7 +238,7 @@ namespace AutoUpdater
                     foreach (XmlNode file in allFiles)                               // 有多张图片则循环遍历XML文档
                     {
                         MianPic.Load(String.Format("{0}/{1}", strFilePath, file.InnerText));
-                        NewFeatures.Add(MianPic.Image);
+                        NewFeatures.Add(new Bitmap(MianPic.Image));
                     }
                 }
                 catch
@@ -252,7 +252,7 @@ namespace AutoUpdater
                     foreach (XmlNode file in allFiles)                               // 有多张图片则循环遍历XML文档
                     {
                         MianPic.Load(String.Format("{0}/{1}/{2}", strFilePath, VersionName, file.InnerText));
-                        NewFeatures.Add(MianPic.Image);
+                        NewFeatures.Add(new Bitmap(MianPic.Image));
                     }
                 }
                 catch (Exception)
@@ -402,7 +402,7 @@ namespace AutoUpdater
         private static void LoadFromUrl(XmlDocument doc, string url)
         {
             XmlReaderSettings settings = new XmlReaderSettings();
-            settings.DtdProcessing = DtdProcessing.Parse;
+            settings.DtdProcessing = DtdProcessing.Ignore;
             settings.XmlResolver = null;
             doc.XmlResolver = null;
             using (XmlReader reader = XmlReader.Create(url, settings))
