@@ -78,6 +78,7 @@ namespace Base.BaseData
             // evaluates to 0.5; the tokenizer has no case for "%" and would otherwise report it as
             // an unrecognized character.
             Formula = Formula.Replace("%", "*0.01");
+            System.Collections.ArrayList SavedNodes = null;
             try
             {
                 double vT = 0;
@@ -99,6 +100,7 @@ namespace Base.BaseData
                 }
 
                 System.Collections.ArrayList CalcStack = new System.Collections.ArrayList();
+                SavedNodes = CloneNodes(CalcNodes);
                 int NextStart = 0;
                 // Brackets are resolved innermost first. Each ")" is paired with the nearest "("
                 // before it, and the span is collapsed into one value node. For "2*(3+4)" the
@@ -153,6 +155,11 @@ namespace Base.BaseData
             }
             catch
             {
+            }
+            finally
+            {
+                // Evaluation reduces the nodes, so the nodes as they were before it are put back.
+                if (SavedNodes != null) CalcNodes = SavedNodes;
             }
             // Any exception during parsing or evaluation ends up here as false; LastMessage then
             // keeps whatever message was set last and may not describe the exception.
@@ -340,8 +347,8 @@ namespace Base.BaseData
             string S = "";
 
             // Rebuilds the formula text from the current nodes, with variables replaced by their
-            // values in default number formatting; after an evaluation this reflects the reduced
-            // nodes.
+            // values in default number formatting; evaluation leaves the nodes as they were
+            // before it.
             for (int i = 0; i <= CalcNodes.Count - 1; i++)
             {
                 CalcNodeType SC = (CalcNodeType)CalcNodes[i];
@@ -383,6 +390,21 @@ namespace Base.BaseData
                 vR += Q * (Math.Pow((1 + vE), (vN1 + i)) - 1);
             }
             return vR;
+        }
+
+        private System.Collections.ArrayList CloneNodes(System.Collections.ArrayList Nodes)
+        {
+            System.Collections.ArrayList Copy = new System.Collections.ArrayList();
+            foreach (CalcNodeType SC in Nodes)
+            {
+                CalcNodeType NC = new CalcNodeType();
+                NC.NodeType = SC.NodeType;
+                NC.NodeIndex = SC.NodeIndex;
+                NC.NodeChar = SC.NodeChar;
+                NC.NodeValue = SC.NodeValue;
+                Copy.Add(NC);
+            }
+            return Copy;
         }
 
         /// <summary>
@@ -622,6 +644,7 @@ namespace Base.BaseData
                                             case "COSEC":
                                             case "ACOSEC":
                                             case "COSECH":
+                                            case "ACOSECH":
                                                 {
                                                     isFunction = true;
                                                     break;
@@ -827,7 +850,7 @@ namespace Base.BaseData
                 CalcNodeType Cn1 = (CalcNodeType)Stack[I];
                 if (Cn1.NodeType == NodeTypeEnum.FunctionNode)
                 {
-                    if (Cn1.NodeChar.ToUpper().Equals("∑"))
+                    if (Cn1.NodeChar.ToUpper().StartsWith("∑"))
                     {
                         //'E表达式特殊处理
                         Cn1.NodeValue = SplitEFormula(ref Cn1.NodeChar);
@@ -1013,10 +1036,16 @@ namespace Base.BaseData
                 {
                     switch (SC.NodeChar.ToUpper())
                     {
+                        case "PI":
+                            {
+                                SC.NodeType = NodeTypeEnum.ValueNode;
+                                SC.NodeValue = PI;
+                                Stack[i] = SC;
+                                break;
+                            }
                         case "YEAR":
                         case "MONTH":
                         case "DAY":
-                        case "PI":
                             {
                                 SC.NodeType = NodeTypeEnum.FunctionNode;
                                 Stack[i] = SC;
@@ -1045,6 +1074,7 @@ namespace Base.BaseData
                         case "COSEC":
                         case "ACOSEC":
                         case "COSECH":
+                        case "ACOSECH":
                         case "SQR":
                         case "SQRT":
                         case "EXP":
@@ -1439,7 +1469,7 @@ namespace Base.BaseData
         {
             double vR = 0;
             double T = Math.Sin(X);
-            if (T > 0.000001)
+            if (Math.Abs(T) > 0.000001)
             {
                 vR = 1 / T;
             }
@@ -1455,7 +1485,7 @@ namespace Base.BaseData
         {
             double vR = 0;
             double T = Math.Tan(X);
-            if (T > 0.000001)
+            if (Math.Abs(T) > 0.000001)
             {
                 vR = 1 / T;
             }
@@ -1540,7 +1570,7 @@ namespace Base.BaseData
         private double ACOTAN(double X)
         {
             double vR = 0;
-            vR = Math.Atan(X) + 2 * Math.Atan(1);
+            vR = -Math.Atan(X) + 2 * Math.Atan(1);
             return vR;
         }
 
@@ -1732,7 +1762,7 @@ namespace Base.BaseData
         private double ACOTANH(double X)
         {
             double vR = 0;
-            if (X > 0.00001)
+            if (Math.Abs(X) > 1)
             {
                 vR = Math.Log((X + 1) / (X - 1)) * 0.5;
             }
