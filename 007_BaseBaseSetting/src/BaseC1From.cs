@@ -74,7 +74,6 @@ namespace Base.BaseSetting
                 _PropertyInfo.SetValue(SonCtrl, true, null);
                 if (SonCtrl.HasChildren)
                     SearchControl(SonCtrl);
-                else break;
             }
         }
         #endregion
