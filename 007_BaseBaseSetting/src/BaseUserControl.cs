@@ -46,7 +46,7 @@ namespace Base.BaseSetting
                 _PropertyInfo.SetValue(SonCtrl, true, null);
                 if (SonCtrl.HasChildren)
                     SearchControl(SonCtrl);
-                else break;
+                else continue;
             }
         }
         #endregion
