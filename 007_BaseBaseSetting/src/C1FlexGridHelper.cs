@@ -194,6 +194,7 @@ namespace Base.BaseSetting
         {
             //加载基本数据
             flexGrid.Rows.Count = mergeRows;
+            flexGrid.Rows.Fixed = mergeRows;
             // Same sizing as InitHeader: keys run from 1 to Count, and a key outside that range
             // throws when its title is written.
             flexGrid.Cols.Count = headerMap.Count + 1;
@@ -366,7 +367,7 @@ namespace Base.BaseSetting
             C1.Win.C1FlexGrid.C1FlexGrid c1 = sender as C1.Win.C1FlexGrid.C1FlexGrid;
             // Stores the tree column by name, because its index changes when columns move during
             // the drag.
-            TreeColumnName = c1.Cols[c1.Tree.Column].Name;
+            TreeColumnName = c1.Tree.Column < 0 ? null : c1.Cols[c1.Tree.Column].Name;
             Console.WriteLine("begin:" + TreeColumnName);
 
         }
@@ -376,7 +377,8 @@ namespace Base.BaseSetting
             C1.Win.C1FlexGrid.C1FlexGrid c1 = sender as C1.Win.C1FlexGrid.C1FlexGrid;
             // Puts the tree back on the same named column after the drag; a column without a name
             // cannot be found here.
-            c1.Tree.Column = c1.Cols[TreeColumnName].Index;
+            if (TreeColumnName != null)
+                c1.Tree.Column = c1.Cols[TreeColumnName].Index;
             Console.WriteLine("over");
         }
 
