@@ -34,7 +34,7 @@ namespace Base.BaseSetting
                     // DBNull in the row.
                     if (String.Compare(p.PropertyType.Name, "string", true) == 0 || p.PropertyType.IsValueType)
                     {
-                        row[p.Name] = p.GetValue(item);
+                        row[p.Name] = p.GetValue(item) ?? DBNull.Value;
                     }
                 }
                 result.Rows.Add(row);
@@ -137,8 +137,8 @@ namespace Base.BaseSetting
 
             foreach (PropertyDescriptor prop in properties)
             {
-                // A Nullable<T> property type makes DataTable throw NotSupportedException.
-                table.Columns.Add(prop.Name, prop.PropertyType);
+                // A Nullable<T> property type is stored as its underlying type.
+                table.Columns.Add(prop.Name, Nullable.GetUnderlyingType(prop.PropertyType) ?? prop.PropertyType);
             }
             return table;
         }
