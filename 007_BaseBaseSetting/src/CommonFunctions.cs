@@ -503,7 +503,7 @@ namespace Base.BaseSetting
             // gives 2. Values outside the Int32 range throw OverflowException.
             if (CommonFunctions.IsNumeric(obj.ToString()))
             {
-                return Convert.ToInt32(obj);
+                return Convert.ToInt32(decimal.Parse(obj.ToString(), System.Globalization.CultureInfo.InvariantCulture));
             }
             return 0;
         }
@@ -1201,11 +1201,11 @@ namespace Base.BaseSetting
                 return files;
             }
             // Walks the shortest directory upward one segment at a time until every path starts
-            // with it. This is a raw string prefix test, so "C:\ab" counts as a prefix of
-            // "C:\abc\x".
+            // with it. The test includes the trailing separator, so "C:\ab" does not count as a
+            // prefix of "C:\abc\x".
             for (; StringExtend.IsNotBlank(minimumPath) && minimumPath.IndexOf("\\") >= 0; minimumPath = minimumPath.Substring(0, minimumPath.LastIndexOf("\\")))
             {
-                if (CheckAllStringPreFix(minimumPath, filePath))
+                if (CheckAllStringPreFix(minimumPath + "\\", filePath))
                 {
                     break;
                 }
