@@ -380,8 +380,8 @@ namespace Base.BaseSetting
 
                 // The row count feeds the last row number and the column count feeds the last
                 // column letter. For 40 rows and 10 columns the print area is "A1:J40".
-                int cols = workSheet.Cells.Rows.Count;
-                int rows = workSheet.Cells.Columns.Count;
+                int cols = workSheet.Cells.MaxRow + 1;
+                int rows = workSheet.Cells.MaxColumn + 1;
 
                 string colZM = IntToMoreChar(rows);
 
@@ -427,9 +427,12 @@ namespace Base.BaseSetting
 
                 foreach (SheetInfo sheetInfo in excelFileInfo.SheetInfoList)
                 {
-                    // ret is overwritten for every sheet, so only the last sheet's result decides
-                    // whether the file is saved.
+                    // A sheet that fails ends the export and the file is not saved.
                     ret = SaveDataTableToExcel(wb, sheetInfo);
+                    if (!ret)
+                    {
+                        return false;
+                    }
                 }
                 ret = ret && SaveExcel(wb, excelFileInfo.filePath);
                 return ret;
@@ -450,9 +453,13 @@ namespace Base.BaseSetting
                 wb.Worksheets.Clear();
                 foreach (SheetInfo sheetInfo in excelFileInfo.SheetInfoList)
                 {
-                    // As above, only the last sheet's result is kept. The same freeze settings
+                    // As above, a failing sheet ends the export unsaved. The same freeze settings
                     // apply to every sheet.
                     ret = SaveDataTableToExcel(wb, sheetInfo, freezePanesInfo);
+                    if (!ret)
+                    {
+                        return false;
+                    }
                 }
                 ret = ret && SaveExcel(wb, excelFileInfo.filePath);
                 return ret;
@@ -1572,9 +1579,9 @@ namespace Base.BaseSetting
                 for (int col = beginCol; col <= endCol; col++)
                 {
                     obj = sheet.Cells[beginRow, col].Value;
-                    // Header cells are cast to string, so a numeric header throws and the whole
-                    // read returns null. Blank headers give columns with an empty name.
-                    string str = null != obj ? (string)obj : "";
+                    // Header cells are converted to text. Blank headers give columns with an
+                    // empty name.
+                    string str = null != obj ? obj.ToString() : "";
                     dt.Columns.Add(str, typeof(string));
                 }
 

@@ -276,7 +276,9 @@ namespace Aspose.Cells
             return cell == null ? null : new Cell(m_ws, cell);
         }
         /// <summary>Rows up to the last one used.</summary>
-        public RowCollection Rows { get { return new RowCollection(Sheet.PhysicalNumberOfRows == 0 ? 0 : Sheet.LastRowNum + 1); } }
+        public RowCollection Rows { get { return new RowCollection(MaxRow + 1); } }
+        /// <summary>Index of the last row used, -1 on an empty sheet.</summary>
+        public int MaxRow { get { return Sheet.PhysicalNumberOfRows == 0 ? -1 : Sheet.LastRowNum; } }
         /// <summary>Columns up to the last one used.</summary>
         public ColumnCollection Columns { get { return new ColumnCollection(MaxColumn + 1); } }
         /// <summary>Index of the last column used, -1 on an empty sheet.</summary>
