@@ -223,19 +223,22 @@ namespace Base.BaseSetting
                 {
                     //运算符 出栈
                     KeyValuePair<string, string> rhs = stack.Pop();
-                    // Because && binds tighter than ||, this skips any "/", and a "*" only when
-                    // its right operand is "1". After the skip, only the right operand has been
-                    // popped and the left one stays on the stack as the result.
-                    if (postfixList[i] == "*" && rhs.Key=="1" || postfixList[i] == "/")
+                    // This skips a "*" or "/" only when its right operand is "1". After the skip,
+                    // only the right operand has been popped and the left one stays on the stack
+                    // as the result.
+                    if ((postfixList[i] == "*" || postfixList[i] == "/") && rhs.Key=="1")
                     {
                         continue;
                     }
                     KeyValuePair<string, string> lhs = stack.Pop();
                     string rhsFormatter = "";
                     // A sub-expression is wrapped only when its operator has strictly lower
-                    // priority, for example (a+b)*c. With equal priority no parentheses are added.
+                    // priority, for example (a+b)*c. With equal priority only a right operand of
+                    // "-", "/" or "^" is wrapped, for example a-(b+c).
                     if(rhs.Value.IsNotBlank() &&
-                        OperatorPriority(rhs.Value) < OperatorPriority(postfixList[i]))
+                        (OperatorPriority(rhs.Value) < OperatorPriority(postfixList[i]) ||
+                        (OperatorPriority(rhs.Value) == OperatorPriority(postfixList[i]) &&
+                        postfixList[i] != "+" && postfixList[i] != "*")))
                     {
                         rhsFormatter = "({1})";
                     }
@@ -489,7 +492,7 @@ namespace Base.BaseSetting
             {
                 return data[0, 1];
             }
-            else if (value > data[data.GetLength(0) - 1, 0])
+            else if (value >= data[data.GetLength(0) - 1, 0])
             {
                 return data[data.GetLength(0) - 1, 1];
             }
@@ -517,8 +520,7 @@ namespace Base.BaseSetting
                         }
                     }
                 }
-                // Reached only when the value equals the last key, since no row key is strictly
-                // greater.
+                // Reached only when the rows are not in ascending key order.
                 throw new Exception("插值法计算出错");
             }
         }
