@@ -219,12 +219,15 @@ namespace Base.CustomControls
                 {
                     UpdateNode(sourceList[i], 0);
                 }
-                this.EndInit();
             }
             catch (Exception ex)
             {
                 PopMessage.PopupMessage("控件初始化错误！");
                 PopMessage.WriteLog(ex);
+            }
+            finally
+            {
+                this.EndInit();
             }
         }
 
@@ -298,12 +301,15 @@ namespace Base.CustomControls
                 {
                     UpdateNode(sourceList[i], 0);
                 }
-                this.EndInit();
             }
             catch (Exception ex)
             {
                 PopMessage.PopupMessage("控件初始化错误！");
                 PopMessage.WriteLog(ex);
+            }
+            finally
+            {
+                this.EndInit();
             }
         }
 
@@ -935,7 +941,7 @@ namespace Base.CustomControls
             {
                 UpdateOneRow(dataItem.Children[i], level + 1);//Rescursive
             }
-            if (blnIsShow)
+            if (blnIsShow && row.Node != null)
             {
                 row.Node.Expanded = dataItem.Expanded;
             }
