@@ -591,7 +591,7 @@ namespace Business.CalculateFeeTable
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
         private void InitCollectFeeTable()
         {
-            // Only Totalprice is cleared, so Unitprice keeps adding up across runs.
+            // Unitprice and Totalprice are both cleared, so each run adds up from zero.
             foreach (KeyValuePair<string, FeeTableTemplate<CollectFeeEntity>> keyValue in m_project.CollectFeeTable)
             {
                 //初始化费用表各项的各金额
@@ -658,6 +658,7 @@ namespace Business.CalculateFeeTable
         {
             foreach (CollectFeeEntity feeItem in feeTableTemplate.GetEnumerator())
             {
+                feeItem.Unitprice = 0;
                 feeItem.Totalprice = 0;
             }
         }
