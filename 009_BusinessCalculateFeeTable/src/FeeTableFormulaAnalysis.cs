@@ -71,13 +71,17 @@ namespace Business.CalculateFeeTable
                         }
                     }
                     right++;
-                    // A ")" with no open "(" before it fails at once; surplus "(" is not caught
-                    // here because left is never compared with right after the loop.
+                    // A ")" with no open "(" before it fails at once; surplus "(" is caught
+                    // after the loop by comparing left with right.
                     if (right > left)
                     {
                         return false;
                     }
                 }
+            }
+            if (left != right)
+            {
+                return false;
             }
             #endregion
             #region 是否符合所有公式不能为空的条件
