@@ -145,6 +145,8 @@ namespace Business.CalculateQuantity
             m_project.BaseInfo.LaborRateModify = laborRateModifyBackup;
             m_project.BaseInfo.StuffRateModify = stuffRateModifyBackup;
             m_project.BaseInfo.MachineRateModify = machineRateModifyBackup;
+            QuantityEditCommon.StatProjectQuantity(m_project);
+            m_project.CalculateProject();
         }
 
         /// <summary>
