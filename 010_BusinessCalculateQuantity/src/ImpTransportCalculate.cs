@@ -166,7 +166,7 @@ namespace Business.CalculateQuantity
             // Share-weighted weight scaled down by 100000. For example, TotalWeight 2000 at
             // ShipRate 30 gives 2000 × 30 / 100000 = 0.6.
             decimal ration = material.TotalWeight * transportItem.ShipRate / 100000;
-            decimal machinery = material.TotalWeight * transportItem.ShipRate + distance / 100000;
+            decimal machinery = material.TotalWeight * transportItem.ShipRate * distance / 100000;
             // The name must match a case label character for character. Any other name falls
             // through the switch and adds nothing.
             switch (transportItem.Name)
@@ -287,7 +287,7 @@ namespace Business.CalculateQuantity
             decimal distance = transportItem.CarDistance > 1 ? transportItem.CarDistance : 1;
             // For example, TotalWeight 2000 at CarRate 50 gives 1.0.
             decimal ration = material.TotalWeight * transportItem.CarRate / 100000;
-            decimal machinery = material.TotalWeight * transportItem.CarRate + distance / 100000;
+            decimal machinery = material.TotalWeight * transportItem.CarRate * distance / 100000;
             switch (transportItem.Name)
             {
                 case "混凝土杆":
@@ -454,7 +454,7 @@ namespace Business.CalculateQuantity
         private void SetLaborTransit(IDictionary<string, decimal> transportRation, MaterialEntity material, TransportItemEntity transportItem)
         {
             // One figure per material, used for whichever code the distance and weight select.
-            decimal ration = material.TotalWeight * transportItem.LaborRate + transportItem.LaborDistance / 100000;
+            decimal ration = material.TotalWeight * transportItem.LaborRate * transportItem.LaborDistance / 100000;
             // Adds the labour quota items for one material. The distance band is chosen first and
             // the unit weight class inside it second. Each band's codes sit in a separate block of
             // the table.
