@@ -711,9 +711,10 @@ namespace Business.CalculateQuantity
         /// <param name="project">工程实体</param>
         public static void BatchStatEarthWorkRation(ProjectEntity project)
         {
-            // This assumes the build table has a node named "土石方工程". Without it, earthQty is null
-            // and the delete and add below fail.
+            // This needs a build table node named "土石方工程". Without it, earthQty is null and
+            // nothing is changed.
             QuantityBaseEntity earthQty = GetEarthworkCatalog(project);
+            if (earthQty == null) return;
 
             DeleteStatisticsRation(StatisticsType.EARTHWORK, earthQty as CatalogEntity);
             //统计土石方部分
@@ -836,6 +837,7 @@ namespace Business.CalculateQuantity
 
                 foreach (EarthWorkEntity earthWorkEntity in earthWorkList)
                 {
+                    if (earthQty == null) break;
                     result = EarthWorkCalulate.CalculateEarthWork(earthWorkEntity);
 
                     // 生成清单
