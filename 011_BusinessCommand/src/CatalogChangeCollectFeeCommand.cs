@@ -1,6 +1,7 @@
 using Base.BaseInterface;
 using Model.ProjectModel;
 using Base.BaseData;
+using System.Collections.Generic;
 
 namespace Business.Command
 {
@@ -34,6 +35,8 @@ namespace Business.Command
 
         string m_oldFeeTableID;
 
+        List<KeyValuePair<CatalogEntity, string>> m_oldFeeTableIDs = new List<KeyValuePair<CatalogEntity, string>>();
+
         T m_currentQty;
 
         #endregion
@@ -50,6 +53,14 @@ namespace Business.Command
         {
 
             CatalogEntity curQty = m_currentQty as CatalogEntity;
+            m_oldFeeTableIDs.Clear();
+            SaveChildCatalogFeeID(curQty);
+            CatalogEntity parent = curQty.Parent as CatalogEntity;
+            while (parent != null)
+            {
+                m_oldFeeTableIDs.Add(new KeyValuePair<CatalogEntity, string>(parent, parent.FeeTableID));
+                parent = parent.Parent as CatalogEntity;
+            }
             SetFeeTableID(curQty,m_newFeeTableID);
             return true;
         }
@@ -57,8 +68,29 @@ namespace Business.Command
         public bool Undo()
         {
             CatalogEntity curQty = m_currentQty as CatalogEntity;
-            SetFeeTableID(curQty, m_oldFeeTableID);
+            if (m_oldFeeTableIDs.Count > 0)
+            {
+                foreach (KeyValuePair<CatalogEntity, string> pair in m_oldFeeTableIDs)
+                {
+                    pair.Key.FeeTableID = pair.Value;
+                }
+            }
+            else
+            {
+                SetFeeTableID(curQty, m_oldFeeTableID);
+            }
             return true;
+        }
+        private void SaveChildCatalogFeeID(CatalogEntity curQty)
+        {
+            m_oldFeeTableIDs.Add(new KeyValuePair<CatalogEntity, string>(curQty, curQty.FeeTableID));
+            foreach (QuantityBaseEntity item in curQty.Children)
+            {
+                if (item.TypeID == DefineEnum.QuantityType.CATALOG)
+                {
+                    SaveChildCatalogFeeID(item as CatalogEntity);
+                }
+            }
         }
         private void SetFeeTableID(CatalogEntity curQty, string feeTableID)
         {
