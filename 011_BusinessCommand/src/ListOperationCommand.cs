@@ -221,18 +221,20 @@ namespace Business.Command
                 case OprrateType.REPLACE:       //替换
                     // Undo puts curObj back at the index recorded by Redo.
                     m_objList.Remove(m_newObj);
-                    if (m_curObj != null)
+                    if (m_curObj != null && m_index >= 0)
                     {
                         m_objList.Insert(m_index, m_curObj);
                     }
                     break;
                 case OprrateType.MOVEUP:       //上移
-                    // Each move is undone by the move in the opposite direction on the same
-                    // object.
-                    MoveDown();
+                    // Each move that Redo actually made is undone by the move in the opposite
+                    // direction on the same object.
+                    if (m_index > 0)
+                        MoveDown();
                     break;
                 case OprrateType.MOVEDOWN:     //下移
-                    MoveUp();
+                    if (m_index >= 0 && m_index != m_objList.Count - 1)
+                        MoveUp();
                     break;
             }
 
