@@ -104,9 +104,10 @@ namespace Business.Command
 
                 if (parent != null && parent.Children.Contains(qb))
                 {
-                    // There is no end-of-list check. For the last of 3 items, index 2 is removed
-                    // and Insert at 3 is past the end of the list, which is left at 2 items.
+                    // At the last item it reports failure without changing anything.
                     int index = parent.Children.IndexOf(qb);
+                    if (index >= parent.Children.Count - 1)
+                        return false;
                     parent.Children.RemoveAt(index);
                     parent.Children.Insert(index + 1, qb);
                     // Sort values are renumbered to match the new order.
