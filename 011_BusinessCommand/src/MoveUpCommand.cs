@@ -102,7 +102,7 @@ namespace Business.Command
                 if (parent != null && parent.Children.Contains(qb))
                 {
                     int index = parent.Children.IndexOf(qb);
-                    // The first item cannot move up. Redo then reports success without changing
+                    // The first item cannot move up. Redo then reports failure without changing
                     // anything.
                     if (index > 0 && index < parent.Children.Count)
                     {
@@ -113,7 +113,7 @@ namespace Business.Command
                     }
                     else
                     {
-                        return true;
+                        return false;
                     }
                 }
 
