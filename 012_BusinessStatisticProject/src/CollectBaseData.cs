@@ -1511,9 +1511,9 @@ namespace Business.StatisticProject
                         if (dtConstructionScale.Rows[0]["CABLE_LENGTH"] != null && dtConstructionScale.Rows[0]["CABLE_LENGTH"].ToString() != "")
                         {
                             // Trailing zeros and a trailing dot are trimmed, so "2.500" becomes
-                            // "2.5". An integer with no decimal point also loses its zeros: "10"
-                            // becomes "1".
-                            CABLE_LENGTH = dtConstructionScale.Rows[0]["CABLE_LENGTH"].ToString().TrimEnd('0').TrimEnd('.');
+                            // "2.5". An integer with no decimal point is kept as it is: "10"
+                            // stays "10".
+                            CABLE_LENGTH = TrimDecimalZeros(dtConstructionScale.Rows[0]["CABLE_LENGTH"].ToString());
                         }
                         // Each size separated by ';' gets the same total length. For example,
                         // "YJV-3x240;" with length 2 gives "YJV-3x2402千米；".
@@ -1539,7 +1539,7 @@ namespace Business.StatisticProject
                         string CABLE_LENGTH = "0";
                         if (dtConstructionScale.Rows[0]["TROLLY_WIRE_LENGTH"] != null && dtConstructionScale.Rows[0]["TROLLY_WIRE_LENGTH"].ToString() != "")
                         {
-                            CABLE_LENGTH = dtConstructionScale.Rows[0]["TROLLY_WIRE_LENGTH"].ToString().TrimEnd('0').TrimEnd('.');
+                            CABLE_LENGTH = TrimDecimalZeros(dtConstructionScale.Rows[0]["TROLLY_WIRE_LENGTH"].ToString());
                         }
                         string[] cableArr = dtConstructionScale.Rows[0].Field<string>("TROLLY_WIRE_SIZE").Trim().Split(';');
                         for (int i = 0; i < cableArr.Length; i++)
@@ -1580,7 +1580,7 @@ namespace Business.StatisticProject
                         string TableWord = arrTmp[2];
                         if (CheckFieldEnable(dtConstructionScale, field))
                         {
-                            totalConstructionScaleStr = totalConstructionScaleStr + fishpole + dtConstructionScale.Rows[0][field].ToString().TrimEnd('0').TrimEnd('.') + TableWord;
+                            totalConstructionScaleStr = totalConstructionScaleStr + fishpole + TrimDecimalZeros(dtConstructionScale.Rows[0][field].ToString()) + TableWord;
                         }
                         // The text gathered up to 开关房 becomes part 1, and the text from then up to
                         // 配电房 becomes part 2. A part is skipped when its text is empty, and list
@@ -1608,6 +1608,11 @@ namespace Business.StatisticProject
             }
             catch
             { return ""; }
+        }
+
+        private string TrimDecimalZeros(string value)
+        {
+            return value.Contains(".") ? value.TrimEnd('0').TrimEnd('.') : value;
         }
 
         private bool CheckFieldEnable(DataTable dtConstructionScale, string columName)
