@@ -14,7 +14,7 @@ namespace Business.UpdateProject
 {
     public class UpdateProjectV3_3_0_4 : UpdateManager
     {
-        private string m_version = "3.3.0.3";
+        private string m_version = "3.3.0.4";
         public override string Version
         {
             get { return m_version; }
