@@ -785,7 +785,14 @@ namespace ZalsaZa
                 string strChildText = childForm.Text;
                 // The menu item is removed by caption text. The caption must not change between
                 // opening and closing, or a stale item is left behind.
-                ribbonMenuSelectWindow.Items.Remove(strChildText);
+                foreach (RibbonButton windowItem in ribbonMenuSelectWindow.Items)
+                {
+                    if (strChildText.Equals(windowItem.Text))
+                    {
+                        ribbonMenuSelectWindow.Items.Remove(windowItem);
+                        break;
+                    }
+                }
                 if (ribbonMenuSelectWindow.Items.Count == 0)
                 {
                     ribbonMenuSelectWindow.Enabled = false;
@@ -1161,7 +1168,7 @@ namespace ZalsaZa
             ProjectEntity pe = ProjectEntityManager.ActiveProject;
 
             //默认工程一定会转换
-            if (pe!=null && pe.BaseInfo.FilePath.StartsWith(pe.BaseInfo.ProjectModelPath))
+            if (pe!=null && !string.IsNullOrEmpty(pe.BaseInfo.ProjectModelPath) && pe.BaseInfo.FilePath.StartsWith(pe.BaseInfo.ProjectModelPath))
             {
                 SaveFileDialog saveDialog = new SaveFileDialog();
                 string type = string.Empty;
