@@ -33,6 +33,8 @@ namespace ZalsaZa
             m_batchReport = null;
         private UserControl
            m_activeUserControl = null;
+        private bool
+           m_saveSucceeded = false;
         private C1.Win.C1Command.C1DockingTabPage c1DockingTabPageReport;
         private C1.Win.C1Command.C1DockingTabPage c1DockingTabPageModelSet;
         private C1.Win.C1Command.C1DockingTabPage c1DockingTabPageMaterial;
@@ -129,6 +131,7 @@ namespace ZalsaZa
             // batch.
             bool isNewBatchProject = false;
             string tmpPathName = string.Empty;
+            this.m_saveSucceeded = false;
 
             //批次文件路径名过长时，不保存
             if (this.m_batchProject.CreateInfo.FilePath.Length > MAX_FILE_NAME_COUNT)
@@ -212,6 +215,7 @@ namespace ZalsaZa
                     // The edit flag is cleared only on a successful save. The closing prompt reads
                     // it to decide whether to ask again.
                     this.m_batchProject.IsEdit = false;
+                    this.m_saveSucceeded = true;
 
                     HistoryProjectManager.AddHistoryProject(this.Text);
                 }
@@ -423,6 +427,13 @@ namespace ZalsaZa
                             case System.Windows.Forms.DialogResult.Yes:
                                 //保存批次工程
                                 this.Save();
+                                if (!this.m_saveSucceeded)
+                                {
+                                    e.Cancel = true;
+                                    flag = -1;
+                                    DialogResult = System.Windows.Forms.DialogResult.Cancel;
+                                    break;
+                                }
                                 e.Cancel = false;
                                 flag = 0;
                                 // The batch is removed from the manager only when the window
