@@ -1425,7 +1425,7 @@ namespace ZalsaZa
             {
                 //delete the .tmp and reset the TempFilePath double check
                 m_projectEntity.BaseInfo.TempFilePath = CommonFunctions.FormatPath(oldTempFilePath);
-                if (!CommonFunctions.FilePathEquals(m_projectEntity.BaseInfo.TempFilePath, m_projectEntity.BaseInfo.FilePath))
+                if (!CommonFunctions.FilePathEquals(m_projectEntity.BaseInfo.TempFilePath, m_projectEntity.BaseInfo.FilePath) && File.Exists(m_projectEntity.BaseInfo.FilePath))
                 {
                     if (File.Exists(m_projectEntity.BaseInfo.TempFilePath))
                     {
