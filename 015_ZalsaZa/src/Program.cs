@@ -117,6 +117,7 @@ namespace ZalsaZa
                 ProgressBarExtend.Close();
 
                 AutoUpdate.ExitAutoUpdate();
+                GC.KeepAlive(instanceMutex);
             }
             else
             {
