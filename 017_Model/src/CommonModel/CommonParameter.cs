@@ -345,7 +345,8 @@ namespace Model.CommonModel
             = ConcretePoleStrainPer = ConcretePoleStraightPer
             = SteelPoleStrain = SteelPoleStraight = SteelTowerStrain = SteelTowerStraight
             = ConcretePoleStrain = ConcretePoleStraight = FoundationOther = FoundationSlab
-            = FoundationStep = FoundationPrecut = CarTransport = ManTransport = Towers = TerrainPercent = initValue;
+            = FoundationStep = FoundationPrecut = CarTransport = ManTransport = Towers = TerrainPercent
+            = PoleStrain = PoleStraight = initValue;
         }
 
         #endregion
