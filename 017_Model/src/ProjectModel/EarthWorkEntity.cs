@@ -354,8 +354,8 @@ namespace Model.ProjectModel
             node.SetAttribute("马道",IsBridle.ToString());
             node.SetAttribute("土方数量",EarthFormula);
             node.SetAttribute("数量",Amount.ToString());
-            // Calling ToString on Holetype throws when no pit type has been set.
-            node.SetAttribute("坑类型",Holetype.ToString());
+            // An unset pit type is written as an empty string.
+            node.SetAttribute("坑类型",Holetype ?? "");
             node.SetAttribute("关联土方",IsRelation?"是":"否");
             node.SetAttribute("是否乘主材量", AddMaterialMount.ToString ());
             #region 变量
