@@ -45,7 +45,7 @@ namespace Model.ProjectModel
         public bool Save(string path)
         {
             FileInfo fileInfo = new FileInfo(path);
-            if (fileInfo.Attributes.ToString().IndexOf("ReadOnly") != -1)
+            if (fileInfo.Exists && fileInfo.Attributes.ToString().IndexOf("ReadOnly") != -1)
             {
                 fileInfo.Attributes = FileAttributes.Normal;
             }
