@@ -158,8 +158,18 @@ namespace Model.ProjectModel
         public object Clone()
         {
              // MemberwiseClone shares BuildProject and both relation dictionaries with the
-             // original; only the guid and quantity tree are replaced.
+             // original; only the guid, base info and quantity tree are replaced.
              BatchProjectBaseInfo info = this.MemberwiseClone() as BatchProjectBaseInfo;
+
+             //复制基础信息
+             info.m_weaveBaseInfo = new WeaveBasicInfoEntity();
+             info.m_weaveBaseInfo.ProjectName = m_weaveBaseInfo.ProjectName;
+             info.m_weaveBaseInfo.RelativePath = m_weaveBaseInfo.RelativePath;
+             info.m_weaveBaseInfo.Check = m_weaveBaseInfo.Check;
+             foreach (string key in m_weaveBaseInfo.WeaveBasicInfoDict.Keys)
+             {
+                 info.m_weaveBaseInfo.WeaveBasicInfoDict[key] = m_weaveBaseInfo.WeaveBasicInfoDict[key];
+             }
 
             //重写Guid
              info.StorageGuid = GuidExtend.GenGuid();
