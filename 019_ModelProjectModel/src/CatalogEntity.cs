@@ -1378,6 +1378,7 @@ namespace Model.ProjectModel
             this.MaterialFeeA = 0;
             this.MaterialUllageFeeB = 0;
             this.MaterialFeeB = 0;
+            this.MaterialUllageFee = 0;
             this.MaterialFee = 0;
             this.TranPortFeeA = 0;
             this.TranPortFeeB = 0;
@@ -1391,6 +1392,8 @@ namespace Model.ProjectModel
             this.EquipmentFeeB = 0;
             this.EquipmentFeeA = 0;
             this.EquipmentFee = 0;
+            this.MaterialSafekeepingFee = 0;
+            this.EquipmentSafekeepingFee = 0;
             this.TotalSingleFee = 0;
             this.TotalMarketPrice = 0;
             this.TotalMaterialMarketFee = 0;
