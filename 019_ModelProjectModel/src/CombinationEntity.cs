@@ -222,7 +222,7 @@ namespace Model.ProjectModel
                     if (quantity is SingleFeeEntity && (quantity as SingleFeeEntity).OrderID.IsNotBlank())
                     {
                         //设备安装施工
-                        if (quantity.Code.IndexOf("拆") > 0)
+                        if (quantity.Code.IndexOf("拆") >= 0)
                         {
                             if (!flagBackout)
                             {
