@@ -423,7 +423,7 @@ namespace Model.ProjectModel
                 && prj.ProjectPrecision.PrecisionList.ContainsKey(Unit))
             {
                 //根据工程量精度配置的损耗保留小数取值
-                UllageAmount = (Amount * UllageRate / 100).RoundAs(Project.ProjectPrecision.PrecisionList[Unit].UllagePrecision);
+                UllageAmount = (Amount * UllageRate / 100).RoundAs(prj.ProjectPrecision.PrecisionList[Unit].UllagePrecision);
             }
             else
             {
