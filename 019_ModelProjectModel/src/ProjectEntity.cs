@@ -1137,7 +1137,7 @@ namespace Model.ProjectModel
         private void UpdateFacilityFeeRate(CollectFeeEntity feeEntity, decimal facilityFeeRate)
         {
             if (feeEntity.Name.Equals("临时设施费") && 
-                (feeEntity.RateFormula != "临时设施费率" || feeEntity.RateFormula != "临时设施营改增费率"))
+                (feeEntity.RateFormula != "临时设施费率" && feeEntity.RateFormula != "临时设施营改增费率"))
             {
                 // A zero rate is kept as it was. This happens for a project category outside the
                 // three listed ones, where both rates stay zero.
