@@ -226,10 +226,10 @@ namespace Model.ProjectModel
             }
             set
             {
-                // The foreach casts every item to MaterialEntity, so this setter expects a list
-                // holding only materials.
-                foreach (MaterialEntity mat in this)
+                // Items that are not MaterialEntity are skipped, so only materials are updated.
+                foreach (QuantityBaseEntity qty in this)
                 {
+                    MaterialEntity mat = qty as MaterialEntity;
                     if (null == mat)
                         continue;
 
@@ -415,8 +415,9 @@ namespace Model.ProjectModel
             }
             set
             {
-                foreach (MaterialEntity mat in this)
+                foreach (QuantityBaseEntity qty in this)
                 {
+                    MaterialEntity mat = qty as MaterialEntity;
                     if (null == mat)
                         continue;
 
@@ -443,8 +444,9 @@ namespace Model.ProjectModel
             }
             set
             {
-                foreach (MaterialEntity mat in this)
+                foreach (QuantityBaseEntity qty in this)
                 {
+                    MaterialEntity mat = qty as MaterialEntity;
                     if (null == mat)
                         continue;
 
@@ -470,8 +472,9 @@ namespace Model.ProjectModel
             }
             set
             {
-                foreach (MaterialEntity mat in this)
+                foreach (QuantityBaseEntity qty in this)
                 {
+                    MaterialEntity mat = qty as MaterialEntity;
                     if (null == mat)
                         continue;
 
@@ -497,8 +500,9 @@ namespace Model.ProjectModel
             }
             set
             {
-                foreach (MaterialEntity mat in this)
+                foreach (QuantityBaseEntity qty in this)
                 {
+                    MaterialEntity mat = qty as MaterialEntity;
                     if (null == mat)
                         continue;
 
@@ -524,8 +528,9 @@ namespace Model.ProjectModel
             }
             set
             {
-                foreach (MaterialEntity mat in this)
+                foreach (QuantityBaseEntity qty in this)
                 {
+                    MaterialEntity mat = qty as MaterialEntity;
                     if (null == mat)
                         continue;
 
@@ -551,8 +556,9 @@ namespace Model.ProjectModel
             }
             set
             {
-                foreach (MaterialEntity mat in this)
+                foreach (QuantityBaseEntity qty in this)
                 {
+                    MaterialEntity mat = qty as MaterialEntity;
                     if (null == mat)
                         continue;
 
@@ -578,8 +584,9 @@ namespace Model.ProjectModel
             }
             set
             {
-                foreach (MaterialEntity mat in this)
+                foreach (QuantityBaseEntity qty in this)
                 {
+                    MaterialEntity mat = qty as MaterialEntity;
                     if (null == mat)
                         continue;
 
@@ -641,8 +648,9 @@ namespace Model.ProjectModel
             }
             set
             {
-                foreach (EquipmentEntity equ in this)
+                foreach (QuantityBaseEntity qty in this)
                 {
+                    EquipmentEntity equ = qty as EquipmentEntity;
                     if (null == equ)
                         continue;
 
