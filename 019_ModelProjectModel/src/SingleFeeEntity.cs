@@ -149,8 +149,9 @@ namespace Model.ProjectModel
             else
             {
                 // When the parent quantity is zero and the option is on, the amount is forced to
-                // 0, but the total is not recalculated.
+                // 0, and the total is recalculated.
                 Amount = 0;
+                Calculate(Project, false);//计算总价
             }
             return true;
         }
