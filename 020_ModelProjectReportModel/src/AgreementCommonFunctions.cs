@@ -202,7 +202,7 @@ namespace Model.ProjectReportModel
                                     {
                                         dtMoreTableOne.Columns[i].ColumnName = "I" + (i + 1).ToString();
                                     }
-                                    dtMoreTableOne.Columns.Add("I6", typeof(decimal));
+                                    dtMoreTableOne.Columns.Add("I6", typeof(decimal)).SetOrdinal(6);
                                 }
                                 dtCurrTemp = MergeWelnoNorAgreementTableOne(dtCurrTemp, dtMoreTableOne);
                                 break;
@@ -546,7 +546,8 @@ namespace Model.ProjectReportModel
             if (dtResult.Rows.Count > 0)
             {
                 // The total row is labelled 合计 in column 1 and has a blank code. Every other cell
-                // is copied from the first merged row, not summed over all rows.
+                // is copied from the first merged row: the root catalog, whose code sorts first and
+                // whose amounts are the totals. The rows nest, so a sum would count them twice.
                 DataRow drCountInfo = dtResult.NewRow();
                 for (int i = 0; i < dtResult.Columns.Count; i++)
                 {
