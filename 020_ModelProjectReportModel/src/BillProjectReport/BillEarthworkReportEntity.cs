@@ -68,11 +68,14 @@ namespace Model.ProjectReportModel.BillProjectReport
             return allEarthWork;
         }
         /// <summary>
-        /// Looks only at bill earthwork, not at the project root children that the row build also
-        /// includes.
+        /// Looks at the project root children and at bill earthwork, as the row build does.
         /// </summary>
         public override bool IsEmpty(ProjectEntity projectEntity)
         {
+            if (new List<EarthWorkEntity>(projectEntity.EarthWorkEntityRoot.Children).Count != 0)
+            {
+                return false;
+            }
             foreach (BillEntity curItem in projectEntity.GetAllBill(true))
             {
                 if (curItem.EarthWorkList.Count != 0)
