@@ -522,15 +522,15 @@ namespace Model.ProjectReportModel.BillProjectReport
             List<CombinationEntity> combinationList = GetCombinationList(projectEntity);
             if (ShowSpecialityType != DefineEnum.SpecialityType.ALL)
             {
-                // Unlike GetCombinationList, this filter does not check GetLastCatalogParent for
-                // null before reading SpecialityType.
-                combinationList = combinationList.FindAll(p => p.Children.Count(p1 => p1.GetLastCatalogParent().SpecialityType == ShowSpecialityType) > 0);
+                // Like GetCombinationList, this filter checks GetLastCatalogParent for null before
+                // reading SpecialityType.
+                combinationList = combinationList.FindAll(p => p.Children.Count(p1 => p1.GetLastCatalogParent() != null && p1.GetLastCatalogParent().SpecialityType == ShowSpecialityType) > 0);
             }
 
             List<QuantityBaseEntity> billList = GetBillList(projectEntity);
             if (ShowSpecialityType != DefineEnum.SpecialityType.ALL)
             {
-                billList = billList.FindAll(p => p.GetLastCatalogParent().SpecialityType == ShowSpecialityType);
+                billList = billList.FindAll(p => p.GetLastCatalogParent() != null && p.GetLastCatalogParent().SpecialityType == ShowSpecialityType);
             }
 
             List<CombinationEntity> tempCombinationList = combinationList;
@@ -547,10 +547,10 @@ namespace Model.ProjectReportModel.BillProjectReport
             //序号
             int iorder = 1;
             var catalogItem = new CatalogEntity();
-            // Only bills whose catalog speciality equals ShowSpecialityType exactly are gathered,
-            // so with All this list stays empty unless some catalog is itself typed All.
+            // Bills whose catalog speciality equals ShowSpecialityType are gathered; with All,
+            // bills of every speciality are gathered.
             var singleFeeList = projectEntity.GetAllBill(true)
-                .FindAll(p => p.GetLastCatalogParent() != null && p.GetLastCatalogParent().SpecialityType == ShowSpecialityType && CheckRemark(p.Remark, RemarkConditions, ReverseMark));
+                .FindAll(p => p.GetLastCatalogParent() != null && (ShowSpecialityType == DefineEnum.SpecialityType.ALL || p.GetLastCatalogParent().SpecialityType == ShowSpecialityType) && CheckRemark(p.Remark, RemarkConditions, ReverseMark));
 
             for (int i = 0; i < singleFeeList.Count; i++)
             {
