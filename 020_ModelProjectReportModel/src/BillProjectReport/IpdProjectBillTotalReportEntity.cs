@@ -511,6 +511,8 @@ namespace Model.ProjectReportModel.BillProjectReport
                         continue;
                     // The backout check here skips the row and leaves the single fee out of the
                     // returned total.
+                    if ((item as SingleFeeEntity).GetLastCatalogParent() == null)
+                        continue;
                     if ((item as SingleFeeEntity).GetLastCatalogParent().SpecialityType == SpecialityType.BACKOUT)//如果为拆除费单价则不输出
                         continue;
 
