@@ -237,6 +237,10 @@ namespace Model.ProjectReportModel.CapitalConstructionAgreementReport
             {
                 for (int i = 0; i < dataTables.Count; i++)
                 {
+                    if (dataTables[i] == null || dataTables[i].TableData == null)
+                    {
+                        continue;
+                    }
                     dataTables[i].TableData.TableName = dataTables[i].TableData.TableName.Replace("限价（报价）", "结算");
                     // Any table-four name, tender or not, is reset to the single settlement title.
                     if (dataTables[i].TableData.TableName.Contains("表四"))
@@ -1550,7 +1554,7 @@ namespace Model.ProjectReportModel.CapitalConstructionAgreementReport
             dc.Caption = "概算.单价.合计";
             for (int i = 0; i < dt.Rows.Count; i++)
             {
-                dt.Rows[i]["设备名称"] = ((dt.Rows[i]["设备名称"] ?? "").ToString() + " " + (dt.Rows[i]["Specification"] ?? "").ToString()).Trim();
+                dt.Rows[i]["设备名称"] = (dt.Rows[i]["设备名称"] ?? "").ToString().Trim();
                 // Unit freight = price × freight rate / 100, rounded to the project's total-price
                 // digits. For example, price 10000 at rate 0.7 gives 70. A null rate cell is read
                 // as 0.
@@ -1660,7 +1664,7 @@ namespace Model.ProjectReportModel.CapitalConstructionAgreementReport
             dc.Caption = "概算.单价.合计";
             for (int i = 0; i < dt.Rows.Count; i++)
             {
-                dt.Rows[i]["设备名称"] = ((dt.Rows[i]["设备名称"] ?? "").ToString() + " " + (dt.Rows[i]["Specification"] ?? "").ToString()).Trim();
+                dt.Rows[i]["设备名称"] = (dt.Rows[i]["设备名称"] ?? "").ToString().Trim();
                 dt.Rows[i]["概算.单价.运杂费"] = (((dt.Rows[i]["EquipmentTransportMixRate"] ?? 0).ToString()).ToDouble() * (dt.Rows[i]["概算.单价.市场价"].ToString()).ToDouble() / 100).RoundAs(project.GetTotalPriceDigit()).ToString();
                 dt.Rows[i]["概算.单价.合计"] = (dt.Rows[i]["概算.单价.市场价"].ToString()).ToDouble() + (dt.Rows[i]["概算.单价.运杂费"].ToString()).ToDouble();
             }
@@ -2399,9 +2403,9 @@ namespace Model.ProjectReportModel.CapitalConstructionAgreementReport
             drTemp["单位"] = material.Unit;
             drTemp["数量"] = material.Amount;
             drTemp["变更量"] = material.DifferenceAmount;
-            // The loss quantity is amount × loss rate as stored. For example, 100 at rate 2 gives
-            // 200, so the rate is not divided by 100 here.
-            drTemp["损耗量"] = material.Amount * material.UllageRate;
+            // The loss quantity is amount × loss rate / 100, as the rate is a percentage. For
+            // example, 100 at rate 2 gives 2.
+            drTemp["损耗量"] = material.Amount * material.UllageRate / 100;
             drTemp["损耗率"] = material.UllageRate;
             drTemp["主材费"] = material.MatMarketPrice;
             drTemp["单位重量"] = material.Weight;
