@@ -117,8 +117,8 @@ namespace Model.ProjectReportModel
 
         /// <summary>
         /// The flag is stored in IsCompressed before loading, so a later SaveReport(path) writes in
-        /// the same format. Unlike the zip overload, this does not clear the list first, so loading
-        /// twice appends the reports again.
+        /// the same format. Like the zip overload, the list is cleared only after the document loads,
+        /// so a failed read keeps the reports already loaded.
         /// </summary>
         public bool LoadReport(string path,bool flag)
         {
@@ -127,6 +127,7 @@ namespace Model.ProjectReportModel
             SavePath = path;
             if (document.Load(path, IsCompressed))
             {
+                m_dynamicReportList.Clear();
                 XmlNodeExtend root = document.GetRootNode();
                 if (LoadXmlStorage(root))
                 {
