@@ -54,10 +54,10 @@ namespace Model.ProjectReportModel.ImpProjectReport
             AddColumn("Code", typeof(string));
             AddColumn("Name", typeof(string));
             AddColumn("Unit", typeof(string));
-            // Float columns lose precision compared with the decimal values assigned to them.
-            AddColumn("Amount", typeof(float));
-            AddColumn("MarketPrice", typeof(float));
-            AddColumn("Total", typeof(float));
+            // Decimal columns keep the precision of the decimal values assigned to them.
+            AddColumn("Amount", typeof(decimal));
+            AddColumn("MarketPrice", typeof(decimal));
+            AddColumn("Total", typeof(decimal));
         }
 
         /// <summary>
