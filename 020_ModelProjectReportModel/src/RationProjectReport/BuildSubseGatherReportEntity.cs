@@ -73,7 +73,7 @@ namespace Model.ProjectReportModel.RationProjectReport
                     if (catalog != null)
                     {
                         // 账单抢修实际金额为0不参与计算
-                        if (ShowAllCatalog == false && m_isBillRushRapair && entity.TotalPrice == 0)
+                        if (ShowAllCatalog == false && m_isBillRushRapair && catalog.TotalPrice == 0)
                         {
                             continue;
                         }
