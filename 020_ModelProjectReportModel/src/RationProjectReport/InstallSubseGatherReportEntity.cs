@@ -195,7 +195,7 @@ namespace Model.ProjectReportModel.RationProjectReport
                 blankRow["LaborFee"] = catalogEntity.LaborFee;
                 blankRow["TotalFund"] = catalogEntity.TotalPrice + catalogEntity.EquipmentFee;
                 blankRow["DiffTotalFee"] = catalogEntity.RationDiffTaxFee;
-                blankRow["DiffNorm"] = catalogEntity.RationDiffTaxFee;
+                blankRow["DiffNorm"] = catalogEntity.Amount != 0 ? catalogEntity.RationDiffTaxFee / catalogEntity.Amount : 0;
                 ReportDataTable.Rows.Add(blankRow);
 
             }
