@@ -46,9 +46,9 @@ namespace Model.ProjectReportModel.RationProjectReport
             row.SetField("ITEM_NAME", "建筑工程");
             ReportDataTable.Rows.Add(row);//加入一行先
 
-            // m_totaldigitBits is still its value from the previous build (0 on the first build)
-            // when the rows are rounded, because it is read from the header only after both
-            // sections are loaded.
+            // m_totaldigitBits is read from the header before the sections are loaded, so the
+            // rows are rounded with the current digit count.
+            m_totaldigitBits = this.ReportRootHeaderData.GetDigitColumnBits("TOTAL");
             LoadDataTableDataRows(aa, m_projectEntity.BuildQuantityTable);
 
             //安装工程分部
