@@ -1514,7 +1514,7 @@ namespace Model.ProjectReportModel
         private bool LoadReportFromPath(string path)
         {
             string testFile = path + "\\" + ReportFileName;
-            return m_currentReport.LoadFromFile(path);
+            return m_currentReport.LoadFromFile(testFile);
         }
         ///<summary>
         ///从ZIP文件中读取报表
@@ -2822,7 +2822,7 @@ namespace Model.ProjectReportModel
             headerDataItemCode.DataType = "字符串型";
             headerDataItemCode.IsPrint = true;
             HeaderDataEntity headerDataInfo = new HeaderDataEntity();
-            headerDataInfo.HeaderCode = "1";
+            headerDataInfo.HeaderCode = "2";
             headerDataInfo.HeaderName = "工程或费用名称";
             headerDataInfo.FieldCode = "ITEM_NAME";
             headerDataInfo.FieldName = "工程或费用名称";
