@@ -115,16 +115,16 @@ namespace Model.ProjectReportModel
         /// </summary>
         public MemoryStream GetBuffer(string fileName)
         {
-            // Reads with an empty password, whatever Password is set to, and uses the bare file
+            // Reads with the configured Password and uses the bare file
             // name.
-            return ZipUtil.ReadMemoryStream(m_compressFileName, fileName, "");
+            return ZipUtil.ReadMemoryStream(m_compressFileName, fileName, this.Password);
         }
        /// <summary>
        /// 读取默认的SourceFileName为二进制文件
        /// </summary>
         public MemoryStream GetBuffer()
         {
-            return ZipUtil.ReadMemoryStream(m_compressFileName, SourceFileName, "");
+            return ZipUtil.ReadMemoryStream(m_compressFileName, SourceFileName, this.Password);
         }
 
         /// <summary>
