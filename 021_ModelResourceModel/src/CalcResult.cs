@@ -38,8 +38,8 @@ namespace Model.ResourceModel
             // One failed part marks the whole sum as failed.
             result.IsSuccess = left.IsSuccess && right.IsSuccess;
 
-            // TotalFee is not added here and is always 0 in the result, whatever the operands
-            // hold.
+            // TotalFee is added like the other totals.
+            result.TotalFee = left.TotalFee + right.TotalFee;
             result.TotalEquipmentMarketFee = left.TotalEquipmentMarketFee + right.TotalEquipmentMarketFee;
             result.TotalMertialMarketFee = left.TotalMertialMarketFee + right.TotalMertialMarketFee;
             result.TotalLaborFee = left.TotalLaborFee + right.TotalLaborFee;
