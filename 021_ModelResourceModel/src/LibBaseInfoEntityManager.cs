@@ -194,9 +194,13 @@ namespace Model.ResourceModel
             if (null == transportRootNode) return false;
 
             List<XmlNodeExtend> transTypeNodeList = transportRootNode.GetChildren();
-            // An empty TRANSPORT_CONFIG counts as a failure, yet saving writes one when the list
-            // is empty or null, so such a file does not load cleanly.
-            if (0 == transTypeNodeList.Count) return false;
+            // An empty TRANSPORT_CONFIG, as saving writes when the list is empty or null, loads as
+            // an empty list.
+            if (0 == transTypeNodeList.Count)
+            {
+                TransportTypeList = new List<LibTransportTypeEntity>();
+                return true;
+            }
 
             TransportTypeList = new List<LibTransportTypeEntity>();
             LibTransportTypeEntity transType;
