@@ -312,12 +312,13 @@ namespace Model.ResourceModel
                 MaterialCodeDictionary[newMaterial.MaterialCode.ToUpper()].Add(newMaterial);
             }
             //然后再删除对应的以前的数据
+            // The clone just added shares the guid, so it is kept when the code is unchanged.
             if (MaterialCodeDictionary.ContainsKey(material.MaterialSourceCode.ToUpper()))
             {
                 List<ResMaterialEntity> tempLst = MaterialCodeDictionary[material.MaterialSourceCode.ToUpper()];
                 for (int index = tempLst.Count - 1; index >= 0; --index)
                 {
-                    if (tempLst[index].StorageGuid != material.StorageGuid)
+                    if (tempLst[index].StorageGuid != material.StorageGuid || tempLst[index] == newMaterial)
                     {
                         continue;
                     }
@@ -822,12 +823,12 @@ namespace Model.ResourceModel
         {
             bool oldStatus = bUserDefined;
             // The flag is set only for this save, so the written file is marked as user-defined
-            // while this manager keeps its own state. The return value of Save is ignored.
+            // while this manager keeps its own state. The return value of Save is passed back.
             bUserDefined = true;
-            Save(filePath);
+            bool bReturn = Save(filePath);
             bUserDefined = oldStatus;
             ProgressBarExtend.Hide();
-            return true;
+            return bReturn;
         }
         public bool IsUserDefine()
         {
@@ -963,6 +964,7 @@ namespace Model.ResourceModel
             // New libraries are marked user-defined before the first save, so the file records
             // that.
             retManager.bUserDefined = true;
+            retManager.MaterialLibPath = strLibFullPath;
             retManager.Save(strLibFullPath);
             return retManager;
         }
