@@ -245,6 +245,8 @@ namespace Model.ResourceModel
             catalagEntity.Parent = null;
 
             catalagEntity.MaterialEntityParent = MaterialEntityParent.Clone() as ResMaterialEntity;
+            catalagEntity.m_node = null;
+            catalagEntity.bInit = true;
 
             // A fresh child list is needed; the memberwise copy would share the original's list.
             catalagEntity.Children = new DataList<ResMaterialCatalogEntity>();
