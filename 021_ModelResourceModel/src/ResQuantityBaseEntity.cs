@@ -204,11 +204,11 @@ namespace Model.ResourceModel
                 // exactly as it stands.
                 if (UseUnit || UseParentAmount) {
                     ForCalc.Clear();
-                    ForCalc.Append(m_formula);
+                    ForCalc.Append("(").Append(m_formula).Append(")");
                 }
                 else return m_formula;
-                // The unit divisor and the parent amount are appended without brackets. For
-                // formula "2+3", unit "10" and a parent amount of 4, the built text is "2+3/10*4".
+                // The formula is bracketed before the unit divisor and the parent amount are appended. For
+                // formula "2+3", unit "10" and a parent amount of 4, the built text is "(2+3)/10*4".
                 if (UseUnit)
                 {
                     ForCalc.Append("/");
@@ -556,7 +556,7 @@ namespace Model.ResourceModel
             // An empty formula is stored as "0", not as "", so the amount becomes zero.
             if (formula.Equals(""))
             {
-                NeedCalc = true;
+                SetNeedCalc();
                 m_formula = "0";
                 return true;
             }
@@ -567,7 +567,7 @@ namespace Model.ResourceModel
             {
                 if (NetCalc.Calculate(formula, ref result, NetCalculator.KgCalcStyleEnum.eFullCalculate))
                 {
-                    // Unlike the empty-formula case, a new value also marks children that use this
+                    // As in the empty-formula case, a new value also marks children that use this
                     // amount, so they recalculate against it.
                     SetNeedCalc();
                     m_formula = formula;
