@@ -192,11 +192,11 @@ namespace Model.ResourceModel
                 return false;
             node.SetAttribute("名称", this.CatalogName);
             node.SetAttribute("章节说明", this.CatalogRemark);
-            // On a leaf, reading m_rationRoot directly skips the lazy load, so items not yet
-            // parsed are not written here.
+            // On a leaf, reading RationRoot triggers the lazy load, so items not yet parsed are
+            // parsed before they are written here.
             if (IsLeaf())
             {
-                foreach (ResRationEntity subResource in m_rationRoot.Children)
+                foreach (ResRationEntity subResource in RationRoot.Children)
                 {
                     XmlNodeExtend current = new XmlNodeExtend();
                     current.Name = "RATION_ITEM";
