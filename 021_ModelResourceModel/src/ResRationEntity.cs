@@ -310,11 +310,11 @@ namespace Model.ResourceModel
             foreach (XmlNodeExtend child in node.GetChildren())
             {
                 ResRationLsm rationRcj = new ResRationLsm(this.Manager);
-                // The item is attached before it is loaded, so an item that fails to load stays in
-                // both collections, and later children are dropped.
+                // The item is loaded before it is attached; an item that fails to load is skipped
+                // and later children are still read.
+                if (!rationRcj.LoadXmlStorage(child)) continue;
                 this.RationLsmRoot.AddChild(rationRcj, -1);
                 m_rationLsmList.Add(rationRcj);
-                if (!rationRcj.LoadXmlStorage(child)) return false;
             }
             return true;
         }
