@@ -96,6 +96,10 @@ namespace Model.ResourceModel
             {
                 UseParentAmount = node.GetAttribute("是否乘上级数量").ToBool();
             }
+            if ("" != node.GetAttribute("是否除单位"))
+            {
+                DevUnit = node.GetAttribute("是否除单位").ToBool();
+            }
             // Price is set after Amount so that NeedCalc is set last and the first read of the
             // total recomputes it.
             MarketPrice = node.GetAttribute("单价").ToDecimal();
@@ -148,8 +152,6 @@ namespace Model.ResourceModel
                     characterItemNode.AddChild(entryNode);
 
             }
-            // The same character node was already added at 539, so it is attached twice.
-            node.AddChild(characterItemNode);
 
             return true;
         }
