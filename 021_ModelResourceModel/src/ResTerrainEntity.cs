@@ -26,8 +26,8 @@ namespace Model.ResourceModel
         public object Clone()
         {
             // Every entry is cloned, so edits to the copy do not reach this collection. The result
-            // is a plain List.
-            List<ResTerrainEntity> lst = new List<ResTerrainEntity>();
+            // is a ResTerrainData.
+            ResTerrainData lst = new ResTerrainData();
             foreach (ResTerrainEntity entity in this)
             {
                 lst.Add(entity.Clone() as ResTerrainEntity);
