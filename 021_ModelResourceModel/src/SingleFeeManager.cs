@@ -295,6 +295,7 @@ namespace Model.ResourceModel
                     m_singFeeCataLogRoot.AddChild(singl);
                 }
             }
+            IsRead = true;
             return true;
         }
 
