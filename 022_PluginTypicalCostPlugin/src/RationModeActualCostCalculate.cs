@@ -697,14 +697,14 @@ namespace Plugin.TypicalCostPlugin
                     return temp;
                 //不计税材料损耗
                 case "不计税主材损耗":
-                    return NumberExtend.RoundAs(materials.Where(p => p.IsTax == "不计税" && p.Provider == "甲供").Sum(p => p.WithTaxTotalMarketPrice * p.UllageRate / 100), TotalPriceDigit);
+                    return NumberExtend.RoundAs(materials.Where(p => p.IsTax == "不计税" && p.Provider == "甲供").Sum(p => p.TotalMarketPrice * p.UllageRate / 100), TotalPriceDigit);
                 case "不计税乙供主材": //不计税乙供主材
-                    temp = temp + materials.Where(p => p.IsTax == "不计税" && p.Provider == "乙供").Sum(p => p.WithTaxTotalMarketPrice);
+                    temp = temp + materials.Where(p => p.IsTax == "不计税" && p.Provider == "乙供").Sum(p => p.TotalMarketPrice);
                     temp = temp
                         + GetMaterialFee("不计税乙供主材损耗", catalog);
                     return temp;
                 case "不计税乙供主材损耗": //不计税乙供主材损耗
-                    return NumberExtend.RoundAs(materials.Where(p => p.IsTax == "不计税" && p.Provider == "乙供").Sum(p => p.WithTaxTotalMarketPrice * p.UllageRate / 100), TotalPriceDigit);
+                    return NumberExtend.RoundAs(materials.Where(p => p.IsTax == "不计税" && p.Provider == "乙供").Sum(p => p.TotalMarketPrice * p.UllageRate / 100), TotalPriceDigit);
                 //配送费
                 case "配送费":
                     temp0 = GetMaterialFee("甲供主材配送费", catalog);
