@@ -316,9 +316,9 @@ namespace Plugin.TypicalCostPlugin
                 {
                     fee_detail[fee_key_list[i]] = (fee_detail[fee_key_list[i]] * amount).RoundAs(TotalPriceDigit);
                 }
-                // This holds the raw "合计" fee, not multiplied by amount and not rounded, unlike
-                // the per-item entries above. It stays 0 when there is no usable "合计" row.
-                fee_detail["合计"] = temp_sum_total_fee;
+                // This holds the "合计" fee multiplied by amount and rounded, like the per-item
+                // entries above. It stays 0 when there is no usable "合计" row.
+                fee_detail["合计"] = (temp_sum_total_fee * amount).RoundAs(TotalPriceDigit);
                 return fee_detail;
             }
             else
@@ -941,9 +941,8 @@ namespace Plugin.TypicalCostPlugin
             switch (code)
             {
                 case "定额费":
-                    // The ration fee here is labour plus material only. Machine cost is not
-                    // included.
-                    return GetRationFee("定额人工", bill) + GetRationFee("定额材料", bill);
+                    // The ration fee here is labour plus material plus machine cost.
+                    return GetRationFee("定额人工", bill) + GetRationFee("定额材料", bill) + GetRationFee("定额机械", bill);
                 case "定额人工":
                     value = rationList.Sum(p => p.TotalLaborFee);
                     // 如果定额费中含架空设备安拆场地费的计算公式,安装工程定额人工费和机械费*地形系数部分计入
