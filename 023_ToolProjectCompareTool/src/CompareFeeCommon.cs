@@ -131,11 +131,10 @@ namespace Tool.ProjectCompareTool
                 PropertyInfo pi2 = rightFee.GetType().GetProperty(pdt);
                 if (null == pi1 || null == pi2)
                     continue;
-                // Each getter is invoked on the other object. That only works when both objects
-                // expose the property on a compatible type. A null property value throws on
-                // ToString.
-                string value1 = pi1.GetValue(rightFee, null).ToString();
-                string value2 = pi2.GetValue(leftFee, null).ToString();
+                // Each getter is invoked on its own object. A null property value is read as an
+                // empty string.
+                string value1 = Convert.ToString(pi1.GetValue(leftFee, null));
+                string value2 = Convert.ToString(pi2.GetValue(rightFee, null));
                 tempFuzzy = tempFuzzy + GetSimilarityWith(value1, value2);
             }
             // Skipped properties still count in the divisor. For example, Code scores 1 and Name
