@@ -118,7 +118,7 @@ namespace Tool.ProjectCompareTool
                 {
                     continue;
                 }
-                else if (leftValue==null || rightValue==null)
+                else if (leftValue==null && rightValue==null)
                 {
                     continue; 
                 }
