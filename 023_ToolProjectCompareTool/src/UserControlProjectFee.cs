@@ -308,9 +308,8 @@ namespace Tool.ProjectCompareTool
             CollectFeeEntity collectFeeRightEntity = null;
             if (null != dstControl)
             {
-                // The right entity is looked up in the partner's grid, using the category the
-                // partner has selected.
-                collectFeeRightEntity = dstControl.GetCollectEntity(compareDetail.rightProject);
+                // The right entity is looked up using the category selected on this control.
+                collectFeeRightEntity = GetCollectEntity(compareDetail.rightProject);
             }
 
             compareDetail.Manager.CompareCollectFee(collectFeeLeftEntity, collectFeeRightEntity);
@@ -330,7 +329,7 @@ namespace Tool.ProjectCompareTool
 
             // A null key, as on the header row, would make ContainsKey throw.
             string key = c1FlexGridExtendFeeType.Rows[c1FlexGridExtendFeeType.Row].UserData as string;
-            if (project.CollectFeeTable.ContainsKey(key))
+            if (null != key && project.CollectFeeTable.ContainsKey(key))
             {
                 return project.CollectFeeTable[key].FeeEntity;
             }
@@ -483,7 +482,7 @@ namespace Tool.ProjectCompareTool
         {
             // Saves the selection from before the click so that Click can tell whether the
             // category changed.
-            m_index =  (sender as C0FlexGridExtend).Row;
+            m_index =  c1FlexGridExtendFeeType.Row;
         }
         private void c1FlexGridExtendFee_AfterScroll(object sender, RangeEventArgs e)
         {
