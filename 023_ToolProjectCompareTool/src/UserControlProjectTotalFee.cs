@@ -77,11 +77,12 @@ namespace Tool.ProjectCompareTool
         protected override void OnHandleDestroyed(EventArgs e)
         {
             base.OnHandleDestroyed(e);
+            if (RecreatingHandle) return;
             try
             {
                 
                 Load -= new EventHandler(UserControlProjectTotalFee_Load);
-                // Handlers are detached when the handle goes away, so a destroyed control no
+                // Handlers are detached when the handle goes away for good, so a destroyed control no
                 // longer reacts to scroll or load events. Any exception during this cleanup is
                 // discarded.
                 m_c1FlexGridExtendTotalFeeList.AfterScroll -= new C1.Win.C1FlexGrid.RangeEventHandler(c1FlexGridExtendTotalFee_AfterScroll);
