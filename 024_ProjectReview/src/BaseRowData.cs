@@ -190,10 +190,10 @@ namespace ProjectReview
 
             //寻找最长的文件夹目录名称
             var splitList = FilePath.Split('\\');
-            // Compares this row's own segment count against the deepest descendant's, so a match
-            // is found only when both paths have the same depth.
+            // Compares each candidate's segment count against the deepest descendant's, so the
+            // deepest catalog is picked.
             var catalogName =
-                rowDataList.Where(p => splitList.Count() == rowDataList.Max(y => y.FilePath.Split('\\').Count()))
+                rowDataList.Where(p => p.FilePath.Split('\\').Count() == rowDataList.Max(y => y.FilePath.Split('\\').Count()))
                            .FirstOrDefault();
 
             //获取相差目录层数
