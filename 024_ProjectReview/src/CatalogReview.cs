@@ -152,7 +152,7 @@ namespace ProjectReview
                     var rowCatalogData = new CatalogReview();
 
                     //只允许获取4层
-                    if (GetNodeLevelUp() >= 4)return;
+                    if (GetNodeLevelUp() >= 4)break;
 
                     // The child is attached before it is filled, so its level count sees this row
                     // as parent.
@@ -212,6 +212,14 @@ namespace ProjectReview
                 //备注：从1开始编号，当工程是子文件时为父项（不包含父项的编号）
                 for (var j = 1; j <= Children.Count; j++)
                 {
+                    var rowCatalogData = Children[j - 1] as CatalogReview;
+                    if (rowCatalogData != null && rowCatalogData.TypeId == RowDataType.CATALOG)
+                    {
+                        rowCatalogData.Code = Code + "." + j;
+                        rowCatalogData.InitCode();
+                        continue;
+                    }
+
                     var rowProjectData = Children[j - 1] as ProjectRowData;
                     if (rowProjectData == null || rowProjectData.TypeId != RowDataType.PROJECT) continue;
 
