@@ -121,6 +121,7 @@ namespace ProjectReview
             DirectoryInfo[] dList = d.GetDirectories();
             List<FileInfo[]> all = new List<FileInfo[]>();
             FileInfo[] FileInfoList = d.GetFiles("*.xls", SearchOption.TopDirectoryOnly);
+            FileInfoList = Array.FindAll(FileInfoList, delegate(FileInfo f) { return string.Equals(f.Extension, ".xls", StringComparison.OrdinalIgnoreCase); });
             all.Add(FileInfoList);
 
             FileInfoList = d.GetFiles("*.xlsx", SearchOption.TopDirectoryOnly);
