@@ -385,9 +385,9 @@ namespace ProjectReview
                 return;
             }
 
-            // PrjReviewRoot is cleared from the pool thread. The export button clears and rebuilds
-            // it on the UI thread, so both can touch it at once.
-            this.PrjReviewRoot.Children.Clear();
+            // PrjReviewRoot is cleared on the UI thread, where the export button also clears and
+            // rebuilds it.
+            this.Invoke(new MethodInvoker(delegate { this.PrjReviewRoot.Children.Clear(); }));
             InitCatalog(this.PrjReviewRoot, path);
         }
 
@@ -425,10 +425,13 @@ namespace ProjectReview
 
                 //创建一个GUID来保证本次查询的唯一性,如果页面设置的GUID与当前线程中的GUID不同,那么将返回
                 string guid = Guid.NewGuid().ToString();
-                c0FlexGridProjectList.Tag = guid;
+                this.Invoke(new MethodInvoker(delegate
+                {
+                    c0FlexGridProjectList.Tag = guid;
 
-                //程序开始之前先清空数据
-                c0FlexGridProjectList.Rows.Count = c0FlexGridProjectList.Rows.Fixed;
+                    //程序开始之前先清空数据
+                    c0FlexGridProjectList.Rows.Count = c0FlexGridProjectList.Rows.Fixed;
+                }));
 
                 foreach (FileInfo[] folder in folders)
                 {
@@ -464,7 +467,7 @@ namespace ProjectReview
                         prjData.CatalogName = Path.GetFileNameWithoutExtension(fileInfo.FullName);
                         prjData.ExcelCatalogName = prjData.CatalogName;
 
-                        catalog.AddChild(prjData);
+                        this.Invoke(new MethodInvoker(delegate { catalog.AddChild(prjData); }));
 
                         //如果发现路径错误则停止
                         if (searchPath != path)
