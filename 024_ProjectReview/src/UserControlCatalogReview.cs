@@ -188,14 +188,14 @@ namespace ProjectReview
 
             // Row 0 is the header. Ticking its check box sets every listed project at once. The
             // changes go into one batch so a single undo reverts them all. Each command takes the
-            // header's old value from BeforeEdit, not the row's own value.
+            // row's own old value, not the header's old value from BeforeEdit.
             if (e.Row == 0)
             {
                 List<ICommand> commandList = new List<ICommand>();
                 for (int i = 1; i < m_c1FlexProjectDetail.Rows.Count; i++)
                 {
                     curData = m_c1FlexProjectDetail.Rows[i].UserData as ProjectRowData;
-                    commandList.Add(new ChangeValueCommand(m_changeValueOperation, curData, "IsCheck", m_oldValue, bCheck.ToString()));
+                    commandList.Add(new ChangeValueCommand(m_changeValueOperation, curData, "IsCheck", curData.IsCheck.ToString(), bCheck.ToString()));
                 }
                 BatchOperationCommand commandBatch = new BatchOperationCommand(commandList, true);
                 CmdManager.AddCommand(commandBatch);
