@@ -257,7 +257,7 @@ namespace Tool.EarthSetTool
             this.AcceptButton = this.c1ButtonExtendUpdate;
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 12F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-            this.CancelButton = this.c1ButtonCalculate;
+            this.CancelButton = this.c1ButtonCancel;
             this.ClientSize = new System.Drawing.Size(588, 514);
             this.Controls.Add(this.c1ButtonCalculate);
             this.Controls.Add(this.c1ButtonExtendUpdate);
