@@ -324,6 +324,7 @@ namespace Tool.EarthSetTool
             {
                 LoadDefaultSoilTypeList();
             }
+            checkBoxTotalRatio_CheckedChanged(null, null);
 
             // Decimal columns make the grid reject non-numeric text in the value cells.
             this.c1FlexGridEarthworkMount.Cols[2].DataType = typeof(decimal);
