@@ -383,6 +383,14 @@ namespace Tool.EarthSetTool
         {
             //删除选中的土方项
             m_clEarthWorkEntity.DeleteItems(true, false);
+            if (null != m_projectEntity)
+            {
+                m_projectEntity.IsEdit = true;
+            }
+            if (null != UpdateEvent)
+            {
+                UpdateEvent(true);//标记改动
+            }
         }
 
         /// <summary>
@@ -558,9 +566,9 @@ namespace Tool.EarthSetTool
                m_clEarthWorkEntity.Col != m_clEarthWorkEntity.Cols["Holetype"].Index)
             {
                 // With a project, the form gets the root entry. Without one, it gets the selected
-                // entry, which is then given a default 100% ordinary soil entry.
+                // entry, which is given a default 100% ordinary soil entry if it has none.
                 EarthWorkEntity _entity = m_projectEntity != null ? m_projectEntity.EarthWorkEntityRoot : m_clEarthWorkEntity.GetSelectItem();
-                if (null == m_projectEntity)
+                if (null == m_projectEntity && _entity.SoilPercentList.Count == 0)
                 {
                     SoilPercent _soilPercent = new SoilPercent();
                     _soilPercent.Percent = 100;
