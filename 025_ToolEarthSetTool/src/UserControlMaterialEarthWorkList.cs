@@ -199,6 +199,7 @@ namespace Tool.EarthSetTool
         private System.Windows.Forms.ToolStripMenuItem MenuItemPasteEarth;
         private System.Windows.Forms.ToolStripMenuItem MenuItemDeleteEarth;
         string m_oldText = "";
+        bool m_isLock = false;
 
         public UserControlMaterialEarthWorkList(EarthWorkEntity earthWork)
         {
@@ -210,6 +211,7 @@ namespace Tool.EarthSetTool
 
         public void SetFormLock( bool isLock)
         {
+            m_isLock = isLock;
             m_clEarthWorkEntity.AllowEditing = !isLock;
             buttonAddSibling.Enabled = !isLock;
             buttonDelete.Enabled = !isLock;
@@ -232,7 +234,7 @@ namespace Tool.EarthSetTool
             m_clEarthWorkEntity.DoubleClick += new EventHandler(c1FlexGridEarthwork_DoubleClick);
             
             // Each time visibility changes, editing and the button panel are switched back on,
-            // which lifts whatever SetFormLock set before.
+            // unless SetFormLock has locked the form.
             this.VisibleChanged += new EventHandler(UserControlEarthWorkList_Enter);
             m_clEarthWorkEntity.ContextMenuStrip = contextMenuEarth;
         }
@@ -270,8 +272,8 @@ namespace Tool.EarthSetTool
         void UserControlEarthWorkList_Enter(object sender, EventArgs e)
         {
             flowLayoutPanel1.Enabled = true;
-            c1FlexGridEarthwork.AllowEditing = true;
-            m_clEarthWorkEntity.AllowEditing = true;
+            c1FlexGridEarthwork.AllowEditing = !m_isLock;
+            m_clEarthWorkEntity.AllowEditing = !m_isLock;
             
         }
 
