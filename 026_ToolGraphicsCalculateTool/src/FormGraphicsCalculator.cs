@@ -161,7 +161,7 @@ namespace Tool.GraphicsCalculateTool
             {
                 // Only the first 32 characters of ImageFile form the bitmap name. For example, a
                 // 40-character value keeps its first 32 characters and gets ".bmp" appended.
-                string imagePath = m_imageAddress + graphicsCatalogEntity.ImageFile.Remove(32, (graphicsCatalogEntity.ImageFile.Length - 32)) + ".bmp" ;
+                string imagePath = m_imageAddress + (graphicsCatalogEntity.ImageFile.Length > 32 ? graphicsCatalogEntity.ImageFile.Remove(32, (graphicsCatalogEntity.ImageFile.Length - 32)) : graphicsCatalogEntity.ImageFile) + ".bmp" ;
                 // A missing bitmap falls back to the default picture instead of letting FromFile
                 // throw.
                 if (File.Exists(imagePath))
