@@ -354,6 +354,10 @@ namespace Tool.MetalConvertTool
             // each grouped header before the match adds its extra sub-columns to the offset.
             // Example: headers A, B(3 subs), 理论重量 stop at i=2 with index=2, reading RecordList[4].
             // If no header matches, i equals the header count.
+            if (i == headList.Count)
+            {
+                return;
+            }
             txtFormula.Text = parameterEntity.RecordList[i + index];
 
             // A value picked from the size table is returned by GetFormula without extra brackets;
