@@ -94,6 +94,15 @@ namespace TypicalCostLib
         #region 值改变存储
         private CommonChangeValueOperation m_changeValueOperation = new CommonChangeValueOperation();
 
+        protected override void OnHandleCreated(EventArgs e)
+        {
+            base.OnHandleCreated(e);
+            this.c0FlexGridExtendStandardCost.BeforeEdit -= c0FlexGridExtendStandardCost_BeforeEdit;
+            this.c0FlexGridExtendStandardCost.BeforeEdit += c0FlexGridExtendStandardCost_BeforeEdit;
+            this.c0FlexGridExtendStandardCost.AfterEdit -= c0FlexGridExtendStandardCost_AfterEdit;
+            this.c0FlexGridExtendStandardCost.AfterEdit += c0FlexGridExtendStandardCost_AfterEdit;
+        }
+
         /// <summary>
         /// The handlers are detached once the window handle is gone, so the grid no longer calls
         /// back into this control.
