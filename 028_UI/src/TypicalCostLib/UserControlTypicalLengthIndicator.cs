@@ -48,6 +48,10 @@ namespace TypicalCostLib
             {
                 c0FlexGridExtendLengthIndicator.AllowEditing = false;
             }
+            else
+            {
+                c0FlexGridExtendLengthIndicator.AllowEditing = true;
+            }
 
             // The first three columns are fixed. The grey styling loop in module view starts at
             // column 3 to match this.
@@ -632,6 +636,11 @@ namespace TypicalCostLib
             // point. It is rounded to 3 places before anything else, so the comparison, the
             // negative check, the stored value and the displayed value all agree. For example,
             // 1.23449 becomes 1.234.
+            if (null == c0FlexGridExtendLengthIndicator.GetData(e.Row, e.Col))
+            {
+                c0FlexGridExtendLengthIndicator.Rows[e.Row][e.Col] = m_oldValue;
+                return;
+            }
             decimal value = NumberExtend.RoundAs((decimal)c0FlexGridExtendLengthIndicator.GetData(e.Row, e.Col), 3);
             // Both sides are rounded to 3 places. Re-entering a value that rounds to the old one,
             // such as 1.2341 over 1.234, is treated as no change, and no recalculation is
