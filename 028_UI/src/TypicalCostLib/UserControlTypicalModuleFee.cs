@@ -99,14 +99,14 @@ namespace TypicalCostLib
             rowIndex = 0;
             // UserData gives each row the key of the fee it shows, in row order 1 to 8; any
             // reordering of the labels above needs the same reordering here.
-            this.c0FlexGridExtendFee.Rows[++rowIndex].UserData = "BuildEquipmentFee";
-            this.c0FlexGridExtendFee.Rows[++rowIndex].UserData = "BuildTotalFee";
-            this.c0FlexGridExtendFee.Rows[++rowIndex].UserData = "BuildMaterialFee";
-            this.c0FlexGridExtendFee.Rows[++rowIndex].UserData = "BuildLaborFee";
-            this.c0FlexGridExtendFee.Rows[++rowIndex].UserData = "InstallTotalFee";
             this.c0FlexGridExtendFee.Rows[++rowIndex].UserData = "InstallEquipmentFee";
+            this.c0FlexGridExtendFee.Rows[++rowIndex].UserData = "InstallTotalFee";
             this.c0FlexGridExtendFee.Rows[++rowIndex].UserData = "InstallMaterialFee";
             this.c0FlexGridExtendFee.Rows[++rowIndex].UserData = "InstallLaborFee";
+            this.c0FlexGridExtendFee.Rows[++rowIndex].UserData = "BuildTotalFee";
+            this.c0FlexGridExtendFee.Rows[++rowIndex].UserData = "BuildEquipmentFee";
+            this.c0FlexGridExtendFee.Rows[++rowIndex].UserData = "BuildMaterialFee";
+            this.c0FlexGridExtendFee.Rows[++rowIndex].UserData = "BuildLaborFee";
 
             this.c0FlexGridExtendFee.EndUpdate();
 
@@ -162,7 +162,7 @@ namespace TypicalCostLib
                 return;
             }
 
-            decimal newVal = val.ToString().ToDecimal();
+            decimal newVal = Convert.ToString(val).ToDecimal();
 
             // Negative amounts are turned away the same way as edits in other columns.
             if (newVal < 0)
