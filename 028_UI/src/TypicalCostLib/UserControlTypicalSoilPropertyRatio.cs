@@ -115,6 +115,11 @@ namespace TypicalCostLib
             C1.Win.C1FlexGrid.Row currRow = this.c0FlexGridExtendSoilPropertyRatio.Rows[e.Row];
             if (currRow.UserData == null) return;
             // The new share is rounded to two decimals before it is used or stored.
+            if (this.c0FlexGridExtendSoilPropertyRatio.GetData(e.Row, e.Col) == null)
+            {
+                this.c0FlexGridExtendSoilPropertyRatio.Rows[e.Row][e.Col] = m_oldValue;
+                return;
+            }
             decimal currValue = ((decimal)this.c0FlexGridExtendSoilPropertyRatio.GetData(e.Row, e.Col)).RoundAs(2);
             TerrainSoilEntity terrainProperty = (TerrainSoilEntity)currRow.UserData;
             // Ordinary soil takes the remainder: it gets back the old share and gives up the new
