@@ -194,7 +194,7 @@ namespace UI.Resource.TypicalCostLib
         private void cbtOK_Click(object sender, EventArgs e)
         {
             ResStandardDesignCatalogEntity selectCatalog = C1FlexGridHelper.GetSelectedItem<ResStandardDesignCatalogEntity>(m_c1FlexGridExtendCatalog);
-            if (selectCatalog == null)
+            if (selectCatalog == null || m_standardDesignLibManager == null)
             {
                 PopMessage.PopupMessage("请选择章节目录");
                 return;
