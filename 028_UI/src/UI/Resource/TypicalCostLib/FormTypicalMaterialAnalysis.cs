@@ -154,13 +154,13 @@ namespace UI.Resource.TypicalCostLib
                     // The edited row's old value was captured in BeforeEdit. For the other
                     // selected rows the grid already holds the new value, so their old values are
                     // read back from each cell.
-                    if (i == 0)
+                    if (rows[i].Index == e.Row)
                     {
                         m_commandManager.AddCommand(new ChangeValueCommand(m_changeValueOperation, rows[i].UserData, this.c0FlexGridExtendRight.Cols[e.Col].Name, m_oldValue, changedValue));
                     }
                     else
                     {
-                        // The old value of these rows is passed as a string while the first row
+                        // The old value of these rows is passed as a string while the edited row
                         // passes the raw object, so undo may restore a different type for a
                         // multi-row edit.
                         string itemvalue = this.c0FlexGridExtendRight.GetData(rows[i].Index, this.c0FlexGridExtendRight.Cols[e.Col].Name).ToString();
@@ -296,6 +296,7 @@ namespace UI.Resource.TypicalCostLib
                             foreach (ResEquipmentQuantityEntity item in lst)
                             {
                                 ResQuantityBaseEntity newItem = changedQuantity.Clone() as ResQuantityBaseEntity;
+                                newItem.StandarDesignParent = item.StandarDesignParent;
                                 newItem.Formula = item.Formula;
                                 newItem.UseParentAmount = item.UseParentAmount;
                                 commandList.Add(new ReplaceCommand<ResQuantityBaseEntity>(item, newItem));
