@@ -152,8 +152,9 @@ namespace UI.Resource.TypicalCostLib
                     if (multi == 0) return true;
                     // The code records the adjustment; with linked rate R and count 2 it becomes
                     // "X + R*2", and a negative count is bracketed as "X + R*(-2)".
-                    rationQuantity.Code += " + " + rationEntity.RationStep.RalatRation + "*" + (multi < 0 ? "(" + multi.ToString() + ")" : multi.ToString());
                     ResRationEntity rationEntityStep = raionQuery.GetRationEntity(rationEntity.RationStep.RalatRation);
+                    if (rationEntityStep == null) return true;
+                    rationQuantity.Code += " + " + rationEntity.RationStep.RalatRation + "*" + (multi < 0 ? "(" + multi.ToString() + ")" : multi.ToString());
                     // The linked rate's parts are merged in, scaled by the count.
                     TransformRationLsm(rationEntityStep, ref rationQuantity, multi);
                 }
@@ -183,6 +184,8 @@ namespace UI.Resource.TypicalCostLib
                         ResQuantityBaseEntity s = rationQuantity.Children.Find(p => p.Code == quantity.Code);//查找是否有相同的主材，有则增加一行，没有则添加为行节点
                         if (s == null)
                         {
+                            if (multiple != 1)
+                                quantity.Formula = quantity.FormulaForEdit + "*" + multiple.ToString();
                             rationQuantity.AddChild(quantity);
                         }
                         else
@@ -198,9 +201,8 @@ namespace UI.Resource.TypicalCostLib
                     ResRationLsmQuantityEntity findLsm = rationQuantity.LsmList.Find(p => p.Code == lsm.Code);//查找是否有相同的人材机，有则加工程量，没有则添加人材机
                     if (findLsm == null)
                     {
-                        // A part seen for the first time is added at its own WasteCount without
-                        // the multiple. With a negative step count it is therefore added, not
-                        // subtracted.
+                        // A part seen for the first time is added at its own WasteCount times
+                        // the multiple. With a negative step count it is therefore subtracted.
                         ResRationLsmQuantityEntity resquantity = new ResRationLsmQuantityEntity();
                         resquantity.Editable = lsm.Editable;
                         resquantity.LsmType = lsm.LsmType;
@@ -208,7 +210,7 @@ namespace UI.Resource.TypicalCostLib
                         resquantity.Name = lsm.Name;
                         resquantity.Unit = lsm.Unit;
                         resquantity.Singleprice = lsm.Singleprice;
-                        resquantity.WasteCount = lsm.WasteCount;
+                        resquantity.WasteCount = lsm.WasteCount * multiple;
                         resquantity.ComputeType = lsm.ComputeType;
                         resquantity.IsCompute = lsm.IsCompute;
                         rationQuantity.LsmList.Add(resquantity);
