@@ -74,9 +74,9 @@ namespace UI.Resource.TypicalCostLib
         private void MouseWheel_Refresh(Object sender, MouseEventArgs e)
         {
             Point loc = new Point(e.X, e.Y);
-            // The wheel point is shifted by this control's location before the right panel's
+            // The wheel point is converted to screen coordinates before the right panel's
             // display rectangle is tested for it.
-            loc.Offset(this.Location.X, this.Location.Y);
+            loc = this.PointToScreen(loc);
             if (panelRight.RectangleToScreen(panelRight.DisplayRectangle).Contains(loc))
             {
                 // The scroll value and the wheel delta are both positive, so the new position is
