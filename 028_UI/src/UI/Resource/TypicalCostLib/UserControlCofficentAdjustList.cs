@@ -156,15 +156,23 @@ namespace UI.Resource.TypicalCostLib
 
         private void AddEventBinding()
         {
+            this.c1FlexGridCofficentAdjust.BeforeEdit -= new RowColEventHandler(this.c1FlexGridCofficentAdjust_BeforeEdit);
+            this.c1FlexGridCofficentAdjust.AfterEdit -= new RowColEventHandler(this.c1FlexGridCofficentAdjust_AfterEdit);
             this.c1FlexGridCofficentAdjust.BeforeEdit += new RowColEventHandler(this.c1FlexGridCofficentAdjust_BeforeEdit);
             this.c1FlexGridCofficentAdjust.AfterEdit += new RowColEventHandler(this.c1FlexGridCofficentAdjust_AfterEdit);
 
 
+            this.textBoxBuild.TextChanged -= new EventHandler(textBox_TextChanged);
+            this.textBoxInstall.TextChanged -= new EventHandler(textBox_TextChanged);
+            this.textBoxBackout.TextChanged -= new EventHandler(textBox_TextChanged);
             this.textBoxBuild.TextChanged += new EventHandler(textBox_TextChanged);
             this.textBoxInstall.TextChanged += new EventHandler(textBox_TextChanged);
             this.textBoxBackout.TextChanged += new EventHandler(textBox_TextChanged);
 
 
+            this.textBoxBuild.Leave -= new EventHandler(textBox_Leave);
+            this.textBoxInstall.Leave -= new EventHandler(textBox_Leave);
+            this.textBoxBackout.Leave -= new EventHandler(textBox_Leave);
             this.textBoxBuild.Leave += new EventHandler(textBox_Leave);
             this.textBoxInstall.Leave += new EventHandler(textBox_Leave);
             this.textBoxBackout.Leave += new EventHandler(textBox_Leave);
