@@ -84,8 +84,7 @@ namespace UI.Resource.TypicalCostLib
             //撤销/重做用到的操作类的定义
             
             m_currentUICommand = new UIEventCommand();
-            // Activation re-enables the menu and editing. It does so regardless of the read-only
-            // state set in the constructor.
+            // Activation re-enables the menu and editing unless the library is read-only.
             m_currentUICommand.OnActiveEvent+=new UIEventCommand.OnActivateEventHandler(m_currentUICommand_OnActiveEvent);
 
             //设置计算框
@@ -240,10 +239,10 @@ namespace UI.Resource.TypicalCostLib
             m_c1FlexGridExtendFeeList.Populate(false, false);
             ReSetTableStyle();
 
-            this.flowLayoutPanelMenu.Enabled = true;
-            m_c1FlexGridExtendFeeList.AllowEditing = true;
+            this.flowLayoutPanelMenu.Enabled = !m_libManager.ReadOnly;
+            m_c1FlexGridExtendFeeList.AllowEditing = !m_libManager.ReadOnly;
             this.c1FlexGridExtendFeeType.AllowEditing = true;
-            menuFundCollect.Enabled = true;
+            menuFundCollect.Enabled = !m_libManager.ReadOnly;
         }
 
         /// <summary>
@@ -383,7 +382,7 @@ namespace UI.Resource.TypicalCostLib
                 object entity = m_c1FlexGridExtendFeeList.GetData(e.Row, e.Col);
                 // No command is recorded when the edit did not change the value, so undo holds
                 // only real changes.
-                if (entity.Equals(m_oldValue))
+                if (object.Equals(entity, m_oldValue))
                     return;
 
                 if (m_c1FlexGridExtendFeeList.Cols[e.Col].DataType == typeof(decimal))
@@ -407,7 +406,7 @@ namespace UI.Resource.TypicalCostLib
                     // table, and no operators or brackets, since codes appear as variables inside
                     // formulas. Any rejection returns before a command is added; the finally block
                     // then repaints the old value.
-                    if (entity.ToString().Trim() == "")
+                    if (Convert.ToString(entity).Trim() == "")
                     {
                         PopMessage.PopupMessage("代号不允许为空！");
                         return;
@@ -437,7 +436,7 @@ namespace UI.Resource.TypicalCostLib
                     if (e.Col == m_c1FlexGridExtendFeeList.Cols["Formula"].Index)
                     {
                         // An empty formula is accepted without checking.
-                        if (entity.ToString().Trim() != "")
+                        if (Convert.ToString(entity).Trim() != "")
                         {
                             FormulaChecker.ErrorType errorType = m_formulaChecker.Check(libCollectFeeEntity, entity.ToString());
                             if (FormulaChecker.ErrorType.LoopFormula == errorType)
@@ -773,6 +772,7 @@ namespace UI.Resource.TypicalCostLib
                 if (File.Exists(exportFile))
                 {
                     PopMessage.PopupMessage("已经存在同名模板！");
+                    return;
                 }
                 
                 LibFeeEntityManager feeManager = new LibFeeEntityManager();
