@@ -191,6 +191,14 @@ namespace UI.Resource.TypicalCostLib
             // The change is noted only when the operation reports it recorded the new value.
             if(m_changeValueOperation.ChangeValue(typicalFeeEntity,name,dataValue))
             {
+                // The blank row's entity is added to the fee list once it is edited; an unnamed
+                // row is saved with an empty name.
+                if (!m_resModuleEntity.BuildTypicalFee.Contains(typicalFeeEntity))
+                {
+                    if (null == typicalFeeEntity.Key)
+                        typicalFeeEntity.Key = "";
+                    m_resModuleEntity.BuildTypicalFee.Add(typicalFeeEntity);
+                }
                 ValueChangeNote("");
             }
         }
@@ -223,7 +231,8 @@ namespace UI.Resource.TypicalCostLib
 
             TypicalFeeList<TypicalFeeEntity> typicalFeeList = m_resModuleEntity.BuildTypicalFee;
             // With no fee rows, one blank row is shown, backed by a new TypicalFeeEntity, so
-            // AfterEdit finds UserData and the user still has a row to type into.
+            // AfterEdit finds UserData and the user still has a row to type into. The entity joins
+            // the fee list with its first edit.
             if (typicalFeeList.Count == 0)
             {
                 Row row = c0FlexGridExtendBuildFee.Rows.Insert(c0FlexGridExtendBuildFee.Rows.Count);
