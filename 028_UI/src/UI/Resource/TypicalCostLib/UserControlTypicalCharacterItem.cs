@@ -180,9 +180,14 @@ namespace UI.Resource.TypicalCostLib
         {
             base.OnHandleDestroyed(e);
 
+            if (!this.Disposing)
+            {
+                return;
+            }
+
             try
             {
-                // Handlers are unhooked once the handle is gone, and any failure here is ignored.
+                // Handlers are unhooked once the control is being disposed, and any failure here is ignored.
                 this.c0FlexGridExtendCharacterItem.AfterEdit -= c0FlexGridExtendCharacterItem_AfterEdit;
                 this.ToolStripMenuItemAdd.Click -= new System.EventHandler(this.ToolStripMenuItemAdd_Click);
 
