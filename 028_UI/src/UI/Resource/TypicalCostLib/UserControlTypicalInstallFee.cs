@@ -227,9 +227,9 @@ namespace UI.Resource.TypicalCostLib
             //典型安装费
             TypicalFeeList<TypicalFeeEntity> typicalInstallFee = m_resSubModuleEntity.InstallTypicalFee;
             Row row;
-            // An empty fee list still gets one blank row that is backed by a new, unattached
-            // entity, so the user has a cell to type into. Edits to it go to that entity only, not
-            // into InstallTypicalFee.
+            // An empty fee list still gets one blank row that is backed by a new entity, so the
+            // user has a cell to type into. AfterEdit adds that entity to InstallTypicalFee with
+            // its first edit, so edits are kept.
             if (typicalInstallFee.Count == 0)
             {
                 // Inserting at Rows.Count appends the row below the three fixed header rows.
@@ -320,6 +320,14 @@ namespace UI.Resource.TypicalCostLib
             //修改对应值
             if (m_changeValueOperation.ChangeValue(entity, colName, newValue))
             {
+                // The blank row's entity is added to the fee list once it is edited; an unnamed
+                // row is saved with an empty name.
+                if (!m_resSubModuleEntity.InstallTypicalFee.Contains(entity))
+                {
+                    if (null == entity.Key)
+                        entity.Key = "";
+                    m_resSubModuleEntity.InstallTypicalFee.Add(entity);
+                }
                 // A change note is raised only when ChangeValue reports that the entity was
                 // actually modified. Edits that leave the value as it was do not mark the library
                 // as changed.
