@@ -477,9 +477,12 @@ namespace UI.Resource.TypicalCostLib
             // Context menus are detached from the grids before the base teardown and again before
             // disposal, so disposing a grid does not touch a menu that is itself being disposed
             // below.
-            this.m_c1FlexGridExtendCatalog.ContextMenuStrip = null;
-            this.m_c1FlexGridExtendStandardDesign.ContextMenuStrip = null;
-            this.m_c1FlexGridExtendDetail.ContextMenuStrip = null;
+            if (!this.RecreatingHandle)
+            {
+                this.m_c1FlexGridExtendCatalog.ContextMenuStrip = null;
+                this.m_c1FlexGridExtendStandardDesign.ContextMenuStrip = null;
+                this.m_c1FlexGridExtendDetail.ContextMenuStrip = null;
+            }
             base.OnHandleDestroyed(e);
 
             // Removal with a new delegate instance works because delegate equality compares target
@@ -490,6 +493,12 @@ namespace UI.Resource.TypicalCostLib
             m_resourceManager.AddLSMEvent -= new Base.BaseSetting.AddLSMHandle(AddLSMImpl);
             m_resourceManager.RemoveLSMEvent -= new Base.BaseSetting.RemoveLSMHandle(RemoveLSMImpl);
             m_resourceManager.ReplaceLSMEvent -= new Base.BaseSetting.ReplaceLSMHandle(ReplaceLSMImpl);
+
+            // While the handle is only being recreated the control lives on, so its controls stay.
+            if (this.RecreatingHandle)
+            {
+                return;
+            }
 
             // The collapse label's click handler is removed before the label is disposed, so no
             // click reaches a torn-down control.
