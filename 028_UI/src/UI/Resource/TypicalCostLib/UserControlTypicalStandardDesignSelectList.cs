@@ -1043,9 +1043,13 @@ namespace UI.Resource.TypicalCostLib
 		protected override void OnHandleDestroyed(EventArgs e)
 		{
 			base.OnHandleDestroyed(e);
+			if ( !this.Disposing )
+			{
+				return;
+			}
 
-			// Handlers are detached once the handle is gone. Any failure during this is swallowed
-			// so that teardown continues.
+			// Handlers are detached once the handle is gone while the control is being disposed.
+			// Any failure during this is swallowed so that teardown continues.
 			try
 			{
                 c1ButtonExtendFind.MouseEnter -= new EventHandler(toolTip_MouseEnter);
