@@ -93,8 +93,14 @@ namespace UI.Project.ExportExcelForGZ
             sheetInfo = ExportMaterialToExcel.GetSheetInfo(this.m_projectEntity);
             fileInfo.SheetInfoList.Add(sheetInfo);
 
-            // An exception here leaves the progress bar shown and skips the Yes result.
-            ExcelUtil.SaveDataTaleToExcel(fileInfo, "");
+            // A failed save (ExcelUtil reports it by returning false) hides the progress bar and
+            // keeps the form open without the Yes result.
+            if (!ExcelUtil.SaveDataTaleToExcel(fileInfo, ""))
+            {
+                ProgressBarExtend.Hide();
+                PopMessage.PopupMessage("导出失败！");
+                return;
+            }
 
             ProgressBarExtend.UpdateStatus(100, 100, "导出完成", true);
             ProgressBarExtend.Hide();
