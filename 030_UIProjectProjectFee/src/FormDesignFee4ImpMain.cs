@@ -79,6 +79,7 @@ namespace UI.Project.ProjectFee
         private ProjectEntity m_project = null;
         private bool m_bModified = false;
         private DesignFeeEntity4ImpMain m_designFeeEntityClone = null;
+        private bool m_bIsEditOld = false;//打开窗口前的修改标志
 
         private string m_oldValueFee;//修改前的单元格值
         private string m_oldValueRate;//修改前的单元格值
@@ -486,6 +487,7 @@ namespace UI.Project.ProjectFee
             this.InitializeComponent();
 
             this.m_project = projectEntity;
+            this.m_bIsEditOld = this.m_project.IsEdit;
             // The clone is taken before any grid or total edit and is the only snapshot that
             // Cancel can restore. It must stay a separate object, because the editors write
             // straight into m_project.DesignFee4ImpMain.
@@ -822,7 +824,7 @@ namespace UI.Project.ProjectFee
             if (this.m_bModified)
             {
                 this.m_project.DesignFee4ImpMain = this.m_designFeeEntityClone;
-                this.m_project.IsEdit = false;
+                this.m_project.IsEdit = this.m_bIsEditOld;
             }
             this.Close();
         }
