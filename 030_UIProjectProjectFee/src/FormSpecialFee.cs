@@ -155,11 +155,11 @@ namespace UI.Project.ProjectFee
             // entered.
             addChildEntity.Amount = 1;
             // With nothing focused, or with a row that holds no entity such as the total row, the
-            // new item goes under the root of the special fee table.
+            // new item goes under the root entity bound to the grid.
             if (m_c1FlexGridExtendItemList.FocusedNode == null || m_c1FlexGridExtendItemList.FocusedNode.UserData == null)
             {
-                m_commandManager.AddCommand(new AddChildCommand<SpecialFeeEntity>(m_treeOperation, this.m_project.SpecialFeeTable.FeeEntity, addChildEntity));
-                BuildOrderID(this.m_project.SpecialFeeTable.FeeEntity);
+                m_commandManager.AddCommand(new AddChildCommand<SpecialFeeEntity>(m_treeOperation, m_c1FlexGridExtendItemList.CustomSource, addChildEntity));
+                BuildOrderID(m_c1FlexGridExtendItemList.CustomSource);
                 focusIndex = 1;
             }
             else
