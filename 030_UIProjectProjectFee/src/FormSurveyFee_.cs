@@ -539,8 +539,10 @@ namespace UI.Project.ProjectFee
             try
             {
                 m_commandManager.Undo(1);
-                // After undo, numbering is rebuilt below the first top-level item.
-                this.BuildOrderID(m_c1FlexGridExtendItemList.CustomSource.Children[0]);
+                // After undo, numbering is rebuilt below the single top-level item, whose empty
+                // OrderID keeps its children numbered 1, 2, ... The table may be left empty.
+                if (m_c1FlexGridExtendItemList.CustomSource.Children.Count > 0)
+                    this.BuildOrderID(m_c1FlexGridExtendItemList.CustomSource.Children[0]);
             }
             catch (Exception ex)
             {
@@ -562,8 +564,10 @@ namespace UI.Project.ProjectFee
             try
             {
                 m_commandManager.Redo(1);
-                // After redo, numbering is rebuilt below the first top-level item.
-                this.BuildOrderID(m_c1FlexGridExtendItemList.CustomSource.Children[0]);
+                // After redo, numbering is rebuilt below the single top-level item, whose empty
+                // OrderID keeps its children numbered 1, 2, ... The table may be left empty.
+                if (m_c1FlexGridExtendItemList.CustomSource.Children.Count > 0)
+                    this.BuildOrderID(m_c1FlexGridExtendItemList.CustomSource.Children[0]);
             }
             catch (Exception ex)
             {
