@@ -238,8 +238,14 @@ namespace UI.Project.ProjectFee.FormulaCheck {
         /// <returns></returns>
         public List<FormulaInfo> GetTotalFeeTenderFormulaList(FormulaInfo editFormulaInfo = null) {
             List<FormulaInfo> formulaInfoList = new List<FormulaInfo>();
-            Model.FeeTableModel.OtherFeeEntity otherFeeEntity = GetOtherFeeEntity();
-            GetOtherFeeFormulaList(otherFeeEntity, ref formulaInfoList);
+            Model.FeeTableModel.ProjectFeeEntity totalTenderEntity = GetTotalFeeTenderEntity();
+            if (totalTenderEntity != null) {
+                GetTotalTenderFeeFormulaList(totalTenderEntity, ref formulaInfoList);
+            } else {
+                // A project keeps its tender table as an OtherFeeEntity and hands it out through
+                // GetOtherFeeEntity (ProjectVariable with CheckerType.TotalFeeTender).
+                GetOtherFeeFormulaList(GetOtherFeeEntity(), ref formulaInfoList);
+            }
             ReplaceResult(ref formulaInfoList, editFormulaInfo);
             return formulaInfoList;
         }
@@ -523,7 +529,7 @@ namespace UI.Project.ProjectFee.FormulaCheck {
             CatalogEntity catalogRoot = GetCatalogRoot();
             var catalogChildList = GetCatalogVariableCodeList();
             if(catalogRoot == null) {
-                return null;
+                return formulaInfoList;
             }
             foreach (QuantityBaseEntity catalogEntity in catalogRoot.Children) {
                 foreach (var catalogItem in catalogChildList) {
