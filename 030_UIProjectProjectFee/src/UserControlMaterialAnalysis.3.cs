@@ -168,7 +168,7 @@ namespace UI.Project.ProjectFee
             // right grid is rebuilt.
             QuantityBaseEntity quantity = c0FlexGridExtendBelow.Rows[e.Row].UserData as QuantityBaseEntity;
             object newValue = c0FlexGridExtendBelow.GetData(e.Row, e.Col);//新的值
-            if (newValue.Equals(m_oldValue))//前后系数未改变，不生成命令//无需改变
+            if (object.Equals(newValue, m_oldValue))//前后系数未改变，不生成命令//无需改变
                 return;
             //验证输入数字大小
             if (c0FlexGridExtendBelow.Cols[e.Col].DataType == typeof(decimal))
