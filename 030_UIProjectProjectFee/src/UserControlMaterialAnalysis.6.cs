@@ -424,13 +424,13 @@ namespace UI.Project.ProjectFee
             for (int i = 0; i < dtRefreshInfo.Rows.Count; i++)
             {
                 DataRow drValue = dtRefreshInfo.Rows[i];
-                // Field<string> returns null for a DBNull cell. A null supply type would throw at
-                // IndexOf, and null key fields match only entities whose values are also null.
+                // Field<string> returns null for a DBNull cell. A null supply type is read as empty
+                // text, and null key fields match only entities whose values are also null.
                 string strCode = drValue.Field<string>("编码");
                 string strName = drValue.Field<string>("名称");
                 string strSpecification = drValue.Field<string>("补充规格");
                 string strUnit = drValue.Field<string>("单位");
-                string prdrString = drValue.Field<string>("供应类型");
+                string prdrString = drValue.Field<string>("供应类型") ?? "";
                 // Any supply text containing "甲供" is treated as 甲供; everything else becomes 乙供.
                 string strProvider = prdrString.IndexOf("甲供") >= 0 ? "甲供" : "乙供";
                 // Text containing "材料" means material; anything else is handled as equipment.
@@ -469,7 +469,7 @@ namespace UI.Project.ProjectFee
                             ListDictionary hs = GlobalVariables.Instance().GetTransportType();
                             // A transport type that is not in the global list is stored as an
                             // empty string rather than the unknown text.
-                            if (!hs.Contains(transport))
+                            if (transport == null || !hs.Contains(transport))
                             {
                                 transport = "";
                             }
@@ -485,17 +485,17 @@ namespace UI.Project.ProjectFee
                             string isTranPort = drValue.Field<string>("是否计算配送费");
                             // Only the exact text "是" counts as true; any other text sets the flag
                             // to false.
-                            iMatEqu.Add(new ChangeValueCommand(m_changeValueOperation, targetmat, "IsTranPort", targetmat.IsTranPort, isTranPort.Equals("是")));
+                            iMatEqu.Add(new ChangeValueCommand(m_changeValueOperation, targetmat, "IsTranPort", targetmat.IsTranPort, "是".Equals(isTranPort)));
                         }
                         if (dtRefreshInfo.Columns.Contains("是否计算采保费"))
                         {
                             string isCalculateCustodyFee = drValue.Field<string>("是否计算采保费");
-                            iMatEqu.Add(new ChangeValueCommand(m_changeValueOperation, targetmat, "IsCalculateCustodyFee", targetmat.IsCalculateCustodyFee, isCalculateCustodyFee.Equals("是")));
+                            iMatEqu.Add(new ChangeValueCommand(m_changeValueOperation, targetmat, "IsCalculateCustodyFee", targetmat.IsCalculateCustodyFee, "是".Equals(isCalculateCustodyFee)));
                         }
                         if (dtRefreshInfo.Columns.Contains("是否计算卸车保管费"))
                         {
                             string isSafeKeepingFee = drValue.Field<string>("是否计算卸车保管费");
-                            iMatEqu.Add(new ChangeValueCommand(m_changeValueOperation, targetmat, "IsSafeKeepingFee", targetmat.IsSafeKeepingFee, isSafeKeepingFee.Equals("是")));
+                            iMatEqu.Add(new ChangeValueCommand(m_changeValueOperation, targetmat, "IsSafeKeepingFee", targetmat.IsSafeKeepingFee, "是".Equals(isSafeKeepingFee)));
                         }
                         if (dtRefreshInfo.Columns.Contains("图号"))
                         {
@@ -534,7 +534,7 @@ namespace UI.Project.ProjectFee
                         if (dtRefreshInfo.Columns.Contains("是否计算卸车保管费"))
                         {
                             string isSafeKeepingFee = drValue.Field<string>("是否计算卸车保管费");
-                            iMatEqu.Add(new ChangeValueCommand(m_changeValueOperation, targetequ, "IsSafeKeepingFee", targetequ.IsSafeKeepingFee, isSafeKeepingFee.Equals("是")));
+                            iMatEqu.Add(new ChangeValueCommand(m_changeValueOperation, targetequ, "IsSafeKeepingFee", targetequ.IsSafeKeepingFee, "是".Equals(isSafeKeepingFee)));
                         }
                         #endregion
                     }
