@@ -69,8 +69,11 @@ namespace UI.Project.ProjectFee
 
         private void CorrectEquipmentPrice(List<EquipmentEntityLst> equipmentEntityLstList)
         {
-            // Unlike the material path, this does not guard against a null list; callers must pass
-            // a list, even an empty one.
+            // As in the material path, a null list means nothing is selected and nothing changes.
+            if (equipmentEntityLstList == null)
+            {
+                return;
+            }
             List<Base.BaseInterface.ICommand> commandList = new List<Base.BaseInterface.ICommand>();
             foreach (EquipmentEntityLst equipmentEntityLst in equipmentEntityLstList)
             {
