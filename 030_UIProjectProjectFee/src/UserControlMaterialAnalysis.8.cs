@@ -451,7 +451,7 @@ namespace UI.Project.ProjectFee
                     case "Name":
                     case "Specification":
                     case "Unit":
-                        strReturn += c0FlexGridExtendRight[iRow, i].ToString() + Convert.ToChar(1);
+                        strReturn += Convert.ToString(c0FlexGridExtendRight[iRow, i]) + Convert.ToChar(1);
                         break;
                 }
             }
