@@ -89,7 +89,7 @@ namespace UI.Project.ProjectFee
                 object currentValue = m_c1FlexGridExtendItemList.GetData(e.Row, e.Col);
                 // m_oldValue is captured in BeforeEdit. An edit that leaves the value unchanged
                 // adds no undo command and does not mark the project as edited.
-                if (currentValue.Equals(m_oldValue))
+                if (object.Equals(currentValue, m_oldValue))
                     return;
 
                 if (m_c1FlexGridExtendItemList.Cols[e.Col].DataType == typeof(decimal))
@@ -169,6 +169,8 @@ namespace UI.Project.ProjectFee
             SporadicItemEntity entity = new SporadicItemEntity();
             // New items start with a quantity of 1.
             entity.Amount = 1;
+            if (m_c1FlexGridExtendItemList.FocusedNode == null)
+                return;
             SporadicItemEntity p =  ((RowCol)m_c1FlexGridExtendItemList.FocusedNode).UserData as SporadicItemEntity;
             if (p == null)
                 return;
