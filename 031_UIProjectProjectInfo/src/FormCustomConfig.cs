@@ -637,8 +637,7 @@ namespace UI.Project.ProjectInfo
         /// <param name="e"></param>
         private void cIgnoreWhenParentZero_CheckedChanged(object sender, EventArgs e)
         {
-            // Writes the node only and does not set m_bConfigChanged, so this choice reaches the
-            // file only if another change causes the save.
+            // Writes the node and sets m_bConfigChanged, so this choice is saved on OK.
             XmlNodeExtend node = cIgnoreWhenParentZero.Tag as XmlNodeExtend;
             if (null == node)
                 return;
@@ -650,6 +649,7 @@ namespace UI.Project.ProjectInfo
             {
                 node.SetAttribute("Default", "false");
             }
+            m_bConfigChanged = true;
         }
 
         private void panelColor_Paint(object sender, PaintEventArgs e)
@@ -736,6 +736,8 @@ namespace UI.Project.ProjectInfo
         /// <param name="name">类别名称</param>
         private void SaveBackColor(Color selectColor, string name, XmlNodeExtend node)
         {
+            if (null == node)
+                return;
             string backgroundColorValue = node.GetAttribute("Default");
             string selectedColor = ColorTranslator.ToHtml(selectColor);
 
