@@ -41,7 +41,7 @@ namespace UI.Project.ProjectInfo
 			}
 			else
 			{				
-				c1ButtonConstructionScale.Visible = true;
+				c1ButtonConstructionScale.Visible = false;
 				c1ButtonConstructionScale.Enabled = false;
 				// Each button takes the slot of the one listed before it, so these three lines
 				// must keep this order. Reversing them would copy a position that has already been
@@ -138,11 +138,13 @@ namespace UI.Project.ProjectInfo
 				SystemPathConfig.IsHideEarth)
 			{
 				// The order matters here too: each target slot is read before the button that owns
-				// it is moved. Construction scale takes the notes slot first, and project options
-				// then copies that new position.
+				// it is moved. Every button moves up two slots. In a bill project construction
+				// scale is shown, so project options takes the technical-economic slot; otherwise
+				// it stands in the hidden construction-scale slot and moves with it.
 				c1ButtonTechEcnomicIndex.Location = c1ButtonCover.Location;
 				c1ButtonConstructionScale.Location = c1ButtonIntroduce.Location;
-				c1ButtonProjectConfig.Location = c1ButtonConstructionScale.Location;
+				c1ButtonProjectConfig.Location = m_projectEntity.BaseInfo.ProjectMode == DefineEnum.ProjectMode.BILL ?
+					m_locationDictionary[c1ButtonTechEcnomicIndex.Name] : c1ButtonConstructionScale.Location;
 				c1ButtonCover.Location = c1ButtonTransportRate.Location;
 				c1ButtonIntroduce.Location = c1ButtonEarthRate.Location;
 				// Transport and earthwork are hidden only in this branch. ResetLocation turns them
