@@ -176,8 +176,9 @@ namespace UI.Project.ProjectInfo
         }
 
         /// <summary>
-        /// Each call hooks the grid and text-box handlers again through AddEventBinding. The grid
-        /// handlers are also wired in the designer, so they may run more than once per edit.
+        /// Each call goes through AddEventBinding, which unhooks the grid and text-box handlers
+        /// before hooking them, so repeated calls keep one subscription each. The grid
+        /// handlers wired in the designer are unhooked the same way, so each runs once per edit.
         /// </summary>
         public void ReloadCofficentAdjust(RateAdjustTypeEntity rateAdjustTypeEntity)
         {
@@ -200,6 +201,17 @@ namespace UI.Project.ProjectInfo
         /// </summary>
         private void AddEventBinding()
         {
+            c1FlexGridCofficentAdjust.BeforeEdit -= c1FlexGridCofficentAdjust_BeforeEdit;
+            c1FlexGridCofficentAdjust.AfterEdit -= c1FlexGridCofficentAdjust_AfterEdit;
+            textBoxBuild.TextChanged -= textBox_TextChanged;
+            textBoxInstall.TextChanged -= textBox_TextChanged;
+            textBoxBackout.TextChanged -= textBox_TextChanged;
+            textBoxBuild.Leave -= textBox_Leave;
+            textBoxInstall.Leave -= textBox_Leave;
+            textBoxBackout.Leave -= textBox_Leave;
+            textBoxFileAccordContent.TextChanged -= textBoxFileAccordContent_TextChanged;
+            textBoxFileAccordContent.Leave -= textBoxFileAccordContent_Leave;
+
             c1FlexGridCofficentAdjust.BeforeEdit += c1FlexGridCofficentAdjust_BeforeEdit;
             c1FlexGridCofficentAdjust.AfterEdit += c1FlexGridCofficentAdjust_AfterEdit;
 
