@@ -127,6 +127,7 @@ namespace UI.Project.ProjectInfo
                 this.VisibleChanged -= UserControlProjectCoverList_Enter;
             }
             catch (Exception) { }
+            base.OnHandleDestroyed(e);
         }
 
 
