@@ -221,6 +221,7 @@ namespace UI.Project.ProjectInfo
         /// </summary>
         private void LoadTechEcnomic()
         {
+            m_bLoad = false;
             foreach (C1DockingTabPage tabPage in c1DockingTabTechEcnomic.Controls)
             {
                 LoadTechEcnomicTabPage(tabPage);
@@ -324,8 +325,9 @@ namespace UI.Project.ProjectInfo
         /// <param name="tabPageName"></param>
         private void SaveTabPage(string tabPageName)
         {
-            // Indexing throws KeyNotFoundException for an unknown or empty name before the null
-            // check below is reached.
+            // An unknown or empty name has no indicator entry and is skipped.
+            if (!m_projectEntity.TechEcnomicIndexs.ContainsKey(tabPageName))
+                return;
             TechEcnomicIndexEntity techEcnomicInfo = m_projectEntity.TechEcnomicIndexs[tabPageName];
             Dictionary<string, string> dic = techEcnomicInfo.TechDictionary;
 
