@@ -172,7 +172,7 @@ namespace UI.Project.QuantityEdit
             item.StuffRate = appendRate.StuffModulus;
             item.MachineRate = appendRate.MachineModulus;
             item.IsUsed = appendRate.IsSelect;
-            item.Name = appendRate.Fourmal;
+            item.Name = appendRate.Name;
             return item;
         }
 
@@ -223,7 +223,10 @@ namespace UI.Project.QuantityEdit
             foreach (QuantityBaseEntity quantity1 in bill.Children)
             {
                 ResQuantityBaseEntity resquantity = CoverQuantity(quantity1);
-                resBill.AddChild(resquantity);
+                if (resquantity != null)
+                {
+                    resBill.AddChild(resquantity);
+                }
             }
             return resBill;
         }
@@ -699,6 +702,10 @@ namespace UI.Project.QuantityEdit
                         case DefineEnum.QuantityType.RATION:
                             {
                                 RationEntity ration = ChangeRelationRation(relationQuantity as RelationRationEntity, project, ucResoure);
+                                if (ration == null)
+                                {
+                                    continue;
+                                }
                                 // Items with no project catalog name cannot be placed in the
                                 // project division. They are logged and skipped, and the rest of
                                 // the combination is still built.
