@@ -54,10 +54,15 @@ namespace UI.Project.QuantityEdit
             for (int i = 1; i < C0FlexGridRationAppendRate.Rows.Count; i++)
             {
                 // Each checked coefficient adds its moduli to the item's rates, e.g. LaborRate 1
-                // plus LabourModulus 0.2 gives 1.2, and marks the item as adjusted.
-                if ((bool)C0FlexGridRationAppendRate.Rows[i][1])
+                // plus LabourModulus 0.2 gives 1.2, and marks the item as adjusted; an unchecked one
+                // is marked as not selected. The item is always a new one, so no moduli are in its rates yet.
+                RationAppendRateEntity rationAppend = C0FlexGridRationAppendRate.Rows[i].UserData as RationAppendRateEntity;
+                if (!(bool)C0FlexGridRationAppendRate.Rows[i][1])
                 {
-                    RationAppendRateEntity rationAppend = C0FlexGridRationAppendRate.Rows[i].UserData as RationAppendRateEntity;
+                    rationAppend.IsSelect = false;
+                }
+                else
+                {
                     rationAppend.IsSelect = true;
 
                     m_rationEntity.LaborRate += rationAppend.LabourModulus;
