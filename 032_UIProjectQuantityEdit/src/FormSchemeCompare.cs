@@ -295,9 +295,12 @@ namespace UI.Project.QuantityEdit
         {
             if (null == m_project)
                 return;
-            // Unlike the switch, a text change does not set IsEdit, and the constructor's copy of
-            // the stored text also passes through here.
+            // Like the switch, only a real text change sets IsEdit, so the constructor's copy of
+            // the stored text does not mark the project as edited.
+            if (m_project.BaseInfo.DefaultReason == txtDefaultReason.Text)
+                return;
             m_project.BaseInfo.DefaultReason = txtDefaultReason.Text;
+            m_project.IsEdit = true;
         }
 
         #region 窗体设计器生成的代码
