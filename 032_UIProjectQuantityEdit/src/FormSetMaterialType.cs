@@ -463,7 +463,7 @@ namespace UI.Project.QuantityEdit
             {
                 // The rule is keyed by the first entity of the merged list, so the choice applies
                 // to every occurrence of that material.
-                m_materialRuleClone.AddItem(materialEntityLst[0], strNewValue);
+                m_materialRuleClone.AddItem(materialEntityLst[0], Convert.ToString(c1FlexGridMaterialList[e.Row, e.Col]));
                 m_isModify = true;
             }
 
