@@ -106,9 +106,8 @@ namespace UI.Project.QuantityEdit
             try
             {
                 object obj = this.m_c1FlexGridExtendItemList.GetData(e.Row, e.Col);
-                // If the cell had no value before the edit, GetData returns null and this call
-                // throws; the catch shows and logs the message.
-                if (obj.Equals(m_oldValue))
+                // A cleared cell returns null from GetData, so the static comparison is used.
+                if (object.Equals(obj, m_oldValue))
                     return;
                 string colName = this.m_c1FlexGridExtendItemList.Cols[e.Col].Name;
                 if (colName == "TypicalCatalogType")
@@ -120,11 +119,11 @@ namespace UI.Project.QuantityEdit
                     }
                     if (qty.TypeID == DefineEnum.QuantityType.BILL)
                     {
-                        (qty as BillEntity).TypicalCatalogType = obj.ToString();
+                        (qty as BillEntity).TypicalCatalogType = Convert.ToString(obj);
                     }
                     else if (qty.TypeID == DefineEnum.QuantityType.COMBINATION)
                     {
-                        (qty as CombinationEntity).TypicalCatalogType = obj.ToString();
+                        (qty as CombinationEntity).TypicalCatalogType = Convert.ToString(obj);
                         //读取它的下一级定额或单价措施自动生成赋值
                         Node node = m_c1FlexGridExtendItemList.Rows[e.Row].Node;
                         // Copies the new category into every direct child row so sub-items follow
@@ -134,10 +133,9 @@ namespace UI.Project.QuantityEdit
                         {
                             // This sets grid cells only; whether the child entities receive the
                             // value depends on the grid's data binding.
-                            childNode.Row["TypicalCatalogType"] = obj.ToString();
-                            // Moves by visible node, so collapsed or hidden children are skipped
-                            // and keep their old value.
-                            childNode = childNode.NextVisibleNode;
+                            childNode.Row["TypicalCatalogType"] = Convert.ToString(obj);
+                            // Moves to the next sibling, so only direct children are set.
+                            childNode = childNode.GetNode(NodeTypeEnum.NextSibling);
                         }
                     }
                 }

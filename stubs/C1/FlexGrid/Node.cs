@@ -129,6 +129,9 @@ namespace C1.Win.C1FlexGrid
                         if (List[i].Node.m_level == m_level) return List[i].Node;
                     }
                     return null;
+                case NodeTypeEnum.NextSibling:
+                    Node next = GetNode(NodeTypeEnum.OnNextTree);
+                    return next != null && next.m_level == m_level ? next : null;
                 default:
                     int end = End;
                     return end < List.Count ? List[end].Node : null;

@@ -35,7 +35,7 @@ namespace C1.Win.C1FlexGrid
     public enum TextAlignEnum { LeftCenter, CenterCenter, RightCenter }
     public enum ImageAlignEnum { LeftCenter, CenterCenter }
     [Flags] public enum TreeStyleFlags { None = 0, Lines = 1, Symbols = 2 }
-    public enum NodeTypeEnum { Parent, LastChild, PreviousSibling, OnNextTree }
+    public enum NodeTypeEnum { Parent, LastChild, PreviousSibling, NextSibling, OnNextTree }
     public enum NodeMoveEnum { Up, Down }
     [Flags] public enum SortFlags { None = 0, Ascending = 1, Descending = 2 }
     public enum KeyActionEnum { None, MoveDown }
