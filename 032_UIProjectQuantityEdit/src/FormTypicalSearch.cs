@@ -446,7 +446,10 @@ namespace UI.Project.QuantityEdit
             // Showing the same file again reuses the loaded manager and its tree state.
             if (m_standardDesignLibManager == null || CommonFunctions.FilePathEquals(m_standardDesignLibManager.FilePath, path) == false)
             {
-                m_standardDesignLibManager = StandardDesignLibManager.Open(path);
+                StandardDesignLibManager manager = StandardDesignLibManager.Open(path);
+                if (manager == null)
+                    return;
+                m_standardDesignLibManager = manager;
             }
 
             // If Open gives back null, the grids are left untouched.
