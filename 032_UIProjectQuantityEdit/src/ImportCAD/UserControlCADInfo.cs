@@ -239,9 +239,20 @@ namespace UI.Project.QuantityEdit.ImportCAD
                     this.Invoke(ds, showInfo, index, total);
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-                
+                if (ex is ThreadAbortException) return;
+                try
+                {
+                    this.Invoke((MethodInvoker)delegate
+                    {
+                        ProcessNote.UpdateStatus(100, 100, "分析失败：" + ex.Message);
+                        ProcessNote.Finished();
+                    });
+                }
+                catch (Exception)
+                {
+                }
             }
         }
         #endregion
