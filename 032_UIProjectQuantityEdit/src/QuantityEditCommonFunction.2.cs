@@ -184,6 +184,7 @@ namespace UI.Project.QuantityEdit
             // Only one lookup runs at a time; every path below releases the mutex exactly once,
             // including the exception path.
             m_mutex.WaitOne();
+            bool released = false;
             try
             {
                 //获取模糊查询数据值
@@ -218,6 +219,7 @@ namespace UI.Project.QuantityEdit
                     // The mutex must be released before the synchronous Invoke; the replayed KeyUp
                     // starts a new thread that waits on the same mutex, and that thread would
                     // block if it were still held.
+                    released = true;
                     m_mutex.ReleaseMutex();
                     // Null sender and event args pass the null check in KeyUpEdit only because e
                     // is not checked until after... the method returns early when e is null, so
@@ -226,13 +228,17 @@ namespace UI.Project.QuantityEdit
                 }
                 else
                 {
+                    released = true;
                     m_mutex.ReleaseMutex();
                 }
             }
             catch (Exception)
             {
                 m_fuzzyInputLock = false;
-                m_mutex.ReleaseMutex();
+                if (!released)
+                {
+                    m_mutex.ReleaseMutex();
+                }
                 //可能是调用了数据库被关闭异常
             }
         }
