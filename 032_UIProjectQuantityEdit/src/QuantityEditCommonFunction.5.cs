@@ -30,14 +30,17 @@ namespace UI.Project.QuantityEdit
             if (curQty == null)
                 return;
             // Anything that is not a bill is cast as a single fee. A focused row of another type
-            // gives a null list.
+            // pastes nothing.
             if (curQty.TypeID == QuantityType.BILL)
             {
                 listCharacter = (curQty as BillEntity).CharacterItemList;
             }
             else
             {
-                listCharacter = (curQty as SingleFeeEntity).CharacterItemList;
+                SingleFeeEntity singleFee = curQty as SingleFeeEntity;
+                if (singleFee == null)
+                    return;
+                listCharacter = singleFee.CharacterItemList;
             }
             ListOperationCommand<BillCharacterItemEntity> listOpertionCommand = null;
             List<ICommand> listCommand = new List<ICommand>();
