@@ -448,7 +448,7 @@ namespace UI.Project.QuantityEdit
                         {
                             // A material row following a norm with children is first matched by
                             // code against that norm's children.
-                            if (isBillOther && res != null)
+                            if (isBillOther && res != null && ra != null)
                             {
 
                                 bool isExist = false;
