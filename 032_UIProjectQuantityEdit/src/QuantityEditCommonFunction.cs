@@ -725,7 +725,8 @@ namespace UI.Project.QuantityEdit
         {
         
             #region 单元格编辑完成时，将智能模糊框隐藏
-            // The fuzzy list is hidden first, before the visibility check below reads its state.
+            // The fuzzy list state is read before it is hidden, so the check below sees it.
+            bool isFuzzyListShown = m_fuzzyInput != null && m_fuzzyInput.FlexGrid.Visible && m_fuzzyInput.FlexGrid.Height != 0;
             if (m_fuzzyInput != null)
             {
                 m_fuzzyInput.HideMe();
@@ -737,7 +738,7 @@ namespace UI.Project.QuantityEdit
             // A visible, non-empty fuzzy-input list means this call was raised again after the
             // fuzzy input pushed a value into the cell. Leaving here keeps one edit from adding a
             // second undo command.
-            if (m_fuzzyInput != null && m_fuzzyInput.FlexGrid.Visible && m_fuzzyInput.FlexGrid.Height != 0)
+            if (isFuzzyListShown)
             {
                 #region 处理从模糊到单元格编辑之后，C1FlexGrid_AfterEdit事件会再次被触发的问题
                 return;
@@ -755,7 +756,7 @@ namespace UI.Project.QuantityEdit
             object newValue = m_c1FlexGrid.GetData(e.Row, e.Col);
 
             #region 如果编辑时新旧值不一样，且为计算式，检查计算式是否正确；错误则弹窗警告并设回原值。
-            if (oldValue != newValue)
+            if (!object.Equals(oldValue, newValue))
             {
                 BillEntity billFee = entity.GetBelongBillQuantity();
                 // The bill's IsStandard flag is saved before it is cleared. A rejected formula can
