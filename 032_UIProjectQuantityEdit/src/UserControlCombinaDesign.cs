@@ -336,7 +336,7 @@ namespace UI.Project.QuantityEdit
         private void c1FlexGridExtendCombina_AfterScroll(object sender, C1.Win.C1FlexGrid.RangeEventArgs e)
         {
             // Only forwards the position when not in IsUpdate. Position from the partner sets
-            // ScrollPosition, which raises AfterScroll here again.
+            // ScrollPosition with this handler detached, so it is not sent back.
             Point pos = m_c1FlexGridCombina.ScrollPosition;
             if (null != m_scrobar)
             {
@@ -387,7 +387,17 @@ namespace UI.Project.QuantityEdit
         {
             // The object must be a boxed Point, or the unboxing throws.
             Point pos = (Point)obj;
-            m_c1FlexGridCombina.ScrollPosition = pos;
+            // AfterScroll is detached while the partner drives this grid, so the position is not
+            // sent back to the partner.
+            m_c1FlexGridCombina.AfterScroll -= new C1.Win.C1FlexGrid.RangeEventHandler(c1FlexGridExtendCombina_AfterScroll);
+            try
+            {
+                m_c1FlexGridCombina.ScrollPosition = pos;
+            }
+            finally
+            {
+                m_c1FlexGridCombina.AfterScroll += new C1.Win.C1FlexGrid.RangeEventHandler(c1FlexGridExtendCombina_AfterScroll);
+            }
         }
 
         public event UpdateStatusBarEventHandler UpdateStatusBarRecordEvent
