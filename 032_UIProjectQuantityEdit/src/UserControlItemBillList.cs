@@ -760,8 +760,9 @@ namespace UI.Project.QuantityEdit
             this.panelBottom.Controls.Clear();
             this.panelBottom.Controls.Add(this.m_ucBillCharacterItem);
             this.m_isSelect = true;
-            // This assumes the right grid has a focused row. If FocusedNode is null, the cast
-            // yields null and dereferencing it throws.
+            // Without a focused row on the right grid there is nothing to show.
+            if (this.m_c1FlexGridQuantity.FocusedNode == null)
+                return;
             QuantityBaseEntity curQty = (this.m_c1FlexGridQuantity.FocusedNode as RowCol).UserData as QuantityBaseEntity;
             if (curQty == null)
                 return;
@@ -1374,13 +1375,18 @@ namespace UI.Project.QuantityEdit
             m_c1FlexGridCatalog.Populate(false, true);
 
             // After the delete, the left grid focus has moved, so the right grid is re-bound to
-            // whichever catalog is now focused.
-            QuantityBaseEntity curCatalog = (m_c1FlexGridCatalog.FocusedNode as RowCol).UserData as QuantityBaseEntity;
+            // whichever catalog is now focused, or to the whole table when none is.
+            QuantityBaseEntity curCatalog = m_c1FlexGridCatalog.FocusedNode == null ? null : (m_c1FlexGridCatalog.FocusedNode as RowCol).UserData as QuantityBaseEntity;
             if (curCatalog != null)
             {
                 this.m_c1FlexGridQuantity.CustomSource = curCatalog;
                 this.m_c1FlexGridQuantity.Populate(false, true);
                 this.SetToolButtonEnable();
+            }
+            else if (m_c1FlexGridCatalog.FocusedNode == null)
+            {
+                this.m_c1FlexGridQuantity.CustomSource = m_project.ItemBillTable;
+                this.m_c1FlexGridQuantity.Populate(false, true);
             }
             SetToolButtonEnable();
             m_project.IsEdit = true;
