@@ -567,9 +567,9 @@ namespace UI.Project.QuantityEdit
             foreach (BillEntity bill in billList)
             {
                 DataList<QuantityBaseEntity> children= bill.Children;
-                // Children that are not rations cast to null, and this filter assumes every child
-                // of a bill is a ration; a different kind of child would fail here.
-                IEnumerable<RationEntity> tempList=children.Where(ration => (ration as RationEntity).StatType == statType).Select(ration => ration as RationEntity);
+                // Children that are not rations are skipped, so only rations are matched against
+                // the statistics type.
+                IEnumerable<RationEntity> tempList=children.OfType<RationEntity>().Where(ration => ration.StatType == statType);
                 rationList.AddRange(tempList);
             }
             List<Base.BaseInterface.ICommand> cmdList = new List<Base.BaseInterface.ICommand>();
