@@ -88,15 +88,15 @@ namespace UI.Project.QuantityEdit
             m_c1FlexGridQuantity.InitialControl(true);
             // The tab is picked by its caption text, so renaming a tab caption breaks this
             // selection.
-            if (C1TabControl.Text == "建筑")
+            if (C1TabControl.SelectedTab.Text == "建筑")
             {
                 m_c1FlexGridCatalog.ColumnList = this.InitialLeftColumn(SpecialityType.BUILD);
             }
-            else if (C1TabControl.Text == "安装")
+            else if (C1TabControl.SelectedTab.Text == "安装")
             {
                 m_c1FlexGridCatalog.ColumnList = this.InitialLeftColumn(SpecialityType.INSTALL);
             }
-            else if (C1TabControl.Text == "拆除")
+            else if (C1TabControl.SelectedTab.Text == "拆除")
             {
                 m_c1FlexGridCatalog.ColumnList = this.InitialLeftColumn(SpecialityType.BACKOUT);
             }
