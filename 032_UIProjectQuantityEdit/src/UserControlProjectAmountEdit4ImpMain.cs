@@ -121,6 +121,7 @@ namespace UI.Project.QuantityEdit
             m_c1FlexGridCatalog.MouseClick += new MouseEventHandler(m_c1FlexGridCatalog_MouseClick);
             m_c1FlexGridCatalog.AfterCollapse += new RowColEventHandler(m_c1FlexGridCatalog_AfterCollapse);
             m_c1FlexGridCatalog.AfterEdit += new RowColEventHandler(m_c1FlexGridCatalog_AfterEdit);
+            m_c1FlexGridCatalog.BeforeEdit += new RowColEventHandler(m_c1FlexGridCatalog_BeforeEdit);
 
             contextMenuStrip.Opening += new System.ComponentModel.CancelEventHandler(CombKeyMenuStrip_Opening);
 
@@ -288,6 +289,7 @@ namespace UI.Project.QuantityEdit
                 m_c1FlexGridCatalog.MouseClick -= new MouseEventHandler(m_c1FlexGridCatalog_MouseClick);
                 m_c1FlexGridCatalog.AfterCollapse -= new RowColEventHandler(m_c1FlexGridCatalog_AfterCollapse);
                 m_c1FlexGridCatalog.AfterEdit -= new RowColEventHandler(m_c1FlexGridCatalog_AfterEdit);
+                m_c1FlexGridCatalog.BeforeEdit -= new RowColEventHandler(m_c1FlexGridCatalog_BeforeEdit);
 
                 contextMenuStrip.Opening -= new System.ComponentModel.CancelEventHandler(CombKeyMenuStrip_Opening);
 
@@ -774,13 +776,18 @@ namespace UI.Project.QuantityEdit
             }
         }
 
+        private void m_c1FlexGridCatalog_BeforeEdit(object sender, RowColEventArgs e)
+        {
+            m_catalogOldValue = m_c1FlexGridCatalog.GetData(e.Row, e.Col);
+        }
+
         private void m_c1FlexGridCatalog_AfterEdit(object sender, RowColEventArgs e)
         {
             string colName = m_c1FlexGridCatalog.Cols[e.Col].Name;
             QuantityBaseEntity curQty = m_c1FlexGridCatalog.FocusedNode.UserData as QuantityBaseEntity;
             object value = m_c1FlexGridCatalog.GetData(e.Row, e.Col);
 
-            if (m_catalogOldValue == value) return;
+            if (Equals(m_catalogOldValue, value)) return;
 
             // Fee-table changes go through their own command. Every other column goes through the
             // generic change-value command. Either way the change can be undone.
@@ -792,7 +799,7 @@ namespace UI.Project.QuantityEdit
             else
             {
                 CommonChangeValueOperation changeOperation = new CommonChangeValueOperation();
-                ChangeValueCommand cmd = new ChangeValueCommand(changeOperation, curQty, colName, m_oldValue, value);
+                ChangeValueCommand cmd = new ChangeValueCommand(changeOperation, curQty, colName, m_catalogOldValue, value);
 
                 m_commandManager.AddCommand(cmd);
             }
@@ -1340,6 +1347,7 @@ namespace UI.Project.QuantityEdit
                             // tab, so no tab is switched.
                             this.C1TabControl.SelectedIndex = 2;
                         }
+                        C1TabControl_SelectedIndexChanged(null, null);
                     }
                 }
 
