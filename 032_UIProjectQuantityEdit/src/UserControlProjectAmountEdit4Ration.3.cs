@@ -436,9 +436,11 @@ namespace UI.Project.QuantityEdit
         /// <param name="e"></param>
         private void MenuItemAddIndependent_Click(object sender, EventArgs e)
         {
-            // Throws if no row is focused; FocusedNode is not checked for null here.
+            // Nothing is added when no row is focused or the focused row has no parent.
+            if (m_c1FlexGridQuantity.FocusedNode == null)
+                return;
             QuantityBaseEntity node = m_c1FlexGridQuantity.FocusedNode.UserData as QuantityBaseEntity;
-            if (node == null)
+            if (node == null || node.Parent == null)
                 return;
 
             QuantityBaseEntity child = QuantityFactory.GetInstance(DefineEnum.QuantityType.SINGLEFEE, m_project);
