@@ -265,6 +265,10 @@ namespace UI.Project.QuantityEdit
         protected override void OnHandleDestroyed(EventArgs e)
         {
             base.OnHandleDestroyed(e);
+            if (RecreatingHandle)
+            {
+                return;
+            }
             // The hide label's Click handler is detached before disposal, and the field is nulled
             // so a second teardown skips this block.
             if (m_pictureBoxHide != null)
