@@ -318,8 +318,9 @@ namespace UI.Project.QuantityEdit
             if(b)
                 RefreshColumnList(m_c1FlexGridCombination.Cols.Frozen);
             m_isSelect = true;
-            // This assumes the grid has a focused node; FocusedNode is dereferenced without a null
-            // check.
+            // The info panel is refreshed only when the grid has a focused node.
+            if (m_c1FlexGridCombination.FocusedNode == null)
+                return;
             QuantityBaseEntity quantity = m_c1FlexGridCombination.FocusedNode.UserData as QuantityBaseEntity;
             ShowQuantityInfo(quantity, null, false);
         }
@@ -399,6 +400,8 @@ namespace UI.Project.QuantityEdit
         {
             // The checkmarks reflect the focused row each time the menu opens. With no entity
             // under focus the previous states are left as they were.
+            if (m_c1FlexGridCombination.FocusedNode == null)
+                return;
             QuantityBaseEntity quantity = m_c1FlexGridCombination.FocusedNode.UserData as QuantityBaseEntity;
             if (quantity == null)
                 return;
@@ -547,6 +550,8 @@ namespace UI.Project.QuantityEdit
             // The delete goes first and the focus is read afterwards, so the info panel shows the
             // row that took focus after the deletion.
             m_commonEdit.DeleteQuantity();
+            if (m_c1FlexGridCombination.FocusedNode == null)
+                return;
             QuantityBaseEntity quantity = m_c1FlexGridCombination.FocusedNode.UserData as QuantityBaseEntity;
             if (quantity == null)
                 return;
