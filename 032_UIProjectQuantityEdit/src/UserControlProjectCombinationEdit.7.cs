@@ -111,10 +111,9 @@ namespace UI.Project.QuantityEdit
             if (oldParent != null && oldParent.Children.Contains(item))
             {
                 int index = oldParent.Children.IndexOf(item);
-                // This starts at index > 1, not index > 0, so an item at index 1 can move up even
-                // if the row at index 0 is settlement-locked. Only a locked neighbour from index 2
-                // onward blocks the move.
-                if (index > 1)
+                // Any item after the first is blocked when the row directly above it is
+                // settlement-locked.
+                if (index > 0)
                 {
                     if (oldParent.Children[index - 1].IsSettlementLock)//目标前面是结算项，则不可以移动
                     {
