@@ -252,6 +252,7 @@ namespace UI.Project.QuantityEdit
 
         void CombKeyMenuStrip_Opening(object sender, System.ComponentModel.CancelEventArgs e)
         {
+            if (m_c1FlexGridCombination.FocusedNode == null) return;
             QuantityBaseEntity curEntity = m_c1FlexGridCombination.FocusedNode.UserData as QuantityBaseEntity;
             // The menu can open on a row with no entity, in which case the check states are left
             // as they were.
