@@ -637,15 +637,19 @@ namespace UI.Project.QuantityEdit
         }
 
         /// <summary>
-        /// Teardown runs when the window handle is destroyed, not in Dispose. In Windows Forms a
-        /// handle can be destroyed and recreated while the control lives on, and after this method
-        /// the sub-panels and helper are null.
+        /// Teardown runs when the window handle is destroyed, not in Dispose. A handle that is
+        /// only being recreated while the control lives on skips it.
         /// </summary>
         protected override void OnHandleDestroyed(EventArgs e)
         {
             // The base call comes first, so the handle is already gone when the handlers below are
             // detached and the sub-panels are disposed.
             base.OnHandleDestroyed(e);
+
+            if (this.RecreatingHandle)
+            {
+                return;
+            }
 
             //移除所有事件
             RemoveAllEvent();
@@ -679,6 +683,10 @@ namespace UI.Project.QuantityEdit
             // The resource manager is passed in by the caller, so here it is only detached and
             // dereferenced, never disposed. The panels created inside this control are disposed
             // below.
+            if (m_ucResourceSelect != null)
+            {
+                this.panelBottom.Controls.Remove(m_ucResourceSelect);
+            }
             m_ucResourceSelect = null;
 
             // The quantity info panel is disposed only after its LSMValueChangeEvent handler has
