@@ -77,6 +77,7 @@ namespace UI.ProjectManager
                     strErrMsg = "保存批次工程文件" + fileName + "失败！";
                     PopMessage.WriteLog(strErrMsg);
                     PopMessage.PopupMessage(strErrMsg);
+                    return false;
                 }
                 else
                 {
