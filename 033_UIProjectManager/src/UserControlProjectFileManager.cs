@@ -582,13 +582,19 @@ namespace UI.ProjectManager
 
                 this.buttonImport.Enabled = true;
                 this.c1FlexGridProjectList.BeginUpdate();
-                this.c1FlexGridProjectList.Rows.Count = 1;
-                // sender is null when this is called from code (tab switch, combo change, delete,
-                // import), so auto-select only runs for a real PathChanged event from the folder
-                // browser. This stops the combo change below from looping back into another
-                // auto-switch.
-                this.LoadProjectFiles(dirInfo, sender != null);
-                this.c1FlexGridProjectList.EndUpdate();
+                try
+                {
+                    this.c1FlexGridProjectList.Rows.Count = 1;
+                    // sender is null when this is called from code (tab switch, combo change, delete,
+                    // import), so auto-select only runs for a real PathChanged event from the folder
+                    // browser. This stops the combo change below from looping back into another
+                    // auto-switch.
+                    this.LoadProjectFiles(dirInfo, sender != null);
+                }
+                finally
+                {
+                    this.c1FlexGridProjectList.EndUpdate();
+                }
                 this.c1FlexGridProjectList.AutoSizeCols();
 
                 if (this.c1FlexGridProjectList.Rows.Count > 1)
@@ -875,11 +881,11 @@ namespace UI.ProjectManager
                 if (!File.Exists(newName) && Path.GetFileName(strFileName).StartsWith("旧版本工程-"))
                 {
                     File.Move(strFileName, newName);
+                    strFileName = newName;
                 }
 
-                // From here on strFileName is the unprefixed path, even if the move above was
-                // skipped because the target already existed.
-                strFileName = newName;
+                // From here on strFileName is the unprefixed path only if the move above was
+                // done; otherwise it stays the selected file.
                 // The time is taken before the converter runs. A converted file written earlier
                 // than this was not produced by this upgrade.
                 DateTime beforeUpdateTime = DateTime.Now;
