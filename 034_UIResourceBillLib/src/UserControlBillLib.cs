@@ -526,6 +526,10 @@ namespace UI.Resource.BillLib
         /// </summary>
         private void c1ButtonExtendFind_Click(object sender, EventArgs e)
         {
+            if (!InitLib())
+            {
+                return;
+            }
             this.SearchValueRoot = m_billLibManager.SearchBillByCode(textBoxCondition.Text);
             m_c1FlexGridSearchResult.CustomSource = SearchValueRoot;
             m_c1FlexGridSearchResult.Populate(false, false);
