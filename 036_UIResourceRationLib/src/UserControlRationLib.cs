@@ -1154,6 +1154,7 @@ namespace UI.Resource.RationLib
                 ResRationLsm copyItem = (ResRationLsm)entity.Clone();
                 copyItem.Parent = null;
                 m_c1RationlsmList.PastItem(copyItem);
+                m_haveEdit = true;
                 CaculateRationLsmFee();
             }
             m_haveEdit = true;
