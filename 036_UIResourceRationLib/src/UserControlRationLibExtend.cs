@@ -308,9 +308,8 @@ namespace UI.Resource.RationLib
             if (m_c1FlexRationList.MouseRow <= 0) return;
             ResRationEntity entity = m_c1FlexRationList.GetSelectItem();
             if (null == entity) return;
-            // The event is raised without a null check, so a handler must be attached before the
-            // list is clicked.
-            SelectRationItemEvent(entity, false);
+            // The event is raised only when a handler is attached.
+            if (null != SelectRationItemEvent) SelectRationItemEvent(entity, false);
         }
         #endregion
 
@@ -413,7 +412,7 @@ namespace UI.Resource.RationLib
             ResRationEntity eRation = m_c1FlexRationList.GetSelectItem();
             if (null == eRation) return;
             // Subscribers tell a double-click from a single click by the true argument.
-            SelectRationItemEvent(eRation, true);
+            if (null != SelectRationItemEvent) SelectRationItemEvent(eRation, true);
         }
         #endregion
     }
