@@ -414,7 +414,7 @@ namespace UI.Resource.SingleFeeLib
             }
             // Items whose code is blank are purged from the manager after each catalog change, and
             // the grid is repopulated only when something was removed.
-            if(m_singleFeeManager.ClearSingleFeeNullCodeEntity())
+            if(null != m_singleFeeManager && m_singleFeeManager.ClearSingleFeeNullCodeEntity())
             {
                 m_c1FlexSinglefeeDetail.Populate(false, false);
             }
