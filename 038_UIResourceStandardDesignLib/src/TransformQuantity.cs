@@ -165,10 +165,16 @@ namespace UI.Resource.StandardDesignLib
                 {
                     return true;
                 }
+                // A related norm missing from the library leaves the entry as the base norm, as
+                // with zero steps.
+                ResRationEntity relevanceRationEntity = raionQuery.GetRationEntity(rationEntity.RationStep.RalatRation);
+                if (relevanceRationEntity == null)
+                {
+                    return true;
+                }
                 // The code records the adjustment, for example "A1 + A2*2", or "A1 + A2*(-1)" when
                 // negative. Negative multiples are wrapped in parentheses.
                 rationQuantity.Code += " + " + rationEntity.RationStep.RalatRation + "*" + (multiple < 0 ? "(" + multiple + ")" : multiple.ToString());
-                ResRationEntity relevanceRationEntity = raionQuery.GetRationEntity(rationEntity.RationStep.RalatRation);
                 // The related norm's items are merged into the same entry, scaled by the step
                 // multiple.
                 TransformRationLsm(relevanceRationEntity, ref rationQuantity, multiple);
@@ -196,6 +202,11 @@ namespace UI.Resource.StandardDesignLib
                             p => p.Code == quantity.Code);
                         if (findQuantity == null)
                         {
+                            if (multiple != 1)
+                            {
+                                // A negative multiple is bracketed, as the calculator rejects "*-1".
+                                quantity.Formula += "*" + (multiple < 0 ? "(" + multiple + ")" : multiple.ToString());
+                            }
                             rationQuantity.AddChild(quantity);
                         }
                         else
@@ -221,7 +232,7 @@ namespace UI.Resource.StandardDesignLib
                         lsmQuantity.Name = lsm.Name;
                         lsmQuantity.Unit = lsm.Unit;
                         lsmQuantity.Singleprice = lsm.Singleprice;
-                        lsmQuantity.WasteCount = lsm.WasteCount;
+                        lsmQuantity.WasteCount = lsm.WasteCount * multiple;
                         lsmQuantity.ComputeType = lsm.ComputeType;
                         lsmQuantity.IsCompute = lsm.IsCompute;
                         rationQuantity.LsmList.Add(lsmQuantity);
