@@ -1226,6 +1226,10 @@ namespace UI.Resource.StandardDesignLib
             m_resourceManager.AddLSMEvent -= AddLSMImpl;
             m_resourceManager.RemoveLSMEvent -= RemoveLSMImpl;
             m_resourceManager.ReplaceLSMEvent -= ReplaceLSMImpl;
+            if (RecreatingHandle)
+            {
+                return;
+            }
             // Closing the resource manager and detaching handlers may throw. Any exception is
             // swallowed so the child panels below are still disposed.
             try
@@ -1363,12 +1367,12 @@ namespace UI.Resource.StandardDesignLib
                 PopMessage.PopupMessage("此资源库为只读");
                 return;
             }
-            // The modified flag is cleared before the save result is known, so a failed save still
-            // leaves the library reported as unmodified.
-            IsModify = false;
+            // The modified flag is cleared only once the save succeeds, so a failed save still
+            // leaves the library reported as modified.
             ProgressBarExtend.Show(true);
             if (m_standardDesignLibManager.Save(filePath))
             {
+                IsModify = false;
                 PopMessage.PopupMessage("保存组件库成功。路径：" + filePath);
                 ProgressBarExtend.Hide();
             }
@@ -1635,7 +1639,10 @@ namespace UI.Resource.StandardDesignLib
             // leaves the panel as it was.
             if (m_standardDesignLibManager == null || !CommonFunctions.FilePathEquals(m_standardDesignLibManager.FilePath, path))
             {
-                m_standardDesignLibManager = StandardDesignLibManager.Open(path);
+                StandardDesignLibManager opened = StandardDesignLibManager.Open(path);
+                if (opened == null)
+                    return;
+                m_standardDesignLibManager = opened;
             }
             if (m_standardDesignLibManager == null)
                 return;
@@ -2158,10 +2165,10 @@ namespace UI.Resource.StandardDesignLib
             RationQuery rationQuery = new RationQuery(m_resourceManager);
             ResRationQuantityEntity ration1 = TransformQuantity.RationEntityToQuantity(ration, ref isFind, rationQuery);
             // The existing quantity formula moves to the new norm, so replacing a norm keeps its
-            // amount. The formula is set before isFind is checked.
-            ration1.Formula = rationQunatity.FormulaForEdit;
+            // amount. The formula is set only once isFind confirms the norm was found.
             if (isFind)
             {
+                ration1.Formula = rationQunatity.FormulaForEdit;
                 rationQunatity.Replace(ration1);
                 m_c1FlexGridExtendDetail.Populate(false);
             }
@@ -2317,6 +2324,7 @@ namespace UI.Resource.StandardDesignLib
                 PopMessage.PopupMessage("批量删除必须选择同一等级的工程量");
                 return;
             }
+            IsModify = true;
             ResQuantityBaseEntity entity = GetSelectDetail();
             if (entity == null)
             {
