@@ -231,7 +231,11 @@ namespace UI.Resource.StandardDesignLib
         #region 目录树双击把选中组件添加到清单中
         private void CatalogDoubleClick(object sender, EventArgs e)
         {
-            DoubleClickAddResourceDataEvent();
+            DoubleClickAddResourceData handler = DoubleClickAddResourceDataEvent;
+            if (handler != null)
+            {
+                handler();
+            }
         }
         #endregion
 
@@ -618,6 +622,7 @@ namespace UI.Resource.StandardDesignLib
                 return;
             }
             m_c1FlexGridExtendSearch.Row = sr.Index;
+            ShowStandardDesignDetail(value == null ? null : value.StandardDesignEntity as ResStandardDesignEntity);
             InitEditable();
         }
         #endregion
