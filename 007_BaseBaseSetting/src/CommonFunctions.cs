@@ -1247,7 +1247,7 @@ namespace Base.BaseSetting
                 }
                 for (; StringExtend.IsNotBlank(strMinimumPath) && strMinimumPath.IndexOf("\\") >= 0; strMinimumPath = strMinimumPath.Substring(0, strMinimumPath.LastIndexOf("\\")))
                 {
-                    if (CheckAllStringPreFix(strMinimumPath, filePath))
+                    if (CheckAllStringPreFix(strMinimumPath + "\\", filePath))
                     {
                         break;
                     }
