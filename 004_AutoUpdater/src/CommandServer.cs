@@ -98,7 +98,12 @@ namespace AutoUpdater
             }
             XmlDocument remoteServerXml = new XmlDocument();
             remoteServerXml.XmlResolver = null;
-            remoteServerXml.Load(fileLocalPath);
+            // DTDs are not processed, so a document type with nested entities cannot expand.
+            using (XmlTextReader reader = new XmlTextReader(fileLocalPath))
+            {
+                reader.DtdProcessing = DtdProcessing.Ignore;
+                remoteServerXml.Load(reader);
+            }
             return remoteServerXml;
         }
 
