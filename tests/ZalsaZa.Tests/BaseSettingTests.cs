@@ -130,6 +130,28 @@ namespace ZalsaZa.Tests
         }
 
         [Fact]
+        public void FormulaTextKeepsItsDivisionAndBracketsAndTheLastInterpolationKeyGivesItsRow()
+        {
+            // A formula normalised through postfix and back, as the standard design library converts its formulas.
+            Assert.Equal("人工费/2", FormulaUtil.TranInfix(FormulaUtil.TranPostfix("人工费/2")));
+            Assert.Equal("人工费-(材料费+机械费)", FormulaUtil.TranInfix(FormulaUtil.TranPostfix("人工费-(材料费+机械费)")));
+            // A fee base equal to the table's last key, as the design fee is looked up.
+            decimal[,] table = { { 0M, 10M }, { 100M, 20M } };
+            Assert.Equal(20M, FormulaUtil.CalculateInterpolation(table, 100M));
+        }
+
+        [Fact]
+        public void CalculatorReadsPiAndTheSumTerm()
+        {
+            NetCalculator calculator = new NetCalculator();
+            double result = 0;
+            Assert.True(calculator.Calculate("4*pi/2", ref result));
+            Assert.Equal(2 * Math.PI, result, 9);
+            Assert.True(calculator.Calculate("1+∑(I=1,F=3000#4500,N1=0,N2=2)", ref result));
+            Assert.Equal(1, result, 9);
+        }
+
+        [Fact]
         public void RoundingIsHalfAwayFromZero()
         {
             Assert.Equal(3M, 2.5M.RoundAs(0));

@@ -109,6 +109,32 @@ namespace ZalsaZa.Tests
         }
 
         [Fact]
+        public void ANumericHeaderCellNamesItsColumnOnImport()
+        {
+            string input = Path.Combine(m_dir, "Book2.xls");
+            NPOI.HSSF.UserModel.HSSFWorkbook book = new NPOI.HSSF.UserModel.HSSFWorkbook();
+            NPOI.SS.UserModel.ISheet sheet = book.CreateSheet("Sheet1");
+            sheet.CreateRow(0).CreateCell(0).SetCellValue("章节");
+            sheet.GetRow(0).CreateCell(1).SetCellValue(2023);
+            sheet.CreateRow(1).CreateCell(0).SetCellValue("1.1");
+            sheet.GetRow(1).CreateCell(1).SetCellValue("说明");
+            using (FileStream file = File.Create(input)) book.Write(file);
+
+            // As UserControlRationLib reads its chapter remarks: the first row names the columns.
+            DictionaryExtend<string, string> read = new DictionaryExtend<string, string>();
+            read[ExcelUtil.SOURCE_FILE_KEY] = input;
+            read[ExcelUtil.SHEET_NAME_KEY] = "Sheet1";
+            read[ExcelUtil.BEGIN_ROW_KEY] = "0";
+            read[ExcelUtil.END_ROW_KEY] = "1";
+            read[ExcelUtil.BEGIN_COL_KEY] = "0";
+            read[ExcelUtil.END_COL_KEY] = "-1";
+            DataTable back = ExcelUtil.GetDataTableFromExcel(read);
+
+            Assert.Equal(new[] { "章节", "2023" }, back.Columns.Cast<DataColumn>().Select(c => c.ColumnName));
+            Assert.Equal("1.1|说明", string.Join("|", back.Rows[0].ItemArray));
+        }
+
+        [Fact]
         public void InventoryFiltersBySupplierAndMarksSupplyAInTheProviderField()
         {
             MaterialInventory inventory = new MaterialInventory(MaterialProject());
