@@ -82,9 +82,9 @@ namespace Business.CalculateQuantity
 
         private void SetLaborTransit(IDictionary<string, decimal> transportRation, decimal weight, TransportItemEntity transportItem)
         {
-            // Quantity is weight times labour rate, plus distance divided by 100000. For example,
-            // weight 10 at rate 2 over distance 1 gives 20.00001.
-            decimal value = weight * transportItem.LaborRate + transportItem.LaborDistance / 100000;
+            // Quantity is weight times labour rate times distance, divided by 100000. For example,
+            // weight 10000 at rate 50 over distance 2 gives 10.
+            decimal value = weight * transportItem.LaborRate * transportItem.LaborDistance / 100000;
             string code = null;
             switch (transportItem.Name)
             {
