@@ -76,6 +76,44 @@ namespace ZalsaZa.Tests
         }
 
         [Fact]
+        public void UndoingAFeeTableChangeGivesEachCatalogItsOwnTableBack()
+        {
+            CatalogEntity chapter = Catalog(m_project.InstallQuantityTable, "架线工程");
+            CatalogEntity left = Catalog(chapter, "导线"), right = Catalog(chapter, "地线");
+            chapter.FeeTableID = "AZ";
+            left.FeeTableID = "AZ";
+            right.FeeTableID = "AZ";
+
+            // 导线 alone takes another table, so 架线工程 is cleared; then the whole chapter takes a third.
+            m_manager.AddCommand(new CatalogChangeCollectFeeCommand<QuantityBaseEntity>(left, "PW"));
+            Assert.Equal(new[] { "", "PW", "AZ" }, new[] { chapter.FeeTableID, left.FeeTableID, right.FeeTableID });
+            m_manager.AddCommand(new CatalogChangeCollectFeeCommand<QuantityBaseEntity>(chapter, "JZ"));
+            Assert.Equal(new[] { "JZ", "JZ", "JZ" }, new[] { chapter.FeeTableID, left.FeeTableID, right.FeeTableID });
+
+            m_manager.Undo();
+            Assert.Equal(new[] { "", "PW", "AZ" }, new[] { chapter.FeeTableID, left.FeeTableID, right.FeeTableID });
+            m_manager.Undo();
+            Assert.Equal(new[] { "AZ", "AZ", "AZ" }, new[] { chapter.FeeTableID, left.FeeTableID, right.FeeTableID });
+        }
+
+        [Fact]
+        public void ASortedItemAtTheEndOfItsCombinationStaysAndLeavesNothingToUndo()
+        {
+            QuantityBaseEntity combination = QuantityFactory.GetInstance(QuantityType.COMBINATION, m_project);
+            m_project.InstallQuantityTable.AddChild(combination);
+            RationEntity first = Ration("A", "1", 100), last = Ration("B", "1", 10);
+            foreach (RationEntity ration in new[] { first, last })
+            {
+                combination.AddChild(ration);
+                ration.CombinationParent = combination;
+            }
+
+            Assert.False(m_manager.AddCommand(new MoveUpCommand<QuantityBaseEntity>(m_operation, first, true)));
+            Assert.False(m_manager.AddCommand(new MoveDownCommand<QuantityBaseEntity>(m_operation, last, true)));
+            Assert.Equal(new object[] { "A B", 0 }, new object[] { Names(combination), m_manager.UndoCount });
+        }
+
+        [Fact]
         public void MovingALevelLeftOrRightRecalculatesBothCatalogs()
         {
             CatalogEntity chapter = Catalog(m_project.InstallQuantityTable, "架线工程");

@@ -132,6 +132,23 @@ namespace ZalsaZa.Tests
         }
 
         [Fact]
+        public void ASecondRunAddsTheTemplateUpFromZeroAgain()
+        {
+            ProjectEntity project = NewProject();
+            CollectFeeEntity template = BuildFeeTemplate(project, "JZ");
+            Chapter(project.BuildQuantityTable, "一", SpecialityType.BUILD, "JZ", 1000, 500);
+            CollectFeeCalculate collect = new CollectFeeCalculate(project);
+
+            collect.Calculate();
+            decimal[] first = template.Children.Select(r => r.Unitprice).ToArray();
+            collect.Calculate();
+
+            // 直接费 1000+2*500 each time, not the sum of both runs.
+            Assert.Equal(2000m, template["A"].Unitprice);
+            Assert.Equal(first, template.Children.Select(r => r.Unitprice));
+        }
+
+        [Fact]
         public void BillsArePricedByTheirFeeAndTenderTables()
         {
             ProjectEntity project = NewProject();

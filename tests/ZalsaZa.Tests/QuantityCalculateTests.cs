@@ -111,6 +111,29 @@ namespace ZalsaZa.Tests
         }
 
         [Fact]
+        public void TransportOfTheMainMaterialTableIsWeightTimesShareTimesDistance()
+        {
+            ProjectEntity project = NewProject();
+            project.BaseInfo.ProjectPropertyInfo.SubProjectType = SubProjectType.OVERHEADLINES;
+            TransportTypeEntity overhead = new TransportTypeEntity { Name = "架空" };
+            TransportItemExtendEntity items = new TransportItemExtendEntity();
+            items.TransportItemList.Add(new TransportItemEntity { Name = "塔材", ParentName = "塔材", LaborRate = 100, LaborDistance = 0.4m, CarRate = 100, CarDistance = 20 });
+            overhead.TransportItemExtendList.Add(items);
+            project.TransportTypeList.Add(overhead);
+            CatalogEntity catalog = OverheadCatalog(project);
+            MaterialEntity steel = Add<MaterialEntity>(catalog, QuantityType.MATERIAL, "CL1", "10");
+            steel.Weight = 50;
+            steel.UllageRate = 2;
+            steel.TransportType = "塔材";
+            steel.Calculate(project);
+
+            IDictionary<string, decimal> result = new ImpTransportCalculate(project).CalculateTransport(catalog);
+
+            // 510 kg: 0.4 km by hand (JX1-18), by truck counted (JX1-189) and over 20 km (JX1-190).
+            Assert.Equal(new[] { 0.204m, 0.51m, 10.2m }, new[] { result["JX1-18"], result["JX1-189"], result["JX1-190"] });
+        }
+
+        [Fact]
         public void TerrainSurchargeFollowsTheCatalogKindThePricingModeAndTheRate()
         {
             // Ration pricing: a last overhead catalog gets the surcharge, a catalog of another kind none.
