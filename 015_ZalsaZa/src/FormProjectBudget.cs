@@ -29,6 +29,7 @@ namespace ZalsaZa
         private System.ComponentModel.IContainer components = null;
         private string m_oldTabControlName = "";   //保存上个选项卡名称,用于判断切换tag时，是否保存上一个操作界面数据
         private bool m_isStat = true; //是否统计界面数据 在选项卡切换时 工程量未做任何修改 不需要重新统计
+        private bool m_saveSucceeded = false; //最近一次保存是否成功
         private const int MAX_FILE_NAME_COUNT = 200; //保存文件名最大字数
         #region u3d11n5
         /// <summary>
@@ -1178,9 +1179,16 @@ namespace ZalsaZa
                         switch (MessageBoxExtend.Show("是否保存工程" + m_projectEntity.BaseInfo.FilePath + "？", "保存提示", true))
                         {
                             case DialogResult.Yes:
-                                // Save reports its own failures and returns normally, so the
-                                // window closes even when the save failed.
+                                // Save reports its own failures; a failed save keeps the window
+                                // open, as Cancel does.
                                 Save();
+                                if (!m_saveSucceeded)
+                                {
+                                    e.Cancel = true;
+                                    iResult = -1;
+                                    this.DialogResult = DialogResult.Cancel;
+                                    break;
+                                }
                                 e.Cancel = false;
                                 iResult = 0;
                                 ProjectEntityManager.RemoveProject(m_projectEntity);//移除所有模块面板
@@ -1264,6 +1272,7 @@ namespace ZalsaZa
             // succeeded or not.
             bool firstSave = false;
             string oldTempFilePath = string.Empty;
+            m_saveSucceeded = false;
 
             // A path longer than MAX_FILE_NAME_COUNT (200) characters aborts the save before any
             // file is touched, so the file on disk stays as it was.
@@ -1401,6 +1410,7 @@ namespace ZalsaZa
                     // IsEdit is cleared only on success. After a failed save the close prompt
                     // keeps asking.
                     m_projectEntity.IsEdit = false;
+                    m_saveSucceeded = true;
                     //记录历史遗留工程
                     HistoryProjectManager.AddHistoryProject(this.Text);
                 }
