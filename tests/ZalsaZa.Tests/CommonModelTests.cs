@@ -38,5 +38,17 @@ namespace ZalsaZa.Tests
             Assert.True(trench.CalcAmount());
             Assert.Equal(6m, trench.Amount);
         }
+
+        [Fact]
+        public void AnEarthWorkWhosePitTypeWasNeverSetIsSavedAndReadBack()
+        {
+            EarthWorkEntity trench = new EarthWorkEntity { Name = "沟槽", EarthFormula = "6" };
+            XmlNodeExtend node = new XmlNodeExtend { Name = "EARTHWORK_ITEM" };
+            Assert.True(trench.SaveXmlStorage(node));
+
+            EarthWorkEntity read = new EarthWorkEntity();
+            Assert.True(read.LoadXmlStorage(node));
+            Assert.Equal(new[] { "沟槽", "6", "" }, new[] { read.Name, read.EarthFormula, read.Holetype });
+        }
     }
 }

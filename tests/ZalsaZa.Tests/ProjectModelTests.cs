@@ -154,6 +154,38 @@ namespace ZalsaZa.Tests
         }
 
         [Fact]
+        public void AGroupOfMaterialAndEquipmentTakesEachSettingOnTheItemsItFits()
+        {
+            ProjectEntity project = NewProject();
+            BillEntity bill = BuildBill(Add<CatalogEntity>(project.InstallQuantityTable, QuantityType.CATALOG, "1", ""));
+            QuantityLst group = new QuantityLst();
+            group.AddRange(bill.Children.Skip(1));   // the material and the equipment, picked together
+
+            group.TaxType = "不计税";
+            group.EquipmentTransportMixRate = 1.5m;
+
+            Assert.Equal("不计税", (bill.Children[1] as MaterialEntity).IsTax);
+            Assert.Equal(1.5m, (bill.Children[2] as EquipmentEntity).EquipmentTransportMixRate);
+        }
+
+        [Fact]
+        public void AFeeUnderABillWhoseCombinationIsZeroTotalsZero()
+        {
+            ProjectEntity project = NewProject();
+            BillEntity bill = BuildBill(Add<CatalogEntity>(project.BuildQuantityTable, QuantityType.CATALOG, "1", ""));
+            SingleFeeEntity fee = Add<SingleFeeEntity>(bill, QuantityType.SINGLEFEE, "FY01", "1");
+            fee.SingleFee = 88;
+            bill.CalcAmount();
+            Assert.Equal(88m, fee.TotalSingleFee);
+
+            project.BaseInfo.ProjectPropertyInfo.IsIgnoreWhenParentZero = true;
+            bill.CombinationParent = QuantityFactory.GetInstance(QuantityType.COMBINATION, project);
+            bill.CalcAmount();
+
+            Assert.Equal(new[] { 0m, 0m }, new[] { fee.Amount, fee.TotalSingleFee });
+        }
+
+        [Fact]
         public void CatalogTotalsRollUpFromItsChildCatalogs()
         {
             ProjectEntity project = NewProject();

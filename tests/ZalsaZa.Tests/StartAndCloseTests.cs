@@ -115,6 +115,21 @@ namespace ZalsaZa.Tests
         }
 
         [Fact]
+        public void AProjectWhoseSaveFailsStaysOpenAfterYesAtTheClosePrompt()
+        {
+            m_main.Show();
+            ProjectEntity project = NewProject(ProjectMode.RATION, "存不下");
+            project.BaseInfo.FilePath = Path.Combine(m_dir, new string('深', 200), "存不下" + SystemPath.DISTRIBUTION_RATION_FILE_TYPE);   // past the 200 characters a save takes
+            Form window = m_main.MdiChildren.Single();
+
+            Answering(modal => modal.DialogResult = DialogResult.Yes, window.Close);   // 是否保存工程…？ 是
+
+            Assert.False(window.IsDisposed);
+            Assert.Contains(project, ProjectEntityManager.ProjectList);
+            Assert.True(project.IsEdit);
+        }
+
+        [Fact]
         public void RecentProjectsKeepAProjectAddedAfterTheSettingsDialogOpened()
         {
             HistoryProjectManager.HistoryProjectList.Clear();
