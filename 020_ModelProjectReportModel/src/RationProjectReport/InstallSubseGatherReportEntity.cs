@@ -72,10 +72,9 @@ namespace Model.ProjectReportModel.RationProjectReport
 
                         if (catalogEntity != null)
                         {
-                            // When ShowAllCatalog is off and the flag is on, the children of a
-                            // parent whose TotalPrice is 0 are skipped, together with their whole
-                            // subtree.
-                            if (!ShowAllCatalog && (m_isBillRushRapair && entity.TotalPrice == 0))
+                            // When ShowAllCatalog is off and the flag is on, a category whose
+                            // TotalPrice is 0 is skipped, together with its whole subtree.
+                            if (!ShowAllCatalog && (m_isBillRushRapair && catalogEntity.TotalPrice == 0))
                                 continue;
 
                             list.Add(catalogEntity);
