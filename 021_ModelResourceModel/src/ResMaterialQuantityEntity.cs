@@ -230,6 +230,10 @@ namespace Model.ResourceModel
             {
                 UseParentAmount = node.GetAttribute("是否乘上级数量").ToBool();
             }
+            if ("" != node.GetAttribute("是否除单位"))
+            {
+                DevUnit = node.GetAttribute("是否除单位").ToBool();
+            }
 
             // This goes through the setter, so totals are recalculated on the next read.
             this.MarketPrice = node.GetAttribute("市场价").ToDecimal();
