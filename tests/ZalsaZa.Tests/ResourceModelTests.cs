@@ -136,6 +136,24 @@ namespace ZalsaZa.Tests
         }
 
         [Fact]
+        public void LeafChapterSavedBeforeItsItemsAreReadKeepsThem()
+        {
+            string path = Path.Combine(m_dir, "章节.xml");
+            File.WriteAllText(path, "<RATION_CATALOG><RATION_CHAPTER 名称=\"第一章 杆塔工程\" 章节说明=\"\">"
+                + "<RATION_ITEM 定额编号=\"PX1-1\" 定额名称=\"立混凝土杆 杆长10m以内\" 单位=\"根\" 基价=\"106\"/></RATION_CHAPTER></RATION_CATALOG>");
+            XmlDocumentExtend doc = new XmlDocumentExtend();
+            Assert.True(doc.Load(path, false));
+            ResRationCatalogEntity chapter = new ResRationCatalogEntity();
+            Assert.True(chapter.LoadXmlStorage(doc.GetRootNode().GetChildren()[0]));
+
+            // Saved before anything read its items: they are written, and the chapter still holds them.
+            XmlNodeExtend saved = new XmlNodeExtend { Name = "RATION_CHAPTER" };
+            Assert.True(chapter.SaveXmlStorage(saved));
+            Assert.Equal(new[] { "PX1-1" }, saved.GetChildrenByName("RATION_ITEM").Select(n => n.GetAttribute("定额编号")));
+            Assert.Equal(new[] { "PX1-1" }, chapter.RationRoot.Children.Select(r => r.Code));
+        }
+
+        [Fact]
         public void LibraryRulesAndErrorPaths()
         {
             // A ration library whose zip lacks the library entry opens empty.
