@@ -99,6 +99,7 @@ namespace Tool.ProjectCompareTool
         protected override void OnHandleDestroyed(EventArgs e)
         {
             base.OnHandleDestroyed(e);
+            if (RecreatingHandle) return;
             try
             {
                 /*反向解除绑定事件*/
