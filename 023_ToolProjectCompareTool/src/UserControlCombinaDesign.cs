@@ -67,6 +67,7 @@ namespace Tool.ProjectCompareTool
         protected override void OnHandleDestroyed(System.EventArgs e)
         {            
             base.OnHandleDestroyed(e);
+            if (RecreatingHandle) return;
             try
             {
                 this.Load -= new System.EventHandler(this.UserControlCombinaDesign_Load);
