@@ -61,6 +61,7 @@ namespace Tool.ProjectCompareTool
         protected override void OnHandleDestroyed(EventArgs e)
         {
             base.OnHandleDestroyed(e);
+            if (RecreatingHandle) return;
             try
             {
 
