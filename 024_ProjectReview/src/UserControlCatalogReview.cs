@@ -294,6 +294,7 @@ namespace ProjectReview
         protected override void OnHandleDestroyed(EventArgs e)
         {
             base.OnHandleDestroyed(e);
+            if (RecreatingHandle) return;
             // Handlers are detached on handle destruction so the grids, menu and observer stop
             // calling into this control.
             m_c1FlexCatalog.UpdateDataEvent -= UpdateDataTreeNode;
