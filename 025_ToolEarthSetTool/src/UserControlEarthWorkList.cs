@@ -106,6 +106,7 @@ namespace Tool.EarthSetTool
         protected override void OnHandleDestroyed(EventArgs e)
         {
             base.OnHandleDestroyed(e);
+            if (RecreatingHandle) return;
 
             // Handlers attached in InitControl are removed here so the extended grid keeps no
             // reference to this control.
