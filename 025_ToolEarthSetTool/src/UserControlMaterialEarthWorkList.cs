@@ -247,6 +247,7 @@ namespace Tool.EarthSetTool
         protected override void OnHandleDestroyed(EventArgs e)
         {
             base.OnHandleDestroyed(e);
+            if (RecreatingHandle) return;
             // The grid handlers are detached only when a root item was given. The menu and
             // visibility handlers are always detached.
             if (null != m_vitureRootEarthWork)
