@@ -148,6 +148,18 @@ namespace ZalsaZa.Tests
         }
 
         [Fact]
+        public void SubfolderBesideProjectsIsNumberedWithItsProjects()
+        {
+            CatalogReview root = new CatalogReview { Code = "1", CatalogName = "根" };
+            CatalogReview sub = new CatalogReview { CatalogName = "子" };
+            ProjectRowData inRoot = new ProjectRowData { CatalogName = "p1" }, inSub = new ProjectRowData { CatalogName = "p2" };
+            root.AddChild(sub); root.AddChild(inRoot);
+            sub.AddChild(inSub);
+            root.InitCode();
+            Assert.Equal(new[] { "1.1", "(1)", "(1)" }, new[] { sub.Code, inRoot.Code, inSub.Code });
+        }
+
+        [Fact]
         public void TheExportNeedsATemplateChecked()
         {
             using (FormExportExcel form = new FormExportExcel())

@@ -80,9 +80,9 @@ namespace ZalsaZa.Tests
             design.TotalFeeEntityList.Add(Fee("", "合计", 110));
             project.ModuleCommonEntityDictionary["G1"] = design;
 
-            // 60 and 40 grow to 66 and 44 to meet the total of 110, then count twice; 合计 stays the library's.
+            // 60 and 40 grow to 66 and 44 to meet the total of 110, then count twice, as does 合计.
             IDictionary<string, decimal> detail = new TypicalCostCalculate(project).CalculateTypicalCostDetailByLibId("G1", 2);
-            Assert.Equal(new[] { 132m, 88m, 0m, 0m, 0m, 110m }, new[] { detail["配电"], detail["架空"], detail["电缆"], detail["通信"], detail["工程单项"], detail["合计"] });
+            Assert.Equal(new[] { 132m, 88m, 0m, 0m, 0m, 220m }, new[] { detail["配电"], detail["架空"], detail["电缆"], detail["通信"], detail["工程单项"], detail["合计"] });
 
             // Itemised fees out of their places are not taken: nothing matches and no 合计 is written.
             design.TotalFeeEntityList[0].Code = "二";
@@ -108,6 +108,40 @@ namespace ZalsaZa.Tests
 
             a.Formula = "B";
             Assert.Throws<CircularReferenceException>(() => new TypicalCostCalculate(project).CalculateCorrectionCollectFee(bill));
+        }
+
+        [Fact]
+        public void CorrectionFeeTableCountsTheMachineCostInTheRationFee()
+        {
+            ProjectEntity project = NewProject();
+            CollectFeeEntity table = new CollectFeeEntity();
+            table.AddChild(new CollectFeeEntity { Code = "A", Name = "合计", Formula = "定额费", Rate = 100 });
+            project.CollectFeeTable["安装"] = new FeeTableTemplate<CollectFeeEntity> { Type = SpecialityType.INSTALL, FeeEntity = table };
+            ResStandardDesignBillEntity bill = new ResStandardDesignBillEntity { BelongCatalog = "安装工程项目架空线路工程" };
+            bill.Children.Add(new ResRationQuantityEntity { TotalLaborFee = 100, TotalStuffFee = 20, TotalMachineFee = 30 });
+
+            // 定额费 is labour, material and machine: 100 + 20 + 30.
+            Assert.Equal(150m, new TypicalCostCalculate(project).CalculateCorrectionCollectFee(bill).Totalprice);
+        }
+
+        [Fact]
+        public void ActualCostTakesUntaxedOwnerMaterialAtThePlainPriceAsTheProjectDoes()
+        {
+            ProjectEntity project = NewProject();
+            project.BaseInfo.ProjectMode = ProjectMode.RATION;
+            BillEntity bill = QuantityFactory.GetInstance(QuantityType.BILL, project) as BillEntity;
+            MaterialEntity material = QuantityFactory.GetInstance(QuantityType.MATERIAL, project) as MaterialEntity;
+            material.IsTax = "不计税";
+            material.Provider = "甲供";
+            material.NoTaxRate = 13;
+            material.MatMarketPrice = 113;
+            material.UllageRate = 10;
+            material.Amount = 1;
+            bill.Children.Add(material);
+            material.Calculate(project);
+
+            // The plain price 100 and its 10% loss, as CatalogEntity.NoTaxMaterialFee counts them.
+            Assert.Equal(110m, new RationModeActualCostCalculate(project).GetPara("不计税主材", bill));
         }
     }
 }
