@@ -136,7 +136,7 @@ namespace UI.Resource.TypicalCostLib
                 string colName = this.c0FlexGridExtendRight.Cols[e.Col].Name;
                 // Tax is recorded as a command even when the value looks unchanged. Every other
                 // column returns here when the new value equals the value captured in BeforeEdit.
-                if (changedValue.Equals(m_oldValue) && colName != "Tax")        //突然想起计税类型比较特殊，也要加入命令管理器中，这里是补丁
+                if (object.Equals(changedValue, m_oldValue) && colName != "Tax")        //突然想起计税类型比较特殊，也要加入命令管理器中，这里是补丁
                     return;
                 if (this.c0FlexGridExtendRight.Cols[e.Col].DataType == typeof(decimal))
                 {
@@ -163,7 +163,7 @@ namespace UI.Resource.TypicalCostLib
                         // The old value of these rows is passed as a string while the edited row
                         // passes the raw object, so undo may restore a different type for a
                         // multi-row edit.
-                        string itemvalue = this.c0FlexGridExtendRight.GetData(rows[i].Index, this.c0FlexGridExtendRight.Cols[e.Col].Name).ToString();
+                        string itemvalue = Convert.ToString(this.c0FlexGridExtendRight.GetData(rows[i].Index, this.c0FlexGridExtendRight.Cols[e.Col].Name));
                         m_commandManager.AddCommand(new ChangeValueCommand(m_changeValueOperation, rows[i].UserData, this.c0FlexGridExtendRight.Cols[e.Col].Name, itemvalue, changedValue));
                     }
                 }
