@@ -131,6 +131,34 @@ namespace ZalsaZa.Tests
         }
 
         [Fact]
+        public void FeesTypedIntoTheBlankRowOfADesignWithoutFeesAreSaved()
+        {
+            string path = Library();
+            UserControlTypicalStandardDesignLib lib = Open(path);
+            var tree = Field<C1FlexGridExtend<ResStandardDesignCatalogEntity>>(lib, "m_c1FlexGridExtendCatalog");
+            tree.Row = 2;
+            lib.Catalog_Click(null, null);
+            // PW-10-Z12 has no fee rows: each fee tab offers one blank row below its three header rows.
+            UserControlTypicalBuildFee build = Field<UserControlTypicalBuildFee>(lib, "m_userControlTypicalBuildModuleFee");
+            UserControlTypicalInstallFee install = Field<UserControlTypicalInstallFee>(lib, "m_userControlTypicalInstallModuleFee");
+            C1FlexGrid buildGrid = Field<C1FlexGrid>(build, "c0FlexGridExtendBuildFee");
+            C1FlexGrid installGrid = Field<C1FlexGrid>(install, "c0FlexGridExtendInstallFee");
+            Assert.Equal(4, buildGrid.Rows.Count);
+            buildGrid.Row = installGrid.Row = 3;
+            Type(build, "c0FlexGridExtendBuildFee", buildGrid, "Key", "合计");
+            Type(build, "c0FlexGridExtendBuildFee", buildGrid, "TotalFee", "1200");
+            Type(install, "c0FlexGridExtendInstallFee", installGrid, "TotalFee", "300");
+            TransferEntity.PostSaveEvent(path);
+
+            StandardDesignLibManager saved = new StandardDesignLibManager();
+            Assert.True(saved.Load(path));
+            ResStandardDesignEntity design = (ResStandardDesignEntity)saved.CatalogRoot.Children[0].Children[0].Children[0];
+            Assert.Equal("PW-10-Z12", design.Code);
+            Assert.Equal(1200m, design.BuildTypicalFee["合计"].TotalFee);
+            Assert.Equal(300m, Assert.Single(design.InstallTypicalFee).TotalFee);
+        }
+
+        [Fact]
         public void FeeFormulaEditedInTheParameterFormIsCheckedAndSaved()
         {
             string path = Library();
