@@ -163,7 +163,7 @@ namespace UI.Project.QuantityEdit
             object newValue = m_c1FlexGridCatalog.GetData(e.Row, e.Col);
             // A value that is unchanged by the edit records no command, so the undo history only
             // gets entries for real changes.
-            if (m_catalogOldValue == newValue)
+            if (object.Equals(m_catalogOldValue, newValue))
             {return;}
             //费率不能超过100
             if (colName == "BackoutRate")
