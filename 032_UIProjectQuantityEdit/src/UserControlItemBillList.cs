@@ -365,10 +365,8 @@ namespace UI.Project.QuantityEdit
                 string colName = m_c1FlexGridQuantity.Cols[e.Col].Name;
                 QuantityBaseEntity currentQuantity = (m_c1FlexGridQuantity.FocusedNode as RowCol).UserData as QuantityBaseEntity;
                 object newValue = m_c1FlexGridQuantity.GetData(e.Row, e.Col);
-                // m_oldValue and newValue are both object, so == compares references, not values.
-                // Boxed numbers or separately built strings with equal content still go on to
-                // recalculate.
-                if (m_oldValue == newValue)
+                // An unchanged value leaves the row and the totals as they are.
+                if (object.Equals(m_oldValue, newValue))
                     return;
                 if (colName == "Formula")
                 {
@@ -443,7 +441,7 @@ namespace UI.Project.QuantityEdit
                 string colName = m_c1FlexGridCatalog.Cols[e.Col].Name;
                 QuantityBaseEntity currentQuantity = (m_c1FlexGridCatalog.FocusedNode as RowCol).UserData as QuantityBaseEntity;
                 object newValue = m_c1FlexGridCatalog.GetData(e.Row, e.Col);
-                if (m_catalogOldValue == newValue)
+                if (object.Equals(m_catalogOldValue, newValue))
                     return;
                 PropertyInfo proByColName = currentQuantity.GetType().GetProperty(colName);
                 object oldPropValue = proByColName.GetValue(currentQuantity, null);
