@@ -170,6 +170,10 @@ namespace UI.Project.QuantityEdit
         protected override void OnHandleDestroyed(EventArgs e)
         {
             base.OnHandleDestroyed(e);
+            if (RecreatingHandle)
+            {
+                return;
+            }
             RemoveAllEvent();
             // The hide label is created in the constructor, so it is released here together with
             // the characteristics control.
