@@ -225,6 +225,10 @@ namespace UI.Project.QuantityEdit
             // unsubscribes from m_ucResourceSelect, m_pictureBoxHide and the side panels through
             // those same fields.
             base.OnHandleDestroyed(e);
+            if (RecreatingHandle)
+            {
+                return;
+            }
             RemoveAllEvent();
 
             m_ucResourceSelect = null;
