@@ -217,6 +217,10 @@ namespace UI.Project.QuantityEdit
         protected override void OnHandleDestroyed(EventArgs e)
         {
             base.OnHandleDestroyed(e);
+            if (RecreatingHandle)
+            {
+                return;
+            }
 
             try
             {
