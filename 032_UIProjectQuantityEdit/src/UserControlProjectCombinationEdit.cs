@@ -764,6 +764,7 @@ namespace UI.Project.QuantityEdit {
 			// handle is gone. This stops the shared resource manager and the side panels from
 			// keeping this control alive or calling into it after disposal.
 			base.OnHandleDestroyed(e);
+			if (this.RecreatingHandle) return;
 			this.RemoveAllEvent();
 		}
 		
