@@ -531,9 +531,8 @@ namespace UI.Project.QuantityEdit
                 return false;
             }
             int index = quantity.Parent == null ? -1 : quantity.Parent.Children.IndexOf(quantity);
-            // The check on the previous sibling is skipped when the index is 0 or 1, so a locked
-            // row at index 0 does not block moving the row at index 1.
-            if (index > 1)
+            // Any row after the first is blocked when the row directly above it is settlement-locked.
+            if (index > 0)
             {
                 if ((quantity.Parent.Children[index - 1] as QuantityBaseEntity).IsSettlementLock)
                 {
