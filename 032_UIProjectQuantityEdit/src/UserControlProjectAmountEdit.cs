@@ -231,6 +231,10 @@ namespace UI.Project.QuantityEdit
             }
             RemoveAllEvent();
 
+            if (m_ucResourceSelect != null)
+            {
+                this.panelBottom.Controls.Remove(m_ucResourceSelect);
+            }
             m_ucResourceSelect = null;
             if (m_pictureBoxHide != null)
             {
