@@ -238,6 +238,10 @@ namespace UI.Project.QuantityEdit
             {
             }
 
+            if (m_ucResourceSelect != null)
+            {
+                this.panelBottom.Controls.Remove(m_ucResourceSelect);
+            }
             m_ucResourceSelect = null;
 
             if (m_pictureBoxHide != null)
