@@ -300,6 +300,10 @@ namespace UI.Project.QuantityEdit
             // The resource panel is not disposed here, only released, because it came from the
             // caller through the constructor. The info and detail panels were created by this
             // control, so they are disposed here.
+            if (m_ucResourceSelect != null)
+            {
+                this.panelBottom.Controls.Remove(m_ucResourceSelect);
+            }
             m_ucResourceSelect = null;
             if (m_ucQuantityInfo != null)
             {
