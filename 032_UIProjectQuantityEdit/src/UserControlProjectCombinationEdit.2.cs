@@ -62,6 +62,10 @@ namespace UI.Project.QuantityEdit
 
             // The resource selector is only dropped, not disposed, since it is reparented here
             // from outside rather than owned by this panel.
+            if (m_ucResourceSelect != null)
+            {
+                this.panelBottom.Controls.Remove(m_ucResourceSelect);
+            }
             m_ucResourceSelect = null;
             if (m_ucQuantityInfo != null)
             {
