@@ -199,6 +199,44 @@ namespace ZalsaZa.Tests
         }
 
         [Fact]
+        public void AFormulaTypedAgainUnchangedAddsNoUndoStep()
+        {
+            RationEntity ration = RationInFirstChapter(out ProjectEntity project, out UserControlProjectAmountEdit4Ration edit, out var grid, out CatalogEntity chapter);
+            Type(grid, ration, "Formula", "3");
+            Type(grid, ration, "Formula", "3");
+            Click(edit, "c1ButtonUndo");
+            Assert.Equal(1m, ration.Amount);
+        }
+
+        [Fact]
+        public void AppendRatesTheLibraryMarksAsOnAreAddedWhenKeptAndDroppedWhenUnchecked()
+        {
+            ProjectEntity project = Created(ProjectMode.RATION);
+            var edit = Shown((p, r) => new UserControlProjectAmountEdit4Ration(p, r), project, out UserControlResourceManager res);
+            var grid = UiDriver.Field<C1FlexGridExtend<QuantityBaseEntity>>(edit, "m_c1FlexGridQuantity");
+            CatalogEntity chapter = FirstLastCatalog(grid);
+            var library = (Model.ResourceModel.ResRationEntity)res.GetRationEntityByCode("PX1-1");
+            var rates = new[] { new Model.ResourceModel.ResRationAppendRate { Name = "山区", LabourModulus = 0.2m, IsSelect = true },
+                new Model.ResourceModel.ResRationAppendRate { Name = "夜间", LabourModulus = 0.5m, IsSelect = true } };
+            library.RationAppendRate.AddRange(rates);
+            try
+            {
+                Focus(grid, chapter);
+                m_guard.Stop();
+                // the dialog opens with both rows checked; the user unchecks the second and presses OK
+                using (UiDriver.DriveDialog<FormRationAppendRateSet>("buttonOk", f => UiDriver.Field<C0FlexGridExtend>(f, "C0FlexGridRationAppendRate")[2, 1] = false))
+                    Insert(res, QuantityType.RATION, library);
+                m_guard.Start();
+            }
+            finally
+            {
+                library.RationAppendRate.RemoveAll(r => rates.Contains(r));
+            }
+            RationEntity ration = (RationEntity)chapter.Children.Single();
+            Assert.Equal(new object[] { 1.2m, true, false }, new object[] { ration.LaborRate, ration.AppendRate[0].IsSelect, ration.AppendRate[1].IsSelect });
+        }
+
+        [Fact]
         public void ItemBillsEnteredIn其他项目清单SumIntoTheTableAndItsVariable()
         {
             ProjectEntity project = Created(ProjectMode.BILL);
