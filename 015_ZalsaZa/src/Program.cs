@@ -174,15 +174,22 @@ namespace ZalsaZa
             Process oldestProcess = null;
             foreach (Process process in processes)
             {
-                if (process.Id != current.Id && //not the instance
-                    process.MainModule.FileName == current.MainModule.FileName)
+                try
                 {
-                    // Keeps the earliest started process with the same executable path; the
-                    // current process is skipped.
-                    if (oldestProcess == null || oldestProcess.StartTime > process.StartTime)
+                    if (process.Id != current.Id && //not the instance
+                        process.MainModule.FileName == current.MainModule.FileName)
                     {
-                        oldestProcess = process;
+                        // Keeps the earliest started process with the same executable path; the
+                        // current process is skipped.
+                        if (oldestProcess == null || oldestProcess.StartTime > process.StartTime)
+                        {
+                            oldestProcess = process;
+                        }
                     }
+                }
+                catch (Exception)
+                {
+                    //无法读取该进程的主模块，跳过
                 }
             }
             return oldestProcess;
