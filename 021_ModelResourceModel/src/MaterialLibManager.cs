@@ -877,10 +877,10 @@ namespace Model.ResourceModel
         /// <returns>是否保存成功</returns>
         public bool Save(string path)
         {
-            // Clears the read-only attribute so that the save below can overwrite the file.
-            // FileInfo reading the attributes of a missing file will throw.
+            // Clears the read-only attribute of an existing file so that the save below can
+            // overwrite it.
             System.IO.FileInfo finfo = new System.IO.FileInfo(path);
-            if (finfo.Attributes.ToString().IndexOf("ReadOnly") != -1)
+            if (finfo.Exists && finfo.Attributes.ToString().IndexOf("ReadOnly") != -1)
             {
                 finfo.Attributes = System.IO.FileAttributes.Normal;
             }
