@@ -79,9 +79,9 @@ namespace UI.Project.ProjectFee
                 }
                 object newValue = c0FlexGridExtendRight.GetData(e.Row, e.Col);//新的值
                 // No command is created when the value did not change, so undo does not collect
-                // empty steps. m_oldValue is captured by the before-edit handler. A null cell
-                // value here would throw and be reported by the catch.
-                if (newValue.Equals(m_oldValue))//前后系数未改变，不生成命令//无需改变
+                // empty steps. m_oldValue is captured by the before-edit handler. A cleared cell
+                // gives null, which is compared like any other value.
+                if (object.Equals(newValue, m_oldValue))//前后系数未改变，不生成命令//无需改变
                     return;
                 //验证输入数字大小
                 if (c0FlexGridExtendRight.Cols[e.Col].DataType == typeof(decimal))
