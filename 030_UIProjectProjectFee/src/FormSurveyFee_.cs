@@ -145,7 +145,7 @@ namespace UI.Project.ProjectFee
                 object value = m_c1FlexGridExtendItemList.GetData(e.Row, e.Col);
                 // An edit that leaves the value unchanged adds no undo entry. The finally block
                 // still recalculates.
-                if (value.Equals(m_oldValue))
+                if (object.Equals(value, m_oldValue))
                     return;
 
                 
@@ -283,6 +283,8 @@ namespace UI.Project.ProjectFee
             else
             {
                 // In a non-empty table, a sibling is added only when a row is focused.
+                if (m_c1FlexGridExtendItemList.FocusedNode == null)
+                    return;
                 SurveyFeeEntity entity = (m_c1FlexGridExtendItemList.FocusedNode as RowCol).UserData as SurveyFeeEntity;
 
                 if (entity == null)
