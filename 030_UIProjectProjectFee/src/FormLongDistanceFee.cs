@@ -362,7 +362,7 @@ namespace UI.Project.ProjectFee
                 object value = c0FlexGridExtend.GetData(e.Row, e.Col);
                 // An edit that leaves the value unchanged adds no undo command and triggers no
                 // recalculation.
-                if (value.Equals(m_oldValue))
+                if (object.Equals(value, m_oldValue))
                     return;
                 if ((Type)c0FlexGridExtend.Cols[e.Col].DataType == typeof(decimal))
                 {
@@ -381,11 +381,11 @@ namespace UI.Project.ProjectFee
                             // Distance is stored as a whole number: the fraction is truncated by
                             // the int cast, so 12.9 becomes 12. Other decimal columns are rounded
                             // to the configured unit digits.
-                            value = (int)value.ToString().ToDecimal();
+                            value = (int)Convert.ToString(value).ToDecimal();
                         }
                         else
                         {
-                            value = value.ToString().ToDecimal().RoundAs(SystemPathConfig.UnitDigit);
+                            value = Convert.ToString(value).ToDecimal().RoundAs(SystemPathConfig.UnitDigit);
                         }
                         c0FlexGridExtend.Rows[e.Row][e.Col] = value;
                     }
