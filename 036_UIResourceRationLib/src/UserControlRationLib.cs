@@ -1098,6 +1098,7 @@ namespace UI.Resource.RationLib
                 ResRationEntity copyItem = (ResRationEntity)entity.Clone();
                 copyItem.Code = rationCode;
                 m_c1FlexRationList.PastItem(copyItem);
+                m_haveEdit = true;
                 // Recalculates only the currently selected item, whichever that is after PastItem.
                 CaculateRationLsmFee();
             }
