@@ -282,6 +282,21 @@ namespace ZalsaZa.Tests
             Assert.Equal("建筑工程费.合计+安装工程费.合计+其他费用.合计+500", ((TotalFeeEntity)grid.Rows[grid.Row].UserData).TotalPriceFormula);
             Assert.True(control.CheckIsEdit());
         }
+
+        [Fact]
+        public void DesignFeeCancelledKeepsTheProjectsEarlierUnsavedEdits()
+        {
+            ProjectEntity project = Project(ProjectMode.RATION);
+            project.IsEdit = true;   // edited before 设计费 opens, not yet saved
+            using (FormDesignFee4ImpMain form = new FormDesignFee4ImpMain(project))
+            {
+                form.Show();
+                CheckBox custom = UiDriver.Field<CheckBox>(form, "checkBoxCustom");
+                custom.Checked = !custom.Checked;
+                UiDriver.Call(form, "buttonCancel_Click", null, EventArgs.Empty);
+            }
+            Assert.True(project.IsEdit);
+        }
     }
 
     /// <summary>

@@ -139,5 +139,32 @@ namespace ZalsaZa.Tests
             Find<TextBox>(basic, "textStationArea").Text = "800";
             Assert.Equal("800", project.TechEcnomicIndexs["配电站（开关站）"].TechDictionary["textStationArea"]);
         }
+
+        [Fact]
+        public void RationProjectBasicInformationButtonsEachHaveTheirOwnSlot()
+        {
+            ProjectEntity project = BillProject();
+            project.BaseInfo.ProjectMode = DefineEnum.ProjectMode.RATION;   // no 建设规模; 项目选项 moves into its slot
+            UserControlBasicInformation basic = Shown(new UserControlBasicInformation(project));
+            var shown = Find<Control>(basic, "panelLeft").Controls.Cast<Control>().Where(c => c.Name.StartsWith("c1Button") && c.Visible).ToList();
+            Assert.Equal(shown.Count, shown.Select(c => c.Location).Distinct().Count());
+        }
+
+        [Fact]
+        public void TechEcnomicIndexOpenedAgainShowsTheProjectsIndicators()
+        {
+            ProjectEntity project = BillProject();
+            foreach (string tab in new[] { "配电站（开关站）", "成套式变电站", "架空线路工程", "电缆线路工程", "通信及调度自动化" })
+            {
+                project.TechEcnomicIndexs.Add(tab, new TechEcnomicIndexEntity { TechEcnomicIndexName = tab });
+            }
+            UserControlBasicInformation basic = Shown(new UserControlBasicInformation(project));
+            Button button = (Button)Find<Control>(basic, "c1ButtonTechEcnomicIndex");
+            button.PerformClick();
+            Find<TextBox>(basic, "textStationArea").Text = "800";
+            project.TechEcnomicIndexs["配电站（开关站）"].TechDictionary["textStationArea"] = "900";   // changed in the project meanwhile
+            button.PerformClick();   // 技术经济指标 again reloads the tabs from the project
+            Assert.Equal("900", Find<TextBox>(basic, "textStationArea").Text);
+        }
     }
 }
