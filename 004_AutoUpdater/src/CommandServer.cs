@@ -98,7 +98,12 @@ namespace AutoUpdater
             }
             XmlDocument remoteServerXml = new XmlDocument();
             remoteServerXml.XmlResolver = null;
-            remoteServerXml.Load(fileLocalPath);
+            // DTDs are not processed, so a document type with nested entities cannot expand.
+            using (XmlTextReader reader = new XmlTextReader(fileLocalPath))
+            {
+                reader.DtdProcessing = DtdProcessing.Ignore;
+                remoteServerXml.Load(reader);
+            }
             return remoteServerXml;
         }
 
@@ -278,9 +283,16 @@ namespace AutoUpdater
             foreach (Process p in allProcess)
             {
                 //检测是否是同一路径
-                if (p.MainModule.FileName == appPath)
+                try
                 {
-                    result.Add(p);
+                    if (p.MainModule.FileName == appPath)
+                    {
+                        result.Add(p);
+                    }
+                }
+                catch (Exception)
+                {
+                    //无法读取该进程的主模块，跳过
                 }
             }
             return result;

@@ -145,7 +145,7 @@ namespace UI.Project.ProjectFee
                 object value = m_c1FlexGridExtendItemList.GetData(e.Row, e.Col);
                 // An edit that leaves the value unchanged adds no undo entry. The finally block
                 // still recalculates.
-                if (value.Equals(m_oldValue))
+                if (object.Equals(value, m_oldValue))
                     return;
 
                 
@@ -283,6 +283,8 @@ namespace UI.Project.ProjectFee
             else
             {
                 // In a non-empty table, a sibling is added only when a row is focused.
+                if (m_c1FlexGridExtendItemList.FocusedNode == null)
+                    return;
                 SurveyFeeEntity entity = (m_c1FlexGridExtendItemList.FocusedNode as RowCol).UserData as SurveyFeeEntity;
 
                 if (entity == null)
@@ -539,8 +541,10 @@ namespace UI.Project.ProjectFee
             try
             {
                 m_commandManager.Undo(1);
-                // After undo, numbering is rebuilt below the first top-level item.
-                this.BuildOrderID(m_c1FlexGridExtendItemList.CustomSource.Children[0]);
+                // After undo, numbering is rebuilt below the single top-level item, whose empty
+                // OrderID keeps its children numbered 1, 2, ... The table may be left empty.
+                if (m_c1FlexGridExtendItemList.CustomSource.Children.Count > 0)
+                    this.BuildOrderID(m_c1FlexGridExtendItemList.CustomSource.Children[0]);
             }
             catch (Exception ex)
             {
@@ -562,8 +566,10 @@ namespace UI.Project.ProjectFee
             try
             {
                 m_commandManager.Redo(1);
-                // After redo, numbering is rebuilt below the first top-level item.
-                this.BuildOrderID(m_c1FlexGridExtendItemList.CustomSource.Children[0]);
+                // After redo, numbering is rebuilt below the single top-level item, whose empty
+                // OrderID keeps its children numbered 1, 2, ... The table may be left empty.
+                if (m_c1FlexGridExtendItemList.CustomSource.Children.Count > 0)
+                    this.BuildOrderID(m_c1FlexGridExtendItemList.CustomSource.Children[0]);
             }
             catch (Exception ex)
             {

@@ -170,6 +170,10 @@ namespace UI.Project.QuantityEdit
         protected override void OnHandleDestroyed(EventArgs e)
         {
             base.OnHandleDestroyed(e);
+            if (RecreatingHandle)
+            {
+                return;
+            }
             RemoveAllEvent();
             // The hide label is created in the constructor, so it is released here together with
             // the characteristics control.
@@ -365,10 +369,8 @@ namespace UI.Project.QuantityEdit
                 string colName = m_c1FlexGridQuantity.Cols[e.Col].Name;
                 QuantityBaseEntity currentQuantity = (m_c1FlexGridQuantity.FocusedNode as RowCol).UserData as QuantityBaseEntity;
                 object newValue = m_c1FlexGridQuantity.GetData(e.Row, e.Col);
-                // m_oldValue and newValue are both object, so == compares references, not values.
-                // Boxed numbers or separately built strings with equal content still go on to
-                // recalculate.
-                if (m_oldValue == newValue)
+                // An unchanged value leaves the row and the totals as they are.
+                if (object.Equals(m_oldValue, newValue))
                     return;
                 if (colName == "Formula")
                 {
@@ -443,7 +445,7 @@ namespace UI.Project.QuantityEdit
                 string colName = m_c1FlexGridCatalog.Cols[e.Col].Name;
                 QuantityBaseEntity currentQuantity = (m_c1FlexGridCatalog.FocusedNode as RowCol).UserData as QuantityBaseEntity;
                 object newValue = m_c1FlexGridCatalog.GetData(e.Row, e.Col);
-                if (m_catalogOldValue == newValue)
+                if (object.Equals(m_catalogOldValue, newValue))
                     return;
                 PropertyInfo proByColName = currentQuantity.GetType().GetProperty(colName);
                 object oldPropValue = proByColName.GetValue(currentQuantity, null);
@@ -760,8 +762,9 @@ namespace UI.Project.QuantityEdit
             this.panelBottom.Controls.Clear();
             this.panelBottom.Controls.Add(this.m_ucBillCharacterItem);
             this.m_isSelect = true;
-            // This assumes the right grid has a focused row. If FocusedNode is null, the cast
-            // yields null and dereferencing it throws.
+            // Without a focused row on the right grid there is nothing to show.
+            if (this.m_c1FlexGridQuantity.FocusedNode == null)
+                return;
             QuantityBaseEntity curQty = (this.m_c1FlexGridQuantity.FocusedNode as RowCol).UserData as QuantityBaseEntity;
             if (curQty == null)
                 return;
@@ -1374,13 +1377,18 @@ namespace UI.Project.QuantityEdit
             m_c1FlexGridCatalog.Populate(false, true);
 
             // After the delete, the left grid focus has moved, so the right grid is re-bound to
-            // whichever catalog is now focused.
-            QuantityBaseEntity curCatalog = (m_c1FlexGridCatalog.FocusedNode as RowCol).UserData as QuantityBaseEntity;
+            // whichever catalog is now focused, or to the whole table when none is.
+            QuantityBaseEntity curCatalog = m_c1FlexGridCatalog.FocusedNode == null ? null : (m_c1FlexGridCatalog.FocusedNode as RowCol).UserData as QuantityBaseEntity;
             if (curCatalog != null)
             {
                 this.m_c1FlexGridQuantity.CustomSource = curCatalog;
                 this.m_c1FlexGridQuantity.Populate(false, true);
                 this.SetToolButtonEnable();
+            }
+            else if (m_c1FlexGridCatalog.FocusedNode == null)
+            {
+                this.m_c1FlexGridQuantity.CustomSource = m_project.ItemBillTable;
+                this.m_c1FlexGridQuantity.Populate(false, true);
             }
             SetToolButtonEnable();
             m_project.IsEdit = true;

@@ -225,8 +225,16 @@ namespace UI.Project.QuantityEdit
             // unsubscribes from m_ucResourceSelect, m_pictureBoxHide and the side panels through
             // those same fields.
             base.OnHandleDestroyed(e);
+            if (RecreatingHandle)
+            {
+                return;
+            }
             RemoveAllEvent();
 
+            if (m_ucResourceSelect != null)
+            {
+                this.panelBottom.Controls.Remove(m_ucResourceSelect);
+            }
             m_ucResourceSelect = null;
             if (m_pictureBoxHide != null)
             {

@@ -265,6 +265,10 @@ namespace UI.Project.QuantityEdit
         protected override void OnHandleDestroyed(EventArgs e)
         {
             base.OnHandleDestroyed(e);
+            if (RecreatingHandle)
+            {
+                return;
+            }
             // The hide label's Click handler is detached before disposal, and the field is nulled
             // so a second teardown skips this block.
             if (m_pictureBoxHide != null)
@@ -296,6 +300,10 @@ namespace UI.Project.QuantityEdit
             // The resource panel is not disposed here, only released, because it came from the
             // caller through the constructor. The info and detail panels were created by this
             // control, so they are disposed here.
+            if (m_ucResourceSelect != null)
+            {
+                this.panelBottom.Controls.Remove(m_ucResourceSelect);
+            }
             m_ucResourceSelect = null;
             if (m_ucQuantityInfo != null)
             {

@@ -62,6 +62,10 @@ namespace UI.Project.QuantityEdit
 
             // The resource selector is only dropped, not disposed, since it is reparented here
             // from outside rather than owned by this panel.
+            if (m_ucResourceSelect != null)
+            {
+                this.panelBottom.Controls.Remove(m_ucResourceSelect);
+            }
             m_ucResourceSelect = null;
             if (m_ucQuantityInfo != null)
             {
@@ -318,8 +322,9 @@ namespace UI.Project.QuantityEdit
             if(b)
                 RefreshColumnList(m_c1FlexGridCombination.Cols.Frozen);
             m_isSelect = true;
-            // This assumes the grid has a focused node; FocusedNode is dereferenced without a null
-            // check.
+            // The info panel is refreshed only when the grid has a focused node.
+            if (m_c1FlexGridCombination.FocusedNode == null)
+                return;
             QuantityBaseEntity quantity = m_c1FlexGridCombination.FocusedNode.UserData as QuantityBaseEntity;
             ShowQuantityInfo(quantity, null, false);
         }
@@ -399,6 +404,8 @@ namespace UI.Project.QuantityEdit
         {
             // The checkmarks reflect the focused row each time the menu opens. With no entity
             // under focus the previous states are left as they were.
+            if (m_c1FlexGridCombination.FocusedNode == null)
+                return;
             QuantityBaseEntity quantity = m_c1FlexGridCombination.FocusedNode.UserData as QuantityBaseEntity;
             if (quantity == null)
                 return;
@@ -547,6 +554,8 @@ namespace UI.Project.QuantityEdit
             // The delete goes first and the focus is read afterwards, so the info panel shows the
             // row that took focus after the deletion.
             m_commonEdit.DeleteQuantity();
+            if (m_c1FlexGridCombination.FocusedNode == null)
+                return;
             QuantityBaseEntity quantity = m_c1FlexGridCombination.FocusedNode.UserData as QuantityBaseEntity;
             if (quantity == null)
                 return;

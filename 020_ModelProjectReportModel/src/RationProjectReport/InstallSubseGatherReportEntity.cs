@@ -72,10 +72,9 @@ namespace Model.ProjectReportModel.RationProjectReport
 
                         if (catalogEntity != null)
                         {
-                            // When ShowAllCatalog is off and the flag is on, the children of a
-                            // parent whose TotalPrice is 0 are skipped, together with their whole
-                            // subtree.
-                            if (!ShowAllCatalog && (m_isBillRushRapair && entity.TotalPrice == 0))
+                            // When ShowAllCatalog is off and the flag is on, a category whose
+                            // TotalPrice is 0 is skipped, together with its whole subtree.
+                            if (!ShowAllCatalog && (m_isBillRushRapair && catalogEntity.TotalPrice == 0))
                                 continue;
 
                             list.Add(catalogEntity);
@@ -195,7 +194,7 @@ namespace Model.ProjectReportModel.RationProjectReport
                 blankRow["LaborFee"] = catalogEntity.LaborFee;
                 blankRow["TotalFund"] = catalogEntity.TotalPrice + catalogEntity.EquipmentFee;
                 blankRow["DiffTotalFee"] = catalogEntity.RationDiffTaxFee;
-                blankRow["DiffNorm"] = catalogEntity.RationDiffTaxFee;
+                blankRow["DiffNorm"] = catalogEntity.Amount != 0 ? catalogEntity.RationDiffTaxFee / catalogEntity.Amount : 0;
                 ReportDataTable.Rows.Add(blankRow);
 
             }
