@@ -52,7 +52,7 @@ namespace Business.Command
         {
             // The old item's children are taken out of their parent's list before the old item
             // itself is removed.
-            foreach (QuantityBaseEntity child in CopyChildren(oldQty.Children))
+            foreach (QuantityBaseEntity child in new List<QuantityBaseEntity>(oldQty.Children))
             {
                 if (child.Parent != null)
                 {
@@ -74,7 +74,7 @@ namespace Business.Command
                 }
             }
 
-            foreach (QuantityBaseEntity child in CopyChildren(newQty.Children))
+            foreach (QuantityBaseEntity child in new List<QuantityBaseEntity>(newQty.Children))
             {
                 if (child.Parent != null && !child.Parent.Children.Contains(child))
                 {
@@ -91,16 +91,6 @@ namespace Business.Command
             // them.
             Business.CalculateQuantity.QuantityEditCommon.BatchCalcQuantityFormula(newQty);
             Business.CalculateQuantity.QuantityEditCommon.CalculateQuantity(newQty);
-        }
-
-        private static List<QuantityBaseEntity> CopyChildren(System.Collections.IEnumerable items)
-        {
-            List<QuantityBaseEntity> list = new List<QuantityBaseEntity>();
-            foreach (QuantityBaseEntity item in items)
-            {
-                list.Add(item);
-            }
-            return list;
         }
 
         public object RefreshData
