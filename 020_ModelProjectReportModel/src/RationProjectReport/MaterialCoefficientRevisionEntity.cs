@@ -61,8 +61,6 @@ namespace Model.ProjectReportModel.RationProjectReport
 
             LoadDataTableDataRows(aa1, m_projectEntity.InstallQuantityTable);
 
-            m_totaldigitBits = this.ReportRootHeaderData.GetDigitColumnBits("TOTAL");
-
             CaculateTaxAndTotalFee(projectEntity);
         }
 
