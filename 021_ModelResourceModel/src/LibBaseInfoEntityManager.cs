@@ -196,12 +196,6 @@ namespace Model.ResourceModel
             List<XmlNodeExtend> transTypeNodeList = transportRootNode.GetChildren();
             // An empty TRANSPORT_CONFIG, as saving writes when the list is empty or null, loads as
             // an empty list.
-            if (0 == transTypeNodeList.Count)
-            {
-                TransportTypeList = new List<LibTransportTypeEntity>();
-                return true;
-            }
-
             TransportTypeList = new List<LibTransportTypeEntity>();
             LibTransportTypeEntity transType;
             foreach (XmlNodeExtend curNode in transTypeNodeList)
