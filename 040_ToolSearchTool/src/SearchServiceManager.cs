@@ -168,11 +168,10 @@ namespace Tool.SearchTool
        {
            List<CombinationEntity> combList = projectEntity.GetAllCombination();
 
-           // This returns null when the project has no combination list. SearchAllQuantity then
-           // passes that null straight to AddRange.
+           // This returns an empty list when the project has no combination list.
            if (null==combList)
            {
-               return null;
+               return new List<QuantityBaseEntity>();
            }
 
            List<QuantityBaseEntity> combinationable = new List<QuantityBaseEntity>();
@@ -189,7 +188,7 @@ namespace Tool.SearchTool
 
            if (null == billList)
            {
-               return null;
+               return new List<QuantityBaseEntity>();
            }
 
            List<QuantityBaseEntity> billequipables = new List<QuantityBaseEntity>();
