@@ -139,7 +139,7 @@ namespace Tool.SearchTool
         {
             // A search thread that is still running is aborted, so it cannot Invoke onto a control
             // whose handle no longer exists.
-            bool isExist = null == this.searchThread || this.searchThread.ThreadState != System.Threading.ThreadState.Running;
+            bool isExist = null == this.searchThread || !this.searchThread.IsAlive;
             if (!isExist)
             {
                 this.searchThread.Abort();
@@ -552,6 +552,11 @@ namespace Tool.SearchTool
                 // Integer division leaves any remainder unused.
                 int i = this.m_searchManager.LocalProjectList.Count > 100 ? 1 : (100 / this.m_searchManager.LocalProjectList.Count);
                 bool HasResult = false;
+                SearchDetailEntity searchDetail = new SearchDetailEntity();
+                searchDetail.ProjectType = m_searchDetail.ProjectType;
+                searchDetail.QuantityType = m_searchDetail.QuantityType;
+                searchDetail.keyWord = m_searchDetail.keyWord;
+                searchDetail.ProjectPath = m_searchDetail.ProjectPath;
                 foreach (string item in this.m_searchManager.LocalProjectList)
                 {
                     if (IsStop) return;
@@ -563,12 +568,12 @@ namespace Tool.SearchTool
                     this.Invoke(UpdateShowProgress, new object[2] { "正在查找工程文件" + Path.GetFileNameWithoutExtension(item), j });//传参数
 
                     ProjectEntity project = this.m_initQuantityInfo.OpenProject(item);
-                    m_searchDetail.Project = project;
-                    m_searchDetail.SearchPath = item;
+                    searchDetail.Project = project;
+                    searchDetail.SearchPath = item;
                     // Only projects containing a match are added to the list. Adding an empty path
                     // when nothing matched makes the click handler reset the detail grid to an
                     // empty root.
-                    if (this.m_searchManager.FindQuantity(m_searchDetail))
+                    if (this.m_searchManager.FindQuantity(searchDetail))
                     {
                         if (IsStop) return;
                         this.Invoke(UpdateC1ControlInfo, new object[1] { item });//传参数
@@ -582,8 +587,8 @@ namespace Tool.SearchTool
                 }
 
                 if (IsStop) return;
+                this.Invoke(new MethodInvoker(delegate { this.m_initQuantityInfo.SetHeadCheckState(this.c0FlexGridProjectList); }));
                 this.Invoke(UpdateShowProgress, new object[2] { "工程搜索完成！", 100 });//传参数
-                this.m_initQuantityInfo.SetHeadCheckState(this.c0FlexGridProjectList);
             }
         }
 
@@ -1236,7 +1241,7 @@ namespace Tool.SearchTool
         private void textBoxKey_KeyUp(object sender, KeyEventArgs e)
         {
             // Pressing Enter in the keyword box starts a search, just like the search button.
-            if (e.KeyCode == Keys.Enter)
+            if (e.KeyCode == Keys.Enter && this.buttonSearch.Enabled)
                 buttonSearch_Click(null, null);
         }
     }
