@@ -33,8 +33,6 @@ namespace ZalsaZa
             m_batchReport = null;
         private UserControl
            m_activeUserControl = null;
-        private bool
-           m_saveSucceeded = false;
         private C1.Win.C1Command.C1DockingTabPage c1DockingTabPageReport;
         private C1.Win.C1Command.C1DockingTabPage c1DockingTabPageModelSet;
         private C1.Win.C1Command.C1DockingTabPage c1DockingTabPageMaterial;
@@ -124,20 +122,21 @@ namespace ZalsaZa
         /// <summary>
         /// 批次工程只能采用另存为的方式来保存(将原有压缩文件隐藏，重新生成压缩文件并另存为批次工程文件)
         /// </summary>
-        private void Save()
+        /// <returns>批次工程是否保存成功</returns>
+        private bool Save()
         {
             // Decide whether the batch is new before anything is written: the template copy below
             // creates the file, so a later File.Exists check would always report an existing
             // batch.
             bool isNewBatchProject = false;
             string tmpPathName = string.Empty;
-            this.m_saveSucceeded = false;
+            bool saved = false;
 
             //批次文件路径名过长时，不保存
             if (this.m_batchProject.CreateInfo.FilePath.Length > MAX_FILE_NAME_COUNT)
             {
                 PopMessage.PopupMessage("文件保存路径太长，超出200个字符。保存批次工程文件失败！");
-                return;
+                return false;
             }
 
             //物资汇总数据发生变化，执行自动保存动作
@@ -215,7 +214,7 @@ namespace ZalsaZa
                     // The edit flag is cleared only on a successful save. The closing prompt reads
                     // it to decide whether to ask again.
                     this.m_batchProject.IsEdit = false;
-                    this.m_saveSucceeded = true;
+                    saved = true;
 
                     HistoryProjectManager.AddHistoryProject(this.Text);
                 }
@@ -290,6 +289,7 @@ namespace ZalsaZa
             {
                 PopMessage.WriteLog(exp);
             }
+            return saved;
         }
 
         /// <summary>
@@ -426,8 +426,7 @@ namespace ZalsaZa
                         {
                             case System.Windows.Forms.DialogResult.Yes:
                                 //保存批次工程
-                                this.Save();
-                                if (!this.m_saveSucceeded)
+                                if (!this.Save())
                                 {
                                     e.Cancel = true;
                                     flag = -1;

@@ -29,7 +29,6 @@ namespace ZalsaZa
         private System.ComponentModel.IContainer components = null;
         private string m_oldTabControlName = "";   //保存上个选项卡名称,用于判断切换tag时，是否保存上一个操作界面数据
         private bool m_isStat = true; //是否统计界面数据 在选项卡切换时 工程量未做任何修改 不需要重新统计
-        private bool m_saveSucceeded = false; //最近一次保存是否成功
         private const int MAX_FILE_NAME_COUNT = 200; //保存文件名最大字数
         #region u3d11n5
         /// <summary>
@@ -1181,8 +1180,7 @@ namespace ZalsaZa
                             case DialogResult.Yes:
                                 // Save reports its own failures; a failed save keeps the window
                                 // open, as Cancel does.
-                                Save();
-                                if (!m_saveSucceeded)
+                                if (!Save())
                                 {
                                     e.Cancel = true;
                                     iResult = -1;
@@ -1264,7 +1262,8 @@ namespace ZalsaZa
         /// <summary>
         /// 保存工程
         /// </summary>
-        private void Save()
+        /// <returns>工程是否保存成功</returns>
+        private bool Save()
         {
             // Save sequence: move the existing file aside to a random-named .tmp beside it,
             // rebuild from the project template if the file is gone, write the project, and on
@@ -1272,14 +1271,14 @@ namespace ZalsaZa
             // succeeded or not.
             bool firstSave = false;
             string oldTempFilePath = string.Empty;
-            m_saveSucceeded = false;
+            bool saved = false;
 
             // A path longer than MAX_FILE_NAME_COUNT (200) characters aborts the save before any
             // file is touched, so the file on disk stays as it was.
             if (m_projectEntity.BaseInfo.FilePath.Length > MAX_FILE_NAME_COUNT)//保存的文件名过长 提示
             {
                 PopMessage.PopupMessage("文件保存路径太长，超出200个字符。保存工程失败！");
-                return;
+                return false;
             }
 
             //首次保存当前工程该变量为true
@@ -1410,7 +1409,7 @@ namespace ZalsaZa
                     // IsEdit is cleared only on success. After a failed save the close prompt
                     // keeps asking.
                     m_projectEntity.IsEdit = false;
-                    m_saveSucceeded = true;
+                    saved = true;
                     //记录历史遗留工程
                     HistoryProjectManager.AddHistoryProject(this.Text);
                 }
@@ -1473,7 +1472,7 @@ namespace ZalsaZa
                 PopMessage.WriteLog(ex);
             }
 
-
+            return saved;
         }
 
         private void FindQuantity(QuantityBaseEntity qty, string formCaption, LSMEntity lsm = null)
