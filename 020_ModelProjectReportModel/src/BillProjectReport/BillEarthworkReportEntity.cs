@@ -72,7 +72,7 @@ namespace Model.ProjectReportModel.BillProjectReport
         /// </summary>
         public override bool IsEmpty(ProjectEntity projectEntity)
         {
-            if (new List<EarthWorkEntity>(projectEntity.EarthWorkEntityRoot.Children).Count != 0)
+            if (projectEntity.EarthWorkEntityRoot.Children.Count != 0)
             {
                 return false;
             }
