@@ -234,9 +234,9 @@ namespace UI.Project.ProjectInfo
             // Each removed row frees one text box height plus 10 pixels. The designer spaces rows
             // 29 apart (19 + 10), so this matches that step. Example: with four rows removed, 29 *
             // 4 = 116 pixels come off the group box, the panel, the button positions and the form.
-            int hhh = textBoxTractorRate.Height + 10;
+            int removedHeight = textBoxTractorRate.Height + 10;
             // Counts the removed rows. Each removed label, text box and check box triple adds 1.
-            int jjj = 0;
+            int removedRows = 0;
 
             //电力系统
             if (m_projectEntity.BaseInfo.SoftType == DefineEnum.SoftType.PROJECT_EDE)
@@ -251,28 +251,28 @@ namespace UI.Project.ProjectInfo
                 this.groupBoxTransport.Controls.Remove(this.labelTractorRate);
                 this.groupBoxTransport.Controls.Remove(this.textBoxTractorRate);
                 this.groupBoxTransport.Controls.Remove(this.checkBoxTractorRate);
-                jjj += 1;
+                removedRows += 1;
 
                 //拖拉机运输
                 m_bTractorDistanceValidate = false;
                 this.groupBoxTransport.Controls.Remove(this.labelTractorDistance);
                 this.groupBoxTransport.Controls.Remove(this.textBoxTractorDistance);
                 this.groupBoxTransport.Controls.Remove(this.checkBoxTractorDistance);
-                jjj += 1;
+                removedRows += 1;
 
                 //索道比例
                 m_bCablewayRateValidate = false;
                 this.groupBoxTransport.Controls.Remove(this.labelCablewayRate);
                 this.groupBoxTransport.Controls.Remove(this.textBoxCablewayRate);
                 this.groupBoxTransport.Controls.Remove(this.checkBoxCablewayRate);
-                jjj += 1;
+                removedRows += 1;
 
                 //索道运输
                 m_bCablewayDistanceValidate = false;
                 this.groupBoxTransport.Controls.Remove(this.labelCablewayDistance);
                 this.groupBoxTransport.Controls.Remove(this.textBoxCablewayDistance);
                 this.groupBoxTransport.Controls.Remove(this.checkBoxCablewayDistance);
-                jjj += 1;
+                removedRows += 1;
             }
             //通信系统
             else if (m_projectEntity.BaseInfo.SoftType == DefineEnum.SoftType.PROJECT_IMPMAIN)
@@ -294,75 +294,75 @@ namespace UI.Project.ProjectInfo
                     this.groupBoxTransport.Controls.Remove(this.labelCarRate);
                     this.groupBoxTransport.Controls.Remove(this.textBoxCarRate);
                     this.groupBoxTransport.Controls.Remove(this.checkBoxCarRate);
-                    jjj += 1;
+                    removedRows += 1;
 
                     //汽车运输
                     m_bCarDistanceValidate = false;
                     this.groupBoxTransport.Controls.Remove(this.labelCarDistance);
                     this.groupBoxTransport.Controls.Remove(this.textBoxCarDistance);
                     this.groupBoxTransport.Controls.Remove(this.checkBoxCarDistance);
-                    jjj += 1;
+                    removedRows += 1;
 
                     //船舶比例
                     m_bShipRateValidate = false;
                     this.groupBoxTransport.Controls.Remove(this.labelShipRate);
                     this.groupBoxTransport.Controls.Remove(this.textBoxShipRate);
                     this.groupBoxTransport.Controls.Remove(this.checkBoxShipRate);
-                    jjj += 1;
+                    removedRows += 1;
 
                     //船舶运输
                     m_bShipDistanceValidate = false;
                     this.groupBoxTransport.Controls.Remove(this.labelShipDistance);
                     this.groupBoxTransport.Controls.Remove(this.textBoxShipDistance);
                     this.groupBoxTransport.Controls.Remove(this.checkBoxShipDistance);
-                    jjj += 1;
+                    removedRows += 1;
 
                     //拖拉机比例
                     m_bTractorRateValidate = false;
                     this.groupBoxTransport.Controls.Remove(this.labelTractorRate);
                     this.groupBoxTransport.Controls.Remove(this.textBoxTractorRate);
                     this.groupBoxTransport.Controls.Remove(this.checkBoxTractorRate);
-                    jjj += 1;
+                    removedRows += 1;
 
                     //拖拉机运输
                     m_bTractorDistanceValidate = false;
                     this.groupBoxTransport.Controls.Remove(this.labelTractorDistance);
                     this.groupBoxTransport.Controls.Remove(this.textBoxTractorDistance);
                     this.groupBoxTransport.Controls.Remove(this.checkBoxTractorDistance);
-                    jjj += 1;
+                    removedRows += 1;
 
                     //索道比例
                     m_bCablewayRateValidate = false;
                     this.groupBoxTransport.Controls.Remove(this.labelCablewayRate);
                     this.groupBoxTransport.Controls.Remove(this.textBoxCablewayRate);
                     this.groupBoxTransport.Controls.Remove(this.checkBoxCablewayRate);
-                    jjj += 1;
+                    removedRows += 1;
 
                     //索道运输
                     m_bCablewayDistanceValidate = false;
                     this.groupBoxTransport.Controls.Remove(this.labelCablewayDistance);
                     this.groupBoxTransport.Controls.Remove(this.textBoxCablewayDistance);
                     this.groupBoxTransport.Controls.Remove(this.checkBoxCablewayDistance);
-                    jjj += 1;
+                    removedRows += 1;
                 }
             }
 
             // Removal only works cleanly when the removed rows are the trailing ones. Removing a
             // row in the middle would leave a gap, while the form still shrinks by its height.
-            hhh = hhh * jjj;
-            this.groupBoxTransport.Height -= hhh;
-            this.panel1.Height -= hhh;
+            removedHeight = removedHeight * removedRows;
+            this.groupBoxTransport.Height -= removedHeight;
+            this.panel1.Height -= removedHeight;
 
             // Point is a struct, so the copy is changed and then assigned back. Changing
             // Location.Y directly would not compile.
-            Point ppp1 = buttonOk.Location;
-            Point ppp2 = buttonCancel.Location;
-            ppp1.Y -= hhh;
-            ppp2.Y -= hhh;
-            buttonOk.Location = ppp1;
-            buttonCancel.Location = ppp2;
+            Point okLocation = buttonOk.Location;
+            Point cancelLocation = buttonCancel.Location;
+            okLocation.Y -= removedHeight;
+            cancelLocation.Y -= removedHeight;
+            buttonOk.Location = okLocation;
+            buttonCancel.Location = cancelLocation;
 
-            this.Height -= hhh;
+            this.Height -= removedHeight;
         }
 
 
