@@ -475,12 +475,12 @@ namespace UI.Project.ProjectInfo
                 // paths in this class read it back.
                 this.m_projectEntity.BaseInfo.BaseInfoUserControlDictionary[textBox.Name] = strValue;
                 this.m_projectEntity.IsEdit = true;
-                string str2 = textBox.Name;
-                if (str2 != null)
+                string textBoxName = textBox.Name;
+                if (textBoxName != null)
                 {
-                    if (!(str2 == "textBoxAccrualTotal"))
+                    if (!(textBoxName == "textBoxAccrualTotal"))
                     {
-                        if (str2 == "textBoxAccrualTotalTime")
+                        if (textBoxName == "textBoxAccrualTotalTime")
                         {
                             this.m_projectEntity.BaseInfo.CreditInfo.AccrualTotalTime = strValue;
                             return;
@@ -541,11 +541,11 @@ namespace UI.Project.ProjectInfo
                     PopMessage.PopupMessage("工程名不能包含下列任何字符之一：\\ / : * ? \" < > |");
                     return;
                 }
-                INIClass class2 = new INIClass(SystemPath.ApplicationPath + @"\system.ini");
+                INIClass iniClass = new INIClass(SystemPath.ApplicationPath + @"\system.ini");
                 // Only when system.ini enables AutoReplaceFileName is a clash checked. A file with
                 // the new name in the project's folder blocks the rename, unless that file is the
                 // project's own temp file.
-                if ((class2.IniReadValue("ProjectParameter", "AutoReplaceFileName") != null) && class2.IniReadValue("ProjectParameter", "AutoReplaceFileName").Equals("1"))
+                if ((iniClass.IniReadValue("ProjectParameter", "AutoReplaceFileName") != null) && iniClass.IniReadValue("ProjectParameter", "AutoReplaceFileName").Equals("1"))
                 {
                     string destFilePath = Path.GetDirectoryName(this.m_projectEntity.BaseInfo.FilePath) + @"\" + strValue + Path.GetExtension(this.m_projectEntity.BaseInfo.FilePath);
                     if (File.Exists(destFilePath) && !destFilePath.FilePathEquals(this.m_projectEntity.BaseInfo.TempFilePath))
@@ -560,8 +560,8 @@ namespace UI.Project.ProjectInfo
             // returns early.
             this.m_projectEntity.BaseInfo.BaseInfoUserControlDictionary[textBox.Name] = strValue;
             this.m_projectEntity.IsEdit = true;
-            string str3 = textBox.Name;
-            switch (str3)
+            string textBoxName = textBox.Name;
+            switch (textBoxName)
             {
                 case "textBoxProjectCode":
                     this.m_projectEntity.BaseInfo.ProjectPropertyInfo.ProjectCode = strValue;
@@ -570,10 +570,10 @@ namespace UI.Project.ProjectInfo
                     {
                         this.m_projectEntity.BaseInfo.ProjectPropertyInfo.ProjectName = strValue;
                         bool autoReplaceOn = false;
-                        INIClass class3 = new INIClass(SystemPath.ApplicationPath + @"\system.ini");
-                        if (class3.IniReadValue("ProjectParameter", "AutoReplaceFileName") != null)
+                        INIClass iniClass = new INIClass(SystemPath.ApplicationPath + @"\system.ini");
+                        if (iniClass.IniReadValue("ProjectParameter", "AutoReplaceFileName") != null)
                         {
-                            autoReplaceOn = class3.IniReadValue("ProjectParameter", "AutoReplaceFileName").Equals("1");
+                            autoReplaceOn = iniClass.IniReadValue("ProjectParameter", "AutoReplaceFileName").Equals("1");
                         }
                         // With auto-replace on, the new path is built from the current file's
                         // directory and extension plus the new name. It is then broadcast as
@@ -613,8 +613,8 @@ namespace UI.Project.ProjectInfo
             {
                 this.m_projectEntity.BaseInfo.BaseInfoUserControlDictionary[comboBox.Name] = strValue;
                 this.m_projectEntity.IsEdit = true;
-                string str2 = comboBox.Name;
-                if (str2 == "comboBoxBudgetType")
+                string comboBoxName = comboBox.Name;
+                if (comboBoxName == "comboBoxBudgetType")
                 {
                     this.m_projectEntity.BaseInfo.BudgetType = strValue;
                     this.m_projectEntity.UpdateOtherFeeTableBasicReserveRate();
@@ -791,47 +791,47 @@ namespace UI.Project.ProjectInfo
             }
             this.m_projectEntity.BaseInfo.BaseInfoUserControlDictionary[numericEdit.Name] = newValue.ToString();
             this.m_projectEntity.IsEdit = true;
-            string str = numericEdit.Name;
-            if (str != null)
+            string numericEditName = numericEdit.Name;
+            if (numericEditName != null)
             {
-                if (!(str == "numericEditMaterialCustodyRate"))
+                if (!(numericEditName == "numericEditMaterialCustodyRate"))
                 {
-                    if (str == "numericEditMaterialTransportRate")
+                    if (numericEditName == "numericEditMaterialTransportRate")
                     {
                         this.m_projectEntity.BaseInfo.MaterialTransportRate = newValue;
                         return;
                     }
-                    if (str == "numericEditEquipmentTransportMixRate")
+                    if (numericEditName == "numericEditEquipmentTransportMixRate")
                     {
                         this.m_projectEntity.BaseInfo.EquipmentTransportMixRate = newValue;
                         return;
                     }
-                    if (str == "numericEditEquipmentSafekeepingRate")
+                    if (numericEditName == "numericEditEquipmentSafekeepingRate")
                     {
                         this.m_projectEntity.BaseInfo.EquipmentSafekeepingRate = newValue;
                         return;
                     }
-                    if (str == "numericEditMaterialSafekeepingRate")
+                    if (numericEditName == "numericEditMaterialSafekeepingRate")
                     {
                         this.m_projectEntity.BaseInfo.MaterialSafekeepingRate = newValue;
                         return;
                     }
-                    if (str == "numericEditAccrualYearRate")
+                    if (numericEditName == "numericEditAccrualYearRate")
                     {
                         this.m_projectEntity.BaseInfo.CreditInfo.AccrualYearRate = newValue;
                         return;
                     }
-                    if (str == "numericEditAccrualRate")
+                    if (numericEditName == "numericEditAccrualRate")
                     {
                         this.m_projectEntity.BaseInfo.CreditInfo.AccrualRate = newValue;
                         return;
                     }
-                    if (str == "numericEditLineLength")
+                    if (numericEditName == "numericEditLineLength")
                     {
                         this.m_projectEntity.BaseInfo.LineLength = newValue;
                         return;
                     }
-                    if (str == "numericEditConstructCapacity")
+                    if (numericEditName == "numericEditConstructCapacity")
                     {
                         this.m_projectEntity.BaseInfo.ConstructCapacity = newValue;
                     }
