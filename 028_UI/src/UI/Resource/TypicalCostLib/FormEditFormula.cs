@@ -228,11 +228,11 @@ namespace UI.Resource.TypicalCostLib
             MenuInfo info = null;
             if (menuInfoList != null)
             {
-                foreach (MenuInfo info2 in menuInfoList)
+                foreach (MenuInfo menuInfo in menuInfoList)
                 {
-                    if (info2.MenuName == menuItem.Text)
+                    if (menuInfo.MenuName == menuItem.Text)
                     {
-                        info = info2;
+                        info = menuInfo;
                         break;
                     }
                 }
@@ -247,11 +247,11 @@ namespace UI.Resource.TypicalCostLib
             {
                 menuItem.Visible = true;
                 ToolStripMenuItem moduleMenu = null;
-                foreach (Base.BaseData.FormulaInfo info3 in info.MenuBaseData)
+                foreach (Base.BaseData.FormulaInfo formulaInfo in info.MenuBaseData)
                 {
                     // Each entry is cast to FormulaInfoForShow; an entry of another FormulaInfo
                     // type throws InvalidCastException here.
-                    FormulaInfoForShow show = (FormulaInfoForShow) info3;
+                    FormulaInfoForShow show = (FormulaInfoForShow) formulaInfo;
                     // An entry with an empty SecondName becomes a top-level clickable item whose
                     // Tag is the formula text to insert.
                     if (show.SecondName == "")
