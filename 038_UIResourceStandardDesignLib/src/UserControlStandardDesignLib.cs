@@ -2483,17 +2483,17 @@ namespace UI.Resource.StandardDesignLib
             {
                 canSetChapter = (quantity.Parent != null && quantity.Parent.GetQuantityType() == QuantityType.COMBINATION);
             }
-            bool cco = false;
+            bool holdsComponents = false;
             if (IsCatalog)
             {
                 ResStandardDesignCatalogEntity catalog = m_lastSelectObject as ResStandardDesignCatalogEntity;
                 if (catalog != null)
                 {
                     // A leaf catalog that already holds components cannot take child catalogs.
-                    cco = (catalog.IsLeaf && catalog.Children.Count != 0);
+                    holdsComponents = (catalog.IsLeaf && catalog.Children.Count != 0);
                 }
             }
-            this.buttonAddChild.Enabled = !readOnly && (IsCatalog == true) && !cco;
+            this.buttonAddChild.Enabled = !readOnly && (IsCatalog == true) && !holdsComponents;
             this.buttonAddSibling.Enabled = !readOnly;
             this.buttonDelete.Enabled = !readOnly;
             // Moving is allowed only when the selected entity itself reports that it can move in
