@@ -139,8 +139,8 @@ namespace Tool.SearchTool
         {
             // A search thread that is still running is aborted, so it cannot Invoke onto a control
             // whose handle no longer exists.
-            bool isExist = null == this.searchThread || !this.searchThread.IsAlive;
-            if (!isExist)
+            bool isStopped = null == this.searchThread || !this.searchThread.IsAlive;
+            if (!isStopped)
             {
                 this.searchThread.Abort();
             }
