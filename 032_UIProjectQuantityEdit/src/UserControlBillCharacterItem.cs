@@ -570,7 +570,7 @@ namespace UI.Project.QuantityEdit
         {
             // Storage 10018 is the clipboard shared by copy and paste; it is emptied first so each
             // copy replaces the previous one rather than adding to it.
-            DataStorageItem replaceStorageItem = DataStorageManage.GetDataStorage(10018);
+            DataStorageItem replaceStorageItem = DataStorageManage.GetDataStorage(DataStorageManage.STORE_BILLCHARACTER);
             replaceStorageItem.Storages.RemoveAll();
             foreach (Row curRow in C0FlexGridCharacterItem.Rows.Selected)
             {
@@ -593,7 +593,7 @@ namespace UI.Project.QuantityEdit
                 curCharacterItem = C0FlexGridCharacterItem.Rows[C0FlexGridCharacterItem.Row].UserData as
                                    BillCharacterItemEntity;
             }
-            DataStorageItem dataStorageItem = DataStorageManage.GetDataStorage(10018);
+            DataStorageItem dataStorageItem = DataStorageManage.GetDataStorage(DataStorageManage.STORE_BILLCHARACTER);
             List<BillCharacterItemEntity> replaceQty = QuantityEditCommon.GetCharacterItemStorageData(dataStorageItem);
             if (replaceQty.Count > 0)
             {

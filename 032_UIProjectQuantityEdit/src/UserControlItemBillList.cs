@@ -1458,7 +1458,7 @@ namespace UI.Project.QuantityEdit
             QuantityBaseEntity focusItemBill = (m_c1FlexGridQuantity.FocusedNode as RowCol).UserData as QuantityBaseEntity;
             // 10016 holds copied bill items and 10017 holds copied catalogs. Paste reads from the
             // same key, so copy and paste must use matching numbers.
-            DataStorageItem storage = DataStorageManage.GetDataStorage(10016);
+            DataStorageItem storage = DataStorageManage.GetDataStorage(DataStorageManage.STORE_QUANTITY_OTHERITEMBILL);
             // The storage is cleared first, so each copy replaces the earlier clipboard instead of
             // adding to it.
             storage.Storages.RemoveAll();
@@ -1475,7 +1475,7 @@ namespace UI.Project.QuantityEdit
         private void CatalogCopy()
         {
             QuantityBaseEntity focusCatalog = (m_c1FlexGridCatalog.FocusedNode as RowCol).UserData as QuantityBaseEntity;
-            DataStorageItem storage = DataStorageManage.GetDataStorage(10017);
+            DataStorageItem storage = DataStorageManage.GetDataStorage(DataStorageManage.STORE_CATALOG_OTHERITEMBILL);
             storage.Storages.RemoveAll();
             QuantityBaseEntity quantity = focusCatalog.Clone() as QuantityBaseEntity;
             storage.Storages.AddData(quantity.StorageGuid, quantity);
@@ -1501,7 +1501,7 @@ namespace UI.Project.QuantityEdit
         private void ItemBillPaste()
         {
             QuantityBaseEntity focusItemBill = (m_c1FlexGridQuantity.FocusedNode as RowCol).UserData as QuantityBaseEntity;
-            DataStorageItem storage = DataStorageManage.GetDataStorage(10016);
+            DataStorageItem storage = DataStorageManage.GetDataStorage(DataStorageManage.STORE_QUANTITY_OTHERITEMBILL);
             List<QuantityBaseEntity> items = QuantityEditCommon.GetQuantityFromStorage(storage);
             if (focusItemBill.TypeID == QuantityType.CATALOG)
             {
@@ -1544,7 +1544,7 @@ namespace UI.Project.QuantityEdit
         private void CatalogPaste()
         {
             QuantityBaseEntity focusCatalog = (m_c1FlexGridCatalog.FocusedNode as RowCol).UserData as QuantityBaseEntity;
-            DataStorageItem storage = DataStorageManage.GetDataStorage(10017);
+            DataStorageItem storage = DataStorageManage.GetDataStorage(DataStorageManage.STORE_CATALOG_OTHERITEMBILL);
             List<QuantityBaseEntity> catalogs = QuantityEditCommon.GetQuantityFromStorage(storage);
             foreach (QuantityBaseEntity catalog in catalogs)
             {
@@ -1822,7 +1822,7 @@ namespace UI.Project.QuantityEdit
                 {
                     return false;
                 }
-                DataStorageItem storage = DataStorageManage.GetDataStorage(10016);
+                DataStorageItem storage = DataStorageManage.GetDataStorage(DataStorageManage.STORE_QUANTITY_OTHERITEMBILL);
                 List<QuantityBaseEntity> quantities = QuantityEditCommon.GetQuantityFromStorage(storage);
                 // An empty clipboard disables paste, so the paste methods normally receive at
                 // least one entry.
@@ -1837,7 +1837,7 @@ namespace UI.Project.QuantityEdit
                 QuantityBaseEntity focusCatalog = (m_c1FlexGridCatalog.FocusedNode as RowCol).UserData as QuantityBaseEntity;
                 if (focusCatalog.TypeID == QuantityType.CATALOG && focusCatalog.Editable)
                 {
-                    DataStorageItem storage = DataStorageManage.GetDataStorage(10017);
+                    DataStorageItem storage = DataStorageManage.GetDataStorage(DataStorageManage.STORE_CATALOG_OTHERITEMBILL);
                     List<QuantityBaseEntity> quantities = QuantityEditCommon.GetQuantityFromStorage(storage);
                     if (quantities.Count == 0)
                         return false;

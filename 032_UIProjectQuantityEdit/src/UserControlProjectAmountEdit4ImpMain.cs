@@ -584,11 +584,11 @@ namespace UI.Project.QuantityEdit
 
             if (this.m_project.BaseInfo.ProjectPropertyInfo.ProjectType == DefineEnum.ProjectType.IMP)
             {
-                item = DataStorageManage.GetDataStorage(10010);
+                item = DataStorageManage.GetDataStorage(DataStorageManage.STORE_IMP_QUANTITY);
             }
             else
             {
-                item = DataStorageManage.GetDataStorage(10011);
+                item = DataStorageManage.GetDataStorage(DataStorageManage.STORE_MAIN_QUANTITY);
             }
 
             QuantityBaseEntity curRow = m_c1FlexGridQuantity.FocusedNode.UserData as QuantityBaseEntity;
@@ -1892,11 +1892,11 @@ namespace UI.Project.QuantityEdit
 
             if (this.m_project.BaseInfo.ProjectPropertyInfo.ProjectType == DefineEnum.ProjectType.IMP)
             {
-                item = DataStorageManage.GetDataStorage(10010);
+                item = DataStorageManage.GetDataStorage(DataStorageManage.STORE_IMP_QUANTITY);
             }
             else
             {
-                item = DataStorageManage.GetDataStorage(10011);
+                item = DataStorageManage.GetDataStorage(DataStorageManage.STORE_MAIN_QUANTITY);
             }
 
             List<QuantityBaseEntity> copyList = QuantityEditCommon.GetQuantityFromStorage(item);

@@ -656,7 +656,7 @@ namespace UI.Resource.RationLib
                 menuItemRationLsmDelete.Enabled = mAvailable;
                 if (mAvailable)
                 {
-                    Base.BaseData.DataStorageItem storage =DataStorageManage.GetDataStorage(10008);
+                    Base.BaseData.DataStorageItem storage =DataStorageManage.GetDataStorage(DataStorageManage.STORE_RATIONLSM);
                     menuItemRationLsmPaste.Enabled = storage != null && storage.Storages.GetCount() > 0;
                 }
             }
@@ -677,7 +677,7 @@ namespace UI.Resource.RationLib
             }
             else
             {
-                DataStorageItem storage = DataStorageManage.GetDataStorage(10007);
+                DataStorageItem storage = DataStorageManage.GetDataStorage(DataStorageManage.STORE_RATION);
                 ResRationCatalogEntity selectItem = m_rationCatalogTree.GetSelectItem();
                 bool mAvailable = (selectItem != null && selectItem.IsLeaf());
                 menuItemAddRation.Enabled = mAvailable;
@@ -1062,7 +1062,7 @@ namespace UI.Resource.RationLib
         {
             // Storage slot 10007 holds copied items and 10008 copied components. The menu-state
             // methods read the same slots to decide whether Paste is enabled.
-            DataStorageItem storage = DataStorageManage.GetDataStorage(10007);
+            DataStorageItem storage = DataStorageManage.GetDataStorage(DataStorageManage.STORE_RATION);
             // Copy replaces the previous clipboard contents rather than adding to them.
             storage.Storages.RemoveAll();
             foreach (var row in m_c1FlexRationList.VisableSelected)
@@ -1078,7 +1078,7 @@ namespace UI.Resource.RationLib
         //定额粘贴
         private void menuItemPaste_Click(object sender, EventArgs e)
         {
-            DataStorageItem storage = DataStorageManage.GetDataStorage(10007);
+            DataStorageItem storage = DataStorageManage.GetDataStorage(DataStorageManage.STORE_RATION);
             // The stored entities are cloned again on paste, so the clipboard stays reusable for
             // repeated pastes. Each copy gets a fresh code via CheckCodeString so codes stay
             // unique.
@@ -1123,7 +1123,7 @@ namespace UI.Resource.RationLib
         //定额人材机复制
         private void menuItemRationLsmCopy_Click(object sender, EventArgs e)
         {
-            DataStorageItem storage = DataStorageManage.GetDataStorage(10008);
+            DataStorageItem storage = DataStorageManage.GetDataStorage(DataStorageManage.STORE_RATIONLSM);
             storage.Storages.RemoveAll();
             foreach (var row in m_c1RationlsmList.VisableSelected)
             {
@@ -1135,7 +1135,7 @@ namespace UI.Resource.RationLib
         //定额人材机粘贴 
         private void menuItemRationLsmPaste_Click(object sender, EventArgs e)
         {
-            DataStorageItem storage = DataStorageManage.GetDataStorage(10008);
+            DataStorageItem storage = DataStorageManage.GetDataStorage(DataStorageManage.STORE_RATIONLSM);
             for (int i = 0; i < storage.Storages.GetCount(); i++)
             {
                 ResRationLsm entity = (ResRationLsm)storage.Storages.GetDataAt(i).ItemData;
