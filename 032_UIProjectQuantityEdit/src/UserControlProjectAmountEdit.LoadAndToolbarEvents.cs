@@ -219,7 +219,7 @@ namespace UI.Project.QuantityEdit
         {
             // 10002 is the storage slot shared by cut, copy and paste on this panel; all three
             // must use the same number.
-            DataStorageItem dsi = Base.BaseSetting.DataStorageManage.GetDataStorage(10002);
+            DataStorageItem dsi = Base.BaseSetting.DataStorageManage.GetDataStorage(DataStorageManage.STORE_BILL_QUANTITY);
             //被粘贴到的位置
             QuantityBaseEntity dest = m_c1FlexGridQuantity.FocusedNode.UserData as QuantityBaseEntity;
             List<QuantityBaseEntity> qbList = QuantityEditCommon.GetQuantityFromStorage(dsi);

@@ -367,7 +367,7 @@ namespace UI.Project.QuantityEdit
             }
             // The clipboard is read from data storage slot 10009 each time, so paste state
             // reflects the latest copy or cut.
-            DataStorageItem dataItem = DataStorageManage.GetDataStorage(10009);
+            DataStorageItem dataItem = DataStorageManage.GetDataStorage(DataStorageManage.STORE_RATION_QUANTITY);
             List<QuantityBaseEntity> quantityTempList = QuantityEditCommon.GetQuantityFromStorage(dataItem);
 
             //剪贴板中没有工程量,不能粘贴

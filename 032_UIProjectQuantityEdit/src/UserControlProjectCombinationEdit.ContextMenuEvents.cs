@@ -269,7 +269,7 @@ namespace UI.Project.QuantityEdit
         private void CMenuItemPaste_Click(object sender, EventArgs e)
         {
             //允许 项目->项目 子节点->向下 子节点->向上
-            DataStorageItem dataStorage = DataStorageManage.GetDataStorage(10002);
+            DataStorageItem dataStorage = DataStorageManage.GetDataStorage(DataStorageManage.STORE_BILL_QUANTITY);
             QuantityBaseEntity curQuantity = this.m_c1FlexGridCombination.FocusedNode.UserData as QuantityBaseEntity;
 
 

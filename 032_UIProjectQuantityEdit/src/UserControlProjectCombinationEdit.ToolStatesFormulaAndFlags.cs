@@ -35,7 +35,7 @@ namespace UI.Project.QuantityEdit
                 return false;
             }
             //复制的工程量
-            DataStorageItem workContentStorage = DataStorageManage.GetDataStorage(10002);
+            DataStorageItem workContentStorage = DataStorageManage.GetDataStorage(DataStorageManage.STORE_BILL_QUANTITY);
             List<QuantityBaseEntity> copyBackupItems = QuantityEditCommon.GetQuantityFromStorage(workContentStorage);
             if (copyBackupItems.Count == 0)
             {

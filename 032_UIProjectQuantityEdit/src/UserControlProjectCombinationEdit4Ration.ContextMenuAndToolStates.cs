@@ -195,7 +195,7 @@ namespace UI.Project.QuantityEdit
         private void CMenuItemPaste_Click(object sender, EventArgs e)
         {
             //把暂存区的数据压入工程量树
-            DataStorageItem item = DataStorageManage.GetDataStorage(10009);
+            DataStorageItem item = DataStorageManage.GetDataStorage(DataStorageManage.STORE_RATION_QUANTITY);
             QuantityBaseEntity quantity = m_c1FlexGridCombination.FocusedNode.UserData as QuantityBaseEntity;
             //判断类型
             bool isColumns = false;

@@ -219,7 +219,7 @@ namespace UI.Project.QuantityEdit
             }
 
             // Storage 10009 holds the clipboard quantities. If it is empty, pasting is refused.
-            var storage = DataStorageManage.GetDataStorage(10009);
+            var storage = DataStorageManage.GetDataStorage(DataStorageManage.STORE_RATION_QUANTITY);
             var quantityList = QuantityEditCommon.GetQuantityFromStorage(storage);
             if (quantityList.Count == 0) return false;
 
