@@ -35,8 +35,8 @@ namespace UI.Project.QuantityEdit
                 return false;
             }
             //复制的工程量
-            DataStorageItem workContentStorage = DataStorageManage.GetDataStorage(DataStorageManage.STORE_BILL_QUANTITY);
-            List<QuantityBaseEntity> copyBackupItems = QuantityEditCommon.GetQuantityFromStorage(workContentStorage);
+            DataStorageItem copiedQuantityStorage = DataStorageManage.GetDataStorage(DataStorageManage.STORE_BILL_QUANTITY);
+            List<QuantityBaseEntity> copyBackupItems = QuantityEditCommon.GetQuantityFromStorage(copiedQuantityStorage);
             if (copyBackupItems.Count == 0)
             {
                 return false;
