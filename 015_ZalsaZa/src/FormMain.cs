@@ -1938,7 +1938,7 @@ namespace ZalsaZa
             ProgressBarExtend.Hide();
             if (null != presentChild)
             {
-                QuantityBaseEntity quantity = searchDetail.Quantity as QuantityBaseEntity;
+                QuantityBaseEntity quantity = searchDetail.Quantity;
                 presentChild.FindQuantityRecordEvent(quantity, formCaption, flush, null);
             }
         }

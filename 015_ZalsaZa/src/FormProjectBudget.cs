@@ -898,7 +898,7 @@ namespace ZalsaZa
         /// <param name="e"></param>
         protected override void OnHandleCreated(EventArgs e)
         {
-            base.OnHandleCreated((EventArgs)e);
+            base.OnHandleCreated(e);
             // Subscribed when the handle is created and removed when it is destroyed, so the
             // static event does not keep a closed form alive.
             TransferEntity.postSaveEvent += new PostSaveDelegate(Save_TransferEntity);

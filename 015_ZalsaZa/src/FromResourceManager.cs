@@ -541,11 +541,11 @@ namespace ZalsaZa
             // GetDirectories runs twice here and lists the disk each time.
             if (info.GetDirectories() != null && info.GetDirectories().Length > 0)
             {
-                this.c1FlexGridExtendDir.SetCellImage(Row, 1, (Image)(this.imageList.Images["unfold.gif"]));
+                this.c1FlexGridExtendDir.SetCellImage(Row, 1, this.imageList.Images["unfold.gif"]);
             }
             else
             {
-                this.c1FlexGridExtendDir.SetCellImage(Row, 1, (Image)(this.imageList.Images["fold.gif"]));
+                this.c1FlexGridExtendDir.SetCellImage(Row, 1, this.imageList.Images["fold.gif"]);
             }
         }
 

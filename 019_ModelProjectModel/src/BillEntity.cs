@@ -235,7 +235,7 @@ namespace Model.ProjectModel
                 list = col.GetChildrenByName("WORK_CONTENT");
                 foreach (XmlNodeExtend item in list)
                 {
-                    childnode = item as XmlNodeExtend;
+                    childnode = item;
                     BillWorkContentEntity sc = new BillWorkContentEntity();
                     if (sc.LoadXmlStorage(childnode))
                     {
@@ -249,7 +249,7 @@ namespace Model.ProjectModel
                 list = alia.GetChildrenByName("CHARACTER_ITEM");
                 foreach (XmlNodeExtend item in list)
                 {
-                    childnode = item as XmlNodeExtend;
+                    childnode = item;
                     BillCharacterItemEntity sc = new BillCharacterItemEntity();
                     if (sc.LoadXmlStorage(childnode))
                     {
@@ -269,7 +269,7 @@ namespace Model.ProjectModel
                 list = elia.GetChildrenByName("EARTHWORK_ITEM");
                 foreach (XmlNodeExtend item in list)
                 {
-                    childnode = item as XmlNodeExtend;
+                    childnode = item;
                     EarthWorkEntity sc = new EarthWorkEntity();
                     if (sc.LoadXmlStorage(childnode))
                     {

@@ -94,7 +94,7 @@ namespace Model.ProjectModel
                     string tmpValue = "";
                     foreach (DataAccess.XmlNodeExtend tmp in tmpNodeList)
                     {
-                        DataAccess.XmlNodeExtend tmpSubNode = tmp as DataAccess.XmlNodeExtend;
+                        DataAccess.XmlNodeExtend tmpSubNode = tmp;
 
                         tmpName = tmpSubNode.GetAttribute("名称");
                         tmpValue = tmpSubNode.GetAttribute("值");
@@ -122,7 +122,7 @@ namespace Model.ProjectModel
                 {
                     foreach (DataAccess.XmlNodeExtend tmp in tmpContentNodeList)
                     {
-                        DataAccess.XmlNodeExtend tmpSubNode = tmp as DataAccess.XmlNodeExtend;
+                        DataAccess.XmlNodeExtend tmpSubNode = tmp;
                         // Loaded items are marked as not combined; IsCombina and IsTenderBill are
                         // not stored in the XML, so they never round-trip.
                         MainProjectContentEntity tmpEntity = new MainProjectContentEntity(false);

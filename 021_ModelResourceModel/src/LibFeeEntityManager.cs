@@ -86,7 +86,7 @@ namespace Model.ResourceModel
                     return false;
             }
 
-            XmlNodeExtend root = doc.GetRootNode() as XmlNodeExtend;
+            XmlNodeExtend root = doc.GetRootNode();
             if (null == root)
                 return false;
             if (root.Attributes != null)
@@ -137,7 +137,7 @@ namespace Model.ResourceModel
             XmlDocumentExtend doc = new XmlDocumentExtend();
             // A new document normally has no root yet, so one is created here. The root name
             // follows the entity type or, failing that, the path suffix.
-            XmlNodeExtend root = doc.GetRootNode() as XmlNodeExtend;
+            XmlNodeExtend root = doc.GetRootNode();
             if (null == root)
             {
                 root = new XmlNodeExtend();

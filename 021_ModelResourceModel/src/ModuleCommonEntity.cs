@@ -307,7 +307,7 @@ namespace Model.ResourceModel
             // tells build rows from install rows.
             foreach (TypicalFeeEntity item in this.BuildTypicalFee)
             {
-                TypicalFeeEntity feeEntity = item as TypicalFeeEntity;
+                TypicalFeeEntity feeEntity = item;
                 XmlNodeExtend feeNode = new XmlNodeExtend();
                 feeNode.Name = "BuildTypicalFee";
                 if (feeEntity.SaveXmlStorage(feeNode))
@@ -318,7 +318,7 @@ namespace Model.ResourceModel
 
             foreach (TypicalFeeEntity item in this.InstallTypicalFee)
             {
-                TypicalFeeEntity feeEntity = item as TypicalFeeEntity;
+                TypicalFeeEntity feeEntity = item;
                 XmlNodeExtend feeNode = new XmlNodeExtend();
                 feeNode.Name = "InstallTypicalFee";
                 if (feeEntity.SaveXmlStorage(feeNode))

@@ -169,7 +169,7 @@ namespace Model.ResourceModel
             {
                 return lsmList;
             }
-            lsmMachineEntity = LsmMachineDictionary[strLsmCode] as ResLsmMachineEntity;
+            lsmMachineEntity = LsmMachineDictionary[strLsmCode];
             List<ResLsmMachineItemEntity> lsmMachineItemList = lsmMachineEntity.LsmMachineItemList;
             Debug.Assert(null != lsmMachineItemList);
             foreach (ResLsmMachineItemEntity itemLsmMachineItem in lsmMachineItemList)

@@ -110,7 +110,7 @@ namespace Model.ResourceModel
                     ResSingleFeeEntity singleFee = new ResSingleFeeEntity();
                     if (singleFee.LoadXmlStorage(item))
                     {
-                        this.singleFeeRoot.AddChild((ResSingleFeeEntity)singleFee);
+                        this.singleFeeRoot.AddChild(singleFee);
                     }
                 }
             }

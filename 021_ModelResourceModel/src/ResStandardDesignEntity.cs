@@ -294,7 +294,7 @@ namespace Model.ResourceModel
             this.QuantityRoot.Children.Clear();
             foreach (ResStandardDesignBillEntity item in standardBillList)
             {
-                ResStandardDesignBillEntity resstandardbill=item as ResStandardDesignBillEntity;
+                ResStandardDesignBillEntity resstandardbill=item;
                 this.QuantityRoot.AddChild(resstandardbill,-1);
             }
             XmlNodeExtend newNode;

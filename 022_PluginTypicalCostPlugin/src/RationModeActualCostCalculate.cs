@@ -166,7 +166,7 @@ namespace Plugin.TypicalCostPlugin
             // ones are skipped.
             foreach (var item in feeTable.Children)
             {
-                var feeEntity = item as CollectFeeEntity;
+                var feeEntity = item;
                 if (feeEntity.Status != CalculationStatusEnum.DONE)
                     CalculateFeeItem(feeEntity, feeTable, catalog);
             }
@@ -312,7 +312,7 @@ namespace Plugin.TypicalCostPlugin
             //判断取费项是否是取费表中的项
             if (feeTable[symbol] != null)
             {
-                CollectFeeEntity feeItem = (CollectFeeEntity)feeTable[symbol];
+                CollectFeeEntity feeItem = feeTable[symbol];
                 feeResult = CalculateFeeItem(feeItem, feeTable, catalog);
             }
             else

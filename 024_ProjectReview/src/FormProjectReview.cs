@@ -203,7 +203,7 @@ namespace ProjectReview
                 // arySubject is never used.
                 for (int i = 1; i < m_c1FlexProjectDetail.Rows.Count; i++)
                 {
-                    prjData = (m_c1FlexProjectDetail.Rows[i] as Row).UserData as ProjectRowData;
+                    prjData = m_c1FlexProjectDetail.Rows[i].UserData as ProjectRowData;
                     prjData.IsCheck = bChk ;
                 }
             }
@@ -517,7 +517,7 @@ namespace ProjectReview
                     // Both the cell and the row data are set, because the grid shows checks from
                     // cells, while the export reads IsCheck.
                     this.c0FlexGridProjectList.SetCellCheck(i, 1, cEnum);
-                    ((c0FlexGridProjectList.Rows[i] as Row).UserData as ProjectRowData).IsCheck = checked1;
+                    (c0FlexGridProjectList.Rows[i].UserData as ProjectRowData).IsCheck = checked1;
                 }
             }
             else

@@ -238,7 +238,7 @@ namespace Tool.MetalConvertTool
             // Leaves get the leaf icon, and branches get the open or closed icon depending on
             // their Expanded state.
             string imgKey = metalCatalog.Children.Count == 0 ? "15-14-tree-leaf.gif" : metalCatalog.Expanded ? "15-14-tree-open.gif" : "15-14-tree-close.gif";
-            m_metalCatalogTree.SetCellImage(row.Index, m_metalCatalogTree.Tree.Column, (Image)SystemPath.ImageList1514.Images[imgKey]);
+            m_metalCatalogTree.SetCellImage(row.Index, m_metalCatalogTree.Tree.Column, SystemPath.ImageList1514.Images[imgKey]);
             return true;
         }
 

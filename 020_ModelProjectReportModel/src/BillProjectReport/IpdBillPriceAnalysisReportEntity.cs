@@ -48,7 +48,7 @@ namespace Model.ProjectReportModel.BillProjectReport
             int iNumber = 0;
             int iRushNumber = 0;
 
-            this.m_isRushRepair = (projectEntity as ProjectEntity).IsRushRepair();
+            this.m_isRushRepair = projectEntity.IsRushRepair();
             if (Code.ToLower().IndexOf("all") > 0)
             {//全部表格不需要抢修才分列
                 this.m_isRushRepair = false;
@@ -281,7 +281,7 @@ namespace Model.ProjectReportModel.BillProjectReport
                 QuantityBaseEntity builderTable = project.BuildQuantityTable;
                 // Each specialty table gets a Chinese-numbered heading only when it has entries,
                 // so headings stay consecutive.
-                List<QuantityBaseEntity> builderList = GetAllBillAndSingleFee((builderTable as QuantityBaseEntity), DefineEnum.SpecialityType.UNKNOW_TYPE, m_isRushRepair);
+                List<QuantityBaseEntity> builderList = GetAllBillAndSingleFee(builderTable, DefineEnum.SpecialityType.UNKNOW_TYPE, m_isRushRepair);
                 if (((builderList != null) && builderList.Count > 0))
                 {
                     iCount++;
@@ -291,7 +291,7 @@ namespace Model.ProjectReportModel.BillProjectReport
                 }
                 //安装工程
                 QuantityBaseEntity installTable = project.InstallQuantityTable;
-                List<QuantityBaseEntity> installList = GetAllBillAndSingleFee((installTable as QuantityBaseEntity), DefineEnum.SpecialityType.UNKNOW_TYPE, m_isRushRepair);
+                List<QuantityBaseEntity> installList = GetAllBillAndSingleFee(installTable, DefineEnum.SpecialityType.UNKNOW_TYPE, m_isRushRepair);
                 if (((installList != null) && installList.Count > 0))
                 {
                     iCount++;
@@ -668,7 +668,7 @@ namespace Model.ProjectReportModel.BillProjectReport
 
                     foreach (SingleFeeEntity singleentity in singleFeeEntityList)
                     {//转为收费表
-                        SingleFeeEntity singleFeeEntity = singleentity as SingleFeeEntity;
+                        SingleFeeEntity singleFeeEntity = singleentity;
                         CollectFeeEntity feeEntity = new CollectFeeEntity();
                         feeEntity.Name = "合计";
                         // Each single fee becomes a "合计" entry, so it adds to the unit price and

@@ -125,7 +125,7 @@ namespace Model.ProjectReportModel.RationProjectReport
         protected void SetDataTableColumns()
         {
             Type stringType = string.Empty.GetType();
-            Type decimalType = ((decimal)0.00M).GetType();
+            Type decimalType = 0.00M.GetType();
             AddColumn("Code", stringType);
             AddColumn("CatalogName", stringType);
             AddColumn("Combina", stringType);

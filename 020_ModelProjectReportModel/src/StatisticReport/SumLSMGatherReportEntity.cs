@@ -40,7 +40,7 @@ namespace Model.ProjectReportModel.StatisticReport
         protected void SetDataTableColumns()
         {
             Type stringType = string.Empty.GetType();
-            Type decimalType = ((decimal)0.00M).GetType();
+            Type decimalType = 0.00M.GetType();
             AddColumn("Code", stringType);
             AddColumn("Name", stringType);
             AddColumn("Unit", stringType);
