@@ -2692,7 +2692,7 @@ namespace ZalsaZa
                     }
                 }
             }
-            else if (m.Msg == 0x4A)
+            else if (m.Msg == Program.WM_COPYDATA)
             {
                 // The sender fills a CopyDataStruct. lpData points to cbData bytes, which are read
                 // as an ANSI string. The text is not trimmed, so the sender must not include a

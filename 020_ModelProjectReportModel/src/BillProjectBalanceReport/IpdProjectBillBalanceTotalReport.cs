@@ -10,12 +10,12 @@ namespace Model.ProjectReportModel.BillProjectBalanceReport
     /// </summary>
     class IpdProjectBillBalanceTotalReport : IpdProjectBillTotalReportEntity
     {
-        public override List<CombinationEntity> GetCombinationList(ProjectEntity project, SpecialityType specialityType = 0)
+        public override List<CombinationEntity> GetCombinationList(ProjectEntity project, SpecialityType specialityType = SpecialityType.UNKNOW_TYPE)
         {
             return base.GetCombinationList(project, specialityType).FindAll(p => !p.IsSettlementLock);
         }
 
-        public override List<QuantityBaseEntity> GetBillList(ProjectEntity project, SpecialityType specialityType = 0)
+        public override List<QuantityBaseEntity> GetBillList(ProjectEntity project, SpecialityType specialityType = SpecialityType.UNKNOW_TYPE)
         {
             return base.GetBillList(project, specialityType).FindAll(p => !p.IsSettlementLock);
         }

@@ -192,7 +192,7 @@ namespace Model.ProjectReportModel.BillProjectReport
             }
         }
 
-        public virtual List<CombinationEntity> GetCombinationList(ProjectEntity project, SpecialityType specialityType = 0)
+        public virtual List<CombinationEntity> GetCombinationList(ProjectEntity project, SpecialityType specialityType = SpecialityType.UNKNOW_TYPE)
         {
 
 
@@ -216,7 +216,7 @@ namespace Model.ProjectReportModel.BillProjectReport
                 Catalogs = Catalogs.FindAll(p => !(p.TypeID == QuantityType.COMBINATION && (p as CatalogEntity).ComprehensivePrice == 0));
             }
 
-            if (specialityType == 0)
+            if (specialityType == SpecialityType.UNKNOW_TYPE)
             {
                 return Catalogs;
             }
@@ -236,7 +236,7 @@ namespace Model.ProjectReportModel.BillProjectReport
         /// </summary>
         /// <param name="specialityType"></param>
         /// <returns></returns>
-        public virtual List<QuantityBaseEntity> GetBillList(ProjectEntity project, SpecialityType specialityType = 0)
+        public virtual List<QuantityBaseEntity> GetBillList(ProjectEntity project, SpecialityType specialityType = SpecialityType.UNKNOW_TYPE)
         {
             //2017.7重构新增
             QuantityBaseEntity projCatalog = project.CombinationQuantityTable.Children[1];
@@ -255,7 +255,7 @@ namespace Model.ProjectReportModel.BillProjectReport
                 Catalogs = Catalogs.FindAll(p => !(p.TypeID == QuantityType.BILL && (p as BillEntity).ComprehensivePrice == 0));
             }
 
-            if (specialityType == 0)
+            if (specialityType == SpecialityType.UNKNOW_TYPE)
             {
                 return Catalogs;
             }
