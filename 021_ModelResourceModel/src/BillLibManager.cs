@@ -146,10 +146,10 @@ namespace Model.ResourceModel
         /// </summary>
         /// <param name="code">清单号</param>
         /// <returns>清单实体</returns>
-        public ResBillCatalogEntity SearchBillByCode(string code)
+        public ResBillCatalogEntity SearchBillByName(string code)
         {
-            // Despite the name, this matches the search text as a case-insensitive substring of
-            // CatalogName, not against the bill code.
+            // This matches the search text as a case-insensitive substring of CatalogName, not
+            // against the bill code.
             code = code.Trim();
             ResBillCatalogEntity catalog = new ResBillCatalogEntity();
             // Blank input returns an empty result rather than every bill.

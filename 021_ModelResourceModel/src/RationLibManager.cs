@@ -230,25 +230,24 @@ namespace Model.ResourceModel
         {
             ResLSMCatalogEntity retCatalog = new ResLSMCatalogEntity();
             retCatalog.Manager = this;
-            // The catalog found by the "材料" keyword is stored in a variable named for labour, but
-            // it holds the material chapter. A null result is still passed to AddChild.
-            ResLSMCatalogEntity labourLsmCatalog = GetLsmSplitCatalog("材料");
-            retCatalog.AddChild(labourLsmCatalog);
+            // A null result is still passed to AddChild.
+            ResLSMCatalogEntity materialLsmCatalog = GetLsmSplitCatalog("材料");
+            retCatalog.AddChild(materialLsmCatalog);
             bool bIsMaterial = false;
-            if (null != labourLsmCatalog)
+            if (null != materialLsmCatalog)
             {
                 // When the material chapter already holds a mix-ratio subchapter, a separate
                 // mix-ratio chapter is not added. This stops the same mix ratios from being listed
                 // twice.
-                if (null != labourLsmCatalog.Children.Find(p => p.CatalogName.Contains("配合比")))
+                if (null != materialLsmCatalog.Children.Find(p => p.CatalogName.Contains("配合比")))
                 {
                     bIsMaterial = true;
                 }
             }
             if (!bIsMaterial)
             {
-                ResLSMCatalogEntity materialLsmCatalog = GetLsmSplitCatalog("配合比");
-                retCatalog.AddChild(materialLsmCatalog);
+                ResLSMCatalogEntity mixRatioLsmCatalog = GetLsmSplitCatalog("配合比");
+                retCatalog.AddChild(mixRatioLsmCatalog);
             }
             return retCatalog;
         }

@@ -531,7 +531,7 @@ namespace UI.Resource.BillLib
                 return;
             }
 
-            this.SearchValueRoot = m_billLibManager.SearchBillByCode(textBoxCondition.Text);
+            this.SearchValueRoot = m_billLibManager.SearchBillByName(textBoxCondition.Text);
             m_c1FlexGridSearchResult.CustomSource = SearchValueRoot;
             m_c1FlexGridSearchResult.Populate(false, false);
             SearchResult_Click(null, null);

@@ -132,7 +132,7 @@ namespace ZalsaZa.Tests
             ResBillEntity bill = reopened.FindBillByCode("030101001");
             Assert.Equal("杆塔组立|基|按设计图示数量计算|立杆:PX1-1|杆长=10m", bill.Name + "|" + bill.Unit + "|" + bill.BillGuideRule + "|" + bill.BillWorkContentList[0].Name + ":"
                 + bill.BillWorkContentList[0].BillRationList[0].Code + "|" + bill.BillCharacterItemList[0].CharacterName + "=" + bill.BillCharacterItemList[0].CharacterValue);
-            Assert.Single(reopened.SearchBillByCode("杆塔").Children);
+            Assert.Single(reopened.SearchBillByName("杆塔").Children);
         }
 
         [Fact]

@@ -49,7 +49,7 @@ namespace Model.ProjectReportModel.StatisticReport
                        into newMaterialGrp
                        select newMaterialGrp;
 
-            decimal NoUllageAmountAll = 0;
+            decimal NoUllageTotalPriceAll = 0;
             decimal NoUllageWeightAll = 0;
             decimal sum_weightAll = 0;
             decimal UllageFeeAll = 0;
@@ -102,9 +102,7 @@ namespace Model.ProjectReportModel.StatisticReport
                                                        + ullageFee);
 
 
-                // Despite its name, this accumulator holds the no-loss price total, not a
-                // quantity.
-                NoUllageAmountAll += row.Field<decimal>("NoUllageTotalPrice");
+                NoUllageTotalPriceAll += row.Field<decimal>("NoUllageTotalPrice");
 
                 row.SetField<decimal>("weight", mgrp.Key.ItemWeightE);
                 row.SetField<decimal>("NoUllageWeight", mgrp.Key.ItemWeightE * row.Field<decimal>("NoUllageAmount"));
@@ -133,7 +131,7 @@ namespace Model.ProjectReportModel.StatisticReport
                 DataRow rowSum = ReportDataTable.NewRow();
 
                 rowSum.SetField<string>("material_name", "合计");
-                rowSum.SetField<decimal>("NoUllageTotalPrice", NoUllageAmountAll);
+                rowSum.SetField<decimal>("NoUllageTotalPrice", NoUllageTotalPriceAll);
 
                 rowSum.SetField<decimal>("NoUllageWeight", NoUllageWeightAll);
                 rowSum.SetField<decimal>("sum_weight", sum_weightAll);
@@ -145,7 +143,7 @@ namespace Model.ProjectReportModel.StatisticReport
 
                 // The total material cost is rebuilt from the two accumulated parts rather than
                 // summed per row; both give the same result.
-                rowSum.SetField<decimal>("sum_material", NoUllageAmountAll + UllageFeeAll);
+                rowSum.SetField<decimal>("sum_material", NoUllageTotalPriceAll + UllageFeeAll);
 
                 ReportDataTable.Rows.Add(rowSum);
             }               
