@@ -911,25 +911,25 @@ namespace Model.ProjectModel
                 // characters.
                 int pos2 = value.IndexOf(key, pos);
 
-                string ss;
+                string piece;
                 // When pos2 equals pos, the key starts right at pos. The empty piece is skipped
                 // and the search moves past the key. For example, "A@#!|@#!|B" gives ["A", "B"].
                 if (pos2 > pos)
                 {
-                    ss = value.Substring(pos, pos2 - pos);
-                    if (ss != "")
+                    piece = value.Substring(pos, pos2 - pos);
+                    if (piece != "")
                     {
-                        plist.Add(ss);
+                        plist.Add(piece);
                     }
                 }
                 else if (pos2 == -1)
                 {
                     // This is the text after the last key. A trailing key leaves an empty tail,
                     // which is not added.
-                    ss = value.Substring(pos, value.Length - pos);
-                    if (ss != "")
+                    piece = value.Substring(pos, value.Length - pos);
+                    if (piece != "")
                     {
-                        plist.Add(ss);
+                        plist.Add(piece);
                     }
                     break;
                 }
@@ -1436,112 +1436,112 @@ namespace Model.ProjectModel
         /// </summary>
         public void UpdateDigitSetting()
         {
-            string ss = GetUserControlValue("numericQuantityPrice");
+            string setting = GetUserControlValue("numericQuantityPrice");
             // A missing key, or text that is not an integer, leaves the current digit count
             // unchanged. The initial value 2 is overwritten by TryParse in every case, so it never
             // reaches the property.
-            if (string.Empty != ss)
+            if (string.Empty != setting)
             {
                 int digi = 2;
-                if (int.TryParse(ss, out digi))
+                if (int.TryParse(setting, out digi))
                 {
                     m_projectPropertyInfo.UnitDigit = digi;
                 }
             }
 
-            ss = GetUserControlValue("numericTotalPriceDigit");
-            if (string.Empty != ss)
+            setting = GetUserControlValue("numericTotalPriceDigit");
+            if (string.Empty != setting)
             {
                 int digi = 2;
-                if (int.TryParse(ss, out digi))
+                if (int.TryParse(setting, out digi))
                 {
                     m_projectPropertyInfo.TotalPriceDigit = digi;
                 }
             }
 
-            ss = GetUserControlValue("numericCostTableDigit");
-            if (string.Empty != ss)
+            setting = GetUserControlValue("numericCostTableDigit");
+            if (string.Empty != setting)
             {
                 int digi = 2;
-                if (int.TryParse(ss, out digi))
+                if (int.TryParse(setting, out digi))
                 {
                     m_projectPropertyInfo.CostTableDigit = digi;
                 }
             }
 
-            ss = GetUserControlValue("numericOtherFeeTableDigit");
-            if (string.Empty != ss)
+            setting = GetUserControlValue("numericOtherFeeTableDigit");
+            if (string.Empty != setting)
             {
                 int digi = 2;
-                if (int.TryParse(ss, out digi))
+                if (int.TryParse(setting, out digi))
                 {
                     m_projectPropertyInfo.OtherFeeTableDigit = digi;
                 }
             }
 
-            ss = GetUserControlValue("numericTotalBudgetTableDigit");
-            if (string.Empty != ss)
+            setting = GetUserControlValue("numericTotalBudgetTableDigit");
+            if (string.Empty != setting)
             {
                 int digi = 2;
-                if (int.TryParse(ss, out digi))
+                if (int.TryParse(setting, out digi))
                 {
                     m_projectPropertyInfo.TotalBudgetTableDigit = digi;
                 }
             }
 
-            ss = GetUserControlValue("numericModulsDigit");
-            if (string.Empty != ss)
+            setting = GetUserControlValue("numericModulsDigit");
+            if (string.Empty != setting)
             {
                 int digi = 2;
-                if (int.TryParse(ss, out digi))
+                if (int.TryParse(setting, out digi))
                 {
                     m_projectPropertyInfo.ModulsDigit = digi;
                 }
             }
 
-            ss = GetUserControlValue("radioButtonDivideUnit");
-            if (string.Empty != ss)
+            setting = GetUserControlValue("radioButtonDivideUnit");
+            if (string.Empty != setting)
             {
                 bool b = false;
                 // bool.TryParse accepts "True" and "False" in any case, which matches what
                 // SaveDigitSetting writes. Other text leaves the flag unchanged.
-                if (bool.TryParse(ss, out b))
+                if (bool.TryParse(setting, out b))
                 {
                     m_projectPropertyInfo.IsDivideUnit = b;
                 }
             }
-            ss = GetUserControlValue("radioButtonAddParentAmount");
-            if (string.Empty != ss)
+            setting = GetUserControlValue("radioButtonAddParentAmount");
+            if (string.Empty != setting)
             {
                 bool b = false;
-                if (bool.TryParse(ss, out b))
+                if (bool.TryParse(setting, out b))
                 {
                     m_projectPropertyInfo.IsAddParentAmount = b;
                 }
             }
-            ss = GetUserControlValue("cIgnoreWhenParentZero");
-            if (string.Empty != ss)
+            setting = GetUserControlValue("cIgnoreWhenParentZero");
+            if (string.Empty != setting)
             {
                 bool b = false;
-                if (bool.TryParse(ss, out b))
+                if (bool.TryParse(setting, out b))
                 {
                     m_projectPropertyInfo.IsIgnoreWhenParentZero = b;
                 }
             }
-            ss = GetUserControlValue("radioButtonRefreshEquipmentRate");
-            if (string.Empty != ss)
+            setting = GetUserControlValue("radioButtonRefreshEquipmentRate");
+            if (string.Empty != setting)
             {
                 bool b = false;
-                if (bool.TryParse(ss, out b))
+                if (bool.TryParse(setting, out b))
                 {
                     m_projectPropertyInfo.IsRefreshEquipmentRate = b;
                 }
             }
-            ss = GetUserControlValue("radioButtonCalcRealTime");
-            if (string.Empty != ss)
+            setting = GetUserControlValue("radioButtonCalcRealTime");
+            if (string.Empty != setting)
             {
                 bool b = false;
-                if (bool.TryParse(ss, out b))
+                if (bool.TryParse(setting, out b))
                 {
                     m_projectPropertyInfo.IsCalcRealTime = b;
                 }

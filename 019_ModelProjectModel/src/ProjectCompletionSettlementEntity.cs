@@ -209,13 +209,13 @@ namespace Model.ProjectModel
                 {
                     List<XmlNodeExtend> xmlNodeColl = node.GetChildren();
                     PropertyInfo proInfo = null;
-                    string ss = string.Empty;
+                    string propertyName = string.Empty;
 
                     foreach (XmlNodeExtend itemNode in itemCollection)
                     {
                         XmlNodeExtend temNode = itemNode;
-                        ss = SettlementParam.SettlementNameDictionary[temNode.GetAttribute("名称")];
-                        proInfo = this.GetType().GetProperty(ss);
+                        propertyName = SettlementParam.SettlementNameDictionary[temNode.GetAttribute("名称")];
+                        proInfo = this.GetType().GetProperty(propertyName);
                         // Convert.ChangeType turns the stored text into the property's type, which
                         // is string for every property set here.
                         proInfo.SetValue(this, Convert.ChangeType(temNode.GetAttribute("值"), proInfo.PropertyType), null);

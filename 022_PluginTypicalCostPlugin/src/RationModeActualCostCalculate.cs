@@ -658,12 +658,12 @@ namespace Plugin.TypicalCostPlugin
             {
                 //综合成通用的类似定额费的公式
                 case "主材费":
-                    var temp0 = GetMaterialFee("甲供主材", catalog);
-                    var temp1 = GetMaterialFee("乙供主材", catalog);
-                    if (!(temp0.HasValue && temp1.HasValue))
+                    var ownerSupplied = GetMaterialFee("甲供主材", catalog);
+                    var contractorSupplied = GetMaterialFee("乙供主材", catalog);
+                    if (!(ownerSupplied.HasValue && contractorSupplied.HasValue))
                         return null;
                     else
-                        return temp0.GetValueOrDefault() + temp1.GetValueOrDefault();
+                        return ownerSupplied.GetValueOrDefault() + contractorSupplied.GetValueOrDefault();
                 case "甲供主材": //甲供主材
                     // Owner-supplied main material is market price plus loss, transport and
                     // custody fees. Everything not marked 甲供 counts as the other provider.
@@ -707,12 +707,12 @@ namespace Plugin.TypicalCostPlugin
                     return NumberExtend.RoundAs(materials.Where(p => p.IsTax == "不计税" && p.Provider == "乙供").Sum(p => p.TotalMarketPrice * p.UllageRate / 100), TotalPriceDigit);
                 //配送费
                 case "配送费":
-                    temp0 = GetMaterialFee("甲供主材配送费", catalog);
-                    temp1 = GetMaterialFee("乙供主材配送费", catalog);
-                    if (!(temp0.HasValue && temp1.HasValue))
+                    ownerSupplied = GetMaterialFee("甲供主材配送费", catalog);
+                    contractorSupplied = GetMaterialFee("乙供主材配送费", catalog);
+                    if (!(ownerSupplied.HasValue && contractorSupplied.HasValue))
                         return null;
                     else
-                        return temp0.GetValueOrDefault() + temp1.GetValueOrDefault();
+                        return ownerSupplied.GetValueOrDefault() + contractorSupplied.GetValueOrDefault();
                 case "甲供主材配送费": //甲供主材配送费
                 case "甲供材料配送费": //甲供材料配送费
                     // When transport includes loss, the base is grossed up first: 1000 with loss 2
@@ -738,12 +738,12 @@ namespace Plugin.TypicalCostPlugin
                     }
                 //采保费
                 case "采保费":
-                    temp0 = GetMaterialFee("甲供主材采保费", catalog);
-                    temp1 = GetMaterialFee("乙供主材采保费", catalog);
-                    if (!(temp0.HasValue && temp1.HasValue))
+                    ownerSupplied = GetMaterialFee("甲供主材采保费", catalog);
+                    contractorSupplied = GetMaterialFee("乙供主材采保费", catalog);
+                    if (!(ownerSupplied.HasValue && contractorSupplied.HasValue))
                         return null;
                     else
-                        return temp0.GetValueOrDefault() + temp1.GetValueOrDefault();
+                        return ownerSupplied.GetValueOrDefault() + contractorSupplied.GetValueOrDefault();
                 case "甲供主材采保费": //甲供主材采保费
                 case "甲供材料采保费": //甲供材料采保费
                     return NumberExtend.RoundAs(materials.Where(p => p.Provider == "甲供" && p.IsCalculateCustodyFee == true).Sum(p1 => p1.WithTaxTotalMarketPrice * catalog.Project.BaseInfo.MaterialCustodyRate / 100), TotalPriceDigit);
@@ -773,12 +773,12 @@ namespace Plugin.TypicalCostPlugin
             {
                 //综合得出更通用的公式
                 case "设备费": //设备费
-                    decimal? temp3 = GetEquipmentFee("甲供设备", catalog);
-                    decimal? temp2 = GetEquipmentFee("乙供设备", catalog);
-                    if (!(temp2.HasValue && temp3.HasValue))
+                    decimal? ownerSupplied = GetEquipmentFee("甲供设备", catalog);
+                    decimal? contractorSupplied = GetEquipmentFee("乙供设备", catalog);
+                    if (!(contractorSupplied.HasValue && ownerSupplied.HasValue))
                         return null;
                     else
-                        return temp3.GetValueOrDefault() + temp2.GetValueOrDefault();
+                        return ownerSupplied.GetValueOrDefault() + contractorSupplied.GetValueOrDefault();
                 case "甲供设备": //甲供设备费
                     temp = temp + equipments.Where(p => p.Provider == "甲供").Sum(p => p.TotalMarketPrice);
                     temp = temp + GetEquipmentFee("甲供设备运杂费", catalog);

@@ -96,13 +96,13 @@ namespace Model.ProjectReportModel.BillProjectReport
                 row.SetField<decimal>("AdjustModulus", ratio);
                 // Matches on exact name among catalog-type nodes; the first match is used if names
                 // repeat, and a name with no match leaves the fee cells empty and adds nothing.
-                QuantityBaseEntity temp = catalog.GetEnumerator().Find(p => p.TypeID == DefineEnum.QuantityType.CATALOG &&
+                QuantityBaseEntity found = catalog.GetEnumerator().Find(p => p.TypeID == DefineEnum.QuantityType.CATALOG &&
                 p.Name == CatalogList[i]);
-                CatalogEntity temp1 = temp as CatalogEntity;
-                if (temp1 != null)
+                CatalogEntity foundCatalog = found as CatalogEntity;
+                if (foundCatalog != null)
                 {
-                    row.SetField<decimal>("LaborFee", temp1.LaborFee);
-                    decimal tempResult = temp1.LaborDiffFee;
+                    row.SetField<decimal>("LaborFee", foundCatalog.LaborFee);
+                    decimal tempResult = foundCatalog.LaborDiffFee;
                     row.SetField<decimal>("TotalFee", tempResult);
                     subTotalValue += tempResult;
                 }

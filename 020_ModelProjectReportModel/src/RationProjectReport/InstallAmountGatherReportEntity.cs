@@ -211,14 +211,14 @@ namespace Model.ProjectReportModel.RationProjectReport
             switch (entity.TypeID)
             {
                 case DefineEnum.QuantityType.CATALOG:
-                    CatalogEntity temp = entity as CatalogEntity;
-                    return temp.TotalMarketPrice != 0;
+                    CatalogEntity catalog = entity as CatalogEntity;
+                    return catalog.TotalMarketPrice != 0;
                 case DefineEnum.QuantityType.BILL:
-                    BillEntity temp1 = entity as BillEntity;
-                    return temp1.Amount != 0;
+                    BillEntity bill = entity as BillEntity;
+                    return bill.Amount != 0;
                 case DefineEnum.QuantityType.SINGLEFEE:
-                    SingleFeeEntity temp2 = entity as SingleFeeEntity;
-                    return temp2.Amount != 0;
+                    SingleFeeEntity singleFee = entity as SingleFeeEntity;
+                    return singleFee.Amount != 0;
                 default:
                     return entity.Amount != 0;
             }

@@ -40,7 +40,7 @@ namespace Model.ProjectReportModel.RationProjectReport
             }
 
             //建筑工程分部
-            string[] aa = "配电站（开关站）工程|架空线路工程|电缆线路工程|通信及调度自动化|工程相关单项工程".Split('|');
+            string[] buildCatalogNames = "配电站（开关站）工程|架空线路工程|电缆线路工程|通信及调度自动化|工程相关单项工程".Split('|');
             DataRow row = ReportDataTable.NewRow();
             row.SetField("CODE", "一");
             row.SetField("ITEM_NAME", "建筑工程");
@@ -49,17 +49,17 @@ namespace Model.ProjectReportModel.RationProjectReport
             // m_totaldigitBits is read from the header before the sections are loaded, so the
             // rows are rounded with the current digit count.
             m_totaldigitBits = this.ReportRootHeaderData.GetDigitColumnBits("TOTAL");
-            LoadDataTableDataRows(aa, m_projectEntity.BuildQuantityTable);
+            LoadDataTableDataRows(buildCatalogNames, m_projectEntity.BuildQuantityTable);
 
             //安装工程分部
-            aa = null;
-            string[] aa1 = "配电站（开关站）工程|架空线路工程|电缆线路工程|通信及调度自动化".Split('|');
+            buildCatalogNames = null;
+            string[] installCatalogNames = "配电站（开关站）工程|架空线路工程|电缆线路工程|通信及调度自动化".Split('|');
             row = ReportDataTable.NewRow();
             row.SetField("CODE", "二");
             row.SetField("ITEM_NAME", "安装工程");
             ReportDataTable.Rows.Add(row);//加入一行先
 
-            LoadDataTableDataRows(aa1, m_projectEntity.InstallQuantityTable);
+            LoadDataTableDataRows(installCatalogNames, m_projectEntity.InstallQuantityTable);
 
             CaculateTaxAndTotalFee(projectEntity);
         }
