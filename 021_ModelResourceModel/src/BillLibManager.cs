@@ -144,16 +144,16 @@ namespace Model.ResourceModel
         /// <summary>
         /// 通过名称搜索清单
         /// </summary>
-        /// <param name="code">清单号</param>
+        /// <param name="name">清单名称</param>
         /// <returns>清单实体</returns>
-        public ResBillCatalogEntity SearchBillByName(string code)
+        public ResBillCatalogEntity SearchBillByName(string name)
         {
             // This matches the search text as a case-insensitive substring of CatalogName, not
             // against the bill code.
-            code = code.Trim();
+            name = name.Trim();
             ResBillCatalogEntity catalog = new ResBillCatalogEntity();
             // Blank input returns an empty result rather than every bill.
-            if (code == "")
+            if (name == "")
             {
                 return catalog;
             }
@@ -164,7 +164,7 @@ namespace Model.ResourceModel
             {
                 if (entity.IsBill())
                 {
-                    if (entity.CatalogName.ToUpper().Contains(code.ToUpper()))
+                    if (entity.CatalogName.ToUpper().Contains(name.ToUpper()))
                     {
                         catalog.AddChild(entity);
                         // The result is capped at 200 bills to keep the list bounded for broad
