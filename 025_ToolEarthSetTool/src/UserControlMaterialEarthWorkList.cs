@@ -680,7 +680,7 @@ namespace Tool.EarthSetTool
         private void MenuItemCopyEarth_Click(object sender, EventArgs e)
         {
 
-            Base.BaseData.DataStorageItem dataStorage = Base.BaseSetting.DataStorageManage.GetDataStorage(10021);
+            Base.BaseData.DataStorageItem dataStorage = Base.BaseSetting.DataStorageManage.GetDataStorage(Base.BaseSetting.DataStorageManage.STOREL_EARTH);
             // Copying replaces whatever was stored before, so only the latest selection can be
             // pasted.
             dataStorage.Storages.RemoveAll();
@@ -695,7 +695,7 @@ namespace Tool.EarthSetTool
 
         private void MenuItemPasteEarth_Click(object sender, EventArgs e)
         {
-            Base.BaseData.DataStorageItem dataStorage = Base.BaseSetting.DataStorageManage.GetDataStorage(10021);
+            Base.BaseData.DataStorageItem dataStorage = Base.BaseSetting.DataStorageManage.GetDataStorage(Base.BaseSetting.DataStorageManage.STOREL_EARTH);
             if ( dataStorage.Storages.GetCount() == 0)
             {
                 Base.BaseSetting.PopMessage.PopupMessage("不存在可粘贴的土方！");
@@ -728,7 +728,7 @@ namespace Tool.EarthSetTool
 
         private void contextMenuEarth_Opening(object sender, System.ComponentModel.CancelEventArgs e)
         {
-            Base.BaseData.DataStorageItem dataStorage = Base.BaseSetting.DataStorageManage.GetDataStorage(10021);
+            Base.BaseData.DataStorageItem dataStorage = Base.BaseSetting.DataStorageManage.GetDataStorage(Base.BaseSetting.DataStorageManage.STOREL_EARTH);
             // Paste is offered only while the storage holds at least one copied item.
             MenuItemPasteEarth.Enabled = dataStorage != null && dataStorage.Storages.GetCount() > 0;
         
