@@ -449,10 +449,10 @@ namespace Base.BaseSetting
         /// <returns>值</returns>
         public static decimal GetVaule(this IList<Variable> variables, string para)
         {
-            decimal aa;
+            decimal number;
             // Numeric text wins over a variable lookup, so a variable whose code parses as a
             // number can never be reached by name.
-            if (!decimal.TryParse(para, out aa))
+            if (!decimal.TryParse(para, out number))
             {
                 // First throws InvalidOperationException when no variable has this code. When
                 // codes repeat, the first match is used.
@@ -460,7 +460,7 @@ namespace Base.BaseSetting
             }
             else
             {
-                return aa;
+                return number;
             }
         }
 

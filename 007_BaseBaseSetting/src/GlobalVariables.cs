@@ -808,12 +808,12 @@ namespace Base.BaseSetting
             for (int i = 0; i < saKeyValue.Length; i++) {
                 // Only the first two parts are used. Any text after a second Chr(3) in an entry is
                 // dropped.
-                string[] ss = saKeyValue[i].Split(CommonFunctions.Chr(3).ToCharArray());
-                if (ss.Length<2) {
+                string[] parts = saKeyValue[i].Split(CommonFunctions.Chr(3).ToCharArray());
+                if (parts.Length<2) {
                     continue;
 
                 }
-                belongCatalogMemoryDictionary.Add(ss[0], ss[1]);
+                belongCatalogMemoryDictionary.Add(parts[0], parts[1]);
 
             }
 

@@ -301,14 +301,14 @@ namespace Base.BaseSetting
                             continue;
                         }
                         string strFolderPath = Application.StartupPath + nodeItem.GetAttribute("Path");
-                        string pp = strFolderPath + "\\" + strFileName + SystemPath.RESOURCE_FILE_TYPE;
-                        if (!File.Exists(pp))
+                        string filePath = strFolderPath + "\\" + strFileName + SystemPath.RESOURCE_FILE_TYPE;
+                        if (!File.Exists(filePath))
                         {
                             continue;
                         }
                         if (softType == SoftType.PROJECT_EDE)
                         {
-                            m_defaultFilePaths[DefaultFilePathEnum.TEMPLATE_DISTRIBUTE_RATEADJUST] = pp;
+                            m_defaultFilePaths[DefaultFilePathEnum.TEMPLATE_DISTRIBUTE_RATEADJUST] = filePath;
                             m_folderPaths[DefaultFilePathEnum.TEMPLATE_DISTRIBUTE_RATEADJUST] = strFolderPath;
                         }
                         // For non-EDE types only the XML attribute changes. The in-memory path

@@ -23,24 +23,24 @@ namespace Business.Command
             {
 
                 object[] newValue = new object[1];
-                string ttt = string.Empty;
+                string text = string.Empty;
                 // A null value becomes an empty string before it is converted to decimal or bool.
                 if (value != null) 
                 {
-                    ttt = value.ToString();
+                    text = value.ToString();
                 }
 
 
                 // The current value is read first to learn the member's runtime type. Decimal and
                 // bool members get the text converted; every other member gets the raw value.
-                object t1 = entityData.GetType().InvokeMember(flag, System.Reflection.BindingFlags.GetField | System.Reflection.BindingFlags.GetProperty, null, entityData, null);
-                if (t1 is decimal)
+                object currentValue = entityData.GetType().InvokeMember(flag, System.Reflection.BindingFlags.GetField | System.Reflection.BindingFlags.GetProperty, null, entityData, null);
+                if (currentValue is decimal)
                 {
-                    newValue[0] = ttt.ToDecimal();
+                    newValue[0] = text.ToDecimal();
                 }
-                else if (t1 is bool)
+                else if (currentValue is bool)
                 {
-                    newValue[0] = ttt.ToBool();
+                    newValue[0] = text.ToBool();
                 }
                 else
                     newValue[0] = value;

@@ -1576,21 +1576,21 @@ namespace Business.StatisticProject
                     {
                         string[] arrTmp = constructionScaleStr.Split('+');
                         string field = arrTmp[0];
-                        string fishpole = arrTmp[1];
+                        string caption = arrTmp[1];
                         string TableWord = arrTmp[2];
                         if (CheckFieldEnable(dtConstructionScale, field))
                         {
-                            totalConstructionScaleStr = totalConstructionScaleStr + fishpole + TrimDecimalZeros(dtConstructionScale.Rows[0][field].ToString()) + TableWord;
+                            totalConstructionScaleStr = totalConstructionScaleStr + caption + TrimDecimalZeros(dtConstructionScale.Rows[0][field].ToString()) + TableWord;
                         }
                         // The text gathered up to 开关房 becomes part 1, and the text from then up to
                         // 配电房 becomes part 2. A part is skipped when its text is empty, and list
                         // order decides which fields fall into which part.
-                        if (fishpole == "开关房：" && totalConstructionScaleStr != "")
+                        if (caption == "开关房：" && totalConstructionScaleStr != "")
                         {   //文后的编号
                             arrTotalConstructionScaleStr.Add("1、10千伏电缆线路部分：" + totalConstructionScaleStr + Environment.NewLine);
                             totalConstructionScaleStr = "";
                         }
-                        if (fishpole == "配电房：" && totalConstructionScaleStr != "")
+                        if (caption == "配电房：" && totalConstructionScaleStr != "")
                         {   //文后的编号
                             arrTotalConstructionScaleStr.Add("2、低压线路部分：" + totalConstructionScaleStr + Environment.NewLine + Environment.NewLine);
                             totalConstructionScaleStr = "";
