@@ -96,9 +96,8 @@ namespace AutoUpdater
         public void UnInit()
         {
             List<UpdateInfo> updatedatalist = new List<UpdateInfo>();
-            foreach (UpdateInfo ret in this.UpdateInfoList)
+            foreach (UpdateInfo updateData in this.UpdateInfoList)
             {
-                UpdateInfo updateData = ret;
                 if (updateData.NeedExcute && updateData.Operation == OperationType.Update &&
                     updateData.Code != AutoUpdateGlobalVariables.MainApplicationCode &&
                     updateData.Code != AutoUpdateGlobalVariables.AutoUpdateApplicationCode&&
@@ -109,9 +108,8 @@ namespace AutoUpdater
             }
 
             Dictionary<string, string> tmp = new Dictionary<string, string>();
-            foreach (UpdateInfo updateData2 in this.UpdateInfoList)
+            foreach (UpdateInfo updateData in this.UpdateInfoList)
             {
-                UpdateInfo updateData = updateData2;
                 if (updateData.Operation == OperationType.Update &&
                     updateData.Code != AutoUpdateGlobalVariables.MainApplicationCode &&
                     updateData.Code != AutoUpdateGlobalVariables.AutoUpdateApplicationCode &&

@@ -474,8 +474,7 @@ namespace Base.BaseSetting
         {
             // Returns null when no code matches. SingleOrDefault throws if two variables share the
             // code.
-            Variable rtn = variables.SingleOrDefault(p => p.Code == para);
-            return rtn;
+            return variables.SingleOrDefault(p => p.Code == para);
         }
 
         /// <summary>

@@ -827,9 +827,7 @@ namespace Base.BaseSetting
 
             using (System.IO.StreamReader openStream = new System.IO.StreamReader(fileName, Encoding.Unicode))
             {
-                string s = openStream.ReadToEnd();
-
-                return s;
+                return openStream.ReadToEnd();
             }
         }
     }

@@ -200,9 +200,7 @@ namespace Business.CalculateQuantity
 
             QuantityEditCommon.StatProjectQuantity(m_project);
             m_project.CalculateProject();
-            decimal modifiedCost = OriginalCost - m_project.GetProjectTrenderFee();
-
-            return modifiedCost;
+            return OriginalCost - m_project.GetProjectTrenderFee();
         }
     }
 }

@@ -78,14 +78,12 @@ namespace Business.Command
         public bool Redo()
         {
             
-            bool bReturn = m_operation.ChangeValue(m_entity, m_flag, m_newValue);
-            return bReturn;
+            return m_operation.ChangeValue(m_entity, m_flag, m_newValue);
         }
 
         public bool Undo()
         {
-            bool bReturn = m_operation.ChangeValue(m_entity, m_flag, m_oldValue);
-            return bReturn;
+            return m_operation.ChangeValue(m_entity, m_flag, m_oldValue);
         }
 
         public object RefreshData
