@@ -114,7 +114,7 @@ namespace ExportTool
                     {
                         rw.SetField("名称", "设备购置费");
                     }
-                    rw.SetField("价值", (decimal)totalValue);
+                    rw.SetField("价值", totalValue);
                     // The total row is inserted at position 0 before ChangeCode runs. Its level
                     // "0" makes it code "1", and the level-1 catalogs are numbered under it as
                     // "1-1", "1-2" and so on.

@@ -51,7 +51,7 @@ namespace Base.BaseSetting
             {
                 // Reference comparison only: a different object that is equal by value will not
                 // match, and the first row holding the same instance wins.
-                if ((object)row.UserData == userData)
+                if (row.UserData == userData)
                 {
                     return row;
                 }

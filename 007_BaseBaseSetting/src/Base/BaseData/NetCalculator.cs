@@ -328,7 +328,7 @@ namespace Base.BaseData
                         || (!_IsMatchCase && SC.NodeChar.ToUpper() == VarName.ToUpper()))
                     {
                         {
-                            value = (double)SC.NodeValue;
+                            value = SC.NodeValue;
                             return true;
                         }
                     }
