@@ -194,9 +194,9 @@ namespace Business.CalculateQuantity
         private decimal CalcProjectDeltaCost()
         {
             //调整之前
-            m_project.BaseInfo.LaborRateModify -= 0.1M;
-            m_project.BaseInfo.StuffRateModify -= 0.1M;
-            m_project.BaseInfo.MachineRateModify -= 0.1M;
+            m_project.BaseInfo.LaborRateModify -= deltaRate;
+            m_project.BaseInfo.StuffRateModify -= deltaRate;
+            m_project.BaseInfo.MachineRateModify -= deltaRate;
 
             QuantityEditCommon.StatProjectQuantity(m_project);
             m_project.CalculateProject();
