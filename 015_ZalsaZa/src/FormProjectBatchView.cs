@@ -371,9 +371,9 @@ namespace ZalsaZa
         {
             if (this.m_oldTabControlName != this.c1DockingTabBatchView.SelectedTab.Text)
             {
-                // Command 100002 goes to the control being left. It is sent before the active
+                // OnLeave goes to the control being left. It is sent before the active
                 // control is switched, and only when the tab really changed.
-                RaiseOnActiveEvent(100002);//数据存储的相关界面类库的处理
+                RaiseOnActiveEvent(UIEventCommand.OnLeave);//数据存储的相关界面类库的处理
             }
 
             // These case labels must match the tab Text values set in the designer, or the active
@@ -401,8 +401,8 @@ namespace ZalsaZa
                     break;
             }
 
-            // Command 100001 is sent to the newly active control.
-            this.RaiseOnActiveEvent(100001);//数据操作的相关界面类库的处理
+            // OnActive is sent to the newly active control.
+            this.RaiseOnActiveEvent(UIEventCommand.OnActive);//数据操作的相关界面类库的处理
             this.m_oldTabControlName = this.c1DockingTabBatchView.SelectedTab.Text;
         }
 
