@@ -17,7 +17,7 @@ using static Base.BaseData.DefineEnum;
 namespace ZalsaZa.Tests
 {
     /// <summary>
-    /// Dialogs this project wrote for the first commit's callers, reached as the user reaches them behind the licence
+    /// Dialogs reached as the user reaches them behind the licence
     /// check: 主辅分析's 导出材料清册 options, and the 取费表 导入 list of 资源库 ▸ 标准设计库 ▸ 设置取费参数.
     /// </summary>
     [Collection("ProgramFolder")]
