@@ -21,9 +21,9 @@ namespace ZalsaZa.Tests
     /// check: 主辅分析's 导出材料清册 options, and the 取费表 导入 list of 资源库 ▸ 标准设计库 ▸ 设置取费参数.
     /// </summary>
     [Collection("ProgramFolder")]
-    public class WrittenDialogsTests : MainWindowTests
+    public class MaterialExportAndFeeImportDialogsTests : MainWindowTests
     {
-        public WrittenDialogsTests() : base(true, Templates.Concat(new[] { "资源库", "Parameter.binary", Path.Combine("模板库", "Excel导出模板"),
+        public MaterialExportAndFeeImportDialogsTests() : base(true, Templates.Concat(new[] { "资源库", "Parameter.binary", Path.Combine("模板库", "Excel导出模板"),
             Path.Combine("模板库", "取费模板"), Path.Combine("模板库", "典造库模板") }).ToArray()) { }
 
         [Fact]
