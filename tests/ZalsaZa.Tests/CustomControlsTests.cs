@@ -254,7 +254,7 @@ namespace ZalsaZa.Tests
             grid.Select(1, 1);
             Assert.True(grid.InsertChildItem(new Item("g"), true));
             grid.Rows[1].Node.Expanded = false;
-            Assert.False(grid.Rows[1].UserData is Item fi && fi.Expanded);
+            Assert.False(grid.Rows[1].UserData is Item f && f.Expanded);
             grid.Populate();
             Assert.False(grid.Rows[1].Node.Expanded);
         }
