@@ -63,7 +63,7 @@ namespace ZalsaZa.Tests
 
         private static QuantityBaseEntity Add(QuantityBaseEntity parent, QuantityType type, string code, string formula)
         {
-            QuantityBaseEntity qty = QuantityFactory.GetInstance(type, parent.Project) as QuantityBaseEntity;
+            QuantityBaseEntity qty = QuantityFactory.GetInstance(type, parent.Project);
             qty.Code = qty.Name = code;
             qty.Formula = formula;
             new AddChildCommand<QuantityBaseEntity>(new QuantityTreeOperation<QuantityBaseEntity>(), parent, qty).Redo();

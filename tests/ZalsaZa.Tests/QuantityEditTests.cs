@@ -215,7 +215,7 @@ namespace ZalsaZa.Tests
             var edit = Shown((p, r) => new UserControlProjectAmountEdit4Ration(p, r), project, out UserControlResourceManager res);
             var grid = UiDriver.Field<C1FlexGridExtend<QuantityBaseEntity>>(edit, "m_c1FlexGridQuantity");
             CatalogEntity chapter = FirstLastCatalog(grid);
-            var library = (Model.ResourceModel.ResRationEntity)res.GetRationEntityByCode("PX1-1");
+            var library = res.GetRationEntityByCode("PX1-1");
             var rates = new[] { new Model.ResourceModel.ResRationAppendRate { Name = "山区", LabourModulus = 0.2m, IsSelect = true },
                 new Model.ResourceModel.ResRationAppendRate { Name = "夜间", LabourModulus = 0.5m, IsSelect = true } };
             library.RationAppendRate.AddRange(rates);
