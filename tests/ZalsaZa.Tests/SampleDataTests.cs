@@ -96,8 +96,7 @@ namespace ZalsaZa.Tests
         /// <summary>Turns a feature of system.ini's [Features] on for this run, as a user's configuration does; Dispose puts it back.</summary>
         private void Feature(Features feature)
         {
-            var features = UiDriver.FeatureCache();
-            features[feature.ToString()] = true;
+            UiDriver.FeatureCache()[feature.ToString()] = true;
             m_features.Add(feature.ToString());
         }
 
