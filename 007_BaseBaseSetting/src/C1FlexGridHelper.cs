@@ -247,11 +247,11 @@ namespace Base.BaseSetting
                 {
                     // A collapsed node shows the "fold.gif" image, an expanded one "unfold.gif"; a
                     // key missing from the ImageList leaves the cell without an image.
-                    flexGrid.SetCellImage(row, column, (Image)imageList.Images["fold.gif"]);
+                    flexGrid.SetCellImage(row, column, imageList.Images["fold.gif"]);
                 }
                 else
                 {
-                    flexGrid.SetCellImage(row, column, (Image)imageList.Images["unfold.gif"]);
+                    flexGrid.SetCellImage(row, column, imageList.Images["unfold.gif"]);
                 }
             }
             catch (Exception ex)
