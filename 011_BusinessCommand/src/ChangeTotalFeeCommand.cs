@@ -85,7 +85,7 @@ namespace Business.Command
             {
                 entity = entity.Parent;
             }
-            return (entity as TotalFeeEntity).GetEnumerator();
+            return entity.GetEnumerator();
         }
         #endregion
     }
