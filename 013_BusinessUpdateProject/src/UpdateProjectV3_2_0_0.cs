@@ -104,7 +104,7 @@ namespace Business.UpdateProject
                 return;
             // The cast is redundant because the parameter is already of this type. The lookup
             // searches the extended entity's own item list.
-            TransportItemEntity dstItem = (dstEntity as TransportItemExtendEntity).TransportItemList.Find(p => p.Name.Equals(itemName));
+            TransportItemEntity dstItem = dstEntity.TransportItemList.Find(p => p.Name.Equals(itemName));
             if (null == dstItem)
                 return;
             dstItem.UllageRate = srcItem.UllageRate;
