@@ -500,7 +500,7 @@ namespace UI.Resource.TypicalCostLib
             // Column 2 is "Name" when the columns from InitStandardDesignColumnList follow the one
             // leading column. If the key is missing from the image list, the lookup yields no
             // image.
-            flexGrid.SetCellImage(newRow.Index, 2, (Image)SystemPath.ImageList1717.Images[imageFile]);
+            flexGrid.SetCellImage(newRow.Index, 2, SystemPath.ImageList1717.Images[imageFile]);
             return true;
         }
 
@@ -586,33 +586,33 @@ namespace UI.Resource.TypicalCostLib
                     {
                         // A combination bill gets the combination icon. Any other bill gets the
                         // bill icon.
-                        C1FlexGridQuantityBase.SetCellImage(newRow.Index, (int)C1FlexGridQuantityBase.Tree.Column, images.Images["17-17-组合件.gif"]);
+                        C1FlexGridQuantityBase.SetCellImage(newRow.Index, C1FlexGridQuantityBase.Tree.Column, images.Images["17-17-组合件.gif"]);
                     }
                     else
                     {
-                        C1FlexGridQuantityBase.SetCellImage(newRow.Index, (int)C1FlexGridQuantityBase.Tree.Column, images.Images["17-17-清单.gif"]);
+                        C1FlexGridQuantityBase.SetCellImage(newRow.Index, C1FlexGridQuantityBase.Tree.Column, images.Images["17-17-清单.gif"]);
                     }
                     // Each helper writes only its own columns. Columns used by other types keep
                     // whatever the row already held.
                     return UpdateBill(currentDataBill,newRow );
                 case DefineEnum.QuantityType.EQUIPMENT://设备汇总
-                    C1FlexGridQuantityBase.SetCellImage(newRow.Index, (int)C1FlexGridQuantityBase.Tree.Column, images.Images["17-17-设备.gif"]);
+                    C1FlexGridQuantityBase.SetCellImage(newRow.Index, C1FlexGridQuantityBase.Tree.Column, images.Images["17-17-设备.gif"]);
                     ResEquipmentQuantityEntity currentEqupData = currentData as ResEquipmentQuantityEntity; 
                     return UpdateEquipment( currentEqupData,newRow);
                 case DefineEnum.QuantityType.MIXTURERATIO://配合比汇总
-                    C1FlexGridQuantityBase.SetCellImage(newRow.Index, (int)C1FlexGridQuantityBase.Tree.Column, images.Images["17-17-配合比.gif"]);
+                    C1FlexGridQuantityBase.SetCellImage(newRow.Index, C1FlexGridQuantityBase.Tree.Column, images.Images["17-17-配合比.gif"]);
                     ResMixtureQuantityEntity currentMixData = currentData as ResMixtureQuantityEntity; 
                     return UpdateMixture(currentMixData,newRow);
                 case DefineEnum.QuantityType.MATERIAL://材料汇总
-                    C1FlexGridQuantityBase.SetCellImage(newRow.Index, (int)C1FlexGridQuantityBase.Tree.Column, images.Images["17-17-材料.gif"]);
+                    C1FlexGridQuantityBase.SetCellImage(newRow.Index, C1FlexGridQuantityBase.Tree.Column, images.Images["17-17-材料.gif"]);
                     ResMaterialQuantityEntity currentMatData = currentData as ResMaterialQuantityEntity; 
                     return UpdateMaterial(currentMatData,newRow);
                 case DefineEnum.QuantityType.RATION://定额汇总
-                    C1FlexGridQuantityBase.SetCellImage(newRow.Index, (int)C1FlexGridQuantityBase.Tree.Column, images.Images["17-17-定额2.gif"]);
+                    C1FlexGridQuantityBase.SetCellImage(newRow.Index, C1FlexGridQuantityBase.Tree.Column, images.Images["17-17-定额2.gif"]);
                     ResRationQuantityEntity currentRatData = currentData as ResRationQuantityEntity; 
                     return UpdateRation(currentRatData, newRow);
                 case DefineEnum.QuantityType.SINGLEFEE://独立费
-                    C1FlexGridQuantityBase.SetCellImage(newRow.Index, (int)C1FlexGridQuantityBase.Tree.Column, images.Images["17-17-独立费.gif"]);
+                    C1FlexGridQuantityBase.SetCellImage(newRow.Index, C1FlexGridQuantityBase.Tree.Column, images.Images["17-17-独立费.gif"]);
                     ResSingleFeeQuantityEntity currentSinData = currentData as ResSingleFeeQuantityEntity;
                     return UpdateSingleFee(currentSinData, newRow);
             }

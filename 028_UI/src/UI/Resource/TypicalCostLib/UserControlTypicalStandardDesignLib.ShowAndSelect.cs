@@ -33,7 +33,7 @@ namespace UI.Resource.TypicalCostLib
                 {
                     break;
                 }
-                firstStandardDesignCatalog = firstStandardDesignCatalog.Children[0] as ResStandardDesignCatalogEntity;
+                firstStandardDesignCatalog = firstStandardDesignCatalog.Children[0];
             }
             if (firstStandardDesignCatalog.IsLeaf)
             {
