@@ -364,7 +364,7 @@ namespace UI.Project.ProjectFee
                 // recalculation.
                 if (object.Equals(value, m_oldValue))
                     return;
-                if ((Type)c0FlexGridExtend.Cols[e.Col].DataType == typeof(decimal))
+                if (c0FlexGridExtend.Cols[e.Col].DataType == typeof(decimal))
                 {
                     // Values above 10^15 are rejected and the cell is restored to the value
                     // captured in BeforeEdit.

@@ -93,7 +93,7 @@ namespace UI.Project.ProjectFee
                 // cell stays empty, but price (0) and an empty priceName are still written back to
                 // the list item. This clears any old library price, and IsOutOfRange is then read
                 // against the new value.
-                if (GetPriceInLib((MaterialEntity)temp[0], GetCurrentPriceIDList(), ref price, ref priceName))
+                if (GetPriceInLib(temp[0], GetCurrentPriceIDList(), ref price, ref priceName))
                 {
                     row["MatMarketPriceInLib"] = price;
                 }
@@ -174,7 +174,7 @@ namespace UI.Project.ProjectFee
                 string priceName = "";
                 // The lookup again uses the first entity. A miss leaves the cell empty and sets
                 // MarketPriceInLib to 0 before the out-of-range check.
-                if (GetPriceInLib((EquipmentEntity)temp[0], GetCurrentPriceIDList(), ref price, ref priceName))
+                if (GetPriceInLib(temp[0], GetCurrentPriceIDList(), ref price, ref priceName))
                 {
                     row["EquMarketPriceInLib"] = price;
                 }
@@ -269,7 +269,7 @@ namespace UI.Project.ProjectFee
                     }
                     else
                     {
-                        row["BillInfo"] = ((QuantityBaseEntity)(temp.RationParent.Parent)).Name;
+                        row["BillInfo"] = temp.RationParent.Parent.Name;
                         if (temp.RationParent.Parent.CombinationParent != null)
                         {
                             row["ComBoInfo"] = temp.RationParent.Parent.CombinationParent.Name;

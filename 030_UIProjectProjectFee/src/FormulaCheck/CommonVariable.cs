@@ -387,33 +387,33 @@ namespace UI.Project.ProjectFee.FormulaCheck {
         private FormulaInfo GetTotalFeeFormula(Model.FeeTableModel.TotalFeeEntity totalFeeentity, string key) {
             FormulaInfoForShow formulaInfoForShow = new FormulaInfoForShow();
             if("其他费用" == key) {
-                formulaInfoForShow.Formula = (String)totalFeeentity.OtherFeeFormula;
+                formulaInfoForShow.Formula = totalFeeentity.OtherFeeFormula;
             } else if("各项占静态投资" == key) {
-                formulaInfoForShow.Formula = (String)totalFeeentity.StaticPercentFormula;
+                formulaInfoForShow.Formula = totalFeeentity.StaticPercentFormula;
             } else if("合计" == key) {
-                formulaInfoForShow.Formula = (String)totalFeeentity.TotalPriceFormula;
+                formulaInfoForShow.Formula = totalFeeentity.TotalPriceFormula;
             } else if("单位投资" == key) {
-                formulaInfoForShow.Formula = (String)totalFeeentity.UnitInvestFormula;
+                formulaInfoForShow.Formula = totalFeeentity.UnitInvestFormula;
             } else if("工程量" == key) {
-                formulaInfoForShow.Formula = (String)totalFeeentity.AmountFormula;
+                formulaInfoForShow.Formula = totalFeeentity.AmountFormula;
             } else if("拆除工程费" == key) {
-                formulaInfoForShow.Formula = (String)totalFeeentity.BackOutFeeFormula;
+                formulaInfoForShow.Formula = totalFeeentity.BackOutFeeFormula;
             } else if("建筑工程费" == key) {
-                formulaInfoForShow.Formula = (String)totalFeeentity.BuildProjectFeeFormula;
+                formulaInfoForShow.Formula = totalFeeentity.BuildProjectFeeFormula;
             } else if("施工费" == key) {
-                formulaInfoForShow.Formula = (String)totalFeeentity.ConstructFeeFormula;
+                formulaInfoForShow.Formula = totalFeeentity.ConstructFeeFormula;
             } else if("设备购置费" == key) {
-                formulaInfoForShow.Formula = (String)totalFeeentity.EquipmentBuyFeeFormula;
+                formulaInfoForShow.Formula = totalFeeentity.EquipmentBuyFeeFormula;
             } else if("特殊项目" == key) {
-                formulaInfoForShow.Formula = (String)totalFeeentity.EspecialFeeFormula;
+                formulaInfoForShow.Formula = totalFeeentity.EspecialFeeFormula;
             } else if("配件购置费" == key) {
-                formulaInfoForShow.Formula = (String)totalFeeentity.FittingsFeeFormula;
+                formulaInfoForShow.Formula = totalFeeentity.FittingsFeeFormula;
             } else if("安装工程费" == key) {
-                formulaInfoForShow.Formula = (String)totalFeeentity.InstallProjectFeeFormula;
+                formulaInfoForShow.Formula = totalFeeentity.InstallProjectFeeFormula;
             } else if("检修工程费" == key) {
-                formulaInfoForShow.Formula = (String)totalFeeentity.MainProjectFeeFormula;
+                formulaInfoForShow.Formula = totalFeeentity.MainProjectFeeFormula;
             } else if("甲供材料设备费" == key) {
-                formulaInfoForShow.Formula = (String)totalFeeentity.MaterialEquipmentFeeFormula;
+                formulaInfoForShow.Formula = totalFeeentity.MaterialEquipmentFeeFormula;
             }
             formulaInfoForShow.FormulaName = totalFeeentity.Code + "." + key; 
             formulaInfoForShow.FristName = totalFeeentity.Name + "(" + totalFeeentity.Code + ")";
