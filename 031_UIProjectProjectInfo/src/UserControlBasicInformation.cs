@@ -587,7 +587,7 @@ namespace UI.Project.ProjectInfo
 							if ((list[i].Children == null || list[i].Children.Count == 0) && list[i].Code.IsNotBlank())
 							{
 								decimal newUnitPrice = CommonForm.RefreshMaterialLibPrice.GetMaterialPrice(frm.MaterialManager, list[i].Code, m_projectEntity.BaseInfo.PriceList);
-								list[i].UnitPrice = (decimal)newUnitPrice;
+								list[i].UnitPrice = newUnitPrice;
 							}
 						}
 						text += "刷新零星项目人工台班价格";
