@@ -955,7 +955,7 @@ namespace UI.Project.QuantityEdit
             mixRatio.IsDivideUnit = resMixtureRatio.DevUnit;
             foreach (ResMaterialQuantityEntity subQuantity in resMixtureRatio.Children)
             {
-                MaterialEntity material = ChangeBillMaterial(subQuantity as ResMaterialQuantityEntity, project, specialType, ucResource);
+                MaterialEntity material = ChangeBillMaterial(subQuantity, project, specialType, ucResource);
                 mixRatio.Children.Add(material);
                 material.Parent = mixRatio;
             }

@@ -378,7 +378,7 @@ namespace UI.Project.QuantityEdit
                 newQty.CombinationParent = curQty.CombinationParent;
                 newQty.CatalogName = curQty.CatalogName;
             }
-            BillEntity bill = curQty.GetBelongBillQuantity() as BillEntity;
+            BillEntity bill = curQty.GetBelongBillQuantity();
             // Changing a resource under a bill makes that bill non-standard when bill codes are
             // rebuilt.
             if (bill != null && SystemPathConfig.IsReBuildBillCode)
@@ -607,7 +607,7 @@ namespace UI.Project.QuantityEdit
                     newQty.CombinationParent = curQty.CombinationParent;
                     newQty.CatalogName = curQty.CatalogName;
                 }
-                BillEntity bill = curQty.GetBelongBillQuantity() as BillEntity;
+                BillEntity bill = curQty.GetBelongBillQuantity();
                 if (bill != null && SystemPathConfig.IsReBuildBillCode)
                 {
                     bill.IsStandard = false;

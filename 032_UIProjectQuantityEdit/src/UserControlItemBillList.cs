@@ -1921,7 +1921,7 @@ namespace UI.Project.QuantityEdit
             Control cbC = null;
             Control cbB = null;
             Splitter box = image.Parent as Splitter;
-            Control parent = box.Parent as Control;
+            Control parent = box.Parent;
             foreach (Control con in parent.Controls)
             {
                 // Panels are found by their designer Name, so renaming panelBottom or panelTop

@@ -534,7 +534,7 @@ namespace UI.Project.QuantityEdit
             // Any row after the first is blocked when the row directly above it is settlement-locked.
             if (index > 0)
             {
-                if ((quantity.Parent.Children[index - 1] as QuantityBaseEntity).IsSettlementLock)
+                if (quantity.Parent.Children[index - 1].IsSettlementLock)
                 {
                     return false;
                 }

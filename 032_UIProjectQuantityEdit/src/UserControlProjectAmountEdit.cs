@@ -86,7 +86,7 @@ namespace UI.Project.QuantityEdit
             m_c1FlexGridCatalog = new C1FlexGridExtend<QuantityBaseEntity>(false, false, 1);
             // A frozen index of zero or less falls back to 6 frozen columns. A stored 3 freezes 3
             // columns, and a stored 0 or -2 freezes 6.
-            m_c1FlexGridQuantity.Cols.Frozen = (int)(m_project.QuantityEditColumnFrozenIndex > 0 ? m_project.QuantityEditColumnFrozenIndex : 6); ;
+            m_c1FlexGridQuantity.Cols.Frozen = m_project.QuantityEditColumnFrozenIndex > 0 ? m_project.QuantityEditColumnFrozenIndex : 6; ;
             m_c1FlexGridCatalog.Parent = this.C1TabControlBuild;
             //表格相关事件绑定
             m_c1FlexGridCatalog.Cols[0].Visible = false;

@@ -666,7 +666,7 @@ namespace UI.Project.QuantityEdit
 
                 foreach (RelationRationEntity relationRation in list)
                 {
-                    RelationRationEntity resRelationRation = relationRation as RelationRationEntity;
+                    RelationRationEntity resRelationRation = relationRation;
                     RationEntity rationQty = DataConvert.ChangeRelationRation(resRelationRation, this.m_project, this.m_ucResourceSelect); ;
                     // Each related ration's quantity scales with the material amount. Example: a
                     // per-unit amount of 0.5 with a material amount of 4 gives the formula "2".
@@ -694,7 +694,7 @@ namespace UI.Project.QuantityEdit
 
                 foreach (RelationRationEntity relationRation in list)
                 {
-                    RelationRationEntity resRelationRation = relationRation as RelationRationEntity;
+                    RelationRationEntity resRelationRation = relationRation;
                     RationEntity rationQty = DataConvert.ChangeRelationRation(resRelationRation, this.m_project, this.m_ucResourceSelect);
                     rationQty.Formula = (resRelationRation.Amount * materialAmount).ToString();
                     commandList.Add(new AddCommand<QuantityBaseEntity>(quantityTreeOper, curQty, rationQty));
