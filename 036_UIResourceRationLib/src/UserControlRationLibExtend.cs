@@ -260,7 +260,7 @@ namespace UI.Resource.RationLib
         }
         private void c1fgRationChapterTree_Click(object sender, EventArgs e)
         {
-            ResRationCatalogEntity item = (ResRationCatalogEntity)m_rationCatalogTree.GetSelectItem();
+            ResRationCatalogEntity item = m_rationCatalogTree.GetSelectItem();
             if (null == item)
             {
                 // With no chapter selected, the notes are cleared but the rate list keeps whatever
@@ -329,7 +329,7 @@ namespace UI.Resource.RationLib
         /// <returns></returns>
         public ResRationEntity GetSelectRation()
         {
-            ResRationEntity item = (ResRationEntity)m_c1FlexRationList.GetSelectItem();
+            ResRationEntity item = m_c1FlexRationList.GetSelectItem();
             return item;
         }
         /// <summary>
