@@ -961,7 +961,7 @@ namespace UI.ResourceManager
             {
                 return new List<ResStandardDesignEntity>();
             }
-            return ucTypicalStandarLib.FindStandardDesignList((int)keyType, key, nCount);
+            return ucTypicalStandarLib.FindStandardDesignList(keyType, key, nCount);
         }
 
         /// <summary>
