@@ -11,7 +11,7 @@ using Xunit;
 namespace ZalsaZa.Tests
 {
     /// <summary>
-    /// The update check and download through 004's own classes, against the stand-in update server on loopback.
+    /// The update check and download through AutoUpdater's own classes, against the stand-in update server on loopback.
     /// The program folder (AutoUpdateGlobalVariables.MainApplicationDirectory) is a temp folder per test.
     /// </summary>
     public class AutoUpdaterTests : IDisposable

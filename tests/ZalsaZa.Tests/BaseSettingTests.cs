@@ -8,7 +8,7 @@ using Xunit;
 namespace ZalsaZa.Tests
 {
     /// <summary>
-    /// The start's settings, update copy, dongle check, formulas and rounding, through 007's own classes.
+    /// The start's settings, update copy, dongle check, formulas and rounding, through Base.BaseSetting's own classes.
     /// They share the program folder (SystemPath.ApplicationPath), so they run one at a time.
     /// </summary>
     [Collection("ProgramFolder")]

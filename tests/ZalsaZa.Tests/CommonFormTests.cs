@@ -14,7 +14,7 @@ using static Base.BaseData.DefineEnum;
 namespace ZalsaZa.Tests
 {
     /// <summary>
-    /// The shared project forms and edit helpers (043): a project's materials, equipment and resources summed per
+    /// The shared project forms and edit helpers (UI.Project.CommonForm): a project's materials, equipment and resources summed per
     /// item as the material analysis and the reports list them, the rate-adjust lookup, the price refresh from a
     /// material library through the price dialog, and the catalog dialog. PopMessage is shared, so these run with the
     /// other tests of the program folder.

@@ -7,7 +7,7 @@ using Xunit;
 namespace ZalsaZa.Tests
 {
     /// <summary>
-    /// 017's earthwork item: read from its XML node, its quantity from its formula.
+    /// Model.CommonModel's earthwork item: read from its XML node, its quantity from its formula.
     /// </summary>
     public class CommonModelTests
     {

@@ -10,7 +10,7 @@ using Xunit;
 namespace ZalsaZa.Tests
 {
     /// <summary>
-    /// 008's dialogs, the start's splash and progress windows, and the tree grid's edit operations.
+    /// Base.CustomControls' dialogs, the start's splash and progress windows, and the tree grid's edit operations.
     /// Dialogs are driven from a timer on the test's own thread, which keeps ticking inside ShowDialog.
     /// PopMessage's window belongs to the thread that first used it, so these run with the other tests that use it.
     /// </summary>

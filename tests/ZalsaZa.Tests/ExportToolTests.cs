@@ -12,7 +12,7 @@ using static Base.BaseData.DefineEnum;
 namespace ZalsaZa.Tests
 {
     /// <summary>
-    /// The material inventory and total budget exports (002): a project's materials and equipment written through the
+    /// The material inventory and total budget exports (ExportTool): a project's materials and equipment written through the
     /// shipped template as the material analysis screen writes them, and read back; the budget rows and their codes.
     /// ExcelUtil logs through PopMessage, so these run with the other tests of the program folder.
     /// </summary>

@@ -9,7 +9,7 @@ using static ZalsaZa.Tests.UiDriver;
 namespace ZalsaZa.Tests
 {
     /// <summary>
-    /// The formula calculator (045) that the quantity screens open: the result shown while typing, the formula handed
+    /// The formula calculator (Tool.FormulaCalculator) that the quantity screens open: the result shown while typing, the formula handed
     /// back, and a wrong formula kept in the dialog.
     /// </summary>
     [Collection("ProgramFolder")]

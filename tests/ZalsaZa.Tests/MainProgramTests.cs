@@ -23,7 +23,7 @@ namespace ZalsaZa.Tests
     /// The main program behind its licence check: the main window and its ribbon, a project made from the shipped
     /// template through the window's own create path, saved and opened again, a batch of projects made from a sheet
     /// through the batch wizard, and the licence prompt with no key.
-    /// The data shipped in 015_ZalsaZa/app is put into the program folder; the window's one-second timer (the
+    /// The data shipped in ZalsaZa/app is put into the program folder; the window's one-second timer (the
     /// licence check among its jobs) is stopped except where the check itself is tested. With no key the window's
     /// open path refuses the saved project, so it is shown again behind that check (what the path does after it).
     /// </summary>

@@ -16,7 +16,7 @@ using static ZalsaZa.Tests.UiDriver;
 namespace ZalsaZa.Tests
 {
     /// <summary>
-    /// The equipment/material library screen (044) on the library shipped in 015_ZalsaZa/app/资源库/设备材料库: edited
+    /// The equipment/material library screen (UI.Resource.MaterialLib) on the library shipped in ZalsaZa/app/资源库/设备材料库: edited
     /// as the resource-library window opens it, picked from as the resource panel opens it, and the 增加费 dialog.
     /// </summary>
     [Collection("ProgramFolder")]

@@ -16,7 +16,7 @@ namespace ZalsaZa.Tests
 
         public void Dispose() { Directory.Delete(m_dir, true); }
 
-        // Declared as 007_BaseBaseSetting/src/Setting.cs declares them.
+        // Declared as Base.BaseSetting/src/Setting.cs declares them.
         [DllImport("kernel32")]
         private static extern long WritePrivateProfileString(string section, string key, string val, string filePath);
 

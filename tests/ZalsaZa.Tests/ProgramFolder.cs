@@ -9,7 +9,7 @@ namespace ZalsaZa.Tests
     /// <summary>
     /// The tests that use the program folder (SystemPath.ApplicationPath, the test host's folder) run one at a time.
     /// Before the first and after the last, what the program and the tests put there is removed: the names shipped
-    /// in 015_ZalsaZa/app, and what the program writes there: the log, the backups, the recovery list and the
+    /// in ZalsaZa/app, and what the program writes there: the log, the backups, the recovery list and the
     /// default project folder.
     /// </summary>
     [CollectionDefinition("ProgramFolder")]

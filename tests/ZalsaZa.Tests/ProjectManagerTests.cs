@@ -20,7 +20,7 @@ namespace ZalsaZa.Tests
     /// <summary>
     /// Projects through UI.ProjectManager: made from the shipped template as the new-project wizard hands it over,
     /// edited, saved and opened again; the recent-project list and the backups; projects that cannot be opened.
-    /// The templates and Setting.binary shipped in 015_ZalsaZa/app are put into the program folder for the tests.
+    /// The templates and Setting.binary shipped in ZalsaZa/app are put into the program folder for the tests.
     /// </summary>
     [Collection("ProgramFolder")]
     public class ProjectManagerTests : IDisposable

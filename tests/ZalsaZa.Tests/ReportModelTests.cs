@@ -16,7 +16,7 @@ namespace ZalsaZa.Tests
 {
     /// <summary>
     /// The reports of a project: its report list opened the way the project manager opens it (the shipped
-    /// templates of 015_ZalsaZa/app/模板库/报表模板 merged into the project file), each report's table built
+    /// templates of ZalsaZa/app/模板库/报表模板 merged into the project file), each report's table built
     /// from the project, and the error paths of missing report data. The templates are read from the program
     /// folder and PopMessage is shared, so these run with the other tests of the program folder.
     /// </summary>

@@ -17,8 +17,8 @@ using static ZalsaZa.Tests.UiDriver;
 namespace ZalsaZa.Tests
 {
     /// <summary>
-    /// The resource-library screens (034 bill guide, 035 labour/material/machine, 036 ration, 037 single fee), each
-    /// opened on the library shipped in 015_ZalsaZa/app/资源库 the way the resource manager opens it, an item added
+    /// The resource-library screens (UI.Resource.BillLib: bill guide, UI.Resource.LabourStuffMachineLib: labour/material/machine, UI.Resource.RationLib: ration, UI.Resource.SingleFeeLib: single fee), each
+    /// opened on the library shipped in ZalsaZa/app/资源库 the way the resource manager opens it, an item added
     /// and saved through the screen's own handlers, and read back. They share PopMessage and the program folder.
     /// </summary>
     [Collection("ProgramFolder")]

@@ -14,7 +14,7 @@ using static ZalsaZa.Tests.UiDriver;
 namespace ZalsaZa.Tests
 {
     /// <summary>
-    /// The resource panel beside the quantity editor (039): the shipped libraries of 015_ZalsaZa/app/资源库, named in the
+    /// The resource panel beside the quantity editor (UI.ResourceManager): the shipped libraries of ZalsaZa/app/资源库, named in the
     /// shipped Setting.binary, opened by its library buttons; the picked items handed to its subscriber (the quantity
     /// editor's AddResourceData); the editor's code/name look-up (ResourceQuery).
     /// </summary>

@@ -27,7 +27,7 @@ using static ZalsaZa.Tests.UiDriver;
 namespace ZalsaZa.Tests
 {
     /// <summary>
-    /// The sample data shipped in 015_ZalsaZa/app, reached from the main window behind its licence check (its
+    /// The sample data shipped in ZalsaZa/app, reached from the main window behind its licence check (its
     /// one-second timer stopped): 基本信息 ▸ 材料库设置 with the bid material library, a bill's 土石方 with the
     /// earthwork rations of Calration.binary, 典造分析 ▸ 自动关联 with the typical-cost library, 资源库's new
     /// combination library from its template, 工程审核's 总算表 summary through its templates, and 设置项目划分 for a

@@ -19,7 +19,7 @@ namespace ZalsaZa.Tests
 {
     /// <summary>
     /// The settings and basic-information screens, opened from the main window behind its licence check, on the
-    /// data shipped in 015_ZalsaZa/app: 参数设置 (the colours and the automatic backup of Setting.binary), 配网设置 (the
+    /// data shipped in ZalsaZa/app: 参数设置 (the colours and the automatic backup of Setting.binary), 配网设置 (the
     /// 招投标总算表 template picked), 编制年价差 (the coefficient templates), and a project made from a shipped template
     /// with its 价差调整, 运输参数, 编制说明 and 封面 (the entries of the template's 工程基本信息, the default view of
     /// system.ini). Each edit is saved and read back.

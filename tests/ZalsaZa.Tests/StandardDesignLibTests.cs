@@ -14,8 +14,8 @@ using static ZalsaZa.Tests.UiDriver;
 namespace ZalsaZa.Tests
 {
     /// <summary>
-    /// 038's standard-design / combination library browser as the resource manager (039) uses it: the library shipped in
-    /// 015_ZalsaZa/app/资源库 opened from the program's library folder, browsed, searched and a design handed back.
+    /// UI.Resource.StandardDesignLib's standard-design / combination library browser as the resource manager (UI.ResourceManager) uses it: the library shipped in
+    /// ZalsaZa/app/资源库 opened from the program's library folder, browsed, searched and a design handed back.
     /// </summary>
     [Collection("ProgramFolder")]
     public class StandardDesignLibTests : IDisposable
@@ -38,7 +38,7 @@ namespace ZalsaZa.Tests
             return m_path;
         }
 
-        /// <summary>The control as 039 makes it, in a window.</summary>
+        /// <summary>The control as UI.ResourceManager makes it, in a window.</summary>
         private UserControlStandardDesignSelectList Shown(string path)
         {
             UserControlStandardDesignSelectList list = new UserControlStandardDesignSelectList { Dock = DockStyle.Fill };
@@ -83,7 +83,7 @@ namespace ZalsaZa.Tests
             ResStandardDesignEntity design = (ResStandardDesignEntity)list.GetSelectStandardDesign();
             Assert.Equal("030101001=1(PX1-2=1 500011432=1) 030101002=1(PX1-12=1 500021517=2 500027411=6 500025908=3)", Amounts(design.QuantityRoot));
 
-            // 039 inserts on a double-click; the quantity typed there scales the whole design.
+            // UI.ResourceManager inserts on a double-click; the quantity typed there scales the whole design.
             typeof(Control).GetMethod("OnDoubleClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(tree, new object[] { EventArgs.Empty });
             Assert.Equal(1, doubleClicks);
             ResStandardDesignEntity taken = (ResStandardDesignEntity)design.Clone();

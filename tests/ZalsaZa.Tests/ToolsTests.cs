@@ -21,7 +21,7 @@ namespace ZalsaZa.Tests
     /// <summary>
     /// The quantity helpers (graphics, metal) as the quantity editor opens them, the CAD import's start
     /// without a CAD system, and the Excel library. The helpers read 工具图元 from the program folder:
-    /// the shipped copy (015_ZalsaZa/app) is put there for the test.
+    /// the shipped copy (ZalsaZa/app) is put there for the test.
     /// </summary>
     [Collection("ProgramFolder")]
     public class ToolsTests : IDisposable

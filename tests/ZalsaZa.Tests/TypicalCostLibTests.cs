@@ -17,14 +17,14 @@ using static ZalsaZa.Tests.UiDriver;
 namespace ZalsaZa.Tests
 {
     /// <summary>
-    /// 028's typical-cost library screens: the library screen of 015's resource-library window (with the shipped
+    /// UI.Resource.TypicalCostLib's typical-cost library screens: the library screen of ZalsaZa's resource-library window (with the shipped
     /// 典造库 template a plain library is turned typical when opened), its parameter and terrain forms, the fee
-    /// formula checker, the select list of 039's resource manager and the ration conversion 032 uses.
+    /// formula checker, the select list of UI.ResourceManager's resource manager and the ration conversion UI.Project.QuantityEdit uses.
     /// </summary>
     [Collection("ProgramFolder")]
     public class TypicalCostLibTests : IDisposable
     {
-        /// <summary>What the typical screen asks of 039's resource manager: a control it docks in its bottom panel.</summary>
+        /// <summary>What the typical screen asks of UI.ResourceManager's resource manager: a control it docks in its bottom panel.</summary>
         private class ResourceManager : UserControl, IResourceManager
         {
             public event AddResourceDataHandle AddResourceDataEvent;
@@ -78,7 +78,7 @@ namespace ZalsaZa.Tests
             return control;
         }
 
-        /// <summary>A sample library shipped in 015_ZalsaZa/app/资源库.</summary>
+        /// <summary>A sample library shipped in ZalsaZa/app/资源库.</summary>
         private static string Shipped(string kind, string name)
         {
             return UiDriver.Shipped("资源库", kind, "配网", name);
@@ -257,7 +257,7 @@ namespace ZalsaZa.Tests
             Assert.Equal("PW-10-Z12", Assert.Single(list.FindStandardDesignListByCode("pw-10-z12")).Code);
             Assert.Empty(list.FindStandardDesignListByCode(" "));
 
-            // 032 turns a ration picked by code into a quantity row, its priced items as the row's LSM.
+            // UI.Project.QuantityEdit turns a ration picked by code into a quantity row, its priced items as the row's LSM.
             RationQuery query = new RationQuery(Shipped("定额库", "示例定额库.binary"));
             bool ok = false;
             ResRationQuantityEntity quantity = TypicalTransformQuantity.RationEntityToQuantity(query.GetRationEntity("PX1-2"), ref ok, query, false);

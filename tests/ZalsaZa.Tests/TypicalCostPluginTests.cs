@@ -11,7 +11,7 @@ using static Base.BaseData.DefineEnum;
 namespace ZalsaZa.Tests
 {
     /// <summary>
-    /// The typical-cost calculator every opened project gets (022): the typical cost of the combinations tied to a
+    /// The typical-cost calculator every opened project gets (Plugin.TypicalCostPlugin): the typical cost of the combinations tied to a
     /// library module, its split over the fee items, and the fee table of a correction trial. CalculateProject reports
     /// through PopMessage, so these run with the other tests of the program folder.
     /// </summary>

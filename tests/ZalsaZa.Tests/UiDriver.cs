@@ -105,15 +105,15 @@ namespace ZalsaZa.Tests
         internal static IDictionary<string, bool> FeatureCache() =>
             (IDictionary<string, bool>)typeof(GlobalVariables).GetField("dicFeatures", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
 
-        /// <summary>The path of a file or folder shipped in 015_ZalsaZa/app (the repository is found above the tests' folder).</summary>
+        /// <summary>The path of a file or folder shipped in ZalsaZa/app (the repository is found above the tests' folder).</summary>
         internal static string Shipped(params string[] relative)
         {
             string dir = AppDomain.CurrentDomain.BaseDirectory;
-            while (!Directory.Exists(Path.Combine(dir, "015_ZalsaZa"))) dir = Path.GetDirectoryName(dir.TrimEnd('/'));
-            return Path.Combine(new[] { dir, "015_ZalsaZa", "app" }.Concat(relative).ToArray());
+            while (!Directory.Exists(Path.Combine(dir, "ZalsaZa"))) dir = Path.GetDirectoryName(dir.TrimEnd('/'));
+            return Path.Combine(new[] { dir, "ZalsaZa", "app" }.Concat(relative).ToArray());
         }
 
-        /// <summary>Copies the files of a file or folder shipped in 015_ZalsaZa/app into the program folder, noting each file's former content (null: none) for Restore.</summary>
+        /// <summary>Copies the files of a file or folder shipped in ZalsaZa/app into the program folder, noting each file's former content (null: none) for Restore.</summary>
         internal static void ShipFiles(string relative, List<KeyValuePair<string, byte[]>> shipped)
         {
             string source = Shipped(relative);
@@ -136,7 +136,7 @@ namespace ZalsaZa.Tests
             }
         }
 
-        /// <summary>Copies a file or folder shipped in 015_ZalsaZa/app into the program folder; returns what to delete afterwards.</summary>
+        /// <summary>Copies a file or folder shipped in ZalsaZa/app into the program folder; returns what to delete afterwards.</summary>
         internal static string ShipToProgramFolder(string relative)
         {
             string source = Shipped(relative), target = Path.Combine(SystemPath.ApplicationPath, relative);
