@@ -198,7 +198,7 @@ namespace UI.Project.QuantityEdit
         /// <param name="e"></param>
         private void cbtCut_Click(object sender, EventArgs e)
         {
-            m_commonEdit.CutQuantity(10002);
+            m_commonEdit.CutQuantity(DataStorageManage.STORE_BILL_QUANTITY);
         }
         /// <summary>
         /// 复制
@@ -207,7 +207,7 @@ namespace UI.Project.QuantityEdit
         /// <param name="e"></param>
         private void cbtCopy_Click(object sender, EventArgs e)
         {
-            m_commonEdit.CopyQuantity(10002);
+            m_commonEdit.CopyQuantity(DataStorageManage.STORE_BILL_QUANTITY);
             SetToolButtonEnable();
         }
         /// <summary>

@@ -556,11 +556,11 @@ namespace UI.Project.QuantityEdit
             {
                 // Cut, copy, paste and GetPasteEnable must all use the same storage key for a
                 // project type. Line projects and other projects each keep their own clipboard.
-                m_commonEdit.CutQuantity(10010);
+                m_commonEdit.CutQuantity(DataStorageManage.STORE_IMP_QUANTITY);
             }
             else
             {
-                m_commonEdit.CutQuantity(10011);
+                m_commonEdit.CutQuantity(DataStorageManage.STORE_MAIN_QUANTITY);
             }
         }
 
@@ -568,11 +568,11 @@ namespace UI.Project.QuantityEdit
         {
             if (this.m_project.BaseInfo.ProjectPropertyInfo.ProjectType == DefineEnum.ProjectType.IMP)
             {
-                m_commonEdit.CopyQuantity(10010);
+                m_commonEdit.CopyQuantity(DataStorageManage.STORE_IMP_QUANTITY);
             }
             else
             {
-                m_commonEdit.CopyQuantity(10011);
+                m_commonEdit.CopyQuantity(DataStorageManage.STORE_MAIN_QUANTITY);
             }
 
             SetToolButtonEnable();

@@ -247,7 +247,7 @@ namespace UI.Project.QuantityEdit
         {
             // The same storage key is used by cut, copy and paste, so all three share one
             // clipboard slot.
-            m_commonEdit.CutQuantity(10002);
+            m_commonEdit.CutQuantity(DataStorageManage.STORE_BILL_QUANTITY);
         }
 
         /// <summary>
@@ -257,7 +257,7 @@ namespace UI.Project.QuantityEdit
         /// <param name="e">事件对象</param>
         private void CMenuItemCopy_Click(object sender, EventArgs e)
         {
-            m_commonEdit.CopyQuantity(10002);
+            m_commonEdit.CopyQuantity(DataStorageManage.STORE_BILL_QUANTITY);
             this.SetToolButtonEnable();
         }
 

@@ -183,12 +183,12 @@ namespace UI.Project.QuantityEdit
             // 10009 is the storage slot that paste reads back through
             // DataStorageManage.GetDataStorage, so cut, copy and paste must all use the same
             // value.
-            m_commonEdit.CutQuantity(10009);
+            m_commonEdit.CutQuantity(DataStorageManage.STORE_RATION_QUANTITY);
         }
 
         private void CMenuItemCopy_Click(object sender, EventArgs e)
         {
-            m_commonEdit.CopyQuantity(10009);
+            m_commonEdit.CopyQuantity(DataStorageManage.STORE_RATION_QUANTITY);
             SetToolButtonEnable();
         }
 

@@ -981,9 +981,9 @@ namespace UI.Resource.StandardDesignLib
             {
                 if (m_standardDesignLibManager.IsCombination )
                 {
-                    return 10013;
+                    return DataStorageManage.STORE_COMBINATION_QUANTITY;
                 }
-                return 10012;
+                return DataStorageManage.STORE_STANDARD_QUANTITY;
             }
         }
         private int STORE_LIB_COMBINATION
@@ -992,9 +992,9 @@ namespace UI.Resource.StandardDesignLib
             {
                 if (m_standardDesignLibManager.IsCombination)
                 {
-                    return 10015;
+                    return DataStorageManage.STORE_LIB_COMBINATION;
                 }
-                return 10014;
+                return DataStorageManage.STORE_LIB_STANDARD;
             }
            
         }

@@ -40,11 +40,11 @@ namespace UI.Resource.TypicalCostLib
             {
                 if (m_standardDesignLibManager.IsCombination)
                 {
-                    return 10013;
+                    return DataStorageManage.STORE_COMBINATION_QUANTITY;
                 }
                 else
                 {
-                    return 10012;
+                    return DataStorageManage.STORE_STANDARD_QUANTITY;
                 }
             }
         }
@@ -59,11 +59,11 @@ namespace UI.Resource.TypicalCostLib
             {
                 if (m_standardDesignLibManager.IsCombination)
                 {
-                    return 10015;
+                    return DataStorageManage.STORE_LIB_COMBINATION;
                 }
                 else
                 {
-                    return 10014;
+                    return DataStorageManage.STORE_LIB_STANDARD;
                 }
             }
         }
