@@ -557,7 +557,7 @@ namespace FileConverter
                 {
                     XmlNodeExtend itemNode = new XmlNodeExtend();
                     itemNode.Name = "ITEM";
-                    itemNode.SetAttribute("名称", pair.Value);
+                    itemNode.SetAttribute("名称", pair.Key == "PROJECT_ID" ? techEcnomicParameters.ProjectIdNameDictionary[strProjectType] : pair.Value);
                     // With no row the item is still written, with an empty value, so every known
                     // index name appears.
                     if (techEconomicTable.Rows.Count > 0)

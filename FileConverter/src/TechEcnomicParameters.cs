@@ -12,15 +12,21 @@ namespace FileConverter
         /// </summary>
         public Dictionary<string, string> TechEcnomicNameDictionary = new Dictionary<string, string>();
         /// <summary>
+        /// 工程类别与项目ID编号的字典: 各类工程都有PROJECT_ID字段, 各自对应本页的项目ID
+        /// </summary>
+        public Dictionary<string, string> ProjectIdNameDictionary = new Dictionary<string, string>();
+        /// <summary>
         /// 构造函数
         /// </summary>
         public TechEcnomicParameters()
         {
             // 电源参数
             TechEcnomicNameDictionary["PROJECT_ID"]= "textProjectIdPower"; // 项目ID
+            ProjectIdNameDictionary["配电站（开关站）"] = "textProjectIdPower";
             // Keys are database field names and values are input-control names. The indexer
             // overwrites rather than throws, so a key repeated in a later section replaces the
-            // earlier control.
+            // earlier control; PROJECT_ID, in every section, takes its control from
+            // ProjectIdNameDictionary instead.
             TechEcnomicNameDictionary["CONSTRUCT_CAPACITY"]= "textConstructCapacity"; // 建设规模
             TechEcnomicNameDictionary["PLAN_CAPACITY"]= "textPlanCapacity"; // 规划规模
             TechEcnomicNameDictionary["STATION_AREA"]= "textStationArea"; // 占地面积
@@ -53,7 +59,7 @@ namespace FileConverter
             TechEcnomicNameDictionary["EQUIPMENT_COSTS"]= "textEquipmentCosts"; // 设备购置费
             TechEcnomicNameDictionary["LAND_COMPENSATION"]= "textLandCompensation"; // 小计-土地及青苗赔偿费
             // 架空线路参数
-            TechEcnomicNameDictionary["PROJECT_ID"] = "textProjectIdWire"; // 项目ID
+            ProjectIdNameDictionary["架空线路工程"] = "textProjectIdWire"; // 项目ID
             TechEcnomicNameDictionary["WIND_VELOCITY"] = "textWindVelocity"; // 基本风速
             TechEcnomicNameDictionary["ICING_THICKNESS"] = "textIcingThickness"; // 覆冰厚度
             TechEcnomicNameDictionary["AVERAGE_ALTITUDE"] = "textAverageAltitude"; // 平均海拔高度
@@ -102,7 +108,7 @@ namespace FileConverter
             TechEcnomicNameDictionary["AERIAL_CONSTRUCTION_COST"] = "textAerialConstructionCost"; // 架空线路建筑工程费
             TechEcnomicNameDictionary["AERIAL_INSTALLATION_COST"] = "textAerialInstallationCost"; // 架空线路安装工程费
             // 箱式变电站
-            TechEcnomicNameDictionary["PROJECT_ID"] = "textProjectIdKit"; // 项目ID
+            ProjectIdNameDictionary["成套式变电站"] = "textProjectIdKit"; // 项目ID
             TechEcnomicNameDictionary["BOX_SUBSTATION_TYPEA"] = "textBoxSubstationTypea"; // 箱式变电站型式(一)
             TechEcnomicNameDictionary["BOX_SUBSTATION_TENKV_INA"] = "textBoxSubstationTenkvIna"; // 10KV进线回路数 (一)
             TechEcnomicNameDictionary["BOX_SUBSTATION_ONEKV_OUTA"] = "textBoxSubstationOnekvOuta"; // 0.4KV出线回路数 (一)
@@ -128,7 +134,7 @@ namespace FileConverter
             TechEcnomicNameDictionary["INTEGRATED_SUBS_INST_COST"] = "textIntegratedSubsInstCost"; // 安装工程费
             TechEcnomicNameDictionary["GROUNDWORK_TYPE"] = "textGroundworkType"; // 基础型式
             // 配电电缆线路
-            TechEcnomicNameDictionary["PROJECT_ID"] = "textProjectIdCable"; // 项目ID
+            ProjectIdNameDictionary["电缆线路工程"] = "textProjectIdCable"; // 项目ID
             TechEcnomicNameDictionary["CABLE_START"] = "textCableStart"; // 起始点
             TechEcnomicNameDictionary["CABLE_END"] = "textCableEnd"; // 终止点
             TechEcnomicNameDictionary["CABLE_LENGTH"] = "textCableLength"; // 电缆线路长度
@@ -181,7 +187,7 @@ namespace FileConverter
             TechEcnomicNameDictionary["GROUNDING_TYPE"] = "textGroundingType"; // 接地箱型式
             TechEcnomicNameDictionary["GROUNDING_PART_PRICE"] = "textGroundingPartPrice"; // 部价
             // 变电站远动系统参数
-            TechEcnomicNameDictionary["PROJECT_ID"] = "textProjectIdRobo"; // 项目ID
+            ProjectIdNameDictionary["通信及调度自动化"] = "textProjectIdRobo"; // 项目ID
             TechEcnomicNameDictionary["DISPATCHING_MODE"] = "textDispatchingMode"; // 调度方式
             TechEcnomicNameDictionary["COMMUNICATE_MODE"] = "textCommunicateMode"; // 调度通信方式
             TechEcnomicNameDictionary["COMMUNICATE_EQUIPMENT_SPEC"] = "textCommunicateEquipmentSpec"; // 配套通信设备规格及主要指标 

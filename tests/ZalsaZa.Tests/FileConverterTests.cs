@@ -198,6 +198,9 @@ namespace ZalsaZa.Tests
             Assert.Equal("按参数计算", items.GetChildren().Single(i => i.ContainsKey("radioButtonAccrualType")).GetAttribute("radioButtonAccrualType"));
             Assert.Equal("2015-03-07", Child(Child(baseInfo, "COVER"), "ITEM", "名称", "创建时间").GetAttribute("值"));
             Assert.Equal(9, Child(Child(baseInfo, "RATE_ADJUST"), "STUFF_MACHINE").GetChildren().Count);
+            // Each section's PROJECT_ID goes to that section's own project ID box.
+            Assert.Equal(new[] { "textProjectIdPower", "textProjectIdKit", "textProjectIdWire", "textProjectIdCable", "textProjectIdRobo" },
+                Child(baseInfo, "TECH_ECNOMIC_INDEX").GetChildrenByName("PROJECT_ITEM").Select(s => Child(s, "ITEM").GetAttribute("名称")));
 
             XmlNodeExtend catalogs = Child(Entry(project, "工程量编辑.binary"), "CATALOG_TEMPLATE");
             Assert.Equal(new[] { "建筑工程", "安装工程", "拆除工程" }, catalogs.GetChildren().Select(c => c.GetAttribute("名称")));
