@@ -230,6 +230,7 @@ namespace Base.BaseSetting
                 if (!m_xmlDocumentExtend.Load(configPath, false))
                 {
                     PopMessage.PopupMessage("系统配置文件" + configPath + "读取失败！");
+                    m_xmlDocumentExtend = null;
                     return null;
                 }
                 XmlNodeExtend rootNode = m_xmlDocumentExtend.GetRootNode();
@@ -245,6 +246,7 @@ namespace Base.BaseSetting
             {
                 PopMessage.PopupMessage("系统配置文件" + configPath + "读取异常！");
                 PopMessage.WriteLog(ex);
+                m_xmlDocumentExtend = null;
                 return null;
             }
 

@@ -73,6 +73,13 @@ namespace ZalsaZa.Tests
 
             Assert.Null(SystemPathConfig.LoadXml());
             Assert.Equal("系统配置文件" + SystemPath.SettingFilePath + "不存在！", PopMessage.messageForm.ContentBox.Text);
+
+            // A settings file that cannot be read gives no document either, and a save then leaves it as it is.
+            File.WriteAllText(InApp("Setting.binary"), "<SystemConfig><CustomConfig>");
+            Assert.Null(SystemPathConfig.LoadXml());
+            Assert.Null(SystemPathConfig.ConfigDocument);
+            SystemPathConfig.SaveXml();
+            Assert.Equal("<SystemConfig><CustomConfig>", File.ReadAllText(SystemPath.SettingFilePath));
         }
 
         [Fact]
