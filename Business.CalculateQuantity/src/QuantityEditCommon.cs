@@ -862,11 +862,11 @@ namespace Business.CalculateQuantity
                         }
                     }
                     // 生成工作内容，通过清单编号从资源库中取出数据
-                    if (earthWorkEntity.BillCode.Trim() == "")
+                    ResBillEntity resBill = null;
+                    if (earthWorkEntity.BillCode.Trim() != "")
                     {
-                        continue;
+                        resBill = m_resourceManage.GetBillFromBillLib(earthWorkEntity.BillCode) as ResBillEntity;
                     }
-                    ResBillEntity resBill = m_resourceManage.GetBillFromBillLib(earthWorkEntity.BillCode) as ResBillEntity;
                     if (resBill != null)
                     {
                         calBill.GuideRule = resBill.BillGuideRule;

@@ -170,6 +170,38 @@ namespace ZalsaZa.Tests
         }
 
         [Fact]
+        public void BatchEarthworkInBillModeAddsTheBillOfAnEarthworkWithoutABillCode()
+        {
+            ProjectEntity project = NewProject(ProjectMode.BILL);
+            CatalogEntity earth = Add<CatalogEntity>(project.BuildQuantityTable, QuantityType.CATALOG, "土石方工程", "");
+            // A grounding trench in ordinary soil, 3 m³ each, twice: 6 m³ under PX2-34; no bill code goes with it.
+            EarthWorkEntity trench = new EarthWorkEntity { Name = "接地槽一", Holetype = "接地槽", Formula = "3", Amount = 2 };
+            trench.SoilPercentList.Add(new Model.ProjectModel.SoilPercent { Name = "普通土", Percent = 100 });
+            string xml = "<RATION_LIB 名称=\"算量定额\"><LABOUR_STUFF_MACHINE_LIB 名称=\"人材机\"/><RATION_CATALOG><RATION_CHAPTER 名称=\"土石方\">"
+                + "<RATION_ITEM 定额编号=\"PX2-34\" 定额名称=\"接地槽开挖\" 单位=\"m³\"/></RATION_CHAPTER></RATION_CATALOG></RATION_LIB>";
+            string path = Path.Combine(Path.GetTempPath(), "Calration_" + Guid.NewGuid().ToString("N") + ".binary");
+            ZipUtil.WriteMemoryStream(path, "<ration-lib-file-key>", new MemoryStream(Encoding.UTF8.GetBytes(xml)));
+
+            QuantityEditCommon.CalRationManager = RationLibManager.Open(path);
+            QuantityEditCommon.ResourceManage = new UI.ResourceManager.UserControlResourceManager(SoftType.PROJECT_EDE, ProjectMode.BILL);
+            try
+            {
+                QuantityEditCommon.BatchStatEarthWork(new List<BillEntity>(), new List<EarthWorkEntity> { trench }, project);
+            }
+            finally
+            {
+                QuantityEditCommon.CalRationManager = null;
+                QuantityEditCommon.ResourceManage = null;
+                File.Delete(path);
+            }
+
+            BillEntity bill = Assert.IsType<BillEntity>(Assert.Single(earth.Children));
+            Assert.Equal(new object[] { "接地槽 接地槽一", 2m, true }, new object[] { bill.Name, bill.Amount, bill.IsAuto });
+            RationEntity ration = Assert.IsType<RationEntity>(Assert.Single(bill.Children));
+            Assert.Equal(new object[] { "PX2-34", 6m, StatisticsType.EARTHWORK }, new object[] { ration.Code, ration.Amount, ration.StatType });
+        }
+
+        [Fact]
         public void LineCrossingsAddUpUnderTheirSupplementaryCodes()
         {
             AccrossTypeEntity root = new AccrossTypeEntity();
