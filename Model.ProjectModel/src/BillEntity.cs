@@ -159,7 +159,7 @@ namespace Model.ProjectModel
             this.Formula = node.GetAttribute("计算式");
             this.Amount = CommonFunctions.ToDecimal(node.GetAttribute("数量").ToString());
             this.IsReadOnly = node.GetAttribute("只读").Equals("True");
-            this.Custom = node.GetAttribute("自定义").ToString().Equals("True");
+            this.Custom = node.GetAttribute("是否自定义").ToString().Equals("True");
             this.ResourceBookInfo = node.GetAttribute("资源库名称").ToString();
             this.CombinationID = node.GetAttribute("组合件ID").ToString();
             this.CatalogName = node.GetAttribute("项目划分名称");
@@ -301,7 +301,7 @@ namespace Model.ProjectModel
             node.SetAttribute("计算式", this.Formula.Replace("*组件量", ""));
             node.SetAttribute("数量", this.Amount.ToString());
             node.SetAttribute("只读", this.IsReadOnly.ToString());
-            node.SetAttribute("自定义", this.Custom.ToString());
+            node.SetAttribute("是否自定义", this.Custom.ToString());
             node.SetAttribute("资源库名称", this.ResourceBookInfo);
             // The combination link is saved as the parent's StorageGuid, or as an empty string
             // when there is no combination parent.

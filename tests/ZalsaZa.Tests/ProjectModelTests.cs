@@ -84,6 +84,7 @@ namespace ZalsaZa.Tests
             CatalogEntity chapter = Add<CatalogEntity>(project.BuildQuantityTable, QuantityType.CATALOG, "1", "");
             BillEntity bill = BuildBill(chapter);
             bill.CalcAmount();
+            bill.Custom = true;   // a custom bill the user added, not one the earthwork statistics made
             SingleFeeEntity fee = Add<SingleFeeEntity>(bill, QuantityType.SINGLEFEE, "FY01", "1");
             fee.SingleFee = 88;
 
@@ -116,6 +117,7 @@ namespace ZalsaZa.Tests
             Assert.Equal("建筑工程", build.Name);
             BillEntity readBill = build.Children.Single().Children.Single() as BillEntity;
             Assert.Equal(new object[] { "010101", "10", 10m }, new object[] { readBill.Code, readBill.Formula, readBill.Amount });
+            Assert.Equal(new[] { true, false }, new[] { readBill.Custom, readBill.IsAuto });
             Assert.Equal("RATION MATERIAL EQUIPMENT SINGLEFEE", string.Join(" ", readBill.Children.Select(c => c.TypeID)));
             RationEntity ration = readBill.Children[0] as RationEntity;
             Assert.Equal(20m, ration.Amount);
