@@ -502,14 +502,13 @@ namespace Model.ProjectModel
         {
             get
             {
-                // && binds tighter than ||, so the last comparison is made even when
-                // MarketPriceInLib is 0. With Percent at 0, any price difference from the library
-                // counts as out of range.
+                // A MarketPriceInLib of 0 (no library price) is never out of range. With Percent
+                // at 0, any other price difference from the library counts as out of range.
                 return !(this.MarketPriceInLib == 0)
                     &&
-                    (this.MarketPriceInLib > this.MatMarketPrice * (1 + Percent))
+                    ((this.MarketPriceInLib > this.MatMarketPrice * (1 + Percent))
                     ||
-                    this.MatMarketPrice > this.MarketPriceInLib * (1 + Percent);
+                    this.MatMarketPrice > this.MarketPriceInLib * (1 + Percent));
 
 
             }

@@ -168,6 +168,12 @@ namespace ZalsaZa.Tests
 
             Assert.Equal("不计税", (bill.Children[1] as MaterialEntity).IsTax);
             Assert.Equal(1.5m, (bill.Children[2] as EquipmentEntity).EquipmentTransportMixRate);
+
+            // A material with a market price and no library price (0) is not out of range; one off its library price is.
+            MaterialEntityLst materials = new MaterialEntityLst { bill.Children[1] as MaterialEntity };
+            Assert.False(materials.IsOutOfRange);
+            materials.MarketPriceInLib = 90;
+            Assert.True(materials.IsOutOfRange);
         }
 
         [Fact]
