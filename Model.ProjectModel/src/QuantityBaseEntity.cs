@@ -501,10 +501,11 @@ namespace Model.ProjectModel
             }
             else
             {
-                // For a non-catalog item with no catalog ancestor, CatalogName keeps whatever
-                // value it already had, such as the one loaded from XML.
+                // For a non-catalog item with no catalog ancestor, and for a Project-type item
+                // (its own catalog parent), CatalogName keeps whatever value it already had, such
+                // as the one loaded from XML.
                 QuantityBaseEntity qtyBase = GetLastCatalogParent();
-                if (qtyBase != null)
+                if (qtyBase != null && qtyBase != this)
                 {
                     this.CatalogName = qtyBase.GetCatalogName();
                 }

@@ -177,6 +177,20 @@ namespace ZalsaZa.Tests
         }
 
         [Fact]
+        public void AProjectTypeNodeNamesNoCatalogAndAnItemTakesItsCatalogsName()
+        {
+            ProjectEntity project = NewProject();
+            QuantityBaseEntity top = QuantityFactory.GetInstance(QuantityType.TOP, project);
+            top.Name = "工程";
+            CatalogEntity catalog = Add<CatalogEntity>(top, QuantityType.CATALOG, "1", "");
+            catalog.Name = "架空线路工程";
+            BillEntity bill = Add<BillEntity>(catalog, QuantityType.BILL, "010101", "1");
+
+            Assert.Equal("", top.GetCatalogName());
+            Assert.Equal("工程.架空线路工程", bill.GetCatalogName());
+        }
+
+        [Fact]
         public void AFeeUnderABillWhoseCombinationIsZeroTotalsZero()
         {
             ProjectEntity project = NewProject();
