@@ -164,6 +164,23 @@ namespace ZalsaZa.Tests
         }
 
         [Fact]
+        public void PriceAnalysisUnitPriceLeavesOutOwnerMaterialAndTransportWeightOfOtherTypesIsEmpty()
+        {
+            // The chapter's material (2 at 500) is owner-supplied: the unit price sums the other columns alone.
+            ProjectEntity project = RationProject();
+            (project.BuildQuantityTable.Children[0] as CatalogEntity).Children.OfType<MaterialEntity>().Single().Provider = "甲供";
+            project.BuildQuantityTable.FeeTableID = "JZ";
+            new CollectFeeCalculate(project).Calculate();
+            Model.ProjectReportModel.BillProjectReport.BillPriceAnalysisSzReportEntity analysis = new Model.ProjectReportModel.BillProjectReport.BillPriceAnalysisSzReportEntity();
+            analysis.BuildReportDataTable(project);
+            DataRow row = analysis.ReportDataTable.Rows[0];
+            Assert.Equal(1000m, decimal.Parse((string)row["主要材料(甲供材料)"]));
+            decimal others = analysis.ReportDataTable.Columns.Cast<DataColumn>().SkipWhile(c => c.ColumnName != "主要材料(乙供材料)").TakeWhile(c => c.ColumnName != "综合单价(不含甲供材料)")
+                .Sum(c => decimal.Parse((string)row[c]));
+            Assert.Equal(others, decimal.Parse((string)row["综合单价(不含甲供材料)"]));
+        }
+
+        [Fact]
         public void MissingReportDataTakesTheErrorPaths()
         {
             ProjectEntity project = RationProject();

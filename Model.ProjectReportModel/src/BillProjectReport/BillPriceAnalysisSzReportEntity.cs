@@ -50,7 +50,8 @@ namespace Model.ProjectReportModel.BillProjectReport
             #region 获取建筑工程造价汇总表
 
             // Disciplines with a null table or a total of zero or less get no rows at all, which
-            // also keeps the share rows below from dividing by a zero total.
+            // also keeps the share rows below from dividing by a zero total unless all of it is
+            // A-supplied material.
             if (projectEntity.BuildQuantityTable != null && projectEntity.BuildQuantityTable.TotalPrice > 0)
             {
                 // Fee table entries are matched by name later, so the fee names used here must
@@ -76,10 +77,9 @@ namespace Model.ProjectReportModel.BillProjectReport
                 // The lookup name has no "(含税)" suffix while the column does; the two strings are
                 // intentionally different and must not be aligned blindly.
                 dataRow["编制年价差(含税)"] = TotalYearPriceDifferenceFee = GetCollcetFeeByName(collectList, "编制年价差");
-                // The total includes the A-supplied material fee even though the column title
-                // excludes it; the shares below are relative to this same sum, so they add up to
-                // about 100% before rounding.
-                dataRow["综合单价(不含甲供材料)"] = Totalprice = mainMaterialFeeA + mainMaterialFeeB + laborFee + stuffFee + machineFee + TSFee + SAFee + CTTCost + DattFee
+                // The total leaves out the A-supplied material fee, as the column title says; the
+                // shares below, the A-supplied one too, are relative to this same sum.
+                dataRow["综合单价(不含甲供材料)"] = Totalprice = mainMaterialFeeB + laborFee + stuffFee + machineFee + TSFee + SAFee + CTTCost + DattFee
                     + NigttConstructionFee + RegulationFee + CorporateManagementFee + ProfitFee + TaxFee + TotalYearPriceDifferenceFee;
                 ReportDataTable.Rows.Add(dataRow);
                 // The share row has no serial number, which leaves it visually attached to the
@@ -133,7 +133,7 @@ namespace Model.ProjectReportModel.BillProjectReport
                 dataRow["利润"] = ProfitFee = GetCollcetFeeByName(collectList, "利润");
                 dataRow["税金"] = TaxFee = GetCollcetFeeByName(collectList, "税金");
                 dataRow["编制年价差(含税)"] = TotalYearPriceDifferenceFee = GetCollcetFeeByName(collectList, "编制年价差");
-                dataRow["综合单价(不含甲供材料)"] = Totalprice = mainMaterialFeeA + mainMaterialFeeB + laborFee + stuffFee + machineFee + TSFee + SAFee + CTTCost + DattFee
+                dataRow["综合单价(不含甲供材料)"] = Totalprice = mainMaterialFeeB + laborFee + stuffFee + machineFee + TSFee + SAFee + CTTCost + DattFee
                     + NigttConstructionFee + RegulationFee + CorporateManagementFee + ProfitFee + TaxFee + TotalYearPriceDifferenceFee;
                 ReportDataTable.Rows.Add(dataRow);
                 dataRow = ReportDataTable.NewRow();
@@ -160,9 +160,9 @@ namespace Model.ProjectReportModel.BillProjectReport
 
             #region 获取拆除工程价格汇总表表
 
-            // The demolition block runs no fee calculation, so its total is only the five direct
-            // costs and the fee columns stay empty; the fee variables keep values from an earlier
-            // block but are not written here.
+            // The demolition block runs no fee calculation, so its total is only the direct costs
+            // less A-supplied material and the fee columns stay empty; the fee variables keep
+            // values from an earlier block but are not written here.
             if (projectEntity.BackoutQuantityTable != null && projectEntity.BackoutQuantityTable.TotalPrice > 0)
             {
                 dataRow = ReportDataTable.NewRow();
@@ -173,7 +173,7 @@ namespace Model.ProjectReportModel.BillProjectReport
                 dataRow["人工费"] = laborFee = projectEntity.BackoutQuantityTable.LaborFee;
                 dataRow["定额材料费"] = stuffFee = projectEntity.BackoutQuantityTable.StuffFee;
                 dataRow["定额机械费"] = machineFee = projectEntity.BackoutQuantityTable.MachineFee;
-                dataRow["综合单价(不含甲供材料)"] = Totalprice = mainMaterialFeeA + mainMaterialFeeB + laborFee + stuffFee + machineFee;
+                dataRow["综合单价(不含甲供材料)"] = Totalprice = mainMaterialFeeB + laborFee + stuffFee + machineFee;
                 ReportDataTable.Rows.Add(dataRow);
                 dataRow = ReportDataTable.NewRow();
                 dataRow["项目名称"] = "占拆除工程费用比重";
