@@ -86,6 +86,7 @@ namespace Model.ProjectReportModel
             // Unlike the build step, this filters on a nonzero TotalWeight rather than a nonzero
             // Amount.
             CatalogEntity catalogEntity = GetCatalog(projectEntity);
+            if (catalogEntity == null) { return true; }
             //获取材料
             List<QuantityBaseEntity> materialList = catalogEntity.GetEnumerator().FindAll(p => p.TypeID == QuantityType.MATERIAL && (p as MaterialEntity).TotalWeight != 0 && (p as MaterialEntity).TransportType.IsNotBlank());
             if (materialList != null && materialList.Count > 0)

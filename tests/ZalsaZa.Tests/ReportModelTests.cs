@@ -178,6 +178,9 @@ namespace ZalsaZa.Tests
             decimal others = analysis.ReportDataTable.Columns.Cast<DataColumn>().SkipWhile(c => c.ColumnName != "主要材料(乙供材料)").TakeWhile(c => c.ColumnName != "综合单价(不含甲供材料)")
                 .Sum(c => decimal.Parse((string)row[c]));
             Assert.Equal(others, decimal.Parse((string)row["综合单价(不含甲供材料)"]));
+
+            // A transport-weight report of a type with no line catalog has nothing to show.
+            Assert.True(new WorkSiteTransportWeightCalcReportEntity { SubProjectType = SubProjectType.SUBSTATION }.IsEmpty(project));
         }
 
         [Fact]
