@@ -20,7 +20,7 @@ namespace Model.ProjectReportModel.ImpProjectReport
         /// <returns></returns>
         public override IList<QuantityBaseEntity> GetQuantityBaseEntityList(ProjectEntity projectEntity)
         {
-            // Distribution-net projects use the overhead-line table and cable projects use the
+            // Overhead-line projects use the overhead-line table and cable projects use the
             // cable table. Every other type, including values added to the enum later, falls back
             // to the install table.
             switch (projectEntity.BaseInfo.ProjectPropertyInfo.SubProjectType)
