@@ -88,6 +88,10 @@ namespace Model.ResourceModel
             {
                 UseParentAmount = node.GetAttribute("是否乘上级数量").ToBool();
             }
+            if ("" != node.GetAttribute("是否除单位"))
+            {
+                DevUnit = node.GetAttribute("是否除单位").ToBool();
+            }
             this.Specification = node.GetAttribute("规格");
             this.LoadChildrenXmlStorage(node);
             return true;
