@@ -411,6 +411,7 @@ namespace Model.ResourceModel
                             ResPriceEntity entityPrice = new ResPriceEntity();
                             entityPrice.PriceID = priceId;
                             entityPrice.Price = matNew.SinglePrice;
+                            iMat.MaterialPriceList = lstPrice ?? new List<ResPriceEntity>();
                             iMat.MaterialPriceList.Add(entityPrice);
                         }
                         else

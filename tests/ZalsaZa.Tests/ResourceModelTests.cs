@@ -154,6 +154,25 @@ namespace ZalsaZa.Tests
         }
 
         [Fact]
+        public void ItemsSavedAndMergedKeepTheirData()
+        {
+            // A mixture item divided by its unit keeps the flag through a save and a load.
+            XmlNodeExtend mixNode = new XmlNodeExtend();
+            Assert.True(new ResMixtureQuantityEntity { Code = "PB001", Unit = "m3", DevUnit = true }.SaveXmlStorage(mixNode));
+            ResMixtureQuantityEntity mixture = new ResMixtureQuantityEntity();
+            Assert.True(mixture.LoadXmlStorage(mixNode));
+            Assert.True(mixture.DevUnit);
+
+            // A matched material with no price list takes the incoming price.
+            MaterialLibManager lib = MaterialLibManager.Open(MaterialLib("合并.binary"));
+            ResMaterialEntity wire = lib.GetMaterialListByCode("500001").Single();
+            wire.MaterialPriceList = null;
+            lib.GetCataLogType("乙供").Children[0].UpdateMaterialInfo(new System.Collections.Generic.List<ResMaterialEntity> {
+                new ResMaterialEntity { MaterialCode = "500001", MaterialName = "钢芯铝绞线", ItemSpec = "JL/G1A-70/10", Unit = "t", SinglePrice = 16000 } }, "P002");
+            Assert.Equal(16000m, wire.GetMaterialPricebyID("P002"));
+        }
+
+        [Fact]
         public void LibraryRulesAndErrorPaths()
         {
             // A ration library whose zip lacks the library entry opens empty.
