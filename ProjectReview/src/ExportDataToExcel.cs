@@ -252,8 +252,9 @@ namespace ProjectReview
                 CatalogReview tempCatalog = new CatalogReview();
                 tempCatalog.Code = info.Code;
                 tempCatalog.ExcelCatalogName = info.CatalogName;
-                // A temporary catalog totals the projects already in the table and then collects
-                // the values of the listed catalogs.
+                // A temporary catalog with no children of its own collects the values of the
+                // catalogs of that name in the tree being exported.
+                info.CatalogList = catalogNode.GetChildrenEnumerator().FindAll(p => p.TypeId == RowDataType.CATALOG && p.CatalogName == info.CatalogName).ConvertAll(p => p as CatalogReview);
                 tempCatalog.CalculateProject(dataTable);
                 tempCatalog.CollectCatalogValueByName(dataTable, info.CatalogList);
                 InsertData(dataTable, tempCatalog);

@@ -114,6 +114,33 @@ namespace ZalsaZa.Tests
         }
 
         [Fact]
+        public void StatisticRowTotalsItsFolderInTheTreeExported()
+        {
+            decimal first = Saved("一号工程", 800);
+            ProjectEntityManager.ActiveProject = new ProjectEntity(null);
+            CatalogReview root = new CatalogReview { FilePath = m_dir, CatalogName = "根", ExcelCatalogName = "根" };
+            CatalogReview folder = new CatalogReview { FilePath = Path.Combine(m_dir, "审核"), CatalogName = "审核", ExcelCatalogName = "审核" };
+            root.AddChild(folder);
+            folder.AddChild(new ProjectRowData { FilePath = Path.Combine(m_dir, "审核", "一号工程" + SystemPath.DISTRIBUTION_RATION_FILE_TYPE), CatalogName = "一号工程", ExcelCatalogName = "一号工程" });
+            // a statistic row as read back from preview.binary: no catalogs of its own until the export
+            ExportDataToExcel.columnDataRoot.AddChild(new ColumnInfo { Code = "一", CatalogName = "审核" });
+            try
+            {
+                ExcelFileInfo ef = ExportDataToExcel.InitHeadTable(Path.Combine(m_templates, "审核表.xls"), root);
+                root.Code = "1";
+                root.InitCode();
+                root.CalculateProject(ef.SheetInfoList[0].source);
+                ExportDataToExcel.FillDataTable(ef.SheetInfoList[0].source, root);
+                object[] summary = ef.SheetInfoList[0].source.Rows[0].ItemArray;
+                Assert.Equal("一|审核|" + first.ToString("0.00"), string.Format("{0}|{1}|{2:0.00}", summary));
+            }
+            finally
+            {
+                ExportDataToExcel.columnDataRoot.Children.Clear();
+            }
+        }
+
+        [Fact]
         public void WithNoKeyOrNoFolderNothingIsListed()
         {
             Saved("一号工程", 800);
