@@ -236,15 +236,16 @@ namespace UI.Project.ProjectInfo
                 string filePath = this.c1FlexGridExtendType.GetDataDisplay(this.c1FlexGridExtendType.Row, 1);
                 if (filePath.EndsWith(SystemPath.RESOURCE_FILE_TYPE))
                 {
-                    m_adjustRateTemplateManager = new AdjustRateTemplateManager();
-                    // If opening fails, the new manager stays assigned but the stored path and the
-                    // editor keep their earlier values.
-                    if (!m_adjustRateTemplateManager.Open(filePath))
+                    AdjustRateTemplateManager manager = new AdjustRateTemplateManager();
+                    // If opening fails, the open template, the stored path and the editor keep
+                    // their earlier values.
+                    if (!manager.Open(filePath))
                     {
                         PopMessage.PopupMessage("打开文件：" + filePath + "失败");
                         return;
                     }
 
+                    m_adjustRateTemplateManager = manager;
                     m_filePath = filePath;
                     LoadAdjustRate();
                 }

@@ -166,5 +166,36 @@ namespace ZalsaZa.Tests
             button.PerformClick();   // 技术经济指标 again reloads the tabs from the project
             Assert.Equal("900", Find<TextBox>(basic, "textStationArea").Text);
         }
+
+        [Fact]
+        public void AdjustRateTemplateThatFailsToOpenLeavesTheShownTemplateToBeSaved()
+        {
+            string shown = Path.Combine(m_dir, "示例" + SystemPath.RESOURCE_FILE_TYPE);
+            string gone = Path.Combine(m_dir, "已删除" + SystemPath.RESOURCE_FILE_TYPE);   // listed, then deleted elsewhere
+            File.Copy(UiDriver.Shipped("模板库", "调整系数模板", "配网", "示例", "示例调整系数" + SystemPath.RESOURCE_FILE_TYPE), shown);
+            UserControlAdjustRateTemplate editor = Shown(new UserControlAdjustRateTemplate());
+            m_form.Text = "调整系数模板";
+            C1.Win.C1FlexGrid.C1FlexGrid tree = UiDriver.Field<C1.Win.C1FlexGrid.C1FlexGrid>(editor, "c1FlexGridExtendType");
+            foreach (string file in new[] { shown, gone })
+            {
+                tree.AddItem(Path.GetFileNameWithoutExtension(file));
+                tree[tree.Rows.Count - 1, 1] = file;
+            }
+
+            tree.Row = tree.Rows.Count - 2;   // the sample is opened
+            UiDriver.Call(editor, "c1FlexGridExtendType_Click", tree, EventArgs.Empty);
+            tree.Row = tree.Rows.Count - 1;   // the deleted one cannot be
+            UiDriver.Call(editor, "c1FlexGridExtendType_Click", tree, EventArgs.Empty);
+            Assert.Equal("打开文件：" + gone + "失败", PopMessage.messageForm.ContentBox.Text);
+
+            // the sample still shown is edited and saved: it keeps its rows and gains the edit
+            UiDriver.Type(Find<C1.Win.C1FlexGrid.C1FlexGridBase>(editor, "c1FlexGridCofficentAdjust"), 6, 5, "3");
+            TransferEntity.PostSaveEvent("调整系数模板");
+            Assert.Equal("保存调整系数模板成功！", PopMessage.messageForm.ContentBox.Text);
+            AdjustRateTemplateManager saved = new AdjustRateTemplateManager();
+            Assert.True(saved.Open(shown));
+            Assert.Equal(8, saved.RateAdjustType.RateAdjustItemList.Count);
+            Assert.Equal(3m, saved.RateAdjustType.RateAdjustItemList[5].MachineRate);
+        }
     }
 }
