@@ -431,14 +431,16 @@ namespace UI.Project.ProjectInfo
                 panelProjectSummary.Visible = false;
                 panelWeaveFoundation.Visible = false;
                 panelWeaveMethod.Visible = false;
-                // The variable menu is enabled only for power users. Other users keep it disabled
-                // even in free-form mode.
-                if (m_projectEntity.Password.Authority==PasswordEntity.PassWordAuthorityType.READ_WRITE)
+                // The variable menu and text import and export are enabled only for power users
+                // on a project that is not a locked settlement. Others keep them disabled even in
+                // free-form mode.
+                if (m_projectEntity.Password.Authority==PasswordEntity.PassWordAuthorityType.READ_WRITE
+                    && !m_projectEntity.BaseInfo.IsLockSettlementProject())
                 {
                     menuStripTool.Enabled = true;
+                    buttonImport.Enabled = true;
+                    buttonExport.Enabled = true;
                 }
-                buttonImport.Enabled = true;
-                buttonExport.Enabled = true;
                 buttonImport.Text = "文本导入";
                 buttonExport.Text = "文本导出";
 
@@ -467,7 +469,8 @@ namespace UI.Project.ProjectInfo
                 panelDesignFoundation.Dock = DockStyle.Top;
                 panelProjectSummary.Visible = true;
                 panelWeaveFoundation.Visible = true;
-                if (m_projectEntity.Password.Authority == PasswordEntity.PassWordAuthorityType.READ_WRITE)
+                if (m_projectEntity.Password.Authority == PasswordEntity.PassWordAuthorityType.READ_WRITE
+                    && !m_projectEntity.BaseInfo.IsLockSettlementProject())
                 {
                     buttonImport.Enabled = true;
                     buttonExport.Enabled = true;

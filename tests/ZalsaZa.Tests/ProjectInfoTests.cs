@@ -197,5 +197,31 @@ namespace ZalsaZa.Tests
             Assert.Equal(8, saved.RateAdjustType.RateAdjustItemList.Count);
             Assert.Equal(3m, saved.RateAdjustType.RateAdjustItemList[5].MachineRate);
         }
+
+        [Fact]
+        public void IntroduceKeepsImportAndExportShutForAReadOnlyUserOrAnOldSettlement()
+        {
+            ProjectEntity project = BillProject();
+            project.Password.Authority = PasswordEntity.PassWordAuthorityType.READ;
+            project.CustomMakeDescription = true;   // 自定义编制说明
+            UserControlWeaveIntroduceList introduce = Shown(new UserControlWeaveIntroduceList(project));
+            Func<bool[]> enabled = () => new[] { "buttonImport", "buttonExport", "menuStripTool" }.Select(n => UiDriver.Field<Control>(introduce, n).Enabled).ToArray();
+            Assert.Equal(new[] { false, false, false }, enabled());
+            introduce.RefreshUI();   // 编制说明 clicked again
+            Assert.Equal(new[] { false, false, false }, enabled());
+
+            // an old settlement project, opened with full rights, in either mode
+            project.Password.Authority = PasswordEntity.PassWordAuthorityType.READ_WRITE;
+            project.BaseInfo.IsSettlement = true;
+            introduce.RefreshUI();
+            Assert.Equal(new[] { false, false, false }, enabled());
+            project.CustomMakeDescription = false;
+            introduce.RefreshUI();
+            Assert.Equal(new[] { false, false, false }, enabled());
+
+            project.BaseInfo.IsNewSettlementProject = true;   // a new settlement project stays open to edit
+            introduce.RefreshUI();
+            Assert.Equal(new[] { true, true, false }, enabled());
+        }
     }
 }
