@@ -35,6 +35,7 @@ namespace UI.Project.QuantityEdit.ImportCAD
             c0FlexGridExtendCADInfo.Cols["CombinationName"].AllowEditing = true;
             c0FlexGridExtendCADInfo.CellButtonClick += new C1.Win.C1FlexGrid.RowColEventHandler(c0FlexGridExtendCADInfo_CellButtonClick);
             c0FlexGridExtendCADInfo.StartEdit += new C1.Win.C1FlexGrid.RowColEventHandler(c0FlexGridExtendCADInfo_StartEdit);
+            c0FlexGridExtendCADInfo.AfterEdit += new C1.Win.C1FlexGrid.RowColEventHandler(c0FlexGridExtendCADInfo_AfterEdit);
         }
         #region  重载函数
         /// <summary>
@@ -51,6 +52,7 @@ namespace UI.Project.QuantityEdit.ImportCAD
             {
                 c0FlexGridExtendCADInfo.CellButtonClick -= new C1.Win.C1FlexGrid.RowColEventHandler(c0FlexGridExtendCADInfo_CellButtonClick);
                 c0FlexGridExtendCADInfo.StartEdit -= new C1.Win.C1FlexGrid.RowColEventHandler(c0FlexGridExtendCADInfo_StartEdit);
+                c0FlexGridExtendCADInfo.AfterEdit -= new C1.Win.C1FlexGrid.RowColEventHandler(c0FlexGridExtendCADInfo_AfterEdit);
             }
             catch (Exception)
             {
