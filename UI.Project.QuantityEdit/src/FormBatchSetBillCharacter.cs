@@ -444,22 +444,18 @@ namespace UI.Project.QuantityEdit
                 if (CommonFunctions.ToBool(row["IsSelect"]))
                 {
                     QuantityBaseEntity quantityBase = row.UserData as QuantityBaseEntity;
-                    // In copy mode the existing characteristics are kept and the copied items are
-                    // appended after them. In every other mode the list is cleared first. Each
-                    // item is cloned, so the selected bills never share characteristic objects
-                    // with m_characterItemList or with each other.
-                    if (!m_isBillCopy)
+                    // In copy mode as in every other mode the list is cleared first, so the
+                    // copied items replace the existing characteristics. Each item is cloned, so
+                    // the selected bills never share characteristic objects with
+                    // m_characterItemList or with each other.
+                    if (quantityBase.TypeID == QuantityType.SINGLEFEE)
                     {
-                        if (quantityBase.TypeID == QuantityType.SINGLEFEE)
-                        {
-                            ((quantityBase as SingleFeeEntity).CharacterItemList as List<BillCharacterItemEntity>).Clear();
-                        }
-                        else
-                        {
-                            ((quantityBase as BillEntity).CharacterItemList as List<BillCharacterItemEntity>).Clear();
-                        }
- 
-                    } 
+                        ((quantityBase as SingleFeeEntity).CharacterItemList as List<BillCharacterItemEntity>).Clear();
+                    }
+                    else
+                    {
+                        ((quantityBase as BillEntity).CharacterItemList as List<BillCharacterItemEntity>).Clear();
+                    }
                     // If the user-defined mode is checked but the setup dialog was never
                     // confirmed, m_characterItemList may still be null here. This loop then
                     // throws, and the exception is logged by the handler in buttonOk_Click.
