@@ -131,6 +131,25 @@ namespace ZalsaZa.Tests
         }
 
         [Fact]
+        public void ADesignWithoutAParentIsSelectedAsOneNotUnderACatalog()
+        {
+            UserControlTypicalStandardDesignLib lib = Open(Library());
+            var tree = Field<C1FlexGridExtend<ResStandardDesignCatalogEntity>>(lib, "m_c1FlexGridExtendCatalog");
+            var designs = Field<C1FlexGridExtend<ResStandardDesignCatalogEntity>>(lib, "m_c1FlexGridExtendStandardDesign");
+            tree.Row = 2;
+            lib.Catalog_Click(null, null);
+            designs.Row = 1;
+            // a design that keeps its library as a copied one does, with no parent
+            ResStandardDesignEntity design = (ResStandardDesignEntity)designs.Rows[1].UserData;
+            design.LibManager = design.LibManager;
+            design.Parent = null;
+            lib.StandardDesign_Click(null, null);
+            // editable as a design placed under another design: its amount, not its types
+            Assert.True(designs.Cols["Amount"].AllowEditing);
+            Assert.False(designs.Cols["ProfessinalType"].AllowEditing);
+        }
+
+        [Fact]
         public void FeesTypedIntoTheBlankRowOfADesignWithoutFeesAreSaved()
         {
             string path = Library();

@@ -654,7 +654,7 @@ namespace UI.Resource.TypicalCostLib
             if (m_lastSelectObject != null && quantityType == Base.BaseData.DefineEnum.QuantityType.COMBINATION)
             {
                 ResStandardDesignCatalogEntity standard = (m_lastSelectObject as ResStandardDesignEntity).Parent;
-                if (standard.LockStatus)
+                if (standard != null && standard.LockStatus)
                 {
                     bReadOnly = true;
                 }
@@ -693,7 +693,7 @@ namespace UI.Resource.TypicalCostLib
             if (ModuleCommon != null)
             {
                 // Computed from the selection but not read again in this method.
-                isCombinationCalog = ModuleCommon.Parent.TypeID == Base.BaseData.DefineEnum.ResCatalogType.CATALOG;
+                isCombinationCalog = ModuleCommon.Parent != null && ModuleCommon.Parent.TypeID == Base.BaseData.DefineEnum.ResCatalogType.CATALOG;
             }
 
             #region 设置按钮和Item访问性

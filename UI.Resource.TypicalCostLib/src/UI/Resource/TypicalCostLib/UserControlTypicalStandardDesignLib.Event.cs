@@ -418,9 +418,8 @@ namespace UI.Resource.TypicalCostLib
             bool typicalWork = selectModule.TypeID == Base.BaseData.DefineEnum.ResCatalogType.MOUDLE;
             bool installModule = selectModule.TypeID == Base.BaseData.DefineEnum.ResCatalogType.SUBMOUDLE;
             bool buildModule = selectModule.TypeID == Base.BaseData.DefineEnum.ResCatalogType.COMNATION;
-            // This line reads Parent without a null check, so the method requires a module that
-            // has a parent.
-            bool isStandardItem = selectModule.Parent.TypeID == Base.BaseData.DefineEnum.ResCatalogType.CATALOG;
+            // A module without a parent is not under a standard design catalog.
+            bool isStandardItem = selectModule.Parent != null && selectModule.Parent.TypeID == Base.BaseData.DefineEnum.ResCatalogType.CATALOG;
 
 
             this.m_c1FlexGridExtendStandardDesign.Cols["Code"].AllowEditing = !rdOnly;
