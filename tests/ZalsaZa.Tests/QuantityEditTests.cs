@@ -309,6 +309,42 @@ namespace ZalsaZa.Tests
             ((Button)analyze.Controls.Find("gradientButtonCompare", true)[0]).PerformClick();
             Assert.Equal(new[] { "FormSchemeCompare:所有组件比较" }, m_dialogs);
         }
+
+        [Fact]
+        public void CharacteristicsCopiedToABillReplaceItsOwn()
+        {
+            BillEntity bill = new BillEntity { Code = "030101001", Name = "立杆" };
+            bill.CharacterItemList.Add(new BillCharacterItemEntity { CharacterName = "杆高", CharacterValue = "10m" });
+            var copied = new List<BillCharacterItemEntity> { new BillCharacterItemEntity { CharacterName = "杆高", CharacterValue = "12m" } };
+            m_guard.Stop();
+            using (var form = new FormBatchSetBillCharacter(new List<QuantityBaseEntity> { bill }, true, copied))
+            {
+                form.Show();
+                // 是 to 是否把当前项目特征复制替换到选中的清单？
+                using (UiDriver.DriveDialog<FormMessageBox>("buttonCoverAll"))
+                    UiDriver.Click(form, "buttonOk");
+            }
+            Assert.Equal(new[] { "杆高 12m" }, bill.CharacterItemList.Select(c => c.CharacterName + " " + c.CharacterValue));
+        }
+
+        [Fact]
+        public void ADrawingRowUntickedIsLeftOutOfTheImport()
+        {
+            var cad = new UI.Project.QuantityEdit.ImportCAD.UserControlCADInfo(null, null) { Dock = DockStyle.Fill };
+            m_form = new Form();
+            m_form.Controls.Add(cad);
+            m_form.Show();
+            var drawing = new UI.Project.QuantityEdit.ImportCAD.DwgShowInfo { Name = "a.dwg", Check = true };
+            cad.DwgShowInfoList.Add(drawing);
+            cad.GetType().GetMethod("Show", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance, null, new[] { cad.DwgShowInfoList.GetType(), typeof(bool) }, null)
+                .Invoke(cad, new object[] { cad.DwgShowInfoList, false });
+            var grid = UiDriver.Field<C1FlexGrid>(cad, "c0FlexGridExtendCADInfo");
+            grid.Select(1, 1);
+            System.Drawing.Rectangle cell = grid.GetCellRect(1, 1);
+            UiDriver.Raise(grid, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, cell.X + cell.Width / 2, cell.Y + cell.Height / 2, 0));
+            Assert.Equal(CheckEnum.Unchecked, grid.GetCellCheck(1, 1));
+            Assert.False(drawing.Check);
+        }
     }
 
     /// <summary>
