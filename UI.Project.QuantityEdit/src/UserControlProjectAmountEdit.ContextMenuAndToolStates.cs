@@ -506,7 +506,7 @@ namespace UI.Project.QuantityEdit
  || !SystemPathConfig.IsHideEarth;
 
             // The catalog batch actions are enabled only when a division row has the focus.
-            CMenuItemAdjustLsmRate.Enabled = CMenuItemAdjust.Enabled = CMenuItemRestoreCharacterItem.Enabled = (((m_c1FlexGridQuantity.FocusedNode as RowCol).UserData as QuantityBaseEntity).TypeID == DefineEnum.QuantityType.CATALOG);
+            CMenuItemAdjustLsmRate.Enabled = CMenuItemAdjust.Enabled = CMenuItemRestoreCharacterItem.Enabled = (((m_c1FlexGridQuantity.FocusedNode as RowCol).UserData as QuantityBaseEntity).TypeID == DefineEnum.QuantityType.CATALOG) && m_UIEnable;
             c1ButtonPrevFlag.Enabled = m_commonEdit.FindPrevFlag(m_c1FlexGridQuantity.GetSelectItem()) != null;
             c1ButtonNextFlag.Enabled = m_commonEdit.FindNextFlag(m_c1FlexGridQuantity.GetSelectItem()) != null;
             // Rows created automatically (IsAuto) cannot be flagged.

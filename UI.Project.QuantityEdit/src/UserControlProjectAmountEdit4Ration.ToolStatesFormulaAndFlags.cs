@@ -155,9 +155,8 @@ namespace UI.Project.QuantityEdit
             toolStripMenuItem_formula.Enabled = GetFormulaEnable() && m_UIEnable;
 
             toolStripMenuItem_metal.Enabled = toolStripMenuItem_graphics.Enabled;
-            // This line reads FocusedNode.UserData without a null check and ignores m_UIEnable. It
-            // relies on a quantity node being focused whenever this method runs.
-            CMenuItemAdjust.Enabled = CMenuItemAdjustLsmRate.Enabled = ((m_c1FlexGridQuantity.FocusedNode.UserData as QuantityBaseEntity).TypeID == DefineEnum.QuantityType.CATALOG);
+            // The batch adjust entries act on a focused catalog row; an empty section shows no row.
+            CMenuItemAdjust.Enabled = CMenuItemAdjustLsmRate.Enabled = m_c1FlexGridQuantity.FocusedNode != null && (m_c1FlexGridQuantity.FocusedNode.UserData as QuantityBaseEntity).TypeID == DefineEnum.QuantityType.CATALOG && m_UIEnable;
 
             // Bookmark navigation is enabled only when another bookmarked item exists in that
             // direction from the current selection.

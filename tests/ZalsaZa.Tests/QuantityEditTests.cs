@@ -345,6 +345,29 @@ namespace ZalsaZa.Tests
             Assert.Equal(CheckEnum.Unchecked, grid.GetCellCheck(1, 1));
             Assert.False(drawing.Check);
         }
+
+        [Fact]
+        public void TheBatchAdjustEntriesNeedAWritableProjectAndAnEmptyChapterPickedShowsNoRows()
+        {
+            foreach (ProjectMode mode in new[] { ProjectMode.RATION, ProjectMode.BILL })
+            {
+                m_form?.Dispose();
+                ProjectEntity project = Created(mode);
+                project.Password.Authority = PasswordEntity.PassWordAuthorityType.READ;   // opened with the open password only
+                Control edit = Shown<Control>((p, r) => mode == ProjectMode.BILL ? new UserControlProjectAmountEdit(p, r) : (Control)new UserControlProjectAmountEdit4Ration(p, r), project, out _);
+                var grid = UiDriver.Field<C1FlexGridExtend<QuantityBaseEntity>>(edit, "m_c1FlexGridQuantity");
+                Focus(grid, FirstLastCatalog(grid));
+                Assert.False(UiDriver.Field<ToolStripMenuItem>(edit, "CMenuItemAdjust").Enabled);
+                if (mode == ProjectMode.RATION)
+                {
+                    // the ration editor lists the picked chapter's rows alone: none for a new chapter
+                    var catalogs = UiDriver.Field<C1FlexGridExtend<QuantityBaseEntity>>(edit, "m_c1FlexGridCatalog");
+                    Focus(catalogs, FirstLastCatalog(catalogs));
+                    UiDriver.Call(edit, "m_c1FlexGridCatalog_MouseClick", null, null);
+                    Assert.Null(grid.FocusedNode);
+                }
+            }
+        }
     }
 
     /// <summary>
