@@ -1328,7 +1328,7 @@ namespace Base.BaseData
 
             int WordCount = CountStrWord(newF, ",");
 
-            // Defaults used when a key is absent: I=1, N1=1, N2=1, and an empty amount list.
+            // Defaults used when a key is absent: I=1, N1=1, N2=1, E=0, and an empty amount list.
             int I = 1;
             int N1 = 1;
             // '任期数
@@ -1385,6 +1385,12 @@ namespace Base.BaseData
                     case "N2":
                         {
                             N2 = (int)zDbl(TStr2);
+                            break;
+                        }
+
+                    case "E":
+                        {
+                            E = zDbl(TStr2);
                             break;
                         }
 
