@@ -106,14 +106,15 @@ namespace Base.BaseSetting
 
                 foreach (DataColumn column in row.Table.Columns)
                 {
-                    // Each column must match a writable property of the same name and a compatible
-                    // type. Otherwise the exception propagates, including a NullReferenceException
-                    // when the property is missing. DBNull values are assigned as they are.
+                    // A column with no writable property of the same name, and a DBNull value, are
+                    // skipped, so the property keeps its default. A value of an incompatible type
+                    // still throws.
                     PropertyInfo prop = item.GetType().GetProperty(column.ColumnName);
                     try
                     {
                         object value = row[column.ColumnName];
-                        prop.SetValue(item, value, null);
+                        if (prop != null && prop.CanWrite && value != DBNull.Value)
+                            prop.SetValue(item, value, null);
                     }
                     catch
                     {
