@@ -156,6 +156,9 @@ namespace ZalsaZa.Tests
             Assert.Equal(2 * Math.PI, result, 9);
             Assert.True(calculator.Calculate("1+∑(I=1,F=3000#4500,N1=0,N2=2)", ref result));
             Assert.Equal(1, result, 9);
+            // The rate E scales each period's amount by (1+E)^(N1+i)-1: 3000*0.1 + 4500*0.21.
+            Assert.True(calculator.Calculate("∑(I=1,F=3000#4500,E=0.1,N1=0,N2=2)", ref result));
+            Assert.Equal(1245, result, 9);
         }
 
         [Fact]
@@ -191,6 +194,29 @@ namespace ZalsaZa.Tests
 
             setting.SetKey("FormMain", "Width", null);
             Assert.Equal(new object[] { "Height" }, setting.ReadKeys("FormMain").ToArray());
+        }
+
+        public class TableItem
+        {
+            public string Name { get; set; }
+            public int Count { get; set; }
+            public int Twice { get { return Count * 2; } }
+        }
+
+        [Fact]
+        public void TableRowsBecomeItemsPastEmptyValuesAndColumnsWithNoProperty()
+        {
+            System.Data.DataTable table = CollectionHelper.CreateTable<TableItem>();
+            table.Columns.Add("备注");
+            System.Data.DataRow row = table.NewRow();
+            row["Count"] = 3;
+            row["Twice"] = 6;
+            row["备注"] = "x";
+            table.Rows.Add(row);
+
+            TableItem item = CollectionHelper.ConvertTo<TableItem>(table)[0];
+            Assert.Null(item.Name);
+            Assert.Equal(3, item.Count);
         }
     }
 }
