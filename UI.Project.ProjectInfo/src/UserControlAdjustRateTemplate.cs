@@ -90,15 +90,13 @@ namespace UI.Project.ProjectInfo
             try
             {
                 // Nothing is written unless the editor reports a change and a template is open.
-                // After a successful save the open template is dropped, so a later edit needs the
-                // tree node clicked again.
+                // After a successful save the template stays open, so later edits to the one still
+                // shown are saved too.
                 if (m_ucCofficentAdjust.Modified && m_adjustRateTemplateManager != null)
                 {
                     if (m_adjustRateTemplateManager.Save(m_filePath))
                     {
                         m_ucCofficentAdjust.Modified = false;
-                        m_filePath = string.Empty;
-                        m_adjustRateTemplateManager = null;
                         PopMessage.PopupMessage("保存调整系数模板成功！");
                     }
                     else
@@ -224,13 +222,12 @@ namespace UI.Project.ProjectInfo
             try
             {
                 // Pending edits are written to the previous template before another row is loaded.
-                // The result of this save is not checked and no message is shown.
+                // The result of this save is not checked and no message is shown. The template
+                // stays open until another one opens or a folder is selected.
                 if (m_ucCofficentAdjust.Modified && m_adjustRateTemplateManager != null)
                 {
                     m_adjustRateTemplateManager.Save(m_filePath);
                     m_ucCofficentAdjust.Modified = false;
-                    m_filePath = string.Empty;
-                    m_adjustRateTemplateManager = null;
                 }
 
                 string filePath = this.c1FlexGridExtendType.GetDataDisplay(this.c1FlexGridExtendType.Row, 1);

@@ -223,5 +223,38 @@ namespace ZalsaZa.Tests
             introduce.RefreshUI();
             Assert.Equal(new[] { true, true, false }, enabled());
         }
+
+        [Fact]
+        public void AdjustRateTemplateStillShownAfterASaveKeepsSavingItsEdits()
+        {
+            string shown = Path.Combine(m_dir, "示例" + SystemPath.RESOURCE_FILE_TYPE);
+            string gone = Path.Combine(m_dir, "已删除" + SystemPath.RESOURCE_FILE_TYPE);
+            File.Copy(UiDriver.Shipped("模板库", "调整系数模板", "配网", "示例", "示例调整系数" + SystemPath.RESOURCE_FILE_TYPE), shown);
+            UserControlAdjustRateTemplate editor = Shown(new UserControlAdjustRateTemplate());
+            m_form.Text = "调整系数模板";
+            C1.Win.C1FlexGrid.C1FlexGrid tree = UiDriver.Field<C1.Win.C1FlexGrid.C1FlexGrid>(editor, "c1FlexGridExtendType");
+            C1.Win.C1FlexGrid.C1FlexGridBase rates = Find<C1.Win.C1FlexGrid.C1FlexGridBase>(editor, "c1FlexGridCofficentAdjust");
+            foreach (string file in new[] { shown, gone })
+            {
+                tree.AddItem(Path.GetFileNameWithoutExtension(file));
+                tree[tree.Rows.Count - 1, 1] = file;
+            }
+            tree.Row = tree.Rows.Count - 2;
+            UiDriver.Call(editor, "c1FlexGridExtendType_Click", tree, EventArgs.Empty);
+            UiDriver.Type(rates, 6, 5, "3");
+            TransferEntity.PostSaveEvent("调整系数模板");
+
+            // the sample still shown is edited again, the deleted row is clicked, and it is edited and saved once more
+            UiDriver.Type(rates, 6, 4, "4");
+            tree.Row = tree.Rows.Count - 1;
+            UiDriver.Call(editor, "c1FlexGridExtendType_Click", tree, EventArgs.Empty);
+            UiDriver.Type(rates, 7, 5, "5");
+            TransferEntity.PostSaveEvent("调整系数模板");
+            Assert.False(editor.IsModified());
+            AdjustRateTemplateManager saved = new AdjustRateTemplateManager();
+            Assert.True(saved.Open(shown));
+            var items = saved.RateAdjustType.RateAdjustItemList;
+            Assert.Equal(new[] { 4m, 3m, 5m }, new[] { items[5].StuffRate, items[5].MachineRate, items[6].MachineRate });
+        }
     }
 }
