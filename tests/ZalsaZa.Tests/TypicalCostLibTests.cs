@@ -286,5 +286,24 @@ namespace ZalsaZa.Tests
             TypicalTransformQuantity.RationEntityToQuantity(query.GetRationEntity("PX9-9"), ref ok, query, false);
             Assert.False(ok);
         }
+
+        [Fact]
+        public void LibraryWhoseSaveFailsStillReportsItsChanges()
+        {
+            string path = Library();
+            UserControlTypicalStandardDesignLib lib = Open(path);
+            var tree = Field<C1FlexGridExtend<ResStandardDesignCatalogEntity>>(lib, "m_c1FlexGridExtendCatalog");
+            tree.Row = 2;
+            lib.Catalog_Click(null, null);
+            Call(lib, "menuItemAddCombination_Click", null, EventArgs.Empty);
+            Assert.True(lib.IsModified());
+            // the file is held open by another program while it is saved
+            using (new FileStream(path, FileMode.Open, FileAccess.Read, FileShare.Read))
+                Assert.ThrowsAny<IOException>(() => TransferEntity.PostSaveEvent(path));
+            ProgressBarExtend.Hide();
+            Assert.True(lib.IsModified());
+            TransferEntity.PostSaveEvent(path);
+            Assert.False(lib.IsModified());
+        }
     }
 }

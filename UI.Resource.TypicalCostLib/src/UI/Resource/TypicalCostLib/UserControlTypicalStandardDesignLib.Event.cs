@@ -152,10 +152,8 @@ namespace UI.Resource.TypicalCostLib
                 PopMessage.PopupMessage("此资源库为只读");
                 return;
             }
-            // The modified flag is cleared before saving, so it stays cleared even when the save
-            // fails.
-            IsModify = false;
-
+            // SaveLibManager clears the modified flag only once the save succeeds, so a failed save
+            // still leaves the library reported as modified.
             SaveLibManager(filePath);
             // Files over 2,000,000 bytes trigger a full page reset instead of an in-place reload;
             // for example a 2.5 MB library is reset, while a 1.9 MB one is reloaded here.
@@ -200,6 +198,7 @@ namespace UI.Resource.TypicalCostLib
             ProgressBarExtend.Show(true);
             if (m_standardDesignLibManager.Save(filePath))
             {
+                IsModify = false;
                 PopMessage.PopupMessage("保存组件库成功。路径：" + filePath);
                 ProgressBarExtend.Hide();
             }
