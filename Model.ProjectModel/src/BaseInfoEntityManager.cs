@@ -216,8 +216,8 @@ namespace Model.ProjectModel
             isSuccessfulSave &= SaveSurveyFee4ImpMain(rootNode);
 			
             isSuccessfulSave &= SaveDesignFee4Ede(rootNode);
-            // The audit and settlement sections are saved only when IsRushRepair() is true. They
-            // are loaded under a different condition: a ration project or IsBillRushRepair().
+            // The audit and settlement sections are saved under the same condition they are loaded
+            // under: a ration project or IsBillRushRepair().
             isSuccessfulSave &= SaveProjectCostAudit(rootNode);
             isSuccessfulSave &= SaveMainProjectAmoutAudit(rootNode);
             isSuccessfulSave &= SaveProjectCompletionSettlement(rootNode);
@@ -470,7 +470,7 @@ namespace Model.ProjectModel
 
         private bool SaveProjectCostAudit(XmlNodeExtend rootNode)
         {
-            if (!m_project.IsRushRepair())
+            if (m_project.BaseInfo.ProjectMode != DefineEnum.ProjectMode.RATION && !m_project.IsBillRushRepair())
             {
                 return true;
             }
@@ -524,7 +524,7 @@ namespace Model.ProjectModel
 
         private bool SaveMainProjectAmoutAudit(XmlNodeExtend rootNode)
         {
-            if (!m_project.IsRushRepair())
+            if (m_project.BaseInfo.ProjectMode != DefineEnum.ProjectMode.RATION && !m_project.IsBillRushRepair())
             {
                 return true;
             }
@@ -583,7 +583,7 @@ namespace Model.ProjectModel
 
         private bool SaveProjectCompletionSettlement(XmlNodeExtend rootNode)
         {
-            if (!m_project.IsRushRepair())
+            if (m_project.BaseInfo.ProjectMode != DefineEnum.ProjectMode.RATION && !m_project.IsBillRushRepair())
             {
                 return true;
             }

@@ -257,5 +257,25 @@ namespace ZalsaZa.Tests
             Assert.Equal(0m, ration.Amount);
             Assert.Equal("数字'1O'不合法！", PopMessage.messageForm.ContentBox.Text);
         }
+
+        [Fact]
+        public void AuditAndSettlementSheetsOfARationProjectSurviveSaveAndReopen()
+        {
+            // A ration project that is not rush repair loads these sheets, so its save must write them.
+            ProjectEntity project = NewProject();
+            project.TransportTypeList.Add(new TransportTypeEntity { Name = "架空" });   // a file opens with a transport type and an index sheet
+            project.TechEcnomicIndexs.Add("配电站", new TechEcnomicIndexEntity { TechEcnomicIndexName = "配电站" });
+            Assert.True(project.ProjectCostAuditInfo.SetValue("textBoxPlanCode", "JH-01"));
+            project.MainProjectAmountAuditInfo.MainProjectContentItemList.Add(new MainProjectContentEntity(1, "户内冷缩头", "套"));
+            project.ProjectCompletionSettlementEntityInfo.DirectorPerson = "张工";
+            string zip = Path.Combine(m_dir, "审核.ctpdbprj");
+            Assert.True(new BaseInfoEntityManager(project).Save(zip, true));
+
+            ProjectEntity loaded = new ProjectEntity(null);
+            Assert.True(new BaseInfoEntityManager(loaded).Open(zip, true));
+            Assert.False(loaded.IsRushRepair());
+            Assert.Equal(new[] { "JH-01", "户内冷缩头", "张工" }, new[] { loaded.ProjectCostAuditInfo.PlanCode,
+                string.Join(",", loaded.MainProjectAmountAuditInfo.MainProjectContentItemList.Select(c => c.ProjectContent)), loaded.ProjectCompletionSettlementEntityInfo.DirectorPerson });
+        }
     }
 }
