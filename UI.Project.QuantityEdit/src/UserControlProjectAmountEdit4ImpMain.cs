@@ -1715,9 +1715,8 @@ namespace UI.Project.QuantityEdit
             this.CMenuItemAddParentAmount.Enabled = GetIsAddParentEnable() && this.m_UIEnable;
             this.CMenuItemDivideUnit.Enabled = GetDivideUnitEnable() && this.m_UIEnable;
             QuantityBaseEntity focusedQty = m_c1FlexGridQuantity.FocusedNode != null ? m_c1FlexGridQuantity.FocusedNode.UserData as QuantityBaseEntity : null;
-            // The batch ration settings are offered only on catalog rows. This check does not
-            // depend on the lock.
-            this.CMenuItemAdjust.Enabled = this.CMenuItemAdjustLsmRate.Enabled = focusedQty != null && focusedQty.TypeID == DefineEnum.QuantityType.CATALOG;
+            // The batch ration settings are offered only on catalog rows of a writable project.
+            this.CMenuItemAdjust.Enabled = this.CMenuItemAdjustLsmRate.Enabled = focusedQty != null && focusedQty.TypeID == DefineEnum.QuantityType.CATALOG && this.m_UIEnable;
         }
 
         private bool GetMoveUpEnable()
