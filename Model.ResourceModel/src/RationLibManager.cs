@@ -728,6 +728,7 @@ namespace Model.ResourceModel
         {
             if (null == node) return false;
             node.SetAttribute("名称", this.RationLibName);
+            node.SetAttribute("是否只读", IsRead.ToString());
             ProgressBarExtend.UpdateStatus(100, 20, "保存定额库目录节点", true);
             //保存定额库
             XmlNodeExtend ratoionCatalogNode = node.GetFirstChildByName("RATION_CATALOG");

@@ -922,9 +922,8 @@ namespace Model.ResourceModel
         /// <returns></returns>
         private bool GetAllChoice(ResQuantityBaseEntity quantity)
         {
-            // The check uses this bill's IsChoice at every level of the recursion, not the
-            // IsChoice of the item being visited.
-            if (IsChoice)
+            // Each level checks the IsChoice of the item being visited.
+            if (quantity.IsChoice)
             {
                 foreach (ResQuantityBaseEntity item in quantity.Children)
                 {
@@ -1215,9 +1214,9 @@ namespace Model.ResourceModel
                     earthworkListNode.AddChild(childNode);
                 }
             }
-            // After saving, all loaded content is released; the next access reloads it from
-            // m_node. Saving again before a reload would therefore rewrite the children from the
-            // stored node.
+            // After saving, all loaded content is released; the node just written becomes m_node,
+            // so the next access reloads what was saved.
+            m_node = node;
             UnLoad();
 
             return true;

@@ -25,9 +25,9 @@ namespace ZalsaZa.Tests
 
         public void Dispose() { Directory.Delete(m_dir, true); }
 
-        private string RationLib(string name, string basePrice = "106", string entry = RATION_ENTRY)
+        private string RationLib(string name, string basePrice = "106", string entry = RATION_ENTRY, bool readOnly = false)
         {
-            string xml = "<RATION_LIB 名称=\"示例定额库\" 是否只读=\"False\">"
+            string xml = "<RATION_LIB 名称=\"示例定额库\" 是否只读=\"" + readOnly + "\">"
                 + "<LABOUR_STUFF_MACHINE_LIB 名称=\"人材机\">"
                 + "<LABOUR_STUFF_MACHINE_CHAPTER 名称=\"人工\"><ITEM 编号=\"RG001\" 名称=\"普通工\" 规格=\"\" 单位=\"工日\" 价格=\"100\" 类别=\"人工\"/></LABOUR_STUFF_MACHINE_CHAPTER>"
                 + "<LABOUR_STUFF_MACHINE_CHAPTER 名称=\"材料\"><ITEM 编号=\"CL001\" 名称=\"镀锌铁丝\" 规格=\"\" 单位=\"kg\" 价格=\"6\" 类别=\"材料\"/>"
@@ -191,6 +191,33 @@ namespace ZalsaZa.Tests
             Assert.Equal(0m, wire.SinglePrice);
             Assert.Equal(15000m, wire.GetSinglePrice(ref passed));
             Assert.True(passed);
+        }
+
+        [Fact]
+        public void SavedLibrariesAndBillsKeepWhatWasSet()
+        {
+            // A read-only ration library is still read-only once saved and reopened.
+            string saved = Path.Combine(m_dir, "只读另存.binary");
+            Assert.True(RationLibManager.Open(RationLib("只读.binary", readOnly: true)).Save(saved));
+            Assert.True(RationLibManager.Open(saved).IsFileReadOnly());
+
+            // A new bill with an unticked item counts as modified, and keeps the item through two saves.
+            ResStandardDesignBillEntity bill = new ResStandardDesignBillEntity { Code = "030101001" };
+            bill.AddChild(new ResMaterialQuantityEntity { Code = "500001" }, -1);
+            bill.Children[0].IsChoice = false;
+            Assert.True(bill.IsModify);
+            XmlNodeExtend first = new XmlNodeExtend(), second = new XmlNodeExtend();
+            Assert.True(bill.SaveXmlStorage(first) && bill.SaveXmlStorage(second));
+            Assert.Equal(new[] { "500001" }, second.GetChildrenByName("METERIAL_ITEM").Select(n => n.GetAttribute("编号")));
+
+            // A loaded bill whose item is edited keeps the edit through two saves.
+            ResStandardDesignBillEntity loaded = new ResStandardDesignBillEntity();
+            Assert.True(loaded.LoadXmlStorage(first));
+            loaded.Children[0].Code = "500002";
+            first = new XmlNodeExtend();
+            second = new XmlNodeExtend();
+            Assert.True(loaded.SaveXmlStorage(first) && loaded.SaveXmlStorage(second));
+            Assert.Equal(new[] { "500002" }, second.GetChildrenByName("METERIAL_ITEM").Select(n => n.GetAttribute("编号")));
         }
     }
 }
