@@ -71,9 +71,12 @@ namespace UI.Project.QuantityEdit
             else
             {
                 // The project node is not recorded as combination parent, so bills added directly
-                // under it have a null CombinationParent.
+                // under it have a null CombinationParent and are listed only under their catalog.
                 newQuantity.CombinationParent = quantity.TypeID == QuantityType.CATALOG ? null : quantity;
-                quantity.Children.Add(newQuantity);
+                if (newQuantity.CombinationParent != null)
+                {
+                    newQuantity.CombinationParent.Children.Add(newQuantity);
+                }
             }
             (newQuantity as CatalogEntity).FeeTableID = (catalog as CatalogEntity).FeeTableID;
             QuantityTreeOperation<QuantityBaseEntity> itree = new QuantityTreeOperation<QuantityBaseEntity>();
@@ -169,11 +172,15 @@ namespace UI.Project.QuantityEdit
             }
             else
             {
-                // Only an item node becomes the combination parent. Other non-bill nodes leave it
-                // null, but still receive the new entry as a child.
+                // Only an item node becomes the combination parent and receives the new entry as a
+                // child. Other non-bill nodes leave it null, and the entry is listed only under its
+                // catalog.
                 newQuantity.CombinationParent = quantity.TypeID == QuantityType.COMBINATION ? quantity : null;
                 newQuantity.CombinationCatalogParent = quantity.CombinationCatalogParent;
-                quantity.Children.Add(newQuantity);
+                if (newQuantity.CombinationParent != null)
+                {
+                    newQuantity.CombinationParent.Children.Add(newQuantity);
+                }
             }
             AddChildCommand<QuantityBaseEntity> command = new AddChildCommand<QuantityBaseEntity>(itree, catalog, newQuantity) { RefreshData = newQuantity };
             m_commandManager.AddCommand(command);

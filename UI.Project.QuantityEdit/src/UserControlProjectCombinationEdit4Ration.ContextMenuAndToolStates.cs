@@ -56,15 +56,15 @@ namespace UI.Project.QuantityEdit
                 {
                     return;
                 }
-                // A CombinationComplex or Custom node becomes the parent. For any other row the
-                // new item joins the focused row's combination. When that combination is null, the
-                // item is linked only to the catalog.
-                if (quantity.TypeID == QuantityType.COMBINATION || quantity.TypeID == QuantityType.CATALOG)
+                // A combination row becomes the parent. Any other row but a catalog passes on its
+                // own combination. On a catalog row, or when that combination is null, the item is
+                // linked only to the catalog.
+                if (quantity.TypeID == QuantityType.COMBINATION)
                 {
                     quantityChild.CombinationParent = quantity;
                     quantity.Children.Add(quantityChild);
                 }
-                else
+                else if (quantity.TypeID != QuantityType.CATALOG)
                 {
                     quantityChild.CombinationParent = quantity.CombinationParent;
                     if (quantity.CombinationParent != null)
@@ -109,12 +109,12 @@ namespace UI.Project.QuantityEdit
             quantityChild.HasParentAmount = m_project.BaseInfo.ProjectPropertyInfo.IsAddParentAmount;
             quantityChild.IsDivideUnit = m_project.BaseInfo.ProjectPropertyInfo.IsDivideUnit;
             (quantityChild as EquipmentEntity).EquipmentTransportMixRate = m_project.BaseInfo.EquipmentTransportMixRate;
-            if (quantity.TypeID == QuantityType.COMBINATION || quantity.TypeID == QuantityType.CATALOG)
+            if (quantity.TypeID == QuantityType.COMBINATION)
             {
                 quantityChild.CombinationParent = quantity;
                 quantity.Children.Add(quantityChild);
             }
-            else
+            else if (quantity.TypeID != QuantityType.CATALOG)
             {
                 quantityChild.CombinationParent = quantity.CombinationParent;
                 if (quantity.CombinationParent != null)
@@ -154,14 +154,14 @@ namespace UI.Project.QuantityEdit
             // The fee code depends on the speciality of the chosen catalog, so it is set after the
             // dialog and before the item is linked.
             m_commonEdit.SetSingleFeeCode(quantityChild as SingleFeeEntity, custom.SpecialityType);
-            if (quantity.TypeID == QuantityType.COMBINATION || quantity.TypeID == QuantityType.CATALOG)
+            // As for materials and equipment, a single fee added on a catalog row belongs to no
+            // combination and is linked only to the chosen catalog.
+            if (quantity.TypeID == QuantityType.COMBINATION)
             {
-                // Unlike materials and equipment, a single fee added under a Custom node gets a
-                // null CombinationParent. It is still added to that node's Children.
-                quantityChild.CombinationParent = quantity.TypeID == QuantityType.COMBINATION ? quantity : null;
+                quantityChild.CombinationParent = quantity;
                 quantity.Children.Add(quantityChild);
             }
-            else
+            else if (quantity.TypeID != QuantityType.CATALOG)
             {
                 quantityChild.CombinationParent = quantity.CombinationParent;
                 if (quantity.CombinationParent != null)

@@ -678,15 +678,14 @@ namespace UI.Project.QuantityEdit
             ration.IsDivideUnit = m_project.BaseInfo.ProjectPropertyInfo.IsDivideUnit;
 
             // The new rate is also added to the Children of its combination parent, besides being
-            // placed under the chosen catalog through the command. If a non-catalog row has no
-            // combination parent, the rate belongs to no combination.
-            if (curQty.TypeID == QuantityType.COMBINATION
-                || curQty.TypeID == QuantityType.CATALOG)
+            // placed under the chosen catalog through the command. On a catalog row, or a row with
+            // no combination parent, the rate belongs to no combination.
+            if (curQty.TypeID == QuantityType.COMBINATION)
             {
                 ration.CombinationParent = curQty;
                 curQty.Children.Add(ration);
             }
-            else
+            else if (curQty.TypeID != QuantityType.CATALOG)
             {
                 ration.CombinationParent = curQty.CombinationParent;
                 if (curQty.CombinationParent != null)
