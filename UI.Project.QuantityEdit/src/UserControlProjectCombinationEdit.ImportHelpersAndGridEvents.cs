@@ -295,7 +295,9 @@ namespace UI.Project.QuantityEdit
                     QuantityBaseEntity newCatalog = m_project.CatalogNameDic[form.CatalogName];
                     qty.CatalogName = newCatalog.CatalogName;
                     // The fee table follows the new section, so this is set before the move is
-                    // queued.
+                    // queued. A bill's old fee table is kept, so that undoing the move restores it.
+                    CatalogEntity bill = qty as CatalogEntity;
+                    string oldFeeTableID = bill == null ? null : bill.FeeTableID;
                     QuantityEditCommon.SetBillFeeTableID(qty, newCatalog as CatalogEntity);
                     List<ICommand> list = new List<ICommand>();
 
@@ -305,9 +307,15 @@ namespace UI.Project.QuantityEdit
                     Business.Command.RemoveChildCommand<Model.ProjectModel.QuantityBaseEntity> RemoveCommand = new Business.Command.RemoveChildCommand<Model.ProjectModel.QuantityBaseEntity>(QTOperation, qty.Parent, qty, qty.Parent.Children.IndexOf(qty));
                     Business.Command.AddChildCommand<Model.ProjectModel.QuantityBaseEntity> AddCommand = new Business.Command.AddChildCommand<Model.ProjectModel.QuantityBaseEntity>(QTOperation, newCatalog, qty);
                     list.Add(RemoveCommand);
+                    if (bill != null)
+                    {
+                        // Between the two steps, so each recalculates under the fee table of the
+                        // section the bill then sits in.
+                        list.Add(new Business.Command.ChangeBillValueCommand(new Business.Command.CommonChangeValueOperation(), bill, "FeeTableID", oldFeeTableID, bill.FeeTableID, qty));
+                    }
                     list.Add(AddCommand);
-                    // Remove and add are grouped into one batch, so a single undo reverses the
-                    // whole move.
+                    // Remove, fee table and add are grouped into one batch, so a single undo
+                    // reverses the whole move.
                     Business.Command.BatchOperationCommand command = new Business.Command.BatchOperationCommand(list);
                     command.RefreshData = qty;
                     m_commandManager.AddCommand(command);
