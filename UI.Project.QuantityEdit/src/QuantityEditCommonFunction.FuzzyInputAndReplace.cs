@@ -188,10 +188,23 @@ namespace UI.Project.QuantityEdit
             try
             {
                 //获取模糊查询数据值
-                QuantityBaseEntity quantity = m_c1FlexGrid.FocusedNode.UserData as QuantityBaseEntity;
-                int iRow = m_c1FlexGrid.Row;
-                int iCol = m_c1FlexGrid.Col;
-                string sOldValue = m_c1FlexGrid.Cols[iCol].Name;
+                QuantityBaseEntity quantity = null;
+                int iRow = 0;
+                int iCol = 0;
+                string sOldValue = null;
+                string oldValue = null;
+                FuzzyInput.Coordinates rect = null;
+                // The grid belongs to the UI thread, which may change it while this lookup runs,
+                // so its focused row, cell text and cell position are read there.
+                m_parentUI.Invoke((MethodInvoker)delegate
+                {
+                    quantity = m_c1FlexGrid.FocusedNode.UserData as QuantityBaseEntity;
+                    iRow = m_c1FlexGrid.Row;
+                    iCol = m_c1FlexGrid.Col;
+                    sOldValue = m_c1FlexGrid.Cols[iCol].Name;
+                    oldValue = m_c1FlexGrid.GetDataDisplay(iRow, iCol);
+                    rect = m_fuzzyInput.GetCoordinatesFromFlexGrid(m_c1FlexGrid, iRow, iCol);
+                });
                 string newValue = m_tempValue;
                 if ((quantity.TypeID == DefineEnum.QuantityType.RATION ||
                     quantity.TypeID == DefineEnum.QuantityType.MATERIAL ||
@@ -201,9 +214,7 @@ namespace UI.Project.QuantityEdit
                    quantity.TypeID == DefineEnum.QuantityType.COMBINATION) &&
                     (sOldValue == "Code" || sOldValue == "Name"))
                 {
-                    string oldValue = m_c1FlexGrid.GetDataDisplay(m_c1FlexGrid.Row, m_c1FlexGrid.Col);
                     InputType inputType = (sOldValue == "Code") ? InputType.CODE : InputType.NAME;
-                    FuzzyInput.Coordinates rect = m_fuzzyInput.GetCoordinatesFromFlexGrid(m_c1FlexGrid, iRow, iCol);
                     m_fuzzyInput.FuzzyInputOperate(oldValue, newValue, inputType, m_parentUI, rect, quantity.TypeID, m_ucResourceSelect);
                 }
 
