@@ -670,7 +670,7 @@ namespace UI.Project.QuantityEdit
         /// </summary>
         /// <param name="relationCombination"></param>
         /// <param name="project"></param>
-        /// <returns></returns>
+        /// <returns>the combination, or null when one of its items fails to convert</returns>
         public static CombinationEntity ChangeRelationCombination(RelationStandardesign relationCombination, ProjectEntity project, UserControlResourceManager ucResoure)
         {
             CombinationEntity combination = QuantityFactory.GetInstance(DefineEnum.QuantityType.COMBINATION, project) as CombinationEntity;
@@ -774,8 +774,12 @@ namespace UI.Project.QuantityEdit
                     }
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                // A child that fails to convert leaves the combination incomplete, so none is
+                // returned rather than a part of it.
+                PopMessage.WriteLog(ex);
+                return null;
             }
             return combination;
         }
