@@ -47,6 +47,67 @@ namespace ZalsaZa.Tests
             m_guard.Start();
         }
 
+        /// <summary>While the action runs, 选择项目划分 is answered with the catalog.</summary>
+        private static Timer Picking(CatalogEntity catalog) => UiDriver.DriveDialog<UI.Project.CommonForm.FormCatalogSelect>("buttonOk", f =>
+        {
+            TreeView tree = (TreeView)f.Controls.Find("treeViewCatalog", true)[0];
+            tree.SelectedNode = FindNode(tree.Nodes, catalog.GetCatalogName());
+        });
+
+        private static TreeNode FindNode(TreeNodeCollection nodes, string tag) =>
+            nodes.Cast<TreeNode>().Select(n => tag.Equals(n.Tag) ? n : FindNode(n.Nodes, tag)).FirstOrDefault(n => n != null);
+
+        [Fact]
+        public void RowsAddedOnTheCombinationsCatalogRowOfARationProjectAreListedOnceAndUndone()
+        {
+            ProjectEntity project = Created(ProjectMode.RATION);
+            var edit = Shown((p, r) => new UserControlProjectCombinationEdit4Ration(p, r), project, out UserControlResourceManager res);
+            var grid = UiDriver.Field<C1FlexGridExtend<QuantityBaseEntity>>(edit, "m_c1FlexGridCombination");
+            CatalogEntity chapter = project.InstallQuantityTable.GetEnumerator().OfType<CatalogEntity>().First(c => c.IsLastCatalog());
+            m_guard.Stop();
+            foreach (string item in new[] { "MenuItemAddRation", "MenuItemAddMaterial", "MenuItemAddEquipment", "MenuItemAddIndependent" })
+            {
+                // 组合件 is a catalog, not a combination
+                Focus(grid, project.CombinationQuantityTable.Children[0]);
+                using (Picking(chapter))
+                    Click(edit, item);
+            }
+            m_guard.Start();
+            QuantityBaseEntity[] added = chapter.Children.ToArray();
+            Assert.All(added, q => Assert.Null(q.CombinationParent));
+            Assert.Equal(new[] { 1, 1, 1, 1 }, added.Select(q => project.CombinationQuantityTable.GetEnumerator().Count(p => p == q)));
+            for (int i = 0; i < added.Length; i++)
+                Click(edit, "c1ButtonUndo");
+            Assert.DoesNotContain(project.CombinationQuantityTable.GetEnumerator(), p => added.Any(q => q == p));
+        }
+
+        [Fact]
+        public void ABillAddedOn标准设计IsListedOnceAndItsMoveToAnotherSectionIsUndoneWithItsFeeTable()
+        {
+            ProjectEntity project = Created(ProjectMode.BILL);
+            var edit = Shown((p, r) => new UserControlProjectCombinationEdit(p, r), project, out UserControlResourceManager res);
+            var grid = UiDriver.Field<CombinationFlexGrid<QuantityBaseEntity>>(edit, "m_c1FlexGridCombination");
+            CatalogEntity[] chapters = new[] { project.BuildQuantityTable, project.InstallQuantityTable }.Select(t => t.GetEnumerator().OfType<CatalogEntity>().First(c => c.IsLastCatalog())).ToArray();
+            m_guard.Stop();
+            foreach (string item in new[] { "MenuItemBill", "MenuItemAddIndependent" })
+            {
+                Focus(grid, project.CombinationQuantityTable.Children[0]);
+                using (Picking(chapters[0]))
+                    Click(edit, item);
+            }
+            Assert.Equal(new[] { 1, 1 }, chapters[0].Children.Select(q => project.CombinationQuantityTable.GetEnumerator().Count(p => p == q)));
+
+            // 项目划分 of the bill changed to an install chapter, then undone
+            BillEntity bill = chapters[0].Children.OfType<BillEntity>().Single();
+            grid.Select(UiDriver.RowOf(grid, bill), grid.Cols["CatalogName"].Index);
+            using (Picking(chapters[1]))
+                UiDriver.Call(edit, "m_c1FlexGridCombination_CellButtonClick", grid, null);
+            m_guard.Start();
+            Assert.Equal(new[] { chapters[1].GetCatalogName(), chapters[1].FeeTableID }, new[] { bill.Parent.GetCatalogName(), bill.FeeTableID });
+            Click(edit, "c1ButtonUndo");
+            Assert.Equal(new[] { chapters[0].GetCatalogName(), chapters[0].FeeTableID }, new[] { bill.Parent.GetCatalogName(), bill.FeeTableID });
+        }
+
         public void Dispose()
         {
             m_guard.Dispose();
