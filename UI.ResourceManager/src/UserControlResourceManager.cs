@@ -1052,9 +1052,14 @@ namespace UI.ResourceManager
         /// </summary>
         public void OpenSingleFeeLib(bool bRefreshUI = true)
         {
-            // Uses the first library file found in the single-fee folder, not the saved default.
-            // If the folder has no library file, nothing is loaded.
-            string strDefineLibFilePath = GetFirstFileFormPath(SystemPath.SingleFeeLib);
+            // Uses the library in use or else the saved default, like the other lookups; the first
+            // library file in the single-fee folder only when that file is missing. If the folder
+            // has no library file either, nothing is loaded.
+            string strDefineLibFilePath = StringExtend.IsBlank(m_curOnlyLibpath) ? GetSingleLibFilePath() : m_curOnlyLibpath;
+            if (!File.Exists(strDefineLibFilePath))
+            {
+                strDefineLibFilePath = GetFirstFileFormPath(SystemPath.SingleFeeLib);
+            }
             if ("" == strDefineLibFilePath)
             {
                 return;

@@ -169,5 +169,20 @@ namespace ZalsaZa.Tests
             Assert.Empty(query.GetResourceDataByKeyWord("px", DefineEnum.QuantityType.BILL, panel, InputType.CODE, ref found).Rows);
             Assert.IsType<List<ResMaterialEntity>>(found);
         }
+
+        [Fact]
+        public void SingleFeeLookupOpensTheSavedLibraryAndKeepsIt()
+        {
+            UserControlResourceManager panel = Panel(243);
+            string folder = SystemPath.SingleFeeLib, other = folder + "另一独立费库.binary";
+            System.IO.File.Copy(folder + "示例独立费库.binary", other);
+            m_shipped.Add(other);
+            // the user's library is the one the folder lists last
+            string chosen = new System.IO.DirectoryInfo(folder).GetFiles("*.binary").Last().FullName;
+            Assert.True(SystemPathConfig.SetDefaultFilePath(DefineEnum.DefaultFilePathEnum.RESOURCE_DISTRIBUTE_SIGLEFEE, chosen));
+            Assert.NotEmpty(panel.GetAllSingleFee());
+            Assert.Equal(chosen, Field<SingleFeeManager>(panel, "m_singleFeeManager").SingleLibPath);
+            Assert.Equal(chosen, SystemPathConfig.GetDefaultFilePath(DefineEnum.DefaultFilePathEnum.RESOURCE_DISTRIBUTE_SIGLEFEE));
+        }
     }
 }
