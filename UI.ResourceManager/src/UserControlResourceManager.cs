@@ -750,8 +750,11 @@ namespace UI.ResourceManager
 
         public ResStandardDesignBillEntity FindBillFromCombination(string combinationCode, string billCode)
         {
-            // Throws when the standard design library has never been opened, because
-            // ucStandardDesignLib is still null.
+            // Nothing is found when the standard design library has never been opened.
+            if (null == ucStandardDesignLib)
+            {
+                return null;
+            }
             return ucStandardDesignLib.FindBill(combinationCode, billCode);
         }
 

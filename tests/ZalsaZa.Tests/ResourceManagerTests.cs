@@ -184,5 +184,11 @@ namespace ZalsaZa.Tests
             Assert.Equal(chosen, Field<SingleFeeManager>(panel, "m_singleFeeManager").SingleLibPath);
             Assert.Equal(chosen, SystemPathConfig.GetDefaultFilePath(DefineEnum.DefaultFilePathEnum.RESOURCE_DISTRIBUTE_SIGLEFEE));
         }
+
+        [Fact]
+        public void BillLookupBeforeTheStandardDesignsAreOpenedFindsNothing()
+        {
+            Assert.Null(Panel(243).FindBillFromCombination("PW-10-N12", "1"));
+        }
     }
 }
