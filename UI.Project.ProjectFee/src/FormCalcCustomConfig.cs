@@ -219,7 +219,7 @@ namespace UI.Project.ProjectFee
             }
             if (c1DockingTabType.SelectedTab.Text == "安全文明施工费")
             {
-                CalcSafeFee();
+                if (!CalcSafeFee()) return;
             }
             this.DialogResult = DialogResult.OK;
             this.Close();
@@ -412,25 +412,25 @@ namespace UI.Project.ProjectFee
         }
 
         /// <summary>
-        /// The collect-fee entities are switched to the plain 安全文明施工费 formula at a rate of 100
-        /// before the numeric check. If the check fails, that change remains on the project, and
-        /// the dialog still closes with OK.
+        /// After the numeric check, the collect-fee entities are switched to the plain 安全文明施工费
+        /// formula at a rate of 100. If the check fails, nothing is changed and false keeps the
+        /// dialog open.
         /// </summary>
-        private void CalcSafeFee()
+        private bool CalcSafeFee()
         {
-            var buildCollect = m_projectEntity.GetSafeCollectFeeEntity(DefineEnum.SpecialityType.BUILD, true);
-            var installCollect = m_projectEntity.GetSafeCollectFeeEntity(DefineEnum.SpecialityType.INSTALL, true);
-            buildCollect.Formula = installCollect.Formula = "安全文明施工费";
-            buildCollect.RateFormula = installCollect.RateFormula = "100";
-            buildCollect.Rate = installCollect.Rate = 100;
-
             // At least one expected fee must be numeric; a field left blank leaves that
             // speciality's fee as it is.
             if (!tbExpertBuildSafeFee.Text.IsNumeric() && !tbExpertInstallSafeFee.Text.IsNumeric())
             {
                 PopMessage.PopupMessage("请输入期望的安全文明施工费数值！");
-                return;
+                return false;
             }
+
+            var buildCollect = m_projectEntity.GetSafeCollectFeeEntity(DefineEnum.SpecialityType.BUILD, true);
+            var installCollect = m_projectEntity.GetSafeCollectFeeEntity(DefineEnum.SpecialityType.INSTALL, true);
+            buildCollect.Formula = installCollect.Formula = "安全文明施工费";
+            buildCollect.RateFormula = installCollect.RateFormula = "100";
+            buildCollect.Rate = installCollect.Rate = 100;
 
             if (tbExpertBuildSafeFee.Text.IsNumeric())
             {
@@ -447,6 +447,7 @@ namespace UI.Project.ProjectFee
             InitEditSafeFee();
             m_projectEntity.IsEdit = true;
             this.IsChange = true;
+            return true;
         }
         #endregion
 

@@ -297,6 +297,25 @@ namespace ZalsaZa.Tests
             }
             Assert.True(project.IsEdit);
         }
+
+        [Fact]
+        public void SafeFeeOkWithNoExpectedFeeLeavesTheCollectFeesAndStaysOpen()
+        {
+            ProjectEntity project = Project(ProjectMode.BILL);
+            foreach (FeeTableTemplate<CollectFeeEntity> table in project.CollectFeeTable.Values.Where(t => t.TenderType == TenderType.TENDER_TYPE))
+                table.FeeEntity.AddChild(new CollectFeeEntity { Code = "S", Name = "安全文明施工费", Formula = "A", RateFormula = "2", Rate = 2 });   // 综合单价表 with a safety-fee row
+            CollectFeeEntity safe = project.GetSafeCollectFeeEntity(SpecialityType.INSTALL, true);
+            using (FormCalcCustomConfig form = new FormCalcCustomConfig(project, "安全文明施工费"))
+            {
+                form.Show();
+                UiDriver.Click(form, "c1ButtonExtendOK");   // both 期望 boxes left empty
+                Assert.Equal("请输入期望的安全文明施工费数值！", Message());
+                Assert.True(form.Visible);
+                Assert.NotEqual(DialogResult.OK, form.DialogResult);
+            }
+            Assert.Equal(new object[] { "A", "2", 2m }, new object[] { safe.Formula, safe.RateFormula, safe.Rate });
+            Assert.False(project.IsEdit);
+        }
     }
 
     /// <summary>
