@@ -428,9 +428,14 @@ namespace UI.Project.ProjectFee
 
             var buildCollect = m_projectEntity.GetSafeCollectFeeEntity(DefineEnum.SpecialityType.BUILD, true);
             var installCollect = m_projectEntity.GetSafeCollectFeeEntity(DefineEnum.SpecialityType.INSTALL, true);
-            buildCollect.Formula = installCollect.Formula = "安全文明施工费";
-            buildCollect.RateFormula = installCollect.RateFormula = "100";
-            buildCollect.Rate = installCollect.Rate = 100;
+            // A speciality whose tender table has no safety-fee row has no collect fee to switch.
+            foreach (var collect in new[] { buildCollect, installCollect })
+            {
+                if (collect == null) continue;
+                collect.Formula = "安全文明施工费";
+                collect.RateFormula = "100";
+                collect.Rate = 100;
+            }
 
             if (tbExpertBuildSafeFee.Text.IsNumeric())
             {

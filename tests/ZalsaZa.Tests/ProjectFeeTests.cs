@@ -316,6 +316,21 @@ namespace ZalsaZa.Tests
             Assert.Equal(new object[] { "A", "2", 2m }, new object[] { safe.Formula, safe.RateFormula, safe.Rate });
             Assert.False(project.IsEdit);
         }
+
+        [Fact]
+        public void SafeFeeOkOnAProjectWithoutASafetyFeeRowIsApplied()
+        {
+            ProjectEntity project = Project(ProjectMode.RATION);   // no 综合单价表, so no 安全文明施工费 row
+            using (FormCalcCustomConfig form = new FormCalcCustomConfig(project, "安全文明施工费"))
+            {
+                form.Show();
+                UiDriver.Field<TextBox>(form, "tbExpertInstallSafeFee").Text = "100";
+                UiDriver.Click(form, "c1ButtonExtendOK");
+                Assert.Equal("安全文明施工费设置完成！", Message());
+                Assert.Equal(DialogResult.OK, form.DialogResult);
+            }
+            Assert.True(project.IsEdit);
+        }
     }
 
     /// <summary>
