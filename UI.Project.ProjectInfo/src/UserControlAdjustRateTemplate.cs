@@ -308,7 +308,17 @@ namespace UI.Project.ProjectInfo
                 string newSpath = spath + "\\" + sName;
                 if (!Directory.Exists(newSpath))
                 {
-                    DirectoryInfo dirInfo = Directory.CreateDirectory(newSpath);
+                    DirectoryInfo dirInfo = null;
+                    try
+                    {
+                        dirInfo = Directory.CreateDirectory(newSpath);
+                    }
+                    catch (Exception ex)
+                    {
+                        // A name the file system refuses, or that of an existing file, is reported
+                        // and no node is added.
+                        PopMessage.PopupMessage(ex.Message, true);
+                    }
                     if (dirInfo != null)
                     {
                         // The new folder is appended as the last child of the selected node and

@@ -256,5 +256,25 @@ namespace ZalsaZa.Tests
             var items = saved.RateAdjustType.RateAdjustItemList;
             Assert.Equal(new[] { 4m, 3m, 5m }, new[] { items[5].StuffRate, items[5].MachineRate, items[6].MachineRate });
         }
+
+        [Fact]
+        public void AdjustRateNewFolderThatCannotBeMadeIsReported()
+        {
+            File.WriteAllText(Path.Combine(m_dir, "备份"), "");   // a file the tree does not list
+            UserControlAdjustRateTemplate editor = Shown(new UserControlAdjustRateTemplate());
+            C1.Win.C1FlexGrid.C1FlexGrid tree = UiDriver.Field<C1.Win.C1FlexGrid.C1FlexGrid>(editor, "c1FlexGridExtendType");
+            tree.AddItem("配网");   // a level-1 folder, as the tree lists it behind the key
+            tree.Rows[tree.Rows.Count - 1].IsNode = true;
+            tree.Rows[tree.Rows.Count - 1].Node.Level = 1;
+            tree[tree.Rows.Count - 1, 1] = m_dir;
+            tree.Row = tree.Rows.Count - 1;
+            int rows = tree.Rows.Count;
+            using (UiDriver.DriveDialog<Base.CustomControls.FormInput>("buttonOk", f => f.Controls.OfType<TextBox>().First().Text = "备份"))
+            {
+                UiDriver.Call(editor, "buttonNewFolder_Click", null, EventArgs.Empty);
+            }
+            Assert.Contains("备份", PopMessage.messageForm.ContentBox.Text);
+            Assert.Equal(rows, tree.Rows.Count);
+        }
     }
 }
