@@ -910,8 +910,12 @@ namespace UI.ProjectManager
                     try
                     {
                         // After a successful upgrade the old file gets the prefix back, so the
-                        // next import of the same file skips the rename step above.
-                        File.Move(strFileName, Path.GetDirectoryName(strFileName) + "\\旧版本工程-" + Path.GetFileName(strFileName));
+                        // next import of the same file skips the rename step above. A prefixed
+                        // file left by an earlier import is kept, and this one keeps its name.
+                        if (!File.Exists(Path.GetDirectoryName(strFileName) + "\\旧版本工程-" + Path.GetFileName(strFileName)))
+                        {
+                            File.Move(strFileName, Path.GetDirectoryName(strFileName) + "\\旧版本工程-" + Path.GetFileName(strFileName));
+                        }
                     }
                     catch (Exception erx)
                     {

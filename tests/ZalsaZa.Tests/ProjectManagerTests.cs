@@ -246,5 +246,50 @@ namespace ZalsaZa.Tests
             Assert.Equal("输入密码不正确，打开工程" + project.BaseInfo.FilePath + "失败！", PopMessage.messageForm.ContentBox.Text);
             Assert.Empty(ProjectEntityManager.ProjectList);
         }
+
+        [Fact]
+        public void OldProjectImportedAgainBesideTheBackupOfItsEarlierImportIsImported()
+        {
+            string ini = Path.Combine(SystemPath.ApplicationPath, "system.ini");
+            byte[] iniBefore = File.Exists(ini) ? File.ReadAllBytes(ini) : null;
+            new IniClass.INIClass(ini).IniWriteValue("UserProject", "FilePath", m_dir);
+            UiDriver.ShipFiles(Path.Combine("模板库", "总算模板", "配网", "清单计价"), m_shipped);
+            // the old projects are made by FileConverterTests' maker, in a folder of their own
+            string source = Path.Combine(m_dir, "旧工程");
+            Directory.CreateDirectory(source);
+            object maker = System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(FileConverterTests));
+            typeof(FileConverterTests).GetField("m_dir", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(maker, source);
+            string imported = Path.Combine(m_dir, "工程" + SystemPath.DISTRIBUTION_BILL_FILE_TYPE);
+            try
+            {
+                using (FormProjectFileManager form = new FormProjectFileManager())
+                {
+                    form.Show();
+                    Control manager = form.Controls.Find("UserControlProjectFileManager", true)[0];
+                    TreeView tree = UiDriver.Field<UserControlFolderBrowser>(manager, "m_folderBrowser").Controls.OfType<TreeView>().Single();
+                    tree.SelectedNode = tree.Nodes[0];
+                    // the old file is imported, then copied into its folder again and imported again
+                    for (int i = 0; i < 2; i++)
+                    {
+                        string old = (string)UiDriver.Call(maker, "OldProject", "工程.ctpprj");
+                        UiDriver.Answering(modal =>
+                        {
+                            // the upgrade window closes by itself; the open-file dialog gets the old file typed in
+                            if (modal is FileConverter.FileAutoConvertForm) return;
+                            modal.Controls.OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = old;
+                            modal.Controls.OfType<Button>().Single(b => b.Text == "Open").PerformClick();
+                        }, () => UiDriver.Call(manager, "buttonImport_Click", null, EventArgs.Empty));
+                        Assert.True(File.Exists(imported));
+                        File.Delete(imported);
+                    }
+                    Assert.True(File.Exists(Path.Combine(source, "旧版本工程-工程.ctpprj")));
+                }
+            }
+            finally
+            {
+                if (iniBefore != null) File.WriteAllBytes(ini, iniBefore);
+                else File.Delete(ini);
+            }
+        }
     }
 }
