@@ -1364,7 +1364,8 @@ namespace ZalsaZa
             }          
             // Old-format bill files are renamed without the marker prefix, then converted by
             // FileAutoConvertForm. The source is renamed back with the prefix afterwards so it is
-            // not converted again.
+            // not converted again; a prefixed file left by an earlier upgrade is kept, and the
+            // source then keeps its name.
             if (strFilePath.EndsWith(SystemPath.OLD_DISTRIBUTION_BILL_FILE_TYPE))
             {
                 //字符串strFilePath
@@ -1394,7 +1395,10 @@ namespace ZalsaZa
                 }               
                 try
                 {
-                    File.Move(strFilePath, Path.GetDirectoryName(strFilePath) + "\\旧版本工程-" + Path.GetFileName(strFilePath));
+                    if (!File.Exists(Path.GetDirectoryName(strFilePath) + "\\旧版本工程-" + Path.GetFileName(strFilePath)))
+                    {
+                        File.Move(strFilePath, Path.GetDirectoryName(strFilePath) + "\\旧版本工程-" + Path.GetFileName(strFilePath));
+                    }
                 }
                 catch (Exception ex)
                 {

@@ -182,5 +182,31 @@ namespace ZalsaZa.Tests
             Assert.False(Verify.IsTryVersion);
             Assert.False(Verify.CheckWebVerify("zaojia", "00-11-22-33-44-55", 43200, false));
         }
+
+        [Fact]
+        public void OldProjectOpenedAgainBesideTheBackupOfItsEarlierUpgradeGoesOnToTheUpgradedProject()
+        {
+            m_main.Show();
+            ShipFiles(Path.Combine("模板库", "总算模板", "配网", "清单计价"), m_shipped);
+            // the old project is made by FileConverterTests' maker
+            object maker = System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(FileConverterTests));
+            typeof(FileConverterTests).GetField("m_dir", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(maker, m_dir);
+            // the old file is opened, then copied into its folder again and opened again
+            for (int i = 0; i < 2; i++)
+            {
+                string old = (string)Call(maker, "OldProject", "工程.ctpprj");
+                Answering(modal =>
+                {
+                    // the upgrade window closes by itself; the open-file dialog gets the old file typed in
+                    if (modal is FileConverter.FileAutoConvertForm) return;
+                    modal.Controls.OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = old;
+                    modal.Controls.OfType<Button>().Single(b => b.Text == "Open").PerformClick();
+                }, () => Call(m_main, "ribbonButtonOpenProject_Click", null, EventArgs.Empty));
+                // the upgraded project (version 1.0.0.0) reaches the open path, which sends it on to the batch upgrade
+                Assert.True(File.Exists(Path.Combine(m_dir, "工程" + SystemPath.DISTRIBUTION_BILL_FILE_TYPE)));
+                Assert.Equal("旧版本工程需要升级后才能打开。请到“批量编制-》基本信息-》批量升级工程”功能中升级。", PopMessage.messageForm.ContentBox.Text);
+            }
+            Assert.True(File.Exists(Path.Combine(m_dir, "旧版本工程-工程.ctpprj")));
+        }
     }
 }
